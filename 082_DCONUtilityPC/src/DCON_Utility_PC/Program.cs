@@ -1,0 +1,23 @@
+using System;
+using System.Windows.Forms;
+using System.Management;
+using LANNOTRA;
+
+
+namespace DCON_Utility_PC
+{
+    static class Program
+    {
+        /// <summary>
+        /// 應用程式的主要進入點。
+        /// </summary>
+        [STAThread]
+        static void Main()
+        {
+            // Both settings must come before the first window is created in Run.
+            Application.EnableVisualStyles();
+            Application.SetCompatibleTextRenderingDefault(false);
+            Application.Run(new frmMain());
+        }
+    }
+}

@@ -1,7 +1,6 @@
 using System;
 using System.Security.Cryptography;
 using System.Net.Sockets;
-using udpNet;
 using System.IO.Ports;
 using System.Runtime.CompilerServices;
 

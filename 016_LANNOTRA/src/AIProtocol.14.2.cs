@@ -1,7 +1,4 @@
 using System;
-using FI;
-using FI.VAR;
-using UI;
 
 namespace LANNOTRA {
     public static class AIProtocol {

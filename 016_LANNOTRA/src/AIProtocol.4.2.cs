@@ -1,7 +1,6 @@
 using System;
 using System.Threading;
 using System.Net.Sockets;
-using udpNet;
 using System.Security.Cryptography;
 
 namespace LANNOTRA

@@ -1,6 +1,5 @@
 using System;
 using System.IO.Ports;
-using LANNOTRA.Properties;
 
 namespace LANNOTRA
 {

@@ -1,4 +1,3 @@
-using Com.Utility;
 using System;
 using System.Threading;
 using System.Net.Sockets;

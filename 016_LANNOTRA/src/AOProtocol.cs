@@ -1,5 +1,4 @@
 using System;
-using udpNet;
 
 namespace LANNOTRA
 {

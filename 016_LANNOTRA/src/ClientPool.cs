@@ -6,8 +6,6 @@ using System.Xml;
 using System.Collections.Generic;
 using System.Runtime.InteropServices;
 using LANNOTRA;
-using LANNOTRA.Conversion;
-using LANNOTRA.udpNet;
 
 namespace LANNOTRA
 {

@@ -1,6 +1,4 @@
 using System;
-using ClientPort;
-using UAISCharpCode;
 
 namespace LANNOTRA
 {

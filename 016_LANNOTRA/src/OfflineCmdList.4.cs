@@ -7,7 +7,7 @@ namespace LANNOTRA
     /// Static helper with no state of its own. Everything it builds is written into the CIO
     /// instance passed in, so two modules never share lists through this class.
     /// </summary>
-    public static class OfflineCmdList
+    public static partial class OfflineCmdList
     {
         /// <summary>
         /// Rebuilds the default offline command table for io from scratch, based only on

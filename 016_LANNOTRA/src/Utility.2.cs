@@ -9,9 +9,6 @@ using System.Threading;
 using Microsoft.Win32;
 using System.Net.Sockets;
 using System.Collections.Concurrent;
-using ClientPortLib;
-using Platform;
-using udpNet;
 
 namespace LANNOTRA
 {

@@ -5,9 +5,7 @@ using System.Net.Sockets;
 using System.IO.Ports;
 using System.Runtime.InteropServices;
 using System.IO;
-using Win32;
 using System.Reflection;
-using Platform;
 
 namespace LANNOTRA
 {

@@ -9,7 +9,7 @@ namespace LANNOTRA
     /// <summary>
     /// A Data Container to restore debug commands relative data, this class is single to a debug command.
     /// </summary>
-    public class CmdDebug
+    public partial class CmdDebug
     {
           
         /// <summary>
@@ -623,7 +623,7 @@ namespace LANNOTRA
     /// <summary>
     /// This class store the structure of a specific I/O module, include module name, module capability and setting infomation etc.
     /// </summary>
-    public class IOStruct : CollectionBase
+    public partial class IOStruct : CollectionBase
     {
      //this class can be initial in constructor by "CmdMgr.loadCmdLib"
 

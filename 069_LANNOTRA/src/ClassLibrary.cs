@@ -12,7 +12,7 @@ namespace LANNOTRA
     /// It is used to store information about com port ,back plane COM, VxBoard connect I/O module
     /// and comports searching result etc.
     /// </summary>
-    public class pacCOM
+    public partial class pacCOM
     {
         /// <summary>
         /// To indicated that this COM is attached with Backplane PAC,if it's true, Ctrls-COM-Mode 
@@ -122,7 +122,7 @@ namespace LANNOTRA
     /// Just a event center, UI can registe or remove events from this class
     /// </summary>
     [Serializable]
-    public static class EventCenter
+    public static partial class EventCenter
     {
         /// <summary>
         /// Every raiser below except OnIORase invokes its event without a null check, so raising

@@ -2,7 +2,7 @@ namespace LANNOTRA
 {
     using System;
 
-    public static class OfflineCmdList
+    public static partial class OfflineCmdList
     {
         /// <summary>
         /// Parses firmware text as hex; a dot or comma splits major and minor, giving

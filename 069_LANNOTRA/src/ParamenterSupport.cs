@@ -15,7 +15,7 @@ namespace LANNOTRA
     /// version threshold has the same meaning throughout: -1 means the feature is never offered,
     /// and any other value is the lowest firmware version that supports it.
     /// </summary>
-    public static class ParamenterSupport
+    public static partial class ParamenterSupport
     {
         /// <summary>
         /// Runs in two phases, and the order matters. The switch first fills the version thresholds

@@ -1,5 +1,4 @@
 using System;
-using modbusModuleLibrary;
 namespace LANNOTRA
 {
     /// <summary>

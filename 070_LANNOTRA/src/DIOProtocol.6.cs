@@ -1,4 +1,3 @@
-using DCON_TOOL;
 using System;
 
 namespace LANNOTRA

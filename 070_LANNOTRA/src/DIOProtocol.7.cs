@@ -1,5 +1,4 @@
 using System;
-using Cutter;
 
 namespace LANNOTRA
 {

@@ -1,5 +1,4 @@
 using System;
-using LANNOTRA.TxBinData;
 
 namespace LANNOTRA
 {

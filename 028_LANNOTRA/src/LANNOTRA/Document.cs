@@ -1,7 +1,5 @@
 namespace LANNOTRA
 {
-    using LANNOTRA.Protocol;
-    using Platfrom;
     using System;
     using System.Collections.Generic;
     using System.Diagnostics;

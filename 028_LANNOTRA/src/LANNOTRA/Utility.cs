@@ -10,9 +10,7 @@ namespace LANNOTRA
     using System.Text;
     using System.Threading;
     using System.Timers;
-    using udpNet;
     using System.Globalization;
-    using IOModule;
     using Microsoft.Win32;       
 
     public static class Utility

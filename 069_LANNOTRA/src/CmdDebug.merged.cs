@@ -1,0 +1,19 @@
+// CmdDebug: the members that only CmdDebug.cs held,
+// merged here because those files repeat the rest of the class and stay out of the build.
+using System;
+
+namespace LANNOTRA
+{
+    public partial class CmdDebug
+    {
+		// invoke task event or request to update settings
+		public int cmdJob = -1;
+
+		public bool needUpdateSetCmd = false;
+
+		public bool sendTwice = false;
+
+		public bool unsignedData;
+
+    }
+}

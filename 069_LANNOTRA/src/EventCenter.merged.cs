@@ -1,0 +1,50 @@
+// EventCenter: the members that only EventCenter.cs held,
+// merged here because those files repeat the rest of the class and stay out of the build.
+using System;
+using System.Runtime.CompilerServices;
+
+namespace LANNOTRA
+{
+    public static partial class EventCenter
+    {
+
+		public static event RestoreIOHandler updateRestoreEvent;
+
+
+		public static event UpdateCalibrateHandler CalibrateUpdateEvent;
+
+
+		public delegate void RestoreIOHandler(CIO io);
+
+
+		public delegate void UpdateCalibrateHandler();
+
+
+		public static event IOSetChTypeCodeHandler IOChTypeCodeChanged;
+
+		public delegate void IOSetChTypeCodeHandler(short chIndex, short typeCode, short ai_aoType, short direction);
+
+
+		/// <summary>
+		/// Each raise method invokes its event without a null check. At least one handler must be
+		/// subscribed first, or a NullReferenceException is thrown.
+		/// </summary>
+		public static void OnChTypeCodeChanged(short chIndex, short typeCode, short ai_aoType, short direction)
+		{
+			IOChTypeCodeChanged(chIndex,typeCode,ai_aoType,direction);
+		}
+
+
+		public static void OnUpdateRestoreResult(CIO io)
+		{
+			updateRestoreEvent(io);
+		}
+
+
+		public static void OnUpdateCalibrate()
+		{
+			CalibrateUpdateEvent();
+		}
+
+    }
+}

@@ -72,7 +72,9 @@ namespace LANNOTRA
     public enum ModuleType
     {
         i8K = 1,
-        normalIO = -1
+        normalIO = -1,
+        T = 2,
+        Parallel = 3
     }
 
     public struct pBarStruct
@@ -94,7 +96,8 @@ namespace LANNOTRA
     {
         NoError = 0,
         Warnning = 1,
-        Critical = 2
+        Critical = 2,
+        DialogWarn = 3
     }
 
     public enum ConfigGrade

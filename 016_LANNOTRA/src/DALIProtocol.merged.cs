@@ -422,6 +422,45 @@ namespace LANNOTRA
 
 
 
+        /// <summary>
+        /// One query, command 144, fans out into eight flags. All eight outputs are written only
+        /// when returnCode is 0.
+        /// </summary>
+        public static Int16 DALI_GetGearStatus(CIO io, ref CmdDebug p, Int16 address, ref Boolean gearStatus, ref Boolean lampStatus, ref Boolean isPowerON, ref Boolean limitError, ref Boolean fadingEnd, ref Boolean isResetState, ref Boolean isMissingShortAddress, ref Boolean isPowerFailure)
+        {
+            Int16 cmd = 144;
+            Int16 daliAddr = address;
+            Int16 returnCode = -1;
+            // Maps a 0/1 entry to false/true. Any entry other than 0 or 1 would throw, so toBinary
+            // must yield only those values.
+            bool[] boolPower = { false, true }; //int 1->0
+            Int16 daliResp = 0;
+            Int64 wT = 0;
+            Int16 respStatus = -1;
+            String respStatusDesc = String.Empty;
+            Byte[] bitArry = new Byte[8];
+
+            p.cmdType = 10;
+            returnCode = DALI_SendRec(io, ref p, daliAddr, cmd, ref daliResp, ref respStatus, ref wT, ref respStatusDesc);
+            if (returnCode == 0)
+            {
+                Protocol.toBinary((UInt32)daliResp, 8, bitArry);
+                // Which flag gets which bit of daliResp follows the bit order toBinary writes into
+                // bitArry.
+                gearStatus = boolPower[bitArry[0]];
+                lampStatus = boolPower[bitArry[1]];
+                isPowerON = boolPower[bitArry[2]];
+                limitError = boolPower[bitArry[3]];
+                fadingEnd = boolPower[bitArry[4]];
+                isResetState = boolPower[bitArry[5]];
+                isMissingShortAddress = boolPower[bitArry[6]];
+                isPowerFailure = boolPower[bitArry[7]];
+            }
+            return returnCode;
+        }
+
+
+
         public static Int16 DALI_GetDTRValue(CIO io, ref CmdDebug p, Int16 address, ref Int16 dtr)
         {
             Int16 cmd = 152;
@@ -456,6 +495,53 @@ namespace LANNOTRA
             returnCode = -1;
             p.cmdType = 11;
             returnCode = DALI_SendRec(io, ref p, daliAddr, cmd, ref daliResp, ref respStatus, ref wT, ref respStatusDesc);
+            return returnCode;
+        }
+
+
+        /// <summary>
+        /// 傳入array長度得為 16
+        /// </summary>
+        /// <param name="io"></param>
+        /// <param name="p"></param>
+        /// <param name="querryAddress"></param>
+        /// <param name="groupsArr"></param>
+        /// <returns></returns>
+        public static Int16 DALI_ShowAddressInGroups(CIO io, ref CmdDebug p, Int16 querryAddress, Byte[] groupsArr)
+        {
+
+            // groupsArr must hold at least 16 entries, one per bit of the membership word.
+            Int16 cmdL, cmdH, daliAddr, returnCode;
+            Int16 daliResp = 0, daliRespH, daliRespL;
+            Int64 wT = 0;
+            Int16 respStatus = -1;
+            String respStatusDesc = String.Empty;
+            // DALI_ShowAddressInGroups 需分成 低八位 與 高八位 兩段來傳遞
+            // 使兩個指令各為8位, 通訊格式裡的 Address 欄位才能讓DALI Job採正確的解析
+            cmdL = 192;  // 192~207是命令
+            // Membership comes back as two one-byte replies: command 192 returns the low byte and
+            // 193 the high byte.
+            cmdH = 193;
+            daliAddr = querryAddress;
+
+            returnCode = -1;
+            p.cmdType = 11;
+            returnCode = DALI_SendRec(io, ref p, daliAddr, cmdL, ref daliResp, ref respStatus, ref wT, ref respStatusDesc);
+            daliRespL = (Int16)daliResp;
+
+            p.cmdType = 11;
+            // returnCode is overwritten here, so only the second send's code is returned.
+            returnCode = DALI_SendRec(io, ref p, daliAddr, cmdH, ref daliResp, ref respStatus, ref wT, ref respStatusDesc);
+            daliRespH = (Int16)daliResp;
+
+            Byte[] bitArry = new Byte[16];
+            // Rebuilds the word as high * 256 + low. Low 0x05 and high 0x80 give 0x8005 = 32773.
+            Protocol.toBinary((UInt32)(daliRespH * 256 + daliRespL), 16, bitArry);
+            // groupsArr is filled even when a send returned non-zero.
+            for (int index = 0; index < 16; index++)
+            {
+                groupsArr[index] = bitArry[index];
+            }
             return returnCode;
         }
 
@@ -550,6 +636,77 @@ namespace LANNOTRA
             // loop that never ran, leaves statusCode at -1; its all-ones bits make the whole
             // result -1. A result of 0 does not by itself mean respStatus reached 3.
             returnCode = (Int16)((returnCode << 8) | statusCode);
+            return returnCode;
+        }
+
+
+        /// <summary>
+        /// bitArry must hold at least 8 entries. status and bitArry are written only on success.
+        /// </summary>
+        public static Int16 GetDaliExecuteStatus(CIO io, ref CmdDebug p, ref Int16 status, Byte[] bitArry)
+        {
+            Int16 returnCode = 0;
+            Int16 slot = 0;
+            Int16 responseTime = 0;
+
+            p.cmdType = 10;
+            switch (io.useProtocol)
+            {
+                case (-1):   //DCON protocol
+                case 0:      // Modbus ASCII protocol
+                    {
+                        string sCmd = string.Empty;
+                        string sResp = string.Empty;
+                        if (io.module.moduleType == -1)
+                        {
+                            // @7DE[chksum]cr or 
+                            sCmd = string.Format("@{0:X2}DE", io.netAddress);
+                        }
+                        p.cmd = sCmd;
+                        returnCode = (Int16)io.doDCONCmd(p, ref slot, sCmd, ref sResp, ref responseTime);
+                        if ((returnCode == 0) && (sResp[0] == '!'))
+                        {
+                            // Characters 3 and 4 of the reply hold the status in hex, so "!01A5"
+                            // gives 0xA5 = 165.
+                            status = Convert.ToInt16(sResp.Substring(3, 2), 16);
+                            Protocol.toBinary((UInt32)status, 8, bitArry);
+
+                            p.responseTime = responseTime;
+                            p.rec = sResp;
+                        }
+                        else
+                        {
+                            returnCode = 12; // DCON/Modbus embed error
+                        }
+                    }
+                    break;
+
+                case 1:      // modbus address default:
+                case 2:      // modbus address default:
+                case 3:      // Modbus
+                    {
+                        UInt16 offset = 3;
+                        // Reads the word at index 256 (1 * 256).
+                        UInt16 cmdIndex = (UInt16)(1 * 256); // ex record is Dali respond(0) or Dali respond status(1)
+                        string sCmd = string.Empty;
+                        UInt16[] value = new ushort[1];
+
+
+                        returnCode = (Int16)ModFun.modReadInt(io, ref p, offset, cmdIndex, ref value[0]);
+                        if (returnCode == 0)
+                        {
+                            status = (Int16)value[0];
+                            Protocol.toBinary((UInt32)status, 8, bitArry);
+                            returnCode = 0; // 0: mean Succeed  1-127: mean Dali status
+                        }
+                    }
+                    break;
+
+                default:
+                    returnCode = 13;
+                    break;
+            }
+
             return returnCode;
         }
 
@@ -868,6 +1025,104 @@ namespace LANNOTRA
                         if (returnCode == 0)
                         {
                             returnCode = 0; // 0: Send command succeed  1-127: Dali status
+                        }
+                    }
+                    break;
+
+                default:
+                    returnCode = 13;
+                    break;
+            }
+
+            return returnCode;
+        }
+
+
+
+
+        public static Int16 GetAllDaliMap(CIO io, ref CmdDebug p, Byte[] bitArray)
+        {
+            Int16 returnCode = 0;
+            Int16 slot = 0;
+            Int16 responseTime = 0;
+            UInt32 aa_r1 = 0;
+            UInt32 aa_64 = 0;
+            // map is reused for both halves. bitArray must hold 64 entries: 0–31 from one 32-bit
+            // half and 32–63 from the other.
+            Byte[] map = new byte[32];
+
+            p.cmdType = 10;
+            switch (io.useProtocol)
+            {
+                case (-1):   //DCON protocol
+                case 0:      // Modbus ASCII protocol
+                    {
+                        string sCmd = string.Empty;
+                        string sResp = string.Empty;
+                        if (io.module.moduleType == -1)
+                        {
+                            // @7DP[chksum]cr
+                            sCmd = string.Format("@{0:X2}DP", io.netAddress);
+                        }
+                        p.cmd = sCmd;
+                        returnCode = (Int16)io.doDCONCmd(p, ref slot, sCmd, ref sResp, ref responseTime);
+                        if ((returnCode == 0) && (sResp[0] == '!'))
+                        {
+                            // In the ASCII reply, the later 8 hex digits (characters 11–18) fill
+                            // entries 0–31. The earlier 8 (characters 3–10) fill 32–63.
+                            aa_r1 = Convert.ToUInt32(sResp.Substring(11, 8), 16);
+                            Protocol.toBinary(aa_r1, 32, map);
+                            for (int index = 0; index < 32; index++)
+                            {
+                                bitArray[index] = map[index];
+                            }
+
+                            aa_64 = Convert.ToUInt32(sResp.Substring(3, 8), 16);
+                            Protocol.toBinary(aa_64, 32, map);
+                            for (int index = 0; index < 32; index++)
+                            {
+                                bitArray[index + 32] = map[index];
+                            }
+
+                            p.responseTime = responseTime;
+                            p.rec = sResp;
+                        }
+                        else
+                        {
+                            returnCode = 12; // DCON/Modbus embed error
+                        }
+                    }
+                    break;
+
+                case 1:      // Remote protocol
+                case 2:      // Auto protocol
+                case 3:      // Modbus protocol
+                    {
+                        UInt16 offset = 3;
+                        UInt16 baseIndex = 288;
+                        UInt16[] value = new ushort[64 / 16];
+                        string sCmd = string.Empty;
+
+                        // Reads 4 registers from index 288, 16 bits each, for 64 bits in all.
+                        returnCode = (Int16)ModFun.modReadRegisters(io, ref p, offset, baseIndex, 64 / 16, value);
+                        if (returnCode == 0)
+                        {
+                            // The low word comes first: value[0] = 0x0001 and value[1] = 0x8000
+                            // give 0x80000001.
+                            aa_r1 = (UInt32)(value[0] + ((UInt32)value[1] << 16));
+                            Protocol.toBinary(aa_r1, 32, map);
+                            for (int index = 0; index < 32; index++)
+                            {
+                                bitArray[index] = map[index];
+                            }
+
+                            aa_64 = (UInt32)(value[2] + ((UInt32)value[3] << 16));
+                            Protocol.toBinary(aa_64, 32, map);
+                            for (int index = 0; index < 32; index++)
+                            {
+                                bitArray[index + 32] = map[index];
+                            }
+                            returnCode = 0; // 0: success  1-127: sensor error status
                         }
                     }
                     break;

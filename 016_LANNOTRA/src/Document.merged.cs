@@ -15,8 +15,6 @@ namespace LANNOTRA
 {
     public static partial class Document
     {
-        public static string icoPath = Platform.GetAppPath() + "\\ico\\utility.ico";
-
         public static bool LoadAutoConfigCmd(string file)
         {
             // Placeholder instance. It is replaced below once the port number for this platform is
@@ -1849,6 +1847,10 @@ namespace LANNOTRA
                 EventCenter.Raise("Exception to save " + autoConfigPath + file + " " + exception.Message, "SaveSlotAutoConfigCmd failed");
             }
         }
+
+
+        // Fields
+        public static string icoPath = Platform.GetAppPath() + @"\ico\utility.ico";
 
         private static string searchPath = Platform.GetAppPath() + @"\system\search.ini";
 

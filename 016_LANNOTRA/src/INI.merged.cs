@@ -9,7 +9,7 @@ using System.IO;
 
 namespace LANNOTRA
 {
-    public partial class INI
+    public partial class INI : System.Collections.CollectionBase
     {
         private string iniFile = string.Empty;
 

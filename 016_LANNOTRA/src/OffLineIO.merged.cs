@@ -187,7 +187,7 @@ namespace LANNOTRA
 									short rec = (short)(Convert.ToInt16(sendStr.Substring(7, 2), 16) & 0xF);
 									sendStr = sendStr.Substring(0, 7) + rec.ToString("X2") + sendStr.Substring(9);
 									EventCenter.OnIOConfigEvent(io,
-										ErrorGrade.DialogWarn,
+										(int)ErrorGrade.DialogWarn,
 										"Firmware Support Note !",
 										"Set [Data Format] must be above version " + io.parityVer.ToString("X") + ",  This settings is ignored"
 									);
@@ -217,7 +217,7 @@ namespace LANNOTRA
 										io.hasDelayTime = false;
 										hasCmd = true;
 										EventCenter.OnIOConfigEvent(io,
-											ErrorGrade.DialogWarn,
+											(int)ErrorGrade.DialogWarn,
 											"Firmware Support Note !",
 											"Set [Response Delay Time]  must be above version " + io.delayVer.ToString("X") + ", This settings is ignored"
 											);
@@ -243,7 +243,7 @@ namespace LANNOTRA
 										io.module.hasDIFilter = false;
 										hasCmd = true;
 										EventCenter.OnIOConfigEvent(io,
-											ErrorGrade.DialogWarn,
+											(int)ErrorGrade.DialogWarn,
 											"Firmware Support Note !",
 											"Set [DI Filter]  must be above version " + io.module.diFilterVer.ToString("X") + ", This settings is ignored"
 											);
@@ -1377,7 +1377,7 @@ namespace LANNOTRA
             cmtList.Add("Firmware=" + string.Format("{0:X4}h", Utility.ToFirmware(io.module.Firmware)));
             cmtList.Add("SupportedProtocol=" + io.supportedProtocol.ToString());
 
-            ushort firw = Utility.ToFirmware(io.module.Firmware);
+            ushort firw = (ushort)Utility.ToFirmware(io.module.Firmware);
 
             if (io.offlineCmdList.Count > 0)
             {

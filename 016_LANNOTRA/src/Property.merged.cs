@@ -9,7 +9,7 @@ using System.IO;
 
 namespace LANNOTRA
 {
-    public partial class Property
+    public partial class Property : System.Collections.CollectionBase
     {
         public short Add(Pair pI)
         {

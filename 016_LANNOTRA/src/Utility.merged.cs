@@ -890,7 +890,8 @@ namespace LANNOTRA
             return searchedIO;
         }
 
-        private static bool jumper = true;
+
+        private static CIO searchedIO;
 
 
         /// <summary>
@@ -1053,9 +1054,9 @@ namespace LANNOTRA
 
         private static short ruOffset = 4;
 
-        private static bool oneTurn = false;
+        private static bool jumper = true;
 
-        private static CIO searchedIO = new CIO();
+        private static bool oneTurn = false;
 
         static public string UseLanguage = string.Empty;
 
@@ -1703,9 +1704,9 @@ namespace LANNOTRA
                             }
                             CIO io = new CIO();
                             if (Debug)
-                                io.ifDebug = 1;
+                                io.ifDebug = true;
                             else
-                                io.ifDebug = 0;
+                                io.ifDebug = false;
                             io.useInterface = 1;
                             io.slotLocate = -1;
                             

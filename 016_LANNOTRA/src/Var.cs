@@ -3,7 +3,7 @@ using System.Runtime.InteropServices;
 
 namespace LANNOTRA
 {
-    public static class Var 
+    public static partial class Var 
     {
         /// <summary>
         /// Captured once, when the class is first used, and not refreshed by anything in this file.

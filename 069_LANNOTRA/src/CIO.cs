@@ -9,7 +9,7 @@ using System.Reflection;
 
 namespace LANNOTRA
 {
-    public class CIO
+    public partial class CIO
     {
         public bool USB = true;
         public bool hasModuleINI = false;
@@ -373,7 +373,7 @@ namespace LANNOTRA
             string strDebug = string.Empty;
             // The UI layout file is written only when debug is true in config.ini, and only when
             // there are layout entries. An empty layout returns false.
-            INIUtil.INI iniClass = new INIUtil.INI(FileUtil.GetAppPath() + "system\\" + "config.ini", false);
+            INI iniClass = new INI(FileUtil.GetAppPath() + "system\\" + "config.ini", false);
             
             iniClass.ReadINI("SYSTEM", "debug", "False", ref strDebug);
             if (Convert.ToBoolean(strDebug))
@@ -727,15 +727,15 @@ namespace LANNOTRA
         {
             if (useProtocol == 3)
                 return null;
-            String txtFile = Platform.Platform.GetAppPath() + "\\modbus\\" + module.ID + "_ModbusTable.txt";
+            String txtFile = Platform.GetAppPath() + "\\modbus\\" + module.ID + "_ModbusTable.txt";
             List<RegPair> tmpSorting = new List<RegPair>();
             List<RegPair> tmpDOSorting = new List<RegPair>();
             List<RegPair> tmpDISorting = new List<RegPair>();
             List<RegPair> tmpAOSorting = new List<RegPair>();
             List<RegPair> tmpAISorting = new List<RegPair>();
             List<ModbusReg> preSort = new List<ModbusReg>();
-            String iniFileFullPath =Platform.Platform.GetAppPath()+ "\\modbus\\" + module.ID + "_ModbusTable.ini";
-            INIUtil.INI iniClass = new INIUtil.INI(iniFileFullPath, true);
+            String iniFileFullPath =Platform.GetAppPath()+ "\\modbus\\" + module.ID + "_ModbusTable.ini";
+            INI iniClass = new INI(iniFileFullPath, true);
             String regVal = String.Empty;
 
             foreach (ModbusReg mod in this.modPool)
@@ -876,9 +876,9 @@ namespace LANNOTRA
 		    List<patternStruc> READList = new List<patternStruc>();
 		    List<patternStruc> OthList = new List<patternStruc>();
 
-		    String cmdListFile = Platform.Platform.GetAppPath() + "\\log_report\\modbus\\" + module.ID +"_RTUCmdList.ini";
-            String modCodeFile = Platform.Platform.GetAppPath() + "\\log_report\\modbus\\" + module.ID + "_ModCode.txt";
-            FileUtil.MKDir(Platform.Platform.GetAppPath() + "\\log_report\\modbus\\");	
+		    String cmdListFile = Platform.GetAppPath() + "\\log_report\\modbus\\" + module.ID +"_RTUCmdList.ini";
+            String modCodeFile = Platform.GetAppPath() + "\\log_report\\modbus\\" + module.ID + "_ModCode.txt";
+            FileUtil.MKDir(Platform.GetAppPath() + "\\log_report\\modbus\\");	
 
 		    //Step 3: generate GET_XXXX to Cmd List Files
 		    if (FileUtil.IsFileExist(cmdListFile) == false)
@@ -1032,7 +1032,7 @@ namespace LANNOTRA
 		    List<RegPair> AOVal = new List<RegPair>();
 		    bool bAO = false;
 
-            String resultFile = Platform.Platform.GetAppPath()+ "\\modbus\\" + module.ID + "_ModbusTable.txt";
+            String resultFile = Platform.GetAppPath()+ "\\modbus\\" + module.ID + "_ModbusTable.txt";
 		    List<String> SET_Title = new List<String>();
 
             System.IO.FileInfo iniFileInfo = new FileInfo(iniFile);
@@ -1187,10 +1187,10 @@ namespace LANNOTRA
 
             }
 
-            if (Platform.Platform.OSID == 2)
+            if (Platform.OSID == 2)
             {//WINDOWS
                 System.Diagnostics.Process notePad = new System.Diagnostics.Process();
-                System.Diagnostics.Process.Start(Platform.Platform.GetAppPath() + "\\modbus\\INotepad.exe", resultFile);
+                System.Diagnostics.Process.Start(Platform.GetAppPath() + "\\modbus\\INotepad.exe", resultFile);
             }
             else
             {
@@ -1212,7 +1212,7 @@ namespace LANNOTRA
             List<patternStruc> OUTList = new List<patternStruc>();
             List<patternStruc> READList = new List<patternStruc>();
             List<patternStruc> OthList = new List<patternStruc>();
-            string resultFile = Platform.Platform.GetAppPath() + "\\dcon\\" + module.ID + "_DCONCmdTable.txt";
+            string resultFile = Platform.GetAppPath() + "\\dcon\\" + module.ID + "_DCONCmdTable.txt";
             List<DCONReg> ruledDCONPool = this.SortDCON();
             this.dconSaveStage = 1;
             // dconSaveStage is held at 1 while the table is written, so SaveDCONPool does not
@@ -1258,10 +1258,10 @@ namespace LANNOTRA
             swResult.Flush();
             swResult.Close();
             this.dconSaveStage = 0;
-            if (Platform.Platform.OSID == 2)
+            if (Platform.OSID == 2)
             {//WINDOWS
                 System.Diagnostics.Process notePad = new System.Diagnostics.Process();
-                System.Diagnostics.Process.Start(Platform.Platform.GetAppPath() + "\\dcon\\INotepad.exe", resultFile);
+                System.Diagnostics.Process.Start(Platform.GetAppPath() + "\\dcon\\INotepad.exe", resultFile);
             }
             else
             {
@@ -1284,14 +1284,14 @@ namespace LANNOTRA
             Boolean hasWDT = false;
             Boolean hasProtocol = false;
 
-            String resultFileList = Platform.Platform.GetAppPath() + "\\log_report\\dcon\\" + module.ID + "_DCONCmdList.ini";
-            String resultFileCode = Platform.Platform.GetAppPath() + "\\log_report\\dcon\\" + module.ID + "_DCONOffCmdList.ini";
+            String resultFileList = Platform.GetAppPath() + "\\log_report\\dcon\\" + module.ID + "_DCONCmdList.ini";
+            String resultFileCode = Platform.GetAppPath() + "\\log_report\\dcon\\" + module.ID + "_DCONOffCmdList.ini";
             int offsetTitle = 0;
             string emptyLineTitle = string.Empty;
             int totalCount = 0;
             List<DCONReg> ruledDCONPool = SortDCON();
 
-            Platform.FileUtil.MKDir(Platform.Platform.GetAppPath() + "\\log_report\\dcon\\");
+            FileUtil.MKDir(Platform.GetAppPath() + "\\log_report\\dcon\\");
             if (FileUtil.IsFileExist(resultFileList) == false ||
                 FileUtil.IsFileExist(resultFileCode) == false)
             {
@@ -1550,12 +1550,12 @@ namespace LANNOTRA
                     if (bResult == true)
                     {	
 	                     //notePad.exe code
-                	     if (Platform.Platform.OSID == 2)
+                	     if (Platform.OSID == 2)
                          {//WINDOWS
                 	         System.Diagnostics.Process notePad = new System.Diagnostics.Process();
-                	         System.Diagnostics.Process.Start(Platform.Platform.GetAppPath() + "\\dcon\\INotepad.exe", resultFileCode);
+                	         System.Diagnostics.Process.Start(Platform.GetAppPath() + "\\dcon\\INotepad.exe", resultFileCode);
                 	         notePad = new System.Diagnostics.Process();
-                	         System.Diagnostics.Process.Start(Platform.Platform.GetAppPath() + "\\dcon\\INotepad.exe", resultFileList);
+                	         System.Diagnostics.Process.Start(Platform.GetAppPath() + "\\dcon\\INotepad.exe", resultFileList);
                          }
                          else
                          {//only show file lists.
@@ -1910,7 +1910,7 @@ namespace LANNOTRA
 
         public bool LoadModbusTable()
         {
-            String iniFile = Platform.Platform.GetAppPath()+ "\\modbus\\" + module.ID + "_ModbusTable.ini";
+            String iniFile = Platform.GetAppPath()+ "\\modbus\\" + module.ID + "_ModbusTable.ini";
             List<String> fileContent = new List<String>();
             FileInfo iniFileInfo = new FileInfo(iniFile);
             if (iniFileInfo.Exists)
@@ -2006,7 +2006,7 @@ namespace LANNOTRA
             String path;
             // A new log file starts each hour: "<ID>_Log_<month>_<day>_<hour>.txt". Files from the
             // same hour on other months or days stay separate.
-            path = Platform.Platform.GetAppPath() + "//log_report//" + this.module.ID + "_Log_"
+            path = Platform.GetAppPath() + "//log_report//" + this.module.ID + "_Log_"
                                                    + DateTime.Now.Month.ToString() + "_"
                                                    + DateTime.Now.Day.ToString() + "_"
                                                    + DateTime.Now.Hour.ToString() + ".txt";
@@ -2045,7 +2045,7 @@ namespace LANNOTRA
             String path;
             // Protocol logs also include the protocol name, so DCON and Modbus traffic from one
             // module go to different files.
-            path = Platform.Platform.GetAppPath() + "//log_report//" + this.module.ID + "_" + Var.protocolStr[this.useProtocol] + "_"
+            path = Platform.GetAppPath() + "//log_report//" + this.module.ID + "_" + Var.protocolStr[this.useProtocol] + "_"
                                                    + DateTime.Now.Month.ToString() + "_"
                                                    + DateTime.Now.Day.ToString() + "_"
                                                    + DateTime.Now.Hour.ToString() + ".txt";
@@ -2125,7 +2125,7 @@ namespace LANNOTRA
             byte[] dataBuf = new byte[128];
             byte[] dataBufRec = new byte[1024];
 
-            Platform.Platform.Append("doDCON slot " + slotLocate.ToString() + " Cmd =" + cmd);
+            Platform.Append("doDCON slot " + slotLocate.ToString() + " Cmd =" + cmd);
             Var.lockUI = true;
             String cmdWork = cmd;
             
@@ -2195,7 +2195,7 @@ namespace LANNOTRA
                 }
             }
    
-            if (Platform.Platform.OSID != 0)
+            if (Platform.OSID != 0)
             {
                 if (slotLocate >= 0)
                 {
@@ -2207,7 +2207,7 @@ namespace LANNOTRA
                     {
                         // On slot-based ICP modules, the SDK slot is selected before sending so
                         // the command reaches the right card.
-                        Platform.Platform.SDKChangeSlot((byte)slotLocate);
+                        Platform.SDKChangeSlot((byte)slotLocate);
                     }
                 }
             }
@@ -2475,7 +2475,7 @@ namespace LANNOTRA
                                 rec = reRead; regDcon.rec = rec;
                                 if (ifDebug)
                                 {
-                                    UInt32 tmTimer2 = Platform.Platform.TicksCount() - Var.gTicks;
+                                    UInt32 tmTimer2 = Platform.TicksCount() - Var.gTicks;
                                     if (Var.SearchRun)
                                     {
                                         TLog("[" + tmTimer2 + "]" + Var.protocolStr[(int)useProtocol] + " " + p.logName + ",B[" + Var.BaudRateSelection[useBaudrate].ToString() + "],F["
@@ -2488,7 +2488,7 @@ namespace LANNOTRA
                                                                                                         + Var.parityS[parityIndex] + "], C[" +
                                                                                                          Var.checksumStr[useChecksum] + "], Cmd [" + p.cmd + "], Rec [" + rec + "]Raw [" + p.binaryRec + "]");
                                     }
-                                    Var.gTicks = Platform.Platform.TicksCount();
+                                    Var.gTicks = Platform.TicksCount();
                                 }
 
                                 // A reply starting with '?' means the module rejected the command.

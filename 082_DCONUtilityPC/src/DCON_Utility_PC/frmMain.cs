@@ -10,6 +10,7 @@ using System.Management;
 using System.Reflection;
 using System.Diagnostics;
 using LANNOTRA;
+using DCON_Utility;
 using Microsoft.Win32;
 
 

@@ -34,11 +34,12 @@ namespace LANNOTRA
                 // 32 bit 
                 RegPath = "SOFTWARE\\Microsoft\\Internet Explorer\\MAIN\\FeatureControl\\FEATURE_BROWSER_EMULATION";
             }
-            string LoginUser = Environment.UserDomainName + "\\" + Environment.UserName;
-            RegistrySecurity rs = new RegistrySecurity();
-            rs.AddAccessRule(new RegistryAccessRule(LoginUser, RegistryRights.SetValue | RegistryRights.CreateSubKey | RegistryRights.ReadPermissions | RegistryRights.ChangePermissions, InheritanceFlags.None, PropagationFlags.None, AccessControlType.Allow));
             try
             {
+                // Inside the try: under Mono the account name maps to no SID and this throws.
+                string LoginUser = Environment.UserDomainName + "\\" + Environment.UserName;
+                RegistrySecurity rs = new RegistrySecurity();
+                rs.AddAccessRule(new RegistryAccessRule(LoginUser, RegistryRights.SetValue | RegistryRights.CreateSubKey | RegistryRights.ReadPermissions | RegistryRights.ChangePermissions, InheritanceFlags.None, PropagationFlags.None, AccessControlType.Allow));
                 // 先讀取試試看， 但是不寫入  http://support.microsoft.com/?scid=kb%3Ben-us%3B950099&x=9&y=19
                 RegistryKey regkey = Registry.LocalMachine.OpenSubKey(RegPath, false);
                 // A missing key is created; without write access to the machine hive this throws

@@ -1,0 +1,261 @@
+using System;
+using System.Text;
+
+namespace LANNOTRA
+{
+    /// <summary>
+    /// The module identity commands that the search sends to every module it finds: name,
+    /// firmware, configuration, protocol and address. DCON sends $AAM, $AAF, $AA2, $AAP, ~AAO
+    /// and ~AAD; Modbus sends function 0x46 with the sub-function of the same item. Each returns
+    /// 0 on success, 12 when a DCON reply does not start with '!', or the command's error code.
+    /// </summary>
+    public static partial class Protocol
+    {
+        /// <summary>For casts such as useProtocol > (int)Protocol.None: DCON is 0 or below.</summary>
+        public const int None = 0;
+
+        /// <summary>The ASCII text of a received buffer, up to its first zero byte.</summary>
+        public static string AscArr2Str(byte[] data)
+        {
+            int len = Array.IndexOf(data, (byte)0);
+            return Encoding.ASCII.GetString(data, 0, len < 0 ? data.Length : len);
+        }
+
+        /// <summary>Sends a DCON command; rec gets the reply without its leading '!'.</summary>
+        private static short Dcon(CIO io, ref CmdDebug p, string cmd, ref string rec)
+        {
+            short readCnt = 0;
+            short wT = 0;
+            string reply = string.Empty;
+            p.cmd = cmd;
+            short ret = io.doDCONCmd(p, ref readCnt, cmd, ref reply, ref wT);
+            p.rec = reply;
+            p.responseTime = wT;
+            if (ret != 0)
+            {
+                return ret;
+            }
+            if (reply.Length == 0 || reply[0] != '!')
+            {
+                return 12;
+            }
+            rec = reply.Substring(1);
+            return 0;
+        }
+
+        /// <summary>Sends Modbus function 0x46 with a sub-function and data; data gets the reply's data bytes.</summary>
+        private static short Fn46(CIO io, ref CmdDebug p, byte sub, byte[] send, ref byte[] data)
+        {
+            byte[] cmd = new byte[3 + send.Length];
+            cmd[0] = (byte)io.netAddress;
+            cmd[1] = 0x46;
+            cmd[2] = sub;
+            Array.Copy(send, 0, cmd, 3, send.Length);
+            byte[] rec = new byte[0x400];
+            short recLen = 0;
+            short wT = 0;
+            p.cmd = Modbus.ModbusByteToStr(cmd, cmd.Length);
+            short ret = io.doModbusCmd(p, (short)cmd.Length, cmd, ref recLen, rec, ref wT);
+            p.responseTime = wT;
+            if (ret != 0)
+            {
+                return ret;
+            }
+            p.rec = Modbus.ModbusByteToStr(rec, recLen);
+            if (recLen < 3 || rec[1] != 0x46)
+            {
+                return 12;
+            }
+            // Address, function and sub-function lead the reply; an RTU reply ends with its CRC.
+            int dataLen = Math.Max(0, recLen - 3 - (io.useProtocol == 1 ? 2 : 0));
+            data = new byte[dataLen];
+            Array.Copy(rec, 3, data, 0, dataLen);
+            return 0;
+        }
+
+        private static string Hex(byte[] data)
+        {
+            StringBuilder sb = new StringBuilder();
+            foreach (byte b in data)
+            {
+                sb.Append(b.ToString("X2"));
+            }
+            return sb.ToString();
+        }
+
+        public static short GetModuleName(CIO io, ref string name)
+        {
+            CmdDebug p = new CmdDebug("MODULE_NAME");
+            p.cmdType = 10;
+            if (io.useProtocol < 1)
+            {
+                return Dcon(io, ref p, string.Format("${0:X2}M", io.netAddress), ref name);
+            }
+            byte[] data = new byte[0];
+            short ret = Fn46(io, ref p, 0x00, new byte[0], ref data);
+            if (ret == 0)
+            {
+                // The name is sent as hex digits, 7060 as 00 70 60 00.
+                name = Hex(data).Trim('0');
+                if (name.Length % 2 == 1)
+                {
+                    name += "0";
+                }
+            }
+            return ret;
+        }
+
+        public static short GetFirmware(CIO io, ref string firmware)
+        {
+            CmdDebug p = new CmdDebug("FIRMWARE");
+            p.cmdType = 10;
+            if (io.useProtocol < 1)
+            {
+                return Dcon(io, ref p, string.Format("${0:X2}F", io.netAddress), ref firmware);
+            }
+            byte[] data = new byte[0];
+            short ret = Fn46(io, ref p, 0x07, new byte[0], ref data);
+            if (ret == 0)
+            {
+                firmware = Hex(data);
+            }
+            return ret;
+        }
+
+        /// <summary>$AA2: type code TT, baud code CC and data format FF of the module.</summary>
+        public static short GetModuleConfig(CIO io, ref CmdDebug p, ref byte TT, ref byte CC, ref byte FF)
+        {
+            p.cmdType = 10;
+            string rec = string.Empty;
+            short ret = Dcon(io, ref p, string.Format("${0:X2}2", io.netAddress), ref rec);
+            if (ret == 0)
+            {
+                if (rec.Length < 8)
+                {
+                    return 12;
+                }
+                TT = Convert.ToByte(rec.Substring(2, 2), 16);
+                CC = Convert.ToByte(rec.Substring(4, 2), 16);
+                FF = Convert.ToByte(rec.Substring(6, 2), 16);
+            }
+            return ret;
+        }
+
+        /// <summary>The type code, from the module's MODULE_TYPECODE register.</summary>
+        public static short GetModuleTypeCode(CIO io, ref CmdDebug p, ref byte typeCode)
+        {
+            ushort funCode = 0;
+            ushort refAddr = 0;
+            p.cmdName = "MODULE_TYPECODE";
+            p.cmdType = 10;
+            if (!ModbusTable.GetModbus(io, ref p, ref funCode, ref refAddr))
+            {
+                return 15;
+            }
+            ushort value = 0;
+            short ret = ModFun.modReadInt(io, ref p, funCode, refAddr, ref value);
+            if (ret == 0)
+            {
+                typeCode = (byte)value;
+            }
+            return ret;
+        }
+
+        /// <summary>$AAP: rawID gets the protocol in use and supported the protocols the module has.</summary>
+        public static short GetModuleProtocol(CIO io, ref CmdDebug p, ref byte rawID, ref byte supported)
+        {
+            p.cmdType = 100;
+            string rec = string.Empty;
+            short ret = Dcon(io, ref p, string.Format("${0:X2}P", io.netAddress), ref rec);
+            if (ret == 0)
+            {
+                if (rec.Length < 4)
+                {
+                    return 12;
+                }
+                supported = Convert.ToByte(rec.Substring(2, 1), 16);
+                rawID = Convert.ToByte(rec.Substring(3, 1), 16);
+            }
+            return ret;
+        }
+
+        /// <summary>Modbus 0x46 sub-function 05: baud code, parity, protocol in use and protocols supported.</summary>
+        public static short GetCommunicationPara(CIO io, ref CmdDebug p, ref byte baudrate, ref byte parity, ref byte rawID, ref byte supported)
+        {
+            byte[] data = new byte[0];
+            short ret = Fn46(io, ref p, 0x05, new byte[0], ref data);
+            if (ret == 0)
+            {
+                if (data.Length < 4)
+                {
+                    return 12;
+                }
+                baudrate = data[0];
+                parity = data[1];
+                rawID = data[2];
+                supported = data[3];
+            }
+            return ret;
+        }
+
+        /// <summary>Modbus 0x46 sub-function 04: the new address of the module.</summary>
+        public static short SetModbusAddress(CIO io, ref CmdDebug p, byte address)
+        {
+            byte[] data = new byte[0];
+            return Fn46(io, ref p, 0x04, new byte[] { address }, ref data);
+        }
+
+        /// <summary>~AAD: the response delay of the module, in ms.</summary>
+        public static short SetResponseDelayTime(CIO io, ref CmdDebug p, byte delay)
+        {
+            p.cmdType = 11;
+            string rec = string.Empty;
+            return Dcon(io, ref p, string.Format("~{0:X2}D{1:X2}", io.netAddress, delay), ref rec);
+        }
+
+        /// <summary>~AAO: gives the module a new name.</summary>
+        public static bool ReName(CIO io, string newID)
+        {
+            CmdDebug p = new CmdDebug("ReName");
+            p.cmdType = 11;
+            string rec = string.Empty;
+            return Dcon(io, ref p, string.Format("~{0:X2}O{1}", io.netAddress, newID), ref rec) == 0;
+        }
+
+        /// <summary>The name of the module in a slot of the controller, into io.module.ID.</summary>
+        public static short GetModuleName(int slot, ref CIO io)
+        {
+            io.slotLocate = (short)slot;
+            string name = string.Empty;
+            short ret = GetModuleName(io, ref name);
+            if (ret == 0)
+            {
+                io.module.ID = name;
+            }
+            return ret;
+        }
+    }
+
+    public static partial class ModbusTable
+    {
+        /// <summary>GetModbus for callers that pass the command by value.</summary>
+        public static bool GetModbus(CIO io, CmdDebug p, ref ushort funCode, ref ushort refAddr)
+        {
+            return GetModbus(io, ref p, ref funCode, ref refAddr);
+        }
+    }
+
+    /// <summary>clientP.CommInterface: the port is a serial port (0) or a TCP connection (1).</summary>
+    public static class CommunicationInterface
+    {
+        public const int udpCS_Serial = 0;
+        public const int udpCS_TCPIP = 1;
+    }
+
+    /// <summary>module.useDataFormat, as the FF code of $AA2 gives it: engineering units or % of range.</summary>
+    public enum DataFormat
+    {
+        engineer = 0,
+        percent = 1,
+    }
+}

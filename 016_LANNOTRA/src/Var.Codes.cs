@@ -1,0 +1,74 @@
+namespace LANNOTRA
+{
+    public static partial class Var
+    {
+        /// <summary>
+        /// Results of CIO's command calls. The values are the indexes of ErrorCodeStr (and of
+        /// the ErrorCode enum), so Var.ErrorCodeStr[(int)code] names each of them.
+        /// </summary>
+        public enum ErrorCode
+        {
+            Success = 0,
+            BadCommand = 1,
+            ComPortSetError = 2,
+            ChangePortError = 2,
+            InapplicableCmdResponse = 4,
+            ChecksumError = 7,
+            ClientNULL = 8,
+            BadResponse = 9,
+            SendCmdError = 10,
+            InitError = 11,
+            StringError = 12,
+            CommandError = 13,
+            Timeout = 15,
+            OperationCancel = 16,
+            NotSupport = 26,
+        }
+
+        /// <summary>
+        /// cmdType of a CmdDebug: reads -1, getters 10 and setters 11, as the protocol classes
+        /// set them; the private (search) ones 100 and 1, outputs 2 and clears 20, as
+        /// ModbusCmdPool.GetModReg names them.
+        /// </summary>
+        public enum CmdType
+        {
+            READ = -1,
+            SET_PRIVATE = 1,
+            OUTPUT = 2,
+            SERVICE = 3,
+            CONSTRAINT = 4,
+            RESET_SLOT = 5,
+            RESTART = 6,
+            READ2 = 7,
+            PEER_WDT_MODE = 8,
+            GET = 10,
+            SET = 11,
+            CLEAR = 20,
+            GET_PRIVATE = 100,
+            NONSENSE = 255,
+        }
+
+        /// <summary>The grade of a configuration event: 0 for OK and 1 for an error.</summary>
+        public enum CmdStatus
+        {
+            OK = 0,
+            ERROR = 1,
+            WARN = 2,
+            FORMAT_ERROR = 3,
+            DATA_ERROR = 4,
+            INFO_NONSENSE = 5,
+        }
+
+        /// <summary>module.moduleType: -1 for a module on the bus, 1 for a slot module.</summary>
+        public enum ModuleType
+        {
+            XN = -1,
+            ICP = 1,
+        }
+    
+        public static short toByte(ushort bitCnt)
+        {
+            return toByte((short)bitCnt);
+        }
+    }
+}

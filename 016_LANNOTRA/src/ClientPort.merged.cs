@@ -143,7 +143,7 @@ namespace LANNOTRA
                     // The port is opened at 115200 baud, N81. Calling this while the port is
                     // already open closes it and returns false.
                     Int16 status = Open(115200, 8, 0, 1);                    
-                    lastError = Platform.GetLastError();                    
+                    lastError = winPlatform.GetLastError();                    
                     if (status == 0) {                        
                         errStr = "";                        
                         lastError = 0;
@@ -163,7 +163,7 @@ namespace LANNOTRA
             catch (Exception ex)
             {
                 errStr = ex.Message;
-                lastError = Platform.GetLastError();
+                lastError = winPlatform.GetLastError();
                 return false;
             }
         } // Open()
@@ -1982,7 +1982,7 @@ namespace LANNOTRA
                 }
                 catch (System.IO.IOException ex)
                 {
-                    lastError = Platform.GetLastError();
+                    lastError = winPlatform.GetLastError();
                     uartPort.DiscardInBuffer();
                     uartPort.DiscardOutBuffer();
                     EventCenter.Raise("Open COM Port " + uartPort.PortName + " Last Error " + lastError.ToString(), ex.Message);

@@ -8,6 +8,17 @@ namespace LANNOTRA
     /// </summary>
     public static class Modbus
     {
+        /// <summary>Modbus function codes.</summary>
+        public const byte MODBUS_FC1 = 1;
+        public const byte MODBUS_FC2 = 2;
+        public const byte MODBUS_FC3 = 3;
+        public const byte MODBUS_FC4 = 4;
+        public const byte MODBUS_FC5 = 5;
+        public const byte MODBUS_FC6 = 6;
+        public const byte MODBUS_FC15 = 15;
+        public const byte MODBUS_FC16 = 16;
+        public const byte MODBUS_FC70 = 70;
+
         /// <summary>CRC16 (polynomial 0xA001) of the first len bytes, low byte first.</summary>
         public static byte[] CalculateCrc(byte[] buf, int len)
         {

@@ -9,6 +9,7 @@ namespace LANNOTRA
         public enum ErrorCode
         {
             Success = 0,
+            NoError = 0,
             BadCommand = 1,
             ComPortSetError = 2,
             ChangePortError = 2,
@@ -66,6 +67,34 @@ namespace LANNOTRA
             ICP = 1,
         }
     
+        /// <summary>ShowSearchIO modes: a module found, or a search that stopped on an exception.</summary>
+        public const int SEARCH_OK = 0;
+        public const int SEARCH_EXCEPTION = 1;
+
+        /// <summary>io.loadCheckErrorCode after a saved map is compared with the modules on the port.</summary>
+        public const int LOAD_SUCCESS = 0;
+        public const int ERR_OFFLINE_NEWER = -1;
+        public const int ERR_NO_MODULE = -2;
+        public const int ERR_UNMATCH_MODULE = -3;
+        public const int ERR_PORT_USING = -4;
+        public const int ERR_PORT_USING_BY_TCP = -5;
+
+        /// <summary>io.useProtocol: DCON, Modbus RTU, Modbus TCP, Modbus ASCII.</summary>
+        public enum Protocol
+        {
+            DCON = 0,
+            RTU = 1,
+            TCP = 2,
+            ASCII = 3,
+        }
+
+        /// <summary>Indexes of checksumStr.</summary>
+        public enum ChecksumStr
+        {
+            Disabled = 0,
+            Enable = 1,
+        }
+
         public static short toByte(ushort bitCnt)
         {
             return toByte((short)bitCnt);

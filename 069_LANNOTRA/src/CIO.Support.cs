@@ -37,21 +37,52 @@ namespace LANNOTRA
         {
         }
 
-        /// <summary>Opens the slot module's own COM port, when it has one.</summary>
-        public void OpenSlotComport()
+        /// <summary>The slot module's own COM port.</summary>
+        public System.IO.Ports.SerialPort slotUart = new System.IO.Ports.SerialPort();
+
+        /// <summary>The SET commands of the module's Modbus list, and those read from a saved map.</summary>
+        public System.Collections.Generic.List<string> modSETTitleList = new System.Collections.Generic.List<string>();
+        public System.Collections.Generic.List<string> modSETCmdList = new System.Collections.Generic.List<string>();
+        public System.Collections.Generic.List<string> modTempSETTitleList = new System.Collections.Generic.List<string>();
+        public System.Collections.Generic.List<string> modTempSETCmdList = new System.Collections.Generic.List<string>();
+
+        /// <summary>Opens the slot module's own COM port (COM slotComportNumber); 0 on success.</summary>
+        public short OpenSlotComport()
         {
-            if (slotComportNumber > 0 && uartPort != null && !uartPort.IsOpen)
+            if (slotComportNumber <= 0)
             {
-                uartPort.Open();
+                return (short)Var.ErrorCode.ComPortSetError;
+            }
+            try
+            {
+                if (!slotUart.IsOpen)
+                {
+                    slotUart.PortName = "COM" + slotComportNumber;
+                    slotUart.BaudRate = Var.BaudRateSelection[useBaudrate];
+                    slotUart.Open();
+                }
+                uartPort = slotUart;
+                return (short)Var.ErrorCode.Success;
+            }
+            catch (System.Exception)
+            {
+                return (short)Var.ErrorCode.ComPortSetError;
             }
         }
 
         public void CloseSlotComport()
         {
-            if (slotComportNumber > 0 && uartPort != null && uartPort.IsOpen)
+            if (slotUart.IsOpen)
             {
-                uartPort.Close();
+                slotUart.Close();
             }
+        }
+
+        /// <summary>Closes and opens the slot module's COM port again.</summary>
+        public void ResetSlotComport()
+        {
+            CloseSlotComport();
+            OpenSlotComport();
         }
     }
 }

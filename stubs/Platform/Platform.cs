@@ -8,8 +8,15 @@ namespace LANNOTRA
 {
     public static class Platform
     {
-        /// <summary>0: a PC, not a controller.</summary>
-        public static int OSID = 0;
+        /// <summary>The OS of a controller; a PC is neither.</summary>
+        public enum OSType
+        {
+            CE300 = 2,
+            Ubuntu = 11,
+        }
+
+        /// <summary>A PC, not a controller.</summary>
+        public static int OSID = PlatformID.Win32NT;
         public static string HWID = string.Empty;
 
         public static string GetAppPath()

@@ -1,7 +1,14 @@
+using System;
 using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
 using System.Threading;
+using System.Windows.Forms;
 using LANNOTRA;
 using Xunit;
+
+// The searches use COM7 and the EventCenter that the programs' main windows (StartTests) hook too.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 namespace DCON.Tests
 {
@@ -22,45 +29,141 @@ namespace DCON.Tests
             EventCenter.OnAddCOMNodeEvent += port => { };
         }
 
-        private static List<CIO> Search(short start, short end)
+        /// <summary>
+        /// A main window hooks the search events and stays hooked after it is closed; its
+        /// handlers expect the search it started itself. The searches here have no window, so the
+        /// handlers of windows (left by StartTests) are dropped.
+        /// </summary>
+        private static void DropHandlersOfWindows()
         {
-            List<CIO> found = new List<CIO>();
-            ManualResetEvent done = new ManualResetEvent(false);
-            EventCenter.IOFoundEventHandler onFound = io => { lock (found) found.Add(io); };
-            EventCenter.SearchingDoneHandler onDone = () => done.Set();
-            EventCenter.FindIOEvent += onFound;
-            EventCenter.SearchDoneEvent += onDone;
-            try
+            foreach (FieldInfo f in typeof(EventCenter).GetFields(BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public))
             {
-                // As the main window's start, its COM options dialog and Start search do it.
+                Delegate d = f.GetValue(null) as Delegate;
+                if (d == null) continue;
+                foreach (Delegate h in d.GetInvocationList())
+                {
+                    if (h.Target is Control) d = Delegate.Remove(d, h);
+                }
+                f.SetValue(null, d);
+            }
+        }
+
+        /// <summary>A search on COM7 over an address range, DCON only, with and without checksum.</summary>
+        private sealed class SearchRun : IDisposable
+        {
+            public readonly List<CIO> Found = new List<CIO>();
+            public readonly ManualResetEvent Done = new ManualResetEvent(false);
+            public readonly ClientPort Port;
+            private readonly EventCenter.IOFoundEventHandler onFound;
+            private readonly EventCenter.SearchingDoneHandler onDone;
+
+            public SearchRun(short start, short end)
+            {
+                DropHandlersOfWindows();
+                onFound = io => { lock (Found) Found.Add(io); };
+                onDone = () => Done.Set();
+                EventCenter.FindIOEvent += onFound;
+                EventCenter.SearchDoneEvent += onDone;
+                // As the main window's start, its COM options dialog and Start search do it. The
+                // pool keeps the first ClientPort of a port, so the options go to the pooled one.
                 Utility.Init();
                 ClientPool.LoadPacPortList();
-                ClientPort option = new ClientPort((short)7);
-                option.sOption.startAddress = start;
-                option.sOption.endAddress = end;
-                option.sOption.useRTU = false;
-                option.sOption.activated = true;
-                ClientPool.AddClientPortToPool(option);
-                ClientPort port = ClientPool.GetClientPort((short)7);
-                Assert.True(port.StartSearch());
-                Assert.True(done.WaitOne(120000), "the search did not end");
+                ClientPool.AddClientPortToPool(new ClientPort((short)7));
+                Port = ClientPool.GetClientPort((short)7);
+                Port.sOption.startAddress = start;
+                Port.sOption.endAddress = end;
+                Port.sOption.baudrate.Clear();
+                Port.sOption.baudrate.Add(10);
+                Port.sOption.baudrate.Add(6);
+                Port.sOption.useDCON = true;
+                Port.sOption.useRTU = false;
+                Port.sOption.useASCII = false;
+                Port.sOption.noChecksum = true;
+                Port.sOption.needChecksum = true;
+                Port.sOption.activated = true;
+                Assert.True(Port.StartSearch());
             }
-            finally
+
+            public List<CIO> WaitForEnd()
+            {
+                Assert.True(Done.WaitOne(120000), "the search did not end");
+                lock (Found) return new List<CIO>(Found);
+            }
+
+            public void Dispose()
             {
                 EventCenter.FindIOEvent -= onFound;
                 EventCenter.SearchDoneEvent -= onDone;
             }
-            return found;
+        }
+
+        /// <summary>The DCON rows of modules.ini by address: name, TT, CC, FF, ...</summary>
+        private static Dictionary<int, string[]> SimulatedDconModules()
+        {
+            string ini = Path.Combine(Path.GetDirectoryName(typeof(SearchTests).Assembly.Location),
+                "..", "stubs", "DeviceSim", "modules.ini");
+            Dictionary<int, string[]> rows = new Dictionary<int, string[]>();
+            foreach (string raw in File.ReadAllLines(ini))
+            {
+                string line = raw.Split('#')[0].Trim();
+                string[] f = line.Split(new[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
+                if (f.Length >= 13 && f[12] == "DCON")
+                {
+                    rows[Convert.ToInt32(f[0], 16)] = f;
+                }
+            }
+            return rows;
         }
 
         [Fact]
         public void Search_FindsTheModulesInTheAddressRange()
         {
-            List<CIO> found = Search(1, 4);
+            List<CIO> found = new List<CIO>();
+            using (SearchRun run = new SearchRun(1, 4)) found.AddRange(run.WaitForEnd());
             List<string> names = found.ConvertAll(io => io.netAddress + ":" + io.module.ID);
             Assert.Contains("1:7017", names);
             Assert.Contains("4:7060", names);
             Assert.DoesNotContain(found, io => io.netAddress > 4);
+
+            // Address 0x12 answers only with checksum, and in data format 1.
+            using (SearchRun run = new SearchRun(0x12, 0x12)) found.AddRange(run.WaitForEnd());
+
+            Dictionary<int, string[]> sim = SimulatedDconModules();
+            List<int> expected = new List<int>();
+            foreach (int aa in sim.Keys)
+            {
+                if ((aa >= 1 && aa <= 4) || aa == 0x12) expected.Add(aa);
+            }
+            expected.Sort();
+            List<int> addresses = found.ConvertAll(io => (int)io.netAddress);
+            addresses.Sort();
+            Assert.Equal(expected, addresses);
+            Assert.Contains(found, io => io.useChecksum == 1);
+            foreach (CIO io in found)
+            {
+                string[] row = sim[io.netAddress];
+                int ff = Convert.ToInt32(row[4], 16);
+                string where = "module at " + io.netAddress;
+                Assert.True(row[1] == io.module.ID, where + ": ID " + io.module.ID);
+                Assert.True(Convert.ToInt32(row[3], 16) == io.useBaudrate, where + ": baud code " + io.useBaudrate);
+                Assert.True(((ff >> 6) & 1) == io.useChecksum, where + ": checksum " + io.useChecksum);
+                Assert.True((ff & 0x03) == (io.FF & 0x03), where + ": data format " + io.FF);
+                Assert.Equal(0, io.useProtocol);
+            }
+        }
+
+        [Fact]
+        public void StopSearch_EndsARunningSearch()
+        {
+            using (SearchRun run = new SearchRun(1, 255))
+            {
+                // Stop once the search is under way (it has found the module at 1).
+                for (int i = 0; i < 100 && run.Found.Count == 0; i++) Thread.Sleep(50);
+                Assert.NotEmpty(run.Found);
+                run.Port.StopSearch();
+                Assert.True(run.Done.WaitOne(5000), "the search did not end after StopSearch");
+                Assert.DoesNotContain(run.WaitForEnd(), io => io.netAddress > 8);
+            }
         }
     }
 }

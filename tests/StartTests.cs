@@ -7,12 +7,13 @@ using Xunit;
 namespace DCON.Tests
 {
     /// <summary>
-    /// Each program starts through its own Program.Main: the main window opens, and Main
-    /// returns once that window is closed.
+    /// Each program starts through its own Program.Main and opens its main window. Part 066's
+    /// Main returns once that window is closed; part 082 ends its process with Environment.Exit
+    /// when its window closes, so here its message loop is only told to end.
     /// </summary>
     public class StartTests
     {
-        private static string RunMainUntilWindowOpens(Type program, string formType)
+        private static string RunMainUntilWindowOpens(Type program, string formType, bool close)
         {
             string title = null;
             Exception failure = null;
@@ -29,6 +30,7 @@ namespace DCON.Tests
                 }
             });
             ui.SetApartmentState(ApartmentState.STA);
+            ui.IsBackground = true;
             ui.Start();
             Form main = null;
             for (int i = 0; i < 600 && main == null && ui.IsAlive; i++)
@@ -44,6 +46,12 @@ namespace DCON.Tests
             }
             Assert.Null(failure);
             Assert.NotNull(main);
+            if (!close)
+            {
+                title = main.Text;
+                main.Invoke((MethodInvoker)Application.ExitThread);
+                return title;
+            }
             main.Invoke((MethodInvoker)delegate
             {
                 title = main.Text;
@@ -57,13 +65,13 @@ namespace DCON.Tests
         [Fact]
         public void Program066_StartsAndEndsWithItsMainWindow()
         {
-            RunMainUntilWindowOpens(typeof(DCON_Utility.frmMain).Assembly.GetType("DCON_Utility.Program"), "DCON_Utility.frmMain");
+            RunMainUntilWindowOpens(typeof(DCON_Utility.frmMain).Assembly.GetType("DCON_Utility.Program"), "DCON_Utility.frmMain", true);
         }
 
         [Fact]
         public void Program082_StartsAndEndsWithItsMainWindow()
         {
-            RunMainUntilWindowOpens(typeof(DCON_Utility_PC.frmMain).Assembly.GetType("DCON_Utility_PC.Program"), "DCON_Utility_PC.frmMain");
+            RunMainUntilWindowOpens(typeof(DCON_Utility_PC.frmMain).Assembly.GetType("DCON_Utility_PC.Program"), "DCON_Utility_PC.frmMain", false);
         }
     }
 }

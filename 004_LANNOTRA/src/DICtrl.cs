@@ -6,10 +6,10 @@ using System.Reflection;
 using System.Windows.Forms;
 
 #region Import Modul
-using Protocol;
-using Utility;
-using ledPic;
-using CIO_Lib;
+
+
+
+
 #endregion
 
 namespace LANNOTRA
@@ -25,7 +25,7 @@ namespace LANNOTRA
         /// <summary>
         /// One lamp per channel, indexed by channel number; created in InitDI.
         /// </summary>
-        private ledPic.ledPic[] lbDI;//UI Lamp
+        private ledPic[] lbDI;//UI Lamp
         public string assemName = String.Empty;
         public string assemVer = string.Empty;
         public string protoVer = string.Empty;
@@ -506,7 +506,7 @@ namespace LANNOTRA
                 #region Digital Input 
                 // Zero channels gives an empty array. The sizing below then indexes lbDI[-1] and
                 // lands in the catch.
-                lbDI = new ledPic.ledPic[diCh];
+                lbDI = new ledPic[diCh];
 
                 if (diCh == 1)
                 {
@@ -515,7 +515,7 @@ namespace LANNOTRA
                     lbDIBitStatus.Top = diDotStartTop;
                     for (xx = 0; xx < lbDI.Length; xx++)
                     {
-                        lbDI[xx] = new ledPic.ledPic(0, xx, Var.led_w, Var.led_h, Var.led_s);
+                        lbDI[xx] = new ledPic(0, xx, Var.led_w, Var.led_h, Var.led_s);
                         lbDI[xx].Name = "DI_" + xx.ToString();
                         if (gIO.module.ID.IndexOf("PIR") >= 0)
                         {
@@ -533,7 +533,7 @@ namespace LANNOTRA
                 {
                     for (int i = 0; i < lbDI.Length; i++)
                     {
-                        lbDI[i] = new ledPic.ledPic(0, i, Var.led_w, Var.led_h, Var.led_s);
+                        lbDI[i] = new ledPic(0, i, Var.led_w, Var.led_h, Var.led_s);
                         diXlocation = diDotRight + i * (lbDI[i].Width + dotRightMargin);
                         lbDI[i].Name = "DI_" + i.ToString();
                         lbDI[i].Location = new Point(diXlocation, lbDIBitStatus.Top);
@@ -546,7 +546,7 @@ namespace LANNOTRA
                 {
                     for (int i = 0; i < lbDI.Length; i++)
                     {
-                        lbDI[i] = new ledPic.ledPic(0, i, Var.led_w, Var.led_h, Var.led_s);
+                        lbDI[i] = new ledPic(0, i, Var.led_w, Var.led_h, Var.led_s);
                         diXlocation = diDotRight + (i % 8) * (lbDI[i].Width + dotRightMargin);
                         lbDI[i].Name = "DI_" + i.ToString();
                         lbDI[i].Location = new Point(diXlocation, (lbDIBitStatus.Top + (i / 8) * (piDotHeight - 5)));
@@ -685,7 +685,7 @@ namespace LANNOTRA
         /// Only a byte of exactly 1 lights the lamp; 0 and every other value show the off colour.
         /// Colours are re-read from Var on each call, so a changed setting shows on the next paint.
         /// </summary>
-        private void SetCorlor(ledPic.ledPic di, byte on)
+        private void SetCorlor(ledPic di, byte on)
         {
             onColor = Color.FromArgb(Var.diOnColor._R, Var.diOnColor._G, Var.diOnColor._B);
             offColor = Color.FromArgb(Var.diOffColor._R, Var.diOffColor._G, Var.diOffColor._B);

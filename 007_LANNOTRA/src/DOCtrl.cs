@@ -2,8 +2,8 @@ using System;
 using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
-using Protocol;
-using Utility;
+
+
 using System.Reflection;
 
 namespace LANNOTRA
@@ -383,7 +383,7 @@ namespace LANNOTRA
                         if (OffLineFlag && gIO.useProtocol < 1)
                         {
                             d1 = OffLineDO;
-                            Protocol.Protocol.toBinary(d1, DOCh, d2a);
+                            Protocol.toBinary(d1, DOCh, d2a);
                             iRet = 0;
                         }
                         else
@@ -465,7 +465,7 @@ namespace LANNOTRA
                         if (OffLineFlag && gIO.useProtocol < 1)
                         {
                             d1 = OffLineDO;
-                            Protocol.Protocol.toBinary(d1, DOCh, d2a);
+                            Protocol.toBinary(d1, DOCh, d2a);
                             iRet = 0;
                         }
                         else
@@ -634,8 +634,8 @@ namespace LANNOTRA
 
                 // Splits each 16-bit word into one byte per channel (0 or 1) in powerOnBit and
                 // safeBit. Both arrays are sized DOCh in InitDO.
-                Protocol.Protocol.toBinary((uint)iPOutput, gIO.module.doCh, powerOnBit);
-                Protocol.Protocol.toBinary((uint)iSOutput, gIO.module.doCh, safeBit);
+                Protocol.toBinary((uint)iPOutput, gIO.module.doCh, powerOnBit);
+                Protocol.toBinary((uint)iSOutput, gIO.module.doCh, safeBit);
                 
                 // Only the selected radio mode (power-on or safe) is shown. In "Read DO" mode the
                 // boxes are just disabled.

@@ -847,7 +847,9 @@ namespace LANNOTRA
                     String s = string.Empty;
                     if (!o.searched)
                     {                        
-                        SetSearchFormat(portNum, o);
+                        // StopSearch closes the port under the probe in flight, which then throws.
+                        try { SetSearchFormat(portNum, o); }
+                        catch (InvalidOperationException) when (!searchFlag) { break; }
                         System.Threading.Thread.Sleep(20);
                     }
 
@@ -1374,6 +1376,7 @@ namespace LANNOTRA
                 {
                     firmware = 0;
                     tempIO.module.ID = tempName;
+                    tempIO.module.Aliases = tempName;
                     tempIO.operateMode = 0;
                     dbgMSG = String.Format("ModuleType {0}, findID ={1}", tempIO.module.moduleType, tempName);
                     

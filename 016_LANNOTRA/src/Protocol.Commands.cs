@@ -43,6 +43,22 @@ namespace LANNOTRA
             return 0;
         }
 
+        /// <summary>Sends a DCON command whose reply is !AA(data); rec gets the data after the address.</summary>
+        private static short DconData(CIO io, ref CmdDebug p, string cmd, ref string rec)
+        {
+            string reply = string.Empty;
+            short ret = Dcon(io, ref p, cmd, ref reply);
+            if (ret == 0)
+            {
+                if (reply.Length < 2)
+                {
+                    return 12;
+                }
+                rec = reply.Substring(2);
+            }
+            return ret;
+        }
+
         /// <summary>Sends Modbus function 0x46 with a sub-function and data; data gets the reply's data bytes.</summary>
         private static short Fn46(CIO io, ref CmdDebug p, byte sub, byte[] send, ref byte[] data)
         {
@@ -89,7 +105,8 @@ namespace LANNOTRA
             p.cmdType = 10;
             if (io.useProtocol < 1)
             {
-                return Dcon(io, ref p, string.Format("${0:X2}M", io.netAddress), ref name);
+                // The reply is !AA(name): the name follows the address.
+                return DconData(io, ref p, string.Format("${0:X2}M", io.netAddress), ref name);
             }
             byte[] data = new byte[0];
             short ret = Fn46(io, ref p, 0x00, new byte[0], ref data);
@@ -111,7 +128,8 @@ namespace LANNOTRA
             p.cmdType = 10;
             if (io.useProtocol < 1)
             {
-                return Dcon(io, ref p, string.Format("${0:X2}F", io.netAddress), ref firmware);
+                // The reply is !AA(firmware), e.g. !01A2.30.
+                return DconData(io, ref p, string.Format("${0:X2}F", io.netAddress), ref firmware);
             }
             byte[] data = new byte[0];
             short ret = Fn46(io, ref p, 0x07, new byte[0], ref data);

@@ -1,7 +1,6 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
-using ICP_IO_Lib;
 namespace LANNOTRA
 {
   /// <summary>

@@ -1,7 +1,7 @@
 using System.ComponentModel;
 using System.Windows.Forms;
 
-namespace ComponentUICtrl
+namespace LANNOTRA
 {
 	/// <summary>
 	/// Summary description for Form1.

@@ -1,0 +1,152 @@
+using System;
+
+namespace LANNOTRA
+{
+    /// <summary>
+    /// Module and channel configuration commands that the shared controls (AICaliCtrl, AOCaliCtrl,
+    /// AICtrl) and the analog plug-in windows call: the module configuration (%AANNTTCCFF), the
+    /// type code of one channel ($AA7CiRrr / $AA8Ci) and the channel enable mask ($AA5VV / $AA6).
+    /// Over Modbus the registers come from the module's Modbus table (ModbusTable.GetModbus) under
+    /// the command names set in p.cmdName; a module without such an entry gets 15 (not supported).
+    /// Each returns 0 on success, 12 when a DCON reply is malformed, or the command's error code.
+    /// </summary>
+    public static partial class Protocol
+    {
+        /// <summary>%AANNTTCCFF: new address NN, type code TT, baud code CC and data format FF.</summary>
+        public static short SetModuleConfig(CIO io, ref CmdDebug p, byte newAddress, byte TT, byte CC, byte FF)
+        {
+            p.cmdName = "MODULE_CONFIG";
+            p.cmdType = 11;
+            string rec = string.Empty;
+            string cmd = string.Format("%{0:X2}{1:X2}{2:X2}{3:X2}{4:X2}", io.netAddress, newAddress, TT, CC, FF);
+            short ret = Dcon(io, ref p, cmd, ref rec);
+            if (ret == 0)
+            {
+                io.TT = TT;
+                io.CC = CC;
+                io.FF = FF;
+            }
+            return ret;
+        }
+
+        /// <summary>$AA7CiRrr: the type code of channel ch.</summary>
+        public static short SetChTypeCode(CIO io, ref CmdDebug p, short ch, byte typeCode)
+        {
+            p.cmdName = "CH_TYPECODE";
+            p.cmdType = 11;
+            if (io.useProtocol < 1)
+            {
+                string rec = string.Empty;
+                return Dcon(io, ref p, string.Format("${0:X2}7C{1:X1}R{2:X2}", io.netAddress, ch, typeCode), ref rec);
+            }
+            ushort funCode = 0;
+            ushort refAddr = 0;
+            if (!ModbusTable.GetModbus(io, ref p, ref funCode, ref refAddr))
+            {
+                return 15;
+            }
+            return ModFun.modWriteInt(io, ref p, (ushort)(refAddr + ch), (short)typeCode);
+        }
+
+        /// <summary>$AA8Ci: the type code of channel ch; the reply is !AACiRrr.</summary>
+        public static short GetChTypeCode(CIO io, ref CmdDebug p, short ch, ref byte typeCode)
+        {
+            p.cmdName = "CH_TYPECODE";
+            p.cmdType = 10;
+            if (io.useProtocol < 1)
+            {
+                string rec = string.Empty;
+                short ret = DconData(io, ref p, string.Format("${0:X2}8C{1:X1}", io.netAddress, ch), ref rec);
+                if (ret == 0)
+                {
+                    int r = rec.IndexOf('R');
+                    if (r < 0 || rec.Length < r + 3)
+                    {
+                        return 12;
+                    }
+                    typeCode = Convert.ToByte(rec.Substring(r + 1, 2), 16);
+                }
+                return ret;
+            }
+            ushort funCode = 0;
+            ushort refAddr = 0;
+            if (!ModbusTable.GetModbus(io, ref p, ref funCode, ref refAddr))
+            {
+                return 15;
+            }
+            ushort value = 0;
+            short mret = ModFun.modReadInt(io, ref p, funCode, (ushort)(refAddr + ch), ref value);
+            if (mret == 0)
+            {
+                typeCode = (byte)value;
+            }
+            return mret;
+        }
+
+        /// <summary>GetChTypeCode for callers that keep the type code in a short.</summary>
+        public static short GetChTypeCode(CIO io, ref CmdDebug p, short ch, ref short typeCode)
+        {
+            byte tc = 0;
+            short ret = GetChTypeCode(io, ref p, ch, ref tc);
+            if (ret == 0)
+            {
+                typeCode = tc;
+            }
+            return ret;
+        }
+
+        /// <summary>$AA5VV: the channel enable mask, one bit per channel.</summary>
+        public static short SetChannelStatus(CIO io, ref CmdDebug p, uint status)
+        {
+            p.cmdName = "CH_ENABLE";
+            p.cmdType = 11;
+            if (io.useProtocol < 1)
+            {
+                string rec = string.Empty;
+                string fmt = io.module.aiCh > 8 ? "X4" : "X2";
+                return Dcon(io, ref p, string.Format("${0:X2}5", io.netAddress) + status.ToString(fmt), ref rec);
+            }
+            ushort funCode = 0;
+            ushort refAddr = 0;
+            if (!ModbusTable.GetModbus(io, ref p, ref funCode, ref refAddr))
+            {
+                return 15;
+            }
+            return ModFun.modWriteInt(io, ref p, refAddr, (short)status);
+        }
+
+        /// <summary>$AA6: the channel enable mask; the reply is !AA(VV).</summary>
+        public static short GetChannelStatus(CIO io, ref CmdDebug p, ref uint status)
+        {
+            p.cmdName = "CH_ENABLE";
+            p.cmdType = 10;
+            if (io.useProtocol < 1)
+            {
+                string rec = string.Empty;
+                short ret = DconData(io, ref p, string.Format("${0:X2}6", io.netAddress), ref rec);
+                if (ret == 0)
+                {
+                    if (rec.Length == 0)
+                    {
+                        return 12;
+                    }
+                    status = Convert.ToUInt32(rec, 16);
+                }
+                return ret;
+            }
+            ushort funCode = 0;
+            ushort refAddr = 0;
+            if (!ModbusTable.GetModbus(io, ref p, ref funCode, ref refAddr))
+            {
+                return 15;
+            }
+            ushort value = 0;
+            short mret = ModFun.modReadInt(io, ref p, funCode, refAddr, ref value);
+            if (mret == 0)
+            {
+                status = value;
+            }
+            return mret;
+        }
+    }
+}

@@ -1,3 +1,4 @@
+extern alias pc;
 using System;
 using System.Reflection;
 using System.Threading;
@@ -71,7 +72,7 @@ namespace DCON.Tests
         [Fact]
         public void Program082_StartsAndEndsWithItsMainWindow()
         {
-            RunMainUntilWindowOpens(typeof(DCON_Utility_PC.frmMain).Assembly.GetType("DCON_Utility_PC.Program"), "DCON_Utility_PC.frmMain", false);
+            RunMainUntilWindowOpens(typeof(pc::DCON_Utility_PC.frmMain).Assembly.GetType("DCON_Utility_PC.Program"), "DCON_Utility_PC.frmMain", false);
         }
     }
 }

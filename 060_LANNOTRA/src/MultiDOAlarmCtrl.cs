@@ -90,7 +90,7 @@ namespace LANNOTRA
             
             this.assemName = assemName.Name;
             this.assemVer = assemName.Version.ToString();
-            this.protoVer = Protocol.GetVersion();
+            this.protoVer = Utility.GetVersion();
             this.InitializeComponent();
             this.gIO = io;
 
@@ -180,7 +180,7 @@ namespace LANNOTRA
 
             ret = AIProtocol.SetPower_Safe_AI(gIO, ref eachCmd, poValue, saValue);
             // The cached words change only when the device accepts the write.
-            if (ret == (short)ERROR.SUCCESS)
+            if (ret == (short)Var.ErrorCode.Success)
             {
                 this.powerONValue = poValue;
                 this.safeValue = saValue;
@@ -574,7 +574,7 @@ namespace LANNOTRA
                 // The aiCh and doCh out-values are not read after this call.
                 status = AIProtocol.GetAIAlarmDOCh_HiLo(gIO, ref eachCmd, j, ref aiCh, ref doCh, hiAlarm, loAlarm);
 
-                if (status == (short)ERROR.SUCCESS)
+                if (status == (short)Var.ErrorCode.Success)
                 {
                     for (i = 0; i < AICh; i++)
                     {
@@ -598,7 +598,7 @@ namespace LANNOTRA
             {
                 status = AIProtocol.GetAIAlarmON_HiLo(gIO, ref eachCmd, j, ref doCh, ref aiCh, hiAlarm, loAlarm);
 
-                if (status == (short)ERROR.SUCCESS)
+                if (status == (short)Var.ErrorCode.Success)
                 {
                     for (i = 0; i < AICh; i++)
                     {
@@ -788,7 +788,7 @@ namespace LANNOTRA
             if (!gIO.isOffline)
             {
                 ret = AIProtocol.GetMulti_AI_DOStatus(gIO, ref eachCmd, ref statusValue, status);
-                if (ret == (short)ERROR.SUCCESS)
+                if (ret == (short)Var.ErrorCode.Success)
                 {
                     doValue = (ushort)statusValue;
                 }

@@ -1,0 +1,63 @@
+using System;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using DCON_Utility;
+using LANNOTRA;
+using Xunit;
+
+namespace DCON.Tests
+{
+    /// <summary>
+    /// The terminal of part 066 (also opened by part 082 as new frmTerminal(ClientPort)) sends a
+    /// typed command on the port and shows the module's reply; an empty command sends nothing.
+    /// </summary>
+    public class TerminalTests
+    {
+        private static T Field<T>(object form, string name)
+        {
+            return (T)form.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
+        }
+
+        private static string Send(frmTerminal terminal, string cmd)
+        {
+            Field<ComboBox>(terminal, "cboProtocol").SelectedIndex = 0;
+            Field<ComboBox>(terminal, "cboBaudrate").SelectedIndex = 0;
+            Field<ComboBox>(terminal, "cboParity").SelectedIndex = 0;
+            Field<TextBox>(terminal, "txtRec").Text = string.Empty;
+            Field<TextBox>(terminal, "txtCmd").Text = cmd;
+            Field<Button>(terminal, "btnSendCmd").PerformClick();
+            return Field<TextBox>(terminal, "txtRec").Text;
+        }
+
+        [Fact]
+        public void Terminal_SendsTheTypedCommandAndShowsTheReply()
+        {
+            string reply = null, empty = null;
+            Exception failure = null;
+            Thread ui = new Thread(() =>
+            {
+                try
+                {
+                    Utility.Init();
+                    frmTerminal terminal = new frmTerminal(new ClientPort((short)7));
+                    terminal.Show();
+                    Application.DoEvents();
+                    reply = Send(terminal, "$01M");
+                    empty = Send(terminal, string.Empty);
+                    terminal.Close();
+                }
+                catch (Exception e)
+                {
+                    failure = e;
+                }
+            });
+            ui.SetApartmentState(ApartmentState.STA);
+            ui.Start();
+            Assert.True(ui.Join(60000));
+            Assert.Null(failure);
+            Assert.Contains("!017017", reply);
+            Assert.Equal(string.Empty, empty);
+        }
+    }
+}

@@ -538,7 +538,7 @@ namespace LANNOTRA
                             if (gIO.supportedProtocol > 0)
                             {
                                 short usedProtocol = 0;
-                                ushort xreturnCode = 0;
+                                short xreturnCode = 0;
                                 string str = string.Empty;
                                 CmdDebug debug = new CmdDebug("MODULE_PROTOCOL");
                                 debug.cmdType = 10;

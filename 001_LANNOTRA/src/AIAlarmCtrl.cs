@@ -3,8 +3,8 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Reflection;
 using System.Windows.Forms;
-using Utility;
-using PacSystem;
+
+
 
 namespace LANNOTRA
 {

@@ -3,7 +3,7 @@ using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
 using System.Threading;
-using ClientPort;
+
 using LANNOTRA;
 using System.Reflection;
 
@@ -69,7 +69,7 @@ namespace LANNOTRA
             string id = gIO.module.ID;
             // Modbus modules show only a timeout count. The enable, host-OK and reset controls are
             // hidden.
-            if (gIO.useProtocol == (short)PROTOCOL.MODBUS)
+            if (gIO.useProtocol == 1)
             {
                 ckEnOverwrite.Visible = false;
                 this.ckWDTEnable.Visible = false;
@@ -96,7 +96,7 @@ namespace LANNOTRA
 
                 }
                 GetWDTConfig();
-                if (gIO.useProtocol > (short)PROTOCOL.NONE)
+                if (gIO.useProtocol > (short)Protocol.None)
                 {
                     ckEnOverwrite.Visible = true;
                     ckHostOK.Visible = false;
@@ -129,7 +129,7 @@ namespace LANNOTRA
         {
             if (gIO.isOffline)
             {
-                if (gIO.useProtocol > (short)PROTOCOL.NONE)
+                if (gIO.useProtocol > (short)Protocol.None)
                 {
                     ckEnOverwrite.Visible = true;
                     ckHostOK.Visible = false;
@@ -296,7 +296,7 @@ namespace LANNOTRA
         private void SetWDT(short en)
         {
             CmdDebug cmdDbg = new CmdDebug("ResetWDT");
-            if (gIO.useProtocol == (short)PROTOCOL.MODBUS)
+            if (gIO.useProtocol == 1)
             {
                 CmdDebug cmdDbg2 = new CmdDebug("SetWDTTimeoutStatus");
                 // Convert.ToUInt16 throws on non-numeric text or values above 65535. Values above
@@ -335,7 +335,7 @@ namespace LANNOTRA
             CmdDebug cmdDbg = new CmdDebug("GetWDTConfig");
             actived = false;
             rtn = DIOProtocol.GetWDTTimer(gIO, ref cmdDbg, ref tOut, ref wdtEn);
-            if (gIO.useProtocol == (short)PROTOCOL.MODBUS)
+            if (gIO.useProtocol == 1)
             {
                 // The Modbus value is written even when the read fails.
                 txtWDTTime.Text = ((ushort)tOut).ToString();
@@ -344,7 +344,7 @@ namespace LANNOTRA
             else
             {
                 // If the read fails, the previous text and checkbox state stay as they were.
-                if (rtn == (int)DIOERROR.SUCCESS)
+                if (rtn == 0)
                 {
                     if (gIO.module.ID == "WDT03")
                     {
@@ -374,7 +374,7 @@ namespace LANNOTRA
                 if (gIO.useProtocol > 0)
                 {
                     rtn = DIOProtocol.GetWDTOverwrite(gIO, ref cmdDbg, ref ovCtrl);
-                    if (rtn == (int)DIOERROR.SUCCESS)
+                    if (rtn == 0)
                     {
                         if (ovCtrl == 1)
                         {
@@ -408,7 +408,7 @@ namespace LANNOTRA
             bool timeout = false;
             string dest = String.Empty;
             CmdDebug cmdDbg = new CmdDebug("GetWDTStatus");
-            if (gIO.useProtocol == (short)PROTOCOL.MODBUS)
+            if (gIO.useProtocol == 1)
             {
                 DIOProtocol.GetWDTCount(gIO, ref cmdDbg, ref cnt);
                 lbTimeoutCount.Text = cnt.ToString();
@@ -426,7 +426,7 @@ namespace LANNOTRA
                         GetWDTConfig();
                         wdtEnable = 0;
                     }
-                    EventCenter.OnIOConfigEvent(gIO, (int)sLEVEL.MAJOR, "Warning,Host WDT Timeout!", "Module Enter Safe Value,Clear WDT Status Before Output");
+                    EventCenter.OnIOConfigEvent(gIO, 1, "Warning,Host WDT Timeout!", "Module Enter Safe Value,Clear WDT Status Before Output");
                 }
                 gIO.wdtTimeout = timeout;
             }
@@ -442,7 +442,7 @@ namespace LANNOTRA
                 CmdDebug cmdDbg = new CmdDebug("HostOK");
                 // The host-OK signal is sent only without a protocol, which matches where ckHostOK
                 // stays visible.
-                if (gIO.useProtocol == (short)PROTOCOL.NONE)
+                if (gIO.useProtocol == (short)Protocol.None)
                 {
                     DIOProtocol.HostOK(gIO, ref cmdDbg);
                 }

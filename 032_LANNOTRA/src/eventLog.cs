@@ -122,7 +122,7 @@ public class eventLog : UserControl
 			{
 				// Each call overwrites text, so only the path returned for the last item is
 				// opened.
-				text = gIO.LogProtocol(lstEvent.Items[i].ToString());
+				gIO.LogProtocol(lstEvent.Items[i].ToString()); text = gIO.ProtocolLogFile;
 			}
 		}
 		catch (Exception ex)

@@ -25,7 +25,7 @@ namespace LANNOTRA
             System.Reflection.AssemblyName asmName = asmObj.GetName();
             assemName = asmName.Name;
             assemVer = asmName.Version.ToString();
-            protoVer = Protocol.GetVersion();            
+            protoVer = Utility.GetVersion();            
                         
             InitializeComponent();
             gIO = io;

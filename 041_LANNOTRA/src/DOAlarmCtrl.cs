@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 
-using ClientPort;
 using LANNOTRA;
 using System.Reflection;
 

@@ -267,7 +267,7 @@ namespace LANNOTRA
                     p.cmdName = "CH" + AIChIndex.ToString() + "_ENABLE_MULTI_AI_" + Var.HiLoStr[HiLo] + "ALARM";
                     string tmpStr = string.Empty;
 
-                    // When GetModbusCmd finds the command, it fills in offset and frame_id and the
+                    // When GetModbus finds the command, it fills in offset and frame_id and the
                     // ModFun helpers are used. Otherwise a raw frame is built from the
                     // module-specific defaults below. Both values are passed by ref and carry over
                     // into later steps unless they are reassigned.

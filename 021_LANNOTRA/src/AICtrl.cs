@@ -38,7 +38,7 @@ namespace LANNOTRA
                     InitChTypeCode();
                     // Sized from aiCh after InitAI, so it matches any count InitAI changed.
                     // SetChTypeCode and GetChTypeCode index it per channel.
-                    gIO.chTypeCodeChanged = new bool[gIO.module.aiCh];
+                    gIO.chTypeCodeChanged = false;
                     
                     // GetChTypeCode does nothing for IDs containing "2005", so these channels just
                     // show the first entry of their fixed list. OnCHTypeCodeChanged sends nothing
@@ -1239,7 +1239,7 @@ namespace LANNOTRA
                 {
                     Document.TLog( "TYPE", "Set type code Changed" );
                     gIO.useAITypeCode[ch] = type;
-                    gIO.chTypeCodeChanged[ch] = true;
+                    gIO.chTypeCodeChanged = true;
                 }
                 
                 GetChTypeCode( ch );
@@ -1369,7 +1369,7 @@ namespace LANNOTRA
                         {
                             Document.TLog( "TYPE", "type code Changed" );
                             gIO.preAITypeCode[chIndex] = gIO.useAITypeCode[chIndex];
-                            gIO.chTypeCodeChanged[chIndex] = false;
+                            gIO.chTypeCodeChanged = false;
                         }
                         // The first entry whose hex prefix matches wins.
                         for ( int j = 0; j < cboChType[chIndex].Items.Count; j++ )

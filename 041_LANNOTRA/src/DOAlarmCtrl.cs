@@ -554,13 +554,22 @@ namespace LANNOTRA
         /// </summary>
         public void UpdateAlarmDO()
         {
-            // Replaces the array allocated in the constructor with gIO's current per-channel alarm
-            // modes.
-            chAlarmMode = gIO.aiAlarmMode;
-            //Control is enabled. Allow only one ai action at a time.
+            // Takes gIO's current per-channel alarm modes in place of the array allocated in the
+            // constructor.
+            UpdateAlarmDO(gIO.aiAlarmMode);
+        }
+
+        /// <summary>
+        /// UpdateAlarmDO with the per-channel alarm modes given by the caller.
+        /// </summary>
+        public void UpdateAlarmDO(short[] alarmArr)
+        {
+            // The caller's array is kept by reference, not copied, so later changes to it show on
+            // the next poll.
+            chAlarmMode = alarmArr;
             if (rdo_DO.Checked)
             {
-                if (gIO.module.autoConfig && !(gIO.isOffline))
+                if (gIO.module.autoConfig && !gIO.isOffline)
                 {
                     btnPowerOn.Enabled = false;
                     btnSafeValue.Enabled = false;
@@ -570,15 +579,17 @@ namespace LANNOTRA
                     btnPowerOn.Enabled = true;
                     btnSafeValue.Enabled = true;
                 }
+                // Read DO mode polls live outputs and alarms. The other modes show the stored
+                // power-on or safe pattern instead.
                 GetAlarmDIOStatus();
+
             }
-            else if ((rdo_PO.Checked) || (rdo_SA.Checked))
+            else if (rdo_PO.Checked || rdo_SA.Checked)
             {
                 btnPowerOn.Enabled = false;
                 btnSafeValue.Enabled = false;
                 GetPowerOnSafeConfig();
             }
-            return;
         }
 
         /// <summary>

@@ -158,7 +158,7 @@ namespace LANNOTRA
             ret = AIProtocol.GetAllCJCOffset(this.gIO, ref cmdDebug, cjcOffset);
             // If the bulk offset read fails, every offset box keeps the "+00.0" placeholder that
             // InitCJC gave it.
-            if (ret == (short)Code.Succeed)
+            if (ret == (short)ErrorCode.NoError)
             {
                 for (short idx = 0; idx < this.AICh; idx++)
                 {
@@ -189,7 +189,7 @@ namespace LANNOTRA
             CmdDebug cmdDebug = new CmdDebug("");
             short ret = -1;
             ret = AIProtocol.SetMoveAvg(gIO, ref cmdDebug, AvgValue);
-            if (ret == (short)Code.Succeed)
+            if (ret == (short)ErrorCode.NoError)
                 GetAvg();
         }
 
@@ -202,7 +202,7 @@ namespace LANNOTRA
             CmdDebug cmdDebug = new CmdDebug("");
             short ret = -1;
             ret = AIProtocol.GetMoveAvg(gIO, ref cmdDebug, ref AvgValue);
-            if (ret == (short)Code.Succeed)
+            if (ret == (short)ErrorCode.NoError)
                 txtAvg.Text = AvgValue.ToString();
         }
 
@@ -277,7 +277,7 @@ namespace LANNOTRA
                     cmdDebug = new CmdDebug("SetChTypeCode_" + ch.ToString());
 
                     ret = Protocol.SetChTypeCode(gIO, ref cmdDebug, ch, typeCode);
-                    if (ret == (short)Code.Succeed)
+                    if (ret == (short)ErrorCode.NoError)
                     {
                         // Reading back updates useAITypeCode and preAITypeCode and reselects the
                         // matching item, so the panel reflects what the module actually accepted.
@@ -339,7 +339,7 @@ namespace LANNOTRA
                 this.actived = false;
                 CmdDebug cmdDebug = new CmdDebug("GetAllChTypeCode");
                 ret = Protocol.GetAllChTypeCode(gIO, ref cmdDebug, typeCode);
-                if (ret == (short)Code.Succeed)
+                if (ret == (short)ErrorCode.NoError)
                 {
                     for (short ch = 0; ch < this.gIO.module.aiCh; ch++)
                     {
@@ -393,7 +393,7 @@ namespace LANNOTRA
                 CmdDebug cmdDebug = new CmdDebug("GetChTypeCode_" + chIndex.ToString());
 
                 ret = Protocol.GetChTypeCode(gIO, ref cmdDebug, chIndex, ref chTypeCode);
-                if (ret == (short)Code.Succeed)
+                if (ret == (short)ErrorCode.NoError)
                 {
                     this.gIO.useAITypeCode[chIndex] = chTypeCode;
                     if (this.gIO.preAITypeCode[chIndex] != this.gIO.useAITypeCode[chIndex])
@@ -457,7 +457,7 @@ namespace LANNOTRA
                 // chEnableBit is filled by GetChannelStatus, 1 meaning the channel is enabled.
                 if (chEnableBit[chIdx] == 1)
                 {
-                    if (retCode[chIdx] == (short)Code.Succeed)
+                    if (retCode[chIdx] == (short)ErrorCode.NoError)
                     {
                         if (fF == 2)
                         {
@@ -490,7 +490,7 @@ namespace LANNOTRA
                                 // protocol 0 it is shown as received.
                                 if (gIO.useProtocol >= 1)
                                 {
-                                    if (retCode[chIdx] == (short)Code.Succeed)
+                                    if (retCode[chIdx] == (short)ErrorCode.NoError)
                                     {
                                         if (typeCode == 0X18)
                                             lbAI[chIdx].Text = string.Format("+{0}", Utility.Float2Str((float)(fData[chIdx] / Var.gMEnginSize[typeCode]), 1, 2));
@@ -537,13 +537,13 @@ namespace LANNOTRA
                     {
                         // RangeOver and OutRange both show dashes. Any other failure code leaves
                         // the label's previous text in place.
-                        if (retCode[chIdx] == (short)Code.RangeOver)
+                        if (retCode[chIdx] == (short)ErrorCode.ExceedInputRange)
                         {
                             lbAI[chIdx].Text = "- - - -";
                         }
                         else
                         {
-                            if (retCode[chIdx] == (short)Code.OutRange)
+                            if (retCode[chIdx] == (short)ErrorCode.UnderInputRange)
                             {
                                 lbAI[chIdx].Text = "- - - -";
 
@@ -577,7 +577,7 @@ namespace LANNOTRA
             ret = AIProtocol.GetCJCTemp(gIO, ref smdDebug, cjcTempValue);
             for (short i = 0; i < this.gIO.module.aiCh; i++)
             {
-                if (ret == (short)Code.Succeed)
+                if (ret == (short)ErrorCode.NoError)
                     lbCJC[i].Text = Utility.Float2Str(cjcTempValue[i], 1, 1);
                 else
                     lbCJC[i].Text = "Error";
@@ -600,7 +600,7 @@ namespace LANNOTRA
             {
                 this.actived = false;
                 ret = Protocol.GetChannelStatus(gIO, ref cmdDebug, ref channelStatus);
-                if (ret == (short)Code.Succeed)
+                if (ret == (short)ErrorCode.NoError)
                 {
                     usbAICtrl.channelStatus = channelStatus;
                     // toBinary expands the mask into one 0/1 byte per channel. For example, mask 5
@@ -649,7 +649,7 @@ namespace LANNOTRA
                     // A failed set for one channel does not stop the loop. That channel is simply
                     // not read back.
                     ret = Protocol.SetChTypeCode(gIO, ref cmdDebug, ch, typeCode);
-                    if (ret == (short)Code.Succeed)
+                    if (ret == (short)ErrorCode.NoError)
                     {
                         GetChTypeCode(ch);
                     }
@@ -820,7 +820,7 @@ namespace LANNOTRA
             try
             {
                 ret = AIProtocol.GetCJCOffset(this.gIO, ref cmdDebug, chIndex, ref cjcOffset);
-                if (ret == (short)Code.Succeed)
+                if (ret == (short)ErrorCode.NoError)
                     this.txtCHCJC[chIndex].Text = Utility.Float2Str(cjcOffset, 1, 1);
             }
             catch (Exception ex)

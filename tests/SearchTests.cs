@@ -135,7 +135,8 @@ namespace DCON.Tests
                 if ((aa >= 1 && aa <= 4) || aa == 0x12) expected.Add(aa);
             }
             expected.Sort();
-            List<int> addresses = found.ConvertAll(io => (int)io.netAddress);
+            // A module may be reported more than once (it answers on more than one format).
+            List<int> addresses = new List<int>(new HashSet<int>(found.ConvertAll(io => (int)io.netAddress)));
             addresses.Sort();
             Assert.Equal(expected, addresses);
             Assert.Contains(found, io => io.useChecksum == 1);

@@ -10,7 +10,7 @@ namespace DCON.Tests
     /// <summary>
     /// Each program starts through its own Program.Main and opens its main window. Part 066's
     /// Main returns once that window is closed; part 082 ends its process with Environment.Exit
-    /// when its window closes, so here its message loop is only told to end.
+    /// when its window closes, so here its window is disposed without closing.
     /// </summary>
     public class StartTests
     {
@@ -50,7 +50,13 @@ namespace DCON.Tests
             if (!close)
             {
                 title = main.Text;
-                main.Invoke((MethodInvoker)Application.ExitThread);
+                main.Invoke((MethodInvoker)delegate
+                {
+                    main.Hide();
+                    main.Dispose();
+                    Application.ExitThread();
+                });
+                ui.Join(10000);
                 return title;
             }
             main.Invoke((MethodInvoker)delegate

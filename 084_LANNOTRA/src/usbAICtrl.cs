@@ -535,7 +535,7 @@ namespace LANNOTRA
                     }
                     else
                     {
-                        // RangeOver and OutRange both show dashes. Any other failure code leaves
+                        // ExceedInputRange and UnderInputRange both show dashes. Any other failure code leaves
                         // the label's previous text in place.
                         if (retCode[chIdx] == (short)ErrorCode.ExceedInputRange)
                         {
@@ -2413,14 +2413,14 @@ namespace LANNOTRA
                                             {
                                                 ctrlName = k.Name.Trim();
                                                 ctrlText = k.Text.Trim();
-                                                UIConfig uiCfg1 = new UIConfig();
-                                                uiCfg1.name = ctrlName;
-                                                uiCfg1.x = k.Location.X;
-                                                uiCfg1.y = k.Location.Y;
-                                                uiCfg1.w = k.Size.Width;
-                                                uiCfg1.h = k.Size.Height;
-                                                uiCfg1.text = ctrlText;
-                                                this.gIO.ui.Add(uiCfg1);
+                                                UIConfig uiCfg4 = new UIConfig();
+                                                uiCfg4.name = ctrlName;
+                                                uiCfg4.x = k.Location.X;
+                                                uiCfg4.y = k.Location.Y;
+                                                uiCfg4.w = k.Size.Width;
+                                                uiCfg4.h = k.Size.Height;
+                                                uiCfg4.text = ctrlText;
+                                                this.gIO.ui.Add(uiCfg4);
                                                 if ((ctrlText != "") && (ctrlText != null))
                                                 {
                                                     Document.AddUITextToIO(ctrlName, ctrlText, this.gIO);
@@ -2433,14 +2433,14 @@ namespace LANNOTRA
                                 {
                                     ctrlName = c.Name.Trim();
                                     ctrlText = c.Text.Trim();
-                                    UIConfig uiCfg1 = new UIConfig();
-                                    uiCfg1.name = ctrlName;
-                                    uiCfg1.x = c.Location.X;
-                                    uiCfg1.y = c.Location.Y;
-                                    uiCfg1.w = c.Size.Width;
-                                    uiCfg1.h = c.Size.Height;
-                                    uiCfg1.text = ctrlText;
-                                    this.gIO.ui.Add(uiCfg1);
+                                    UIConfig uiCfg5 = new UIConfig();
+                                    uiCfg5.name = ctrlName;
+                                    uiCfg5.x = c.Location.X;
+                                    uiCfg5.y = c.Location.Y;
+                                    uiCfg5.w = c.Size.Width;
+                                    uiCfg5.h = c.Size.Height;
+                                    uiCfg5.text = ctrlText;
+                                    this.gIO.ui.Add(uiCfg5);
                                     if ((ctrlText != "") && (ctrlText != null))
                                     {
                                         Document.AddUITextToIO(ctrlName, ctrlText, this.gIO);

@@ -11,13 +11,13 @@ namespace LANNOTRA
 	public class ComponentUICtrl
 	{
 		private CIO gIO;
-		private UserControl userCtrl;
+		private ContainerControl userCtrl;
 
 		/// <summary>
 		/// No null checks are done here; every property dereferences gIO.module and both text
 		/// methods walk userCtrl.
 		/// </summary>
-		public ComponentUICtrl(CIO io, UserControl ctrl)
+		public ComponentUICtrl(CIO io, ContainerControl ctrl)
 		{
 			this.gIO = io;
 			this.userCtrl = ctrl;

@@ -133,40 +133,48 @@ namespace LANNOTRA
         }       
 
 
-        public Boolean Open()
+        public bool Open()
         {
-            Document.TLog("Steps", "Open");
+            Document.TLog("Search", "Open");
             try
             {
-                if (!uartPort.IsOpen)
-                {                    
-                    // The port is opened at 115200 baud, N81. Calling this while the port is
-                    // already open closes it and returns false.
-                    Int16 status = Open(115200, 8, 0, 1);                    
-                    lastError = winPlatform.GetLastError();                    
-                    if (status == 0) {                        
-                        errStr = "";                        
+                if (uartPort.IsOpen == false)
+                {
+                    short ret = Open(115200, 8, 0, 1);
+                    lastError = winPlatform.GetLastError();
+                    if (ret == 0)
+                    {
+                        errStr = "";
                         lastError = 0;
                         existState = 1;
                         opened = true;
-                    }                                                
-                    // True is returned even when the inner open failed. Callers have to check
-                    // opened or lastError as well.
-                    return true;
+                    }
+                    return (true);
                 }
-                else
+                // Reopening an open port resets it to 115200 baud, 8 data bits, no parity and 1
+                // stop bit.
+                uartPort.Close();
+                short ret1 = Open(115200, 8, 0, 1);
+
+                lastError = winPlatform.GetLastError();
+                if (ret1 == 0)
                 {
-                    uartPort.Close();
-                    return false;
+                    errStr = "";
+                    lastError = 0;
+                    existState = 1;
+                    opened = true;
+                    return (true);
                 }
+                return (false);
             }
-            catch (Exception ex)
+            catch (System.Exception ex)
             {
                 errStr = ex.Message;
                 lastError = winPlatform.GetLastError();
-                return false;
+                return (false);
             }
-        } // Open()
+
+        }
 
 
         public ClientPort(string ipAdd, Int16 ePort)

@@ -63,7 +63,7 @@ namespace DeviceSim
                 if (pre == null) return;
                 if (pre == true) continue;
                 byte b0 = buf[0];
-                if (b0 == '\r' || b0 == '\n' || b0 == 0) { buf.RemoveAt(0); continue; }
+                if (b0 == '\r' || b0 == '\n') { buf.RemoveAt(0); continue; }
                 if (IsDconLead(b0))
                 {
                     int cr = buf.IndexOf((byte)'\r');
@@ -85,7 +85,14 @@ namespace DeviceSim
                     continue;
                 }
                 int len = ModbusSim.RtuFrameLength(buf);
-                if (len == 0) { if (buf.Count > 256) buf.RemoveAt(0); return; }
+                if (len == 0)
+                {
+                    // Bytes that are no RTU frame in front of a complete DCON request: skip them.
+                    int lead = buf.FindIndex(1, x => IsDconLead(x));
+                    if (lead > 0 && buf.IndexOf((byte)'\r', lead) > 0) { buf.RemoveRange(0, lead); continue; }
+                    if (buf.Count > 256) buf.RemoveAt(0);
+                    return;
+                }
                 byte[] req = buf.GetRange(0, len - 2).ToArray();
                 buf.RemoveRange(0, len);
                 byte[] rep = ModbusSim.Handle(bus, req, CurrentLine(), "rtu");

@@ -15,7 +15,7 @@ namespace LANNOTRA
     /// once in the constructor and are not resized here, so DOCh and the ID must stay the same
     /// while the control lives.
     /// </summary>
-    public class aiAlarmCtrl : System.Windows.Forms.UserControl
+    public partial class aiAlarmCtrl : System.Windows.Forms.UserControl
     {
         public string assemName = string.Empty;
         public string assemVer = string.Empty;

@@ -1,9 +1,6 @@
 using System;
 using System.Windows.Forms;
 using System.Reflection;
-using FormUICtrl;
-using ConfigCtrl;
-using ClientPort;
 
 
 namespace LANNOTRA
@@ -46,7 +43,7 @@ namespace LANNOTRA
         /// <summary>
         /// Clientport execute
         /// </summary>
-        public void ExecuteClientP(ClientPort.ClientPort clientP, bool show)
+        public void ExecuteClientP(ClientPort clientP, bool show)
         {
         }
       

@@ -1964,7 +1964,7 @@ namespace LANNOTRA
                     }
                     // typeCode stays 0 for 7H17 and for models whose type code combo is hidden.
                     error = ioConfig.UpdateModuleConfig(ref gIO, typeCode);
-                    if (error != (short)Error.Success)
+                    if (error != (short)ErrorCode.NoError)
                     {
                         // A failed write closes the window. waitFlag and runFlag are cleared
                         // first, so polling does not resume against it.
@@ -2367,7 +2367,7 @@ namespace LANNOTRA
         }
         private void button1_Click(object sender, EventArgs e)
         {
-            gIO.SaveModbusSetCmdList();
+            // Not wired to any button; CIO keeps no list of Modbus set commands to save.
         }
 
         private void lbFilter_ParentChanged(object sender, EventArgs e)

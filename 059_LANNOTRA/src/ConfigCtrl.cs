@@ -1207,7 +1207,7 @@ namespace LANNOTRA
                 }
 
                 // Offline configuration of a local module locks every communication field.
-                if (gIO.operateMode == (int)Mode.Configuration && gIO.isOffline && !gIO.isRemote)
+                if (gIO.operateMode == IOMode.EDIT_OFFLINE && gIO.isOffline && !gIO.isRemote)
                 {
                     cboProtocol.Enabled = false;
                     cboParity.Enabled = false;
@@ -1405,7 +1405,7 @@ namespace LANNOTRA
 											// protocol in use, then to what the module reports. If
 											// that read fails too, the method returns -1.
 											CmdDebug protocolDebug = new CmdDebug("Get_Module_Protocol");
-											short tempProtocol = 0, supportProtocol =0;
+											byte tempProtocol = 0, supportProtocol =0;
 											switch (this.gIO.useProtocol)
 											{
 												case 0:
@@ -1851,7 +1851,7 @@ namespace LANNOTRA
 						{
 							// In offline configuration mode a successful write is stored straight
 							// into gIO, with checksum off.
-							if (gIO.isOffline && gIO.operateMode == (int)Mode.Configuration)
+							if (gIO.isOffline && gIO.operateMode == IOMode.EDIT_OFFLINE)
 							{
 								changed = false;
 								gIO.useBaudrate = m_baudRate;
@@ -1890,7 +1890,7 @@ namespace LANNOTRA
                 else
                 {
                     GetConfig(ref gIO, ref tt, ref makeFF);
-                    if (gIO.isOffline && gIO.operateMode == (int)Mode.Configuration)
+                    if (gIO.isOffline && gIO.operateMode == IOMode.EDIT_OFFLINE)
                     {
                         EventCenter.OnUpdateIOEvent(gIO);
                     }
@@ -2112,7 +2112,7 @@ namespace LANNOTRA
                 return 0;
             short errorCode = -1;
             CmdDebug cmdDebug = new CmdDebug("SetDelayTime");
-            errorCode = Protocol.SetResponseDelayTime(this.gIO, ref cmdDebug, delayT);
+            errorCode = Protocol.SetResponseDelayTime(this.gIO, ref cmdDebug, (byte)delayT);
             // The value is read back 5 ms after the write and shown, so the box reflects what the
             // module holds. The write status is returned, or 0 when delay time is not supported.
             System.Threading.Thread.Sleep(5);

@@ -1,10 +1,6 @@
 using System;
 using System.Windows.Forms;
 
-using AOCtrl;
-using ConfigCtrl;
-using FormUICtrl;
-using InfoCtrl;
   
 namespace LANNOTRA
 {

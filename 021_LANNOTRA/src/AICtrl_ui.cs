@@ -124,9 +124,10 @@ namespace LANNOTRA
             // imgList
             // 
             this.imgList.Images.Clear();
-            this.imgList.Images.Add( ( ( System.Drawing.Image )( resources.GetObject( "resource" ) ) ) );
-            this.imgList.Images.Add( ( ( System.Drawing.Image )( resources.GetObject( "resource1" ) ) ) );
-            this.imgList.Images.Add( ( ( System.Drawing.Image )( resources.GetObject( "resource2" ) ) ) );
+            // The control's .resx is lost and the library embeds none: three blank placeholder images.
+            this.imgList.Images.Add( new System.Drawing.Bitmap( 16, 16 ) );
+            this.imgList.Images.Add( new System.Drawing.Bitmap( 16, 16 ) );
+            this.imgList.Images.Add( new System.Drawing.Bitmap( 16, 16 ) );
             // 
             // lbTypeCode
             // 

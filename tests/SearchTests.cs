@@ -6,6 +6,7 @@ using System.Threading;
 using System.Windows.Forms;
 using LANNOTRA;
 using Xunit;
+using static DCON.Tests.Search;
 
 // The searches use COM7 and the EventCenter that the programs' main windows (StartTests) hook too.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -18,85 +19,6 @@ namespace DCON.Tests
     /// </summary>
     public class SearchTests
     {
-        static SearchTests()
-        {
-            // The handlers the main window hooks before any search.
-            EventCenter.SearchingEvent += (option, io) => { };
-            EventCenter.updateAddressEvent += io => { };
-            EventCenter.ExceptionEvent += (source, msg) => { };
-            EventCenter.doIOConfigEvent += (io, grade, title, msg) => { };
-            EventCenter.doUpdateMessageEvent += (io, msg) => { };
-            EventCenter.OnAddCOMNodeEvent += port => { };
-        }
-
-        /// <summary>
-        /// A main window hooks the search events and stays hooked after it is closed; its
-        /// handlers expect the search it started itself. The searches here have no window, so the
-        /// handlers of windows (left by StartTests) are dropped.
-        /// </summary>
-        private static void DropHandlersOfWindows()
-        {
-            foreach (FieldInfo f in typeof(EventCenter).GetFields(BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public))
-            {
-                Delegate d = f.GetValue(null) as Delegate;
-                if (d == null) continue;
-                foreach (Delegate h in d.GetInvocationList())
-                {
-                    if (h.Target is Control) d = Delegate.Remove(d, h);
-                }
-                f.SetValue(null, d);
-            }
-        }
-
-        /// <summary>A search on COM7 over an address range, DCON only, with and without checksum.</summary>
-        private sealed class SearchRun : IDisposable
-        {
-            public readonly List<CIO> Found = new List<CIO>();
-            public readonly ManualResetEvent Done = new ManualResetEvent(false);
-            public readonly ClientPort Port;
-            private readonly EventCenter.IOFoundEventHandler onFound;
-            private readonly EventCenter.SearchingDoneHandler onDone;
-
-            public SearchRun(short start, short end)
-            {
-                DropHandlersOfWindows();
-                onFound = io => { lock (Found) Found.Add(io); };
-                onDone = () => Done.Set();
-                EventCenter.FindIOEvent += onFound;
-                EventCenter.SearchDoneEvent += onDone;
-                // As the main window's start, its COM options dialog and Start search do it. The
-                // pool keeps the first ClientPort of a port, so the options go to the pooled one.
-                Utility.Init();
-                ClientPool.LoadPacPortList();
-                ClientPool.AddClientPortToPool(new ClientPort((short)7));
-                Port = ClientPool.GetClientPort((short)7);
-                Port.sOption.startAddress = start;
-                Port.sOption.endAddress = end;
-                Port.sOption.baudrate.Clear();
-                Port.sOption.baudrate.Add(10);
-                Port.sOption.baudrate.Add(6);
-                Port.sOption.useDCON = true;
-                Port.sOption.useRTU = false;
-                Port.sOption.useASCII = false;
-                Port.sOption.noChecksum = true;
-                Port.sOption.needChecksum = true;
-                Port.sOption.activated = true;
-                Assert.True(Port.StartSearch());
-            }
-
-            public List<CIO> WaitForEnd()
-            {
-                Assert.True(Done.WaitOne(120000), "the search did not end");
-                lock (Found) return new List<CIO>(Found);
-            }
-
-            public void Dispose()
-            {
-                EventCenter.FindIOEvent -= onFound;
-                EventCenter.SearchDoneEvent -= onDone;
-            }
-        }
-
         /// <summary>The DCON rows of modules.ini by address: name, TT, CC, FF, ...</summary>
         private static Dictionary<int, string[]> SimulatedDconModules()
         {

@@ -1,0 +1,131 @@
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using LANNOTRA;
+using Xunit;
+
+namespace DCON.Tests
+{
+    /// <summary>
+    /// Opens a module's plug-in window as part 066's main window does on a double click: the
+    /// module is found by a search on COM7 (its module INI names the DLL), then Utility.LoadIO
+    /// loads system\ioLib\&lt;DLL&gt;.dll and shows the window. Message boxes that the window
+    /// shows are read and closed, so a test sees them and does not hang.
+    /// </summary>
+    internal sealed class Plugin : IDisposable
+    {
+        public readonly CIO IO;
+        public readonly Form Window;
+        /// <summary>Caption and text of each message box shown, in order.</summary>
+        public readonly List<string> Messages = new List<string>();
+        private readonly System.Windows.Forms.Timer closer = new System.Windows.Forms.Timer();
+
+        /// <summary>Finds the module at the address and opens its window (call on an STA thread).</summary>
+        public Plugin(short address)
+        {
+            List<CIO> found;
+            ClientPort port;
+            using (Search.SearchRun run = new Search.SearchRun(address, address))
+            {
+                found = run.WaitForEnd();
+                port = run.Port;
+            }
+            Assert.NotEmpty(found);
+            IO = found[0];
+            // The main window's double click opens the port at the module's settings first.
+            if (port.opened == false)
+                port.Open(Var.BaudRateSelection[IO.useBaudrate], (byte)IO.useDataBit, (byte)IO.useParity, (byte)IO.useStopBit);
+            IO.useTimeout = port.sOption.useTimeout;
+            closer.Interval = 200;
+            closer.Tick += (s, e) => CloseMessageBoxes();
+            closer.Start();
+            List<Form> before = new List<Form>();
+            foreach (Form f in Application.OpenForms) before.Add(f);
+            IO.needShow = true;
+            IO.doModel = false;
+            Assert.True(Utility.LoadIO(Platform.GetAppPath() + @"\system\ioLib\" + IO.module.moduleDLL + ".dll", IO, false));
+            Pump(1000);
+            foreach (Form f in Application.OpenForms)
+            {
+                if (!before.Contains(f) && !IsMessageBox(f)) Window = f;
+            }
+            Assert.True(Window != null, IO.module.ID + ": no window opened; messages: " + string.Join(" | ", Messages));
+        }
+
+        private static bool IsMessageBox(Form f)
+        {
+            return f.GetType().Name.Contains("MessageBox");
+        }
+
+        private void CloseMessageBoxes()
+        {
+            List<Form> boxes = new List<Form>();
+            foreach (Form f in Application.OpenForms) if (IsMessageBox(f)) boxes.Add(f);
+            foreach (Form f in boxes)
+            {
+                string text = f.Text;
+                foreach (FieldInfo fi in f.GetType().GetFields(BindingFlags.Instance | BindingFlags.NonPublic))
+                {
+                    if (fi.FieldType == typeof(string) && fi.Name.ToLower().Contains("text")) text += ": " + fi.GetValue(f);
+                }
+                Messages.Add(text);
+                f.Close();
+            }
+        }
+
+        /// <summary>Runs the window's timers and events for a while.</summary>
+        public void Pump(int milliseconds)
+        {
+            DateTime end = DateTime.Now.AddMilliseconds(milliseconds);
+            while (DateTime.Now < end)
+            {
+                Application.DoEvents();
+                Thread.Sleep(20);
+            }
+        }
+
+        /// <summary>A control of the window (or of a control in it) by its field name.</summary>
+        public T Get<T>(string name, object owner = null)
+        {
+            owner = owner ?? Window;
+            for (Type t = owner.GetType(); t != null; t = t.BaseType)
+            {
+                FieldInfo fi = t.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
+                if (fi != null) return (T)fi.GetValue(owner);
+            }
+            throw new ArgumentException(owner.GetType().Name + " has no field " + name);
+        }
+
+        /// <summary>Clicks a control as the user does (a check box toggles, then its Click runs).</summary>
+        public void Click(Control c)
+        {
+            typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(c, new object[] { EventArgs.Empty });
+            Pump(300);
+        }
+
+        /// <summary>Runs a test body on an STA thread with a message loop of its own.</summary>
+        public static void Run(Action body)
+        {
+            Exception failure = null;
+            Thread ui = new Thread(() =>
+            {
+                try { body(); }
+                catch (Exception e) { failure = e; }
+            });
+            ui.SetApartmentState(ApartmentState.STA);
+            ui.Start();
+            Assert.True(ui.Join(180000), "the test did not end");
+            if (failure != null) throw new Exception(failure.Message, failure);
+        }
+
+        public void Dispose()
+        {
+            Window.Close();
+            Pump(300);
+            closer.Stop();
+            Utility.objList.Clear();
+        }
+    }
+}

@@ -29,7 +29,7 @@ namespace DeviceSim
         }
     }
 
-    public static class Dcon
+    public static partial class Dcon
     {
         static readonly CultureInfo Inv = CultureInfo.InvariantCulture;
 

@@ -21,6 +21,7 @@ namespace DCON.Tests
         /// <summary>Caption and text of each message box shown, in order.</summary>
         public readonly List<string> Messages = new List<string>();
         private readonly System.Windows.Forms.Timer closer = new System.Windows.Forms.Timer();
+        private readonly EventCenter.ExceptionHandler onException;
 
         /// <summary>Finds the module at the address and opens its window (call on an STA thread).</summary>
         public Plugin(short address)
@@ -38,6 +39,8 @@ namespace DCON.Tests
             if (port.opened == false)
                 port.Open(Var.BaudRateSelection[IO.useBaudrate], (byte)IO.useDataBit, (byte)IO.useParity, (byte)IO.useStopBit);
             IO.useTimeout = port.sOption.useTimeout;
+            onException = (source, msg) => Messages.Add("exception: " + source + ": " + msg);
+            EventCenter.ExceptionEvent += onException;
             closer.Interval = 200;
             closer.Tick += (s, e) => CloseMessageBoxes();
             closer.Start();
@@ -52,6 +55,9 @@ namespace DCON.Tests
                 if (!before.Contains(f) && !IsMessageBox(f)) Window = f;
             }
             Assert.True(Window != null, IO.module.ID + ": no window opened; messages: " + string.Join(" | ", Messages));
+            // Xvfb has no window manager to activate a shown window, as Windows does on Show.
+            typeof(Form).GetMethod("OnActivated", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(Window, new object[] { EventArgs.Empty });
+            Pump(300);
         }
 
         private static bool IsMessageBox(Form f)
@@ -83,6 +89,19 @@ namespace DCON.Tests
             {
                 Application.DoEvents();
                 Thread.Sleep(20);
+            }
+        }
+
+        /// <summary>Runs the plug-in's update as the main window's timer does, a number of times.</summary>
+        public void Update(int times)
+        {
+            foreach (IPlugin plugin in Utility.objList.ToArray())
+            {
+                for (int i = 0; i < times; i++)
+                {
+                    if (plugin.CanUpdate() && plugin.GetIO().stopUpdate == false) plugin.Update();
+                    Pump(50);
+                }
             }
         }
 
@@ -125,6 +144,7 @@ namespace DCON.Tests
             Window.Close();
             Pump(300);
             closer.Stop();
+            EventCenter.ExceptionEvent -= onException;
             Utility.objList.Clear();
         }
     }

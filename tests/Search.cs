@@ -23,6 +23,7 @@ namespace DCON.Tests
             EventCenter.doIOConfigEvent += (io, grade, title, msg) => { };
             EventCenter.doUpdateMessageEvent += (io, msg) => { };
             EventCenter.OnAddCOMNodeEvent += port => { };
+            EventCenter.doActivateUIEvent += io => { };
         }
 
         /// <summary>

@@ -1,0 +1,42 @@
+using System.Windows.Forms;
+using LANNOTRA;
+using Xunit;
+
+namespace DCON.Tests
+{
+    /// <summary>Part 068's window UI_VW for the vibrating-wire module VW-8KM at address 0x0A.</summary>
+    public class VWTests
+    {
+        [Fact]
+        public void UI_VW_ReadsAChannelAndWritesTheFrequencyRange()
+        {
+            Plugin.Run(() =>
+            {
+                using (Plugin p = new Plugin(0x0A))
+                {
+                    Assert.Equal("UI_VW", p.Window.GetType().Name);
+                    Button read = p.Get<Button>("btnReadVW0");
+                    // No board address chosen yet: the window asks for one.
+                    p.Click(read);
+                    Assert.Contains(p.Messages, m => m.Contains("Please Slect Address For VW Sensor Board"));
+
+                    p.Get<ComboBox>("cboVWAddress").SelectedIndex = 0;
+                    p.Click(read);
+                    p.Update(4);
+                    Assert.Equal(1234.56, double.Parse(p.Get<TextBox>("txtFreq0").Text, System.Globalization.CultureInfo.InvariantCulture), 2);
+                    Assert.Equal(120.5, double.Parse(p.Get<TextBox>("txtRegister0").Text, System.Globalization.CultureInfo.InvariantCulture), 2);
+
+                    p.Get<ComboBox>("cboVWFreq").SelectedIndex = 3;
+                    p.Get<ComboBox>("cboVWTrigger").SelectedIndex = 7;
+                    p.Click(p.Get<Button>("btnSetting"));
+                    CmdDebug cmd = new CmdDebug("");
+                    short freq = 0, trigger = 0;
+                    VWProtocol.GetVW_FreqIndex(p.IO, ref cmd, ref freq);
+                    VWProtocol.GetVW_TriggerTime(p.IO, ref cmd, ref trigger);
+                    Assert.Equal(3, freq);
+                    Assert.Equal(7, trigger);
+                }
+            });
+        }
+    }
+}

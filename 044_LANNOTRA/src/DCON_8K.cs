@@ -1,6 +1,5 @@
 using System;
 using System.Resources;
-using Utilities;
 
 namespace LANNOTRA
 {

@@ -257,11 +257,12 @@ namespace DeviceSim
             if (b.StartsWith("O") && b.Length > 1) { m.Name = b.Substring(1); return ok; }
             if (b == "0") return ok + m.ModuleStatus.ToString("X2");
             if (b == "1") { m.ModuleStatus = 0; return ok; }
-            if (b == "2") return ok + m.WdtEnable.ToString("X1") + m.WdtTimeout.ToString("X2");
-            if (b.Length == 4 && b[0] == '3' && IsHex(b.Substring(1)))
+            int wd = WdtDigits(m);
+            if (b == "2") return ok + m.WdtEnable.ToString("X1") + m.WdtTimeout.ToString("X" + wd);
+            if (b.Length == 2 + wd && b[0] == '3' && IsHex(b.Substring(1)))
             {
                 m.WdtEnable = Convert.ToByte(b.Substring(1, 1), 16);
-                m.WdtTimeout = Convert.ToByte(b.Substring(2, 2), 16);
+                m.WdtTimeout = Convert.ToUInt16(b.Substring(2, wd), 16);
                 return ok;
             }
             string w = m.DoCh > 8 ? "X4" : "X2";
@@ -270,7 +271,7 @@ namespace DeviceSim
             if (b == "5" || b == "5S") { m.SafeValue = m.DoVal; return ok; }
             if (b == "5P") { m.PowerOnValue = m.DoVal; return ok; }
             if (b == "I") return ok;
-            return Generic(m, b, ok, bad);
+            return Unit(m, b, ok) ?? Generic(m, b, ok, bad);
         }
 
         /// <summary>

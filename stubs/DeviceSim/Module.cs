@@ -32,7 +32,8 @@ namespace DeviceSim
         public uint DoVal, DiVal;
         public uint[] Counter;
         public uint[] DiCounter;
-        public byte WdtEnable, WdtTimeout = 0xFF;
+        public byte WdtEnable;
+        public ushort WdtTimeout = 0xFF;
         public uint SafeValue, PowerOnValue;
         public int ModuleStatus;
         public readonly Dictionary<string, string> Regs = new Dictionary<string, string>();   // generic DCON get/set values

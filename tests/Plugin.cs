@@ -23,8 +23,11 @@ namespace DCON.Tests
         private readonly System.Windows.Forms.Timer closer = new System.Windows.Forms.Timer();
         private readonly EventCenter.ExceptionHandler onException;
 
-        /// <summary>Finds the module at the address and opens its window (call on an STA thread).</summary>
-        public Plugin(short address)
+        /// <summary>
+        /// Finds the module at the address (in a remote unit's slot when slot is 0 or more) and
+        /// opens its window (call on an STA thread).
+        /// </summary>
+        public Plugin(short address, short slot = -1)
         {
             List<CIO> found;
             ClientPort port;
@@ -33,12 +36,15 @@ namespace DCON.Tests
                 found = run.WaitForEnd();
                 port = run.Port;
             }
-            Assert.NotEmpty(found);
-            IO = found[0];
+            IO = found.Find(io => io.slotLocate == slot);
+            Assert.True(IO != null, "no module at " + address + " slot " + slot);
             // The main window's double click opens the port at the module's settings first.
             if (port.opened == false)
                 port.Open(Var.BaudRateSelection[IO.useBaudrate], (byte)IO.useDataBit, (byte)IO.useParity, (byte)IO.useStopBit);
             IO.useTimeout = port.sOption.useTimeout;
+            CIO io = IO;
+            if (io.module.moduleType != 0 && io.operateMode == IOMode.RUN_ONLINE)
+                Utility.LoadIOBasicInfo(ref io);
             onException = (source, msg) => Messages.Add("exception: " + source + ": " + msg);
             EventCenter.ExceptionEvent += onException;
             closer.Interval = 200;
@@ -48,7 +54,7 @@ namespace DCON.Tests
             foreach (Form f in Application.OpenForms) before.Add(f);
             IO.needShow = true;
             IO.doModel = false;
-            Assert.True(Utility.LoadIO(Platform.GetAppPath() + @"\system\ioLib\" + IO.module.moduleDLL + ".dll", IO, false));
+            Assert.True(Utility.LoadIO(Platform.GetAppPath() + @"\system\ioLib\" + IO.module.moduleDLL + ".dll", IO, false), "LoadIO " + IO.module.moduleDLL);
             Pump(1000);
             foreach (Form f in Application.OpenForms)
             {

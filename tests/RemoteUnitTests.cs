@@ -29,5 +29,26 @@ namespace DCON.Tests
                 }
             });
         }
+    
+
+        [Fact]
+        public void frmRemote8KDIO_WritesAnOutputOfTheModuleInSlot0()
+        {
+            Plugin.Run(() =>
+            {
+                using (Plugin p = new Plugin(0x0B, 0))
+                {
+                    Assert.Equal("frmRemote8KDIO", p.Window.GetType().Name);
+                    p.Update(2);
+                    CheckBox[] outputs = p.Get<CheckBox[]>("btnDO", p.Get<DOCtrl>("dotrl"));
+                    p.Click(outputs[2]);
+                    CmdDebug cmd = new CmdDebug("");
+                    uint d = 0;
+                    Assert.Equal(0, DIOProtocol.ReadDO(p.IO, ref cmd, ref d, new byte[32]));
+                    Assert.Equal(4u, d);
+                    Assert.Empty(p.Messages);
+                }
+            });
+        }
     }
 }

@@ -36,6 +36,10 @@ namespace LANNOTRA
                 EventCenter.Raise(io.module.ID + "Load Form Failed", exc.Message);
             }
         }
+        public void ExecuteClientP(ClientPort clientP, bool show)
+        {
+        }
+
         public void SaveOffline()
         {
         }

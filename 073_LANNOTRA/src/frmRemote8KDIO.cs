@@ -5,8 +5,6 @@ using System.Windows.Forms;
 using System.Reflection;
 using System.Diagnostics;
 
-using Utility;
-using IOModule;
 
 namespace LANNOTRA
 {
@@ -371,7 +369,7 @@ namespace LANNOTRA
                 // Finds the log page by Name rather than by a fixed index, because the DO and DI
                 // pages above may already be gone. tbEvent is added by InitializeComponent and not
                 // removed before this, so the search finds it.
-                if (gIO.ifDebug == 0)
+                if (gIO.ifDebug == false)
                 {
                     int i=0;
                     foreach (TabPage tb in tabDIO.TabPages)

@@ -1,4 +1,5 @@
 // Stand-in for the firmware of a remote I/O unit (a DCON controller with I/O slots; test-only DeviceSim).
+using System;
 using System.Linq;
 
 namespace DeviceSim
@@ -19,6 +20,39 @@ namespace DeviceSim
             if (n < 0 || n >= leds.Length || (b[2] != '0' && b[2] != '1')) return null;
             m.Regs["LR"] = leds.Substring(0, n) + b[2] + leds.Substring(n + 1);
             return ok;
+        }
+
+        /// <summary>A request "S" + slot + command to a unit goes to the module in that slot (slot=n in modules.ini).</summary>
+        static bool InSlot(Bus bus, ref Module m, ref string body)
+        {
+            if (!IsUnit(m) || body.Length < 2 || body[0] != 'S' || !char.IsDigit(body[1])) return false;
+            int slot = body[1] - '0';
+            int addr = m.Addr;
+            Module s = bus.Modules.FirstOrDefault(x => x.Addr == addr && x.Slot == slot);
+            if (s == null) return false;
+            m = s;
+            body = body.Substring(2);
+            return true;
+        }
+
+        /// <summary>A slot module's replies carry the unit's address ("!AA" + data) where a module on the bus has none.</summary>
+        static string SlotDispatch(Bus bus, Module m, char lead, string b)
+        {
+            string ok = "!" + m.AA;
+            if (lead == '$' && b == "6") return ok + DoHex(m) + DiHex(m);
+            if (lead == '#' && b.Length == 2 && b[0] == 'C' && IsHex(b.Substring(1)))
+            {
+                int ch = Convert.ToInt32(b.Substring(1), 16);
+                return ch < m.DiCh ? ok + (m.DiCounter[ch] % 100000).ToString("00000") : "?" + m.AA;
+            }
+            if (lead == '~' && b == "4PS") return ok + "0";
+            // Latched high/low inputs: with inputs that do not change, those at 1 / at 0.
+            if (lead == '$' && (b == "L1" || b == "L0"))
+            {
+                uint latched = b == "L1" ? m.DiVal : ~m.DiVal;
+                return "!" + DoHex(m) + (latched & Mask(m.DiCh)).ToString("X" + (ToByteCount(m.DiCh) * 2));
+            }
+            return Dispatch(bus, m, lead, b);
         }
 
         /// <summary>Hex digits of the host watchdog time in ~AA2 / ~AA3ETT: 3 on a unit, 4 on a WDT03.</summary>

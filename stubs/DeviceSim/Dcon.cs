@@ -79,7 +79,7 @@ namespace DeviceSim
                 else body = frame.Substring(3);
 
                 string reply;
-                try { reply = Dispatch(bus, m, lead, body); }
+                try { reply = InSlot(bus, ref m, ref body) ? SlotDispatch(bus, m, lead, body) : Dispatch(bus, m, lead, body); }
                 catch (Exception ex) { bus.Log("error " + ex.Message); reply = "?" + m.AA; }
                 if (reply == null) { bus.Log(lp.Source + " " + frame + " -> (no reply)"); return null; }
                 // The reply uses the checksum mode the request came in with (a %AANNTTCCFF that

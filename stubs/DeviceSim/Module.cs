@@ -23,6 +23,7 @@ namespace DeviceSim
         public int AiCh, AoCh, DiCh, DoCh, CntCh, PwmCh;
         public Proto Protocol;
         public int Parity;               // 0 N81, 1 N82, 2 even, 3 odd
+        public int Slot = -1;            // slot of the remote unit at the same address (slot=n), -1 on the bus
 
         public float[] Ai;               // analog inputs (engineering units)
         public byte[] ChType;            // per-channel type code (AI: $AA7CiRrr, AO: $AA9NTTS)
@@ -112,6 +113,7 @@ namespace DeviceSim
                     if (eq < 0) continue;
                     string k = f[i].Substring(0, eq), v = f[i].Substring(eq + 1);
                     if (k == "parity") m.Parity = int.Parse(v);
+                    else if (k == "slot") m.Slot = int.Parse(v);
                     else if (k == "di") m.DiVal = Convert.ToUInt32(v, 16);
                     else if (k == "ai")
                     {
@@ -176,7 +178,7 @@ namespace DeviceSim
 
         public Module Find(int addr, Proto proto)
         {
-            return Modules.FirstOrDefault(m => m.Addr == addr && m.Protocol == proto);
+            return Modules.FirstOrDefault(m => m.Addr == addr && m.Protocol == proto && m.Slot < 0);
         }
 
         public void Log(string s)

@@ -1067,6 +1067,8 @@ namespace LANNOTRA
                     }
                     if (o.module.aiCh > 0)
                     {
+                        o.useAITypeCode = new byte[o.module.aiCh];
+                        o.preAITypeCode = new byte[o.module.aiCh];
                         o.module.aiPattern = new AIChPattern[o.module.aiCh];
                         for (index = 0; index < o.module.aiCh; index++)
                         {

@@ -4,22 +4,6 @@ using System.Drawing;
 using System.Reflection;
 using System.Diagnostics;
 using System.Threading;
-using Flanger;
-using FormUICtrl;
-using ClientPort;
-using ConfigCtrl;
-using AICtrl;
-using temperatureOffsetCtrl;
-using LEDCtrl;
-using iniComment;
-using WDTCtrl;
-using DICtrl;
-using DICntCtrl;
-using AIAlarmCtrl;
-using DOAlarmCtrl;
-using dipSWCtrl;
-using eventLog;
-using sumaryCtrl;
 using System.Collections.Generic;
 
 namespace LANNOTRA
@@ -89,7 +73,7 @@ namespace LANNOTRA
         private static int waitTicks = 0;
         private System.Windows.Forms.Timer tmrRefresh;
 
-        FormUICtrl.FormUICtrl uiCtrl;
+        FormUICtrl uiCtrl;
 
         private CheckBox ckCh0;
         private Label lbAI0;
@@ -237,10 +221,10 @@ namespace LANNOTRA
         private Label lbFastMode;
         private ComboBox cboFastMode;
         public CIO gIO = null;
-        private ConfigCtrl.ConfigCtrl ioConfig;
-        private iniComment.iniComment iniCtrl;
-        private eventLog.eventLog evLog;
-        private sumaryCtrl.SummaryCtrl summary;
+        private ConfigCtrl ioConfig;
+        private iniComment iniCtrl;
+        private eventLog evLog;
+        private SummaryCtrl summary;
         /// <summary>
         /// Builds the per-channel arrays and the module-specific controls. Failures are reported
         /// through EventCenter rather than thrown, so the form may be only partly set up.
@@ -254,7 +238,7 @@ namespace LANNOTRA
             assemVer = assemblyName.Version.ToString();
 
             gIO = io;
-            uiCtrl = new FormUICtrl.FormUICtrl(gIO, this);
+            uiCtrl = new FormUICtrl(gIO, this);
             canShutdown = false;
             InitializeComponent();
             // Removed again in UI_8015_Closing under the same doModel check.
@@ -306,9 +290,9 @@ namespace LANNOTRA
                 cboType[11] = this.cboType11;
                 // Must run after cboType is filled, since it adds the type items to cboType[j].
                 ConfigID();
-                evLog = new eventLog.eventLog(gIO, tbEvent.Width, tbEvent.Height);
+                evLog = new eventLog(gIO, tbEvent.Width, tbEvent.Height);
                 tbEvent.Controls.Add(evLog);
-                summary = new sumaryCtrl.SummaryCtrl(gIO, tbSummary.Width, tbSummary.Height);
+                summary = new SummaryCtrl(gIO, tbSummary.Width, tbSummary.Height);
                 tbSummary.Controls.Add(summary);
 
             }
@@ -347,7 +331,7 @@ namespace LANNOTRA
                     cboDataFormat.Enabled = false;
 
                     supportModuleTypeCode = false;
-                    ioConfig = new ConfigCtrl.ConfigCtrl(gIO, OfflineFlag, supportParity, supportDelay, supportModbusEngineer, supportModuleTypeCode);
+                    ioConfig = new ConfigCtrl(gIO, OfflineFlag, supportParity, supportDelay, supportModbusEngineer, supportModuleTypeCode);
                     tabAIRTD.TabPages[0].Controls.Add(ioConfig);
                     multiTypeCode = true;
                     hasWDT = false;
@@ -400,7 +384,7 @@ namespace LANNOTRA
                     }
                 }
 
-                ioConfig = new ConfigCtrl.ConfigCtrl(gIO, OfflineFlag, supportParity, supportDelay, supportModbusEngineer, supportModuleTypeCode);
+                ioConfig = new ConfigCtrl(gIO, OfflineFlag, supportParity, supportDelay, supportModbusEngineer, supportModuleTypeCode);
                 tabAIRTD.TabPages[0].Controls.Add(ioConfig);
                 // The calibration tab is removed for every module.
                 removeTab(tbAiCalibrate);
@@ -711,7 +695,7 @@ namespace LANNOTRA
                     if (gIO.preAITypeCode[chIndex] != gIO.useAITypeCode[chIndex])
                     {
                         gIO.preAITypeCode[chIndex] = gIO.useAITypeCode[chIndex];
-                        gIO.chTypeCodeChanged[chIndex] = true;
+                        gIO.chTypeCodeChanged = true;
                     }
                     // With no match, the combo keeps its previous selection, which then differs
                     // from the module.
@@ -1062,7 +1046,7 @@ namespace LANNOTRA
                         this.Controls.Add(this.btnSetting);
                         this.btnSetting.Location = new System.Drawing.Point(btnExit.Left + btnExit.Width + 10, btnExit.Top);
                         this.btnSetting.Text = "Write Configurations to I/O Module";
-                        iniCtrl = new iniComment.iniComment(gIO);
+                        iniCtrl = new iniComment(gIO);
                         this.Controls.Add(iniCtrl);
                         iniCtrl.Location = new System.Drawing.Point(btnSetting.Left + btnSetting.Width + 10, btnSetting.Top);
                         iniCtrl.Height = btnSetting.Height + 10;
@@ -1149,16 +1133,16 @@ namespace LANNOTRA
                     {
                         if (!gIO.hasModbusTable)
                         {
-                            gIO.SaveModbusPool(true);
+                            gIO.SaveModbusPool(true, false);
                         }
                         else
                         {
-                            gIO.SaveModbusPool(true);
+                            gIO.SaveModbusPool(true, false);
                         }
                     }
                     if (gIO.useProtocol < 1)
                     {
-                        gIO.SaveDCONPool(true);
+                        gIO.SaveDCONPool(true, false);
                     }
 
                 }
@@ -3031,7 +3015,7 @@ namespace LANNOTRA
 
             string dir = Document.searchResultPath;
             string fileName = Utility.ToIOParameter(gIO) + ".ini";
-            Flanger.Log offFile = new Flanger.Log(dir, fileName);
+            Log offFile = new Log(dir, fileName);
             offFile.OpenOverwrite("[SYSTEM]");
             List<string> st = new List<string>();
             st.Add("[COMMENTS]");
@@ -3106,16 +3090,16 @@ namespace LANNOTRA
                     {
                         if (!gIO.hasModbusTable)
                         {
-                            gIO.SaveModbusPool(true);
+                            gIO.SaveModbusPool(true, false);
                         }
                         else
                         {
-                            gIO.SaveModbusPool(true);
+                            gIO.SaveModbusPool(true, false);
                         }
                     }
                     if (gIO.useProtocol < 1)
                     {
-                        gIO.SaveDCONPool(true);
+                        gIO.SaveDCONPool(true, false);
                     }
 
                 }

@@ -164,6 +164,7 @@ namespace LANNOTRA
         // Special Case
         public bool hasPowerFilter = false;
         public bool hasFastMode = false;
+        public bool hasAISampleRate = false;
 
         // Shared Flash For Eight
         public List<SharedReg> diRegs = new List<SharedReg>();

@@ -1,0 +1,53 @@
+using System;
+using System.Reflection;
+using System.Windows.Forms;
+using LANNOTRA;
+using Xunit;
+
+namespace DCON.Tests
+{
+    /// <summary>Part 027's windows: UI_RTD for the 7015 at address 7 (six RTD channels).</summary>
+    public class RTDTests
+    {
+        /// <summary>The window starts monitoring when it is activated, which Xvfb without a window manager never does.</summary>
+        private static void Activate(Plugin p)
+        {
+            typeof(Form).GetMethod("OnActivated", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(p.Window, new object[] { EventArgs.Empty });
+            p.Pump(500);
+        }
+
+        private static void OnActivateUI(CIO io) { }
+
+        [Fact]
+        public void UI_RTD_ShowsTheChannelsAndWritesTheDataFormat()
+        {
+            Plugin.Run(() =>
+            {
+                EventCenter.doActivateUIEvent += OnActivateUI;
+                try
+                {
+                    using (Plugin p = new Plugin(7))
+                    {
+                        Assert.Equal("UI_RTD", p.Window.GetType().Name);
+                        Activate(p);
+                        Label[] values = p.Get<Label[]>("lbAI", p.Get<AICtrl>("ai"));
+                        Assert.Equal("+025.100", values[0].Text);
+                        Assert.Equal("+030.600", values[5].Text);
+                        ComboBox format = p.Get<ComboBox>("cboDataFormat");
+                        format.SelectedIndex = 2;
+                        p.Click(p.Get<Button>("btnSetting"));
+                        CmdDebug cmd = new CmdDebug("");
+                        byte tt = 0, cc = 0, ff = 0;
+                        Assert.Equal(0, Protocol.GetModuleConfig(p.IO, ref cmd, ref tt, ref cc, ref ff));
+                        Assert.Equal(2, ff & 3);
+                        Assert.Equal(2, format.SelectedIndex);
+                    }
+                }
+                finally
+                {
+                    EventCenter.doActivateUIEvent -= OnActivateUI;
+                }
+            });
+        }
+    }
+}

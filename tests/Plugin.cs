@@ -23,11 +23,11 @@ namespace DCON.Tests
         private readonly System.Windows.Forms.Timer closer = new System.Windows.Forms.Timer();
 
         /// <summary>Finds the module at the address and opens its window (call on an STA thread).</summary>
-        public Plugin(short address)
+        public Plugin(short address, bool rtu = false)
         {
             List<CIO> found;
             ClientPort port;
-            using (Search.SearchRun run = new Search.SearchRun(address, address))
+            using (Search.SearchRun run = new Search.SearchRun(address, address, rtu))
             {
                 found = run.WaitForEnd();
                 port = run.Port;

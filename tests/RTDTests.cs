@@ -6,7 +6,10 @@ using Xunit;
 
 namespace DCON.Tests
 {
-    /// <summary>Part 027's windows: UI_RTD for the 7015 at address 7 (six RTD channels).</summary>
+    /// <summary>
+    /// Part 027's windows: UI_RTD for the 7015 at address 7 (six RTD channels), UI_8015 for the
+    /// 8015 at address 0x30 (Modbus RTU only).
+    /// </summary>
     public class RTDTests
     {
         /// <summary>The window starts monitoring when it is activated, which Xvfb without a window manager never does.</summary>
@@ -46,6 +49,20 @@ namespace DCON.Tests
                 finally
                 {
                     EventCenter.doActivateUIEvent -= OnActivateUI;
+                }
+            });
+        }
+
+        [Fact]
+        public void UI_8015_OpensForThe8015OverModbus()
+        {
+            Plugin.Run(() =>
+            {
+                using (Plugin p = new Plugin(0x30, true))
+                {
+                    Assert.Equal("UI_8015", p.Window.GetType().Name);
+                    Assert.StartsWith("8015 Firmware", p.Window.Text);
+                    Assert.Empty(p.Messages);
                 }
             });
         }

@@ -44,7 +44,7 @@ namespace DCON.Tests
             }
         }
 
-        /// <summary>A search on COM7 over an address range, DCON only, with and without checksum.</summary>
+        /// <summary>A search on COM7 over an address range, DCON (or Modbus RTU) only, with and without checksum.</summary>
         internal sealed class SearchRun : IDisposable
         {
             public readonly List<CIO> Found = new List<CIO>();
@@ -53,7 +53,7 @@ namespace DCON.Tests
             private readonly EventCenter.IOFoundEventHandler onFound;
             private readonly EventCenter.SearchingDoneHandler onDone;
 
-            public SearchRun(short start, short end)
+            public SearchRun(short start, short end, bool rtu = false)
             {
                 DropHandlersOfWindows();
                 onFound = io => { lock (Found) Found.Add(io); };
@@ -71,8 +71,8 @@ namespace DCON.Tests
                 Port.sOption.baudrate.Clear();
                 Port.sOption.baudrate.Add(10);
                 Port.sOption.baudrate.Add(6);
-                Port.sOption.useDCON = true;
-                Port.sOption.useRTU = false;
+                Port.sOption.useDCON = !rtu;
+                Port.sOption.useRTU = rtu;
                 Port.sOption.useASCII = false;
                 Port.sOption.noChecksum = true;
                 Port.sOption.needChecksum = true;

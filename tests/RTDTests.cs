@@ -8,7 +8,7 @@ namespace DCON.Tests
 {
     /// <summary>
     /// Part 027's windows: UI_RTD for the 7015 at address 7 (six RTD channels), UI_8015 for the
-    /// 8015 at address 0x30 (Modbus RTU only).
+    /// 8015 at address 0x30 (Modbus RTU only); part 043's UI_Thermistor for the 7005 at 0x31.
     /// </summary>
     public class RTDTests
     {
@@ -63,6 +63,36 @@ namespace DCON.Tests
                     Assert.Equal("UI_8015", p.Window.GetType().Name);
                     Assert.StartsWith("8015 Firmware", p.Window.Text);
                     Assert.Empty(p.Messages);
+                }
+            });
+        }
+    
+
+        [Fact]
+        public void UI_Thermistor_ShowsTheChannelsAndWritesTheDataFormat()
+        {
+            Plugin.Run(() =>
+            {
+                EventCenter.doActivateUIEvent += OnActivateUI;
+                try
+                {
+                    using (Plugin p = new Plugin(0x31))
+                    {
+                        Assert.Equal("UI_Thermistor", p.Window.GetType().Name);
+                        Activate(p);
+                        Label[] values = p.Get<Label[]>("lbAI", p.Get<AICtrl>("ai"));
+                        Assert.Equal("+024.800", values[7].Text);
+                        p.Get<ComboBox>("cboDataFormat").SelectedIndex = 1;
+                        p.Click(p.Get<Button>("btnSetting"));
+                        CmdDebug cmd = new CmdDebug("");
+                        byte tt = 0, cc = 0, ff = 0;
+                        Assert.Equal(0, Protocol.GetModuleConfig(p.IO, ref cmd, ref tt, ref cc, ref ff));
+                        Assert.Equal(1, ff & 3);
+                    }
+                }
+                finally
+                {
+                    EventCenter.doActivateUIEvent -= OnActivateUI;
                 }
             });
         }

@@ -24,14 +24,14 @@ namespace DCON.Tests
         private readonly EventCenter.ExceptionHandler onException;
 
         /// <summary>
-        /// Finds the module at the address (in a remote unit's slot when slot is 0 or more) and
-        /// opens its window (call on an STA thread).
+        /// Finds the module at the address (over Modbus RTU when rtu is set; in a remote unit's
+        /// slot when slot is 0 or more) and opens its window (call on an STA thread).
         /// </summary>
-        public Plugin(short address, short slot = -1)
+        public Plugin(short address, bool rtu = false, short slot = -1)
         {
             List<CIO> found;
             ClientPort port;
-            using (Search.SearchRun run = new Search.SearchRun(address, address))
+            using (Search.SearchRun run = new Search.SearchRun(address, address, rtu))
             {
                 found = run.WaitForEnd();
                 port = run.Port;

@@ -36,7 +36,7 @@ namespace DCON.Tests
         {
             Plugin.Run(() =>
             {
-                using (Plugin p = new Plugin(0x0B, 0))
+                using (Plugin p = new Plugin(0x0B, slot: 0))
                 {
                     Assert.Equal("frmRemote8KDIO", p.Window.GetType().Name);
                     p.Update(2);

@@ -2331,6 +2331,7 @@ namespace LANNOTRA
             {
                 io.module.hasDIFilter = false;
             }
+            LoadSupportTypeCode(ref io);
         }
     }
 

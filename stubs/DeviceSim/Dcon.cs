@@ -152,6 +152,12 @@ namespace DeviceSim
                 if (b.Length == 2) return ok + m.ChType[ch].ToString("X2") + m.AoSlew[ch].ToString("X1");
                 if (b.Length == 5) { m.ChType[ch] = Convert.ToByte(b.Substring(2, 2), 16); m.AoSlew[ch] = Convert.ToByte(b.Substring(4, 1), 16); return ok; }
             }
+            if (m.IsAO && b.Length == 2 && (b[0] == '4' || b[0] == '7') && Uri.IsHexDigit(b[1]) && Convert.ToInt32(b.Substring(1), 16) < m.AoCh)
+            {
+                int ch = Convert.ToInt32(b.Substring(1), 16);                        // set / read power-on value of a channel
+                if (b[0] == '4') { m.AoPower[ch] = m.Ao[ch]; return ok; }
+                return ok + Formatted(m, ch, m.AoPower[ch]);
+            }
             if (m.IsAO && b.Length >= 2 && b[0] == '4') return ok;                  // set power-on value of a channel
             return Generic(m, b, ok, bad);
         }
@@ -263,6 +269,12 @@ namespace DeviceSim
                 m.WdtEnable = Convert.ToByte(b.Substring(1, 1), 16);
                 m.WdtTimeout = Convert.ToByte(b.Substring(2, 2), 16);
                 return ok;
+            }
+            if (m.IsAO && b.Length == 2 && (b[0] == '4' || b[0] == '5') && Uri.IsHexDigit(b[1]) && Convert.ToInt32(b.Substring(1), 16) < m.AoCh)
+            {
+                int ch = Convert.ToInt32(b.Substring(1), 16);                        // read / set safe value of a channel
+                if (b[0] == '5') { m.AoSafe[ch] = m.Ao[ch]; return ok; }
+                return ok + Formatted(m, ch, m.AoSafe[ch]);
             }
             string w = m.DoCh > 8 ? "X4" : "X2";
             if (b == "4" || b == "4S") return ok + m.SafeValue.ToString(w);

@@ -28,6 +28,7 @@ namespace DeviceSim
         public byte[] ChType;            // per-channel type code (AI: $AA7CiRrr, AO: $AA9NTTS)
         public byte[] AoSlew;
         public float[] Ao;               // analog outputs
+        public float[] AoPower, AoSafe;  // power-on and safe values ($AA4N / ~AA5N take the current output)
         public uint AiEnable;            // channel-enable mask ($AA5VV / $AA6)
         public uint DoVal, DiVal;
         public uint[] Counter;
@@ -112,11 +113,12 @@ namespace DeviceSim
                     string k = f[i].Substring(0, eq), v = f[i].Substring(eq + 1);
                     if (k == "parity") m.Parity = int.Parse(v);
                     else if (k == "di") m.DiVal = Convert.ToUInt32(v, 16);
-                    else if (k == "ai")
+                    else if (k == "ai" || k == "ao")
                     {
                         string[] vs = v.Split(',');
-                        for (int j = 0; j < vs.Length && j < m.Ai.Length; j++)
-                            m.Ai[j] = float.Parse(vs[j], CultureInfo.InvariantCulture);
+                        float[] dst = k == "ai" ? m.Ai : m.Ao;
+                        for (int j = 0; j < vs.Length && j < dst.Length; j++)
+                            dst[j] = float.Parse(vs[j], CultureInfo.InvariantCulture);
                     }
                     else if (k.StartsWith("set.")) m.Regs[k.Substring(4)] = v;
                 }
@@ -129,7 +131,7 @@ namespace DeviceSim
         {
             int chs = Math.Max(AiCh, AoCh);
             Ai = new float[AiCh];
-            Ao = new float[AoCh];
+            Ao = new float[AoCh]; AoPower = new float[AoCh]; AoSafe = new float[AoCh];
             ChType = new byte[chs];
             AoSlew = new byte[AoCh];
             for (int i = 0; i < chs; i++) ChType[i] = TT;

@@ -41,5 +41,33 @@ namespace DCON.Tests
                 }
             });
         }
+
+        [Fact]
+        public void WDT03_ShowsTheWatchdogAndWritesIt()
+        {
+            Plugin.Run(() =>
+            {
+                using (Plugin p = new Plugin(0x26))
+                {
+                    Assert.Equal("frmWDT03", p.Window.GetType().Name);
+                    WDTCtrl wdt = p.Get<WDTCtrl>("wdt");
+                    TextBox time = p.Get<TextBox>("txtWDTTime", wdt);
+                    Assert.Equal("100", time.Text);
+                    // A timeout of 200 x 30 ms is sent as ~AA3E00C8 and read back with ~AA2.
+                    time.Text = "200";
+                    p.Click(p.Get<Button>("btnSetTimer", wdt));
+                    short t = 0, en = 0;
+                    CmdDebug cmd = new CmdDebug("");
+                    Assert.Equal(0, DIOProtocol.GetWDTTimer(p.IO, ref cmd, ref t, ref en));
+                    Assert.Equal(200, t);
+                    // An output written with #AA00DD reads back with $AA6.
+                    p.Click(p.Get<CheckBox[]>("btnDO", p.Get<DOCtrl>("dotrl"))[1]);
+                    uint d = 0;
+                    DIOProtocol.ReadDO(p.IO, ref cmd, ref d, new byte[8]);
+                    Assert.Equal(2u, d);
+                    Assert.Empty(p.Messages);
+                }
+            });
+        }
     }
 }

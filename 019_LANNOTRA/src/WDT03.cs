@@ -1,7 +1,7 @@
 namespace LANNOTRA{
 	using System;	
 	using System.Windows.Forms;
-	using LANNOTRA.MDIGUI;
+	using LANNOTRA;
 	
 	public class WDT03: IPlugin{
 

@@ -93,6 +93,8 @@ namespace DeviceSim
         static string Dispatch(Bus bus, Module m, char lead, string b)
         {
             string ok = "!" + m.AA, bad = "?" + m.AA;
+            string own = Wdt03(m, lead, b, ok);
+            if (own != null) return own;
             switch (lead)
             {
                 case '$': return Dollar(m, b, ok, bad);

@@ -16,6 +16,7 @@ namespace DCON.Tests
                 using (Plugin p = new Plugin(2))
                 {
                     Assert.Equal("UI_AO", p.Window.GetType().Name);
+                    Assert.StartsWith("[33]", p.Get<ComboBox>("cboTypeCode").Text);
                     AOCtrl ao = p.Get<AOCtrl>("ao");
                     TextBox[] output = p.Get<TextBox[]>("txtOutput", ao);
                     Button[] write = p.Get<Button[]>("btnAO", ao);

@@ -1075,6 +1075,7 @@ namespace LANNOTRA
                     }
                     if (o.module.aoCh > 0)
                     {
+                        o.useAOTypeCode = new byte[o.module.aoCh];
                         o.module.aoPattern = new AOChPattern[o.module.aoCh];
                         for (index = 0; index < o.module.aoCh; index++)
                         {

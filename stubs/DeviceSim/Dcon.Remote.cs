@@ -55,7 +55,7 @@ namespace DeviceSim
             return Dispatch(bus, m, lead, b);
         }
 
-        /// <summary>Hex digits of the host watchdog time in ~AA2 / ~AA3ETT: 3 on a unit, 4 on a WDT03.</summary>
-        static int WdtDigits(Module m) { return m.Name == "WDT03" ? 4 : IsUnit(m) ? 3 : 2; }
+        /// <summary>Hex digits of the host watchdog time in ~AA2 / ~AA3ETT: 3 on a unit (a WDT03's 4 are in Dcon.WDT03.cs).</summary>
+        static int WdtDigits(Module m) { return IsUnit(m) ? 3 : 2; }
     }
 }

@@ -1,0 +1,74 @@
+using System.Collections.Generic;
+using System.Windows.Forms;
+using LANNOTRA;
+using Xunit;
+
+namespace DCON.Tests
+{
+    /// <summary>Part 065's window UI_AO for the 7024 at address 2 (outputs 2.5, -1.25, 7.5, 0 V).</summary>
+    public class AOTests
+    {
+        [Fact]
+        public void UI_AO_ShowsTheOutputsAndWritesOne()
+        {
+            Plugin.Run(() =>
+            {
+                using (Plugin p = new Plugin(2))
+                {
+                    Assert.Equal("UI_AO", p.Window.GetType().Name);
+                    Assert.StartsWith("[33]", p.Get<ComboBox>("cboTypeCode").Text);
+                    AOCtrl ao = p.Get<AOCtrl>("ao");
+                    TextBox[] output = p.Get<TextBox[]>("txtOutput", ao);
+                    Button[] write = p.Get<Button[]>("btnAO", ao);
+                    Assert.Equal("-1.250", p.Get<Label[]>("lbAOVal", ao)[1].Text);
+                    output[1].Text = "3.75";
+                    p.Click(write[1]);
+                    CmdDebug cmd = new CmdDebug("");
+                    float v = 0;
+                    int hex = 0;
+                    Assert.Equal(0, AOProtocol.Read_AO(p.IO, ref cmd, 1, 0, ref v, ref hex));
+                    Assert.Equal(3.75f, v);
+                    Assert.Empty(p.Messages);
+                    // Text that is not a number is not sent; the window reports it to the main window.
+                    List<string> errors = new List<string>();
+                    EventCenter.ExceptionHandler onError = (source, msg) => errors.Add(msg);
+                    EventCenter.ExceptionEvent += onError;
+                    output[0].Text = "abc";
+                    p.Click(write[0]);
+                    EventCenter.ExceptionEvent -= onError;
+                    Assert.Equal(new[] { "Write Analog output error" }, errors);
+                    Assert.Equal(0, AOProtocol.Read_AO(p.IO, ref cmd, 0, 0, ref v, ref hex));
+                    Assert.Equal(2.5f, v);
+                }
+            });
+        }
+
+        [Fact]
+        public void WDT03_ShowsTheWatchdogAndWritesIt()
+        {
+            Plugin.Run(() =>
+            {
+                using (Plugin p = new Plugin(0x26))
+                {
+                    Assert.Equal("frmWDT03", p.Window.GetType().Name);
+                    WDTCtrl wdt = p.Get<WDTCtrl>("wdt");
+                    TextBox time = p.Get<TextBox>("txtWDTTime", wdt);
+                    Assert.Equal("100", time.Text);
+                    // A timeout of 200 x 30 ms is sent as ~AA3E00C8 and read back with ~AA2.
+                    time.Text = "200";
+                    p.Click(p.Get<Button>("btnSetTimer", wdt));
+                    short t = 0, en = 0;
+                    CmdDebug cmd = new CmdDebug("");
+                    Assert.Equal(0, DIOProtocol.GetWDTTimer(p.IO, ref cmd, ref t, ref en));
+                    Assert.Equal(200, t);
+                    // An output written with #AA00DD reads back with $AA6.
+                    p.Click(p.Get<CheckBox[]>("btnDO", p.Get<DOCtrl>("dotrl"))[1]);
+                    uint d = 0;
+                    DIOProtocol.ReadDO(p.IO, ref cmd, ref d, new byte[8]);
+                    Assert.Equal(2u, d);
+                    Assert.Empty(p.Messages);
+                }
+            });
+        }
+    }
+}

@@ -63,6 +63,7 @@ namespace LANNOTRA
         InvalidateCounterValue,
         InvalidateGateMode,
         InvalidateChannelNo,
+        S_OK = 0, E_InvalidModuleResponse = 12, E_CheckUseProtocol = 13, E_BadCommandSet = 15,
     }
 
     /// <summary>

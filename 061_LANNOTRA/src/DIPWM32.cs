@@ -10,7 +10,7 @@ namespace LANNOTRA
         /// call Execute first.
         /// </summary>
         private DiCounterForm fio;
-        public void Execute(IoDevice io, bool ifOffline, bool show)
+        public void Execute(CIO io, bool ifOffline, bool show)
         {
             try
             {
@@ -81,7 +81,7 @@ namespace LANNOTRA
             fio.OnUpdateMessage(msg);
         }
 
-        public IoDevice GetIO()
+        public CIO GetIO()
         {
             return fio.IoHandle;
         }

@@ -8,7 +8,7 @@ namespace LANNOTRA
 {
     public class DiCounterForm : System.Windows.Forms.Form
     {
-        public IoDevice IoHandle;
+        public CIO IoHandle;
         public bool setAsCh0 = false;
         public bool updateFinished = true;
       
@@ -171,7 +171,7 @@ namespace LANNOTRA
         private System.Windows.Forms.Timer tmrRefresh;
         private bool keyPressed = false;
 
-        public DiCounterForm(IoDevice io,bool ifOffline)
+        public DiCounterForm(CIO io,bool ifOffline)
         {
             #region show the dll version
 			System.Reflection.Assembly asm = System.Reflection.Assembly.GetExecutingAssembly() ;

@@ -15,7 +15,7 @@ namespace LANNOTRA
         /// </summary>
         private ModuleForm fio;
 
-        public void Execute(IoDevice io, bool ifOffline, bool show)
+        public void Execute(CIO io, bool ifOffline, bool show)
         {
             try
             {
@@ -85,7 +85,7 @@ namespace LANNOTRA
             fio.OnUpdateMessage(msg);
         }
 
-        public IoDevice GetIO()
+        public CIO GetIO()
         {
             return fio.gIO;
         }

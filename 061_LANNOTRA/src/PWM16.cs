@@ -9,7 +9,7 @@ namespace LANNOTRA
         /// Null until Execute assigns it, so the members below assume Execute has already run.
         /// </summary>
         private PwmControlForm fio;
-        public void Execute(IoDevice io, bool ifOffline, bool show)
+        public void Execute(CIO io, bool ifOffline, bool show)
         {
             try
             {
@@ -80,7 +80,7 @@ namespace LANNOTRA
             fio.OnUpdateMessage(msg);
         }
 
-        public IoDevice GetIO()
+        public CIO GetIO()
         {
             return fio.Device;
         }

@@ -19,7 +19,7 @@ namespace LANNOTRA
         ///  <param name="io">I/O Module object</param>
         ///  <param name="ifOffline">Offline mode</param>
         ///  <param name="show">Show the form</param>
-        public void Execute(IoDevice io, bool ifOffline, bool show)
+        public void Execute(CIO io, bool ifOffline, bool show)
         {
             try
             {
@@ -116,7 +116,7 @@ namespace LANNOTRA
         /// Return I/O Module object
         /// </summary>
         /// <returns>I/O Module object</returns>
-        public IoDevice GetIO()
+        public CIO GetIO()
         {
             return fio.IoDevice;
         }

@@ -17,7 +17,7 @@ namespace LANNOTRA
         /// This is the device the form works on, and it is shared with FormUICtrl, eventLog and
         /// SummaryCtrl. All three are given this same reference in the constructor.
         /// </summary>
-        public IoDevice IoDevice;
+        public CIO IoDevice;
         /// <summary>
         /// Starts as true, so the form begins in the finished state before any update has run.
         /// </summary>
@@ -596,7 +596,7 @@ namespace LANNOTRA
         /// and not rethrown, so the constructor still returns a form whose later setup steps were
         /// skipped.
         /// </summary>
-        public PwmConfigForm(IoDevice io, bool ifOffline)
+        public PwmConfigForm(CIO io, bool ifOffline)
         {
             // GetExecutingAssembly returns the assembly that contains this form, which may not be
             // the process's entry executable. The name and version shown are therefore this

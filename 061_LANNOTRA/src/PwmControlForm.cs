@@ -15,7 +15,7 @@ namespace LANNOTRA
 	/// </summary>
 	public class PwmControlForm : System.Windows.Forms.Form
 	{
-		public IoDevice Device;
+		public CIO Device;
     
     		public bool updateFinished = true;
     		private System.Windows.Forms.TabControl tabPWM;
@@ -247,7 +247,7 @@ namespace LANNOTRA
     	 bool keyPressed = false;
     	 
     		int updateCount = 0;
-    		public PwmControlForm(IoDevice io, bool ifOffline)
+    		public PwmControlForm(CIO io, bool ifOffline)
          {
     		    
              Assembly executingAssembly = System.Reflection.Assembly.GetExecutingAssembly();
@@ -1128,7 +1128,7 @@ namespace LANNOTRA
     		}
     		
     		
-    		void LoadConfig(IoDevice io)
+    		void LoadConfig(CIO io)
     		{
     		
     		}

@@ -1,0 +1,1395 @@
+// DIOProtocol: the PWM members that only DIOProtocol.4.2.cs, DIOProtocol.5.2.cs, DIOProtocol.6.2.cs and DIOProtocol.7.2.cs held,
+// merged here because those files repeat the rest of the class and stay out of the build.
+using System;
+
+namespace LANNOTRA
+{
+    public static partial class DIOProtocol
+    {
+        public const short ERR_NoError = (short)ErrorCode.NoError;
+
+        public static short GetPWMDuty(CIO io, ref CmdDebug p, short chIndex, ref float duty)
+        {
+            short rCnt = 0;
+            short respTime = 0;
+            short result = 0;
+
+            int offlineIndex = -1;
+            string value = String.Empty;
+            string cmdItem = String.Empty;
+            string offlineCmd = String.Empty;
+
+            p.cmdType = 10;
+            p.cmdName = Var.CHStr(chIndex) + "PWM_DUTY";
+
+            if (io.useProtocol < 1) {
+                String dcmd = String.Empty;
+                String dresp = String.Empty;
+
+                if (io.module.moduleType == -1) {
+                    if (io.module.pwmCh > 16) // module max support 32 ch PWM
+                        dcmd = String.Format("${0:X2}C{1:X2}D", io.netAddress, chIndex);
+                    else
+                        dcmd = String.Format("${0:X2}C{1:X1}D", io.netAddress, chIndex);
+                }
+                else {
+                    dcmd = String.Format("${0:X2}S{1:X1}C{2:X1}D", io.netAddress, io.slotLocate, chIndex);
+                }
+
+                p.cmd = dcmd;
+
+                if (io.hasOfflineCmdList && !io.module.remote8K) {
+                    offlineIndex = -1;
+                    value = String.Empty;
+                    cmdItem = String.Empty;
+                    cmdItem = String.Format("CH{0}_PWM_DUTY", chIndex);
+                    value = io.GetCmd(cmdItem, ref offlineIndex);
+                    if (value == String.Empty || offlineIndex < 0) {
+                        result = 15;
+                    }
+                    else {
+                        // The last two hex digits before the final character of the stored entry
+                        // are the response lead character; decoding them rebuilds the reply the
+                        // module would have sent, so offline use parses the same way as online.
+                        string check = Convert.ToChar(Convert.ToByte(value.Substring(value.Length - 3, 2), 16)).ToString();
+                        string cmdStr = String.Empty;
+
+                        // Modules with more than 16 PWM channels put a two-digit channel index in
+                        // the stored entry, shifting the value field one character right; the
+                        // four-character duty field is read from 6 instead of 5.
+                        if (io.module.pwmCh > 16) // module max support 32 ch PWM
+                            cmdStr = value.Substring(6, 4); // after prefix
+                        else
+                            cmdStr = value.Substring(5, 4); // after prefix
+
+                        // The rebuilt reply is lead character, two-digit address, then the value,
+                        // so the parse below finds the value at offset 3 whether the reply came
+                        // from the module or the stored list.
+                        dresp = String.Format("{0}{1:X2}{2}", check, io.netAddress, cmdStr);
+
+                        result = 0;
+                    }
+                }
+
+                // When online, the module's reply replaces the one rebuilt from the stored list;
+                // when offline, the rebuilt reply and the stored-list result stand.
+                if (!io.isOffline) {
+                    result = io.doDCONCmd(p, ref rCnt, p.cmd, ref dresp, ref respTime);
+                }
+
+                // A result of 15 from a missing stored entry skips parsing, so an empty dresp is
+                // never indexed here.
+                if (result == 0) {
+                    p.responseTime = respTime;
+                    p.rec = dresp;
+
+                    // Only a reply starting with '!' counts as valid; any other lead character
+                    // gives result 12.
+                    if (dresp[0] == '!') {
+                        // Duty is four characters after the lead and address, parsed as a decimal
+                        // with Var.provider, so the separator does not follow the machine's
+                        // culture.
+                        duty = Convert.ToSingle(dresp.Substring(3, 4), Var.provider);
+
+                        if (io.hasOfflineCmdList && !io.module.remote8K) {
+                            offlineIndex = -1;
+                            cmdItem = String.Empty;
+
+                            cmdItem = String.Format("CH{0}_PWM_DUTY", chIndex);
+                            value = io.GetCmd(cmdItem, ref offlineIndex);
+                            // The stored entry is rebuilt from the live reply so the offline list
+                            // keeps the last value read from the module.
+                            string response = (dresp).Substring(3);
+
+                            // The channel digits must match the width used when reading the entry
+                            // back, two hex digits above 16 channels and one otherwise, or the
+                            // fixed offsets used offline would be off by one.
+                            if (io.module.pwmCh > 16) // module max support 32 ch PWM
+                                value = "24C" + chIndex.ToString("X2") + "D" + response + "21F";
+                            else
+                                value = "24C" + chIndex.ToString("X") + "D" + response + "21F";
+
+                            string ret = io.UpdateCmd(ref offlineIndex, cmdItem, value);
+
+                            String tmp = duty.ToString();
+                            io.UpdateDescr(ref io, cmdItem, tmp);
+                        }
+
+                        result = 0;
+                    }
+                    else
+                        result = 12;
+                }
+            }
+            else {
+                ushort address = 0;
+                ushort size = 0;
+                String unit = String.Empty;
+                // When no Modbus table entry exists, a raw request is built with a fixed function
+                // code and a register derived from the channel, 0xC0 plus the channel index;
+                // channel 2 reads register 0xC2.
+                if (!ModbusTable.GetModbus(io, p, ref address, ref size)) {
+                    Document.TLog(io.module.ID, p.cmdName + " not supported");
+                    address = 3;
+                    p.cmd = String.Format("{0:X2} {1:X2} 02 {2:X2} 00 01",
+                        io.netAddress, address, 0xC0 + chIndex);
+
+                    Byte[] cByte = Protocol.ModbusStrToByte(p.cmd);
+                    Byte[] request = new byte[1024];
+                    result = io.doModbusCmd(p, (Int16)cByte.Length, cByte, ref rCnt, request, ref respTime);
+
+                    if (result == 0) {
+                        // Bytes 3 and 4 of the reply form a big-endian register in tenths; a raw
+                        // value of 505 gives 50.5.
+                        duty = (request[3] * 256 + request[4]) / 10.0f;
+                        p.responseTime = respTime;
+                        p.rec = Protocol.ModbusByteToStr(request, rCnt);
+
+                        result = 0;
+                    }
+                    else {
+                        p.responseTime = respTime;
+                        p.rec = Protocol.ModbusByteToStr(request, rCnt);
+                    }
+                }
+                else {
+                    ushort usDuty = 0;
+                    result = ModFun.modReadInt(io, ref p, address, size, ref usDuty);
+                    if (result == 0) {
+                        // The register is cast to a signed 16-bit value before scaling, so raw
+                        // values above 32767 come out negative.
+                        duty = ((Int16)usDuty) / 10.0f;
+                    }
+
+                    // The description is updated even when the read fails, showing whatever duty
+                    // held before the call.
+                    string tmp = duty.ToString();
+                    io.UpdateDescr(ref io, p.cmdName, tmp);
+
+                    // Until the first full update ends, each value read back is also written
+                    // through the matching Set method with needUpdateSetCmd set, so the stored SET
+                    // commands start out matching the module.
+                    if (!io.hasFinishFirstUpdate) {
+                        CmdDebug cmdInfo = new CmdDebug("SET");
+                        cmdInfo.needUpdateSetCmd = true;
+                        SetPWMDuty(io, ref cmdInfo, chIndex, duty);
+                        cmdInfo.needUpdateSetCmd = false;
+                    }
+                }
+            }
+
+            return result;
+        }
+
+        public static short SetPWMFrequency(CIO io, ref CmdDebug p, short chIndex, uint freq)
+        {
+            short rCnt = 0;
+            short respTime = 0;
+            short result = 0;
+
+            p.cmdType = 11;
+            p.cmdName = Var.CHStr(chIndex) + "PWM_FREQ";
+
+            switch (io.useProtocol) {
+                case -1:
+                case 0:
+                    String dcmd = String.Empty;
+
+                    string dresp = String.Empty;
+                    if (io.module.moduleType == -1) {
+                        // Frequency is sent as six zero-padded decimal digits, so values over
+                        // 999999 grow the field and shift the offsets used when the stored entry
+                        // is read back.
+                        dcmd = String.Format("${0:X2}C{1:X1}F{2:000000}", io.netAddress, chIndex, freq);
+                    }
+                    else {
+                        dcmd = String.Format("${0:X2}S{1:X1}C{2:X1}F{3:000000}", io.netAddress, io.slotLocate, chIndex, freq);
+                    }
+
+                    p.cmd = dcmd;
+
+                    if (io.hasOfflineCmdList && !io.module.remote8K) {
+                        int offlineIndex = -1;
+                        string value = String.Empty;
+
+                        value = dcmd.Substring(3);
+                        string itemName = String.Format("CH{0}_PWM_FREQUENCY", chIndex);
+
+                        io.SetCmd(ref offlineIndex, String.Format("{0:X2}", Convert.ToByte(dcmd[0])),
+                                        itemName, value, ref dresp);
+
+                        if (offlineIndex < 0)
+                            result = 15;
+                        else
+                            result = 0;
+                    }
+
+                    if (!io.isOffline) {
+                        result = io.doDCONCmd(p, ref rCnt, p.cmd, ref dresp, ref respTime);
+                    }
+
+                    if (result == 0) {
+                        p.responseTime = respTime;
+                        p.rec = dresp;
+
+                        if (dresp[0] != '!') {
+                            result = 12;
+                        }
+                    }
+
+                    break;
+                case 1:
+                case 2:
+                case 3:
+                    ushort address = 0;
+                    ushort size = 0;
+                    String unit = String.Empty;
+                    if (!ModbusTable.GetModbus(io, p, ref address, ref size)) {
+                        Document.TLog(io.module.ID, p.cmdName + " not supported");
+                        address = 16;
+
+                        // The 32-bit frequency is split into 16-bit words; 100000 gives high word
+                        // 1 and low word 34464.
+                        ushort cfgHi = (ushort)(freq / 65536);
+                        ushort cfgLo = (ushort)(freq % 65536);
+
+                        // The low word is written to the first register and the high word to the
+                        // second, each big-endian; two registers per channel start at 0xE0 plus
+                        // twice the channel index.
+                        p.cmd = String.Format("{0:X2} {1:X2} 02 {2:X2} 00 02 04 {3:X2} {4:X2} {5:X2} {6:X2}",
+                            io.netAddress, address, 0xe0 + chIndex * 2, cfgLo/256, cfgLo%256, cfgHi/256, cfgHi%256);
+
+                        Byte[] cByte = Protocol.ModbusStrToByte(p.cmd);
+                        Byte[] request = new byte[1024];
+                        result = io.doModbusCmd(p, (Int16)cByte.Length, cByte, ref rCnt, request, ref respTime);
+
+                        if (result == 0) {
+                            p.responseTime = respTime;
+                            p.rec = Protocol.ModbusByteToStr(request, rCnt);
+
+                            result = 0;
+                        }
+                        else {
+                            p.responseTime = respTime;
+                            p.rec = Protocol.ModbusByteToStr(request, rCnt);
+                        }
+                    }
+                    else {
+                        result = ModFun.modWriteLong(io, ref p, size, (uint)freq, false);
+                    }
+                    break;
+                default:
+                    result = 13;
+                    break;
+            }
+
+            return result;
+        }
+
+        public static short GetPWMFrequency(CIO io, ref CmdDebug p, short chIndex, ref uint freq)
+        {
+            short rCnt = 0;
+            short respTime = 0;
+            short result = 0;
+
+            String disp = String.Empty;
+            int offlineIndex = -1;
+
+            String value = String.Empty;
+            String cmdItem = String.Empty;
+            String offlineCmd = String.Empty;
+
+            p.cmdType = 10;
+            p.cmdName = Var.CHStr(chIndex) + "PWM_FREQ";
+
+            if (io.useProtocol < 1) {
+                String dcmd = String.Empty;
+                String dresp = String.Empty;
+                if (io.module.moduleType == -1) {
+                    dcmd = String.Format("${0:X2}C{1:X1}F", io.netAddress, chIndex);
+                }
+                else {
+                    dcmd = String.Format("${0:X2}S{1:X1}C{2:X1}F", io.netAddress, io.slotLocate, chIndex);
+                }
+
+                p.cmd = dcmd;
+
+                offlineIndex = -1;
+                if (io.hasOfflineCmdList && !io.module.remote8K) {
+                    offlineIndex = -1;
+                    disp = String.Empty;
+                    cmdItem = String.Empty;
+                    cmdItem = String.Format("CH{0}_PWM_FREQUENCY", chIndex);
+                    value = io.GetCmd(cmdItem, ref offlineIndex);
+                    if (value == String.Empty || offlineIndex < 0) {
+                        result = 15;
+                    }
+                    else {
+                        string check = Convert.ToChar(Convert.ToByte(value.Substring(value.Length - 3, 2), 16)).ToString();
+                        // Six decimal digits of frequency follow the one-digit channel, so the
+                        // field is read from offset 5.
+                        string cmdStr = value.Substring(5, 6); // after prefix
+                        dresp = String.Format("{0}{1:X2}{2}", check, io.netAddress, cmdStr);
+
+                        result = 0;
+                    }
+                }
+
+                if (!io.isOffline) {
+                    result = io.doDCONCmd(p, ref rCnt, p.cmd, ref dresp, ref respTime);
+                }
+
+                if (result == 0) {
+                    p.responseTime = respTime;
+                    p.rec = dresp;
+                    if (dresp[0] == '!') {
+                        // The six characters are parsed as decimal, matching how the Set command
+                        // writes them.
+                        freq = Convert.ToUInt32(dresp.Substring(3, 6));
+
+                        if (io.hasOfflineCmdList && !io.module.remote8K) {
+                            offlineIndex = -1;
+                            disp = String.Empty;
+                            cmdItem = String.Empty;
+
+                            cmdItem = String.Format("CH{0}_PWM_FREQUENCY", chIndex);
+                            value = io.GetCmd(cmdItem, ref offlineIndex);
+                            string response = (dresp).Substring(3);
+
+                            // The channel index is always written as one hex digit here, matching
+                            // the offset of 5 used when reading back.
+                            value = "24C" + chIndex.ToString("X") + "F" + response + "21F";
+
+                            string ret = io.UpdateCmd(ref offlineIndex, cmdItem, value);
+
+                            disp = freq.ToString();
+                            io.UpdateDescr(ref io, cmdItem, disp);
+                        }
+
+                        result = 0;
+                    }
+                    else
+                        result = 12;
+                }
+            }
+            else {
+                ushort address = 0;
+                ushort size = 0;
+                String unit = String.Empty;
+                if (!ModbusTable.GetModbus(io, p, ref address, ref size)) {
+                    Document.TLog(io.module.ID, p.cmdName + " not supported");
+                    address = 3;
+                    p.cmd = String.Format("{0:X2} {1:X2} 02 {2:X2} 00 02",
+                        io.netAddress, address, 0xe0 + chIndex * 2);
+
+                    Byte[] cByte = Protocol.ModbusStrToByte(p.cmd);
+                    Byte[] request = new byte[1024];
+                    result = io.doModbusCmd(p, (Int16)cByte.Length, cByte, ref rCnt, request, ref respTime);
+
+                    if (result == 0) {
+                        // Word order follows the write: bytes 3 and 4 are the low word, bytes 5
+                        // and 6 the high word, each big-endian.
+                        freq = (uint)(request[3] * 256) + (uint)request[4] + (uint)(request[5] * 65536 * 256) + (uint)request[6] * 65536;
+                        p.responseTime = respTime;
+                        p.rec = Protocol.ModbusByteToStr(request, rCnt);
+
+                        result = 0;
+                    }
+                    else {
+                        p.responseTime = respTime;
+                        p.rec = Protocol.ModbusByteToStr(request, rCnt);
+                    }
+                }
+                else {
+                    uint udFreq = 0;
+                    result = ModFun.modReadLong(io, ref p, address, size, ref udFreq, false);
+                    if (result == 0) {
+                        freq = udFreq;
+                    }
+
+                    disp = freq.ToString();
+                    io.UpdateDescr(ref io, p.cmdName, disp);
+
+                    if (!io.hasFinishFirstUpdate) {
+                        CmdDebug cmdInfo = new CmdDebug("SET");
+                        cmdInfo.needUpdateSetCmd = true;
+                        SetPWMFrequency(io, ref cmdInfo, chIndex, freq);
+                        cmdInfo.needUpdateSetCmd = false;
+                    }
+                }
+
+
+            }
+            return result;
+        }
+
+		public static short SetPWMDuty(CIO io, ref CmdDebug p, short chIndex, float duty)
+		{
+			short chksumEn = 0;
+			short chksumDis = 0;
+			short err = 0;
+
+			p.cmdType = 11;
+			p.cmdName = Var.CHStr(chIndex) + "PWM_DUTY";
+
+			switch (io.useProtocol)
+			{
+				case Var.pDCON:
+				case Var.pDCONWithChkSum:
+					string toHost0 = string.Empty;
+					string toHost1 = string.Empty;
+
+					if (io.module.moduleType == Var.MOUDLE_TYPE_REMOTE)
+					{
+						// Modules with more than 0x10 PWM channels take a two-digit hex channel
+						// number. Smaller modules take one digit.
+						if (io.module.pwmCh > 0x10)
+							toHost0 = string.Format("${0:X2}C{1:X2}D{2}", io.netAddress, chIndex, Utility.Float2Str(duty, 2, 1));
+						else
+							toHost0 = string.Format("${0:X2}C{1:X1}D{2}", io.netAddress, chIndex, Utility.Float2Str(duty, 2, 1));
+					}
+					else
+					{
+						toHost0 = string.Format("${0:X2}S{1:X1}C{2:X1}D{3}", io.netAddress, io.slotLocate, chIndex, Utility.Float2Str(duty, 2, 1));
+			  		}
+
+					p.cmd = toHost0;
+
+					if (io.hasOfflineCmdList && !io.module.remote8K)
+					{
+						int indexOfCmd = -1;
+						string cmdBodyAll = string.Empty;
+						cmdBodyAll = toHost0.Substring(3);
+						string descr = string.Empty;
+
+						descr = string.Format("CH{0}_PWM_DUTY", chIndex);
+						// The first argument is the hex code of the command's lead character, and
+						// the body is the command without that character and the two address
+						// digits. This lets the offline list store the command independently of
+						// the module address.
+						io.SetCmd(ref indexOfCmd, string.Format("{0:X2}", Convert.ToByte(toHost0[0])), descr, cmdBodyAll, ref toHost1);
+
+						if (indexOfCmd < 0) err = Var.E_NOTFOUD_CMDDATA;
+						else err = 0;
+					}
+					// only connected DCON module
+					if (!io.isOffline)
+					{
+						err = io.doDCONCmd(p, ref chksumEn, p.cmd, ref toHost1, ref chksumDis);
+					}
+
+					if (err == Var.noErrorCode)
+					{
+						p.responseTime = chksumDis;
+						p.rec = toHost1;
+
+						if (toHost1[0] != Var.c_CmdSuccess)
+						{
+							err = Var.E_DEVICE_NO_RESPONSE;
+						}
+					}
+					break;
+				case Var.pMODBUS_ASCII:
+				case Var.pMODBUS_RTU:
+				case Var.pMODBUS_TCP:
+					ushort addr = 0;
+					ushort writeCnt = 0;
+					string toText = string.Empty;
+
+					if (!ModbusTable.GetModbus(io, p, ref addr, ref writeCnt))
+					{
+						Document.TLog(io.module.ID, p.cmdName + " not supported");
+
+						addr = 6;
+						// The duty is sent in tenths as two bytes, high byte first. For example, a
+						// duty of 50.5 gives 505, which is sent as 0x01 and 0xF9 (505 / 256 = 1,
+						// 505 % 256 = 249). The register byte is 12 plus the channel index.
+						p.cmd = string.Format("{0:X2} {1:X2} 02 {2:X2} {3:X2} {4:X2}", io.netAddress, addr, (12 + chIndex), (int)(duty * 10 / 256), ((int)(duty * 10) % 256));
+						byte[] snd = Protocol.ModbusStrToByte(p.cmd);
+						byte[] rec = new byte[1024];
+						err = io.doModbusCmd(p, (short)snd.Length, snd, ref chksumEn, rec, ref chksumDis);
+						if (err == Var.noErrorCode)
+						{
+							p.responseTime = chksumDis;
+							p.rec = Protocol.ModbusByteToStr(rec, chksumEn);
+							err = 0;
+						}
+						else
+						{
+							p.responseTime = chksumDis;
+							p.rec = Protocol.ModbusByteToStr(rec, chksumEn);
+						}
+					}
+					else
+					{
+						// The duty is written in tenths, as in the fallback frame above. For
+						// example, 37.2 is written as 372. The float-to-short cast truncates any
+						// fraction below a tenth.
+						err = ModFun.modWriteInt(io, ref p, writeCnt, (short)(duty * 10));
+					}
+					break;
+		 		default:
+			 		err = Var.E_MODULE_RESERVED_COMMAND;
+		        	break;
+			}
+
+			return err;
+		}
+
+        /// <summary>
+        /// Reads PWM output states, and on 7088-family modules also digital input states, into the
+        /// given bit arrays. Returns 0 on success, 12 when the ASCII reply does not start with '!',
+        /// or the transport's own error code.
+        /// </summary>
+        public static short GetPWMDIOStatus(CIO io, ref CmdDebug p, byte[] pwmBitArr, byte[] diBitArr)
+        {
+            short num = 0;
+            short responseTime = 0;
+            short num3 = 0;
+            p.cmdType = -1;
+            p.cmdName = "PWM_DIO_STATUS";
+            // A useProtocol value below 1 selects the ASCII command path. Any higher value selects
+            // Modbus.
+            if (io.useProtocol < 1)
+            {
+                string cmd = string.Empty;
+                string rec = string.Empty;
+                // A moduleType of -1 sends the plain "@AA" form. Any other module type goes
+                // through a slot and adds "S<slot>" after the address.
+                if (io.module.moduleType == -1)
+                {
+                    cmd = string.Format("@{0:X2}DI", io.netAddress);
+                }
+                else
+                {
+                    cmd = string.Format("@{0:X2}S{1}DI", io.netAddress, io.slotLocate);
+                }
+                p.cmd = cmd;
+                // When offline, the code builds a canned all-zero reply instead of talking to the
+                // device. Its width must match the parse below: 8 hex digits after "!AA" for more
+                // than 16 PWM channels, and 4 otherwise.
+                if (io.isOffline)
+                {
+                    if (io.module.pwmCh > 0x10)
+                    {
+                        rec = "!0100000000";
+                    }
+                    else
+                    {
+                        rec = "!010000";
+                    }
+                    num3 = 0;
+                }
+                else
+                {
+                    num3 = io.doDCONCmd(p, ref num, cmd, ref rec, ref responseTime);
+                }
+                if (num3 == 0)
+                {
+                    p.responseTime = responseTime;
+                    p.rec = rec;
+                    uint num4 = 0;
+                    // Only a reply that starts with '!' is parsed. Any other reply maps to error
+                    // 12.
+                    if (rec[0] == '!')
+                    {
+                        // 7088-family replies hold the PWM byte at offset 3 and the DI byte at
+                        // offset 5. For example, "!01A503" gives PWM 0xA5 and DI 0x03.
+                        if ((((io.module.ID == "7088") || (io.module.ID == "7088D")) || (io.module.ID == "7088B")) || (io.module.ID == "7088BD"))
+                        {
+                            num4 = Convert.ToUInt16(rec.Substring(3, 2), 0x10);
+                            Protocol.toBinary(num4, io.module.pwmCh, pwmBitArr);
+                            num4 = Convert.ToUInt16(rec.Substring(5, 2), 0x10);
+                            Protocol.toBinary(num4, io.module.diCh, diBitArr);
+                        }
+                        else
+                        {
+                            // Other modules return only PWM bits. They use 8 hex digits when there
+                            // are more than 16 channels and 4 otherwise, starting after the "!AA"
+                            // prefix.
+                            if (io.module.pwmCh > 0x10)
+                            {
+                                num4 = Convert.ToUInt32(rec.Substring(3, 8), 0x10);
+                            }
+                            else
+                            {
+                                num4 = Convert.ToUInt16(rec.Substring(3, 4), 0x10);
+                            }
+                            Protocol.toBinary(num4, io.module.pwmCh, pwmBitArr);
+                        }
+                        num3 = 0;
+                    }
+                    else
+                    {
+                        num3 = 12;
+                    }
+                }
+            }
+            else
+            {
+                p.cmdType = -1;
+                // The Modbus path uses its own table name, "PWM_ON_STATUS", for the table lookup
+                // and the log.
+                p.cmdName = "PWM_ON_STATUS";
+                ushort modAddr = 0;
+                ushort modStartAddr = 0;
+                string emsg = string.Empty;
+                // When the table has no entry, the code sends a raw function 01 read of pwmCh
+                // coils starting at address 0. It then decodes only the first data byte, rec[3],
+                // so at most 8 channels are decoded on this path.
+                if (!ModbusTable.GetModbus(io, p, ref modAddr, ref modStartAddr))
+                {
+                    Document.TLog(io.module.ID, p.cmdName + " not supported");
+                    modAddr = 1;
+                    p.cmd = string.Format("{0:X2} {1:X2} 00 00 00 {2:X2}", io.netAddress, modAddr, io.module.pwmCh);
+                    byte[] cmd = Protocol.ModbusStrToByte(p.cmd);
+                    byte[] rec = new byte[0x400];
+                    num3 = io.doModbusCmd(p, (short) cmd.Length, cmd, ref num, rec, ref responseTime);
+                    if (num3 == 0)
+                    {
+                        Protocol.toBinary(rec[3], io.module.pwmCh, pwmBitArr);
+                        p.responseTime = responseTime;
+                        p.rec = Protocol.ModbusByteToStr(rec, num);
+                        num3 = 0;
+                    }
+                    else
+                    {
+                        p.responseTime = responseTime;
+                        p.rec = Protocol.ModbusByteToStr(rec, num);
+                    }
+                }
+                else
+                {
+                    byte count = 0;
+                    // toByte converts the channel count into the number of coil bytes. The bytes
+                    // come back little-endian and are packed into one value below, so more than 4
+                    // bytes would overflow the uint.
+                    count = (byte) toByte(io.module.pwmCh);
+                    byte[] modData = new byte[count];
+                    short modNum = io.module.pwmCh;
+                    num3 = ModFun.modReadCoils(io, ref p, modAddr, modStartAddr, modNum, count, modData);
+                    uint num8 = 0;
+                    for (int i = 0; i < count; i++)
+                    {
+                        // Byte i supplies bits 8*i through 8*i+7. For example, bytes {0x34, 0x12}
+                        // give 0x1234.
+                        num8 += (uint) modData[i] << (8 * i);
+                    }
+                    if (num3 == 0)
+                    {
+                        Protocol.toBinary(num8, io.module.pwmCh, pwmBitArr);
+                    }
+                }
+                // On 7088-family modules, a second read fetches the DI states. p.cmdName is
+                // changed first so that the table lookup and the log refer to the DI entry.
+                if ((((io.module.ID == "7088") || (io.module.ID == "7088D")) || (io.module.ID == "7088B")) || (io.module.ID == "7088BD"))
+                {
+                    p.cmdType = -1;
+                    p.cmdName = "PWM_DI_STATUS";
+                    if (!ModbusTable.GetModbus(io, p, ref modAddr, ref modStartAddr))
+                    {
+                        Document.TLog(io.module.ID, p.cmdName + " not supported");
+                        modAddr = 1;
+                        // The fallback DI read uses function 01 at coil 0x20, for diCh coils. Only
+                        // one data byte is decoded.
+                        p.cmd = string.Format("{0:X2} {1:X2} 00 20 00 {2:X2}", io.netAddress, modAddr, io.module.diCh);
+                        byte[] buffer2 = Protocol.ModbusStrToByte(p.cmd);
+                        byte[] buffer3 = new byte[0x400];
+                        num3 = io.doModbusCmd(p, (short) buffer2.Length, buffer2, ref num, buffer3, ref responseTime);
+                        if (num3 == 0)
+                        {
+                            Protocol.toBinary(buffer3[3], io.module.diCh, diBitArr);
+                            p.responseTime = responseTime;
+                            p.rec = Protocol.ModbusByteToStr(buffer3, num);
+                            num3 = 0;
+                        }
+                        else
+                        {
+                            p.responseTime = responseTime;
+                            p.rec = Protocol.ModbusByteToStr(buffer3, num);
+                        }
+                    }
+                    else
+                    {
+                        byte[] buffer4 = new byte[1];
+                        short num10 = io.module.diCh;
+                        // A single byte is read, so this path assumes diCh is 8 or fewer.
+                        num3 = ModFun.modReadCoils(io, ref p, modAddr, modStartAddr, num10, 1, buffer4);
+                        if (num3 == 0)
+                        {
+                            Protocol.toBinary(buffer4[0], io.module.diCh, diBitArr);
+                        }
+                    }
+                }
+            }
+            // When both the PWM and DI reads run, only the result of the last one is returned.
+            return num3;
+        }
+
+        /// <summary>
+        /// Starts the PWM outputs. Each bit of enStatus enables one channel.
+        /// </summary>
+        public static short SetPWMStart(CIO io, ref CmdDebug p, uint enStatus)
+        {
+            short needIdLen = 0;
+            short responseTime = 0, err = 0;
+            p.cmdType = (short)IOCmdType.START;
+            p.cmdName = "PWM";
+            switch (io.useProtocol)
+            {
+                case (int)USEPROTOCOLTYPE.AUTO:
+                case (int)USEPROTOCOLTYPE.DCON:
+                    string cmd = string.Empty;
+                    string rec = string.Empty;
+                    if (io.module.moduleType == -1)
+                    {
+                        // The width of the DO field depends on the module: four hex digits for one
+                        // ID, eight for the other, and two otherwise. Bits above that width are
+                        // still printed and make the command longer.
+                        if (io.module.ID == "708816")
+                            cmd = string.Format("@{0:X2}DO{1:X4}", io.netAddress, enStatus);
+                        else if (io.module.ID == "608832")
+                            cmd = string.Format("@{0:X2}DO{1:X8}", io.netAddress, enStatus);
+                        else
+                            cmd = string.Format("@{0:X2}DO{1:X2}", io.netAddress, enStatus);
+                    }
+                    else
+                    {
+                        cmd = string.Format("@{0:X2}S{1}DO{2:X2}", io.netAddress, io.slotLocate, enStatus);
+                    }
+                    p.cmd = cmd;
+                    // When offline, nothing is sent and a positive reply is simulated.
+                    if (io.isOffline)
+                    {
+                        err = (short)ErrorCode.S_OK;
+                        rec = "!01";
+                    }
+                    else
+                    {
+                        err = io.doDCONCmd(p, ref needIdLen, cmd, ref rec, ref responseTime);
+                        if (err == (short)ErrorCode.S_OK)
+                        {
+                            p.responseTime = responseTime;
+                            p.rec = rec;
+                        }
+                        else
+                        {
+                            // A '?' reply can mean the host watchdog has tripped. The event tells
+                            // the user to clear the watchdog status, because outputs stay at their
+                            // safe values until it is cleared.
+                            if (rec[0] == '?')
+                            {
+                                if (io.wdtTimeout)
+                                {
+                                    // No event is raised while the connection is shutting down.
+                                    if (io.quit == false)
+                                        EventCenter.OnIOConfigEvent(io, 1, "Host WDT Timeout", "Module Enter Safe Value,Clear WDT Status Before Output");
+                                }
+                                err = (short)ErrorCode.E_InvalidModuleResponse;
+                            }
+                        }
+                    }
+                    break;
+                case (int)USEPROTOCOLTYPE.MODBUS_RTU:
+                case (int)USEPROTOCOLTYPE.MODBUS_ASCII:
+                case (int)USEPROTOCOLTYPE.AUTO_MODBUS:
+                    ushort addr = 0, len = 0;
+                    string retStr = string.Empty;
+                    if (!ModbusTable.GetModbus(io, p, ref addr, ref len))
+                    {
+                        Document.TLog(io.module.ID, p.cmdName + " not supported");
+                        addr = 0xF;
+                        short quantity = 1;
+                        // This is a fallback write-multiple-coils frame (function 0F). Only the
+                        // low byte of enStatus is sent, so only the first eight channels can be
+                        // set this way.
+                        p.cmd = string.Format("{0:X2} {1:X2} 00 00 00 {2:X2} {3:X2} {4:X2}", io.netAddress, addr, io.module.pwmCh, quantity, (enStatus & 0xFF));
+                        byte[] b = Protocol.ModbusStrToByte(p.cmd);
+                        byte[] rcvb = new byte[1024];
+                        err = io.doModbusCmd(p, (short)b.Length, b, ref needIdLen, rcvb, ref responseTime);
+                        if (err == (short)ErrorCode.S_OK)
+                        {
+                            if (io.wdtTimeout)
+                            {
+                                if (io.quit == false)
+                                    EventCenter.OnIOConfigEvent(io, 1, "Host WDT Timeout", "Module Enter Safe Value,Clear WDT Status Before Output");
+                            }
+
+                            p.responseTime = responseTime;
+                            p.rec = Protocol.ModbusByteToStr(rcvb, needIdLen);
+                            err = (short)ErrorCode.S_OK;
+                        }
+                        else
+                        {
+                            if (io.wdtTimeout)
+                            {
+                                if (io.quit == false)
+                                    EventCenter.OnIOConfigEvent(io, 1, "Host WDT Timeout", "Module Enter Safe Value,Clear WDT Status Before Output");
+                            }
+
+                            p.responseTime = responseTime;
+                            p.rec = Protocol.ModbusByteToStr(rcvb, needIdLen);
+                        }
+                    }
+                    else
+                    {
+                        byte quantity = 0;
+                        quantity = (byte)toByte(io.module.pwmCh);
+                        byte[] bArray = new byte[quantity];
+
+                        for (int i = 0; i < quantity; i++)
+                            bArray[i] = (byte)((enStatus >> (8 * i)) & 0xFF);
+                        short tmpBit = io.module.pwmCh;
+                        err = ModFun.modWriteCoils(io, ref p, len, tmpBit, (byte)quantity, bArray);
+                        {
+                            // The watchdog event is raised on success and on failure alike,
+                            // because a tripped watchdog matters either way.
+                            if (err == (short)ErrorCode.S_OK)
+                            {
+                                if (io.wdtTimeout)
+                                {
+                                    if (io.quit == false)
+                                        EventCenter.OnIOConfigEvent(io, 1, "Host WDT Timeout", "Module Enter Safe Value,Clear WDT Status Before Output");
+                                }
+                            }
+                            else
+                            {
+                                if (io.wdtTimeout)
+                                {
+                                    if (io.quit == false)
+                                        EventCenter.OnIOConfigEvent(io, 1, "Host WDT Timeout", "Module Enter Safe Value,Clear WDT Status Before Output");
+                                }
+                            }
+                        }
+                    }
+                    break;
+                default:
+                    err = (short)ErrorCode.E_CheckUseProtocol;
+                    break;
+            }
+            return err;
+        }
+
+        /// <summary>
+        /// Sets the start and stop synchronisation flags of one channel. Only bit 0 of
+        /// startEnStatus is sent. stopEnStatus is sent only for the two module IDs tested below.
+        /// </summary>
+        public static short SetPWMSynChannel(CIO io, ref CmdDebug p, short chIndex, short startEnStatus, short stopEnStatus)
+        {
+            short needIdLen = 0;
+            short responseTime = 0, err = 0;
+            p.cmdType = (short)IOCmdType.PWM_CONFIG;
+            p.cmdName = Var.CHStr(chIndex) + "_PWM_SYNCSTATE";
+            switch (io.useProtocol)
+            {
+                case (int)USEPROTOCOLTYPE.AUTO:
+                case (int)USEPROTOCOLTYPE.DCON:
+                    string cmd = string.Empty;
+                    string rec = string.Empty;
+                    if (io.module.moduleType == -1)
+                    {
+                        if (io.module.ID == "708816")
+                            cmd = string.Format("${0:X2}C{1:X1}N{2:X}{3:X}", io.netAddress, chIndex, startEnStatus & 0x1, stopEnStatus);
+                        else if (io.module.ID == "608832")
+                            cmd = string.Format("${0:X2}C{1:X2}N{2:X}{3:X}", io.netAddress, chIndex, startEnStatus & 0x1, stopEnStatus);
+                        else
+                            cmd = string.Format("${0:X2}C{1:X1}N{2}", io.netAddress, chIndex, startEnStatus & 0x1);
+                    }
+                    else
+                    {
+                        cmd = string.Format("${0:X2}S{1:X1}C{2:X1}N{3}", io.netAddress, io.slotLocate, chIndex, startEnStatus & 0x1);
+                    }
+                    p.cmd = cmd;
+                    // The entry is stored under CH{n}_PWM_SYNCSTATE, and GetPWMSynChannel reads
+                    // that same key back.
+                    if (io.hasOfflineCmdList && !io.module.remote8K)
+                    {
+                        int cmdIndex = -1;
+                        string cc_value = cmd.Substring(3);
+                        string chCmdName = string.Empty;
+                        chCmdName = string.Format("CH{0}_PWM_SYNCSTATE", chIndex);
+                        io.SetCmd(ref cmdIndex, (string.Format("{0:X2}", System.Convert.ToByte(cmd[0]))), chCmdName, cc_value, ref rec);
+
+                        if (cmdIndex < 0)
+                            err = (short)ErrorCode.E_BadCommandSet;
+                        else
+                            err = (short)ErrorCode.S_OK;
+                    }
+                    if (!io.isOffline)
+                    {
+                        err = io.doDCONCmd(p, ref needIdLen, p.cmd, ref rec, ref responseTime);
+                    }
+
+                    if (err == (short)ErrorCode.S_OK)
+                    {
+                        p.responseTime = responseTime;
+                        p.rec = rec;
+                        if (rec[0] != '!')
+                        {
+                            err = (short)ErrorCode.E_InvalidModuleResponse;
+                        }
+                    }
+                    break;
+                case (int)USEPROTOCOLTYPE.MODBUS_RTU:
+                case (int)USEPROTOCOLTYPE.MODBUS_ASCII:
+                case (int)USEPROTOCOLTYPE.AUTO_MODBUS:
+                    ushort addr = 0, len = 0;
+                    string retStr = string.Empty;
+                    p.cmdType = (short)IOCmdType.PWM_CONFIG;
+                    p.cmdName = Var.CHStr(chIndex) + "SYNC_START_PWM";
+                    /**************  Set commands   **************/
+                    if (!ModbusTable.GetModbus(io, p, ref addr, ref len))
+                    {
+                        Document.TLog(io.module.ID, p.cmdName + " not supported");
+                    }
+                    else
+                    {
+                        if (startEnStatus == 1)
+                            err = ModFun.modWriteSingleCoil(io, ref p, len, true);
+                        else
+                            err = ModFun.modWriteSingleCoil(io, ref p, len, false);
+                    }
+                    // The stop flag exists only on the two listed modules. On other modules it is
+                    // logged as unsupported and not sent.
+                    p.cmdName = Var.CHStr(chIndex) + "SYNC_STOP_PWM";
+                    /**************  Set commands   **************/
+                    if (io.module.ID.IndexOf("708816") >= 0)
+                    {
+                        if (ModbusTable.GetModbus(io, p, ref addr, ref len))
+                        {
+                            if (stopEnStatus == 1)
+                                err = ModFun.modWriteSingleCoil(io, ref p, len, true);
+                            else
+                                err = ModFun.modWriteSingleCoil(io, ref p, len, false);
+                        }
+                    }
+                    else if(io.module.ID == "608832")
+                    {
+                        if (ModbusTable.GetModbus(io, p, ref addr, ref len))
+                        {
+                            if (stopEnStatus == 1)
+                                err = ModFun.modWriteSingleCoil(io, ref p, len, true);
+                            else
+                                err = ModFun.modWriteSingleCoil(io, ref p, len, false);
+                        }
+                    }
+                    else
+                    {
+                        Document.TLog(io.module.ID, p.cmdName + " not supported");
+                    }
+                    break;
+                default:
+                    err = (short)ErrorCode.E_CheckUseProtocol;
+                    break;
+            }
+            return err;
+        }
+
+        /// <summary>
+        /// Reads the sync flags of one channel. A stop flag is returned only when pwmCh is 16 or
+        /// more. Otherwise stopEnStatus is left unchanged.
+        /// </summary>
+        public static short GetPWMSynChannel(CIO io, ref CmdDebug p, short chIndex, ref short startEnStatus, ref short stopEnStatus)
+        {
+            short needIdLen = 0;
+            short responseTime = 0, err = 0;
+            int cmdIndex = -1;
+            string valStr = string.Empty;
+            string cmdStr = string.Empty;
+            string tmpStr = string.Empty;
+            p.cmdType = (short)IOCmdType.PWM_CONFIG_GET;
+            p.cmdName = Var.CHStr(chIndex) + "PWM_SYNCSTATE";
+            if (io.useProtocol < 1)
+            {
+                string cmd = string.Empty;
+                string rec = string.Empty;
+                if (io.module.moduleType == -1)
+                {
+                    // The channel field is two digits only when pwmCh is above 16. At exactly 16
+                    // it stays one digit.
+                    if (io.module.pwmCh > 16)
+                        cmd = string.Format("${0:X2}C{1:X2}N", io.netAddress, chIndex);
+                    else
+                        cmd = string.Format("${0:X2}C{1:X1}N", io.netAddress, chIndex);
+                }
+                else
+                {
+                    cmd = string.Format("${0:X2}S{1:X1}C{2:X1}N", io.netAddress, io.slotLocate, chIndex);
+                }
+
+                p.cmd = cmd;
+                if (io.hasOfflineCmdList && !io.module.remote8K)
+                {
+                    cmdIndex = -1;
+                    tmpStr = string.Empty;
+                    tmpStr = string.Format("CH{0}_PWM_SYNCSTATE", chIndex);
+                    cmdStr = io.GetCmd(tmpStr, ref cmdIndex);
+                    if (cmdStr == string.Empty || cmdIndex < 0)
+                        err = (short)ErrorCode.E_BadCommandSet;
+                    else
+                    {
+						// This rebuilds an offline reply the same way as for the trigger config.
+						// The value offset depends on how wide the module's channel field is.
+						string ad = System.Convert.ToChar(System.Convert.ToByte(cmdStr.Substring(cmdStr.Length - 3, 2), 16)).ToString();
+                        string cc_value = string.Empty;
+                        if (io.module.ID.IndexOf("708816") >= 0)
+                        {
+                            // Two characters are needed here, the start flag and the stop flag.
+                            cc_value = cmdStr.Substring(5, 2);
+                        }
+                        else if (io.module.ID.IndexOf("608832") >= 0)
+                        {
+                            cc_value = cmdStr.Substring(6, 2);
+                        }
+                        else
+                        {
+                            cc_value = cmdStr.Substring(5, 1);
+                        }
+
+                        rec = string.Format("{0}{1:X2}{2}", ad, io.netAddress, cc_value);
+                        err = (short)ErrorCode.S_OK;
+                    }
+                }
+                if (!io.isOffline)
+                {
+                    err = io.doDCONCmd(p, ref needIdLen, p.cmd, ref rec, ref responseTime);
+                }
+
+                if (err == (short)ErrorCode.S_OK)
+                {
+                    p.responseTime = responseTime;
+                    p.rec = rec;
+                    if (rec[0] == '!')
+                    {
+                        // With pwmCh of 16 or more, the reply carries the start digit at index 3
+                        // and the stop digit at index 4.
+                        if (io.module.pwmCh >= 16)
+                        {
+                            startEnStatus = System.Convert.ToInt16(rec.Substring(3, 1));
+                            stopEnStatus = System.Convert.ToInt16(rec.Substring(4, 1));
+                            if (io.hasOfflineCmdList && !io.module.remote8K)
+                            {
+                                cmdIndex = -1;
+                                tmpStr = string.Empty;
+                                tmpStr = string.Format("CH{0}_PWM_SYNCSTATE", chIndex);
+                                cmdStr = io.GetCmd(tmpStr, ref cmdIndex);
+                                string ecc_value = rec.Substring(3);
+                                // The channel width must match the one used when the command was
+                                // built above, or the stored entry will not replay.
+                                if (io.module.pwmCh > 16)
+                                    cmdStr = "24C" + chIndex.ToString("X2") + "N" + ecc_value + "21F";
+                                else
+                                    cmdStr = "24C" + chIndex.ToString("X") + "N" + ecc_value + "21F";
+                                string ss_output = io.UpdateCmd(ref cmdIndex, tmpStr, cmdStr);
+                            }
+                            valStr = "Start Enable " + startEnStatus.ToString("X") + ", Stop Enable " + stopEnStatus.ToString("X");
+                            io.UpdateDescr(ref io, tmpStr, valStr);
+                        }
+                        else
+                        {
+                            startEnStatus = System.Convert.ToInt16(rec.Substring(3, 1));
+                            if (io.hasOfflineCmdList && !io.module.remote8K)
+                            {
+                                cmdIndex = -1;
+                                tmpStr = string.Empty;
+                                tmpStr = string.Format("CH{0}_PWM_SYNCSTATE", chIndex);
+                                cmdStr = io.GetCmd(tmpStr, ref cmdIndex);
+                                string ecc_value = rec.Substring(3);
+                                cmdStr = "24C" + chIndex.ToString("X") + "N" + ecc_value + "21F";
+                                string ss_output = io.UpdateCmd(ref cmdIndex, tmpStr, cmdStr);
+                            }
+                            valStr = startEnStatus.ToString("X2");
+                            io.UpdateDescr(ref io, tmpStr, valStr);
+                        }
+                        err = (short)ErrorCode.S_OK;
+                    }
+                    else
+                        err = (short)ErrorCode.E_InvalidModuleResponse;
+                }
+            }
+            else
+            {
+                ushort addr = 0, len = 0;
+                string retStr = string.Empty;
+                // On Modbus, start and stop are separate coils, each looked up under its own name.
+                p.cmdName = Var.CHStr(chIndex) + "SYNC_START_PWM";
+                /**************  Get commands   **************/
+                if (!ModbusTable.GetModbus(io, p, ref addr, ref len))
+                {
+                    Document.TLog(io.module.ID, p.cmdName + " not supported");
+                }
+                else
+                {
+                    byte[] sData = new byte[1];
+                    short id = 1;
+                    short s;
+                    err = ModFun.modReadCoils(io, ref p, addr, len, id, 1, sData);
+                    if (err == (short)ErrorCode.S_OK)
+                    {
+                        s = (short)sData[0];
+                        startEnStatus = s;
+                    }
+                }
+                {
+                    // The description is updated even when the read failed, in which case it shows
+                    // the value passed in by the caller.
+                    valStr = startEnStatus.ToString("X2");
+                    io.UpdateDescr(ref io, p.cmdName, valStr);
+                }
+                p.cmdName = Var.CHStr(chIndex) + "SYNC_STOP_PWM";
+                // The stop coil is read only on modules with 16 or more channels, matching the
+                // DCON path.
+                if (io.module.pwmCh >= 16)
+                {
+                    if (!ModbusTable.GetModbus(io, p, ref addr, ref len))
+                    {
+                        Document.TLog(io.module.ID, p.cmdName + " not supported");
+                    }
+                    else
+                    {
+                        byte[] sData = new byte[1];
+                        short id = 1;
+                        short s;
+                        err = ModFun.modReadCoils(io, ref p, addr, len, id, 1, sData);
+                        if (err == (short)ErrorCode.S_OK)
+                        {
+                            s = (short)sData[0];
+                            stopEnStatus = s;
+                        }
+                    }
+                    {
+                        valStr = stopEnStatus.ToString("X2");
+                        io.UpdateDescr(ref io, p.cmdName, valStr);
+                        /*
+                         * Only do config will send set command
+                         */
+                        if (!io.hasFinishFirstUpdate)
+                        {
+                            CmdDebug xt = new CmdDebug("SET");
+                            xt.needUpdateSetCmd = true;
+                            SetPWMSynChannel(io, ref xt, chIndex, startEnStatus, stopEnStatus);
+                            xt.needUpdateSetCmd = false;
+                        }
+                    }
+                }
+            }
+            return err;
+        }
+
+        /// <summary>
+        /// Starts or stops all channels that are set for sync. On the Modbus fallback, only
+        /// enStatus equal to 1 sets the coil.
+        /// </summary>
+        public static short SyncPWMStart(CIO io, ref CmdDebug p, short enStatus)
+        {
+            short needIdLen = 0;
+            short responseTime = 0, err = 0;
+            p.cmdType = (short)IOCmdType.START;
+            p.cmdName = "SYNC_PWM";
+            switch (io.useProtocol)
+            {
+                case (int)USEPROTOCOLTYPE.AUTO:
+                case (int)USEPROTOCOLTYPE.DCON:
+                    string cmd = string.Empty;
+                    string rec = string.Empty;
+                    if (io.module.moduleType == -1)
+                    {
+                        // enStatus is one hex digit here. In the slot form it is printed as a
+                        // decimal number.
+                        cmd = string.Format("${0:X2}Y{1:X1}", io.netAddress, enStatus);
+                    }
+                    else
+                    {
+                        cmd = string.Format("${0:X2}S{1:X1}Y{2}", io.netAddress, io.slotLocate, enStatus);
+                    }
+                    p.cmd = cmd;
+                    if (io.isOffline)
+                    {
+                        err = (short)ErrorCode.S_OK;
+                        rec = "!01";
+                    }
+                    else
+                    {
+                        err = io.doDCONCmd(p, ref needIdLen, cmd, ref rec, ref responseTime);
+                        if (err == (short)ErrorCode.S_OK)
+                        {
+                            p.responseTime = responseTime;
+                            p.rec = rec;
+                        }
+                        else
+                        {
+                            if (rec[0] == '?')
+                            {
+                                if (io.wdtTimeout)
+                                {
+                                    if (io.quit == false)
+                                        EventCenter.OnIOConfigEvent(io, 1, "Host WDT Timeout", "Module Enter Safe Value,Clear WDT Status Before Output");
+                                }
+                                err = (short)ErrorCode.E_InvalidModuleResponse;
+                            }
+                        }
+                    }
+                    break;
+                case (int)USEPROTOCOLTYPE.MODBUS_RTU:
+                case (int)USEPROTOCOLTYPE.MODBUS_ASCII:
+                case (int)USEPROTOCOLTYPE.AUTO_MODBUS:
+                    ushort addr = 0, len = 0;
+                    string retStr = string.Empty;
+                    if (!ModbusTable.GetModbus(io, p, ref addr, ref len))
+                    {
+                        Document.TLog(io.module.ID, p.cmdName + " not supported");
+                        addr = 0x5;
+                        // This is a fallback write-single-coil frame to a fixed coil. FF 00 turns
+                        // it on and 00 00 turns it off.
+                        if (enStatus == 1)
+                            p.cmd = string.Format("{0:X2} {1:X2} 01 21 ff 00", io.netAddress, addr);
+                        else
+                            p.cmd = string.Format("{0:X2} {1:X2} 01 21 00 00", io.netAddress, addr);
+                        byte[] b = Protocol.ModbusStrToByte(p.cmd);
+                        byte[] rcvb = new byte[1024];
+                        err = io.doModbusCmd(p, (short)b.Length, b, ref needIdLen, rcvb, ref responseTime);
+                        if (err == (short)ErrorCode.S_OK)
+                        {
+                            if (io.wdtTimeout)
+                            {
+                                if (io.quit == false)
+                                    EventCenter.OnIOConfigEvent(io, 1, "Host WDT Timeout", "Module Enter Safe Value,Clear WDT Status Before Output");
+                            }
+
+                            p.responseTime = responseTime;
+                            p.rec = Protocol.ModbusByteToStr(rcvb, needIdLen);
+                            err = (short)ErrorCode.S_OK;
+                        }
+                        else
+                        {
+                            if (io.wdtTimeout)
+                            {
+                                if (io.quit == false)
+                                    EventCenter.OnIOConfigEvent(io, 1, "Host WDT Timeout", "Module Enter Safe Value,Clear WDT Status Before Output");
+                            }
+                            p.responseTime = responseTime;
+                            p.rec = Protocol.ModbusByteToStr(rcvb, needIdLen);
+                        }
+                    }
+                    else
+                    {
+                        if (enStatus == 1)
+                            err = ModFun.modWriteSingleCoil(io, ref p, len, true);
+                        else
+                            err = ModFun.modWriteSingleCoil(io, ref p, len, false);
+                    }
+                    break;
+                default:
+                    err = (short)ErrorCode.E_CheckUseProtocol;
+                    break;
+            }
+            return err;
+        }
+
+        /// <summary>
+        /// Saves the PWM settings to the module. The saved timeout is restored on every path before
+        /// returning.
+        /// </summary>
+        public static short SavePWMConfig(CIO io, ref CmdDebug p)
+        {
+            short needIdLen = 0;
+            short responseTime = 0, err = 0;
+            p.cmdType = (short)IOCmdType.PWM_CONFIG;
+            p.cmdName = "SAVE_PWM_CONFIG";
+            //
+            //  timeout is to match that PWM Save config not response in 500ms
+            //
+            short t = io.useTimeout;
+            // The larger timeout must be set before any protocol branch sends a command, and
+            // restored afterwards so later commands keep the normal timeout.
+            io.useTimeout = 2500;
+            switch (io.useProtocol)
+            {
+                case (int)USEPROTOCOLTYPE.AUTO:
+                case (int)USEPROTOCOLTYPE.DCON:
+                    string cmd = string.Empty;
+                    string rec = string.Empty;
+                    if (io.module.moduleType == -1)
+                    {
+                        // Only modules with moduleType -1 get a command. For other types the
+                        // command stays empty.
+                        cmd = string.Format("${0:X2}W", io.netAddress);
+                    }
+                    p.cmd = cmd;
+                    if (io.hasOfflineCmdList && !io.module.remote8K)
+                    {
+                        int cmdIndex = -1;
+                        string cc_value = cmd.Substring(3);
+                        string chCmdName = string.Empty;
+                        chCmdName = "SAVE_PWM";
+                        io.SetCmd(ref cmdIndex, (string.Format("{0:X2}", System.Convert.ToByte(cmd[0]))), chCmdName, cc_value, ref rec);
+
+                        if (cmdIndex < 0)
+                            err = (short)ErrorCode.E_BadCommandSet;
+                        else
+                            err = (short)ErrorCode.S_OK;
+                    }
+                    if (!io.isOffline)
+                    {
+                        err = io.doDCONCmd(p, ref needIdLen, p.cmd, ref rec, ref responseTime);
+                        // When online, the timeout is restored right after the exchange. The final
+                        // restore covers the offline and unsupported-protocol paths.
+                        io.useTimeout = t;
+                    }
+
+                    if (err == (short)ErrorCode.S_OK)
+                    {
+                        p.responseTime = responseTime;
+                        p.rec = rec;
+                        if (rec[0] != '!')
+                        {
+                            err = (short)ErrorCode.E_InvalidModuleResponse;
+                        }
+                    }
+                    break;
+                case (int)USEPROTOCOLTYPE.MODBUS_RTU:
+                case (int)USEPROTOCOLTYPE.MODBUS_ASCII:
+                case (int)USEPROTOCOLTYPE.AUTO_MODBUS:
+                    ushort addr = 0, len = 0;
+                    string retStr = string.Empty;
+                    if (!ModbusTable.GetModbus(io, p, ref addr, ref len))
+                    {
+                        Document.TLog(io.module.ID, p.cmdName + " not supported");
+                        addr = 0x5;
+                        // This is a fallback write-single-coil frame that sets a fixed save coil
+                        // to on.
+                        p.cmd = string.Format("{0:X2} {1:X2} 01 20 ff 00", io.netAddress, addr);
+                        byte[] b = Protocol.ModbusStrToByte(p.cmd);
+                        byte[] rcvb = new byte[1024];
+                        err = io.doModbusCmd(p, (short)b.Length, b, ref needIdLen, rcvb, ref responseTime);
+                        io.useTimeout = t;
+                        if (err == (short)ErrorCode.S_OK)
+                        {
+                            p.responseTime = responseTime;
+                            p.rec = Protocol.ModbusByteToStr(rcvb, needIdLen);
+                            err = (short)ErrorCode.S_OK;
+                        }
+                        else
+                        {
+                            p.responseTime = responseTime;
+                            p.rec = Protocol.ModbusByteToStr(rcvb, needIdLen);
+                        }
+
+                    }
+                    else
+                    {
+                        // The save coil is only ever written as on. This write is the save request
+                        // itself.
+                        err = ModFun.modWriteSingleCoil(io, ref p, len, true);
+                    }
+                    break;
+                default:
+                    err = (short)ErrorCode.E_CheckUseProtocol;
+                    break;
+            }
+            io.useTimeout = t;
+            return err;
+        }
+
+    }
+}

@@ -1,4 +1,4 @@
-// DIOProtocol: the PWM members that only DIOProtocol.4.2.cs, DIOProtocol.5.2.cs, DIOProtocol.6.2.cs and DIOProtocol.7.2.cs held,
+// DIOProtocol: the PWM and DI pulse members that only DIOProtocol.4.2.cs, 5.2.cs, 6.2.cs, 7.2.cs, 9.2.cs and 10.cs held,
 // merged here because those files repeat the rest of the class and stay out of the build.
 using System;
 
@@ -1389,6 +1389,1209 @@ namespace LANNOTRA
             }
             io.useTimeout = t;
             return err;
+        }
+
+        /// <summary>
+        /// Writes the PWM power-on value. In ASCII mode, the command is recorded in the offline
+        /// command list if there is one, and it is sent to the device only when online.
+        /// </summary>
+        public static short SetPWMPowerOnValue(CIO io, ref CmdDebug p, uint poweron)
+        {
+            short num = 0;
+            short responseTime = 0;
+            short num3 = 0;
+            short num4 = 0;
+            // num3 holds the number of coil bytes for pwmCh. The Modbus path below uses it as the
+            // write length.
+            num3 = toByte(io.module.pwmCh);
+            p.cmdType = 11;
+            p.cmdName = "PWM_POWERON_STATUS";
+            if (io.useProtocol < 1)
+            {
+                string cmd = string.Empty;
+                string rec = string.Empty;
+                if (io.module.moduleType == -1)
+                {
+                    // The value is always sent as 8 hex digits, whatever the channel count.
+                    cmd = string.Format("~{0:X2}6P{1:X8}", io.netAddress, poweron);
+                }
+                p.cmd = cmd;
+                // The stored entry is the prompt character's ASCII code as 2 hex digits, plus the
+                // command text after "~AA". The address is left out so that the list does not
+                // depend on the address. If SetCmd gives a negative index, the result is error 15.
+                if (io.hasOfflineCmdList && !io.module.remote8K)
+                {
+                    int ind = -1;
+                    string strCmd = string.Empty;
+                    strCmd = cmd.Substring(3);
+                    string str4 = "PWM_POWERON_STATUS";
+                    io.SetCmd(ref ind, string.Format("{0:X2}", Convert.ToByte(cmd[0])), str4, strCmd, ref rec);
+                    if (ind >= 0)
+                    {
+                        num4 = 0;
+                    }
+                    else
+                    {
+                        num4 = 15;
+                    }
+                }
+                // The online send overwrites the offline-list status, so when online the device
+                // reply decides the result.
+                if (!io.isOffline)
+                {
+                    num4 = io.doDCONCmd(p, ref num, p.cmd, ref rec, ref responseTime);
+                }
+                if (num4 == 0)
+                {
+                    p.responseTime = responseTime;
+                    p.rec = rec;
+                    if (rec.Substring(0, 1) == "!")
+                    {
+                        return 0;
+                    }
+                    return 12;
+                }
+                return num4;
+            }
+            ushort modAddr = 0;
+            ushort modStartAddr = 0;
+            string emsg = string.Empty;
+            // The lookup result is ignored. If there is no table entry, modStartAddr stays at 0.
+            if (!ModbusTable.GetModbus(io, p, ref modAddr, ref modStartAddr))
+            {
+            }
+            byte[] modData = new byte[num3];
+            for (int i = 0; i < num3; i++)
+            {
+                // The value is split into little-endian bytes, one for each 8 channels. For
+                // example, 0x0102 with 2 bytes gives {0x02, 0x01}.
+                modData[i] = (byte) ((poweron >> (8 * i)) & 0xff);
+            }
+            num4 = ModFun.modWriteCoils(io, ref p, modStartAddr, io.module.pwmCh, num3, modData);
+            return num4;
+        }
+
+        /// <summary>
+        /// Reads the PWM power-on value into poweron and bitArr. When the offline command list is
+        /// used, its stored set-command is rebuilt into a reply so that offline reads work.
+        /// </summary>
+        public static short GetPWMPowerOnValue(CIO io, ref CmdDebug p, ref uint poweron, byte[] bitArr)
+        {
+            short num = 0;
+            short responseTime = 0;
+            short num3 = 0;
+            short num4 = 0;
+            int index = -1;
+            string parN = string.Empty;
+            string rec = string.Empty;
+            string str4 = string.Empty;
+            string strCmd = string.Empty;
+            short num5 = 0;
+            num3 = toByte(io.module.pwmCh);
+            // poweron is cleared first, because the Modbus path adds byte values into it.
+            poweron = 0;
+            p.cmdType = 10;
+            p.cmdName = "PWM_POWERON_STATUS";
+            if (io.useProtocol < 1)
+            {
+                string cmd = string.Empty;
+                rec = string.Empty;
+                if (io.module.moduleType == -1)
+                {
+                    cmd = string.Format("~{0:X2}4P", io.netAddress);
+                }
+                p.cmd = cmd;
+                index = -1;
+                if (io.hasOfflineCmdList && !io.module.remote8K)
+                {
+                    parN = "PWM_POWERON_STATUS";
+                    str4 = io.GetCmd(parN, ref index);
+                    if ((str4 == string.Empty) || (index < 0))
+                    {
+                        num4 = 15;
+                    }
+                    else
+                    {
+                        // The stored entry ends with the prompt's ASCII code as 2 hex digits,
+                        // followed by one more character. The code turns that code back into the
+                        // prompt character. It takes the 8-digit value at offset 4 of the entry,
+                        // after the "7E6P" prefix, and forms "<prompt>AA<value>".
+                        string str6 = Convert.ToChar(Convert.ToByte(str4.Substring(str4.Length - 3, 2), 0x10)).ToString();
+                        string str8 = str4.Substring(4, 8);
+                        rec = string.Format("{0}{1:X2}{2}", str6, io.netAddress, str8);
+                        num4 = 0;
+                    }
+                }
+                if (!io.isOffline)
+                {
+                    num4 = io.doDCONCmd(p, ref num, p.cmd, ref rec, ref responseTime);
+                }
+                if (num4 == 0)
+                {
+                    p.responseTime = responseTime;
+                    p.rec = rec;
+                    if (rec.Substring(0, 1) == "!")
+                    {
+                        // After a good read, the stored entry is rewritten as "7E6P"+value+"21F".
+                        // Here 7E is '~' and 21 is '!', which keeps the list in step with the
+                        // device.
+                        if (io.hasOfflineCmdList && !io.module.remote8K)
+                        {
+                            index = -1;
+                            parN = "PWM_POWERON_STATUS";
+                            str4 = io.GetCmd(parN, ref index);
+                            string str7 = rec.Substring(3);
+                            str4 = "7E6P" + str7 + "21F";
+                            string parV = io.UpdateCmd(ref index, parN, str4);
+                        }
+                        // Only num3*2 hex digits are parsed. With 8 channels, for example, just
+                        // "12" of "12345678" is parsed, giving 0x12.
+                        poweron = Convert.ToUInt32(rec.Substring(3, num3 * 2), 0x10);
+                        parN = poweron.ToString("X8") + "h";
+                        io.UpdateDescr(ref io, "PWM_POWERON_STATUS", parN);
+                        Protocol.toBinary(poweron, io.module.pwmCh, bitArr);
+                        return 0;
+                    }
+                    return 12;
+                }
+                return num4;
+            }
+            ushort modAddr = 0;
+            ushort modStartAddr = 0;
+            string emsg = string.Empty;
+            if (!ModbusTable.GetModbus(io, p, ref modAddr, ref modStartAddr))
+            {
+            }
+            // The buffer has 4 bytes, so the read assumes pwmCh needs no more than 4 coil bytes.
+            byte[] modData = new byte[4];
+            num4 = ModFun.modReadCoils(io, ref p, modAddr, modStartAddr, io.module.pwmCh, num3, modData);
+            if (num4 == 0)
+            {
+                for (int i = 0; i < num3; i++)
+                {
+                    poweron += (uint) modData[i] << (i * 8);
+                }
+                Protocol.toBinary(poweron, io.module.pwmCh, bitArr);
+                num4 = 0;
+            }
+            // The description is updated even when the read failed. In that case it shows
+            // 00000000h.
+            parN = poweron.ToString("X8") + "h";
+            io.UpdateDescr(ref io, p.cmdName, parN);
+            // Until the first update has finished, the value just read is written back through a
+            // SET command with needUpdateSetCmd set. This fills in the set-command entry.
+            if (!io.hasFinishFirstUpdate)
+            {
+                CmdDebug debug = new CmdDebug("SET");
+                debug.needUpdateSetCmd = true;
+                SetPWMPowerOnValue(io, ref debug, poweron);
+                debug.needUpdateSetCmd = false;
+            }
+            return num4;
+        }
+
+        /// <summary>
+        /// Writes the PWM safe value. It follows the same flow as SetPWMPowerOnValue but uses
+        /// "~AA6S" and the "PWM_SAFE_STATUS" entry.
+        /// </summary>
+        public static short SetPWMSafeValue(CIO io, ref CmdDebug p, uint safe)
+        {
+            short num = 0;
+            short responseTime = 0;
+            short num3 = 0;
+            short num4 = 0;
+            num3 = toByte(io.module.pwmCh);
+            p.cmdType = 11;
+            p.cmdName = "PWM_SAFE_STATUS";
+            if (io.useProtocol < 1)
+            {
+                string cmd = string.Empty;
+                string rec = string.Empty;
+                if (io.module.moduleType == -1)
+                {
+                    cmd = string.Format("~{0:X2}6S{1:X8}", io.netAddress, safe);
+                }
+                p.cmd = cmd;
+                if (io.hasOfflineCmdList && !io.module.remote8K)
+                {
+                    int ind = -1;
+                    string strCmd = string.Empty;
+                    strCmd = cmd.Substring(3);
+                    string str4 = "PWM_SAFE_STATUS";
+                    io.SetCmd(ref ind, string.Format("{0:X2}", Convert.ToByte(cmd[0])), str4, strCmd, ref rec);
+                    if (ind >= 0)
+                    {
+                        num4 = 0;
+                    }
+                    else
+                    {
+                        num4 = 15;
+                    }
+                }
+                if (!io.isOffline)
+                {
+                    num4 = io.doDCONCmd(p, ref num, p.cmd, ref rec, ref responseTime);
+                }
+                if (num4 == 0)
+                {
+                    p.responseTime = responseTime;
+                    p.rec = rec;
+                    if (rec.Substring(0, 1) == "!")
+                    {
+                        return 0;
+                    }
+                    return 12;
+                }
+                return num4;
+            }
+            ushort modAddr = 0;
+            ushort modStartAddr = 0;
+            string emsg = string.Empty;
+            if (!ModbusTable.GetModbus(io, p, ref modAddr, ref modStartAddr))
+            {
+            }
+            byte[] modData = new byte[num3];
+            for (int i = 0; i < num3; i++)
+            {
+                modData[i] = (byte) ((safe >> (8 * i)) & 0xff);
+            }
+            num4 = ModFun.modWriteCoils(io, ref p, modStartAddr, io.module.pwmCh, num3, modData);
+            return num4;
+        }
+
+        /// <summary>
+        /// Reads the PWM safe value. It mirrors GetPWMPowerOnValue but uses the "~AA4S" command and
+        /// rebuilds "7E6S" entries.
+        /// </summary>
+        public static short GetPWMSafeValue(CIO io, ref CmdDebug p, ref uint safeValue, byte[] bitArr)
+        {
+            short num = 0;
+            short responseTime = 0;
+            short num3 = 0;
+            short num4 = 0;
+            int index = -1;
+            string parN = string.Empty;
+            string rec = string.Empty;
+            string str4 = string.Empty;
+            string strCmd = string.Empty;
+            short num5 = 0;
+            num3 = toByte(io.module.pwmCh);
+            safeValue = 0;
+            p.cmdType = 10;
+            p.cmdName = "PWM_SAFE_STATUS";
+            if (io.useProtocol < 1)
+            {
+                string cmd = string.Empty;
+                rec = string.Empty;
+                if (io.module.moduleType == -1)
+                {
+                    cmd = string.Format("~{0:X2}4S", io.netAddress);
+                }
+                p.cmd = cmd;
+                index = -1;
+                if (io.hasOfflineCmdList && !io.module.remote8K)
+                {
+                    parN = "PWM_SAFE_STATUS";
+                    str4 = io.GetCmd(parN, ref index);
+                    if ((str4 == string.Empty) || (index < 0))
+                    {
+                        num4 = 15;
+                    }
+                    else
+                    {
+                        string str6 = Convert.ToChar(Convert.ToByte(str4.Substring(str4.Length - 3, 2), 0x10)).ToString();
+                        string str8 = str4.Substring(4, 8);
+                        rec = string.Format("{0}{1:X2}{2}", str6, io.netAddress, str8);
+                        num4 = 0;
+                    }
+                }
+                if (!io.isOffline)
+                {
+                    num4 = io.doDCONCmd(p, ref num, p.cmd, ref rec, ref responseTime);
+                }
+                if (num4 == 0)
+                {
+                    p.responseTime = responseTime;
+                    p.rec = rec;
+                    if (rec.Substring(0, 1) == "!")
+                    {
+                        if (io.hasOfflineCmdList && !io.module.remote8K)
+                        {
+                            index = -1;
+                            parN = "PWM_SAFE_STATUS";
+                            str4 = io.GetCmd(parN, ref index);
+                            string str7 = rec.Substring(3);
+                            str4 = "7E6S" + str7 + "21F";
+                            string parV = io.UpdateCmd(ref index, parN, str4);
+                        }
+                        safeValue = Convert.ToUInt32(rec.Substring(3, num3 * 2), 0x10);
+                        parN = safeValue.ToString("X8") + "h";
+                        io.UpdateDescr(ref io, "PWM_SAFE_STATUS", parN);
+                        Protocol.toBinary(safeValue, io.module.pwmCh, bitArr);
+                        return 0;
+                    }
+                    return 12;
+                }
+                return num4;
+            }
+            ushort modAddr = 0;
+            ushort modStartAddr = 0;
+            string emsg = string.Empty;
+            if (!ModbusTable.GetModbus(io, p, ref modAddr, ref modStartAddr))
+            {
+            }
+            byte[] modData = new byte[4];
+            num4 = ModFun.modReadCoils(io, ref p, modAddr, modStartAddr, io.module.pwmCh, num3, modData);
+            if (num4 == 0)
+            {
+                for (int i = 0; i < num3; i++)
+                {
+                    // The shift happens in int before the cast, which gives the same result as the
+                    // power-on path for up to 4 bytes.
+                    safeValue += (uint) (modData[i] << (i * 8));
+                }
+                Protocol.toBinary(safeValue, io.module.pwmCh, bitArr);
+                num4 = 0;
+            }
+            parN = safeValue.ToString("X8") + "h";
+            io.UpdateDescr(ref io, p.cmdName, parN);
+            if (!io.hasFinishFirstUpdate)
+            {
+                CmdDebug debug = new CmdDebug("SET");
+                debug.needUpdateSetCmd = true;
+                SetPWMSafeValue(io, ref debug, safeValue);
+                debug.needUpdateSetCmd = false;
+            }
+            return num4;
+        }
+
+        /// <summary>
+        /// Sets the output inversion for level (bit 1) and sequence (bit 2). The caller's values
+        /// are stored in dioConfig before sending, so they stay in dioConfig even if the send
+        /// fails.
+        /// </summary>
+        public static short SetPWMReverseOption(CIO io, ref CmdDebug p, byte hilo_level, byte hilo_squence)
+        {
+            short num = 0;
+            short responseTime = 0;
+            short num3 = 0;
+            short num4 = 0;
+            p.cmdType = 11;
+            p.cmdName = "PWM_INVERSE_OPTION";
+            string cmd = string.Empty;
+            string rec = string.Empty;
+            io.module.dioConfig[1] = hilo_level;
+            io.module.dioConfig[2] = hilo_squence;
+            // Each dioConfig[i] is treated as 0 or 1 and packed into bit i. For example, level=1
+            // and sequence=1 with everything else 0 gives 0x06.
+            for (int i = 0; i < 8; i++)
+            {
+                num4 = (short) (num4 + ((short) (io.module.dioConfig[i] << i)));
+            }
+            if (io.useProtocol < 1)
+            {
+                if (io.module.moduleType == -1)
+                {
+                    cmd = string.Format("~{0:X2}D{1:X2}", io.netAddress, num4);
+                }
+                p.cmd = cmd;
+                if (io.hasOfflineCmdList && !io.module.remote8K)
+                {
+                    int ind = -1;
+                    string strCmd = cmd.Substring(3);
+                    io.SetCmd(ref ind, string.Format("{0:X2}", Convert.ToByte(cmd[0])), "PWM_INVERSE_OPTION", strCmd, ref rec);
+                    if (ind >= 0)
+                    {
+                        num3 = 0;
+                    }
+                    else
+                    {
+                        num3 = 15;
+                    }
+                }
+                if (!io.isOffline)
+                {
+                    num3 = io.doDCONCmd(p, ref num, p.cmd, ref rec, ref responseTime);
+                }
+                if (num3 == 0)
+                {
+                    p.responseTime = responseTime;
+                    p.rec = rec;
+                    if (rec[0] != '!')
+                    {
+                        num3 = 12;
+                    }
+                }
+                return num3;
+            }
+            p.cmdType = 11;
+            p.cmdName = "PWM_INVERSE_OPTION";
+            ushort modAddr = 0;
+            ushort modStartAddr = 0;
+            string emsg = string.Empty;
+            byte[] modData = new byte[1];
+            // Modbus uses a separate layout: bit 0 is level and bit 1 is sequence, written as 2
+            // coils. For example, level=1 and sequence=1 gives 0x03.
+            modData[0] = (byte) ((hilo_squence * 2) + hilo_level);
+            if (!ModbusTable.GetModbus(io, p, ref modAddr, ref modStartAddr))
+            {
+            }
+            num3 = ModFun.modWriteCoils(io, ref p, modStartAddr, 2, 1, modData);
+            return num3;
+        }
+
+        /// <summary>
+        /// Reads the inversion option. ASCII bits 1 and 2 are unpacked through dioConfig. The
+        /// Modbus coil bits 0 and 1 map directly to level and sequence.
+        /// </summary>
+        public static short GetPWMReverseOption(CIO io, ref CmdDebug p, ref byte hilo_level, ref byte hilo_squence)
+        {
+            short num = 0;
+            short responseTime = 0;
+            short num3 = 0;
+            int ind = -1;
+            string parN = string.Empty;
+            // This array is indexed by the level or sequence value, so those values must be 0 or
+            // 1.
+            string[] strArray = new string[] { "No Inversesd", "Inversesd" };
+            string rec = string.Empty;
+            string strCmd = string.Empty;
+            p.cmdType = 10;
+            p.cmdName = "PWM_INVERSE_OPTION";
+            if (io.useProtocol < 1)
+            {
+                string cmd = string.Empty;
+                rec = string.Empty;
+                if (io.module.moduleType == -1)
+                {
+                    cmd = string.Format("~{0:X2}D", io.netAddress);
+                }
+                p.cmd = cmd;
+                if (io.hasOfflineCmdList && !io.module.remote8K)
+                {
+                    ind = -1;
+                    strCmd = io.GetCmd("PWM_INVERSE_OPTION", ref ind);
+                    if ((strCmd == string.Empty) || (ind < 0))
+                    {
+                        num3 = 15;
+                    }
+                    else
+                    {
+                        string str5 = Convert.ToChar(Convert.ToByte(strCmd.Substring(strCmd.Length - 3, 2), 0x10)).ToString();
+                        // The 2-digit option value sits at offset 3 of the stored entry, right
+                        // after "7ED".
+                        string str7 = strCmd.Substring(3, 2);
+                        rec = string.Format("{0}{1:X2}{2}", str5, io.netAddress, str7);
+                        num3 = 0;
+                    }
+                }
+                if (!io.isOffline)
+                {
+                    num3 = io.doDCONCmd(p, ref num, p.cmd, ref rec, ref responseTime);
+                }
+                if (num3 == 0)
+                {
+                    p.responseTime = responseTime;
+                    p.rec = rec;
+                    if (rec[0] == '!')
+                    {
+                        ushort num4 = Convert.ToUInt16(rec.Substring(3, 2), 0x10);
+                        // The whole byte is unpacked into the 8 entries of dioConfig. Level and
+                        // sequence are then taken from bits 1 and 2.
+                        Protocol.toBinary(num4, 8, io.module.dioConfig);
+                        hilo_level = io.module.dioConfig[1];
+                        hilo_squence = io.module.dioConfig[2];
+                        if (io.hasOfflineCmdList && !io.module.remote8K)
+                        {
+                            ind = -1;
+                            strCmd = io.GetCmd("PWM_INVERSE_OPTION", ref ind);
+                            string str6 = rec.Substring(3);
+                            strCmd = "7ED" + str6 + "21F";
+                            string parV = io.UpdateCmd(ref ind, "PWM_INVERSE_OPTION", strCmd);
+                            parN = "Level " + strArray[hilo_level] + " Sequence " + strArray[hilo_squence];
+                            io.UpdateDescr(ref io, "PWM_INVERSE_OPTION", parN);
+                        }
+                        num3 = 0;
+                    }
+                    else
+                    {
+                        num3 = 12;
+                    }
+                }
+                return num3;
+            }
+            ushort modAddr = 0;
+            ushort modStartAddr = 0;
+            string emsg = string.Empty;
+            if (!ModbusTable.GetModbus(io, p, ref modAddr, ref modStartAddr))
+            {
+            }
+            byte[] modData = new byte[1];
+            num3 = ModFun.modReadCoils(io, ref p, modAddr, modStartAddr, 2, 1, modData);
+            if (num3 == 0)
+            {
+                hilo_level = (byte) (modData[0] & 1);
+                hilo_squence = (byte) ((modData[0] >> 1) & 1);
+                num3 = 0;
+            }
+            parN = "Level " + strArray[hilo_level] + " Sequence " + strArray[hilo_squence];
+            io.UpdateDescr(ref io, p.cmdName, parN);
+            if (!io.hasFinishFirstUpdate)
+            {
+                CmdDebug debug = new CmdDebug("SET");
+                debug.needUpdateSetCmd = true;
+                SetPWMReverseOption(io, ref debug, hilo_level, hilo_squence);
+                debug.needUpdateSetCmd = false;
+            }
+            return num3;
+        }
+
+        /// <summary>
+        /// Unlike the other reads in this file, duty is written only on success or when offline.
+        /// After a failed read the caller's previous value is left in place.
+        /// </summary>
+        public static short Read_DI_Pulse_Duty(CIO io, ref CmdDebug p, short chIndex, ref float duty)
+        {
+            short retNetCode = 0;
+            short retNetCode1 = 0;
+            short elapseTime = 0;
+            string cmd = string.Empty, rec = string.Empty, errStr = string.Empty;
+            p.cmdType = -1;
+            p.cmdName = Var.CHStr(chIndex) + "DI_PULSE_DUTY";
+            if (io.useProtocol < 1)
+            {
+                // source 1
+                string getDutycycle = string.Empty, readDutycycle = string.Empty;
+                if (io.module.moduleType == -1)
+                    getDutycycle = string.Format("${0:X2}C{1:X2}D", io.netAddress, chIndex);
+                p.cmd = getDutycycle;
+                #region C# traffice interaction
+                // When offline, duty is set to 0 and success is returned, as in the other live
+                // reads.
+                if (io.isOffline == true)
+                {
+                    duty = 0;
+                    retNetCode = 0;
+                    return retNetCode;
+                }
+                #endregion
+                if (io.isOffline == false)
+                    retNetCode = io.doDCONCmd(p, ref retNetCode1, p.cmd, ref readDutycycle, ref elapseTime);
+                if (retNetCode == 0)
+                {
+                    p.responseTime = elapseTime;
+                    p.rec = readDutycycle;
+                    if (readDutycycle[0] == Var.cmdOKChar)
+                    {
+                        // The duty is four characters from index 3, parsed as a decimal number
+                        // with Var.provider. For example, "45.5" gives 45.5.
+                        duty = Convert.ToSingle(readDutycycle.Substring(3, 4), Var.provider);
+                        retNetCode = 0;
+                    }
+                    else return (short)RetNetErrCode.Error_Response_Format;
+                }
+            }
+            #region Modbus
+            else
+            {
+                ushort funCode = 0, address = 0;
+                #region C# traffice interaction
+                if (io.isOffline == true)
+                {
+                    duty = 0;
+                    retNetCode = 0;
+                    return retNetCode;
+                }
+                #endregion
+                ModbusTable.GetModbus(io, ref p, ref funCode, ref address);
+                ushort data = 0;
+                retNetCode = ModFun.modReadInt(io, ref p, funCode, address, ref data);
+                // The register is read as signed tenths. For example, 455 gives 45.5 and 0xFFF6
+                // gives -1.0.
+                if (retNetCode == 0) duty = (short)data / 10.0f;
+            }
+            #endregion
+            return retNetCode;
+        }
+
+        /// <summary>
+        /// This is a live counter read with no offline-list branch. When offline it returns 0 with
+        /// periodTime 0. Any useProtocol below 1 takes the ASCII path, and every other value takes
+        /// the Modbus path.
+        /// </summary>
+        public static short ReadDIPulsePeriod(CIO io, ref CmdDebug p, int chIndex, ref UInt32 periodTime)
+        {
+            short retNetCode = 0;
+            short retNetCode1 = 0;
+            short elapseTime = 0;
+            p.cmdType = -1;
+            // The channel prefix makes the name channel-specific, and p carries this name into the
+            // Modbus table lookup below.
+            p.cmdName = Var.CHStr(chIndex) + "DI_PULSE_PERIOD";
+            periodTime = 0;
+            if (io.useProtocol < 1)
+            {
+                // source 1
+                string getCounter = string.Empty, readCounter = string.Empty;
+                if (io.module.moduleType == -1)
+                    getCounter = string.Format("#{0:X2}P{1:X2}", io.netAddress, chIndex);
+                p.cmd = getCounter;
+                #region C# traffice interaction
+                // Offline reads report success with a zero value, so a zero result does not prove
+                // the module was read.
+                if (io.isOffline == true)
+                {
+                    periodTime = 0;
+                    retNetCode = 0;    //離線時不報錯
+                    return retNetCode;
+                }
+                #endregion
+                if (io.isOffline == false)
+                    retNetCode = io.doDCONCmd(p, ref retNetCode1, getCounter, ref readCounter, ref elapseTime);
+                if (retNetCode == 0)
+                {
+                    p.responseTime = elapseTime;
+                    p.rec = readCounter;
+                    if (readCounter[0] == Var.cmdOKChar)
+                    {
+                        // The period is eight hex digits after the three-character header. For
+                        // example, 000003E8 gives 1000.
+                        periodTime = Convert.ToUInt32(readCounter.Substring(3, 8), 16);
+                        retNetCode = 0;
+                    }
+                    else
+                    {
+                        return (short)RetNetErrCode.Error_Response_Format;
+                    }
+                }
+            }
+            #region Modbus
+            else
+            {
+                ushort funCode = 0, address = 0;
+                string errStr = string.Empty;
+                #region C# traffice interaction
+                if (io.isOffline == true)
+                {
+                    periodTime = 0;
+                    retNetCode = 0;    //離線時不報錯
+                    return retNetCode;
+                }
+                #endregion
+                // The lookup result is not checked here. The read uses whatever funCode and
+                // address hold after the call.
+                ModbusTable.GetModbus(io, ref p, ref funCode, ref address);
+                UInt32 data = 0;
+                retNetCode = ModFun.modReadLong(io, ref p, funCode, address, ref data, false);
+                // periodTime takes data whatever the return code, so callers must test the return
+                // code before using the value.
+                periodTime = data;
+            }
+            #endregion
+            return retNetCode;
+        }
+
+        public static short ReadDIPulseLevelPeriod(CIO io, ref CmdDebug p, int chIndex, int hilo, ref UInt32 levelTime)
+        {
+            short retNetCode = 0;
+            short retNetCode1 = 0;
+            short elapseTime = 0;
+            p.cmdType = -1;
+            // hilo indexes Var.HiLoStr, so it must be a valid index there, even though the command
+            // below tests only for 1.
+            p.cmdName = Var.CHStr(chIndex) + "DI_PULSE_" + Var.HiLoStr[hilo] + "LEVEL_PERIOD";
+            levelTime = 0;
+            if (io.useProtocol < 1)
+            {
+                // source 1
+                string getCounter = string.Empty, readCounter = string.Empty;
+                if (io.module.moduleType == -1)
+                {
+                    // Only 1 selects the high-level command. Every other hilo value reads the low
+                    // level.
+                    if (hilo == 1) //High Level
+                        getCounter = string.Format("#{0:X2}H{1:X2}", io.netAddress, chIndex);
+                    else //Low Level
+                        getCounter = string.Format("#{0:X2}L{1:X2}", io.netAddress, chIndex);
+                }
+                p.cmd = getCounter;
+                #region C# traffice interaction
+                if (io.isOffline == true)
+                {
+                    levelTime = 0;
+                    retNetCode = 0;
+                    return retNetCode;
+                }
+                #endregion
+                if (io.isOffline == false)
+                    retNetCode = io.doDCONCmd(p, ref retNetCode1, getCounter, ref readCounter, ref elapseTime);
+                if (retNetCode == 0)
+                {
+                    p.responseTime = elapseTime;
+                    p.rec = readCounter;
+                    if (readCounter[0] == Var.cmdOKChar)
+                    {
+                        // This uses the same eight-hex-digit layout as the pulse period.
+                        levelTime = Convert.ToUInt32(readCounter.Substring(3, 8), 16);
+                        retNetCode = 0;
+                    }
+                    else
+                    {
+                        return (short)RetNetErrCode.Error_Response_Format;
+                    }
+                }
+            }
+            #region Modbus
+            else
+            {
+                ushort funCode = 0, address = 0;
+                string errStr = string.Empty;
+                #region C# traffice interaction
+                if (io.isOffline == true)
+                {
+                    levelTime = 0;
+                    retNetCode = 0;
+                    return retNetCode;
+                }
+                #endregion
+                ModbusTable.GetModbus(io, ref p, ref funCode, ref address);
+                UInt32 data = 0;
+                retNetCode = ModFun.modReadLong(io, ref p, funCode, address, ref data, false);
+                levelTime = data;
+            }
+            #endregion
+            return retNetCode;
+        }
+
+        public static short SetDIPeriodTimeout(CIO io, ref CmdDebug p, UInt16 timeout)
+        {
+            // Writes the DI period timeout in ms. A useProtocol of -1 or 0 selects the ASCII
+            // commands, 1 to 3 selects Modbus, and anything else returns Not_Support. cmdType 11
+            // marks a set.
+            short retNetCode = 0;
+            short elapseTime = 0;
+            p.cmdType = 11;
+            p.cmdName = "DI_PERIOD_TIMEOUT";
+            if (io.useProtocol == -1 || io.useProtocol == 0)
+            {
+                short retNetCode1 = 0;
+                string cmdReceive = string.Empty;
+                p.cmd = string.Empty;
+                if (io.module.moduleType == -1)
+                {
+                    // The timeout is sent as four hex digits. For example, address 1 and 500 ms
+                    // give "~01PT01F4".
+                    p.cmd = string.Format("~{0:X2}PT{1:X4}", io.netAddress, timeout);
+                }
+                if (io.hasOfflineCmdList && !io.module.remote8K)
+                {
+                    #region traffice interaction
+                    int fortestIndex = -1;
+                    string fortestCmdHexStr = string.Empty;
+                    // Dropping the first three characters leaves the command letters and data. The
+                    // leading character is stored separately as its two-digit hex code, for
+                    // example "7E" for '~'.
+                    fortestCmdHexStr = p.cmd.Substring(3);
+                    string fortestName = "DI_PERIOD_TIMEOUT";
+                    io.SetCmd(ref fortestIndex, string.Format("{0:X2}", Convert.ToByte(p.cmd[0])), fortestName,
+                              fortestCmdHexStr, ref cmdReceive);
+                    if (fortestIndex < 0) retNetCode = (short)RetNetErrCode.Offline_cmd_not_exist;
+                    else retNetCode = 0;
+                    #endregion
+                }
+                // When online, this call overwrites the code from the offline step, so that code
+                // decides the result only when offline. In that case cmdReceive holds whatever
+                // SetCmd returned.
+                if (io.isOffline == false)
+                    retNetCode = io.doDCONCmd(p, ref retNetCode1, p.cmd, ref cmdReceive, ref elapseTime);
+                if (retNetCode == 0)
+                {
+                    // Response time and raw reply are kept only when the reply starts with the OK
+                    // character.
+                    if (cmdReceive[0] == Var.cmdOKChar)
+                    {
+                        p.responseTime = elapseTime;
+                        p.rec = cmdReceive;
+                        if (cmdReceive[0] != Var.cmdOKChar)
+                            retNetCode = (short)RetNetErrCode.Error_Response_Format;
+                    }
+                }
+            }
+            else if (io.useProtocol >= 1 && io.useProtocol <= 3)
+            {
+                #region Modbus
+                // When the table has no entry, the miss is logged and the write still goes ahead
+                // to register 498.
+                ushort funCode = 0, address = 498;
+                string errStr = string.Empty;
+                if (!ModbusTable.GetModbus(io, ref p, ref funCode, ref address))
+                {
+                    Document.TLog(io.module.ID, p.cmdName + " not supported");
+                    address = 498;
+                }
+                // The cast keeps all 16 bits. For example, 40000 is sent as -25536, which is the
+                // same register pattern, 0x9C40.
+                retNetCode = ModFun.modWriteInt(io, ref p, address, (short)timeout);
+                #endregion
+            }
+            else
+                retNetCode = (short)RetNetErrCode.Not_Support;
+            return retNetCode;
+        }
+
+        /// <summary>
+        /// Reads the DI period timeout in ms into timeout. cmdType 10 marks a get.
+        /// </summary>
+        public static short GetDIPeriodTimeout(CIO io, ref CmdDebug p, ref UInt16 timeout)
+        {
+            short retNetCode = 0;
+            short retNetCode1 = 0;
+            short elapseTime = 0;
+            int index = -1;
+            string descr = string.Empty, cmd = string.Empty;
+            string readStr = string.Empty;
+            p.cmdType = 10;
+            p.cmdName = "DI_PERIOD_TIMEOUT";
+            if (io.useProtocol == -1 || io.useProtocol == 0)
+            {
+                // source 1
+                string getTimeout = string.Empty, readTimeout = string.Empty;
+                if (io.module.moduleType == -1)
+                    getTimeout = string.Format("~{0:X2}PT", io.netAddress);
+                p.cmd = getTimeout;
+                index = -1;
+                #region TPC7000
+                // With an offline command list, a stored entry stands in for the reply. A missing
+                // entry yields Offline_cmd_not_exist unless the live call below replaces the code.
+                if (io.hasOfflineCmdList && !io.module.remote8K)
+                {
+                    descr = "DI_PERIOD_TIMEOUT";
+                    cmd = io.GetCmd(descr, ref index);
+                    if (cmd == string.Empty || index < 0) retNetCode = (short)RetNetErrCode.Offline_cmd_not_exist;
+                    else
+                    {
+                        // With an offline list, the reply is rebuilt from the stored entry. The
+                        // two characters before its last one are read as a hex character code and
+                        // become the reply's first character. Then come the module address and the
+                        // four data characters that follow the four-character prefix.
+                        string cmdType = Convert.ToChar(Convert.ToByte(cmd.Substring(cmd.Length - 3, 2), 16)).ToString();
+                        string cmdData = cmd.Substring(4, 4);
+                        readTimeout = string.Format("{0}{1:X2}{2}", cmdType, io.netAddress, cmdData);
+                        retNetCode = 0;
+                    }
+                }
+                #endregion
+                if (io.isOffline == false)
+                    retNetCode = io.doDCONCmd(p, ref retNetCode1, getTimeout, ref readTimeout, ref elapseTime);
+                if (retNetCode == 0)
+                {
+                    if (readTimeout[0] == Var.cmdOKChar)
+                    {
+                        p.responseTime = elapseTime;
+                        p.rec = readTimeout;
+                        // The timeout is four hex digits after the three-character reply header.
+                        // For example, 01F4 gives 500.
+                        timeout = Convert.ToUInt16(readTimeout.Substring(3, 4), 16);
+                        if (io.hasOfflineCmdList && !io.module.remote8K)
+                        {
+                            #region traffic interaction
+                            index = -1;
+                            descr = "DI_PERIOD_TIMEOUT";
+                            cmd = io.GetCmd(descr, ref index);
+                            string cmdType = readTimeout.Substring(3);
+                            // The stored entry is the hex code of the command's first character,
+                            // then the command letters, then the reply from index 3 on, then a
+                            // fixed three-character ending. The rebuild above depends on exactly
+                            // this layout.
+                            cmd = "7E" + "PT" + cmdType + "21F"; // endStr;
+                            io.UpdateCmd(ref index, "DI_PERIOD_TIMEOUT", cmd);
+                            #endregion
+                        }
+                        readStr = string.Format("{0}ms", timeout);
+                        io.UpdateDescr(ref io, p.cmdName, readStr);
+                    }
+                }
+            }
+            else if (io.useProtocol >= 1 && io.useProtocol <= 3)
+            {
+                #region Modbus
+                ushort funCode = 3, address = 498;
+                string errStr = string.Empty;
+                if (!ModbusTable.GetModbus(io, ref p, ref funCode, ref address))
+                {
+                    Document.TLog(io.module.ID, p.cmdName + " not supported");
+                    // On a table miss the read falls back to function 3 at register 498, the same
+                    // register the setter falls back to.
+                    funCode = 3; address = 498;
+                }
+                ushort data = 0;
+                retNetCode = ModFun.modReadInt(io, ref p, funCode, address, ref data);
+                if (retNetCode == 0)
+                {
+                    timeout = data;
+                    readStr = string.Format("{0}ms", timeout);
+                    io.UpdateDescr(ref io, p.cmdName, readStr);
+                    // Until the first update has finished, the value just read is passed to the
+                    // setter through a fresh CmdDebug flagged with needUpdateSetCmd. The setter's
+                    // return code is ignored.
+                    if (io.hasFinishFirstUpdate == false)
+                    {
+                        CmdDebug p1 = new CmdDebug("SET");
+                        p1.needUpdateSetCmd = true;
+                        SetDIPeriodTimeout(io, ref p1, timeout);
+                        p1.needUpdateSetCmd = false;
+                    }
+                }
+                #endregion
+            }
+            else
+                retNetCode = (short)RetNetErrCode.Not_Support;
+            return retNetCode;
+        }
+
+        /// <summary>
+        /// 设置Di通道滤值时间
+        /// </summary>
+        /// <param name="io">IO操作设备</param>
+        /// <param name="filterTime">滤值时间</param>
+        /// <returns>0，成功</returns>
+        public static short SetDIFIlterTime(CIO io, ref CmdDebug p, ushort filterTime)
+        {
+            short sRet = 0;
+            short send = 0;
+            short ret = 0;
+            p.cmdType = (int)ValueManager.CmdDebugType.DEBUG_CMD_TYPE_WRIT;
+            p.cmdName = "FILTER_WIDTH";
+            // 0xFFFF is never sent. It is clamped to 0xFFFE.
+            if(filterTime >= 0xFFFF)
+                filterTime = 0xFFFE;
+            switch (io.useProtocol)
+            {
+                case (int)ValueManager.enumModuleUseProtocol.DCON_PROTOCOL:
+                case (int)ValueManager.enumModuleUseProtocol.DCON_NFE_PROTOCOL:
+                    {
+                        string strSend = string.Empty;
+                        string strRec = string.Empty;
+                        if (io.module.moduleType == (int)ValueManager.enumModuleType.MODULE_DIO)
+                        {
+                            // Module "608532" always takes four hex digits. Other modules take two
+                            // digits up to 0xFF and four above that. Example: 200 gives "~01SFC8",
+                            // and 300 gives "~01SF012C".
+                            if (io.module.ID == "608532")
+                                strSend = string.Format("~{0:X2}SF{1:X4}", io.netAddress, filterTime);
+                            else
+                            {
+                                if (filterTime > 0xFF)
+                                    strSend = string.Format("~{0:X2}SF{1:X4}", io.netAddress, filterTime);
+                                else
+                                    strSend = string.Format("~{0:X2}SF{1:X2}", io.netAddress, filterTime);
+                            }
+                        }
+
+                        p.cmd = strSend;
+                        
+                        if (io.hasOfflineCmdList && !io.module.remote8K)
+                        {
+                            int CmdID = -1;
+                            string srctmp = string.Empty;
+                            // The stored "FILTER_WIDTH" entry keeps the two- or four-digit form
+                            // that was sent. The getter tells the two forms apart by the entry's
+                            // length.
+                            srctmp = strSend.Substring(3);
+                            io.SetCmd(ref CmdID,
+                                string.Format("{0:X2}", Convert.ToByte(strSend[0])),
+                                "FILTER_WIDTH", srctmp, ref strRec);
+                            if(CmdID < 0)
+                                ret = (short)ValueManager.enumError.Error_Cmd_Path_UnExists;
+                            else
+                                ret = (short)ValueManager.enumError.Error_Success;
+                        }
+
+                        if (io.isOffline == false)
+                        {
+                            ret = io.doDCONCmd(p, ref sRet, strSend, ref strRec, ref send);
+                        }
+                        if (ret == (short)ValueManager.enumError.Error_Success && strRec[0] == '!')
+                        {
+                            p.responseTime = send;
+                            p.rec = strRec;
+                            if (strRec[0] != '!')
+                            {
+                                ret = (short)ValueManager.enumError.Error_Receive_Mismatch;
+                            }
+                        }
+                        break;
+                    }
+
+                case (int)ValueManager.enumModuleUseProtocol.MODBUSASCII_PROTOCOL:
+                case (int)ValueManager.enumModuleUseProtocol.MODBUSRTU_PROTOCOL:
+                case (int)ValueManager.enumModuleUseProtocol.MODBUSTCP_PROTOCOL:
+                    {
+                        ushort addr = 0x01F1;
+                        ushort[] reg = new ushort[14];
+                        ushort regBase = 0x0000;
+                        string strOut = string.Empty;
+                        if (!ModbusTable.GetModbus(io, p, ref regBase, ref addr))
+                        {
+                            Document.TLog(io.module.ID, p.cmdName + " not supported");
+                            addr = 0x01F1;
+                        }
+                        // Values above 0x7FFF turn negative as a short, but they still carry the
+                        // same 16 bits.
+                        ret = ModFun.modWriteInt(io, ref p, addr, (short)filterTime);
+                        break;
+                    }
+                default:
+                    {
+                        ret = (short)ValueManager.enumError.Error_Connect_Type;
+                        break;
+                    }
+            }
+            return ret;
+        }
+
+        /// <summary>
+        /// 获取Di通道滤值时间
+        /// </summary>
+        /// <param name="io">IO操作设备</param>
+        /// <param name="filterTime">输出滤波时间</param>
+        /// <returns>0，成功</returns>
+        public static short GetDIFIlterTime(CIO io, ref CmdDebug p, ref ushort filterTime)
+        {
+            short sRet = 0;
+            short send = 0;
+            short ret = 0;
+            int CmdID = -1;
+            string strname = string.Empty;
+            string strdescr = string.Empty;
+            string strcmd = string.Empty;
+            p.cmdType = (int)ValueManager.CmdDebugType.DEBUG_CMD_TYPE_READ;
+            p.cmdName = "FILTER_WIDTH";
+            switch (io.useProtocol)
+            {
+                case (int)ValueManager.enumModuleUseProtocol.DCON_PROTOCOL:
+                case (int)ValueManager.enumModuleUseProtocol.DCON_NFE_PROTOCOL:
+                    {
+                        string strSend = string.Empty;
+                        string strRec = string.Empty;
+                        if (io.module.moduleType == (int)ValueManager.enumModuleType.MODULE_DIO)
+                        {
+                            strSend = string.Format("~{0:X2}SF", io.netAddress);
+                        }
+                        p.cmd = strSend;
+                        if (io.hasOfflineCmdList && !io.module.remote8K)
+                        {
+                            CmdID = -1;
+                            strname = "FILTER_WIDTH";
+                            strcmd = io.GetCmd(strname, ref CmdID);
+                            if ((strcmd == string.Empty) || (CmdID < 0))
+                                ret = (short)ValueManager.enumError.Error_Cmd_Path_UnExists;
+                            else
+                            {
+                                string prefix = Convert.ToChar(Convert.ToByte(
+                                    strcmd.Substring(strcmd.Length - 3, 2), 0x10)).ToString();
+                                string tail = string.Empty;
+                                // A two-digit entry is exactly 9 characters: "7ESF" (4), the data
+                                // (2) and the reply lead plus "F" (3). Example: "7ESFC821F" gives
+                                // the tail "C8". A longer entry gives 4 digits.
+                                if (io.module.ID == "608532")
+                                    tail = strcmd.Substring(4, 4);
+                                else
+                                {
+                                    if (strcmd.Length == 9)
+                                        tail = strcmd.Substring(4, 2);
+                                    else
+                                        tail = strcmd.Substring(4, 4);
+                                }
+
+                                strRec = string.Format("{0}{1:X2}{2}", prefix, io.netAddress, tail);
+                                ret = (short)ValueManager.enumError.Error_Success;
+                            }
+                            // Success is set even when the entry is missing. strRec then stays
+                            // empty.
+                            ret = (short)ValueManager.enumError.Error_Success;
+                        }
+                        if (io.isOffline == false)
+                        {
+                            ret = io.doDCONCmd(p, ref sRet, strSend, ref strRec, ref send);
+                        }
+                        if (ret == (short)ValueManager.enumError.Error_Success && strRec[0] == '!')
+                        {
+                            p.responseTime = send;
+                            p.rec = strRec;
+                            if (io.module.ID == "608532")
+                                filterTime = Convert.ToUInt16(strRec.Substring(3, 4), 0x10);
+                            else
+                            {
+                                // "!01C8" is 5 characters and gives two digits (200). "!01012C" is
+                                // longer and gives four digits (300).
+                                if (strRec.Length > 5)
+                                    filterTime = Convert.ToUInt16(strRec.Substring(3, 4), 0x10);
+                                else
+                                    filterTime = Convert.ToUInt16(strRec.Substring(3, 2), 0x10);
+                            }
+
+                            if (io.hasOfflineCmdList && !io.module.remote8K)
+                            {
+                                CmdID = -1;
+                                strname = "FILTER_WIDTH";
+                                strcmd = io.GetCmd(strname, ref CmdID);
+                                string postfix = strRec.Substring(3);
+                                // "7E" is the lead character '~' in hex. The entry is rebuilt from
+                                // the reply body, so its length keeps the digit count the getter
+                                // relies on.
+                                strcmd = "7ESF" + postfix + "21F";
+                                string ustr = io.UpdateCmd(ref CmdID, strname, strcmd);
+                                // Example: 200 shows as "200ms".
+                                strdescr = filterTime.ToString() + "ms";
+                                io.UpdateDescr(ref io, strname, strdescr);
+                            }
+                            if (strRec[0] != '!')
+                            {
+                                ret = (short)ValueManager.enumError.Error_Receive_Mismatch;
+                            }
+                        }
+                        break;
+                    }
+
+                case (int)ValueManager.enumModuleUseProtocol.MODBUSASCII_PROTOCOL:
+                case (int)ValueManager.enumModuleUseProtocol.MODBUSRTU_PROTOCOL:
+                case (int)ValueManager.enumModuleUseProtocol.MODBUSTCP_PROTOCOL:
+                    {
+                        ushort regBase = 0x0003, addr = 0x01F1; // 3x497
+                        string strOut = string.Empty;
+                        if (!ModbusTable.GetModbus(io, p, ref regBase, ref addr))
+                        {
+                            Document.TLog(io.module.ID, p.cmdName + " not supported");
+                            regBase = 0x0003;
+                            addr = 0x01F1;
+                        }
+                        ushort val = 0;
+                        ret = ModFun.modReadInt(io, ref p, regBase, addr, ref val);
+                        if (ret == (short)ValueManager.enumError.Error_Success)
+                        {
+                            filterTime = val;
+                            strdescr = filterTime.ToString() + "ms";
+                            io.UpdateDescr(ref io, p.cmdName, strdescr);
+                            // On the first pass, the value read is written back through the
+                            // setter. The setter clamps it the same way as any other write.
+                            if (io.hasFinishFirstUpdate == false)
+                            {
+                                CmdDebug cdbg = new CmdDebug("SET");
+                                cdbg.needUpdateSetCmd = true;
+                                SetDIFIlterTime(io, ref cdbg, filterTime);
+                                cdbg.needUpdateSetCmd = false;
+                            }
+                        }
+                        break;
+                    }
+                default:
+                    {
+                        ret = (short)ValueManager.enumError.Error_Connect_Type;
+                        break;
+                    }
+            }
+            return ret;
         }
 
     }

@@ -1,9 +1,5 @@
 using System;
 using System.Windows.Forms;
-using Common;
-using FormUICtrl;
-using ConfigCtrl;
-using WDTCtrl;
 
 namespace LANNOTRA
 {

@@ -4,8 +4,6 @@ using System.Diagnostics;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows.Forms;
-using eventLog;
-using sumaryCtrl;
 
 namespace LANNOTRA
 {

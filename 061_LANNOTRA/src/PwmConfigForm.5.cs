@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 
 using System.Drawing;
-using iniComment;
 using Threading = System.Threading;
 using Diagnostics = System.Diagnostics;
 

@@ -2,12 +2,8 @@ using System;
 using System.Drawing;
 using System.Runtime.CompilerServices;
 using System.Windows.Forms;
-using ClientPort;
-using eventLog;
-using FormUICtrl;
-using iniComment;
-using sumaryCtrl;
 
+namespace LANNOTRA {
 public partial class PwmConfigForm : Form
 {
     /// <summary>
@@ -850,4 +846,5 @@ public partial class PwmConfigForm : Form
         InitializeComponentPart4();
         InitializeComponentPart5();
     }
+}
 }

@@ -6,7 +6,7 @@ using Xunit;
 
 namespace DCON.Tests
 {
-    /// <summary>Part 061's PWM windows (UI_PWM.dll); the 7088 at address 6 (8 PWM, 3 DI 0x05).</summary>
+    /// <summary>Part 061's windows (UI_PWM.dll): the 7088 at 06 (PWM16), the 608832 at 4A (PWM32), the 608532 at 4B (DIPWM32).</summary>
     public class PWMTests
     {
         /// <summary>The window's first activation starts its monitoring (Xvfb has no window manager to send it).</summary>
@@ -27,7 +27,8 @@ namespace DCON.Tests
                     Assert.Equal("PwmControlForm", p.Window.GetType().Name);
                     Activate(p);
                     TextBox hz = p.Get<TextBox>("txtHz0"), duty = p.Get<TextBox>("txtDuty0");
-                    System.Console.WriteLine("hz=" + hz.Text + " duty=" + duty.Text + " pwm0=" + p.Get<Label>("pwm0").Text + " msgs=" + string.Join("|", p.Messages));
+                    Assert.Equal("1000", hz.Text);
+                    Assert.Equal("50.0", duty.Text);
                     hz.Text = "500";
                     duty.Text = "25.0";
                     p.Click(p.Get<Button>("btnPWM0"));
@@ -42,7 +43,70 @@ namespace DCON.Tests
                     byte[] pwm = new byte[8], di = new byte[3];
                     DIOProtocol.GetPWMDIOStatus(p.IO, ref cmd, pwm, di);
                     Assert.Equal(1, pwm[1]);
-                    System.Console.WriteLine("msgs=" + string.Join("|", p.Messages));
+                    Utility.objList[0].Update();   // the main window's poll
+                    Assert.Equal("ON", p.Get<Label>("pwm1").Text);
+                    Assert.Empty(p.Messages);
+                }
+            });
+        }
+
+        [Fact]
+        public void PWM32_WritesAChannelAndThePowerOnValue()
+        {
+            Plugin.Run(() =>
+            {
+                using (Plugin p = new Plugin(0x4A))
+                {
+                    Assert.Equal("PwmConfigForm", p.Window.GetType().Name);
+                    Activate(p);
+                    TextBox period = p.Get<TextBox>("txtPeriod17"), duty = p.Get<TextBox>("txtDuty17");
+                    Assert.Equal("001.00", period.Text);
+                    Assert.Equal("50.0", duty.Text);
+                    period.Text = "5.5";
+                    duty.Text = "25.0";
+                    p.Click(p.Get<Button>("btnPWM17"));
+                    Assert.Equal("005.50", period.Text);
+                    Assert.Equal("25.0", duty.Text);
+                    CmdDebug cmd = new CmdDebug("");
+                    float v = 0;
+                    DIOProtocol.GetPWMPeriod(p.IO, ref cmd, 17, ref v);
+                    Assert.Equal(5.5f, v);
+                    p.Click(p.Get<CheckBox>("ckEnPWM17"));
+                    byte[] on = new byte[32], di = new byte[1];
+                    DIOProtocol.GetPWMDIOStatus(p.IO, ref cmd, on, di);
+                    Assert.Equal(1, on[17]);
+                    p.Get<CheckBox>("ckPower30").Checked = true;
+                    p.Click(p.Get<Button>("btnPowerON"));
+                    uint power = 0;
+                    DIOProtocol.GetPWMPowerOnValue(p.IO, ref cmd, ref power, new byte[32]);
+                    Assert.Equal(1u << 30, power);
+                    Assert.Empty(p.Messages);
+                }
+            });
+        }
+
+        [Fact]
+        public void DIPWM32_ShowsThePulsesAndWritesTheFilterTime()
+        {
+            Plugin.Run(() =>
+            {
+                using (Plugin p = new Plugin(0x4B))
+                {
+                    Assert.Equal("DiCounterForm", p.Window.GetType().Name);
+                    Activate(p);
+                    // The stand-in's channel 2 sees a 1000 ms pulse, high for 300 ms.
+                    Assert.Equal("30.0", p.Get<Label[]>("lbDIDuty")[2].Text);
+                    Assert.Equal("1000", p.Get<Label[]>("lbDIPeriod")[2].Text);
+                    Assert.Equal("300", p.Get<Label[]>("lbDIHLevel")[2].Text);
+                    TextBox filter = p.Get<TextBox>("txtDIFilter");
+                    filter.Text = "300";
+                    p.Click(p.Get<Button>("btnPeriodTimeout"));
+                    CmdDebug cmd = new CmdDebug("");
+                    ushort f = 0;
+                    DIOProtocol.GetDIFIlterTime(p.IO, ref cmd, ref f);
+                    Assert.Equal(300, f);
+                    Assert.Equal("300", filter.Text);
+                    Assert.Empty(p.Messages);
                 }
             });
         }

@@ -21,10 +21,20 @@ namespace DeviceSim
                     if (b[1] == 'P') m.PowerOnValue = v; else m.SafeValue = v;
                     return ok;
                 }
+            }
+            // ~AAD: the output inversion of a PWM module, the DI inversion (bit 0) of a 32-channel DI module.
+            if ((m.IsPwm || m.DiCh > 16) && lead == '~')
+            {
                 if (b == "D") return ok + Reg(m, "~D", "00");
                 if (b.Length == 3 && b[0] == 'D' && IsHex(b.Substring(1))) { m.Regs["~D"] = b.Substring(1); return ok; }
             }
             if (m.IsPwm && lead == '$' && (b == "W" || b == "Y0" || b == "Y1")) return ok;
+            // $AACiD<duty>: a duty outside 0-100 % is refused, as the module does.
+            float duty;
+            int d = b.IndexOf('D');
+            if (m.IsPwm && lead == '$' && b.StartsWith("C") && d > 1 && d < b.Length - 1
+                && float.TryParse(b.Substring(d + 1), System.Globalization.NumberStyles.Float, Inv, out duty) && (duty < 0 || duty > 100))
+                return "?" + m.AA;
             if (m.DiCh <= 16) return null;
             // 32-channel DI: two-digit channels; channel n sees a 1000 ms pulse, high for 100*(1 + n % 9) ms.
             string c = b.Length == 2 ? b : b.Length >= 3 ? b.Substring(1, 2) : "";

@@ -15,7 +15,7 @@ namespace LANNOTRA
         /// </summary>
         private ModuleForm fio;
 
-        public void Execute(CIO io, bool ifOffline, bool show)
+        public void Execute(IoDevice io, bool ifOffline, bool show)
         {
             try
             {
@@ -85,7 +85,7 @@ namespace LANNOTRA
             fio.OnUpdateMessage(msg);
         }
 
-        public CIO GetIO()
+        public IoDevice GetIO()
         {
             return fio.gIO;
         }

@@ -95,6 +95,8 @@ namespace DeviceSim
             string ok = "!" + m.AA, bad = "?" + m.AA;
             string own = Wdt03(m, lead, b, ok);
             if (own != null) return own;
+            string pwm = Pwm(m, lead, b, ok);
+            if (pwm != null) return pwm;
             switch (lead)
             {
                 case '$': return Dollar(m, b, ok, bad);

@@ -20,7 +20,7 @@ namespace DCON.Tests
                     AOCtrl ao = p.Get<AOCtrl>("ao");
                     TextBox[] output = p.Get<TextBox[]>("txtOutput", ao);
                     Button[] write = p.Get<Button[]>("btnAO", ao);
-                    Assert.Equal("-1.250", p.Get<Label[]>("lbAOVal", ao)[1].Text);
+                    Assert.Equal(-1.25, double.Parse(p.Get<Label[]>("lbAOVal", ao)[1].Text, System.Globalization.CultureInfo.InvariantCulture));
                     output[1].Text = "3.75";
                     p.Click(write[1]);
                     CmdDebug cmd = new CmdDebug("");

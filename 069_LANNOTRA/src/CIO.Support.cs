@@ -25,6 +25,13 @@ namespace LANNOTRA
         public int totalSupportAOTypeCode = 0;
         public bool hasChannelTypeCode = false;
 
+        /// <summary>Feature thresholds and flags that ParamenterSupport sets; the first alarm channels of a data logger.</summary>
+        public int gps485Ver = -1;
+        public bool hasGPS485 = false;
+        public bool hasAISampleRate = false;
+        public int lowAlmStartCh = 0;
+        public int hiAlmStartCh = 0;
+
         /// <summary>The COM port number of a slot module that has its own port; 0 when none.</summary>
         public short slotComportNumber = 0;
 

@@ -6,8 +6,8 @@ using System.Windows.Forms;
 namespace LANNOTRA
 {
     /// <summary>
-    /// The per-channel temperature offset panel of the thermocouple window (the 19-family IDs),
-    /// placed right of the AI control. The window creates it, tells it which channels hold a
+    /// The per-channel temperature offset panel of the temperature windows, placed right of the
+    /// AI control. A window creates it, tells it which channels hold a
     /// temperature type code (UpdateCHTemperEnable) and refreshes it (updateRefresh). The offset
     /// commands themselves are not in the library yet, so it shows the channels only.
     /// </summary>

@@ -5,8 +5,8 @@ using System.Windows.Forms;
 namespace LANNOTRA
 {
     /// <summary>
-    /// The LED display panel of the thermocouple window (IDs with "D", in the 7011 branch). The
-    /// window only creates it, places it and lists its assembly name and version in About.
+    /// The LED display panel of the AI windows (module IDs with "D"). The windows only create it,
+    /// place it and list its assembly name and version in About.
     /// </summary>
     public class LEDCtrl : UserControl
     {

@@ -4,8 +4,8 @@ using System.Windows.Forms;
 namespace LANNOTRA
 {
     /// <summary>
-    /// The logger page of the AI window (7017mC16). The window creates it, adds it to the logger
-    /// page and asks it to update the logging status on each monitor pass.
+    /// The logger page of the AI and data logger windows. A window creates it, adds it to its
+    /// logger page and asks it to update the logging status on each monitor pass.
     /// </summary>
     public class logCtrl : UserControl
     {

@@ -1006,133 +1006,170 @@ namespace LANNOTRA
         {
             try
             {
-                INI ini;
-                FileInfo info = new FileInfo(modulePath + id + ".ini");
-                string ret = string.Empty;
-                int index;
-                // Type-1 modules have '7' inserted after the first character of the ID. For
-                // example, "8017" becomes "87017". The INI section name changes with it.
+                if (id.Length < 3)
+                    return false;
+
+                INI io;
+                string s = String.Empty;
+                FileInfo fi = new FileInfo(modulePath + id + ".ini");
                 if (o.module.moduleType == 1)
-                {
-                    info = new FileInfo(modulePath + id.Substring(0, 1) + "7" + id.Substring(1) + ".ini");
+                {//M-7K type of the module
+                    // File and section names get a "7" after the first character, so ID "8017"
+                    // reads 87017.ini, section [87017].
+                    fi = new FileInfo(modulePath + id.Substring(0, 1) + "7" + id.Substring(1) + ".ini");
                     id = id.Substring(0, 1) + "7" + id.Substring(1);
                 }
                 else
                 {
-                    // The '/' in this ID cannot be part of a file name, so it maps to the
-                    // underscore form.
                     if (id == "8017H/HS")
                     {
+                        // '/' is not allowed in a Windows file name, so this ID's file and section
+                        // use '_' instead.
                         id = "8017H_HS";
                     }
-                    info = new FileInfo(modulePath + id + ".ini");
+                    fi = new FileInfo(modulePath + id + ".ini");
                 }
-                if (info.Exists)
+                if (fi.Exists)
                 {
+                    // Set as soon as the file exists, before the DESCRIPTION check below.
                     o.supportStatus = true;
-                    ini = new INI(modulePath + id + ".ini", false);
-                    ini.ReadINI(id, "DI_CHANNEL_COUNT", "0", ref ret);
-                    o.module.diCh = Convert.ToInt16(ret);
-                    ini.ReadINI(id, "DO_CHANNEL_COUNT", "0", ref ret);
-                    o.module.doCh = Convert.ToInt16(ret);
-                    ini.ReadINI(id, "AI_CHANNEL_COUNT", "0", ref ret);
-                    o.module.aiCh = Convert.ToInt16(ret);
-                    ini.ReadINI(id, "AO_CHANNEL_COUNT", "0", ref ret);
-                    o.module.aoCh = Convert.ToInt16(ret);
-                    ini.ReadINI(id, "COUNT_FREQ_CHANNEL_COUNT", "0", ref ret);
-                    o.module.cfCh = Convert.ToInt16(ret);
-                    ini.ReadINI(id, "PWM_CHANNEL_COUNT", "0", ref ret);
-                    o.module.pwmCh = Convert.ToInt16(ret);
-                    ini.ReadINI(id, "DESCRIPTION", "0", ref ret);
-                    o.module.ioDescr = ret;
-                    // DESCRIPTION defaults to "0" when it is missing; that marks the module as not
-                    // supported even though the file exists.
-                    if (ret == "0")
+                    io = new INI(modulePath + id + ".ini", false);
+
+                    s = String.Empty;
+                    io.ReadINI(id, "DI_CHANNEL_COUNT", "0", ref s);
+                    // Counts are Int16, and a missing key reads "0", meaning no channels. A
+                    // negative count makes an array creation below throw, and the catch at the end
+                    // reports the module as unsupported.
+                    o.module.diCh = Convert.ToInt16(s);
+                    io.ReadINI(id, "DO_CHANNEL_COUNT", "0", ref s);
+                    o.module.doCh = Convert.ToInt16(s);
+                    io.ReadINI(id, "AI_CHANNEL_COUNT", "0", ref s);
+                    o.module.aiCh = Convert.ToInt16(s);
+                    o.AIFloat = new float[o.module.aiCh];
+                    io.ReadINI(id, "AO_CHANNEL_COUNT", "0", ref s);
+                    o.module.aoCh = Convert.ToInt16(s);
+                    o.AOFloat = new float[o.module.aoCh];
+                    io.ReadINI(id, "COUNT_FREQ_CHANNEL_COUNT", "0", ref s);
+                    o.module.cfCh = Convert.ToInt16(s);
+                    io.ReadINI(id, "PWM_CHANNEL_COUNT", "0", ref s);
+                    o.module.pwmCh = Convert.ToInt16(s);
+                    io.ReadINI(id, "DESCRIPTION", "0", ref s);
+                    o.module.ioDescr = s;
+
+                    // "0" is also ReadINI's default, so a missing DESCRIPTION key marks the module
+                    // unsupported.
+                    if (s == "0")
                     {
                         o.module.ioDescr = "NOT SUPPORTED Module";
                         return false;
                     }
+
+
+                    //DO Parameters
+                    if (o.module.doCh > 0)
+                    {
+                        o.module.doPattern = new DOPattern();
+                        o.module.doPattern.DOValue = 0;
+                        o.module.doPattern.SafeValue = 0;
+                        o.module.doPattern.PowerOnValue = 0;
+                    }
+
+                    //DI Parameters
                     if (o.module.diCh > 0)
                     {
-                        // PI patterns from DI channels are made only for type -1. A non-zero
-                        // counter/frequency count later replaces this array.
-                        if (o.module.moduleType == -1)
+                        // DI patterns are created only for moduleType -1 and 1.
+                        if (o.module.moduleType == -1 || o.module.moduleType == 1)
                         {
                             o.module.piPattern = new PIChPattern[o.module.diCh];
-                            for (index = 0; index < o.module.diCh; index++)
+                            for (int i = 0; i < o.module.diCh; i++)
                             {
-                                o.module.piPattern[index] = new PIChPattern();
+                                o.module.piPattern[i] = new PIChPattern();
                             }
                         }
                     }
+
+                    //AI Parameters
                     if (o.module.aiCh > 0)
                     {
+                        o.useAITypeCode = new byte[o.module.aiCh];
+                        o.preAITypeCode = new byte[o.module.aiCh];
                         o.module.aiPattern = new AIChPattern[o.module.aiCh];
-                        for (index = 0; index < o.module.aiCh; index++)
+                        for (int i = 0; i < o.module.aiCh; i++)
                         {
-                            o.module.aiPattern[index] = new AIChPattern();
+                            o.module.aiPattern[i] = new AIChPattern();
                         }
+                        o.module.aiDataSize = 1;
                     }
+
+                    //AO Parameters
                     if (o.module.aoCh > 0)
                     {
+                        o.useAOTypeCode = new byte[o.module.aoCh];
                         o.module.aoPattern = new AOChPattern[o.module.aoCh];
-                        for (index = 0; index < o.module.aoCh; index++)
+                        for (int i = 0; i < o.module.aoCh; i++)
                         {
-                            o.module.aoPattern[index] = new AOChPattern();
+                            o.module.aoPattern[i] = new AOChPattern();
                         }
                     }
+                    //CF Parameters
                     if (o.module.cfCh > 0)
                     {
+                        // DI and counter channels share piPattern. When both counts are set, this
+                        // later allocation sized by cfCh replaces the DI one.
                         o.module.piPattern = new PIChPattern[o.module.cfCh];
-                        for (index = 0; index < o.module.cfCh; index++)
+                        for (int i = 0; i < o.module.cfCh; i++)
                         {
-                            o.module.piPattern[index] = new PIChPattern();
+                            o.module.piPattern[i] = new PIChPattern();
                         }
                     }
-                    // remote8K modules read their DLL and class from REMOTE8K keys instead of
-                    // FORMDLL and CLASS.
+
+                    //Locating Dll Path
                     if (o.module.remote8K)
                     {
-                        ini.ReadINI(id, "REMOTE8KDLL", "0", ref ret);
+                        io.ReadINI(id, "REMOTE8KDLL", "0", ref s);
                     }
                     else
                     {
-                        ini.ReadINI(id, "FORMDLL", "0", ref ret);
+                        io.ReadINI(id, "FORMDLL", "0", ref s);
                     }
-                    o.module.moduleDLL = ret;
-                    ini.ReadINI(id, "NAMESPACE", "0", ref ret);
-                    o.module.moduleNameSpace = ret;
+                    o.module.moduleDLL = s;
+                    //Load Namespace
+                    io.ReadINI(id, "NAMESPACE", "0", ref s);
+                    o.module.moduleNameSpace = s;
                     if (o.module.remote8K)
                     {
-                        ini.ReadINI(id, "REMOTE8KCLASS", "0", ref ret);
+                        io.ReadINI(id, "REMOTE8KCLASS", "0", ref s);
                     }
                     else
                     {
-                        ini.ReadINI(id, "CLASS", "0", ref ret);
+                        io.ReadINI(id, "CLASS", "0", ref s);
                     }
-                    o.module.moduleClass = ret;
-                    ini.ReadINI(id, "LANGUAGE", "0", ref ret);
-                    if (ret == "SAVED")
-                    {
+                    o.module.moduleClass = s;
+
+                    io.ReadINI(id, "LANGUAGE", "0", ref s);
+                    if (s == "SAVED")
                         o.LangSaved = true;
-                    }
                     else
-                    {
                         o.LangSaved = false;
-                    }
                     return true;
+
                 }
-                string text = "Can not find " + id + ".ini at path" + modulePath + "\n";
-                if (!OEM)
+                else
                 {
-                    text = text + "Please mail to support@vendor.example";
+                    String errMSG = "Can not find " + id + ".ini at path" +
+                        modulePath + "\n";
+                    // OEM builds leave out the contact line.
+                    if (OEM == false)
+                    {
+                        errMSG = errMSG + @"Please mail to service@vendor.example";
+                    }
+                    EventCenter.Raise(errMSG, "Not Supported Module " + id);
+                    return false;
                 }
-                EventCenter.Raise(text, "Not Supported Module " + id);
-                return false;
             }
-            catch (Exception exception)
+            catch (Exception e)
             {
-                EventCenter.Raise(exception.Message, "Not Supported Module " + id);
+                EventCenter.Raise(e.Message, "Not Supported Module " + id);
                 return false;
             }
         }

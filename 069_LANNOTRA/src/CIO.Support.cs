@@ -32,6 +32,9 @@ namespace LANNOTRA
         public int lowAlmStartCh = 0;
         public int hiAlmStartCh = 0;
 
+        /// <summary>One entry per AO channel; Document.LoadModuleINI sizes it.</summary>
+        public float[] AOFloat = new float[0];
+
         /// <summary>The COM port number of a slot module that has its own port; 0 when none.</summary>
         public short slotComportNumber = 0;
 

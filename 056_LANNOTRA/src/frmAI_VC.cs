@@ -393,7 +393,7 @@ namespace LANNOTRA
                             this.lbFilter.Visible = false;
                             this.cboInputFilter.Visible = false;
                         }
-                        if (sUIModelID == "7017HL")
+                        if (sUIModelID != "7017HL")
                         {
                             this.cboInputFilter.Items.Add("60Hz");
                             this.cboInputFilter.Items.Add("50Hz");

@@ -1,40 +1,86 @@
 using System;
+using System.Reflection;
 using System.Windows.Forms;
 using LANNOTRA;
 using Xunit;
 
 namespace DCON.Tests
 {
+    /// <summary>
+    /// The analog input windows: part 047's UI_Thermo for the 7018 at address 8 and part 056's
+    /// frmAI_VC for the 7017 at address 1 (AI values and type codes from stubs/DeviceSim/modules.ini).
+    /// </summary>
     public class AITests
     {
-        static AITests() { EventCenter.doActivateUIEvent += io => { }; }
-
-        private static void Dump(Plugin p)
+        static AITests()
         {
-            Console.WriteLine("IO tt=" + p.IO.TT + " n=" + p.IO.totalSupportAITypeCode + " hv=" + p.IO.module.hVersion + " mt=" + p.IO.module.moduleType + " id=" + p.IO.module.ID);
-            Console.WriteLine("WINDOW " + p.Window.GetType().Name + " msgs: " + string.Join(" | ", p.Messages));
+            // The main window handles this event; a window raises it on its first activation.
+            EventCenter.doActivateUIEvent += io => { };
+        }
+
+        /// <summary>
+        /// Activates the window as a click on it does and runs one monitor pass as the main
+        /// window's loop does; returns the AI texts shown.
+        /// </summary>
+        private static string Monitor(Plugin p)
+        {
+            typeof(Form).GetMethod("OnActivated", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(p.Window, new object[] { EventArgs.Empty });
+            foreach (IPlugin plugin in Utility.objList) plugin.Update();
+            p.Pump(300);
+            string shown = "";
+            foreach (Label l in p.Get<Label[]>("lbAI", p.Get<AICtrl>("ai"))) shown += l.Text + " ";
+            return shown;
+        }
+
+        /// <summary>Picks a type code in the window, applies it and returns the code the module holds.</summary>
+        private static byte ApplyTypeCode(Plugin p, string code)
+        {
             ComboBox cbo = p.Get<ComboBox>("cboTypeCode");
-            Console.WriteLine("types " + cbo.Items.Count + " sel=" + cbo.SelectedIndex + " " + cbo.Text);
-            AICtrl ai = p.Get<AICtrl>("ai"); if (ai == null) return;
-            foreach (object o in Utility.objList) Console.WriteLine("update " + ((IPlugin)o).Update());
-            foreach (Label l in p.Get<Label[]>("lbAI", ai)) Console.WriteLine("  ai " + l.Text);
-            ComboBox[] ch = p.Get<ComboBox[]>("cboChType", ai);
-            if (ch != null) foreach (ComboBox c in ch) Console.WriteLine("  ch " + c.Items.Count + " " + c.Text);
+            for (int i = 0; i < cbo.Items.Count; i++)
+                if (((string)cbo.Items[i]).StartsWith("[" + code + "]")) cbo.SelectedIndex = i;
+            p.Click(p.Get<Button>("btnSetting"));
+            CmdDebug cmd = new CmdDebug("");
+            byte tt = 0, cc = 0, ff = 0;
+            Assert.Equal(0, Protocol.GetModuleConfig(p.IO, ref cmd, ref tt, ref cc, ref ff));
+            return tt;
         }
 
         [Fact]
-        public void Explore()
+        public void UI_Thermo_ShowsTheTemperaturesAndWritesTheTypeCode()
         {
-            foreach (short a in new short[] { 8, 1 })
-                Plugin.Run(() =>
+            Plugin.Run(() =>
+            {
+                using (Plugin p = new Plugin(8))
                 {
-                    using (Plugin p = new Plugin(a))
-                    {
-                        typeof(Form).GetMethod("OnActivated", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(p.Window, new object[] { EventArgs.Empty });
-                        p.Pump(3000);
-                        Dump(p);
-                    }
-                });
+                    Assert.Equal("UI_Thermo", p.Window.GetType().Name);
+                    Assert.StartsWith("[0E]", p.Get<ComboBox>("cboTypeCode").Text);
+                    string shown = Monitor(p);
+                    Assert.Contains("+024.500", shown);
+                    Assert.Contains("+100.250", shown);
+                    Assert.Equal(0x0F, ApplyTypeCode(p, "0F"));
+                    Assert.Equal(0x0E, ApplyTypeCode(p, "0E"));
+                    Assert.Empty(p.Messages);
+                }
+            });
+        }
+
+        [Fact]
+        public void frmAI_VC_ShowsTheInputsAndWritesTheTypeCode()
+        {
+            Plugin.Run(() =>
+            {
+                using (Plugin p = new Plugin(1))
+                {
+                    Assert.Equal("frmAI_VC", p.Window.GetType().Name);
+                    Assert.StartsWith("[08]", p.Get<ComboBox>("cboTypeCode").Text);
+                    string shown = Monitor(p);
+                    Assert.Contains("+001.250", shown);
+                    Assert.Contains("-002.500", shown);
+                    Assert.Equal(0x09, ApplyTypeCode(p, "09"));
+                    Assert.Equal(0x08, ApplyTypeCode(p, "08"));
+                    Assert.Empty(p.Messages);
+                }
+            });
         }
     }
 }

@@ -93,6 +93,8 @@ namespace DeviceSim
         static string Dispatch(Bus bus, Module m, char lead, string b)
         {
             string ok = "!" + m.AA, bad = "?" + m.AA;
+            string cjc = Cjc(m, lead, b, ok);
+            if (cjc != null) return cjc;
             switch (lead)
             {
                 case '$': return Dollar(m, b, ok, bad);

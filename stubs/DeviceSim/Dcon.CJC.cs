@@ -1,0 +1,24 @@
+// Stand-in for the cold-junction (CJC) commands of real thermocouple modules (test-only DeviceSim).
+namespace DeviceSim
+{
+    public static partial class Dcon
+    {
+        /// <summary>
+        /// ~AAC / ~AACn: CJC status (1 on); $AA9 / $AA9Cn: module / channel CJC offset, written as
+        /// $AA9SNNNN[Cn] (sign, 4 hex digits of 0.01 degrees). Null when not a CJC command.
+        /// </summary>
+        static string Cjc(Module m, char lead, string b, string ok)
+        {
+            if (!m.IsAI || !(m.Name.Contains("18") || m.Name.Contains("19"))) return null;
+            if (lead == '~' && b == "C") return ok + (m.Regs.ContainsKey("cjc") ? m.Regs["cjc"] : "1");
+            if (lead == '~' && b.Length == 2 && b[0] == 'C') { m.Regs["cjc"] = b.Substring(1); return ok; }
+            if (lead != '$' || b.Length == 0 || b[0] != '9') return null;
+            string ch = "", v;
+            int c = b.IndexOf('C');
+            if (c >= 0) { ch = b.Substring(c + 1); b = b.Substring(0, c); }
+            if (b.Length == 6 && (b[1] == '+' || b[1] == '-') && IsHex(b.Substring(2))) { m.Regs["cjc9" + ch] = b.Substring(1); return ok; }
+            if (b.Length != 1) return null;
+            return ok + (m.Regs.TryGetValue("cjc9" + ch, out v) ? v : "+0000");
+        }
+    }
+}

@@ -5,7 +5,7 @@ namespace DeviceSim
     {
         /// <summary>
         /// ~AAC / ~AACn: CJC status (1 on); $AA9 / $AA9Cn: module / channel CJC offset, written as
-        /// $AA9SNNNN[Cn] (sign, 4 hex digits of 0.01 degrees). Null when not a CJC command.
+        /// $AA9SNNNN[Cn] (sign, 4 hex digits, kept as sent). Null when not a CJC command.
         /// </summary>
         static string Cjc(Module m, char lead, string b, string ok)
         {
@@ -14,8 +14,7 @@ namespace DeviceSim
             if (lead == '~' && b.Length == 2 && b[0] == 'C') { m.Regs["cjc"] = b.Substring(1); return ok; }
             if (lead != '$' || b.Length == 0 || b[0] != '9') return null;
             string ch = "", v;
-            int c = b.IndexOf('C');
-            if (c >= 0) { ch = b.Substring(c + 1); b = b.Substring(0, c); }
+            if ((b.Length == 3 || b.Length == 8) && b[b.Length - 2] == 'C') { ch = b.Substring(b.Length - 1); b = b.Substring(0, b.Length - 2); }
             if (b.Length == 6 && (b[1] == '+' || b[1] == '-') && IsHex(b.Substring(2))) { m.Regs["cjc9" + ch] = b.Substring(1); return ok; }
             if (b.Length != 1) return null;
             return ok + (m.Regs.TryGetValue("cjc9" + ch, out v) ? v : "+0000");

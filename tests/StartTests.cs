@@ -56,7 +56,9 @@ namespace DCON.Tests
                     main.Dispose();
                     Application.ExitThread();
                 });
-                ui.Join(10000);
+                // Mono posts the quit message to the first UI thread, so this loop may go on
+                // reading X events that the next tests' windows wait for: end it.
+                if (!ui.Join(10000)) ui.Abort();
                 return title;
             }
             main.Invoke((MethodInvoker)delegate

@@ -15,7 +15,7 @@ namespace LANNOTRA
     /// version threshold has the same meaning throughout: -1 means the feature is never offered,
     /// and any other value is the lowest firmware version that supports it.
     /// </summary>
-    public static partial class ParamenterSupport
+    public static class ParamenterSupport
     {
         /// <summary>
         /// Runs in two phases, and the order matters. The switch first fills the version thresholds
@@ -2331,7 +2331,6 @@ namespace LANNOTRA
             {
                 io.module.hasDIFilter = false;
             }
-            LoadSupportTypeCode(ref io);
         }
     }
 

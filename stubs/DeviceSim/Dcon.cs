@@ -93,10 +93,9 @@ namespace DeviceSim
         static string Dispatch(Bus bus, Module m, char lead, string b)
         {
             string ok = "!" + m.AA, bad = "?" + m.AA;
-            string own = Wdt03(m, lead, b, ok);
+            // Families with commands of their own answer first (Dcon.<Family>.cs); null goes on.
+            string own = Wdt03(m, lead, b, ok) ?? Pwm(m, lead, b, ok) ?? Cjc(m, lead, b, ok);
             if (own != null) return own;
-            string pwm = Pwm(m, lead, b, ok);
-            if (pwm != null) return pwm;
             switch (lead)
             {
                 case '$': return Dollar(m, b, ok, bad);

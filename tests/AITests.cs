@@ -1,0 +1,86 @@
+using System;
+using System.Reflection;
+using System.Windows.Forms;
+using LANNOTRA;
+using Xunit;
+
+namespace DCON.Tests
+{
+    /// <summary>
+    /// The analog input windows: part 047's UI_Thermo for the 7018 at address 8 and part 056's
+    /// frmAI_VC for the 7017 at address 1 (AI values and type codes from stubs/DeviceSim/modules.ini).
+    /// </summary>
+    public class AITests
+    {
+        static AITests()
+        {
+            // The main window handles this event; a window raises it on its first activation.
+            EventCenter.doActivateUIEvent += io => { };
+        }
+
+        /// <summary>
+        /// Activates the window as a click on it does and runs one monitor pass as the main
+        /// window's loop does; returns the AI texts shown.
+        /// </summary>
+        private static string Monitor(Plugin p)
+        {
+            typeof(Form).GetMethod("OnActivated", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(p.Window, new object[] { EventArgs.Empty });
+            foreach (IPlugin plugin in Utility.objList) plugin.Update();
+            p.Pump(300);
+            string shown = "";
+            foreach (Label l in p.Get<Label[]>("lbAI", p.Get<AICtrl>("ai"))) shown += l.Text + " ";
+            return shown;
+        }
+
+        /// <summary>Picks a type code in the window, applies it and returns the code the module holds.</summary>
+        private static byte ApplyTypeCode(Plugin p, string code)
+        {
+            ComboBox cbo = p.Get<ComboBox>("cboTypeCode");
+            for (int i = 0; i < cbo.Items.Count; i++)
+                if (((string)cbo.Items[i]).StartsWith("[" + code + "]")) cbo.SelectedIndex = i;
+            p.Click(p.Get<Button>("btnSetting"));
+            CmdDebug cmd = new CmdDebug("");
+            byte tt = 0, cc = 0, ff = 0;
+            Assert.Equal(0, Protocol.GetModuleConfig(p.IO, ref cmd, ref tt, ref cc, ref ff));
+            return tt;
+        }
+
+        [Fact]
+        public void UI_Thermo_ShowsTheTemperaturesAndWritesTheTypeCode()
+        {
+            Plugin.Run(() =>
+            {
+                using (Plugin p = new Plugin(8))
+                {
+                    Assert.Equal("UI_Thermo", p.Window.GetType().Name);
+                    Assert.StartsWith("[0E]", p.Get<ComboBox>("cboTypeCode").Text);
+                    string shown = Monitor(p);
+                    Assert.Contains("+024.500", shown);
+                    Assert.Contains("+100.250", shown);
+                    Assert.Equal(0x0F, ApplyTypeCode(p, "0F"));
+                    Assert.Equal(0x0E, ApplyTypeCode(p, "0E"));
+                    Assert.Empty(p.Messages);
+                }
+            });
+        }
+
+        [Fact]
+        public void frmAI_VC_ShowsTheInputsAndWritesTheTypeCode()
+        {
+            Plugin.Run(() =>
+            {
+                using (Plugin p = new Plugin(1))
+                {
+                    Assert.Equal("frmAI_VC", p.Window.GetType().Name);
+                    Assert.StartsWith("[08]", p.Get<ComboBox>("cboTypeCode").Text);
+                    string shown = Monitor(p);
+                    Assert.Contains("+001.250", shown);
+                    Assert.Contains("-002.500", shown);
+                    Assert.Equal(0x09, ApplyTypeCode(p, "09"));
+                    Assert.Equal(0x08, ApplyTypeCode(p, "08"));
+                    Assert.Empty(p.Messages);
+                }
+            });
+        }
+    }
+}

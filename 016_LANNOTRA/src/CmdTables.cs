@@ -57,10 +57,12 @@ namespace LANNOTRA
             List<KeyValuePair<string, string>> table = CmdTable.Read("modbus", io.module.ID);
             io.modTitleList = new List<string>();
             io.rtuCmdList = new List<string>();
+            io.rtuRecList = new List<string>();
             foreach (KeyValuePair<string, string> entry in table)
             {
                 io.modTitleList.Add(entry.Key);
                 io.rtuCmdList.Add(entry.Value);
+                io.rtuRecList.Add(string.Empty);
             }
             io.hasModCmdList = table.Count > 0;
             if (notify && table.Count == 0)

@@ -3,13 +3,23 @@ namespace LANNOTRA
     public static partial class ModbusTable
     {
         /// <summary>
-        /// Looks up the module's Modbus register table (io.modPool, loaded from its Modbus INI)
-        /// for the command p names. False when the module has no entry for it; otherwise the
-        /// function code and the register address of the entry.
+        /// Looks up the module's Modbus register table for the command p names: its RTU command
+        /// list (cmd_Config\modbus, address, function and start register of each command), else
+        /// io.modPool. False when the module has no entry for it; otherwise the function code and
+        /// the register address of the entry.
         /// </summary>
         public static bool GetModbus(CIO io, ref CmdDebug p, ref ushort funCode, ref ushort refAddr)
         {
             ModbusReg reg = io.modPool.GetModReg(p);
+            int i = io.modTitleList.IndexOf(p.logName);
+            if (i >= 0 && i < io.rtuCmdList.Count)
+            {
+                // The pool's entry holds the register last sent, which for a channel is start + channel.
+                byte[] cmd = Protocol.ModbusStrToByte(io.rtuCmdList[i]);
+                funCode = cmd[1];
+                refAddr = (ushort)(cmd[2] * 256 + cmd[3]);
+                return true;
+            }
             if (reg.cmdName == string.Empty || reg.refAddr == 0xFFFF)
             {
                 return false;

@@ -12,6 +12,7 @@ namespace DeviceSim
         public int BaudCode = -1;
         public int Parity = -1;
         public string Source = "";
+        public string Port;              // COMn of the pty link, null on TCP
 
         /// <summary>
         /// A real module only understands bytes sent at its own baud rate and framing. When the
@@ -23,6 +24,7 @@ namespace DeviceSim
         /// </summary>
         public bool Matches(Module m)
         {
+            if (m.Port != null) return m.Port == Port;      // a USB module: its own port, any baud
             if (BaudCode >= 0 && (m.CC & 0x1F) != BaudCode) return false;
             if (Parity >= 0 && m.Parity != Parity) return false;
             return true;

@@ -148,7 +148,8 @@ namespace DeviceSim
 
         protected override LineParams CurrentLine()
         {
-            var lp = new LineParams { Source = "pty" };
+            // start.sh names the device end of COMn's pair "devn".
+            var lp = new LineParams { Source = "pty", Port = "COM" + new string(Path.GetFileName(path).Where(char.IsDigit).ToArray()) };
             if (watchFd < 0) return lp;
             var t = new byte[256];
             if (tcgetattr(watchFd, t) != 0) return lp;

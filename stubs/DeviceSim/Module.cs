@@ -23,6 +23,7 @@ namespace DeviceSim
         public int AiCh, AoCh, DiCh, DoCh, CntCh, PwmCh;
         public Proto Protocol;
         public int Parity;               // 0 N81, 1 N82, 2 even, 3 odd
+        public string Port;              // port=COMn: a USB module, answering on that port only
 
         public float[] Ai;               // analog inputs (engineering units)
         public byte[] ChType;            // per-channel type code (AI: $AA7CiRrr, AO: $AA9NTTS)
@@ -111,6 +112,7 @@ namespace DeviceSim
                     if (eq < 0) continue;
                     string k = f[i].Substring(0, eq), v = f[i].Substring(eq + 1);
                     if (k == "parity") m.Parity = int.Parse(v);
+                    else if (k == "port") m.Port = v;
                     else if (k == "di") m.DiVal = Convert.ToUInt32(v, 16);
                     else if (k == "ai")
                     {

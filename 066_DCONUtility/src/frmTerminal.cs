@@ -278,6 +278,8 @@ namespace DCON_Utility
                 }
                 if (status == 0)
                 {
+                    // A searched module whose window was closed still has quit set.
+                    selectedIO.quit = false;
                     // For a module that was chosen by hand, every setting is taken from the
                     // combos.
                     if (ioFromClientPort == false)

@@ -1,0 +1,53 @@
+extern alias pc;
+using System;
+using System.Reflection;
+using System.Windows.Forms;
+using LANNOTRA;
+using Xunit;
+
+namespace DCON.Tests
+{
+    /// <summary>
+    /// Part 083's window for the USB-4018H on COM9 (channel 0 at 1.5), opened as part 082 opens
+    /// it: the scan in 082's Load lists the module, a click on its node loads UI_USB.dll.
+    /// </summary>
+    public class USBTests
+    {
+        private static object Field(object owner, string name)
+        {
+            return owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(owner);
+        }
+
+        [Fact]
+        public void USB_WindowOpensFrom082AndShowsTheTemperature()
+        {
+            Plugin.Run(() =>
+            {
+                pc::DCON_Utility_PC.frmMain main = new pc::DCON_Utility_PC.frmMain();
+                main.Show();
+                TreeView tree = (TreeView)Field(main, "treeV");
+                TreeNode node = tree.Nodes[0].Nodes[0];
+                Assert.StartsWith("USB-4018H:01:", node.Text);
+                main.GetType().GetMethod("treeV_NodeMouseClick", BindingFlags.Instance | BindingFlags.NonPublic)
+                    .Invoke(main, new object[] { tree, new TreeNodeMouseClickEventArgs(node, MouseButtons.Left, 1, 0, 0) });
+                Form window = null;
+                Label ch0 = null;
+                for (DateTime end = DateTime.Now.AddSeconds(30); DateTime.Now < end && (ch0 == null || ch0.Text != "+1.5"); )
+                {
+                    Application.DoEvents();
+                    System.Threading.Thread.Sleep(20);
+                    foreach (Form f in Application.OpenForms)
+                        if (f.GetType().Name == "frmUSB") window = f;
+                    if (window != null) ch0 = (Label)Field(Field(window, "usbai"), "lbVa00");
+                }
+                Assert.NotNull(window);
+                Assert.Equal("+1.5", ch0.Text);
+                window.Close();
+                main.Hide();
+                main.Dispose();
+                Utility.objList.Clear();
+                ClientPool.GetClientPort(9).Close();
+            });
+        }
+    }
+}

@@ -26,7 +26,9 @@ namespace DCON.Tests
                 pc::DCON_Utility_PC.frmMain main = new pc::DCON_Utility_PC.frmMain();
                 main.Show();
                 TreeView tree = (TreeView)Field(main, "treeV");
-                TreeNode node = tree.Nodes[0].Nodes[0];
+                TreeNode node = null;
+                foreach (TreeNode port in tree.Nodes)
+                    if (port.Text.StartsWith("COM9") && port.Nodes.Count > 0) node = port.Nodes[0];
                 Assert.StartsWith("USB-4018H:01:", node.Text);
                 main.GetType().GetMethod("treeV_NodeMouseClick", BindingFlags.Instance | BindingFlags.NonPublic)
                     .Invoke(main, new object[] { tree, new TreeNodeMouseClickEventArgs(node, MouseButtons.Left, 1, 0, 0) });

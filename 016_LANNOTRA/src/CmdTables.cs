@@ -48,7 +48,8 @@ namespace LANNOTRA
     /// <summary>
     /// The module's Modbus RTU command list, cmd_Config\modbus\(ID).ini: one TITLE=RTU COMMAND
     /// line per command (hex bytes separated by spaces), loaded into io.modTitleList and
-    /// io.rtuCmdList; io.hasModCmdList tells whether the module has one.
+    /// io.rtuCmdList (no replies yet in io.rtuRecList); io.hasModCmdList tells whether the
+    /// module has one.
     /// </summary>
     public static class ModCmdList
     {

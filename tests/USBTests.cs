@@ -49,6 +49,8 @@ namespace DCON.Tests
                 main.Dispose();
                 Utility.objList.Clear();
                 ClientPool.GetClientPort(9).Close();
+                // 082's click stops any search; 066's Start search clears this again.
+                Var.quitSearch = false;
             });
         }
     }

@@ -14,8 +14,12 @@ namespace LANNOTRA
             int i = io.modTitleList.IndexOf(p.logName);
             if (i >= 0 && i < io.rtuCmdList.Count)
             {
-                // The pool's entry holds the register last sent, which for a channel is start + channel.
+                // The pool's entry holds the register last sent, for a channel start + channel.
                 byte[] cmd = Protocol.ModbusStrToByte(io.rtuCmdList[i]);
+                if (cmd.Length < 4 || cmd[1] == 0x46)
+                {
+                    return false;   // function 46h (module settings) has no register
+                }
                 funCode = cmd[1];
                 refAddr = (ushort)(cmd[2] * 256 + cmd[3]);
                 return true;

@@ -48,7 +48,8 @@ namespace LANNOTRA
     /// <summary>
     /// The module's Modbus RTU command list, cmd_Config\modbus\(ID).ini: one TITLE=RTU COMMAND
     /// line per command (hex bytes separated by spaces), loaded into io.modTitleList and
-    /// io.rtuCmdList; io.hasModCmdList tells whether the module has one.
+    /// io.rtuCmdList (no replies yet in io.rtuRecList); io.hasModCmdList tells whether the
+    /// module has one.
     /// </summary>
     public static class ModCmdList
     {
@@ -57,10 +58,12 @@ namespace LANNOTRA
             List<KeyValuePair<string, string>> table = CmdTable.Read("modbus", io.module.ID);
             io.modTitleList = new List<string>();
             io.rtuCmdList = new List<string>();
+            io.rtuRecList = new List<string>();
             foreach (KeyValuePair<string, string> entry in table)
             {
                 io.modTitleList.Add(entry.Key);
                 io.rtuCmdList.Add(entry.Value);
+                io.rtuRecList.Add(string.Empty);
             }
             io.hasModCmdList = table.Count > 0;
             if (notify && table.Count == 0)

@@ -35,8 +35,8 @@ namespace LANNOTRA
         /// <summary>One entry per AO channel; Document.LoadModuleINI sizes it.</summary>
         public float[] AOFloat = new float[0];
 
-        /// <summary>The COM port number of a slot module that has its own port; 0 when none.</summary>
-        public short slotComportNumber = 0;
+        /// <summary>The COM port number of a slot module that has its own port; -1 when none.</summary>
+        public short slotComportNumber = -1;
 
         public CIO()
         {

@@ -24,6 +24,7 @@ namespace DeviceSim
         public Proto Protocol;
         public int Parity;               // 0 N81, 1 N82, 2 even, 3 odd
         public int Slot = -1;            // slot of the remote unit at the same address (slot=n), -1 on the bus
+        public string Port;              // port=COMn: a USB module, answering on that port only
 
         public float[] Ai;               // analog inputs (engineering units)
         public byte[] ChType;            // per-channel type code (AI: $AA7CiRrr, AO: $AA9NTTS)
@@ -115,6 +116,7 @@ namespace DeviceSim
                     string k = f[i].Substring(0, eq), v = f[i].Substring(eq + 1);
                     if (k == "parity") m.Parity = int.Parse(v);
                     else if (k == "slot") m.Slot = int.Parse(v);
+                    else if (k == "port") m.Port = v;
                     else if (k == "di") m.DiVal = Convert.ToUInt32(v, 16);
                     else if (k == "ai" || k == "ao")
                     {

@@ -1,11 +1,6 @@
 using System;
 using System.Windows.Forms;
 
-using FormUICtrl;
-using ConfigPTOCtrl;
-using eventLog;
-using iniComment;
-using SumaryCtrl;
 
 namespace LANNOTRA
 {

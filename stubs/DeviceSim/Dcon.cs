@@ -93,6 +93,8 @@ namespace DeviceSim
         static string Dispatch(Bus bus, Module m, char lead, string b)
         {
             string ok = "!" + m.AA, bad = "?" + m.AA;
+            string cnt = m.IsCounter ? Counter(m, lead, b, ok, bad) : null;
+            if (cnt != null) return cnt;
             switch (lead)
             {
                 case '$': return Dollar(m, b, ok, bad);

@@ -1,0 +1,51 @@
+using System;
+using System.Reflection;
+using System.Windows.Forms;
+using LANNOTRA;
+using Xunit;
+
+namespace DCON.Tests
+{
+    /// <summary>The counter, frequency and encoder windows (parts 013, 036) against the stand-in.</summary>
+    public class CounterTests
+    {
+        /// <summary>
+        /// The window polls once activated (a click on it; Xvfb has no window manager to activate
+        /// it); the main window, which listens to the activation, is not there.
+        /// </summary>
+        private static void Activate(Plugin p)
+        {
+            EventCenter.doActivateUIEvent += io => { };
+            typeof(Form).GetMethod("OnActivated", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(p.Window, new object[] { EventArgs.Empty });
+            p.Pump(1500);
+        }
+
+        /// <summary>Part 013's frmPTO for the 7080 at address 5: counters shown, a preset written and cleared to.</summary>
+        [Fact]
+        public void UI_PTO_ShowsTheCountersAndPresetsAChannel()
+        {
+            Plugin.Run(() =>
+            {
+                using (Plugin p = new Plugin(5))
+                {
+                    Assert.Equal("frmPTO", p.Window.GetType().Name);
+                    Activate(p);
+                    ListView lv = p.Get<ListView>("lvCF");
+                    Assert.Equal(2, lv.Items.Count);
+                    Assert.True(uint.Parse(lv.Items[1].SubItems[1].Text) >= 2000);
+                    p.Get<ComboBox>("cboCh").SelectedIndex = 1;
+                    p.Get<TextBox>("txtPreset").Text = "1234";
+                    p.Click(p.Get<Button>("btnPreset"));
+                    p.Click(p.Get<Button>("btnClear"));
+                    CmdDebug cmd = new CmdDebug("");
+                    uint preset = 0;
+                    Assert.Equal(0, CFProtocol.GetPresetCounterValue_CF(p.IO, ref cmd, 1, ref preset));
+                    Assert.Equal(0x1234u, preset);
+                    Assert.Equal("00001234", lv.Items[1].SubItems[2].Text);
+                    Assert.InRange(uint.Parse(lv.Items[1].SubItems[1].Text), 0x1234u, 0x1240u);
+                    Assert.Empty(p.Messages);
+                }
+            });
+        }
+    }
+}

@@ -47,5 +47,32 @@ namespace DCON.Tests
                 }
             });
         }
+
+        /// <summary>Part 036's frmEncoder for the 7083 at address 0x41: encoder values shown, a mode written.</summary>
+        [Fact]
+        public void UI_Encoder_ShowsTheEncodersAndSetsAMode()
+        {
+            Plugin.Run(() =>
+            {
+                using (Plugin p = new Plugin(0x41))
+                {
+                    Assert.Equal("frmEncoder", p.Window.GetType().Name);
+                    Activate(p);
+                    ListView lv = p.Get<ListView>("lvCF");
+                    Assert.Equal(3, lv.Items.Count);
+                    Assert.True(int.Parse(lv.Items[2].SubItems[1].Text) >= 3000);
+                    Assert.Equal("A/B Phase", lv.Items[2].SubItems[3].Text);
+                    p.Get<ComboBox>("cboCh").SelectedIndex = 2;
+                    p.Get<ComboBox>("cboMode").SelectedIndex = 1;
+                    p.Click(p.Get<Button>("btnMode"));
+                    CmdDebug cmd = new CmdDebug("");
+                    byte[] mode = new byte[4];
+                    Assert.Equal(0, CFProtocol.GetEncoderMode_CF(p.IO, ref cmd, 2, mode, new byte[4]));
+                    Assert.Equal(new byte[] { 1, 0, 0, 0 }, mode);
+                    Assert.Equal("CW/CCW", lv.Items[2].SubItems[3].Text);
+                    Assert.Empty(p.Messages);
+                }
+            });
+        }
     }
 }

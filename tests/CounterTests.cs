@@ -74,5 +74,29 @@ namespace DCON.Tests
                 }
             });
         }
+
+        /// <summary>Part 025's CounterConfigForm (class I84W) for the 7084 at 0x42: values and modes shown, a filter time written.</summary>
+        [Fact]
+        public void UI_84W_ShowsTheCountersAndSetsAFilterTime()
+        {
+            Plugin.Run(() =>
+            {
+                using (Plugin p = new Plugin(0x42))
+                {
+                    Assert.Equal("CounterConfigForm", p.Window.GetType().Name);
+                    Activate(p);
+                    Assert.True(uint.Parse(p.Get<Label[]>("lbValue")[7].Text, System.Globalization.NumberStyles.HexNumber) >= 8000);
+                    Assert.Equal(1, p.Get<ComboBox>("cboChMode1").SelectedIndex);
+                    Assert.Equal(0, p.Get<ComboBox>("cboChMode2").SelectedIndex);
+                    p.Get<TextBox>("txtLPF2").Text = "250";
+                    p.Click((Button)p.Get<TextBox>("txtLPF2").Parent.Controls["btnLPF2"]);
+                    CmdDebug cmd = new CmdDebug("");
+                    int period = 0;
+                    Assert.Equal(0, CFProtocol.GetLowPassFilter_CF(p.IO, ref cmd, 2, ref period));
+                    Assert.Equal(250, period);
+                    Assert.Empty(p.Messages);
+                }
+            });
+        }
     }
 }

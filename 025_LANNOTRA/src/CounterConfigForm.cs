@@ -1,9 +1,7 @@
 using System;
-using Utility;
 using System.Drawing;
 using System.Windows.Forms;
 using System.Threading;
-using ConfigCtrl;
 
 namespace LANNOTRA
 {

@@ -7,13 +7,13 @@ namespace LANNOTRA
 	public class I84W : IPlugin
 	{
 
-		private frm84 fio;
+		private CounterConfigForm fio;
 
 		public void Execute(CIO io, bool ifOffline, bool show )
 		{
 			// Outside the try, so constructor failures propagate; every other member needs Execute
 			// to have run first.
-			fio = new frm84(io, ifOffline);
+			fio = new CounterConfigForm(io, ifOffline);
 			try
 			{
 				if (show == true)

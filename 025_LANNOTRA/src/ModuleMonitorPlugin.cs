@@ -32,6 +32,10 @@ namespace LANNOTRA
 			
 		}
 
+		public void ExecuteClientP(ClientPort clientP, bool show)
+		{
+		}
+
 		public void SaveOffline()
 		{
 			fio.SaveOffCmd();

@@ -98,5 +98,27 @@ namespace DCON.Tests
                 }
             });
         }
+
+        /// <summary>The same window through ModuleMonitorPlugin for the 87084 at 0x43: a high-speed mode written.</summary>
+        [Fact]
+        public void ModuleMonitorPlugin_SetsAHighSpeedMode()
+        {
+            Plugin.Run(() =>
+            {
+                using (Plugin p = new Plugin(0x43))
+                {
+                    Assert.Equal("CounterConfigForm", p.Window.GetType().Name);
+                    ComboBox freq = p.Get<ComboBox>("cboFreqMode1");
+                    Assert.True(freq.Enabled);
+                    freq.SelectedIndex = 1;
+                    p.Pump(300);
+                    CmdDebug cmd = new CmdDebug("");
+                    short mode = 0;
+                    Assert.Equal(0, CFProtocol.GetFreqMode_CF(p.IO, ref cmd, ref mode));
+                    Assert.Equal(2, mode);
+                    Assert.Empty(p.Messages);
+                }
+            });
+        }
     }
 }

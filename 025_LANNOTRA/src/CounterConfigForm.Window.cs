@@ -111,7 +111,7 @@ namespace LANNOTRA
             string[] head = { "Mode", "Value", "Preset", "Max.", "High Speed", "LPF", "LPF Time", "DI", "LPF", "Battery" };
             int[] hx = { 40, 165, 260, 340, 420, 505, 530, 630, 655, 680 };
             for (int i = 0; i < head.Length; i++)
-                Add<Label>(tbCounter, "lbHead", i, hx[i], 8, i == 6 ? 90 : 75, head[i]);
+                Add<Label>(tbCounter, "lbHead", i, hx[i], 8, i + 1 < hx.Length ? hx[i + 1] - hx[i] : 75, head[i]);
             for (int i = 0; i < ChannelCount; i++)
             {
                 int y = 32 + i * 30;

@@ -25,8 +25,8 @@ namespace LANNOTRA
         public int totalSupportAOTypeCode = 0;
         public bool hasChannelTypeCode = false;
 
-        /// <summary>The COM port number of a slot module that has its own port; 0 when none.</summary>
-        public short slotComportNumber = 0;
+        /// <summary>The COM port number of a slot module that has its own port; -1 when none.</summary>
+        public short slotComportNumber = -1;
 
         public CIO()
         {

@@ -44,7 +44,8 @@ namespace DCON.Tests
             }
         }
 
-        /// <summary>A search on COM7 over an address range, DCON only, with and without checksum.</summary>
+        /// <summary>A search on COM7 over an address range, DCON only, with and without checksum
+        /// (getConfig: "Search and get I/O configuration", each module's settings read by its plug-in).</summary>
         internal sealed class SearchRun : IDisposable
         {
             public readonly List<CIO> Found = new List<CIO>();
@@ -53,7 +54,7 @@ namespace DCON.Tests
             private readonly EventCenter.IOFoundEventHandler onFound;
             private readonly EventCenter.SearchingDoneHandler onDone;
 
-            public SearchRun(short start, short end)
+            public SearchRun(short start, short end, bool getConfig = false)
             {
                 DropHandlersOfWindows();
                 onFound = io => { lock (Found) Found.Add(io); };
@@ -77,6 +78,7 @@ namespace DCON.Tests
                 Port.sOption.noChecksum = true;
                 Port.sOption.needChecksum = true;
                 Port.sOption.activated = true;
+                Port.sOption.needLoadIOConfig = getConfig;
                 Assert.True(Port.StartSearch());
             }
 

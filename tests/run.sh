@@ -4,4 +4,4 @@
 set -euo pipefail
 cd "$(dirname "$0")/.."
 dotnet build DCON.slnx -nologo -v:q
-bash stubs/start.sh mono "$HOME/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe" DCON.Tests.dll -noshadow
+bash stubs/start.sh --tcp 10007 mono "$HOME/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe" DCON.Tests.dll -noshadow

@@ -155,6 +155,8 @@ namespace LANNOTRA
                 TT = Convert.ToByte(rec.Substring(2, 2), 16);
                 CC = Convert.ToByte(rec.Substring(4, 2), 16);
                 FF = Convert.ToByte(rec.Substring(6, 2), 16);
+                // The saved-map and summary views split this description at "TT", "CC" and "FF".
+                io.UpdateDescr(ref io, "MODULE_CONFIG", string.Format("{0:X2} TT={1:X2} CC={2:X2} FF={3:X2}", io.netAddress, TT, CC, FF));
             }
             return ret;
         }

@@ -5,8 +5,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using System.Drawing;
 using System.Reflection;
-using MiniIDE;
-using ClientPort;
 using Microsoft.Win32;
 using System.IO;
 #endregion
@@ -474,12 +472,12 @@ namespace LANNOTRA
         private RegistryKey start;
         public CIO io;
         private pacCOM currCom;
-        private ClientPort.ClientPort clientP;
+        private ClientPort clientP;
 
-        public frmRemoteConfig(ClientPort.ClientPort client)
+        public frmRemoteConfig(ClientPort client)
         {
             // A null client falls back to a new ClientPort built with 1.
-            if (client == null) clientP = new ClientPort.ClientPort(1); else clientP = client;
+            if (client == null) clientP = new ClientPort(1); else clientP = client;
             gIO = new CIO(clientP);
             // gIO only carries UI text and language data, while io holds the module being
             // configured.

@@ -276,7 +276,7 @@ namespace DCON_Utility
 
             // Every part but the last is the folder. A path with no backslash yields "config\"
             // alone.
-            string[] paths = file.Split('\\');
+            string[] paths = file.Split('\\', '/');
             string configName = paths[paths.Length - 1];
             string configProject = string.Empty;
             int paraStart = 0;

@@ -730,7 +730,7 @@ namespace DCON_Utility
                             if (svDlg.ShowDialog() == DialogResult.OK)
                             {
                                 string fileName = svDlg.FileName;
-                                String[] fileCol = fileName.Split('\\');
+                                String[] fileCol = fileName.Split('\\', '/');
                                 if (fileCol.Length > 1)
                                 {
                                     String[] tempCol = fileCol[fileCol.Length - 1].Split('.');

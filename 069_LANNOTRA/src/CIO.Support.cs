@@ -32,9 +32,17 @@ namespace LANNOTRA
         {
         }
 
-        /// <summary>A module reached through the serial port of clientP.</summary>
-        public CIO(ClientPort clientP) : this(clientP.uartPort)
+        /// <summary>A module reached through the serial port of clientP, or through its TCP connection.</summary>
+        public CIO(ClientPort clientP) : this(clientP == null ? null : clientP.uartPort)
         {
+            if (clientP != null && clientP.CommInterface == 1)
+            {
+                useInterface = 1;
+                IP = clientP.IP;
+                tcpPort = clientP.tcpPort;
+                usePort = clientP.portNum;
+                netStream = clientP.netStream;
+            }
         }
 
         /// <summary>The slot module's own COM port.</summary>

@@ -1,0 +1,114 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
+using System.Windows.Forms;
+using DCON_Utility;
+using LANNOTRA;
+using Xunit;
+using static DCON.Tests.Search;
+
+namespace DCON.Tests
+{
+    /// <summary>
+    /// Save search and Open search of part 066: SaveSearchMap writes the modules found on COM7
+    /// to search\project\&lt;name&gt;\&lt;name&gt;.txt with the description typed in frmDesc; opening
+    /// the file shows that description, then frmCmpSearchMap asks each saved module on the port
+    /// and shows beside it the settings saved for it.
+    /// </summary>
+    public class SearchMapTests
+    {
+        private static T Field<T>(object owner, string name)
+        {
+            for (Type t = owner.GetType(); t != null; t = t.BaseType)
+            {
+                FieldInfo fi = t.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
+                if (fi != null) return (T)fi.GetValue(owner);
+            }
+            throw new ArgumentException(name);
+        }
+
+        private static void Call(object owner, string method, params object[] args)
+        {
+            owner.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(owner, args);
+        }
+
+        [Fact]
+        public void SearchMap_IsSavedAndOpenedAgainAgainstTheModules()
+        {
+            List<string> saved = new List<string>();
+            string shownDesc = null;
+            List<string> nodes = new List<string>();
+            int fileLines = 0, moduleLines = 0;
+            Plugin.Run(() =>
+            {
+                List<CIO> found;
+                // 7050 and 7060, whose plug-in (UI_DIO) reads their settings during the search.
+                using (SearchRun run = new SearchRun(3, 4, true)) found = run.WaitForEnd();
+                string dir = FileUtil.GetAppPath() + @"search\project\maptest\";
+                FileUtil.MKDir(dir);
+                string file = dir + "maptest.txt";
+                // frmDesc takes the description; message boxes (modules without configuration, saved) are closed.
+                Timer driver = new Timer { Interval = 200 };
+                driver.Tick += (s, e) =>
+                {
+                    List<Form> open = new List<Form>();
+                    foreach (Form f in Application.OpenForms) open.Add(f);
+                    foreach (Form f in open)
+                    {
+                        if (f.GetType().Name.Contains("MessageBox")) f.Close();
+                        else if (f is frmDesc d && d.Visible)
+                        {
+                            TextBox txt = Field<TextBox>(d, "txtDes");
+                            if (frmDes.loadMode) shownDesc = txt.Text; else txt.Text += "map test";
+                            Field<Button>(d, "btnOK").PerformClick();
+                        }
+                    }
+                };
+                driver.Start();
+                using (frmMain main = new frmMain())
+                {
+                    // The main window lists what the search found (its search timer does this), then saves.
+                    typeof(frmMain).GetField("currentPort", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(main, ClientPool.GetClientPort((short)7));
+                    foreach (CIO io in found) Call(main, "ShowSearchIO", io, Var.SEARCH_OK);
+                    Call(main, "SaveSearchMap", file);
+                }
+                saved.AddRange(File.ReadAllLines(file));
+                foreach (CIO io in found) Assert.Contains(io.searchedInfoStr, saved);
+                Assert.Contains(saved, l => l.StartsWith("COM7;7050:"));
+
+                // Open search: the description, then the comparison; Mono's file dialog gives the name with '/'.
+                file = file.Replace('\\', '/');
+                Assert.Equal(DialogResult.OK, new frmDesc(file, true, "").ShowDialog());
+                driver.Stop();
+                using (frmCmpSearchMap cmp = new frmCmpSearchMap(file, ""))
+                {
+                    cmp.Show();
+                    TreeView tree = Field<TreeView>(cmp, "treeV");
+                    ProgressBar bar = Field<ProgressBar>(cmp, "pBar");
+                    DateTime end = DateTime.Now.AddSeconds(90);
+                    while (DateTime.Now < end && (tree.Nodes.Count == 0 || tree.Nodes[0].Nodes.Count < found.Count))
+                    {
+                        Application.DoEvents();
+                        System.Threading.Thread.Sleep(20);
+                    }
+                    foreach (TreeNode root in tree.Nodes)
+                        foreach (TreeNode n in root.Nodes) nodes.Add(n.Text);
+                    // Selecting a module lists the saved settings beside the module's own.
+                    tree.SelectedNode = tree.Nodes[0].Nodes[0];
+                    Application.DoEvents();
+                    fileLines = Field<ListBox>(cmp, "rhFile").Items.Count;
+                    moduleLines = Field<ListBox>(cmp, "rhIO").Items.Count;
+                    cmp.Close();
+                }
+            });
+            Assert.Contains("[COMMENT]", saved);
+            Assert.Contains("Description=map test", saved);
+            Assert.Contains("Description=map test", shownDesc);
+            Assert.Equal(2, nodes.Count);
+            foreach (string id in new[] { "7050", "7060" })
+                Assert.Contains(nodes, n => n.StartsWith(" -" + id + ":") && n.EndsWith(":" + Var.msg_loadError0));
+            Assert.True(fileLines > 1 && moduleLines > 1, "settings listed: file " + fileLines + ", module " + moduleLines);
+        }
+    }
+}

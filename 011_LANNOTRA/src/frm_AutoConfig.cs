@@ -8,7 +8,6 @@ using System.IO;
 using System.Text;
 using Microsoft.Win32;
 using System.Threading;
-using LANNOTRA.Protocols;
 
 namespace LANNOTRA
 {

@@ -28,6 +28,9 @@ namespace LANNOTRA
         /// <summary>The COM port number of a slot module that has its own port; 0 when none.</summary>
         public short slotComportNumber = 0;
 
+        /// <summary>Line settings and result code that part 011's slot scan names.</summary>
+        public const short PARITY_NONE = 0, STOPBITS_ONE = 1, SUCCESS = 0;
+
         public CIO()
         {
         }
@@ -92,5 +95,11 @@ namespace LANNOTRA
             CloseSlotComport();
             OpenSlotComport();
         }
+    }
+
+    /// <summary>Module type codes of module.moduleType: -1 a DCON module, 0 a built-in (API) module.</summary>
+    public static class BaseModule
+    {
+        public const short ModuleTypeDCON = -1, ModuleTypeBuildIn = 0;
     }
 }

@@ -6,6 +6,9 @@ namespace LANNOTRA
 {
     public partial class CmdDebug
     {
+        /// <summary>The command type of a slot scan query (part 011).</summary>
+        public const short ScanCmd = (short)Var.CmdType.GET;
+
 		// invoke task event or request to update settings
 		public int cmdJob = -1;
 

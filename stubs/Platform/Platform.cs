@@ -19,6 +19,11 @@ namespace LANNOTRA
         public static int OSID = PlatformID.Win32NT;
         public static string HWID = string.Empty;
 
+        public static string GetVersion()
+        {
+            return typeof(Platform).Assembly.GetName().Version.ToString();
+        }
+
         public static string GetAppPath()
         {
             return AppDomain.CurrentDomain.BaseDirectory.TrimEnd('/', '\\');

@@ -85,15 +85,15 @@ namespace DCON.Tests
                 {
                     cmp.Show();
                     TreeView tree = Field<TreeView>(cmp, "treeV");
-                    ProgressBar bar = Field<ProgressBar>(cmp, "pBar");
                     DateTime end = DateTime.Now.AddSeconds(90);
-                    while (DateTime.Now < end && (tree.Nodes.Count == 0 || tree.Nodes[0].Nodes.Count < found.Count))
+                    while (DateTime.Now < end && nodes.Count < saved.FindAll(l => l.StartsWith("COM")).Count)
                     {
                         Application.DoEvents();
                         System.Threading.Thread.Sleep(20);
+                        nodes.Clear();
+                        foreach (TreeNode root in tree.Nodes)
+                            foreach (TreeNode n in root.Nodes) nodes.Add(n.Text);
                     }
-                    foreach (TreeNode root in tree.Nodes)
-                        foreach (TreeNode n in root.Nodes) nodes.Add(n.Text);
                     // Selecting a module lists the saved settings beside the module's own.
                     tree.SelectedNode = tree.Nodes[0].Nodes[0];
                     Application.DoEvents();
@@ -105,7 +105,9 @@ namespace DCON.Tests
             Assert.Contains("[COMMENT]", saved);
             Assert.Contains("Description=map test", saved);
             Assert.Contains("Description=map test", shownDesc);
-            Assert.Equal(2, nodes.Count);
+            // One node per module saved: every port's modules (earlier searches' too; a module
+            // reported twice is saved twice).
+            Assert.Equal(saved.FindAll(l => l.StartsWith("COM")).Count, nodes.Count);
             foreach (string id in new[] { "7050", "7060" })
                 Assert.Contains(nodes, n => n.StartsWith(" -" + id + ":") && n.EndsWith(":" + Var.msg_loadError0));
             Assert.True(fileLines > 1 && moduleLines > 1, "settings listed: file " + fileLines + ", module " + moduleLines);

@@ -45,6 +45,7 @@ namespace LANNOTRA
                 tcpPort = clientP.tcpPort;
                 usePort = clientP.portNum;
                 netStream = clientP.netStream;
+                pacName = clientP.remotePAC;
             }
         }
 

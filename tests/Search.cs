@@ -45,7 +45,8 @@ namespace DCON.Tests
             }
         }
 
-        /// <summary>A search on COM7 over an address range, DCON (or Modbus RTU) only, with and without checksum.</summary>
+        /// <summary>A search on COM7 over an address range, DCON (or Modbus RTU) only, with and without checksum
+        /// (getConfig: "Search and get I/O configuration", each module's settings read by its plug-in).</summary>
         internal sealed class SearchRun : IDisposable
         {
             public readonly List<CIO> Found = new List<CIO>();
@@ -54,7 +55,7 @@ namespace DCON.Tests
             private readonly EventCenter.IOFoundEventHandler onFound;
             private readonly EventCenter.SearchingDoneHandler onDone;
 
-            public SearchRun(short start, short end, bool rtu = false)
+            public SearchRun(short start, short end, bool rtu = false, bool getConfig = false)
             {
                 DropHandlersOfWindows();
                 onFound = io => { lock (Found) Found.Add(io); };
@@ -78,6 +79,7 @@ namespace DCON.Tests
                 Port.sOption.noChecksum = true;
                 Port.sOption.needChecksum = true;
                 Port.sOption.activated = true;
+                Port.sOption.needLoadIOConfig = getConfig;
                 Assert.True(Port.StartSearch());
             }
 

@@ -38,13 +38,25 @@ namespace LANNOTRA
         /// <summary>The COM port number of a slot module that has its own port; -1 when none.</summary>
         public short slotComportNumber = -1;
 
+        /// <summary>Line settings and result code that part 011's slot scan names.</summary>
+        public const short PARITY_NONE = 0, STOPBITS_ONE = 1, SUCCESS = 0;
+
         public CIO()
         {
         }
 
-        /// <summary>A module reached through the serial port of clientP.</summary>
-        public CIO(ClientPort clientP) : this(clientP.uartPort)
+        /// <summary>A module reached through the serial port of clientP, or through its TCP connection.</summary>
+        public CIO(ClientPort clientP) : this(clientP == null ? null : clientP.uartPort)
         {
+            if (clientP != null && clientP.CommInterface == 1)
+            {
+                useInterface = 1;
+                IP = clientP.IP;
+                tcpPort = clientP.tcpPort;
+                usePort = clientP.portNum;
+                netStream = clientP.netStream;
+                pacName = clientP.remotePAC;
+            }
         }
 
         /// <summary>The slot module's own COM port.</summary>
@@ -94,5 +106,11 @@ namespace LANNOTRA
             CloseSlotComport();
             OpenSlotComport();
         }
+    }
+
+    /// <summary>Module type codes of module.moduleType: -1 a DCON module, 0 a built-in (API) module.</summary>
+    public static class BaseModule
+    {
+        public const short ModuleTypeDCON = -1, ModuleTypeBuildIn = 0;
     }
 }

@@ -82,14 +82,14 @@ namespace LANNOTRA
             dbg = new CmdDebug("Get_PM_High_AlarmLimit");
             // The fourth argument selects the limit: 1 is the high limit and 0 is the low limit.
             // On a nonzero status the text box keeps its previous contents.
-            hr = AIProtocol.GetSensorAlarmLimit(gIO, ref dbg, ChPM25, 1, out hiSensor, SensorType.PM25);
+            hr = AIProtocol.GetSensorAlarmLimit(gIO, ref dbg, ChPM25, 1, ref hiSensor, SensorType.PM25);
             if (hr == 0)
             {
                 txtHLimitPM25.Text = Utility.ToSensorStr((double)hiSensor, SensorType.PM25);
             }
 
             dbg = new CmdDebug("Get_PM_ChAlarmMode");
-            hr = AIProtocol.GetAI_ChAlarmMode(gIO, ref dbg, ChPM25, out alarmMode);
+            hr = AIProtocol.GetAI_ChAlarmMode(gIO, ref dbg, ChPM25, ref alarmMode);
             if (hr == 0)
             {
                 // The combo box items must be in the same order as the device's mode codes. An
@@ -102,14 +102,14 @@ namespace LANNOTRA
             }
 
             dbg = new CmdDebug("Get_PM_High_AlarmLimit");
-            hr = AIProtocol.GetSensorAlarmLimit(gIO, ref dbg, ChPM1, 1, out hiSensor, SensorType.PM1);
+            hr = AIProtocol.GetSensorAlarmLimit(gIO, ref dbg, ChPM1, 1, ref hiSensor, SensorType.PM1);
             if (hr == 0)
             {
                 txtHLimitPM1.Text = Utility.ToSensorStr((double)hiSensor, SensorType.PM1);
             }
 
             dbg = new CmdDebug("Get_PM_ChAlarmMode");
-            hr = AIProtocol.GetAI_ChAlarmMode(gIO, ref dbg, ChPM1, out alarmMode);
+            hr = AIProtocol.GetAI_ChAlarmMode(gIO, ref dbg, ChPM1, ref alarmMode);
             if (hr == 0)
             {
                 cboModePM1.SelectedIndex = alarmMode;
@@ -117,14 +117,14 @@ namespace LANNOTRA
             }
 
             dbg = new CmdDebug("Get_PM_High_AlarmLimit");
-            hr = AIProtocol.GetSensorAlarmLimit(gIO, ref dbg, ChPM10, 1, out hiSensor, SensorType.PM10);
+            hr = AIProtocol.GetSensorAlarmLimit(gIO, ref dbg, ChPM10, 1, ref hiSensor, SensorType.PM10);
             if (hr == 0)
             {
                 txtHLimitPM10.Text = Utility.ToSensorStr((double)hiSensor, SensorType.PM10);
             }
 
             dbg = new CmdDebug("Get_PM_ChAlarmMode");
-            hr = AIProtocol.GetAI_ChAlarmMode(gIO, ref dbg, ChPM10, out alarmMode);
+            hr = AIProtocol.GetAI_ChAlarmMode(gIO, ref dbg, ChPM10, ref alarmMode);
             if (hr == 0)
             {
                 cboModePM10.SelectedIndex = alarmMode;
@@ -135,14 +135,14 @@ namespace LANNOTRA
             dbg = new CmdDebug("Get_PM_High_AlarmLimit");
             // Particle-count channels are converted with SCALE_100 rather than a PM type, both
             // here and when formatting.
-            hr = AIProtocol.GetSensorAlarmLimit(gIO, ref dbg, ChPCnt0, 1, out hiSensor, SensorType.SCALE_100);
+            hr = AIProtocol.GetSensorAlarmLimit(gIO, ref dbg, ChPCnt0, 1, ref hiSensor, SensorType.ParticleCnt);
             if (hr == 0)
             {
-                txtHLimitPMCnt0.Text = Utility.ToSensorStr((double)hiSensor, SensorType.SCALE_100);
+                txtHLimitPMCnt0.Text = Utility.ToSensorStr((double)hiSensor, SensorType.ParticleCnt);
             }
 
             dbg = new CmdDebug("Get_PM_ChAlarmMode");
-            hr = AIProtocol.GetAI_ChAlarmMode(gIO, ref dbg, ChPCnt0, out alarmMode);
+            hr = AIProtocol.GetAI_ChAlarmMode(gIO, ref dbg, ChPCnt0, ref alarmMode);
             if (hr == 0)
             {
                 cboModePMCnt0.SelectedIndex = alarmMode;
@@ -152,14 +152,14 @@ namespace LANNOTRA
 
             #region PM count>1.0um
             dbg = new CmdDebug("Get_PM_High_AlarmLimit");
-            hr = AIProtocol.GetSensorAlarmLimit(gIO, ref dbg, ChPCnt1, 1, out hiSensor, SensorType.SCALE_100);
+            hr = AIProtocol.GetSensorAlarmLimit(gIO, ref dbg, ChPCnt1, 1, ref hiSensor, SensorType.ParticleCnt);
             if (hr == 0)
             {
-                txtHLimitPMCnt1.Text = Utility.ToSensorStr((double)hiSensor, SensorType.SCALE_100);
+                txtHLimitPMCnt1.Text = Utility.ToSensorStr((double)hiSensor, SensorType.ParticleCnt);
             }
 
             dbg = new CmdDebug("Get_PM_ChAlarmMode");
-            hr = AIProtocol.GetAI_ChAlarmMode(gIO, ref dbg, ChPCnt1, out alarmMode);
+            hr = AIProtocol.GetAI_ChAlarmMode(gIO, ref dbg, ChPCnt1, ref alarmMode);
             if (hr == 0)
             {
                 cboModePMCnt1.SelectedIndex = alarmMode;
@@ -169,14 +169,14 @@ namespace LANNOTRA
 
             #region PM count>2.5um
             dbg = new CmdDebug("Get_PM_High_AlarmLimit");
-            hr = AIProtocol.GetSensorAlarmLimit(gIO, ref dbg, ChPCnt2, 1, out hiSensor, SensorType.SCALE_100);
+            hr = AIProtocol.GetSensorAlarmLimit(gIO, ref dbg, ChPCnt2, 1, ref hiSensor, SensorType.ParticleCnt);
             if (hr == 0)
             {
-                txtHLimitPMCnt2.Text = Utility.ToSensorStr((double)hiSensor, SensorType.SCALE_100);
+                txtHLimitPMCnt2.Text = Utility.ToSensorStr((double)hiSensor, SensorType.ParticleCnt);
             }
 
             dbg = new CmdDebug("Get_PM_ChAlarmMode");
-            hr = AIProtocol.GetAI_ChAlarmMode(gIO, ref dbg, ChPCnt2, out alarmMode);
+            hr = AIProtocol.GetAI_ChAlarmMode(gIO, ref dbg, ChPCnt2, ref alarmMode);
             if (hr == 0)
             {
                 cboModePMCnt2.SelectedIndex = alarmMode;
@@ -186,14 +186,14 @@ namespace LANNOTRA
 
             #region PM count>5.0um
             dbg = new CmdDebug("Get_PM_High_AlarmLimit");
-            hr = AIProtocol.GetSensorAlarmLimit(gIO, ref dbg, ChPCnt3, 1, out hiSensor, SensorType.SCALE_100);
+            hr = AIProtocol.GetSensorAlarmLimit(gIO, ref dbg, ChPCnt3, 1, ref hiSensor, SensorType.ParticleCnt);
             if (hr == 0)
             {
-                txtHLimitPMCnt3.Text = Utility.ToSensorStr((double)hiSensor, SensorType.SCALE_100);
+                txtHLimitPMCnt3.Text = Utility.ToSensorStr((double)hiSensor, SensorType.ParticleCnt);
             }
 
             dbg = new CmdDebug("Get_PM_ChAlarmMode");
-            hr = AIProtocol.GetAI_ChAlarmMode(gIO, ref dbg, ChPCnt3, out alarmMode);
+            hr = AIProtocol.GetAI_ChAlarmMode(gIO, ref dbg, ChPCnt3, ref alarmMode);
             if (hr == 0)
             {
                 cboModePMCnt3.SelectedIndex = alarmMode;
@@ -203,14 +203,14 @@ namespace LANNOTRA
 
             #region PM count>7.5um
             dbg = new CmdDebug("Get_PM_High_AlarmLimit");
-            hr = AIProtocol.GetSensorAlarmLimit(gIO, ref dbg, ChPCnt4, 1, out hiSensor, SensorType.SCALE_100);
+            hr = AIProtocol.GetSensorAlarmLimit(gIO, ref dbg, ChPCnt4, 1, ref hiSensor, SensorType.ParticleCnt);
             if (hr == 0)
             {
-                txtHLimitPMCnt4.Text = Utility.ToSensorStr((double)hiSensor, SensorType.SCALE_100);
+                txtHLimitPMCnt4.Text = Utility.ToSensorStr((double)hiSensor, SensorType.ParticleCnt);
             }
 
             dbg = new CmdDebug("Get_PM_ChAlarmMode");
-            hr = AIProtocol.GetAI_ChAlarmMode(gIO, ref dbg, ChPCnt4, out alarmMode);
+            hr = AIProtocol.GetAI_ChAlarmMode(gIO, ref dbg, ChPCnt4, ref alarmMode);
             if (hr == 0)
             {
                 cboModePMCnt4.SelectedIndex = alarmMode;
@@ -220,14 +220,14 @@ namespace LANNOTRA
 
             #region PM count>10.0um
             dbg = new CmdDebug("Get_PM_High_AlarmLimit");
-            hr = AIProtocol.GetSensorAlarmLimit(gIO, ref dbg, ChPCnt5, 1, out hiSensor, SensorType.SCALE_100);
+            hr = AIProtocol.GetSensorAlarmLimit(gIO, ref dbg, ChPCnt5, 1, ref hiSensor, SensorType.ParticleCnt);
             if (hr == 0)
             {
-                txtHLimitPMCnt5.Text = Utility.ToSensorStr((double)hiSensor, SensorType.SCALE_100);
+                txtHLimitPMCnt5.Text = Utility.ToSensorStr((double)hiSensor, SensorType.ParticleCnt);
             }
 
             dbg = new CmdDebug("Get_PM_ChAlarmMode");
-            hr = AIProtocol.GetAI_ChAlarmMode(gIO, ref dbg, ChPCnt5, out alarmMode);
+            hr = AIProtocol.GetAI_ChAlarmMode(gIO, ref dbg, ChPCnt5, ref alarmMode);
             if (hr == 0)
             {
                 cboModePMCnt5.SelectedIndex = alarmMode;
@@ -242,14 +242,14 @@ namespace LANNOTRA
                 // Only models whose ID contains DL1021, DL1023, CL221 or CL223 carry a CO channel.
                 // The substring test also covers the E and WF variants.
                 dbg = new CmdDebug("Get_CO_High_AlarmLimit");
-                hr = AIProtocol.GetSensorAlarmLimit(gIO, ref dbg, ChCO, 1, out hiSensor, SensorType.CO);
+                hr = AIProtocol.GetSensorAlarmLimit(gIO, ref dbg, ChCO, 1, ref hiSensor, SensorType.CO);
                 if (hr == 0)
                 {
                     txtHLimitCO.Text = Utility.ToSensorStr((double)hiSensor, SensorType.CO);
                 }
 
                 dbg = new CmdDebug("Get_CO_ChAlarmMode");
-                hr = AIProtocol.GetAI_ChAlarmMode(gIO, ref dbg, ChCO, out alarmMode);
+                hr = AIProtocol.GetAI_ChAlarmMode(gIO, ref dbg, ChCO, ref alarmMode);
                 if (hr == 0)
                 {
                     cboModeCO.SelectedIndex = alarmMode;
@@ -263,14 +263,14 @@ namespace LANNOTRA
                 // Only models whose ID contains DL1022, DL1023, CL222 or CL223 carry a CO2
                 // channel. The substring test also covers the E and WF variants.
                 dbg = new CmdDebug("Get_CO2_High_AlarmLimit");
-                hr = AIProtocol.GetSensorAlarmLimit(gIO, ref dbg, ChCO2, 1, out hiSensor, SensorType.CO2);
+                hr = AIProtocol.GetSensorAlarmLimit(gIO, ref dbg, ChCO2, 1, ref hiSensor, SensorType.CO2);
                 if (hr == 0)
                 {
                     txtHLimitCO2.Text = Utility.ToSensorStr((double)hiSensor, SensorType.CO2);
                 }
 
                 dbg = new CmdDebug("Get_CO2_ChAlarmMode");
-                hr = AIProtocol.GetAI_ChAlarmMode(gIO, ref dbg, ChCO2, out alarmMode);
+                hr = AIProtocol.GetAI_ChAlarmMode(gIO, ref dbg, ChCO2, ref alarmMode);
                 if (hr == 0)
                 {
                     cboModeCO2.SelectedIndex = alarmMode;
@@ -280,23 +280,23 @@ namespace LANNOTRA
 
             //humidity
             dbg = new CmdDebug("Get_Humidity_High_AlarmLimit");
-            hr = AIProtocol.GetSensorAlarmLimit(gIO, ref dbg, ChHumid, 1, out hiSensor, SensorType.HUMID);
+            hr = AIProtocol.GetSensorAlarmLimit(gIO, ref dbg, ChHumid, 1, ref hiSensor, SensorType.Humidity);
             if (hr == 0)
             {
-                txtHLimitHumid.Text = Utility.ToSensorStr((double)hiSensor, SensorType.HUMID);
+                txtHLimitHumid.Text = Utility.ToSensorStr((double)hiSensor, SensorType.Humidity);
             }
 
             dbg = new CmdDebug("Get_Humidity_Low_AlarmLimit");
             // Only humidity, temperature and dew point have a low limit on this screen; the PM,
             // count, CO and CO2 channels have a high limit only.
-            hr = AIProtocol.GetSensorAlarmLimit(gIO, ref dbg, ChHumid, 0, out lowSensor, SensorType.HUMID);
+            hr = AIProtocol.GetSensorAlarmLimit(gIO, ref dbg, ChHumid, 0, ref lowSensor, SensorType.Humidity);
             if (hr == 0)
             {
-                txtLLimitHumid.Text = Utility.ToSensorStr((double)lowSensor, SensorType.HUMID);
+                txtLLimitHumid.Text = Utility.ToSensorStr((double)lowSensor, SensorType.Humidity);
             }
 
             dbg = new CmdDebug("Get_Humidity_ChAlarmMode");
-            hr = AIProtocol.GetAI_ChAlarmMode(gIO, ref dbg, ChHumid, out alarmMode);
+            hr = AIProtocol.GetAI_ChAlarmMode(gIO, ref dbg, ChHumid, ref alarmMode);
             if (hr == 0)
             {
                 cboModeHumid.SelectedIndex = alarmMode;
@@ -307,21 +307,21 @@ namespace LANNOTRA
             dbg = new CmdDebug("Get_Temperature_High_AlarmLimit");
             // Celsius and Fahrenheit channels use the same TIMP100 conversion. Which unit applies
             // depends on the channel number, not on the sensor type.
-            hr = AIProtocol.GetSensorAlarmLimit(gIO, ref dbg, ChTempC, 1, out hiSensor, SensorType.TIMP100);
+            hr = AIProtocol.GetSensorAlarmLimit(gIO, ref dbg, ChTempC, 1, ref hiSensor, SensorType.Temperature);
             if (hr == 0)
             {
-                txtHLimitTempC.Text = Utility.ToSensorStr((double)hiSensor, SensorType.TIMP100);
+                txtHLimitTempC.Text = Utility.ToSensorStr((double)hiSensor, SensorType.Temperature);
             }
 
             dbg = new CmdDebug("Get_Temperature_Low_AlarmLimit");
-            hr = AIProtocol.GetSensorAlarmLimit(gIO, ref dbg, ChTempC, 0, out lowSensor, SensorType.TIMP100);
+            hr = AIProtocol.GetSensorAlarmLimit(gIO, ref dbg, ChTempC, 0, ref lowSensor, SensorType.Temperature);
             if (hr == 0)
             {
-                txtLLimitTempC.Text = Utility.ToSensorStr((double)lowSensor, SensorType.TIMP100);
+                txtLLimitTempC.Text = Utility.ToSensorStr((double)lowSensor, SensorType.Temperature);
             }
 
             dbg = new CmdDebug("Get_Temperature_ChAlarmMode");
-            hr = AIProtocol.GetAI_ChAlarmMode(gIO, ref dbg, ChTempC, out alarmMode);
+            hr = AIProtocol.GetAI_ChAlarmMode(gIO, ref dbg, ChTempC, ref alarmMode);
             if (hr == 0)
             {
                 cboModeTempC.SelectedIndex = alarmMode;
@@ -329,21 +329,21 @@ namespace LANNOTRA
             }
 
             //Temperature Fahrenheit
-            hr = AIProtocol.GetSensorAlarmLimit(gIO, ref dbg, ChTempF, 1, out hiSensor, SensorType.TIMP100);
+            hr = AIProtocol.GetSensorAlarmLimit(gIO, ref dbg, ChTempF, 1, ref hiSensor, SensorType.Temperature);
             if (hr == 0)
             {
-                txtHLimitTempF.Text = Utility.ToSensorStr((double)hiSensor, SensorType.TIMP100);
+                txtHLimitTempF.Text = Utility.ToSensorStr((double)hiSensor, SensorType.Temperature);
             }
 
             dbg = new CmdDebug("Get_Temperature_Low_AlarmLimit");
-            hr = AIProtocol.GetSensorAlarmLimit(gIO, ref dbg, ChTempF, 0, out lowSensor, SensorType.TIMP100);
+            hr = AIProtocol.GetSensorAlarmLimit(gIO, ref dbg, ChTempF, 0, ref lowSensor, SensorType.Temperature);
             if (hr == 0)
             {
-                txtLLimitTempF.Text = Utility.ToSensorStr((double)lowSensor, SensorType.TIMP100);
+                txtLLimitTempF.Text = Utility.ToSensorStr((double)lowSensor, SensorType.Temperature);
             }
 
             dbg = new CmdDebug("Get_Temperature_ChAlarmMode");
-            hr = AIProtocol.GetAI_ChAlarmMode(gIO, ref dbg, ChTempF, out alarmMode);
+            hr = AIProtocol.GetAI_ChAlarmMode(gIO, ref dbg, ChTempF, ref alarmMode);
             if (hr == 0)
             {
                 cboModeTempF.SelectedIndex = alarmMode;
@@ -352,21 +352,21 @@ namespace LANNOTRA
 
             //Dew Celsius
             dbg = new CmdDebug("Get_Dew_High_AlarmLimit");
-            hr = AIProtocol.GetSensorAlarmLimit(gIO, ref dbg, ChDewC, 1, out hiSensor, SensorType.TIMP100);
+            hr = AIProtocol.GetSensorAlarmLimit(gIO, ref dbg, ChDewC, 1, ref hiSensor, SensorType.Temperature);
             if (hr == 0)
             {
-                txtHLimitDewC.Text = Utility.ToSensorStr((double)hiSensor, SensorType.TIMP100);
+                txtHLimitDewC.Text = Utility.ToSensorStr((double)hiSensor, SensorType.Temperature);
             }
 
             dbg = new CmdDebug("Get_Temperature_Low_AlarmLimit");
-            hr = AIProtocol.GetSensorAlarmLimit(gIO, ref dbg, ChDewC, 0, out lowSensor, SensorType.TIMP100);
+            hr = AIProtocol.GetSensorAlarmLimit(gIO, ref dbg, ChDewC, 0, ref lowSensor, SensorType.Temperature);
             if (hr == 0)
             {
-                txtLLimitDewC.Text = Utility.ToSensorStr((double)lowSensor, SensorType.TIMP100);
+                txtLLimitDewC.Text = Utility.ToSensorStr((double)lowSensor, SensorType.Temperature);
             }
 
             dbg = new CmdDebug("Get_Temperature_ChAlarmMode");
-            hr = AIProtocol.GetAI_ChAlarmMode(gIO, ref dbg, ChDewC, out alarmMode);
+            hr = AIProtocol.GetAI_ChAlarmMode(gIO, ref dbg, ChDewC, ref alarmMode);
             if (hr == 0)
             {
                 cboModeDewC.SelectedIndex = alarmMode;
@@ -374,21 +374,21 @@ namespace LANNOTRA
             }
 
             //Dew Fahrenheit
-            hr = AIProtocol.GetSensorAlarmLimit(gIO, ref dbg, ChDewF, 1, out hiSensor, SensorType.TIMP100);
+            hr = AIProtocol.GetSensorAlarmLimit(gIO, ref dbg, ChDewF, 1, ref hiSensor, SensorType.Temperature);
             if (hr == 0)
             {
-                txtHLimitDewF.Text = Utility.ToSensorStr((double)hiSensor, SensorType.TIMP100);
+                txtHLimitDewF.Text = Utility.ToSensorStr((double)hiSensor, SensorType.Temperature);
             }
 
             dbg = new CmdDebug("Get_Dew_Low_AlarmLimit");
-            hr = AIProtocol.GetSensorAlarmLimit(gIO, ref dbg, ChDewF, 0, out lowSensor, SensorType.TIMP100);
+            hr = AIProtocol.GetSensorAlarmLimit(gIO, ref dbg, ChDewF, 0, ref lowSensor, SensorType.Temperature);
             if (hr == 0)
             {
-                txtLLimitDewF.Text = Utility.ToSensorStr((double)lowSensor, SensorType.TIMP100);
+                txtLLimitDewF.Text = Utility.ToSensorStr((double)lowSensor, SensorType.Temperature);
             }
 
             dbg = new CmdDebug("Get_Dew_ChAlarmMode");
-            hr = AIProtocol.GetAI_ChAlarmMode(gIO, ref dbg, ChDewF, out alarmMode);
+            hr = AIProtocol.GetAI_ChAlarmMode(gIO, ref dbg, ChDewF, ref alarmMode);
             if (hr == 0)
             {
                 cboModeDewF.SelectedIndex = alarmMode;
@@ -403,7 +403,7 @@ namespace LANNOTRA
             // The array is filled with one byte per analog channel. Only the value 1 checks a box;
             // any other value clears it. The status is not checked, so after a failed read every
             // box reflects whatever the array holds.
-            hr = AIProtocol.GetDLBuzzerEnStatus(gIO, ref dbg, out setStat, buzzerENBit);
+            hr = AIProtocol.GetDLBuzzerEnStatus(gIO, ref dbg, ref setStat, buzzerENBit);
             for (short i = 0; i < uiCtrl.AICh; i++)
             {
                 if (buzzerENBit[i] == 1)
@@ -415,7 +415,7 @@ namespace LANNOTRA
             // Get Buzzer Interval
             short olvl = 0;
             dbg = new CmdDebug("GetBuzzerInterval");
-            hr = AIProtocol.GetDL30xBuzzer(gIO, ref dbg, out olvl);
+            hr = AIProtocol.GetDL30xBuzzer(gIO, ref dbg, ref olvl);
             // A returned value above 250 selects the second buzzer option and hides the seconds
             // box. Values up to 250 are shown as a number of seconds. LoadSystem applies the same
             // threshold, and the two must stay in step.
@@ -482,7 +482,7 @@ namespace LANNOTRA
             this.activated = false;
 
             // for high and low limit
-            sr = AIProtocol.GetAIAlarmON_HiLo(gIO, ref dbg, -1, out setOnStatus, out setDOStatus, hiAlarmStatus, lowAlarmStatus);
+            sr = AIProtocol.GetAIAlarmON_HiLo(gIO, ref dbg, -1, ref setOnStatus, ref setDOStatus, hiAlarmStatus, lowAlarmStatus);
             // On a failed read every indicator keeps its last drawn colour.
             if (sr == 0)
             {
@@ -736,7 +736,7 @@ namespace LANNOTRA
             //DIO
             // Buzzer  Interval
             CmdDebug dbg = new CmdDebug("GetBuzzerInterval");
-            st = AIProtocol.GetDL30xBuzzer(gIO, ref dbg, out olvl);
+            st = AIProtocol.GetDL30xBuzzer(gIO, ref dbg, ref olvl);
             if (olvl > 250)
             {
                 txtBuzzerTime.Visible = false;
@@ -841,7 +841,7 @@ namespace LANNOTRA
 
             CmdDebug dbg = new CmdDebug("GetPower_Safe_AI");
             // powerONValue and safeValue are overwritten whatever the status.
-            st = AIProtocol.GetPower_Safe_AI(gIO, ref dbg, out pOn, out sat);
+            st = AIProtocol.GetPower_Safe_AI(gIO, ref dbg, ref pOn, ref sat);
             powerONValue = pOn;
             safeValue = sat;
 
@@ -896,7 +896,7 @@ namespace LANNOTRA
                 CmdDebug dbg = new CmdDebug("SetHumidityOffset");
                 // The new absolute offset is sent, not the step. A successful write is followed by
                 // a read-back so the box shows the stored value.
-                st = AIProtocol.SetSensorOffset(gIO, ref dbg, chValue, SensorType.HUMID);
+                st = AIProtocol.SetSensorOffset(gIO, ref dbg, chValue, SensorType.Humidity);
                 if (st == 0)
                 {
                     GetHumidityOffset();
@@ -909,7 +909,7 @@ namespace LANNOTRA
             short hr = 0;
             double hiSensor = 0;
             CmdDebug dbg = new CmdDebug("");
-            hr = AIProtocol.GetSensorOffset(gIO, ref dbg, out hiSensor, SensorType.HUMID);
+            hr = AIProtocol.GetSensorOffset(gIO, ref dbg, ref hiSensor, SensorType.Humidity);
             if (hr == 0)
             {
                 // On a failed read the box keeps the value typed or shown before.

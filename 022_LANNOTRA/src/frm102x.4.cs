@@ -20,7 +20,7 @@ namespace LANNOTRA
 				else offset -= 0.1;
 				short iret = 0;
 				CmdDebug cdebug = new CmdDebug("SetHumidityOffset");
-				iret = AIProtocol.SetSensorOffset(gIO,ref cdebug, offset, SensorType.HUMIDITY);
+				iret = AIProtocol.SetSensorOffset(gIO,ref cdebug, offset, SensorType.Humidity);
 				if(iret == IOerr.SUCCESS) 
 				{
 					// Reads the offset back instead of showing the computed value, so the box
@@ -41,7 +41,7 @@ namespace LANNOTRA
 				else offset += 0.1;
 				short iret = 0;
 				CmdDebug cdebug = new CmdDebug("SetHumidityOffset");
-				AIProtocol.SetSensorOffset(gIO,ref cdebug, offset, SensorType.TEMPERATURE);
+				AIProtocol.SetSensorOffset(gIO,ref cdebug, offset, SensorType.Temperature);
 				if(iret == IOerr.SUCCESS) 
 				{
 					GetTemperatureOffset();
@@ -58,7 +58,7 @@ namespace LANNOTRA
 			short iret = 0;
 			double offset = 0;
 			CmdDebug cdebug = new CmdDebug("GetTemperatureOffset");
-			iret = AIProtocol.GetSensorOffset(gIO,ref cdebug, ref offset, SensorType.TEMPERATURE);
+			iret = AIProtocol.GetSensorOffset(gIO,ref cdebug, ref offset, SensorType.Temperature);
 			if(iret == IOerr.SUCCESS) 
 			{
 				txtTemperatureOffset.Text = Utility.Double2Str(offset,3,2);
@@ -76,7 +76,7 @@ namespace LANNOTRA
 
 				short iret = 0;
 				CmdDebug cdebug = new CmdDebug("SetHumidityOffset");
-				AIProtocol.SetSensorOffset(gIO,ref cdebug, offset, SensorType.TEMPERATURE);
+				AIProtocol.SetSensorOffset(gIO,ref cdebug, offset, SensorType.Temperature);
 				if(iret == IOerr.SUCCESS) 
 				{
 					GetTemperatureOffset();

@@ -5,17 +5,6 @@ using System;
 using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
-using ClientPort;
-using ConfigCtrl;
-using WDTCtrl;
-using iniComment;
-using wifiCtrl;
-using LogCtrl;
-using pirCtrl;
-using sumaryCtrl;
-using dipSWCtrl;
-using FormUICtrl;
-using eventLog;
 
 namespace LANNOTRA {
 	public partial class frm102x : System.Windows.Forms.Form

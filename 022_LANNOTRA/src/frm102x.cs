@@ -8,9 +8,6 @@ using Microsoft.Win32;
 using System.Reflection;
 
 
-using IP_Class;
-using DCON_Class;
-using CANFunction;
 
 namespace LANNOTRA
 {

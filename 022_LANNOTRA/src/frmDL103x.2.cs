@@ -146,7 +146,7 @@ namespace LANNOTRA
 				//---------------------------------
 				fValue = Utility.Str2Float(txtHLimitTVOC.Text);
 				cmd = new CmdDebug("Set_High_AlarmLimit");
-				ret = AIProtocol.SetSensorAlarmLimit(gIO, ref cmd, ChTVOC, (short)1, fValue, SensorType.TVOC_ppb);
+				ret = AIProtocol.SetSensorAlarmLimit(gIO, ref cmd, ChTVOC, (short)1, fValue, SensorType.TVOC);
 			}
 			//=========================================
 			if( uiCtrl.ID.IndexOf("CL225") >= 0 )
@@ -190,7 +190,7 @@ namespace LANNOTRA
 			if( gIO.useProtocol > 0 )
 				fValue = fValue*100;
 			cmd = new CmdDebug("Set_High_AlarmLimit");
-			ret = AIProtocol.SetSensorAlarmLimit(gIO, ref cmd, ChHumid, (short)1, fValue, SensorType.HUMID);
+			ret = AIProtocol.SetSensorAlarmLimit(gIO, ref cmd, ChHumid, (short)1, fValue, SensorType.Humidity);
 
 			// Only humidity, temperature and dew point also get a low limit, sent with limit type
 			// 0.
@@ -198,7 +198,7 @@ namespace LANNOTRA
 			if( gIO.useProtocol > 0 )
 				fLilmit = fLilmit*100;
 			cmd = new CmdDebug("Set_Low_AlarmLimit");
-			ret = AIProtocol.SetSensorAlarmLimit(gIO, ref cmd, ChHumid, (short)0, fLilmit, SensorType.HUMID);
+			ret = AIProtocol.SetSensorAlarmLimit(gIO, ref cmd, ChHumid, (short)0, fLilmit, SensorType.Humidity);
  			
  			//=========================================
 			//---------------------------------				
@@ -219,13 +219,13 @@ namespace LANNOTRA
 			if( gIO.useProtocol > 0 )
 				fValue = fValue*100;
 			cmd = new CmdDebug("Set_High_AlarmLimit");
-			ret = AIProtocol.SetSensorAlarmLimit(gIO, ref cmd, ChTempC, (short)1, fValue, SensorType.TEMPERATURE);
+			ret = AIProtocol.SetSensorAlarmLimit(gIO, ref cmd, ChTempC, (short)1, fValue, SensorType.Temperature);
 
 			fLilmit = Utility.Str2Float(txtLLimitTempC.Text);
 			if( gIO.useProtocol > 0 )
 				fLilmit = fLilmit*100;
 			cmd = new CmdDebug("Set_Low_AlarmLimit");
-			ret = AIProtocol.SetSensorAlarmLimit(gIO, ref cmd, ChTempC, (short)0, fLilmit, SensorType.TEMPERATURE);            
+			ret = AIProtocol.SetSensorAlarmLimit(gIO, ref cmd, ChTempC, (short)0, fLilmit, SensorType.Temperature);            
             //=========================================
 			//---------------------------------				
 			modeIndex = (short)cboModeTempF.SelectedIndex;
@@ -245,13 +245,13 @@ namespace LANNOTRA
 			if( gIO.useProtocol > 0 )
 				fValue = fValue*100;
 			cmd = new CmdDebug("Set_High_AlarmLimit");
-			ret = AIProtocol.SetSensorAlarmLimit(gIO, ref cmd, ChTempF, (short)1, fValue, SensorType.TEMPERATURE);
+			ret = AIProtocol.SetSensorAlarmLimit(gIO, ref cmd, ChTempF, (short)1, fValue, SensorType.Temperature);
 
 			fLilmit = Utility.Str2Float(txtLLimitTempF.Text);
 			if( gIO.useProtocol > 0 )
 				fLilmit = fLilmit*100;
 			cmd = new CmdDebug("Set_Low_AlarmLimit");
-			ret = AIProtocol.SetSensorAlarmLimit(gIO, ref cmd, ChTempF, (short)0, fLilmit, SensorType.TEMPERATURE);            
+			ret = AIProtocol.SetSensorAlarmLimit(gIO, ref cmd, ChTempF, (short)0, fLilmit, SensorType.Temperature);            
             
             //=========================================
 			//---------------------------------				
@@ -274,13 +274,13 @@ namespace LANNOTRA
 			cmd = new CmdDebug("Set_High_AlarmLimit");
 			// Dew point limits are sent with SensorType.TEMPERATURE, the same type the temperature
 			// channels use.
-			ret = AIProtocol.SetSensorAlarmLimit(gIO, ref cmd, ChDewC, (short)1, fValue, SensorType.TEMPERATURE);
+			ret = AIProtocol.SetSensorAlarmLimit(gIO, ref cmd, ChDewC, (short)1, fValue, SensorType.Temperature);
 
 			fLilmit = Utility.Str2Float(txtLLimitDewC.Text);
 			if( gIO.useProtocol > 0 )
 				fLilmit = fLilmit*100;
 			cmd = new CmdDebug("Set_Low_AlarmLimit");
-			ret = AIProtocol.SetSensorAlarmLimit(gIO, ref cmd, ChDewC, (short)0, fLilmit, SensorType.TEMPERATURE);            
+			ret = AIProtocol.SetSensorAlarmLimit(gIO, ref cmd, ChDewC, (short)0, fLilmit, SensorType.Temperature);            
             //=========================================
 			//---------------------------------				
 			modeIndex = (short)cboModeDewF.SelectedIndex;
@@ -300,13 +300,13 @@ namespace LANNOTRA
 			if( gIO.useProtocol > 0 )
 				fValue = fValue*100;
 			cmd = new CmdDebug("Set_High_AlarmLimit");
-			ret = AIProtocol.SetSensorAlarmLimit(gIO, ref cmd, ChDewF, (short)1, fValue, SensorType.TEMPERATURE);
+			ret = AIProtocol.SetSensorAlarmLimit(gIO, ref cmd, ChDewF, (short)1, fValue, SensorType.Temperature);
 
 			fLilmit = Utility.Str2Float(txtLLimitDewF.Text);
 			if( gIO.useProtocol > 0 )
 				fLilmit = fLilmit*100;
 			cmd = new CmdDebug("Set_Low_AlarmLimit");
-			ret = AIProtocol.SetSensorAlarmLimit(gIO, ref cmd, ChDewF, (short)0, fLilmit, SensorType.TEMPERATURE);            
+			ret = AIProtocol.SetSensorAlarmLimit(gIO, ref cmd, ChDewF, (short)0, fLilmit, SensorType.Temperature);            
    			//=========================================
 			//---------------------------------				
 			modeIndex = (short)cboModePM25.SelectedIndex;
@@ -386,7 +386,7 @@ namespace LANNOTRA
 			// use SensorType.PM100.
 			if( fValue <= 0 ) fValue = 1;
 			cmd = new CmdDebug("Set_High_AlarmLimit");
-			ret = AIProtocol.SetSensorAlarmLimit(gIO, ref cmd, ChPCnt0, (short)1, fValue, SensorType.PM100);   
+			ret = AIProtocol.SetSensorAlarmLimit(gIO, ref cmd, ChPCnt0, (short)1, fValue, SensorType.ParticleCnt);   
 			//=========================================
 			//---------------------------------				
 			modeIndex = (short)cboModePMCnt1.SelectedIndex;
@@ -405,7 +405,7 @@ namespace LANNOTRA
 			fValue = Utility.Str2Float(txtHLimitPMCnt1.Text);
 			if( fValue <= 0 ) fValue = 1;
 			cmd = new CmdDebug("Set_High_AlarmLimit");
-			ret = AIProtocol.SetSensorAlarmLimit(gIO, ref cmd, ChPCnt1, (short)1, fValue, SensorType.PM100);
+			ret = AIProtocol.SetSensorAlarmLimit(gIO, ref cmd, ChPCnt1, (short)1, fValue, SensorType.ParticleCnt);
 			//=========================================
 			//---------------------------------				
 			modeIndex = (short)cboModePMCnt2.SelectedIndex;
@@ -424,7 +424,7 @@ namespace LANNOTRA
 			fValue = Utility.Str2Float(txtHLimitPMCnt2.Text);
 			if( fValue <= 0 ) fValue = 1;
 			cmd = new CmdDebug("Set_High_AlarmLimit");
-			ret = AIProtocol.SetSensorAlarmLimit(gIO, ref cmd, ChPCnt2, (short)1, fValue, SensorType.PM100);
+			ret = AIProtocol.SetSensorAlarmLimit(gIO, ref cmd, ChPCnt2, (short)1, fValue, SensorType.ParticleCnt);
 			//=========================================
 			//---------------------------------				
 			modeIndex = (short)cboModePMCnt3.SelectedIndex;
@@ -443,7 +443,7 @@ namespace LANNOTRA
 			fValue = Utility.Str2Float(txtHLimitPMCnt3.Text);
 			if( fValue <= 0 ) fValue = 1;
 			cmd = new CmdDebug("Set_High_AlarmLimit");
-			ret = AIProtocol.SetSensorAlarmLimit(gIO, ref cmd, ChPCnt3, (short)1, fValue, SensorType.PM100);  
+			ret = AIProtocol.SetSensorAlarmLimit(gIO, ref cmd, ChPCnt3, (short)1, fValue, SensorType.ParticleCnt);  
 			//=========================================
 			//---------------------------------				
 			modeIndex = (short)cboModePMCnt4.SelectedIndex;
@@ -462,7 +462,7 @@ namespace LANNOTRA
 			fValue = Utility.Str2Float(txtHLimitPMCnt4.Text);
 			if( fValue <= 0 ) fValue = 1;
 			cmd = new CmdDebug("Set_High_AlarmLimit");
-			ret = AIProtocol.SetSensorAlarmLimit(gIO, ref cmd, ChPCnt4, (short)1, fValue, SensorType.PM100);   
+			ret = AIProtocol.SetSensorAlarmLimit(gIO, ref cmd, ChPCnt4, (short)1, fValue, SensorType.ParticleCnt);   
 			//=========================================
 			//---------------------------------				
 			modeIndex = (short)cboModePMCnt5.SelectedIndex;
@@ -481,7 +481,7 @@ namespace LANNOTRA
 			fValue = Utility.Str2Float(txtHLimitPMCnt5.Text);
 			if( fValue <= 0 ) fValue = 1;
 			cmd = new CmdDebug("Set_High_AlarmLimit");
-			ret = AIProtocol.SetSensorAlarmLimit(gIO, ref cmd, ChPCnt5, (short)1, fValue, SensorType.PM100);  
+			ret = AIProtocol.SetSensorAlarmLimit(gIO, ref cmd, ChPCnt5, (short)1, fValue, SensorType.ParticleCnt);  
 			
 			//-----------------------------------------------------------------
 			UInt32 dwValue=0;

@@ -2,13 +2,6 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using System.IO.Ports;
-using ClientPort;
-using WDTCtrl;
-using ConfigIni;
-using eventLog;
-using logCtrl;
-using pirCtrl;
-using wifiCtrl;
 
 namespace LANNOTRA
 {
@@ -161,14 +154,14 @@ namespace LANNOTRA
 
             #region Temperature Celsuis
             cmd = new CmdDebug("Get_Temperature_High_AlarmLimit");
-            status = AIProtocol.GetSensorAlarmLimit(gIO, ref cmd, ChTempC, 1, ref hAlarmLimit, SensorType.Temp_C);
+            status = AIProtocol.GetSensorAlarmLimit(gIO, ref cmd, ChTempC, 1, ref hAlarmLimit, SensorType.Temperature);
             if (status == (short)ErrorCode.NoError)
-                txtHLimitTempC.Text = Utility.ToSensorStr(hAlarmLimit, SensorType.Temp_C); 
+                txtHLimitTempC.Text = Utility.ToSensorStr(hAlarmLimit, SensorType.Temperature); 
 
             cmd = new CmdDebug("Get_Temperature_Low_AlarmLimit");
-            status = AIProtocol.GetSensorAlarmLimit(gIO, ref cmd, ChTempC, 0, ref lAlarmLimit, SensorType.Temp_C);
+            status = AIProtocol.GetSensorAlarmLimit(gIO, ref cmd, ChTempC, 0, ref lAlarmLimit, SensorType.Temperature);
             if (status == (short)ErrorCode.NoError)
-                txtLLimitTempC.Text = Utility.ToSensorStr(lAlarmLimit, SensorType.Temp_C);
+                txtLLimitTempC.Text = Utility.ToSensorStr(lAlarmLimit, SensorType.Temperature);
 
             cmd = new CmdDebug("Get_Temperature_ChAlarmMode");
             status = AIProtocol.GetAI_ChAlarmMode(gIO, ref cmd, ChTempC, ref alarmMode);
@@ -180,14 +173,14 @@ namespace LANNOTRA
             #endregion
 
             #region Temperature Fahrenheit
-            status = AIProtocol.GetSensorAlarmLimit(gIO, ref cmd, ChTempF, 1, ref hAlarmLimit, SensorType.Temp_C);
+            status = AIProtocol.GetSensorAlarmLimit(gIO, ref cmd, ChTempF, 1, ref hAlarmLimit, SensorType.Temperature);
             if (status == (short)ErrorCode.NoError)
-                txtHLimitTempF.Text = Utility.ToSensorStr(hAlarmLimit, SensorType.Temp_C); 
+                txtHLimitTempF.Text = Utility.ToSensorStr(hAlarmLimit, SensorType.Temperature); 
 
             cmd = new CmdDebug("Get_Temperature_Low_AlarmLimit");
-            status = AIProtocol.GetSensorAlarmLimit(gIO, ref cmd, ChTempF, 0, ref lAlarmLimit, SensorType.Temp_C);
+            status = AIProtocol.GetSensorAlarmLimit(gIO, ref cmd, ChTempF, 0, ref lAlarmLimit, SensorType.Temperature);
             if (status == (short)ErrorCode.NoError)
-                txtLLimitTempF.Text = Utility.ToSensorStr(lAlarmLimit, SensorType.Temp_C);
+                txtLLimitTempF.Text = Utility.ToSensorStr(lAlarmLimit, SensorType.Temperature);
 
             cmd = new CmdDebug("Get_Temperature_ChAlarmMode");
             status = AIProtocol.GetAI_ChAlarmMode(gIO, ref cmd, ChTempF, ref alarmMode);
@@ -200,14 +193,14 @@ namespace LANNOTRA
 
             #region DewPoint Celsuis
             cmd = new CmdDebug("Get_Dew_High_AlarmLimit");
-            status = AIProtocol.GetSensorAlarmLimit(gIO, ref cmd, ChDewC, 1, ref hAlarmLimit, SensorType.Temp_C);
+            status = AIProtocol.GetSensorAlarmLimit(gIO, ref cmd, ChDewC, 1, ref hAlarmLimit, SensorType.Temperature);
             if (status == (short)ErrorCode.NoError)
-                txtHLimitDewC.Text = Utility.ToSensorStr(hAlarmLimit, SensorType.Temp_C); 
+                txtHLimitDewC.Text = Utility.ToSensorStr(hAlarmLimit, SensorType.Temperature); 
 
             cmd = new CmdDebug("Get_Temperature_Low_AlarmLimit");
-            status = AIProtocol.GetSensorAlarmLimit(gIO, ref cmd, ChDewC, 0, ref lAlarmLimit, SensorType.Temp_C);
+            status = AIProtocol.GetSensorAlarmLimit(gIO, ref cmd, ChDewC, 0, ref lAlarmLimit, SensorType.Temperature);
             if (status == (short)ErrorCode.NoError)
-                txtLLimitDewC.Text = Utility.ToSensorStr(lAlarmLimit, SensorType.Temp_C);
+                txtLLimitDewC.Text = Utility.ToSensorStr(lAlarmLimit, SensorType.Temperature);
 
             cmd = new CmdDebug("Get_Temperature_ChAlarmMode");
             status = AIProtocol.GetAI_ChAlarmMode(gIO, ref cmd, ChDewC, ref alarmMode);
@@ -219,14 +212,14 @@ namespace LANNOTRA
             #endregion
 
             #region DewPoint Fahrenheit
-            status = AIProtocol.GetSensorAlarmLimit(gIO, ref cmd, ChDewF, 1, ref hAlarmLimit, SensorType.Temp_C);
+            status = AIProtocol.GetSensorAlarmLimit(gIO, ref cmd, ChDewF, 1, ref hAlarmLimit, SensorType.Temperature);
             if (status == (short)ErrorCode.NoError)
-                txtHLimitDewF.Text = Utility.ToSensorStr(hAlarmLimit, SensorType.Temp_C); 
+                txtHLimitDewF.Text = Utility.ToSensorStr(hAlarmLimit, SensorType.Temperature); 
 
             cmd = new CmdDebug("Get_Dew_Low_AlarmLimit");
-            status = AIProtocol.GetSensorAlarmLimit(gIO, ref cmd, ChDewF, 0, ref lAlarmLimit, SensorType.Temp_C);
+            status = AIProtocol.GetSensorAlarmLimit(gIO, ref cmd, ChDewF, 0, ref lAlarmLimit, SensorType.Temperature);
             if (status == (short)ErrorCode.NoError)
-                txtLLimitDewF.Text = Utility.ToSensorStr(lAlarmLimit, SensorType.Temp_C);
+                txtLLimitDewF.Text = Utility.ToSensorStr(lAlarmLimit, SensorType.Temperature);
 
             cmd = new CmdDebug("Get_Dew_ChAlarmMode");
             status = AIProtocol.GetAI_ChAlarmMode(gIO, ref cmd, ChDewF, ref alarmMode);
@@ -284,9 +277,9 @@ namespace LANNOTRA
 
             #region PMCnt0
             cmd = new CmdDebug("Get_PM_High_AlarmLimit");
-            status = AIProtocol.GetSensorAlarmLimit(gIO, ref cmd, ChPCnt0, 1, ref hAlarmLimit, SensorType.ParticleCount);
+            status = AIProtocol.GetSensorAlarmLimit(gIO, ref cmd, ChPCnt0, 1, ref hAlarmLimit, SensorType.ParticleCnt);
             if (status == (short)ErrorCode.NoError)
-                txtHLimitPMCnt0.Text = Utility.ToSensorStr(hAlarmLimit, SensorType.ParticleCount);
+                txtHLimitPMCnt0.Text = Utility.ToSensorStr(hAlarmLimit, SensorType.ParticleCnt);
 
             cmd = new CmdDebug("Get_PM_ChAlarmMode");
             status = AIProtocol.GetAI_ChAlarmMode(gIO, ref cmd, ChPCnt0, ref alarmMode);
@@ -299,9 +292,9 @@ namespace LANNOTRA
 
             #region PMCnt1
             cmd = new CmdDebug("Get_PM_High_AlarmLimit");
-            status = AIProtocol.GetSensorAlarmLimit(gIO, ref cmd, ChPCnt1, 1, ref hAlarmLimit, SensorType.ParticleCount);
+            status = AIProtocol.GetSensorAlarmLimit(gIO, ref cmd, ChPCnt1, 1, ref hAlarmLimit, SensorType.ParticleCnt);
             if (status == (short)ErrorCode.NoError)
-                txtHLimitPMCnt1.Text = Utility.ToSensorStr(hAlarmLimit, SensorType.ParticleCount);
+                txtHLimitPMCnt1.Text = Utility.ToSensorStr(hAlarmLimit, SensorType.ParticleCnt);
 
             cmd = new CmdDebug("Get_PM_ChAlarmMode");
             status = AIProtocol.GetAI_ChAlarmMode(gIO, ref cmd, ChPCnt1, ref alarmMode);
@@ -314,9 +307,9 @@ namespace LANNOTRA
 
             #region PMCnt2
             cmd = new CmdDebug("Get_PM_High_AlarmLimit");
-            status = AIProtocol.GetSensorAlarmLimit(gIO, ref cmd, ChPCnt2, 1, ref hAlarmLimit, SensorType.ParticleCount);
+            status = AIProtocol.GetSensorAlarmLimit(gIO, ref cmd, ChPCnt2, 1, ref hAlarmLimit, SensorType.ParticleCnt);
             if (status == (short)ErrorCode.NoError)
-                txtHLimitPMCnt2.Text = Utility.ToSensorStr(hAlarmLimit, SensorType.ParticleCount);
+                txtHLimitPMCnt2.Text = Utility.ToSensorStr(hAlarmLimit, SensorType.ParticleCnt);
 
             cmd = new CmdDebug("Get_PM_ChAlarmMode");
             status = AIProtocol.GetAI_ChAlarmMode(gIO, ref cmd, ChPCnt2, ref alarmMode);
@@ -329,9 +322,9 @@ namespace LANNOTRA
 
             #region PMCnt3
             cmd = new CmdDebug("Get_PM_High_AlarmLimit");
-            status = AIProtocol.GetSensorAlarmLimit(gIO, ref cmd, ChPCnt3, 1, ref hAlarmLimit, SensorType.ParticleCount);
+            status = AIProtocol.GetSensorAlarmLimit(gIO, ref cmd, ChPCnt3, 1, ref hAlarmLimit, SensorType.ParticleCnt);
             if (status == (short)ErrorCode.NoError)
-                txtHLimitPMCnt3.Text = Utility.ToSensorStr(hAlarmLimit, SensorType.ParticleCount);
+                txtHLimitPMCnt3.Text = Utility.ToSensorStr(hAlarmLimit, SensorType.ParticleCnt);
 
             cmd = new CmdDebug("Get_PM_ChAlarmMode");
             status = AIProtocol.GetAI_ChAlarmMode(gIO, ref cmd, ChPCnt3, ref alarmMode);
@@ -344,9 +337,9 @@ namespace LANNOTRA
 
             #region PMCnt4
             cmd = new CmdDebug("Get_PM_High_AlarmLimit");
-            status = AIProtocol.GetSensorAlarmLimit(gIO, ref cmd, ChPCnt4, 1, ref hAlarmLimit, SensorType.ParticleCount);
+            status = AIProtocol.GetSensorAlarmLimit(gIO, ref cmd, ChPCnt4, 1, ref hAlarmLimit, SensorType.ParticleCnt);
             if (status == (short)ErrorCode.NoError)
-                txtHLimitPMCnt4.Text = Utility.ToSensorStr(hAlarmLimit, SensorType.ParticleCount);
+                txtHLimitPMCnt4.Text = Utility.ToSensorStr(hAlarmLimit, SensorType.ParticleCnt);
 
             cmd = new CmdDebug("Get_PM_ChAlarmMode");
             status = AIProtocol.GetAI_ChAlarmMode(gIO, ref cmd, ChPCnt4, ref alarmMode);
@@ -359,9 +352,9 @@ namespace LANNOTRA
 
             #region PMCnt5
             cmd = new CmdDebug("Get_PM_High_AlarmLimit");
-            status = AIProtocol.GetSensorAlarmLimit(gIO, ref cmd, ChPCnt5, 1, ref hAlarmLimit, SensorType.ParticleCount);
+            status = AIProtocol.GetSensorAlarmLimit(gIO, ref cmd, ChPCnt5, 1, ref hAlarmLimit, SensorType.ParticleCnt);
             if (status == (short)ErrorCode.NoError)
-                txtHLimitPMCnt5.Text = Utility.ToSensorStr(hAlarmLimit, SensorType.ParticleCount);
+                txtHLimitPMCnt5.Text = Utility.ToSensorStr(hAlarmLimit, SensorType.ParticleCnt);
 
             cmd = new CmdDebug("Get_PM_ChAlarmMode");
             status = AIProtocol.GetAI_ChAlarmMode(gIO, ref cmd, ChPCnt5, ref alarmMode);

@@ -40,7 +40,7 @@ namespace LANNOTRA
             GetTemperatureOffset();
             GetHumidityOffset();
 
-            GetPMOffset(SensorType.PM);
+            GetPMOffset(SensorType.PM25);
             GetPMOffset(SensorType.PM1);
             GetPMOffset(SensorType.PM10);
 
@@ -129,13 +129,13 @@ namespace LANNOTRA
                     // module already has a Modbus table.
                     if (gIO.useProtocol >= Var.SerialProtocol.MTCPRTU)
                     {
-                        if (!gIO.hasModbusTable) gIO.SaveModbusPool(true);
+                        if (!gIO.hasModbusTable) gIO.SaveModbusPool(true, false);
                         else
                             gIO.SaveModbusPool(true, false);
                     }
                     if (gIO.useProtocol < Var.SerialProtocol.MTCPRTU)
                     {
-                        gIO.SaveDCONPool(true);
+                        gIO.SaveDCONPool(true, false);
                     }
                 }
 
@@ -240,7 +240,7 @@ namespace LANNOTRA
         {
             short rc = 0;
             double offset = 0;
-            CmdDebug debug = new global::CmdDebug("");
+            CmdDebug debug = new CmdDebug("");
 
             // A nonzero rc leaves the box showing its previous text.
             rc = AIProtocol.GetSensorOffset(gIO, ref debug, ref offset, SensorType.TVOC);
@@ -306,13 +306,13 @@ namespace LANNOTRA
                 {
                     if (gIO.useProtocol >= Var.SerialProtocol.MTCPRTU)
                     {
-                        if (!gIO.hasModbusTable) gIO.SaveModbusPool(true);
+                        if (!gIO.hasModbusTable) gIO.SaveModbusPool(true, false);
                         else
                             gIO.SaveModbusPool(true, false);
                     }
                     if (gIO.useProtocol < Var.SerialProtocol.MTCPRTU)
                     {
-                        gIO.SaveDCONPool(true);
+                        gIO.SaveDCONPool(true, false);
                     }
                 }
                 // Event handlers are detached only when the background update has reported
@@ -551,7 +551,7 @@ namespace LANNOTRA
         {
             short rc = 0;
             double offset = 0;
-            CmdDebug debug = new global::CmdDebug("");
+            CmdDebug debug = new CmdDebug("");
 
             rc = AIProtocol.GetSensorOffset(gIO, ref debug, ref offset, SensorType.NH3);
             if (rc == 0)
@@ -564,7 +564,7 @@ namespace LANNOTRA
         {
             short rc = 0;
             double offset = 0;
-            CmdDebug debug = new global::CmdDebug("");
+            CmdDebug debug = new CmdDebug("");
 
             rc = AIProtocol.GetSensorOffset(gIO, ref debug, ref offset, SensorType.HCHO);
             if (rc == 0)
@@ -632,14 +632,14 @@ namespace LANNOTRA
         {
             short rc = 0;
             double offset = 0;
-            CmdDebug debug = new global::CmdDebug("");
+            CmdDebug debug = new CmdDebug("");
 
             rc = AIProtocol.GetSensorOffset(gIO, ref debug, ref offset, type);
             if (rc == 0)
             {
                 switch (type)
                 {
-                    case SensorType.PM:
+                    case SensorType.PM25:
                         txtPMOffset.Text = Utility.Double2Str(offset, 3, 0);
                         break;
                     case SensorType.PM1:
@@ -662,7 +662,7 @@ namespace LANNOTRA
             if (rdo10.Checked) offset += 10;
             else offset += 1;
 
-            SetPMOffset(SensorType.PM, offset);
+            SetPMOffset(SensorType.PM25, offset);
         }
 
         private void btnPM_Down_Offset_Click(object sender, EventArgs e)
@@ -671,7 +671,7 @@ namespace LANNOTRA
             if (rdo10.Checked) offset -= 10;
             else offset -= 1;
 
-            SetPMOffset(SensorType.PM, offset);
+            SetPMOffset(SensorType.PM25, offset);
         }
 
         private void btnPM1_Up_Offset_Click(object sender, EventArgs e)
@@ -749,7 +749,7 @@ namespace LANNOTRA
         {
             short rc = 0;
             double offset = 0;
-            CmdDebug debug = new global::CmdDebug("");
+            CmdDebug debug = new CmdDebug("");
 
             rc = AIProtocol.GetSensorOffset(gIO, ref debug, ref offset, SensorType.CO2);
             if (rc == 0)
@@ -796,7 +796,7 @@ namespace LANNOTRA
         {
             short rc = 0;
             double offset = 0;
-            CmdDebug debug = new global::CmdDebug("");
+            CmdDebug debug = new CmdDebug("");
 
             rc = AIProtocol.GetSensorOffset(gIO, ref debug, ref offset, SensorType.CO);
             if (rc == 0)
@@ -834,7 +834,7 @@ namespace LANNOTRA
         {
             short rc = 0;
             double offset = 0;
-            CmdDebug debug = new global::CmdDebug("");
+            CmdDebug debug = new CmdDebug("");
 
             rc = AIProtocol.GetSensorOffset(gIO, ref debug, ref offset, SensorType.Humidity);
             if (rc == 0)

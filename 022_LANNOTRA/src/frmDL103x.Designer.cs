@@ -4,17 +4,8 @@ using System.Drawing;
 
 using System.IO.Ports;
 
-using wifiCtrl ;
-using sumaryCtrl;
 
-using dipSWCtrl ;
-using LogCtrl ;
-using eventLog ;
-using WDTCtrl ;
-using ConfigCtrl ;
 
-using FormUICtrl ;
-using ClientPort;
 
 namespace LANNOTRA
 {

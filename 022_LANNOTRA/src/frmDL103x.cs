@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Forms;
-using iCenter_MD302;
 
 namespace LANNOTRA
 {

@@ -93,6 +93,8 @@ namespace DeviceSim
         static string Dispatch(Bus bus, Module m, char lead, string b)
         {
             string ok = "!" + m.AA, bad = "?" + m.AA;
+            string logger = IsLogger(m) ? Logger(m, lead, b, ok) : null;
+            if (logger != null) return logger;
             switch (lead)
             {
                 case '$': return Dollar(m, b, ok, bad);

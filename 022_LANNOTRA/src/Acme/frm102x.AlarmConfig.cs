@@ -2,7 +2,7 @@ using System;
 using System.Windows.Forms;
 
 
-namespace Acme
+namespace LANNOTRA
 {	
 	public partial class frm102x : System.Windows.Forms.Form
 	{
@@ -84,7 +84,7 @@ namespace Acme
 			cmd = new CmdDebug("Set_High_AlarmLimit");
             // The fourth argument selects the limit: 1 for high, 0 for low, matching the Set_High
             // and Set_Low labels.
-            ret = AIProtocol.SetSensorAlarmLimit(gIO, ref cmd, ChPM25, 1, lHighLimit, SensorType.sSTPM25);
+            ret = AIProtocol.SetSensorAlarmLimit(gIO, ref cmd, ChPM25, 1, lHighLimit, SensorType.PM25);
 
             lMode = (Int16)cboModePM1.SelectedIndex;
             if (lMode == 0)
@@ -100,7 +100,7 @@ namespace Acme
             lHighLimit = Utility.Str2Float(txtHLimitPM1.Text);
             if (lHighLimit <= 0) lHighLimit = 0;
             cmd = new CmdDebug("Set_High_AlarmLimit");
-            ret = AIProtocol.SetSensorAlarmLimit(gIO, ref cmd, ChPM1, 1, lHighLimit, SensorType.sPM1);
+            ret = AIProtocol.SetSensorAlarmLimit(gIO, ref cmd, ChPM1, 1, lHighLimit, SensorType.PM1);
 
             lMode = (Int16)cboModePM10.SelectedIndex;
             if (lMode == 0)
@@ -116,7 +116,7 @@ namespace Acme
             lHighLimit = Utility.Str2Float(txtHLimitPM10.Text);
             if (lHighLimit <= 0) lHighLimit = 0;
             cmd = new CmdDebug("Set_High_AlarmLimit");
-            ret = AIProtocol.SetSensorAlarmLimit(gIO, ref cmd, ChPM10, 1, lHighLimit, SensorType.sPM10);
+            ret = AIProtocol.SetSensorAlarmLimit(gIO, ref cmd, ChPM10, 1, lHighLimit, SensorType.PM10);
 
             lMode = (Int16)cboModePMCnt0.SelectedIndex;
             if (lMode == 0)
@@ -134,7 +134,7 @@ namespace Acme
             // 1, not 0 as on the mass PM channels.
             if (lHighLimit <= 0) lHighLimit = 1;
             cmd = new CmdDebug("Set_High_AlarmLimit");
-            ret = AIProtocol.SetSensorAlarmLimit(gIO, ref cmd, ChPCnt0, 1, lHighLimit, SensorType.sPMCnt);
+            ret = AIProtocol.SetSensorAlarmLimit(gIO, ref cmd, ChPCnt0, 1, lHighLimit, SensorType.ParticleCnt);
 
             lMode = (Int16)cboModePMCnt1.SelectedIndex;
             if (lMode == 0)
@@ -150,7 +150,7 @@ namespace Acme
             lHighLimit = Utility.Str2Float(txtHLimitPMCnt1.Text);
             if (lHighLimit <= 0) lHighLimit = 1;
             cmd = new CmdDebug("Set_High_AlarmLimit");
-            ret = AIProtocol.SetSensorAlarmLimit(gIO, ref cmd, ChPCnt1, 1, lHighLimit, SensorType.sPMCnt);
+            ret = AIProtocol.SetSensorAlarmLimit(gIO, ref cmd, ChPCnt1, 1, lHighLimit, SensorType.ParticleCnt);
 
             lMode = (Int16)cboModePMCnt2.SelectedIndex;
             if (lMode == 0)
@@ -166,7 +166,7 @@ namespace Acme
             lHighLimit = Utility.Str2Float(txtHLimitPMCnt2.Text);
             if (lHighLimit <= 0) lHighLimit = 1;
             cmd = new CmdDebug("Set_High_AlarmLimit");
-            ret = AIProtocol.SetSensorAlarmLimit(gIO, ref cmd, ChPCnt2, 1, lHighLimit, SensorType.sPMCnt);
+            ret = AIProtocol.SetSensorAlarmLimit(gIO, ref cmd, ChPCnt2, 1, lHighLimit, SensorType.ParticleCnt);
 
             lMode = (Int16)cboModePMCnt3.SelectedIndex;
             if (lMode == 0)
@@ -182,7 +182,7 @@ namespace Acme
             lHighLimit = Utility.Str2Float(txtHLimitPMCnt3.Text);
             if (lHighLimit <= 0) lHighLimit = 1;
             cmd = new CmdDebug("Set_High_AlarmLimit");
-            ret = AIProtocol.SetSensorAlarmLimit(gIO, ref cmd, ChPCnt3, 1, lHighLimit, SensorType.sPMCnt);
+            ret = AIProtocol.SetSensorAlarmLimit(gIO, ref cmd, ChPCnt3, 1, lHighLimit, SensorType.ParticleCnt);
 
             lMode = (Int16)cboModePMCnt4.SelectedIndex;
             if (lMode == 0)
@@ -198,7 +198,7 @@ namespace Acme
             lHighLimit = Utility.Str2Float(txtHLimitPMCnt4.Text);
             if (lHighLimit <= 0) lHighLimit = 1;
             cmd = new CmdDebug("Set_High_AlarmLimit");
-            ret = AIProtocol.SetSensorAlarmLimit(gIO, ref cmd, ChPCnt4, 1, lHighLimit, SensorType.sPMCnt);
+            ret = AIProtocol.SetSensorAlarmLimit(gIO, ref cmd, ChPCnt4, 1, lHighLimit, SensorType.ParticleCnt);
 
             lMode = (Int16)cboModePMCnt5.SelectedIndex;
             if (lMode == 0)
@@ -214,7 +214,7 @@ namespace Acme
             lHighLimit = Utility.Str2Float(txtHLimitPMCnt5.Text);
             if (lHighLimit <= 0) lHighLimit = 1;
             cmd = new CmdDebug("Set_High_AlarmLimit");
-            ret = AIProtocol.SetSensorAlarmLimit(gIO, ref cmd, ChPCnt5, 1, lHighLimit, SensorType.sPMCnt);
+            ret = AIProtocol.SetSensorAlarmLimit(gIO, ref cmd, ChPCnt5, 1, lHighLimit, SensorType.ParticleCnt);
 
             // IndexOf matches substrings, so the E and WF variants are included. Only the 1022 and
             // 1023 families have a CO2 channel, which matches the switch above.
@@ -234,7 +234,7 @@ namespace Acme
                 // Unlike the PM channels, the CO2 limit is sent as parsed, with no clamp.
                 lHighLimit = Utility.Str2Float(txtHLimitCO2.Text);
                 cmd = new CmdDebug("Set_High_AlarmLimit");
-                ret = AIProtocol.SetSensorAlarmLimit(gIO, ref cmd, ChCO2, 1, lHighLimit, SensorType.sSTCO2);
+                ret = AIProtocol.SetSensorAlarmLimit(gIO, ref cmd, ChCO2, 1, lHighLimit, SensorType.CO2);
             }
 
             // Only the 1021 and 1023 families have a CO channel, including their suffixed
@@ -254,7 +254,7 @@ namespace Acme
                 }
                 lHighLimit = Utility.Str2Float(txtHLimitCO.Text);
                 cmd = new CmdDebug("Set_High_AlarmLimit");
-                ret = AIProtocol.SetSensorAlarmLimit(gIO, ref cmd, ChCO, 1, lHighLimit, SensorType.sSTCO);
+                ret = AIProtocol.SetSensorAlarmLimit(gIO, ref cmd, ChCO, 1, lHighLimit, SensorType.CO);
             }
 
             lMode = (Int16)cboModeHumid.SelectedIndex;
@@ -278,7 +278,7 @@ namespace Acme
 			}
 
 			cmd = new CmdDebug("Set_High_AlarmLimit");
-			ret = AIProtocol.SetSensorAlarmLimit(gIO, ref cmd, ChHumid,1, lHighLimit, SensorType.sSTHumidity);
+			ret = AIProtocol.SetSensorAlarmLimit(gIO, ref cmd, ChHumid,1, lHighLimit, SensorType.Humidity);
 			lLowLimit = Utility.Str2Float(txtLLimitHumid.Text);
 
 			if(gIO.useProtocol > 0)
@@ -289,7 +289,7 @@ namespace Acme
 			cmd = new CmdDebug("Set_Low_AlarmLimit");
 			// Only humidity, temperature and dew point get a low limit. It is read and scaled
 			// separately from the high limit.
-			ret = AIProtocol.SetSensorAlarmLimit(gIO, ref cmd, ChHumid,0, lLowLimit, SensorType.sSTHumidity);
+			ret = AIProtocol.SetSensorAlarmLimit(gIO, ref cmd, ChHumid,0, lLowLimit, SensorType.Humidity);
 
 			lMode = (Int16)cboModeTempC.SelectedIndex;
 			if(lMode==0)
@@ -309,7 +309,7 @@ namespace Acme
 				lHighLimit *= 100;
 			}
 			cmd = new CmdDebug("Set_High_AlarmLimit");
-			ret = AIProtocol.SetSensorAlarmLimit(gIO, ref cmd, ChTempC,1, lHighLimit, SensorType.sSTTemp);
+			ret = AIProtocol.SetSensorAlarmLimit(gIO, ref cmd, ChTempC,1, lHighLimit, SensorType.Temperature);
 			lLowLimit = Utility.Str2Float(txtLLimitTempC.Text);
 
 			if(gIO.useProtocol > 0)
@@ -317,7 +317,7 @@ namespace Acme
 				lLowLimit *= 100;
 			}
 			cmd = new CmdDebug("Set_Low_AlarmLimit");
-			ret = AIProtocol.SetSensorAlarmLimit(gIO, ref cmd, ChTempC,0, lLowLimit, SensorType.sSTTemp);
+			ret = AIProtocol.SetSensorAlarmLimit(gIO, ref cmd, ChTempC,0, lLowLimit, SensorType.Temperature);
 
 			lMode = (Int16)cboModeTempF.SelectedIndex;
 			if(lMode==0)
@@ -337,7 +337,7 @@ namespace Acme
 				lHighLimit *= 100;
 			}
 			cmd = new CmdDebug("Set_High_AlarmLimit");
-			ret = AIProtocol.SetSensorAlarmLimit(gIO, ref cmd, ChTempF,1, lHighLimit, SensorType.sSTTemp);
+			ret = AIProtocol.SetSensorAlarmLimit(gIO, ref cmd, ChTempF,1, lHighLimit, SensorType.Temperature);
 			lLowLimit = Utility.Str2Float(txtLLimitTempF.Text);
 
 			if(gIO.useProtocol > 0)
@@ -345,7 +345,7 @@ namespace Acme
 				lLowLimit *= 100;
 			}
 			cmd = new CmdDebug("Set_Low_AlarmLimit");
-			ret = AIProtocol.SetSensorAlarmLimit(gIO, ref cmd, ChTempF,0, lLowLimit, SensorType.sSTTemp);
+			ret = AIProtocol.SetSensorAlarmLimit(gIO, ref cmd, ChTempF,0, lLowLimit, SensorType.Temperature);
 
 			lMode = (Int16)cboModeDewC.SelectedIndex;
 			if(lMode==0)
@@ -367,7 +367,7 @@ namespace Acme
 			}
 			cmd = new CmdDebug("Set_High_AlarmLimit");
 			// Dew point limits use the temperature sensor type, in both °C and °F.
-			ret = AIProtocol.SetSensorAlarmLimit(gIO, ref cmd, ChDewC,1, lHighLimit, SensorType.sSTTemp);
+			ret = AIProtocol.SetSensorAlarmLimit(gIO, ref cmd, ChDewC,1, lHighLimit, SensorType.Temperature);
 			lLowLimit = Utility.Str2Float(txtLLimitDewC.Text);
 
 			if(gIO.useProtocol > 0)
@@ -375,7 +375,7 @@ namespace Acme
 				lLowLimit *= 100;
 			}
 			cmd = new CmdDebug("Set_Low_AlarmLimit");
-			ret = AIProtocol.SetSensorAlarmLimit(gIO, ref cmd, ChDewC,0, lLowLimit, SensorType.sSTTemp);
+			ret = AIProtocol.SetSensorAlarmLimit(gIO, ref cmd, ChDewC,0, lLowLimit, SensorType.Temperature);
 
 			lMode = (Int16)cboModeDewF.SelectedIndex;
 			if(lMode==0)
@@ -395,7 +395,7 @@ namespace Acme
 				lHighLimit *= 100;
 			}
 			cmd = new CmdDebug("Set_High_AlarmLimit");
-			ret = AIProtocol.SetSensorAlarmLimit(gIO, ref cmd, ChDewF,1, lHighLimit, SensorType.sSTTemp);
+			ret = AIProtocol.SetSensorAlarmLimit(gIO, ref cmd, ChDewF,1, lHighLimit, SensorType.Temperature);
 			lLowLimit = Utility.Str2Float(txtLLimitDewF.Text);
 
 			if(gIO.useProtocol > 0)
@@ -403,7 +403,7 @@ namespace Acme
 				lLowLimit *= 100;
 			}
 			cmd = new CmdDebug("Set_Low_AlarmLimit");
-			ret = AIProtocol.SetSensorAlarmLimit(gIO, ref cmd, ChDewF,0, lLowLimit, SensorType.sSTTemp);
+			ret = AIProtocol.SetSensorAlarmLimit(gIO, ref cmd, ChDewF,0, lLowLimit, SensorType.Temperature);
 
 			System.UInt32 lBuzzerStatus=0;
 			Int16 lOpenMask = 0;

@@ -1,5 +1,5 @@
 // AIProtocol: the data logger members that only excluded copies held: SetSensorAlarmLimit (AIProtocol.13.cs),
-// GetDL30xBuzzer (AIProtocol.11.cs), SetDL30xBuzzer (AIProtocol.11.2.cs).
+// GetDL30xBuzzer (AIProtocol.11.cs), SetDL30xBuzzer (AIProtocol.11.2.cs), ReadAmbientLight and ReadAltitude (AIProtocol.cs).
 using System;
 
 namespace LANNOTRA
@@ -399,6 +399,176 @@ namespace LANNOTRA
             }
 
             return rt;
+        }
+            public static short ReadAmbientLight(CIO io, ref CmdDebug p, short chIndex, ref int hValue)
+        {
+            short internalRet = 0;
+            short iRet = 0;
+            short responseTime = 0;
+            p.cmdType = -1;
+            p.cmdName = Var.CHStr(chIndex) + "AI";
+            if (io.useProtocol < 1)
+            {
+                string cmd = string.Empty;
+                string rec = string.Empty;
+                if (io.module.moduleType == -1)
+                {
+                    cmd = "#" + string.Format("{0:X2}", io.netAddress) + string.Format("{0:X1}", chIndex);
+
+                }
+
+                p.cmd = cmd;
+                if (io.isOffline)
+                {
+                    hValue = 0;
+                    return 0;
+                }
+
+                iRet = io.doDCONCmd(p, ref internalRet, cmd, ref rec, ref responseTime); //檢查發送指令的結果是否有出現commb內部錯誤
+                if (iRet != 0)
+                {
+                    return iRet;
+                }
+                if (iRet == 0)
+                {
+                    p.responseTime = responseTime;
+                    p.rec = rec;
+                    if (rec[0] != '>')
+                    {
+                        iRet = 12;
+                    }
+                    else
+                    {
+                        // A reply of 8 characters is read as a decimal integer after the '>'.
+                        // Other lengths leave hValue unchanged but still succeed.
+                        if (rec.Length == 8)
+                            hValue = Convert.ToInt32(rec.Substring(1));
+
+                        // The value is marked as 4 bytes wide.
+                        io.module.aiPattern[chIndex].HexBytes = 4;
+                        iRet = 0;
+                        return iRet;
+
+                    }
+
+                }
+            }
+            else if (io.useProtocol >= 1)
+            {
+                ushort funCode = (ushort)Protocol.ModFun4;
+                // The default address is the channel number itself.
+                ushort addr = (ushort)(chIndex);
+                if (io.isOffline)
+                {
+                    hValue = 0;
+                    iRet = 0;
+                }
+                else
+                {
+                    // An unsupported module is only logged; the read still uses the default
+                    // function and address.
+                    if (!ModbusTable.GetModbus(io, ref p, ref funCode, ref addr))
+                    {
+                        Document.TLog(io.module.ID, p.cmdName + " not supported");
+                    }
+                    uint value = 0;
+                    iRet = ModFun.modReadLong(io, ref p, funCode, addr, ref value, false);
+                    io.module.aiPattern[chIndex].HexBytes = 4;
+                    if (iRet == 0)
+                    {
+
+                        // Values above int.MaxValue wrap to negative.
+                        hValue = (int)(value);
+
+                        iRet = 0;
+                    }
+                }
+            }
+
+            return iRet;
+        }
+        public static short ReadAltitude(CIO io, ref CmdDebug p, short chIndex, ref double fValue)
+        {
+            short internalRet = 0;
+            short iRet = 0;
+            short responseTime = 0;
+            p.cmdType = -1;
+            p.cmdName = Var.CHStr(chIndex) + "AI";
+            if (io.useProtocol < 1)
+            {
+                string cmd = string.Empty;
+                string rec = string.Empty;
+                if (io.module.moduleType == -1)
+                {
+                    cmd = "#" + string.Format("{0:X2}", io.netAddress) + string.Format("{0:X1}", chIndex);
+
+                }
+
+                p.cmd = cmd;
+                if (io.isOffline)
+                {
+                    fValue = 0;
+                    return 0;
+                }
+
+                iRet = io.doDCONCmd(p, ref internalRet, cmd, ref rec, ref responseTime); //檢查發送指令的結果是否有出現commb內部錯誤
+                if (iRet != 0)
+                {
+                    return iRet;
+                }
+                if (iRet == 0)
+                {
+                    p.responseTime = responseTime;
+                    p.rec = rec;
+                    if (rec[0] != '>')
+                    {
+                        iRet = 12;
+                    }
+                    else
+                    {
+                        // No format provider is passed, so the current culture's decimal separator
+                        // applies here, unlike in ReadAI.
+                        if (rec.Length == 8)
+                            fValue = Convert.ToDouble(rec.Substring(1));
+
+                        io.module.aiPattern[chIndex].HexBytes = 4;
+                        iRet = 0;
+                        return iRet;
+
+                    }
+
+                }
+            }
+            else if (io.useProtocol >= 1)
+            {
+                ushort funCode = (ushort)Protocol.ModFun4;
+                ushort addr = (ushort)(chIndex);
+                if (io.isOffline)
+                {
+                    fValue = 0;
+                    iRet = 0;
+                }
+                else
+                {
+                    if (!ModbusTable.GetModbus(io, ref p, ref funCode, ref addr))
+                    {
+                        Document.TLog(io.module.ID, p.cmdName + " not supported");
+                    }
+                    uint value = 0;
+                    iRet = ModFun.modReadLong(io, ref p, funCode, addr, ref value, false);
+                    io.module.aiPattern[chIndex].HexBytes = 4;
+                    if (iRet == 0)
+                    {
+
+                        // Tenths: a reading of 12345 gives 1234.5.
+                        fValue = (double)(value) / 10;
+
+                        iRet = 0;
+                    }
+                }
+            }
+
+            return iRet;
         }
     }
 }

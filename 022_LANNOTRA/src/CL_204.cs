@@ -1,6 +1,5 @@
 using System;
 
-using LANNOTRA.CF;
 
 namespace LANNOTRA
 {

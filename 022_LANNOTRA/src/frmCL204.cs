@@ -1079,13 +1079,13 @@ namespace LANNOTRA
           if (gIO.useProtocol > 0)
               value = value * 100;
           cmdD = new CmdDebug("Set_High_AlarmLimit");
-          ret = AIProtocol.SetSensorAlarmLimit(gIO, ref cmdD, ChHumid, (short)1, value, SensorType.Humid);
+          ret = AIProtocol.SetSensorAlarmLimit(gIO, ref cmdD, ChHumid, (short)1, value, SensorType.Humidity);
 
           lowLimit = Utility.Str2Float(this.txtLLimitHumid.Text);
           if (gIO.useProtocol > 0)
               lowLimit = lowLimit * 100;
           cmdD = new CmdDebug("Set_Low_AlarmLimit");
-          ret = AIProtocol.SetSensorAlarmLimit(gIO, ref cmdD, ChHumid, (short)0, lowLimit, SensorType.Humid);
+          ret = AIProtocol.SetSensorAlarmLimit(gIO, ref cmdD, ChHumid, (short)0, lowLimit, SensorType.Humidity);
 
           //--------TemperatureC-----------
           modeSet = (short)this.cboModeTempC.SelectedIndex;
@@ -1104,13 +1104,13 @@ namespace LANNOTRA
           if (gIO.useProtocol > 0)
               value = value * 100;
           cmdD = new CmdDebug("Set_High_AlarmLimit");
-          AIProtocol.SetSensorAlarmLimit(gIO, ref cmdD, ChTempC, (short)1, value, SensorType.TempC);
+          AIProtocol.SetSensorAlarmLimit(gIO, ref cmdD, ChTempC, (short)1, value, SensorType.Temperature);
 
           lowLimit = Utility.Str2Float(this.txtLLimitTempC.Text);
           if (gIO.useProtocol > 0)
               lowLimit = lowLimit * 100;
           cmdD = new CmdDebug("Set_Low_AlarmLimit");
-          AIProtocol.SetSensorAlarmLimit(gIO, ref cmdD, ChTempC, (short)0, lowLimit, SensorType.TempC);
+          AIProtocol.SetSensorAlarmLimit(gIO, ref cmdD, ChTempC, (short)0, lowLimit, SensorType.Temperature);
 
 
           //--------TemperatureF-----------
@@ -1130,13 +1130,13 @@ namespace LANNOTRA
           if (gIO.useProtocol > 0)
               value = value * 100;
           cmdD = new CmdDebug("Set_High_AlarmLimit");
-          AIProtocol.SetSensorAlarmLimit(gIO, ref cmdD, ChTempF, (short)1, value, SensorType.TempC);
+          AIProtocol.SetSensorAlarmLimit(gIO, ref cmdD, ChTempF, (short)1, value, SensorType.Temperature);
 
           lowLimit = Utility.Str2Float(this.txtLLimitTempF.Text);
           if (gIO.useProtocol > 0)
               lowLimit = lowLimit * 100;
           cmdD = new CmdDebug("Set_Low_AlarmLimit");
-          AIProtocol.SetSensorAlarmLimit(gIO, ref cmdD, ChTempF, (short)0, lowLimit, SensorType.TempC);
+          AIProtocol.SetSensorAlarmLimit(gIO, ref cmdD, ChTempF, (short)0, lowLimit, SensorType.Temperature);
 
           //--------DewPointC-----------
           modeSet = (short)this.cboModeDewC.SelectedIndex;
@@ -1155,13 +1155,13 @@ namespace LANNOTRA
           if (gIO.useProtocol > 0)
               value = value * 100;
           cmdD = new CmdDebug("Set_High_AlarmLimit");
-          AIProtocol.SetSensorAlarmLimit(gIO, ref cmdD, ChDewC, (short)1, value, SensorType.TempC);
+          AIProtocol.SetSensorAlarmLimit(gIO, ref cmdD, ChDewC, (short)1, value, SensorType.Temperature);
 
           lowLimit = Utility.Str2Float(this.txtLLimitDewC.Text);
           if (gIO.useProtocol > 0)
               lowLimit = lowLimit * 100;
           cmdD = new CmdDebug("Set_Low_AlarmLimit");
-          AIProtocol.SetSensorAlarmLimit(gIO, ref cmdD, ChDewC, (short)0, lowLimit, SensorType.TempC);
+          AIProtocol.SetSensorAlarmLimit(gIO, ref cmdD, ChDewC, (short)0, lowLimit, SensorType.Temperature);
 
 
           //--------DewPointF-----------
@@ -1181,13 +1181,13 @@ namespace LANNOTRA
           if (gIO.useProtocol > 0)
               value = value * 100;
           cmdD = new CmdDebug("Set_High_AlarmLimit");
-          AIProtocol.SetSensorAlarmLimit(gIO, ref cmdD, ChDewF, (short)1, value, SensorType.TempC);
+          AIProtocol.SetSensorAlarmLimit(gIO, ref cmdD, ChDewF, (short)1, value, SensorType.Temperature);
 
           lowLimit = Utility.Str2Float(this.txtLLimitDewF.Text);
           if (gIO.useProtocol > 0)
               lowLimit = lowLimit * 100;
           cmdD = new CmdDebug("Set_Low_AlarmLimit");
-          AIProtocol.SetSensorAlarmLimit(gIO, ref cmdD, ChDewF, (short)0, lowLimit, SensorType.TempC);
+          AIProtocol.SetSensorAlarmLimit(gIO, ref cmdD, ChDewF, (short)0, lowLimit, SensorType.Temperature);
           //--------Buzzer-----------
           UInt32 chAlarm = 0;
           // Builds the buzzer enable mask from the check boxes. For example, with only HCHO and
@@ -1281,17 +1281,17 @@ namespace LANNOTRA
 
           //---------High Limit-Humidity------------
           cmdD = new CmdDebug("Get_Humidity_High_AlarmLimit");
-          ret = AIProtocol.GetSensorAlarmLimit(this.gIO, ref cmdD, ChHumid, (short)1, ref value, SensorType.Humid);
+          ret = AIProtocol.GetSensorAlarmLimit(this.gIO, ref cmdD, ChHumid, (short)1, ref value, SensorType.Humidity);
           if (ret == 0)
           {
-              this.txtHLimitHumid.Text = Utility.ToSensorStr(value, SensorType.Humid);
+              this.txtHLimitHumid.Text = Utility.ToSensorStr(value, SensorType.Humidity);
           }
 
           cmdD = new CmdDebug("Get_Humidity_Low_AlarmLimit");
-          ret = AIProtocol.GetSensorAlarmLimit(this.gIO, ref cmdD, ChHumid, (short)0, ref lowLimit, SensorType.Humid);
+          ret = AIProtocol.GetSensorAlarmLimit(this.gIO, ref cmdD, ChHumid, (short)0, ref lowLimit, SensorType.Humidity);
           if (ret == 0)
           {
-              this.txtLLimitHumid.Text = Utility.ToSensorStr(lowLimit, SensorType.Humid);
+              this.txtLLimitHumid.Text = Utility.ToSensorStr(lowLimit, SensorType.Humidity);
           }
 
           cmdD = new CmdDebug("Get_Humidity_ChAlarmMode");
@@ -1306,17 +1306,17 @@ namespace LANNOTRA
 
           //---------High Limit-TemperatureC------------
           cmdD = new CmdDebug("Get_Temperature_High_AlarmLimit");
-          ret = AIProtocol.GetSensorAlarmLimit(this.gIO, ref cmdD, ChTempC, (short)1, ref value, SensorType.TempC);
+          ret = AIProtocol.GetSensorAlarmLimit(this.gIO, ref cmdD, ChTempC, (short)1, ref value, SensorType.Temperature);
           if (ret == 0)
           {
-              this.txtHLimitTempC.Text = Utility.ToSensorStr(value, SensorType.TempC);
+              this.txtHLimitTempC.Text = Utility.ToSensorStr(value, SensorType.Temperature);
           }
 
           cmdD = new CmdDebug("Get_Temperature_Low_AlarmLimit");
-          ret = AIProtocol.GetSensorAlarmLimit(this.gIO, ref cmdD, ChTempC, (short)0, ref lowLimit, SensorType.TempC);
+          ret = AIProtocol.GetSensorAlarmLimit(this.gIO, ref cmdD, ChTempC, (short)0, ref lowLimit, SensorType.Temperature);
           if (ret == 0)
           {
-              this.txtLLimitTempC.Text = Utility.ToSensorStr(lowLimit, SensorType.TempC);
+              this.txtLLimitTempC.Text = Utility.ToSensorStr(lowLimit, SensorType.Temperature);
           }
 
           cmdD = new CmdDebug("Get_Temperature_ChAlarmMode");
@@ -1329,17 +1329,17 @@ namespace LANNOTRA
           }
 
           //---------High Limit-TemperatureF------------
-          ret = AIProtocol.GetSensorAlarmLimit(this.gIO, ref cmdD, ChTempF, (short)1, ref value, SensorType.TempC);
+          ret = AIProtocol.GetSensorAlarmLimit(this.gIO, ref cmdD, ChTempF, (short)1, ref value, SensorType.Temperature);
           if (ret == 0)
           {
-              this.txtHLimitTempF.Text = Utility.ToSensorStr(value, SensorType.TempC);
+              this.txtHLimitTempF.Text = Utility.ToSensorStr(value, SensorType.Temperature);
           }
 
           cmdD = new CmdDebug("Get_Temperature_Low_AlarmLimit");
-          ret = AIProtocol.GetSensorAlarmLimit(this.gIO, ref cmdD, ChTempF, (short)0, ref lowLimit, SensorType.TempC);
+          ret = AIProtocol.GetSensorAlarmLimit(this.gIO, ref cmdD, ChTempF, (short)0, ref lowLimit, SensorType.Temperature);
           if (ret == 0)
           {
-              this.txtLLimitTempF.Text = Utility.ToSensorStr(lowLimit, SensorType.TempC);
+              this.txtLLimitTempF.Text = Utility.ToSensorStr(lowLimit, SensorType.Temperature);
           }
 
           cmdD = new CmdDebug("Get_Temperature_ChAlarmMode");
@@ -1353,17 +1353,17 @@ namespace LANNOTRA
 
           //---------High Limit-Dew------------
           cmdD = new CmdDebug("Get_Dew_High_AlarmLimit");
-          ret = AIProtocol.GetSensorAlarmLimit(this.gIO, ref cmdD, ChDewC, (short)1, ref value, SensorType.TempC);
+          ret = AIProtocol.GetSensorAlarmLimit(this.gIO, ref cmdD, ChDewC, (short)1, ref value, SensorType.Temperature);
           if (ret == 0)
           {
-              this.txtHLimitDewC.Text = Utility.ToSensorStr(value, SensorType.TempC);
+              this.txtHLimitDewC.Text = Utility.ToSensorStr(value, SensorType.Temperature);
           }
 
           cmdD = new CmdDebug("Get_Temperature_Low_AlarmLimit");
-          ret = AIProtocol.GetSensorAlarmLimit(this.gIO, ref cmdD, ChDewC, (short)0, ref lowLimit, SensorType.TempC);
+          ret = AIProtocol.GetSensorAlarmLimit(this.gIO, ref cmdD, ChDewC, (short)0, ref lowLimit, SensorType.Temperature);
           if (ret == 0)
           {
-              this.txtLLimitDewC.Text = Utility.ToSensorStr(lowLimit, SensorType.TempC);
+              this.txtLLimitDewC.Text = Utility.ToSensorStr(lowLimit, SensorType.Temperature);
           }
 
           cmdD = new CmdDebug("Get_Temperature_ChAlarmMode");
@@ -1377,17 +1377,17 @@ namespace LANNOTRA
 
           //---------High Limit-Dew------------
 
-          ret = AIProtocol.GetSensorAlarmLimit(this.gIO, ref cmdD, ChDewF, (short)1, ref value, SensorType.TempC);
+          ret = AIProtocol.GetSensorAlarmLimit(this.gIO, ref cmdD, ChDewF, (short)1, ref value, SensorType.Temperature);
           if (ret == 0)
           {
-              this.txtHLimitDewF.Text = Utility.ToSensorStr(value, SensorType.TempC);
+              this.txtHLimitDewF.Text = Utility.ToSensorStr(value, SensorType.Temperature);
           }
 
           cmdD = new CmdDebug("Get_Dew_Low_AlarmLimit");
-          ret = AIProtocol.GetSensorAlarmLimit(this.gIO, ref cmdD, ChDewF, (short)0, ref lowLimit, SensorType.TempC);
+          ret = AIProtocol.GetSensorAlarmLimit(this.gIO, ref cmdD, ChDewF, (short)0, ref lowLimit, SensorType.Temperature);
           if (ret == 0)
           {
-              this.txtLLimitDewF.Text = Utility.ToSensorStr(lowLimit, SensorType.TempC);
+              this.txtLLimitDewF.Text = Utility.ToSensorStr(lowLimit, SensorType.Temperature);
           }
 
           cmdD = new CmdDebug("Get_Dew_ChAlarmMode");
@@ -1835,7 +1835,7 @@ namespace LANNOTRA
 
                 short ret = (short)0;
                 CmdDebug cmdD = new CmdDebug("SetHumidityOffset");
-                ret = AIProtocol.SetSensorOffset(gIO, ref cmdD, value, SensorType.Humid);
+                ret = AIProtocol.SetSensorOffset(gIO, ref cmdD, value, SensorType.Humidity);
                 // After a successful write the offset is read back, so the box shows the value the
                 // module stored.
                 if (ret == (short)0) GetHumidityOffset();
@@ -1851,7 +1851,7 @@ namespace LANNOTRA
             short ret = (short)0;
             double value = (double)0;
             CmdDebug cmdD = new CmdDebug("");
-            ret = AIProtocol.GetSensorOffset(gIO, ref cmdD, ref value,SensorType.Humid);
+            ret = AIProtocol.GetSensorOffset(gIO, ref cmdD, ref value,SensorType.Humidity);
             if (ret == (short)0)
             {
                 this.txtHumidityOffset.Text = Utility.Double2Str(value, 3, 2);
@@ -1871,7 +1871,7 @@ namespace LANNOTRA
 
                 short ret = (short)0;
                 CmdDebug cmdD = new CmdDebug("SetHumidityOffset");
-                ret = AIProtocol.SetSensorOffset(gIO, ref cmdD, value, SensorType.Humid);
+                ret = AIProtocol.SetSensorOffset(gIO, ref cmdD, value, SensorType.Humidity);
                 if (ret == (short)0) GetHumidityOffset();
             }
           Var.waitFlag = false;
@@ -1890,7 +1890,7 @@ namespace LANNOTRA
 
             short ret = (short)0;
             CmdDebug cmdD = new CmdDebug("SetHumidityOffset");
-            AIProtocol.SetSensorOffset(gIO, ref cmdD, value, SensorType.TempC);
+            AIProtocol.SetSensorOffset(gIO, ref cmdD, value, SensorType.Temperature);
             if (ret == (short)0) GetTemperatureOffset();
          }
          Var.waitFlag = false;
@@ -1900,7 +1900,7 @@ namespace LANNOTRA
             short ret = (short)0;
             double value = (double)0;
             CmdDebug cmdD = new CmdDebug("GetTemperatureOffset");
-            ret = AIProtocol.GetSensorOffset(gIO, ref cmdD, ref value, SensorType.TempC);
+            ret = AIProtocol.GetSensorOffset(gIO, ref cmdD, ref value, SensorType.Temperature);
             if (ret == (short)0)
             {
                 this.txtTemperatureOffset.Text = Utility.Double2Str(value, 3, 2);
@@ -1920,7 +1920,7 @@ namespace LANNOTRA
 
             short ret = (short)0;
             CmdDebug cmdD = new CmdDebug("SetHumidityOffset");
-            AIProtocol.SetSensorOffset(gIO, ref cmdD, value, SensorType.TempC);
+            AIProtocol.SetSensorOffset(gIO, ref cmdD, value, SensorType.Temperature);
             if (ret == (short)0) this.GetTemperatureOffset();
          }
          Var.waitFlag = false;

@@ -581,7 +581,7 @@ namespace LANNOTRA
 
                 short errorCode = 0;
                 CmdDebug cmdDbg = new CmdDebug("SetATMOffset");
-                errorCode = AIProtocol.SetSensorOffset(gIO, ref cmdDbg, dblData, SensorType.ATMPressure);
+                errorCode = AIProtocol.SetSensorOffset(gIO, ref cmdDbg, dblData, SensorType.ATM);
 
                 if (errorCode == 0)
                 {
@@ -594,7 +594,7 @@ namespace LANNOTRA
             short errorCode = 0;
             double dblData = 0;
             CmdDebug cmdDbg = new CmdDebug("GetATMOffset");
-            errorCode = AIProtocol.GetSensorOffset(gIO, ref cmdDbg, ref dblData, SensorType.ATMPressure);
+            errorCode = AIProtocol.GetSensorOffset(gIO, ref cmdDbg, ref dblData, SensorType.ATM);
             if (errorCode == 0)
             {
                 txtATMOffset.Text = Utility.Double2Str(dblData, 3, 2);
@@ -751,7 +751,7 @@ namespace LANNOTRA
 
                 short errorCode = 0;
                 CmdDebug cmdDbg = new CmdDebug("SetWindSpeedOffset");
-                errorCode = AIProtocol.SetSensorOffset(gIO, ref cmdDbg, dblData, SensorType.WindSpeed);
+                errorCode = AIProtocol.SetSensorOffset(gIO, ref cmdDbg, dblData, SensorType.WinSpeed);
 
                 if (errorCode == 0)
                 {
@@ -766,7 +766,7 @@ namespace LANNOTRA
             short errorCode = 0;
             double dblData = 0;
             CmdDebug cmdDbg = new CmdDebug("GetWindSpeedOffset");
-            errorCode = AIProtocol.GetSensorOffset(gIO, ref cmdDbg, ref dblData, SensorType.WindSpeed);
+            errorCode = AIProtocol.GetSensorOffset(gIO, ref cmdDbg, ref dblData, SensorType.WinSpeed);
             if (errorCode == 0)
             {
                 txtWindSpOffset.Text = Utility.Double2Str(dblData, 3, 2);
@@ -797,7 +797,7 @@ namespace LANNOTRA
 
                 short errorCode = 0;
                 CmdDebug cmdDbg = new CmdDebug("SetWindSpeedOffset");
-                errorCode = AIProtocol.SetSensorOffset(gIO, ref cmdDbg, dblData, SensorType.WindDirect);
+                errorCode = AIProtocol.SetSensorOffset(gIO, ref cmdDbg, dblData, SensorType.WinDirect);
 
                 if (errorCode == 0)
                 {
@@ -812,7 +812,7 @@ namespace LANNOTRA
             short errorCode = 0;
             double dblData = 0;
             CmdDebug cmdDbg = new CmdDebug("GetWindDirectOffset");
-            errorCode = AIProtocol.GetSensorOffset(gIO, ref cmdDbg, ref dblData, SensorType.WindDirect);
+            errorCode = AIProtocol.GetSensorOffset(gIO, ref cmdDbg, ref dblData, SensorType.WinDirect);
             if (errorCode == 0)
             {
                 txtWindDirOffset.Text = Utility.Double2Str(dblData, 3, 2);
@@ -865,7 +865,7 @@ namespace LANNOTRA
                 GetAltitudeOffset();
                 GetPMOffset(SensorType.PM10);
                 GetPMOffset(SensorType.PM25);
-                GetPMOffset(SensorType.PM100);
+                GetPMOffset(SensorType.PM1);
             }
 
             // The power-on and safe values are read after LoadConfig, so the DO check boxes

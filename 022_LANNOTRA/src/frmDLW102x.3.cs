@@ -118,7 +118,7 @@ namespace LANNOTRA
             // The fourth argument picks the limit: 1 goes with Set_High_AlarmLimit and 0 with
             // Set_Low_AlarmLimit. Limits are sent even right after the channel's alarm was
             // disabled.
-            ivcRet = AIProtocol.SetSensorAlarmLimit(gIO, ref TmpCmdDebug, ChWindSpeed, 1, dbSetValue, SensorType.WindSpeed);
+            ivcRet = AIProtocol.SetSensorAlarmLimit(gIO, ref TmpCmdDebug, ChWindSpeed, 1, dbSetValue, SensorType.WinSpeed);
             
             // The direction alarm has its own mode combo, independent of the speed alarm.
             cbValue = (short)cboModeWindDir.SelectedIndex;						//WindDir Alarm	
@@ -137,12 +137,12 @@ namespace LANNOTRA
             if (dbSetValue < 0) dbSetValue = 0;
             txtLLimitWindDir.Text = dbSetValue.ToString();
             TmpCmdDebug = new CmdDebug("Set_Low_AlarmLimit");
-            ivcRet = AIProtocol.SetSensorAlarmLimit(gIO, ref TmpCmdDebug, ChWindDirect, 0, dbSetValue, SensorType.WindDirection);
+            ivcRet = AIProtocol.SetSensorAlarmLimit(gIO, ref TmpCmdDebug, ChWindDirect, 0, dbSetValue, SensorType.WinDirect);
             dbSetValue = Utility.Str2Float(txtHLimitWindDir.Text);
             TmpCmdDebug = new CmdDebug("Set_High_AlarmLimit");
             if (dbSetValue < 0) dbSetValue = 0;
             txtHLimitWindDir.Text = dbSetValue.ToString();
-            ivcRet = AIProtocol.SetSensorAlarmLimit(gIO, ref TmpCmdDebug, ChWindDirect, 1, dbSetValue, SensorType.WindDirection);
+            ivcRet = AIProtocol.SetSensorAlarmLimit(gIO, ref TmpCmdDebug, ChWindDirect, 1, dbSetValue, SensorType.WinDirect);
             
             // IndexOf matches "DLW1023" anywhere in uiCtrl.ID and is case- and culture-sensitive.
             // For any other ID nothing is sent for this channel, and whatever the device already
@@ -167,7 +167,7 @@ namespace LANNOTRA
                 if (dbSetValue > 1000) dbSetValue = 1000;
                 txtLLimitATM.Text = dbSetValue.ToString();
                 TmpCmdDebug = new CmdDebug("Set_Low_AlarmLimit");
-                ivcRet = AIProtocol.SetSensorAlarmLimit(gIO, ref TmpCmdDebug, ChATM, 0, dbSetValue, SensorType.AirPressure);
+                ivcRet = AIProtocol.SetSensorAlarmLimit(gIO, ref TmpCmdDebug, ChATM, 0, dbSetValue, SensorType.ATM);
                 dbSetValue = Utility.Str2Float(txtHLimitATM.Text);
                 if (dbSetValue < 0) dbSetValue = 0;
                 if (dbSetValue > 1000) dbSetValue = 1000;
@@ -175,7 +175,7 @@ namespace LANNOTRA
                 TmpCmdDebug = new CmdDebug("Set_High_AlarmLimit");
                 ivcRet = AIProtocol.SetSensorAlarmLimit(gIO, ref TmpCmdDebug,
                                                                ChATM, 1, dbSetValue,
-                                                               SensorType.AirPressure);
+                                                               SensorType.ATM);
             }
 
             // CO is gated on the same ID test as pressure, so both are sent or both are skipped.
@@ -402,7 +402,7 @@ namespace LANNOTRA
                 dbSetValue = Utility.Str2Float(txtHLimitPM25.Text);
                 if (dbSetValue < 0) dbSetValue = 0;
                 TmpCmdDebug = new CmdDebug("Set_High_AlarmLimit");
-                ivcRet = AIProtocol.SetSensorAlarmLimit(gIO, ref TmpCmdDebug, ChPM25, 1, dbSetValue, SensorType.PM);
+                ivcRet = AIProtocol.SetSensorAlarmLimit(gIO, ref TmpCmdDebug, ChPM25, 1, dbSetValue, SensorType.PM25);
 
                 // PM1, like PM2.5 and PM10, takes only a high limit.
                 cbValue = (short)cboModePM1.SelectedIndex;								//PM1 Alarm
@@ -454,7 +454,7 @@ namespace LANNOTRA
                 // The box is not rewritten, so it still shows what was typed.
                 if (dbSetValue <= 0) dbSetValue = 1;
                 TmpCmdDebug = new CmdDebug("Set_High_AlarmLimit");
-                ivcRet = AIProtocol.SetSensorAlarmLimit(gIO, ref TmpCmdDebug, ChPCnt0, 1, dbSetValue, SensorType.PMC);
+                ivcRet = AIProtocol.SetSensorAlarmLimit(gIO, ref TmpCmdDebug, ChPCnt0, 1, dbSetValue, SensorType.ParticleCnt);
                 
                 cbValue = (short)cboModePMCnt1.SelectedIndex;					//PMC0.5 Alarm
                 if (cbValue == 0)																	//Disable
@@ -470,7 +470,7 @@ namespace LANNOTRA
                 dbSetValue = Utility.Str2Float(txtHLimitPMCnt1.Text);
                 if (dbSetValue <= 0) dbSetValue = 1;
                 TmpCmdDebug = new CmdDebug("Set_High_AlarmLimit");
-                ivcRet = AIProtocol.SetSensorAlarmLimit(gIO, ref TmpCmdDebug, ChPCnt1, 1, dbSetValue, SensorType.PMC);
+                ivcRet = AIProtocol.SetSensorAlarmLimit(gIO, ref TmpCmdDebug, ChPCnt1, 1, dbSetValue, SensorType.ParticleCnt);
                 
                 cbValue = (short)cboModePMCnt2.SelectedIndex;					//PMC1.0 Alarm
                 if (cbValue == 0)																	//Disable
@@ -486,7 +486,7 @@ namespace LANNOTRA
                 dbSetValue = Utility.Str2Float(txtHLimitPMCnt2.Text);
                 if (dbSetValue <= 0) dbSetValue = 1;
                 TmpCmdDebug = new CmdDebug("Set_High_AlarmLimit");
-                ivcRet = AIProtocol.SetSensorAlarmLimit(gIO, ref TmpCmdDebug, ChPCnt2, 1, dbSetValue, SensorType.PMC);
+                ivcRet = AIProtocol.SetSensorAlarmLimit(gIO, ref TmpCmdDebug, ChPCnt2, 1, dbSetValue, SensorType.ParticleCnt);
 
                 cbValue = (short)cboModePMCnt3.SelectedIndex;					//PMC2.5 Alarm
                 if (cbValue == 0)																	//Disable
@@ -502,7 +502,7 @@ namespace LANNOTRA
                 dbSetValue = Utility.Str2Float(txtHLimitPMCnt3.Text);
                 if (dbSetValue <= 0) dbSetValue = 1;
                 TmpCmdDebug = new CmdDebug("Set_High_AlarmLimit");
-                ivcRet = AIProtocol.SetSensorAlarmLimit(gIO, ref TmpCmdDebug, ChPCnt3, 1, dbSetValue, SensorType.PMC);
+                ivcRet = AIProtocol.SetSensorAlarmLimit(gIO, ref TmpCmdDebug, ChPCnt3, 1, dbSetValue, SensorType.ParticleCnt);
 
                 cbValue = (short)cboModePMCnt4.SelectedIndex;					//PMC5.0 Alarm
                 if (cbValue == 0)																	//Disable
@@ -518,7 +518,7 @@ namespace LANNOTRA
                 dbSetValue = Utility.Str2Float(txtHLimitPMCnt4.Text);
                 if (dbSetValue <= 0) dbSetValue = 1;
                 TmpCmdDebug = new CmdDebug("Set_High_AlarmLimit");
-                ivcRet = AIProtocol.SetSensorAlarmLimit(gIO, ref TmpCmdDebug, ChPCnt4, 1, dbSetValue, SensorType.PMC);
+                ivcRet = AIProtocol.SetSensorAlarmLimit(gIO, ref TmpCmdDebug, ChPCnt4, 1, dbSetValue, SensorType.ParticleCnt);
 
                 cbValue = (short)cboModePMCnt5.SelectedIndex;					//PMC10 Alarm
                 if (cbValue == 0)																	//Disable
@@ -534,7 +534,7 @@ namespace LANNOTRA
                 dbSetValue = Utility.Str2Float(txtHLimitPMCnt5.Text);
                 if (dbSetValue <= 0) dbSetValue = 1;
                 TmpCmdDebug = new CmdDebug("Set_High_AlarmLimit");
-                ivcRet = AIProtocol.SetSensorAlarmLimit(gIO, ref TmpCmdDebug, ChPCnt5, 1, dbSetValue, SensorType.PMC);
+                ivcRet = AIProtocol.SetSensorAlarmLimit(gIO, ref TmpCmdDebug, ChPCnt5, 1, dbSetValue, SensorType.ParticleCnt);
             }
             // Runs once, after all channels are written. An exception in any step above skips it.
             GetAlarmConfig();

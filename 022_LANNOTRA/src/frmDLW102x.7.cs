@@ -4,19 +4,6 @@ using System.Windows.Forms;
 using System.Drawing;
 using System.Net.Sockets;
 
-using INI;
-using ConfigCtrl;
-using WDTCtrl;
-using iniComment;
-using PMU;
-using wifiCtrl;
-using LogCtrl;
-using pirCtrl;
-using dipSWCtrl;
-using ClientPort;
-using FormUICtrl;
-using eventLog;
-using sumaryCtrl;
 
 namespace LANNOTRA
 {
@@ -42,11 +29,11 @@ namespace LANNOTRA
             cmd_debug = new CmdDebug("Get_WindSpeed_High_AlarmLimit");
             // The fourth argument selects the limit: 1 is the high limit and 0 is the low limit,
             // as the paired calls and their target text boxes show.
-            ec = AIProtocol.GetSensorAlarmLimit(gIO, ref cmd_debug, ChWindSpeed, 1, ref hiLmt, SensorType.WindSpeed);
+            ec = AIProtocol.GetSensorAlarmLimit(gIO, ref cmd_debug, ChWindSpeed, 1, ref hiLmt, SensorType.WinSpeed);
             if (ec == 0)
             {
                 // Update Display
-                txtHLimitWindSp.Text = Utility.ToSensorStr(hiLmt, SensorType.WindSpeed);
+                txtHLimitWindSp.Text = Utility.ToSensorStr(hiLmt, SensorType.WinSpeed);
             }
             cmd_debug = new CmdDebug("Get_WindSpeed_ChAlarmMode");
             ec = AIProtocol.GetAI_ChAlarmMode(gIO, ref cmd_debug, ChWindSpeed, ref chAlarmMode);
@@ -64,18 +51,18 @@ namespace LANNOTRA
                 }
             }
             cmd_debug = new CmdDebug("Get_WindDirect_Low_AlarmLimit");
-            ec = AIProtocol.GetSensorAlarmLimit(gIO, ref cmd_debug, ChWindDirect, 0, ref loLmt, SensorType.WindDirect);
+            ec = AIProtocol.GetSensorAlarmLimit(gIO, ref cmd_debug, ChWindDirect, 0, ref loLmt, SensorType.WinDirect);
             if (ec == 0)
             {
                 // Update Display
-                txtLLimitWindDir.Text = Utility.ToSensorStr(loLmt, SensorType.WindDirect);
+                txtLLimitWindDir.Text = Utility.ToSensorStr(loLmt, SensorType.WinDirect);
             }
             cmd_debug = new CmdDebug("Get_WindDirect_High_AlarmLimit");
-            ec = AIProtocol.GetSensorAlarmLimit(gIO, ref cmd_debug, ChWindDirect, 1, ref hiLmt, SensorType.WindDirect);
+            ec = AIProtocol.GetSensorAlarmLimit(gIO, ref cmd_debug, ChWindDirect, 1, ref hiLmt, SensorType.WinDirect);
             if (ec == 0)
             {
                 // Update Display
-                txtHLimitWindDir.Text = Utility.ToSensorStr(hiLmt, SensorType.WindDirect);
+                txtHLimitWindDir.Text = Utility.ToSensorStr(hiLmt, SensorType.WinDirect);
             }
 
             cmd_debug = new CmdDebug("Get_WindDirect_ChAlarmMode");
@@ -394,10 +381,10 @@ namespace LANNOTRA
 
                 // PCnt0
                 cmd_debug = new CmdDebug("Get_PM_High_AlarmLimit");
-                ec = AIProtocol.GetSensorAlarmLimit(gIO, ref cmd_debug, ChPCnt0, 1, ref hiLmt, SensorType.PCnt);
+                ec = AIProtocol.GetSensorAlarmLimit(gIO, ref cmd_debug, ChPCnt0, 1, ref hiLmt, SensorType.ParticleCnt);
                 if (ec == 0)
                 {
-                    txtHLimitPMCnt0.Text = Utility.ToSensorStr(hiLmt, SensorType.PCnt);
+                    txtHLimitPMCnt0.Text = Utility.ToSensorStr(hiLmt, SensorType.ParticleCnt);
                 }
 
                 cmd_debug = new CmdDebug("Get_PM_ChAlarmMode");
@@ -413,10 +400,10 @@ namespace LANNOTRA
 
                 //PCnt1
                 cmd_debug = new CmdDebug("Get_PM_High_AlarmLimit");
-                ec = AIProtocol.GetSensorAlarmLimit(gIO, ref cmd_debug, ChPCnt1, 1, ref hiLmt, SensorType.PCnt);
+                ec = AIProtocol.GetSensorAlarmLimit(gIO, ref cmd_debug, ChPCnt1, 1, ref hiLmt, SensorType.ParticleCnt);
                 if (ec == 0)
                 {
-                    txtHLimitPMCnt1.Text = Utility.ToSensorStr(hiLmt, SensorType.PCnt);
+                    txtHLimitPMCnt1.Text = Utility.ToSensorStr(hiLmt, SensorType.ParticleCnt);
                 }
 
                 cmd_debug = new CmdDebug("Get_PM_ChAlarmMode");
@@ -432,10 +419,10 @@ namespace LANNOTRA
 
                 // PCnt2
                 cmd_debug = new CmdDebug("Get_PM_High_AlarmLimit");
-                ec = AIProtocol.GetSensorAlarmLimit(gIO, ref cmd_debug, ChPCnt2, 1, ref hiLmt, SensorType.PCnt);
+                ec = AIProtocol.GetSensorAlarmLimit(gIO, ref cmd_debug, ChPCnt2, 1, ref hiLmt, SensorType.ParticleCnt);
                 if (ec == 0)
                 {
-                    txtHLimitPMCnt2.Text = Utility.ToSensorStr(hiLmt, SensorType.PCnt);
+                    txtHLimitPMCnt2.Text = Utility.ToSensorStr(hiLmt, SensorType.ParticleCnt);
                 }
 
                 cmd_debug = new CmdDebug("Get_PM_ChAlarmMode");
@@ -450,10 +437,10 @@ namespace LANNOTRA
                 }
                 // PCnt3
                 cmd_debug = new CmdDebug("Get_PM_High_AlarmLimit");
-                ec = AIProtocol.GetSensorAlarmLimit(gIO, ref cmd_debug, ChPCnt3, 1, ref hiLmt, SensorType.PCnt);
+                ec = AIProtocol.GetSensorAlarmLimit(gIO, ref cmd_debug, ChPCnt3, 1, ref hiLmt, SensorType.ParticleCnt);
                 if (ec == 0)
                 {
-                    txtHLimitPMCnt3.Text = Utility.ToSensorStr(hiLmt, SensorType.PCnt);
+                    txtHLimitPMCnt3.Text = Utility.ToSensorStr(hiLmt, SensorType.ParticleCnt);
                 }
 
                 cmd_debug = new CmdDebug("Get_PM_ChAlarmMode");
@@ -468,10 +455,10 @@ namespace LANNOTRA
                 }
                 // PCnt4
                 cmd_debug = new CmdDebug("Get_PM_High_AlarmLimit");
-                ec = AIProtocol.GetSensorAlarmLimit(gIO, ref cmd_debug, ChPCnt4, 1, ref hiLmt, SensorType.PCnt);
+                ec = AIProtocol.GetSensorAlarmLimit(gIO, ref cmd_debug, ChPCnt4, 1, ref hiLmt, SensorType.ParticleCnt);
                 if (ec == 0)
                 {
-                    txtHLimitPMCnt4.Text = Utility.ToSensorStr(hiLmt, SensorType.PCnt);
+                    txtHLimitPMCnt4.Text = Utility.ToSensorStr(hiLmt, SensorType.ParticleCnt);
                 }
 
                 cmd_debug = new CmdDebug("Get_PM_ChAlarmMode");
@@ -486,11 +473,11 @@ namespace LANNOTRA
                 }
                 // PCnt5
                 cmd_debug = new CmdDebug("Get_PM_High_AlarmLimit");
-                ec = AIProtocol.GetSensorAlarmLimit(gIO, ref cmd_debug, ChPCnt5, 1, ref hiLmt, SensorType.PCnt);
+                ec = AIProtocol.GetSensorAlarmLimit(gIO, ref cmd_debug, ChPCnt5, 1, ref hiLmt, SensorType.ParticleCnt);
                 if (ec == 0)
                 {
                     // Update Display
-                    txtHLimitPMCnt5.Text = Utility.ToSensorStr(hiLmt, SensorType.PCnt);
+                    txtHLimitPMCnt5.Text = Utility.ToSensorStr(hiLmt, SensorType.ParticleCnt);
                 }
 
                 cmd_debug = new CmdDebug("Get_PM_ChAlarmMode");

@@ -5,6 +5,9 @@ namespace LANNOTRA
         /// <summary>The result of a protocol call that succeeded, as the logger windows test it.</summary>
         public const short MODBUS_OK = 0;
 
+        /// <summary>The result of a protocol call as the DL-110 window tests it.</summary>
+        public enum Status { ok = 0 }
+
         /// <summary>Values of CIO.useProtocol that the logger windows compare with.</summary>
         public static class SerialProtocol
         {

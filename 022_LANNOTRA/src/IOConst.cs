@@ -13,4 +13,9 @@ namespace LANNOTRA
         public const string INI_SYSTEM = "[SYSTEM]";
         public const string INI_COMMENTS = "[COMMENTS]";
     }
+
+    /// <summary>The alarm modes of a channel as frmDL110 names them, and the protocol it compares with.</summary>
+    enum AlarmMode { Disable = 0, Momentary = 1, Latch = 2 }
+
+    enum IO { P_DCON = 0, P_MODBUS_RTU = 1 }
 }

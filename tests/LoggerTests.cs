@@ -6,8 +6,8 @@ using Xunit;
 namespace DCON.Tests
 {
     /// <summary>
-    /// Part 022's data logger windows (UI_DL103x.dll): frmDL103x for the DL-1038 at 0x56 (CO2 650,
-    /// humidity 61.2, 25.3 °C) and frm102x for the DL-1020 at 0x57 (humidity 55.5, 24.1 °C).
+    /// Part 022's data logger and controller windows (UI_DL103x.dll) for the stand-in's modules:
+    /// DL-1038 at 0x56, DL-1020 at 0x57, DL-110 at 0x58, DLW-1023 at 0x59, CL-204 at 0x5A.
     /// </summary>
     public class LoggerTests
     {
@@ -74,6 +74,67 @@ namespace DCON.Tests
                     WriteTemperatureAlarm(p, "28");
                     Assert.Equal(28f, HighLimit(p, 2));
                     Assert.Equal("028.00", p.Get<TextBox>("txtHLimitTempC").Text);
+                    Assert.Empty(p.Messages);
+                }
+            });
+        }
+
+        [Fact]
+        public void DL110_ShowsTheReadingsAndWritesATemperatureOffset()
+        {
+            Plugin.Run(() =>
+            {
+                using (Plugin p = new Plugin(0x58))
+                {
+                    Assert.Equal("frmDL110", p.Window.GetType().Name);
+                    Monitor(p);
+                    Assert.Equal("023.40", p.Get<TextBox>("txtAITempC").Text);
+                    Assert.Equal("052.50", p.Get<TextBox>("txtAIHumid").Text);
+                    Assert.Equal("320", p.Get<TextBox>("txtAIAmbient").Text);
+                    p.Click(p.Get<Button>("btnTemperatureUp"));
+                    CmdDebug cmd = new CmdDebug("");
+                    double offset = 0;
+                    Assert.Equal(0, AIProtocol.GetSensorOffset(p.IO, ref cmd, ref offset, SensorType.Temperature));
+                    Assert.True(offset > 0);
+                    Assert.Equal(offset, double.Parse(p.Get<TextBox>("txtTemperatureOffset").Text), 2);
+                    Assert.Empty(p.Messages);
+                }
+            });
+        }
+
+        [Fact]
+        public void DLW102x_ShowsTheReadingsAndWritesAnAlarmLimit()
+        {
+            Plugin.Run(() =>
+            {
+                using (Plugin p = new Plugin(0x59))
+                {
+                    Assert.Equal("frmDLW102x", p.Window.GetType().Name);
+                    Monitor(p);
+                    Assert.Equal("022.80", p.Get<TextBox>("txtAITempC").Text);
+                    Assert.Equal("048.50", p.Get<TextBox>("txtAIHumid").Text);
+                    Assert.Equal("1013.2", p.Get<TextBox>("txtAIATM").Text);
+                    WriteTemperatureAlarm(p, "27.5");
+                    Assert.Equal(27.5f, HighLimit(p, 7));
+                    Assert.Empty(p.Messages);
+                }
+            });
+        }
+
+        [Fact]
+        public void CL204_ShowsTheReadingsAndWritesAnAlarmLimit()
+        {
+            Plugin.Run(() =>
+            {
+                using (Plugin p = new Plugin(0x5A))
+                {
+                    Assert.Equal("frmCL204", p.Window.GetType().Name);
+                    Monitor(p);
+                    Assert.Equal("026.20", p.Get<TextBox>("txtAITempC").Text);
+                    Assert.Equal("045.50", p.Get<TextBox>("txtAIHumid").Text);
+                    Assert.Equal("150", p.Get<TextBox>("txtAITVOC").Text);
+                    WriteTemperatureAlarm(p, "31");
+                    Assert.Equal(31f, HighLimit(p, 3));
                     Assert.Empty(p.Messages);
                 }
             });

@@ -90,6 +90,7 @@ namespace LANNOTRA
             canShutdown = false;
 			gIO=io;
             gIO.isOffline = ifOffline;
+            uiCtrl = new FormUICtrl(gIO, this);
 
             // The protocol-change handler is subscribed only when needShow is set. The config and
             // exception handlers are subscribed only when doModel is set.
@@ -206,6 +207,10 @@ namespace LANNOTRA
                 log = new logCtrl(gIO, OfflineFlag);
 
                 this.tbLogger.Controls.Add(log);
+                evLog = new eventLog(gIO, tbEvent.Width, tbEvent.Height);
+                tbEvent.Controls.Add(evLog);
+                summary = new SummaryCtrl(io, tbSummary.Width, tbSummary.Height);
+                tbSummary.Controls.Add(summary);
             }
             catch (Exception ex)
 			{

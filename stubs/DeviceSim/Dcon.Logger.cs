@@ -15,10 +15,16 @@ namespace DeviceSim
             if (!m.Regs.ContainsKey("TO"))
             {
                 // Sensor offsets (@AAxxO and a value), buzzer enable mask and interval, power-on/safe DO.
-                foreach (string k in new[] { "HO", "TO", "OO" }) m.Regs[k] = "+000.00";
-                foreach (string k in new[] { "CO", "C2", "NO", "SO", "H2", "VO", "PO", "P1O", "P10O" }) m.Regs[k] = "+00000";
+                foreach (string k in new[] { "HO", "TO", "OO", "WSO", "PIO" }) m.Regs[k] = "+000.00";
+                foreach (string k in new[] { "PSO", "PAO", "AO" }) m.Regs[k] = "+0000.0";
+                foreach (string k in new[] { "CO", "C2", "NO", "SO", "H2", "VO", "PO", "P1O", "P10O", "WDO" }) m.Regs[k] = "+00000";
+                m.Regs["LO"] = "+000000";
                 m.Regs["BE"] = new string('0', Width(m)); m.Regs["BA"] = "05"; m.Regs["PS"] = "0000";
             }
+            // A light channel (modules.ini set.int=N) answers #AAN in whole units: >+000320.
+            string ich;
+            if (lead == '#' && IsHex(b) && m.Regs.TryGetValue("int", out ich) && Convert.ToInt32(b, 16).ToString() == ich)
+                return ">+" + ((int)m.Ai[Convert.ToInt32(b, 16)]).ToString("000000");
             string ch = b.Length > 3 ? b.Substring(3) : "";
             Match lim = Regex.Match(b, @"^(HI|LO)([+-][0-9.]+)C([0-9A-F]+)$");
             if (lead == '@' && lim.Success) { m.Regs[lim.Groups[1].Value + "C" + Convert.ToInt32(lim.Groups[3].Value, 16)] = lim.Groups[2].Value; return ok; }

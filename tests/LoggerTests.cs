@@ -7,7 +7,7 @@ namespace DCON.Tests
 {
     /// <summary>
     /// Part 022's data logger and controller windows (UI_DL103x.dll) for the stand-in's modules:
-    /// DL-1038 at 0x56, DL-1020 at 0x57, DL-110 at 0x58, DLW-1023 at 0x59, CL-204 at 0x5A.
+    /// DL-1038 at 0x56, DL-1020 at 0x57, DL-110 at 0x58, DLW-1023 at 0x59, CL-204 at 0x5A, CL-212 at 0x5B.
     /// </summary>
     public class LoggerTests
     {
@@ -135,6 +135,25 @@ namespace DCON.Tests
                     Assert.Equal("150", p.Get<TextBox>("txtAITVOC").Text);
                     WriteTemperatureAlarm(p, "31");
                     Assert.Equal(31f, HighLimit(p, 3));
+                    Assert.Empty(p.Messages);
+                }
+            });
+        }
+
+        [Fact]
+        public void CL212_ShowsTheReadingsAndWritesAnAlarmLimit()
+        {
+            Plugin.Run(() =>
+            {
+                using (Plugin p = new Plugin(0x5B))
+                {
+                    Assert.Equal("frmCL212", p.Window.GetType().Name);
+                    Monitor(p);
+                    Assert.Equal("021.50", p.Get<TextBox>("txtAITempC").Text);
+                    Assert.Equal("050.50", p.Get<TextBox>("txtAIHumid").Text);
+                    Assert.Equal("800", p.Get<TextBox>("txtAICO2").Text);
+                    WriteTemperatureAlarm(p, "26.5");
+                    Assert.Equal(26.5f, HighLimit(p, 3));
                     Assert.Empty(p.Messages);
                 }
             });

@@ -10,6 +10,7 @@ namespace LANNOTRA
         {
             Success = 0,
             NoError = 0,
+            ERR_NoError = 0,
             BadCommand = 1,
             ComPortSetError = 2,
             ChangePortError = 2,

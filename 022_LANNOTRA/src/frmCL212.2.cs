@@ -1,15 +1,6 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
-using FormUICtrl;
-using LogCtrl;
-using LogReport;
-using ClientPort;
-using ConfigCtrl;
-using WDTCtrl;
-using pirCtrl;
-using dipSWCtrl;
-using wifiCtrl;
 
 namespace LANNOTRA
 {
@@ -25,7 +16,7 @@ namespace LANNOTRA
             short retVal = (short)Var.ErrorCode.ERR_NoError;
             uint doValue = 0;
             byte[] delaySec = new byte[7];
-            float fLowLimit, fHighLimit;
+            float fLowLimit = 0, fHighLimit = 0;
             short mode = 0;
             CmdDebug dc = new CmdDebug("");
             bool bAlarm = false;
@@ -68,16 +59,16 @@ namespace LANNOTRA
             dc = new CmdDebug("Get_PM_High_AlarmLimit");
             // The fourth argument selects the limit: 1 reads the high limit and 0 the low one. PM,
             // CO and CO2 have only a high limit here.
-            retVal = AIProtocol.GetSensorAlarmLimit(gIO, ref dc, ChPM, 1, out fHighLimit, SensorType.PM);
+            retVal = AIProtocol.GetSensorAlarmLimit(gIO, ref dc, ChPM, 1, ref fHighLimit, SensorType.PM25);
             // A failed read leaves the text box showing its previous value. Only the result of the
             // last call, the buzzer read, is returned.
             if (retVal == (short)Var.ErrorCode.ERR_NoError)
             {
-                txtHLimitPM.Text = Utility.ToSensorStr(fHighLimit, SensorType.PM);
+                txtHLimitPM.Text = Utility.ToSensorStr(fHighLimit, SensorType.PM25);
             }
 
             dc = new CmdDebug("Get_PM_ChAlarmMode");
-            retVal = AIProtocol.GetAI_ChAlarmMode(gIO, ref dc, ChPM, out mode);
+            retVal = AIProtocol.GetAI_ChAlarmMode(gIO, ref dc, ChPM, ref mode);
             if (retVal == (short)Var.ErrorCode.ERR_NoError)
             {
                 // The mode is used directly as a combo index, so a device value outside the
@@ -94,13 +85,13 @@ namespace LANNOTRA
             if (uiCtrl.ID.IndexOf("CL211") >= 0 || uiCtrl.ID.IndexOf("CL213") >= 0 || uiCtrl.ID.IndexOf("CL223") >= 0)
             {
                 dc = new CmdDebug("Get_CO_High_AlarmLimit");
-                retVal = AIProtocol.GetSensorAlarmLimit(gIO, ref dc, ChCO, 1, out fHighLimit, SensorType.CO);
+                retVal = AIProtocol.GetSensorAlarmLimit(gIO, ref dc, ChCO, 1, ref fHighLimit, SensorType.CO);
                 if (retVal == (short)Var.ErrorCode.ERR_NoError)
                 {
                     txtHLimitCO.Text = Utility.ToSensorStr(fHighLimit, SensorType.CO);
                 }
                 dc = new CmdDebug("Get_CO_ChAlarmMode");
-                retVal = AIProtocol.GetAI_ChAlarmMode(gIO, ref dc, ChCO, out mode);
+                retVal = AIProtocol.GetAI_ChAlarmMode(gIO, ref dc, ChCO, ref mode);
                 if (retVal == (short)Var.ErrorCode.ERR_NoError)
                 {
                     cboModeCO.SelectedIndex = mode;
@@ -113,13 +104,13 @@ namespace LANNOTRA
             if(uiCtrl.ID.IndexOf("CL212") >= 0 || uiCtrl.ID.IndexOf("CL213") >= 0 || uiCtrl.ID.IndexOf("CL223") >= 0)
             {
                 dc = new CmdDebug("Get_CO2_High_AlarmLimit");
-                retVal = AIProtocol.GetSensorAlarmLimit(gIO, ref dc, ChCO2, 1, out fHighLimit, SensorType.CO2);
+                retVal = AIProtocol.GetSensorAlarmLimit(gIO, ref dc, ChCO2, 1, ref fHighLimit, SensorType.CO2);
                 if (retVal == (short)Var.ErrorCode.ERR_NoError)
                 {
                     txtHLimitCO2.Text = Utility.ToSensorStr(fHighLimit,SensorType.CO2);
                 }
                 dc = new CmdDebug("Get_CO2_ChAlarmMode");
-                retVal = AIProtocol.GetAI_ChAlarmMode(gIO, ref dc, ChCO2, out mode);
+                retVal = AIProtocol.GetAI_ChAlarmMode(gIO, ref dc, ChCO2, ref mode);
                 if (retVal == (short)Var.ErrorCode.ERR_NoError)
                 {
                     cboModeCO2.SelectedIndex = mode;
@@ -130,19 +121,19 @@ namespace LANNOTRA
 
 
             dc = new CmdDebug("Get_Humidity_High_AlarmLimit");
-            retVal = AIProtocol.GetSensorAlarmLimit(gIO, ref dc, ChHumid, 1, out fHighLimit, SensorType.Humidity);
+            retVal = AIProtocol.GetSensorAlarmLimit(gIO, ref dc, ChHumid, 1, ref fHighLimit, SensorType.Humidity);
             if (retVal == (short)Var.ErrorCode.ERR_NoError)
             {
                 txtHLimitHumid.Text = Utility.ToSensorStr(fHighLimit, SensorType.Humidity);
             }
             dc = new CmdDebug("Get_Humidity_Low_AlarmLimit");
-            retVal = AIProtocol.GetSensorAlarmLimit(gIO, ref dc, ChHumid, 0, out fLowLimit, SensorType.Humidity);
+            retVal = AIProtocol.GetSensorAlarmLimit(gIO, ref dc, ChHumid, 0, ref fLowLimit, SensorType.Humidity);
             if (retVal == (short)Var.ErrorCode.ERR_NoError)
             {
                 txtLLimitHumid.Text = Utility.ToSensorStr(fLowLimit, SensorType.Humidity);
             }
             dc = new CmdDebug("Get_Humidity_ChAlarmMode");
-            retVal = AIProtocol.GetAI_ChAlarmMode(gIO, ref dc, ChHumid, out mode);
+            retVal = AIProtocol.GetAI_ChAlarmMode(gIO, ref dc, ChHumid, ref mode);
             if (retVal == (short)Var.ErrorCode.ERR_NoError)
             {
                 cboModeHumid.SelectedIndex = mode;
@@ -151,21 +142,21 @@ namespace LANNOTRA
             }
 
             dc = new CmdDebug("Get_Temperature_High_AlarmLimit");
-            retVal = AIProtocol.GetSensorAlarmLimit(gIO, ref dc, ChTempC, 1, out fHighLimit, SensorType.Temperature);
+            retVal = AIProtocol.GetSensorAlarmLimit(gIO, ref dc, ChTempC, 1, ref fHighLimit, SensorType.Temperature);
             if (retVal == (short)Var.ErrorCode.ERR_NoError)
             {
                 txtHLimitTempC.Text = Utility.ToSensorStr(fHighLimit, SensorType.Temperature);
             }
 
             dc = new CmdDebug("Get_Temperature_Low_AlarmLimit");
-            retVal = AIProtocol.GetSensorAlarmLimit(gIO, ref dc, ChTempC, 0, out fLowLimit, SensorType.Temperature);
+            retVal = AIProtocol.GetSensorAlarmLimit(gIO, ref dc, ChTempC, 0, ref fLowLimit, SensorType.Temperature);
             if (retVal == (short)Var.ErrorCode.ERR_NoError)
             {
                 txtLLimitTempC.Text = Utility.ToSensorStr(fLowLimit, SensorType.Temperature);
             }
 
             dc = new CmdDebug("Get_Temperature_ChAlarmMode");
-            retVal = AIProtocol.GetAI_ChAlarmMode(gIO, ref dc, ChTempC, out mode);
+            retVal = AIProtocol.GetAI_ChAlarmMode(gIO, ref dc, ChTempC, ref mode);
             if (retVal == (short)Var.ErrorCode.ERR_NoError)
             {
                 cboModeTempC.SelectedIndex = mode;
@@ -173,21 +164,21 @@ namespace LANNOTRA
                     bAlarm = true;
             }
 
-            retVal = AIProtocol.GetSensorAlarmLimit(gIO, ref dc, ChTempF, 1, out fHighLimit, SensorType.Temperature);
+            retVal = AIProtocol.GetSensorAlarmLimit(gIO, ref dc, ChTempF, 1, ref fHighLimit, SensorType.Temperature);
             if (retVal == (short)Var.ErrorCode.ERR_NoError)
             {
                 txtHLimitTempF.Text = Utility.ToSensorStr(fHighLimit, SensorType.Temperature);
             }
 
             dc = new CmdDebug("Get_Temperature_Low_AlarmLimit");
-            retVal = AIProtocol.GetSensorAlarmLimit(gIO, ref dc, ChTempF, 0, out fLowLimit, SensorType.Temperature);
+            retVal = AIProtocol.GetSensorAlarmLimit(gIO, ref dc, ChTempF, 0, ref fLowLimit, SensorType.Temperature);
             if (retVal == (short)Var.ErrorCode.ERR_NoError)
             {
                 txtLLimitTempF.Text = Utility.ToSensorStr(fLowLimit, SensorType.Temperature);
             }
 
             dc = new CmdDebug("Get_Temperature_ChAlarmMode");
-            retVal = AIProtocol.GetAI_ChAlarmMode(gIO, ref dc, ChTempF, out mode);
+            retVal = AIProtocol.GetAI_ChAlarmMode(gIO, ref dc, ChTempF, ref mode);
             if (retVal == (short)Var.ErrorCode.ERR_NoError)
             {
                 cboModeTempF.SelectedIndex = mode;
@@ -196,21 +187,21 @@ namespace LANNOTRA
             }
 
             dc = new CmdDebug("Get_Dew_High_AlarmLimit");
-            retVal = AIProtocol.GetSensorAlarmLimit(gIO, ref dc, ChDewC, 1, out fHighLimit, SensorType.Temperature);
+            retVal = AIProtocol.GetSensorAlarmLimit(gIO, ref dc, ChDewC, 1, ref fHighLimit, SensorType.Temperature);
             if (retVal == (short)Var.ErrorCode.ERR_NoError)
             {
                 txtHLimitDewC.Text = Utility.ToSensorStr(fHighLimit, SensorType.Temperature);
             }
 
             dc = new CmdDebug("Get_Temperature_Low_AlarmLimit");
-            retVal = AIProtocol.GetSensorAlarmLimit(gIO, ref dc, ChDewC, 0, out fLowLimit, SensorType.Temperature);
+            retVal = AIProtocol.GetSensorAlarmLimit(gIO, ref dc, ChDewC, 0, ref fLowLimit, SensorType.Temperature);
             if (retVal == (short)Var.ErrorCode.ERR_NoError)
             {
                 txtLLimitDewC.Text = Utility.ToSensorStr(fLowLimit, SensorType.Temperature);
             }
 
             dc = new CmdDebug("Get_Temperature_ChAlarmMode");
-            retVal = AIProtocol.GetAI_ChAlarmMode(gIO, ref dc, ChDewC, out mode);
+            retVal = AIProtocol.GetAI_ChAlarmMode(gIO, ref dc, ChDewC, ref mode);
             if (retVal == (short)Var.ErrorCode.ERR_NoError)
             {
                 cboModeDewC.SelectedIndex = mode;
@@ -218,21 +209,21 @@ namespace LANNOTRA
                     bAlarm = true;
             }
 
-            retVal = AIProtocol.GetSensorAlarmLimit(gIO, ref dc, ChDewF, 1, out fHighLimit, SensorType.Temperature);
+            retVal = AIProtocol.GetSensorAlarmLimit(gIO, ref dc, ChDewF, 1, ref fHighLimit, SensorType.Temperature);
             if (retVal == (short)Var.ErrorCode.ERR_NoError)
             {
                 txtHLimitDewF.Text = Utility.ToSensorStr(fHighLimit, SensorType.Temperature);
             }
 
             dc = new CmdDebug("Get_Dew_Low_AlarmLimit");
-            retVal = AIProtocol.GetSensorAlarmLimit(gIO, ref dc, ChDewF, 0, out fLowLimit, SensorType.Temperature);
+            retVal = AIProtocol.GetSensorAlarmLimit(gIO, ref dc, ChDewF, 0, ref fLowLimit, SensorType.Temperature);
             if (retVal == (short)Var.ErrorCode.ERR_NoError)
             {
                 txtLLimitDewF.Text = Utility.ToSensorStr(fLowLimit, SensorType.Temperature);
             }
 
             dc = new CmdDebug("Get_Dew_ChAlarmMode");
-            retVal = AIProtocol.GetAI_ChAlarmMode(gIO, ref dc, ChDewF, out mode);
+            retVal = AIProtocol.GetAI_ChAlarmMode(gIO, ref dc, ChDewF, ref mode);
             if (retVal == (short)Var.ErrorCode.ERR_NoError)
             {
                 cboModeDewF.SelectedIndex = mode;
@@ -243,7 +234,7 @@ namespace LANNOTRA
             // Buzzer
             byte[] aiBuzzOnStatus = new byte[uiCtrl.AICh];
             dc = new CmdDebug("GetBuzzerEnStatus");
-            retVal = AIProtocol.GetDLBuzzerEnStatus(gIO, ref dc, out doValue, aiBuzzOnStatus);
+            retVal = AIProtocol.GetDLBuzzerEnStatus(gIO, ref dc, ref doValue, aiBuzzOnStatus);
             for (short i = 0; i < uiCtrl.AICh; i++)
             {
                 if (aiBuzzOnStatus[i] == 1)
@@ -301,7 +292,7 @@ namespace LANNOTRA
                 retVal = (short)Var.ErrorCode.ERR_NoError;
             }
             else
-                retVal = AIProtocol.GetSimpleAI_AlarmStatus_DIO(gIO, ref dc, out status, out tmp, out tmp2);
+                retVal = AIProtocol.GetSimpleAI_AlarmStatus_DIO(gIO, ref dc, ref status, ref tmp, ref tmp2);
 
             if (retVal == (short)Var.ErrorCode.ERR_NoError)
             {
@@ -344,7 +335,7 @@ namespace LANNOTRA
         private void getDOAlarmON()
         {
             short retVal = (short)Var.ErrorCode.ERR_NoError, stopCh = 0;
-            uint loAlarmStatus, hiAlarmStatus;
+            uint loAlarmStatus = 0, hiAlarmStatus = 0;
             byte[] loDelay = new byte[uiCtrl.AICh], hiDelay = new byte[uiCtrl.AICh];
             CmdDebug dc = new CmdDebug("GetAIAlarmON_HiLo");
 
@@ -353,7 +344,7 @@ namespace LANNOTRA
             stopCh = -1;
             // The alarm lamps change only on success. After a failed read they keep their last
             // drawn state.
-            retVal = AIProtocol.GetAIAlarmON_HiLo(gIO, ref dc, stopCh, out loAlarmStatus, out hiAlarmStatus, hiDelay, loDelay);
+            retVal = AIProtocol.GetAIAlarmON_HiLo(gIO, ref dc, stopCh, ref loAlarmStatus, ref hiAlarmStatus, hiDelay, loDelay);
             if (retVal == (short)Var.ErrorCode.ERR_NoError)
             {
                 // The delay arrays are indexed relative to the device's first high or low alarm
@@ -608,7 +599,7 @@ namespace LANNOTRA
             ushort powerOnVal = 0, safeOnVal = 0;
             CmdDebug dc = new CmdDebug("GetPower_Safe_AI");
 
-            retVal = AIProtocol.GetPower_Safe_AI(gIO, ref dc, out powerOnVal, out safeOnVal);
+            retVal = AIProtocol.GetPower_Safe_AI(gIO, ref dc, ref powerOnVal, ref safeOnVal);
             // Stored even when the read failed, so these fields then hold whatever the call
             // returned in its out parameters.
             powerONValue = powerOnVal;
@@ -747,7 +738,7 @@ namespace LANNOTRA
             CmdDebug dc = new CmdDebug("");
 
             // On a failed read the text box keeps its old value.
-            retVal = AIProtocol.GetSensorOffset(gIO, ref dc, out Offset, SensorType.Humidity);
+            retVal = AIProtocol.GetSensorOffset(gIO, ref dc, ref Offset, SensorType.Humidity);
             if (retVal == (short)Var.ErrorCode.ERR_NoError)
             {
                 txtHumidityOffset.Text = Utility.Double2Str(Offset, 3, 2);
@@ -806,7 +797,7 @@ namespace LANNOTRA
             short retVal = (short)Var.ErrorCode.ERR_NoError;
             double Offset = 0;
             CmdDebug dc = new CmdDebug("GetTemperatureOffset");
-            retVal = AIProtocol.GetSensorOffset(gIO, ref dc, out Offset, SensorType.Temperature);
+            retVal = AIProtocol.GetSensorOffset(gIO, ref dc, ref Offset, SensorType.Temperature);
             if (retVal == (short)Var.ErrorCode.ERR_NoError)
             {
                 txtTemperatureOffset.Text = Utility.Double2Str(Offset, 3, 2);
@@ -975,11 +966,11 @@ namespace LANNOTRA
                 short retVal = (short)Var.ErrorCode.ERR_NoError;
                 CmdDebug dc = new CmdDebug("SetHumidityOffset");
 
-                retVal = AIProtocol.SetSensorOffset(gIO, ref dc, Offset, SensorType.PM);
+                retVal = AIProtocol.SetSensorOffset(gIO, ref dc, Offset, SensorType.PM25);
                 if (retVal == (short)Var.ErrorCode.ERR_NoError)
                 {
                     // Read back so the text box shows the offset the device stored.
-                    GetPMOffset(SensorType.PM);
+                    GetPMOffset(SensorType.PM25);
                 }
             }
             Var.waitFlag = false;

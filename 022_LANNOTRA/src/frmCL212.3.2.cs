@@ -8,8 +8,6 @@ namespace LANNOTRA
     using		System.IO.Ports;
     using		System.Threading;
 
-    using		COMMON;
-    using		DCON;
     #endregion
     /// <summary>
     /// Summary description for frmCL212.

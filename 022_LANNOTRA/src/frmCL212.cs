@@ -1,4 +1,3 @@
-using ClientPort;
 using System;
 using System.Windows.Forms;
 
@@ -298,7 +297,7 @@ namespace LANNOTRA
                 hVal = 400;
             txtHLimitPM.Text = hVal.ToString();
             // Argument 1 marks the high limit. The PM, CO and CO2 channels get only a high limit.
-            err = AIProtocol.SetSensorAlarmLimit(gIO, ref info, ChPM, 1, hVal, SensorType.BRD_AI_SENSOR_PM);
+            err = AIProtocol.SetSensorAlarmLimit(gIO, ref info, ChPM, 1, hVal, SensorType.PM25);
 
             //Configure CO2 sensor
             if ((uiCtrl.ID.IndexOf("CL212") >= 0) 
@@ -323,7 +322,7 @@ namespace LANNOTRA
                     hVal = 9999;
                 txtHLimitCO2.Text = hVal.ToString();
                 info = new CmdDebug("Set_High_AlarmLimit");
-                err = AIProtocol.SetSensorAlarmLimit(gIO, ref info, ChCO2, 1, hVal, SensorType.BRD_AI_SENSOR_CO2);
+                err = AIProtocol.SetSensorAlarmLimit(gIO, ref info, ChCO2, 1, hVal, SensorType.CO2);
             }
 
             //Configure CO sensor
@@ -349,7 +348,7 @@ namespace LANNOTRA
                     hVal = 1000;
                 txtHLimitCO.Text = hVal.ToString();
                 info = new CmdDebug("Set_High_AlarmLimit");
-                err = AIProtocol.SetSensorAlarmLimit(gIO, ref info, ChCO, 1, hVal, SensorType.BRD_AI_SENSOR_CO);
+                err = AIProtocol.SetSensorAlarmLimit(gIO, ref info, ChCO, 1, hVal, SensorType.CO);
             }
 
             //Configure Humidity sensor
@@ -369,13 +368,13 @@ namespace LANNOTRA
             // Scaled to match the ×100 readings, so 65.5 % is sent as 6550.
             if (gIO.useProtocol > 0) hVal *= 100;           
             info = new CmdDebug("Set_High_AlarmLimit");
-            err = AIProtocol.SetSensorAlarmLimit(gIO, ref info, ChHumid, 1, hVal, SensorType.BRD_AI_SENSOR_HUMIDITY);
+            err = AIProtocol.SetSensorAlarmLimit(gIO, ref info, ChHumid, 1, hVal, SensorType.Humidity);
             //LLimit
             lVal = Utility.Str2Float(txtLLimitHumid.Text);
             if (gIO.useProtocol > 0) lVal *= 100;
             info = new CmdDebug("Set_Low_AlarmLimit");
             // Argument 0 marks the low limit.
-            err = AIProtocol.SetSensorAlarmLimit(gIO, ref info, ChHumid, 0, lVal, SensorType.BRD_AI_SENSOR_HUMIDITY);
+            err = AIProtocol.SetSensorAlarmLimit(gIO, ref info, ChHumid, 0, lVal, SensorType.Humidity);
 
             //Configure  TempC sensor
             modeVal = Convert.ToInt16(cboModeTempC.SelectedIndex);
@@ -392,11 +391,11 @@ namespace LANNOTRA
             hVal = Utility.Str2Float(txtHLimitTempC.Text);
             if (gIO.useProtocol > 0) hVal *= 100;
             info = new CmdDebug("Set_High_AlarmLimit");
-            err = AIProtocol.SetSensorAlarmLimit(gIO, ref info, ChTempC, 1, hVal, SensorType.BRD_AI_SENSOR_TEMPERATURE);
+            err = AIProtocol.SetSensorAlarmLimit(gIO, ref info, ChTempC, 1, hVal, SensorType.Temperature);
             lVal = Utility.Str2Float(txtLLimitTempC.Text);
             if (gIO.useProtocol > 0) lVal *= 100;
             info = new CmdDebug("Set_Low_AlarmLimit");
-            err = AIProtocol.SetSensorAlarmLimit(gIO, ref info, ChTempC, 0, lVal, SensorType.BRD_AI_SENSOR_TEMPERATURE);
+            err = AIProtocol.SetSensorAlarmLimit(gIO, ref info, ChTempC, 0, lVal, SensorType.Temperature);
 
             //Configure  TempF sensor
             modeVal = Convert.ToInt16(cboModeTempF.SelectedIndex);
@@ -413,11 +412,11 @@ namespace LANNOTRA
             hVal = Utility.Str2Float(txtHLimitTempF.Text);
             if (gIO.useProtocol > 0) hVal *= 100;
             info = new CmdDebug("Set_High_AlarmLimit");
-            err = AIProtocol.SetSensorAlarmLimit(gIO, ref info, ChTempF, 1, hVal, SensorType.BRD_AI_SENSOR_TEMPERATURE);
+            err = AIProtocol.SetSensorAlarmLimit(gIO, ref info, ChTempF, 1, hVal, SensorType.Temperature);
             lVal = Utility.Str2Float(txtLLimitTempF.Text);
             if (gIO.useProtocol > 0) lVal *= 100;
             info = new CmdDebug("Set_Low_AlarmLimit");
-            err = AIProtocol.SetSensorAlarmLimit(gIO, ref info, ChTempF, 0, lVal, SensorType.BRD_AI_SENSOR_TEMPERATURE);
+            err = AIProtocol.SetSensorAlarmLimit(gIO, ref info, ChTempF, 0, lVal, SensorType.Temperature);
 
             //Configure  DewC sensor
             modeVal = Convert.ToInt16(cboModeDewC.SelectedIndex);
@@ -435,11 +434,11 @@ namespace LANNOTRA
             if (gIO.useProtocol > 0) hVal *= 100;
             info = new CmdDebug("Set_High_AlarmLimit");
             // Dew-point channels are set with the temperature sensor type.
-            err = AIProtocol.SetSensorAlarmLimit(gIO, ref info, ChDewC, 1, hVal, SensorType.BRD_AI_SENSOR_TEMPERATURE);
+            err = AIProtocol.SetSensorAlarmLimit(gIO, ref info, ChDewC, 1, hVal, SensorType.Temperature);
             lVal = Utility.Str2Float(txtLLimitDewC.Text);
             if (gIO.useProtocol > 0) lVal *= 100;
             info = new CmdDebug("Set_Low_AlarmLimit");
-            err = AIProtocol.SetSensorAlarmLimit(gIO, ref info, ChDewC, 0, lVal, SensorType.BRD_AI_SENSOR_TEMPERATURE);
+            err = AIProtocol.SetSensorAlarmLimit(gIO, ref info, ChDewC, 0, lVal, SensorType.Temperature);
 
             //Configure  DewF sensor
             modeVal = Convert.ToInt16(cboModeDewF.SelectedIndex);
@@ -456,11 +455,11 @@ namespace LANNOTRA
             hVal = Utility.Str2Float(txtHLimitDewF.Text);
             if (gIO.useProtocol > 0) hVal *= 100;
             info = new CmdDebug("Set_High_AlarmLimit");
-            err = AIProtocol.SetSensorAlarmLimit(gIO, ref info, ChDewF, 1, hVal, SensorType.BRD_AI_SENSOR_TEMPERATURE);
+            err = AIProtocol.SetSensorAlarmLimit(gIO, ref info, ChDewF, 1, hVal, SensorType.Temperature);
             lVal = Utility.Str2Float(txtLLimitDewF.Text);
             if (gIO.useProtocol > 0) lVal *= 100;
             info = new CmdDebug("Set_Low_AlarmLimit");
-            err = AIProtocol.SetSensorAlarmLimit(gIO, ref info, ChDewF, 0, lVal, SensorType.BRD_AI_SENSOR_TEMPERATURE);
+            err = AIProtocol.SetSensorAlarmLimit(gIO, ref info, ChDewF, 0, lVal, SensorType.Temperature);
             //BuzzerCtrl
             UInt32 aTmp = 0;
             // Builds the buzzer enable mask: bit i is set when cboHiAlarm[i] is checked.

@@ -1,0 +1,162 @@
+using System.Reflection;
+using System.Windows.Forms;
+using LANNOTRA;
+using Xunit;
+
+namespace DCON.Tests
+{
+    /// <summary>
+    /// Part 022's data logger and controller windows (UI_DL103x.dll) for the stand-in's modules:
+    /// DL-1038 at 0x56, DL-1020 at 0x57, DL-110 at 0x58, DLW-1023 at 0x59, CL-204 at 0x5A, CL-212 at 0x5B.
+    /// </summary>
+    public class LoggerTests
+    {
+        /// <summary>
+        /// The windows start their monitor when first activated, which the main window (it answers
+        /// the activation event) and a window manager bring about; then the main window's timer
+        /// calls each plug-in's Update.
+        /// </summary>
+        static void Monitor(Plugin p)
+        {
+            EventCenter.doActivateUIEvent += io => { };
+            typeof(Form).GetMethod("OnActivated", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(p.Window, new object[] { System.EventArgs.Empty });
+            foreach (IPlugin plugin in Utility.objList) plugin.Update();
+            p.Pump(300);
+        }
+
+        static void WriteTemperatureAlarm(Plugin p, string high)
+        {
+            p.Get<ComboBox>("cboModeTempC").SelectedIndex = 1;
+            p.Get<TextBox>("txtHLimitTempC").Text = high;
+            p.Click(p.Get<Button>("btnSetAlarm"));
+        }
+
+        static float HighLimit(Plugin p, short ch)
+        {
+            CmdDebug cmd = new CmdDebug("");
+            float limit = 0;
+            Assert.Equal(0, AIProtocol.GetSensorAlarmLimit(p.IO, ref cmd, ch, 1, ref limit, SensorType.Temperature));
+            return limit;
+        }
+
+        [Fact]
+        public void DL103x_ShowsTheReadingsAndWritesAnAlarmLimit()
+        {
+            Plugin.Run(() =>
+            {
+                using (Plugin p = new Plugin(0x56))
+                {
+                    Assert.Equal("frmDL103x", p.Window.GetType().Name);
+                    Monitor(p);
+                    Assert.Equal("025.30", p.Get<TextBox>("txtAITempC").Text);
+                    Assert.Equal("061.20", p.Get<TextBox>("txtAIHumid").Text);
+                    Assert.Equal("650", p.Get<TextBox>("txtAICO2").Text);
+                    WriteTemperatureAlarm(p, "30.5");
+                    Assert.Equal(30.5f, HighLimit(p, 5));
+                    Assert.Equal("030.50", p.Get<TextBox>("txtHLimitTempC").Text);
+                    Assert.Equal(1, p.Get<ComboBox>("cboModeTempC").SelectedIndex);
+                    Assert.Empty(p.Messages);
+                }
+            });
+        }
+
+        [Fact]
+        public void DL102x_ShowsTheReadingsAndWritesAnAlarmLimit()
+        {
+            Plugin.Run(() =>
+            {
+                using (Plugin p = new Plugin(0x57))
+                {
+                    Assert.Equal("frm102x", p.Window.GetType().Name);
+                    Monitor(p);
+                    Assert.Equal("024.10", p.Get<TextBox>("txtAITempC").Text);
+                    Assert.Equal("055.50", p.Get<TextBox>("txtAIHumid").Text);
+                    WriteTemperatureAlarm(p, "28");
+                    Assert.Equal(28f, HighLimit(p, 2));
+                    Assert.Equal("028.00", p.Get<TextBox>("txtHLimitTempC").Text);
+                    Assert.Empty(p.Messages);
+                }
+            });
+        }
+
+        [Fact]
+        public void DL110_ShowsTheReadingsAndWritesATemperatureOffset()
+        {
+            Plugin.Run(() =>
+            {
+                using (Plugin p = new Plugin(0x58))
+                {
+                    Assert.Equal("frmDL110", p.Window.GetType().Name);
+                    Monitor(p);
+                    Assert.Equal("023.40", p.Get<TextBox>("txtAITempC").Text);
+                    Assert.Equal("052.50", p.Get<TextBox>("txtAIHumid").Text);
+                    Assert.Equal("320", p.Get<TextBox>("txtAIAmbient").Text);
+                    p.Click(p.Get<Button>("btnTemperatureUp"));
+                    CmdDebug cmd = new CmdDebug("");
+                    double offset = 0;
+                    Assert.Equal(0, AIProtocol.GetSensorOffset(p.IO, ref cmd, ref offset, SensorType.Temperature));
+                    Assert.True(offset > 0);
+                    Assert.Equal(offset, double.Parse(p.Get<TextBox>("txtTemperatureOffset").Text), 2);
+                    Assert.Empty(p.Messages);
+                }
+            });
+        }
+
+        [Fact]
+        public void DLW102x_ShowsTheReadingsAndWritesAnAlarmLimit()
+        {
+            Plugin.Run(() =>
+            {
+                using (Plugin p = new Plugin(0x59))
+                {
+                    Assert.Equal("frmDLW102x", p.Window.GetType().Name);
+                    Monitor(p);
+                    Assert.Equal("022.80", p.Get<TextBox>("txtAITempC").Text);
+                    Assert.Equal("048.50", p.Get<TextBox>("txtAIHumid").Text);
+                    Assert.Equal("1013.2", p.Get<TextBox>("txtAIATM").Text);
+                    WriteTemperatureAlarm(p, "27.5");
+                    Assert.Equal(27.5f, HighLimit(p, 7));
+                    Assert.Empty(p.Messages);
+                }
+            });
+        }
+
+        [Fact]
+        public void CL204_ShowsTheReadingsAndWritesAnAlarmLimit()
+        {
+            Plugin.Run(() =>
+            {
+                using (Plugin p = new Plugin(0x5A))
+                {
+                    Assert.Equal("frmCL204", p.Window.GetType().Name);
+                    Monitor(p);
+                    Assert.Equal("026.20", p.Get<TextBox>("txtAITempC").Text);
+                    Assert.Equal("045.50", p.Get<TextBox>("txtAIHumid").Text);
+                    Assert.Equal("150", p.Get<TextBox>("txtAITVOC").Text);
+                    WriteTemperatureAlarm(p, "31");
+                    Assert.Equal(31f, HighLimit(p, 3));
+                    Assert.Empty(p.Messages);
+                }
+            });
+        }
+
+        [Fact]
+        public void CL212_ShowsTheReadingsAndWritesAnAlarmLimit()
+        {
+            Plugin.Run(() =>
+            {
+                using (Plugin p = new Plugin(0x5B))
+                {
+                    Assert.Equal("frmCL212", p.Window.GetType().Name);
+                    Monitor(p);
+                    Assert.Equal("021.50", p.Get<TextBox>("txtAITempC").Text);
+                    Assert.Equal("050.50", p.Get<TextBox>("txtAIHumid").Text);
+                    Assert.Equal("800", p.Get<TextBox>("txtAICO2").Text);
+                    WriteTemperatureAlarm(p, "26.5");
+                    Assert.Equal(26.5f, HighLimit(p, 3));
+                    Assert.Empty(p.Messages);
+                }
+            });
+        }
+    }
+}

@@ -53,6 +53,8 @@ namespace LANNOTRA
                 gIO = io;
                 OfflineFlag = ifOffline;
                 uiCtrl = new FormUICtrl(gIO, this);
+                if (io.needShow)
+                    EventCenter.ProtocolChangedEvent += new EventCenter.ProtocolChangedHandler(OnProtocolChanged);
                 cfCh = Math.Min((int)gIO.module.cfCh, gIO.module.piPattern == null ? 0 : gIO.module.piPattern.Length);
                 if (gIO.doModel == true)
                 {
@@ -378,6 +380,11 @@ namespace LANNOTRA
         }
 
         /// <summary>Grade 2 closes the window; grades 1 and 3 show a message; all go to the log.</summary>
+        /// <summary>The configuration page's protocol box changed; the window has nothing to redo for it.</summary>
+        private void OnProtocolChanged(int protocol)
+        {
+        }
+
         public void OnConfigEvent(int grade, string title, string message)
         {
             if (activated != true)
@@ -469,6 +476,7 @@ namespace LANNOTRA
                 gIO.quit = true;
                 updateFinished = true;
                 canShutdown = true;
+                EventCenter.ProtocolChangedEvent -= new EventCenter.ProtocolChangedHandler(OnProtocolChanged);
                 if (gIO.doModel == true)
                 {
                     EventCenter.doConfigEvent -= new EventCenter.ConfigEventHandler(OnConfigEvent);

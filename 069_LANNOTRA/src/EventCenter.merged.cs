@@ -7,6 +7,8 @@ namespace LANNOTRA
 {
     public static partial class EventCenter
     {
+        /// <summary>The grades of OnConfigEvent (the numbers the windows switch on).</summary>
+        public enum EventLevel { INFO, ERROR, COMM_CONFIG_INFO, COMM_CONFIG_ERROR, HAPPEN, MODBUS_CONFIG_INFO, Z7_CONFIG_INFO, DETECT_INFO }
 
 		public static event RestoreIOHandler updateRestoreEvent;
 

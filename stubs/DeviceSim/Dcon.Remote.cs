@@ -43,9 +43,12 @@ namespace DeviceSim
             if (lead == '#' && b.Length == 2 && b[0] == 'C' && IsHex(b.Substring(1)))
             {
                 int ch = Convert.ToInt32(b.Substring(1), 16);
+                if (m.IsCounter) { m.Tick(); return ch < m.CntCh ? ">" + m.Counter[ch].ToString("X8") : "?" + m.AA; }
                 return ch < m.DiCh ? ok + (m.DiCounter[ch] % 100000).ToString("00000") : "?" + m.AA;
             }
             if (lead == '~' && b == "4PS") return ok + "0";
+            // $AASnB / $AASnAttff: the slot module's type code and format (set.B=ttff in modules.ini).
+            if (lead == '$' && b.Length == 5 && b[0] == 'A' && IsHex(b.Substring(1)) && m.Regs.ContainsKey("B")) { m.Regs["B"] = b.Substring(1); return ok; }
             // Latched high/low inputs: with inputs that do not change, those at 1 / at 0.
             if (lead == '$' && (b == "L1" || b == "L0"))
             {

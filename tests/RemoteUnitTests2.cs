@@ -29,5 +29,31 @@ namespace DCON.Tests
                 }
             });
         }
+
+        [Fact]
+        public void frmRemote_8KUIO_ShowsInputsAndWritesAnOutputAndADirection()
+        {
+            Plugin.Run(() =>
+            {
+                using (Plugin p = new Plugin(0x0D, slot: 1))
+                {
+                    Assert.Equal("frmRemote_8KUIO", p.Window.GetType().Name);
+                    p.Update(2);
+                    ComboBox[] mode = p.Get<ComboBox[]>("uConfig");
+                    Assert.Equal(1, mode[0].SelectedIndex);
+                    Assert.Equal("ON", p.Get<Label[]>("uDI")[8].Text);
+                    p.Click(p.Get<CheckBox[]>("uDO")[2]);
+                    CmdDebug cmd = new CmdDebug("");
+                    uint d = 0;
+                    Assert.Equal(0, DIOProtocol.ReadDO(p.IO, ref cmd, ref d, new byte[32]));
+                    Assert.Equal(4u, d);
+                    mode[0].SelectedIndex = 0;
+                    ushort cfg = 0;
+                    Assert.Equal(0, DIOProtocol.GetUIOConfig(p.IO, ref cmd, ref cfg, new byte[16]));
+                    Assert.Equal(0x00FE, cfg);
+                    Assert.Empty(p.Messages);
+                }
+            });
+        }
     }
 }

@@ -34,7 +34,7 @@ namespace LANNOTRA
             }
         }
 
-        public void ExecuteClientP(ClientPort.ClientPort clientP, bool show)
+        public void ExecuteClientP(ClientPort clientP, bool show)
         {
           
         }

@@ -47,6 +47,8 @@ namespace DeviceSim
                 return ch < m.DiCh ? ok + (m.DiCounter[ch] % 100000).ToString("00000") : "?" + m.AA;
             }
             if (lead == '~' && b == "4PS") return ok + "0";
+            // #AASnUcccc: a universal DI/DO module's channel directions (bit 1 = DO), read back by $AASnU2.
+            if (lead == '#' && b.Length == 5 && b[0] == 'U' && IsHex(b.Substring(1)) && m.Regs.ContainsKey("U2")) { m.Regs["U2"] = b.Substring(1); return ">"; }
             // $AASnB / $AASnAttff: the slot module's type code and format (set.B=ttff in modules.ini).
             if (lead == '$' && b.Length == 5 && b[0] == 'A' && IsHex(b.Substring(1)) && m.Regs.ContainsKey("B")) { m.Regs["B"] = b.Substring(1); return ok; }
             // Latched high/low inputs: with inputs that do not change, those at 1 / at 0.

@@ -55,5 +55,28 @@ namespace DCON.Tests
                 }
             });
         }
+
+        [Fact]
+        public void frmRemote8K_93_ReadsTheEncodersAndWritesTheXorOfChannel0()
+        {
+            Plugin.Run(() =>
+            {
+                using (Plugin p = new Plugin(0x0D, slot: 2))
+                {
+                    Assert.Equal("frmRemote8K_93", p.Window.GetType().Name);
+                    p.Update(2);
+                    Assert.Equal(1, p.Get<ComboBox>("cboMode1").SelectedIndex);
+                    Assert.Equal("1", p.Get<TextBox>("txtOv1").Text);
+                    Assert.True(int.Parse(p.Get<TextBox>("txtCnt0").Text) > 0);
+                    p.Click(p.Get<CheckBox>("ckXor0"));
+                    CmdDebug cmd = new CmdDebug("");
+                    short mode = -1, xor = -1;
+                    Assert.Equal(0, i8KProtocol.Get8KConfig(p.IO, ref cmd, 0, ref mode, ref xor));
+                    Assert.Equal(0, mode);
+                    Assert.Equal(1, xor);
+                    Assert.Empty(p.Messages);
+                }
+            });
+        }
     }
 }

@@ -4,7 +4,7 @@ using Xunit;
 
 namespace DCON.Tests
 {
-    /// <summary>The windows of modules in the slots of the remote unit 8KE8 at 0x0D.</summary>
+    /// <summary>The windows of modules in the slots of the remote unit 8KE8 at 0x0D, and of the 7522 at 0x74.</summary>
     public class RemoteUnitTests2
     {
         [Fact]
@@ -74,6 +74,27 @@ namespace DCON.Tests
                     Assert.Equal(0, i8KProtocol.Get8KConfig(p.IO, ref cmd, 0, ref mode, ref xor));
                     Assert.Equal(0, mode);
                     Assert.Equal(1, xor);
+                    Assert.Empty(p.Messages);
+                }
+            });
+        }
+
+        [Fact]
+        public void frm752N_ShowsThePortsAndWritesTheBaudOfCom3()
+        {
+            Plugin.Run(() =>
+            {
+                using (Plugin p = new Plugin(0x74))
+                {
+                    Assert.Equal("frm752N", p.Window.GetType().Name);
+                    Assert.Equal(9600, p.Get<ComboBox[]>("cboBaud")[1].SelectedItem);
+                    Assert.Equal(19200, p.Get<ComboBox[]>("cboBaud")[2].SelectedItem);
+                    p.Get<ComboBox[]>("cboBaud")[2].SelectedItem = 38400;
+                    p.Click(p.Get<Button[]>("btnSet")[2]);
+                    CmdDebug cmd = new CmdDebug("");
+                    int baud = 0;
+                    Assert.Equal(0, I752NProtocol.GetCOMBaud(p.IO, ref cmd, 3, ref baud));
+                    Assert.Equal(38400, baud);
                     Assert.Empty(p.Messages);
                 }
             });

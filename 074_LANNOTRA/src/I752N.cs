@@ -31,6 +31,10 @@ namespace LANNOTRA
 			}
 		}
 
+		public void ExecuteClientP(ClientPort clientP, bool show)
+		{
+		}
+
 		public void SaveOffline()
 		{
 		}

@@ -43,9 +43,17 @@ namespace DeviceSim
             if (lead == '#' && b.Length == 2 && b[0] == 'C' && IsHex(b.Substring(1)))
             {
                 int ch = Convert.ToInt32(b.Substring(1), 16);
+                if (m.IsCounter) { m.Tick(); return ch < m.CntCh ? ">" + m.Counter[ch].ToString("X8") : "?" + m.AA; }
                 return ch < m.DiCh ? ok + (m.DiCounter[ch] % 100000).ToString("00000") : "?" + m.AA;
             }
             if (lead == '~' && b == "4PS") return ok + "0";
+            // #AASnUcccc: a universal DI/DO module's channel directions (bit 1 = DO), read back by $AASnU2.
+            if (lead == '#' && b.Length == 5 && b[0] == 'U' && IsHex(b.Substring(1)) && m.Regs.ContainsKey("U2")) { m.Regs["U2"] = b.Substring(1); return ">"; }
+            // $AASnB / $AASnAttff (and per channel $AASnCcB / $AASnCcAttff): the slot module's type code and format (set.B=ttff, set.CcB=ttff).
+            string cfg = b.Length == 5 && b[0] == 'A' ? "B" : b.Length == 7 && b[0] == 'C' && b[2] == 'A' ? "C" + b[1] + "B" : null;
+            if (lead == '$' && cfg != null && IsHex(b.Substring(b.Length - 4)) && m.Regs.ContainsKey(cfg)) { m.Regs[cfg] = b.Substring(b.Length - 4); return ok; }
+            // $AASnCc6: clear counter c of a slot counter module.
+            if (lead == '$' && m.IsCounter && b.Length == 3 && b[0] == 'C' && b[2] == '6' && Uri.IsHexDigit(b[1]) && Convert.ToInt32(b.Substring(1, 1), 16) < m.CntCh) { m.Counter[Convert.ToInt32(b.Substring(1, 1), 16)] = 0; return ok; }
             // Latched high/low inputs: with inputs that do not change, those at 1 / at 0.
             if (lead == '$' && (b == "L1" || b == "L0"))
             {

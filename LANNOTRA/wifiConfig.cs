@@ -10,6 +10,8 @@ namespace LANNOTRA
     {
         private CIO gIO;
         private bool OfflineFlag;
+        public string assemName = System.Reflection.Assembly.GetExecutingAssembly().GetName().Name;
+        public string assemVer = System.Reflection.Assembly.GetExecutingAssembly().GetName().Version.ToString();
 
         public wifiConfig(CIO io, bool ifOffline)
         {

@@ -105,6 +105,11 @@ namespace LANNOTRA
                     EventCenter.ExceptionEvent += new EventCenter.ExceptionHandler(this.OnExceptionMessage);
                 }
 
+                uiCtrl = new FormUICtrl(gIO, this);
+                evLog = new eventLog(gIO, tbEvent.Width, tbEvent.Height);
+                tbEvent.Controls.Add(evLog);
+                summary = new SummaryCtrl(gIO, tbSummary.Width, tbSummary.Height);
+                tbSummary.Controls.Add(summary);
                 this.ConfigID(this.gIO, this.OfflineFlag);
                 this.InitCombinatior();
                 this.LoadVer();

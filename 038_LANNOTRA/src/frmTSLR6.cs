@@ -130,6 +130,11 @@ namespace LANNOTRA
                     EventCenter.doConfigEvent += new EventCenter.ConfigEventHandler(OnConfigEvent);
 		    EventCenter.ExceptionEvent += new EventCenter.ExceptionHandler(OnExceptionMessage);
                 }
+                uiCtrl = new FormUICtrl(gIO, this);
+                evLog = new eventLog(gIO, tbEvent.Width, tbEvent.Height);
+                tbEvent.Controls.Add(evLog);
+                summary = new SummaryCtrl(gIO, tbSummary.Width, tbSummary.Height);
+                tbSummary.Controls.Add(summary);
                 ConfigID(gIO, OfflineFlag);
                 InitCombinatior();
                 LoadVer();

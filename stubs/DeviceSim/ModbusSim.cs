@@ -203,6 +203,8 @@ namespace DeviceSim
                     {
                         // The name's digits as packed hex, e.g. "7017" -> 00 70 17 00.
                         string digits = new string(m.Name.TakeWhile(char.IsLetterOrDigit).ToArray());
+                        // A name that is not hex digits (tSL-P4R1) as text.
+                        if (m.Port == null && !digits.All(Uri.IsHexDigit)) return new byte[] { q[0], 0x46, 0x00 }.Concat(Encoding.ASCII.GetBytes(m.Name)).ToArray();
                         string hex = ("00" + digits + "0000").Substring(0, 8);
                         byte[] name = new byte[4];
                         for (int i = 0; i < 4; i++)

@@ -126,6 +126,7 @@ namespace DeviceSim
                             dst[j] = float.Parse(vs[j], CultureInfo.InvariantCulture);
                     }
                     else if (k.StartsWith("set.")) m.Regs[k.Substring(4)] = v;
+                    else if (k.StartsWith("reg.")) m.Holding[Convert.ToInt32(k.Substring(4), 16)] = Convert.ToUInt16(v, 16);
                 }
                 list.Add(m);
             }

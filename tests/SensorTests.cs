@@ -27,11 +27,61 @@ namespace DCON.Tests
                     Label[] codes = p.Get<Label[]>("lbCode");
                     p.Update(2);
                     Assert.Equal("0x2101", codes[0].Text);
+                    Assert.Equal("Blinking", p.Get<Label>("lbDI2").Text);
                     p.Get<CheckBox[]>("ckItem")[1].Checked = true;
                     p.Get<ComboBox[]>("cboDI_2")[1].SelectedIndex = 2;
                     p.Click(p.Get<Button[]>("btnEn")[1]);
                     Assert.Equal(0x0200, Register(p.IO, 0x123));
                     Assert.Equal("0x0200", codes[1].Text);
+                    Assert.Empty(p.Messages);
+                }
+            });
+        }
+
+        [Fact]
+        public void TSLR6_ShowsTheCodesAndWritesOne()
+        {
+            Plugin.Run(() =>
+            {
+                using (Plugin p = new Plugin(0x15, rtu: true))
+                {
+                    Assert.Equal("frmTSLR6", p.Window.GetType().Name);
+                    p.Update(2);
+                    Label[] codes = p.Get<Label[]>("lbCode");
+                    Assert.Equal("0x0021", codes[0].Text);
+                    Assert.Equal("ON", p.Get<Label>("lbDI1").Text);
+                    p.Get<CheckBox[]>("ckItem")[1].Checked = true;
+                    p.Get<ComboBox[]>("cboDI_5")[1].SelectedIndex = 2;
+                    p.Click(p.Get<Button[]>("btnEn")[1]);
+                    Assert.Equal(0x0800, Register(p.IO, 0x123));
+                    Assert.Equal("0x0800", codes[1].Text);
+                    Assert.Empty(p.Messages);
+                }
+            });
+        }
+
+        [Fact]
+        public void DALI_ReadsTheLampAndWritesItsMaxLevel()
+        {
+            Plugin.Run(() =>
+            {
+                using (Plugin p = new Plugin(0x16))
+                {
+                    Assert.Equal("frmDALI", p.Window.GetType().Name);
+                    p.Get<ComboBox>("cboLampOption").SelectedIndex = 0;
+                    p.Pump(300);
+                    Assert.Equal("254", p.Get<TextBox>("txtMaxLevel").Text);
+                    Assert.Equal("100", p.Get<TextBox>("txtFailureLevel").Text);
+                    Assert.Equal("3", p.Get<TextBox>("txtFadeTime").Text);
+                    p.Get<TextBox>("txtMaxLevel").Text = "200";
+                    p.Get<TextBox>("txtFadeRate").Text = "9";
+                    p.Click(p.Get<Button>("btnUpdateLampConfig"));
+                    p.Get<TextBox>("txtMaxLevel").Text = "";
+                    p.Get<ComboBox>("cboLampOption").SelectedIndex = 1;
+                    p.Get<ComboBox>("cboLampOption").SelectedIndex = 0;
+                    p.Pump(300);
+                    Assert.Equal("200", p.Get<TextBox>("txtMaxLevel").Text);
+                    Assert.Equal("9", p.Get<TextBox>("txtFadeRate").Text);
                     Assert.Empty(p.Messages);
                 }
             });

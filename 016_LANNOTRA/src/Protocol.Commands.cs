@@ -114,12 +114,12 @@ namespace LANNOTRA
             {
                 // The name is sent as hex digits, 7060 as 00 70 60 00.
                 name = Hex(data).Trim('0');
-                // Names with letters (tSL-P4R1) come as text, longer than the 4 packed bytes.
-                if (data.Length > 4) name = System.Text.Encoding.ASCII.GetString(data).TrimEnd('\0');
                 if (name.Length % 2 == 1)
                 {
                     name += "0";
                 }
+                // Names with letters (tSL-P4R1) come as text, longer than the 4 packed bytes.
+                if (data.Length > 4) name = System.Text.Encoding.ASCII.GetString(data).TrimEnd('\0');
             }
             return ret;
         }

@@ -5,14 +5,14 @@ namespace LANNOTRA
     class LC_305 : IPlugin
     {
 
-        frm305 fio;
+        frmDALI fio;
         #region IPlugin 成员
 
         public void Execute(CIO io, bool ifOffline, bool show)
         {try {
             // Each call replaces fio, and every other member goes through it. If this constructor
             // throws, fio keeps its previous value, which is null on a first call.
-            fio = new frm305(io,ifOffline);
+            fio = new frmDALI(io,ifOffline);
             if (!show)
             {
                 // When show is false, the window is never displayed and is only refreshed once.

@@ -6,9 +6,6 @@ using System.Reflection;
 
 #region
 using LANNOTRA;
-using Modbus;
-using DCON;
-using FormUICtrl;
 #endregion
 
 namespace LANNOTRA
@@ -19,7 +16,7 @@ namespace LANNOTRA
         public CIO gIO;
         private ConfigCtrl ioConfig;
         private ClientPort clientP;
-        private FormUICtrl.FormUICtrl uiCtrl;
+        private FormUICtrl uiCtrl;
         private eventLog evLog;
         private SummaryCtrl summary;
         public bool gotFocus = false;
@@ -54,7 +51,7 @@ namespace LANNOTRA
             this.assemName = assemName.Name;
             this.assemVer = assemName.Version.ToString();
             gIO = io;
-            uiCtrl = new FormUICtrl.FormUICtrl(gIO, this);
+            uiCtrl = new FormUICtrl(gIO, this);
             clientP = ClientPool.GetClientPort(io.usePort);
             activated = false;
             frmActivated = false;
@@ -970,7 +967,7 @@ namespace LANNOTRA
             lstAbout.Items.Add(this.assemName + ".dll Version :" + this.assemVer);
             lstAbout.Items.Add(IOModule.assemName + ".dll Version :" + IOModule.assemVer);
             lstAbout.Items.Add(Utility.assemName + ".dll Version :" + Utility.assemVer);
-            lstAbout.Items.Add(Modbus.Protocol.assemName + ".dll Version :" + Modbus.Protocol.assemVer);
+            lstAbout.Items.Add(Protocol.assemName + ".dll Version :" + Protocol.assemVer);
             lstAbout.Items.Add(ioConfig.assemName + ".dll Version :" + ioConfig.assemVer);
         }
 

@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Forms;
-using LANNOTRA.AutoID.UI;
 using LANNOTRA;
 
 namespace LANNOTRA

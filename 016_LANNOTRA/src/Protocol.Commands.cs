@@ -118,6 +118,8 @@ namespace LANNOTRA
                 {
                     name += "0";
                 }
+                // Names with letters (tSL-P4R1) come as text, longer than the 4 packed bytes.
+                if (data.Length > 4) name = System.Text.Encoding.ASCII.GetString(data).TrimEnd('\0');
             }
             return ret;
         }

@@ -43,6 +43,8 @@ namespace LANNOTRA
 			gIO = io;
 			OfflineFlag = ifOffline;
 			uiCtrl = new FormUICtrl(gIO, this);
+			if (io.needShow)
+				EventCenter.ProtocolChangedEvent += new EventCenter.ProtocolChangedHandler(OnProtocolChanged);
 			InitializeComponent();
 			if (gIO.doModel)
 			{
@@ -209,6 +211,11 @@ namespace LANNOTRA
 			statusBar.Text = msg;
 		}
 
+		/// <summary>The configuration page's protocol box changed; the window has nothing to redo for it.</summary>
+		private void OnProtocolChanged(int protocol)
+		{
+		}
+
 		public void OnConfigEvent(int grade, string title, string message)
 		{
 			if (!activated) return;
@@ -300,6 +307,7 @@ namespace LANNOTRA
 				gIO.quit = true;
 				activated = false;
 				canShutdown = true;
+				EventCenter.ProtocolChangedEvent -= new EventCenter.ProtocolChangedHandler(OnProtocolChanged);
 				if (gIO.doModel)
 				{
 					EventCenter.doConfigEvent -= new EventCenter.ConfigEventHandler(OnConfigEvent);

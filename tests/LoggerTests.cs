@@ -7,7 +7,8 @@ namespace DCON.Tests
 {
     /// <summary>
     /// Part 022's data logger and controller windows (UI_DL103x.dll) for the stand-in's modules:
-    /// DL-1038 at 0x56, DL-1020 at 0x57, DL-110 at 0x58, DLW-1023 at 0x59, CL-204 at 0x5A, CL-212 at 0x5B.
+    /// DL-1038 at 0x56, DL-1020 at 0x57, DL-110 at 0x58, DLW-1023 at 0x59, CL-204 at 0x5A, CL-212 at 0x5B,
+    /// DLW-1120 at 0x5C.
     /// </summary>
     public class LoggerTests
     {
@@ -114,6 +115,25 @@ namespace DCON.Tests
                     Assert.Equal("022.80", p.Get<TextBox>("txtAITempC").Text);
                     Assert.Equal("048.50", p.Get<TextBox>("txtAIHumid").Text);
                     Assert.Equal("1013.2", p.Get<TextBox>("txtAIATM").Text);
+                    WriteTemperatureAlarm(p, "27.5");
+                    Assert.Equal(27.5f, HighLimit(p, 7));
+                    Assert.Empty(p.Messages);
+                }
+            });
+        }
+
+        [Fact]
+        public void DLW112x_ShowsTheReadingsAndWritesAnAlarmLimit()
+        {
+            Plugin.Run(() =>
+            {
+                using (Plugin p = new Plugin(0x5C))
+                {
+                    Assert.Equal("frmDLW112x", p.Window.GetType().Name);
+                    Monitor(p);
+                    Assert.Equal("022.80", p.Get<TextBox>("txtAITempC").Text);
+                    Assert.Equal("2.5", p.Get<TextBox>("txtAIRain").Text);
+                    Assert.Equal("450", p.Get<TextBox>("txtAIAmbient").Text);
                     WriteTemperatureAlarm(p, "27.5");
                     Assert.Equal(27.5f, HighLimit(p, 7));
                     Assert.Empty(p.Messages);

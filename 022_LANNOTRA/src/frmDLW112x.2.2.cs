@@ -4,17 +4,6 @@ using System.Windows.Forms;
 //============//
 using System.Net.Sockets;
 using System.Collections.Generic;
-using ClientPort;
-using iniCommentPort;
-using wifiDLLPort;
-using WDTDLLPath;
-using dipSWCtrlPort;
-using pirCtrlPort;
-using EventLogCtrlPort;
-using LogCtrlPort;
-using sumaryCtrlPort;
-using formUICtrlPort;
-using ConfigIniDLLPath;
 
 
 //模擬量輸入模組
@@ -45,10 +34,10 @@ namespace LANNOTRA
             dbg = new CmdDebug("Get_WindSpeed_High_AlarmLimit");
             // The fourth argument selects which limit is read: 1 is the high limit and 0 is the
             // low limit. Wind speed only has a high limit on this page.
-            ret = AIProtocol.GetSensorAlarmLimit(gIO, ref dbg, ChWindSpeed, 1, ref val2, SensorType.WINDSPEED);
+            ret = AIProtocol.GetSensorAlarmLimit(gIO, ref dbg, ChWindSpeed, 1, ref val2, SensorType.WinSpeed);
             if (ret == 0)
             {
-                txtHLimitWindSp.Text = Utility.ToSensorStr(val2, SensorType.WINDSPEED);
+                txtHLimitWindSp.Text = Utility.ToSensorStr(val2, SensorType.WinSpeed);
             }
             dbg = new CmdDebug("Get_WindSpeed_ChAlarmMode");
             ret = AIProtocol.GetAI_ChAlarmMode(gIO, ref dbg, ChWindSpeed, ref val3);
@@ -63,16 +52,16 @@ namespace LANNOTRA
             // wind direction
             //==================================
             dbg = new CmdDebug("Get_WindDirect_Low_AlarmLimit");
-            ret = AIProtocol.GetSensorAlarmLimit(gIO, ref dbg, ChWindDirect, 0, ref val, SensorType.WINDDIRECT2);
+            ret = AIProtocol.GetSensorAlarmLimit(gIO, ref dbg, ChWindDirect, 0, ref val, SensorType.WinDirect);
             if (ret == 0)
             {
-                txtLLimitWindDir.Text = Utility.ToSensorStr(val, SensorType.WINDDIRECT2);
+                txtLLimitWindDir.Text = Utility.ToSensorStr(val, SensorType.WinDirect);
             }
             dbg = new CmdDebug("Get_WindDirect_High_AlarmLimit");
-            ret = AIProtocol.GetSensorAlarmLimit(gIO, ref dbg, ChWindDirect, 1, ref val2, SensorType.WINDDIRECT2);
+            ret = AIProtocol.GetSensorAlarmLimit(gIO, ref dbg, ChWindDirect, 1, ref val2, SensorType.WinDirect);
             if (ret == 0)
             {
-                txtHLimitWindDir.Text = Utility.ToSensorStr(val2, SensorType.WINDDIRECT2);
+                txtHLimitWindDir.Text = Utility.ToSensorStr(val2, SensorType.WinDirect);
             }
             dbg = new CmdDebug("Get_WindDirect_ChAlarmMode");
             ret = AIProtocol.GetAI_ChAlarmMode(gIO, ref dbg, ChWindDirect, ref val3);
@@ -113,10 +102,10 @@ namespace LANNOTRA
             if (uiCtrl.ID.IndexOf("DLW1120") >= 0)
             {
                 dbg = new CmdDebug("Get_Rain_High_AlarmLimit");
-                ret = AIProtocol.GetSensorAlarmLimit(gIO, ref dbg, ChRain, 1, ref val2, SensorType.RAIN);
+                ret = AIProtocol.GetSensorAlarmLimit(gIO, ref dbg, ChRain, 1, ref val2, SensorType.RainInsensity);
                 if (ret == 0)
                 {
-                    txtHLimitRain.Text = Utility.ToSensorStr(val2, SensorType.RAIN);
+                    txtHLimitRain.Text = Utility.ToSensorStr(val2, SensorType.RainInsensity);
                 }
                 dbg = new CmdDebug("Get_Rain_ChAlarmMode");
                 ret = AIProtocol.GetAI_ChAlarmMode(gIO, ref dbg, ChRain, ref val3);
@@ -132,10 +121,10 @@ namespace LANNOTRA
             if (uiCtrl.ID.IndexOf("DLW1120") >= 0)
             {
                 dbg = new CmdDebug("Get_AccuRain_High_AlarmLimit");
-                ret = AIProtocol.GetSensorAlarmLimit(gIO, ref dbg, ChAccuRain, 1, ref val2, SensorType.AccRAIN);
+                ret = AIProtocol.GetSensorAlarmLimit(gIO, ref dbg, ChAccuRain, 1, ref val2, SensorType.RainAmount);
                 if (ret == 0)
                 {
-                    txtHLimitAccuRain.Text = Utility.ToSensorStr(val2, SensorType.AccRAIN);
+                    txtHLimitAccuRain.Text = Utility.ToSensorStr(val2, SensorType.RainAmount);
                 }
                 dbg = new CmdDebug("Get_AccuRain_ChAlarmMode");
                 ret = AIProtocol.GetAI_ChAlarmMode(gIO, ref dbg, ChAccuRain, ref val3);
@@ -149,16 +138,16 @@ namespace LANNOTRA
             // humidity
             //==================================
             dbg = new CmdDebug("Get_Humidity_High_AlarmLimit");
-            ret = AIProtocol.GetSensorAlarmLimit(gIO, ref dbg, ChHumid, 1, ref val2, SensorType.HUMIDITY);
+            ret = AIProtocol.GetSensorAlarmLimit(gIO, ref dbg, ChHumid, 1, ref val2, SensorType.Humidity);
             if (ret == 0)
             {
-                txtHLimitHumid.Text = Utility.ToSensorStr(val2, SensorType.HUMIDITY);
+                txtHLimitHumid.Text = Utility.ToSensorStr(val2, SensorType.Humidity);
             }
             dbg = new CmdDebug("Get_Humidity_Low_AlarmLimit");
-            ret = AIProtocol.GetSensorAlarmLimit(gIO, ref dbg, ChHumid, 0, ref val, SensorType.HUMIDITY);
+            ret = AIProtocol.GetSensorAlarmLimit(gIO, ref dbg, ChHumid, 0, ref val, SensorType.Humidity);
             if (ret == 0)
             {
-                txtLLimitHumid.Text = Utility.ToSensorStr(val, SensorType.HUMIDITY);
+                txtLLimitHumid.Text = Utility.ToSensorStr(val, SensorType.Humidity);
             }
             dbg = new CmdDebug("Get_Humidity_ChAlarmMode");
             ret = AIProtocol.GetAI_ChAlarmMode(gIO, ref dbg, ChHumid, ref val3);
@@ -171,16 +160,16 @@ namespace LANNOTRA
             // Temperature C
             //==================================
             dbg = new CmdDebug("Get_Temperature_High_AlarmLimit");
-            ret = AIProtocol.GetSensorAlarmLimit(gIO, ref dbg, ChTempC, 1, ref val2, SensorType.TEMPERATURE_2);
+            ret = AIProtocol.GetSensorAlarmLimit(gIO, ref dbg, ChTempC, 1, ref val2, SensorType.Temperature);
             if (ret == 0)
             {
-                txtHLimitTempC.Text = Utility.ToSensorStr(val2, SensorType.TEMPERATURE_2);
+                txtHLimitTempC.Text = Utility.ToSensorStr(val2, SensorType.Temperature);
             }
             dbg = new CmdDebug("Get_Temperature_Low_AlarmLimit");
-            ret = AIProtocol.GetSensorAlarmLimit(gIO, ref dbg, ChTempC, 0, ref val, SensorType.TEMPERATURE_2);
+            ret = AIProtocol.GetSensorAlarmLimit(gIO, ref dbg, ChTempC, 0, ref val, SensorType.Temperature);
             if (ret == 0)
             {
-                txtLLimitTempC.Text = Utility.ToSensorStr(val, SensorType.TEMPERATURE_2);
+                txtLLimitTempC.Text = Utility.ToSensorStr(val, SensorType.Temperature);
             }
             dbg = new CmdDebug("Get_Temperature_ChAlarmMode");
             ret = AIProtocol.GetAI_ChAlarmMode(gIO, ref dbg, ChTempC, ref val3);
@@ -192,16 +181,16 @@ namespace LANNOTRA
             //==================================
             // Temperature F
             //==================================
-            ret = AIProtocol.GetSensorAlarmLimit(gIO, ref dbg, ChTempF, 1, ref val2, SensorType.TEMPERATURE_2);
+            ret = AIProtocol.GetSensorAlarmLimit(gIO, ref dbg, ChTempF, 1, ref val2, SensorType.Temperature);
             if (ret == 0)
             {
-                txtHLimitTempF.Text = Utility.ToSensorStr(val2, SensorType.TEMPERATURE_2);
+                txtHLimitTempF.Text = Utility.ToSensorStr(val2, SensorType.Temperature);
             }
             dbg = new CmdDebug("Get_Temperature_Low_AlarmLimit");
-            ret = AIProtocol.GetSensorAlarmLimit(gIO, ref dbg, ChTempF, 0, ref val, SensorType.TEMPERATURE_2);
+            ret = AIProtocol.GetSensorAlarmLimit(gIO, ref dbg, ChTempF, 0, ref val, SensorType.Temperature);
             if (ret == 0)
             {
-                txtLLimitTempF.Text = Utility.ToSensorStr(val, SensorType.TEMPERATURE_2);
+                txtLLimitTempF.Text = Utility.ToSensorStr(val, SensorType.Temperature);
             }
             dbg = new CmdDebug("Get_Temperature_ChAlarmMode");
             ret = AIProtocol.GetAI_ChAlarmMode(gIO, ref dbg, ChTempF, ref val3);
@@ -214,16 +203,16 @@ namespace LANNOTRA
             // Dew C
             //==================================
             dbg = new CmdDebug("Get_Dew_High_AlarmLimit");
-            ret = AIProtocol.GetSensorAlarmLimit(gIO, ref dbg, ChDewC, 1, ref val2, SensorType.TEMPERATURE_2);
+            ret = AIProtocol.GetSensorAlarmLimit(gIO, ref dbg, ChDewC, 1, ref val2, SensorType.Temperature);
             if (ret == 0)
             {
-                txtHLimitDewC.Text = Utility.ToSensorStr(val2, SensorType.TEMPERATURE_2);
+                txtHLimitDewC.Text = Utility.ToSensorStr(val2, SensorType.Temperature);
             }
             dbg = new CmdDebug("Get_Temperature_Low_AlarmLimit");
-            ret = AIProtocol.GetSensorAlarmLimit(gIO, ref dbg, ChDewC, 0, ref val, SensorType.TEMPERATURE_2);
+            ret = AIProtocol.GetSensorAlarmLimit(gIO, ref dbg, ChDewC, 0, ref val, SensorType.Temperature);
             if (ret == 0)
             {
-                txtLLimitDewC.Text = Utility.ToSensorStr(val, SensorType.TEMPERATURE_2);
+                txtLLimitDewC.Text = Utility.ToSensorStr(val, SensorType.Temperature);
             }
             dbg = new CmdDebug("Get_Temperature_ChAlarmMode");
             ret = AIProtocol.GetAI_ChAlarmMode(gIO, ref dbg, ChDewC, ref val3);
@@ -235,16 +224,16 @@ namespace LANNOTRA
             //==================================
             // Dew F
             //==================================
-            ret = AIProtocol.GetSensorAlarmLimit(gIO, ref dbg, ChDewF, 1, ref val2, SensorType.TEMPERATURE_2);
+            ret = AIProtocol.GetSensorAlarmLimit(gIO, ref dbg, ChDewF, 1, ref val2, SensorType.Temperature);
             if (ret == 0)
             {
-                txtHLimitDewF.Text = Utility.ToSensorStr(val2, SensorType.TEMPERATURE_2);
+                txtHLimitDewF.Text = Utility.ToSensorStr(val2, SensorType.Temperature);
             }
             dbg = new CmdDebug("Get_Dew_Low_AlarmLimit");
-            ret = AIProtocol.GetSensorAlarmLimit(gIO, ref dbg, ChDewF, 0, ref val, SensorType.TEMPERATURE_2);
+            ret = AIProtocol.GetSensorAlarmLimit(gIO, ref dbg, ChDewF, 0, ref val, SensorType.Temperature);
             if (ret == 0)
             {
-                txtLLimitDewF.Text = Utility.ToSensorStr(val, SensorType.TEMPERATURE_2);
+                txtLLimitDewF.Text = Utility.ToSensorStr(val, SensorType.Temperature);
             }
             dbg = new CmdDebug("Get_Dew_ChAlarmMode");
             ret = AIProtocol.GetAI_ChAlarmMode(gIO, ref dbg, ChDewF, ref val3);
@@ -259,7 +248,7 @@ namespace LANNOTRA
             if (uiCtrl.ID.IndexOf("DLW1120") >= 0)
             {
                 dbg = new CmdDebug("Get_LUX_High_AlarmLimit");
-                ret = AIProtocol.GetSensorAlarmLimit(gIO, ref dbg, ChLux, 1, ref val2, SensorType.LUX);
+                ret = AIProtocol.GetSensorAlarmLimit(gIO, ref dbg, ChLux, 1, ref val2, SensorType.Lux);
                 if (ret == 0)
                 {
                     // This branch applies only when a protocol other than 0 is in use.
@@ -267,14 +256,14 @@ namespace LANNOTRA
                     {
                         val2 = val2 / 1.0f;
                     }
-                    txtHLimitLux.Text = Utility.ToSensorStr(val2, SensorType.LUX);
+                    txtHLimitLux.Text = Utility.ToSensorStr(val2, SensorType.Lux);
                 }
                 // The labels below say ATM, but the channel read here is ChLux.
                 dbg = new CmdDebug("Get_ATM_Low_AlarmLimit");
-                ret = AIProtocol.GetSensorAlarmLimit(gIO, ref dbg, ChLux, 0, ref val, SensorType.LUX);
+                ret = AIProtocol.GetSensorAlarmLimit(gIO, ref dbg, ChLux, 0, ref val, SensorType.Lux);
                 if (ret == 0)
                 {
-                    txtLLimitLux.Text = Utility.ToSensorStr(val, SensorType.LUX);
+                    txtLLimitLux.Text = Utility.ToSensorStr(val, SensorType.Lux);
                 }
                 dbg = new CmdDebug("Get_ATM_ChAlarmMode");
                 ret = AIProtocol.GetAI_ChAlarmMode(gIO, ref dbg, ChLux, ref val3);
@@ -291,16 +280,16 @@ namespace LANNOTRA
             if (uiCtrl.ID.IndexOf("DLW1120") >= 0)
             {
                 dbg = new CmdDebug("Get_ALTITUDE_High_AlarmLimit");
-                ret = AIProtocol.GetSensorAlarmLimit(gIO, ref dbg, ChAlti, 1, ref val2, SensorType.ALTITUDE);
+                ret = AIProtocol.GetSensorAlarmLimit(gIO, ref dbg, ChAlti, 1, ref val2, SensorType.Altitude);
                 if (ret == 0)
                 {
-                    txtHLimitAlti.Text = Utility.ToSensorStr(val2, SensorType.ALTITUDE);
+                    txtHLimitAlti.Text = Utility.ToSensorStr(val2, SensorType.Altitude);
                 }
                 dbg = new CmdDebug("Get_ALTITUDE_Low_AlarmLimit");
-                ret = AIProtocol.GetSensorAlarmLimit(gIO, ref dbg, ChAlti, 0, ref val, SensorType.ALTITUDE);
+                ret = AIProtocol.GetSensorAlarmLimit(gIO, ref dbg, ChAlti, 0, ref val, SensorType.Altitude);
                 if (ret == 0)
                 {
-                    txtLLimitAlti.Text = Utility.ToSensorStr(val, SensorType.ALTITUDE);
+                    txtLLimitAlti.Text = Utility.ToSensorStr(val, SensorType.Altitude);
                 }
                 dbg = new CmdDebug("Get_ALTITUDE_ChAlarmMode");
                 ret = AIProtocol.GetAI_ChAlarmMode(gIO, ref dbg, ChAlti, ref val3);
@@ -317,10 +306,10 @@ namespace LANNOTRA
             if (uiCtrl.ID.IndexOf("DLW1120") >= 0)
             {
                 dbg = new CmdDebug("Get_PM_High_AlarmLimit");
-                ret = AIProtocol.GetSensorAlarmLimit(gIO, ref dbg, ChPM25, 1, ref val2, SensorType.PM_2_5);
+                ret = AIProtocol.GetSensorAlarmLimit(gIO, ref dbg, ChPM25, 1, ref val2, SensorType.PM25);
                 if (ret == 0)
                 {
-                    txtHLimitPM25.Text = Utility.ToSensorStr(val2, SensorType.PM_2_5);
+                    txtHLimitPM25.Text = Utility.ToSensorStr(val2, SensorType.PM25);
                 }
                 dbg = new CmdDebug("Get_PM_ChAlarmMode");
                 ret = AIProtocol.GetAI_ChAlarmMode(gIO, ref dbg, ChPM25, ref val3);
@@ -333,10 +322,10 @@ namespace LANNOTRA
                 // PM 1
                 //==================================
                 dbg = new CmdDebug("Get_PM_High_AlarmLimit");
-                ret = AIProtocol.GetSensorAlarmLimit(gIO, ref dbg, ChPM1, 1, ref val2, SensorType.PM_1);
+                ret = AIProtocol.GetSensorAlarmLimit(gIO, ref dbg, ChPM1, 1, ref val2, SensorType.PM1);
                 if (ret == 0)
                 {
-                    txtHLimitPM1.Text = Utility.ToSensorStr(val2, SensorType.PM_1);
+                    txtHLimitPM1.Text = Utility.ToSensorStr(val2, SensorType.PM1);
                 }
                 dbg = new CmdDebug("Get_PM_ChAlarmMode");
                 ret = AIProtocol.GetAI_ChAlarmMode(gIO, ref dbg, ChPM1, ref val3);
@@ -349,10 +338,10 @@ namespace LANNOTRA
                 // PM 10
                 //==================================
                 dbg = new CmdDebug("Get_PM_High_AlarmLimit");
-                ret = AIProtocol.GetSensorAlarmLimit(gIO, ref dbg, ChPM10, 1, ref val2, SensorType.PM_10);
+                ret = AIProtocol.GetSensorAlarmLimit(gIO, ref dbg, ChPM10, 1, ref val2, SensorType.PM10);
                 if (ret == 0)
                 {
-                    txtHLimitPM10.Text = Utility.ToSensorStr(val2, SensorType.PM_10);
+                    txtHLimitPM10.Text = Utility.ToSensorStr(val2, SensorType.PM10);
                 }
                 dbg = new CmdDebug("Get_PM_ChAlarmMode");
                 ret = AIProtocol.GetAI_ChAlarmMode(gIO, ref dbg, ChPM10, ref val3);
@@ -365,10 +354,10 @@ namespace LANNOTRA
                 // PM Count 0
                 //==================================
                 dbg = new CmdDebug("Get_PM_High_AlarmLimit");
-                ret = AIProtocol.GetSensorAlarmLimit(gIO, ref dbg, ChPCnt0, 1, ref val2, SensorType.PM_CNT);
+                ret = AIProtocol.GetSensorAlarmLimit(gIO, ref dbg, ChPCnt0, 1, ref val2, SensorType.ParticleCnt);
                 if (ret == 0)
                 {
-                    txtHLimitPMCnt0.Text = Utility.ToSensorStr(val2, SensorType.PM_CNT);
+                    txtHLimitPMCnt0.Text = Utility.ToSensorStr(val2, SensorType.ParticleCnt);
                 }
                 dbg = new CmdDebug("Get_PM_ChAlarmMode");
                 ret = AIProtocol.GetAI_ChAlarmMode(gIO, ref dbg, ChPCnt0, ref val3);
@@ -381,10 +370,10 @@ namespace LANNOTRA
                 // PM Count 1
                 //==================================
                 dbg = new CmdDebug("Get_PM_High_AlarmLimit");
-                ret = AIProtocol.GetSensorAlarmLimit(gIO, ref dbg, ChPCnt1, 1, ref val2, SensorType.PM_CNT);
+                ret = AIProtocol.GetSensorAlarmLimit(gIO, ref dbg, ChPCnt1, 1, ref val2, SensorType.ParticleCnt);
                 if (ret == 0)
                 {
-                    txtHLimitPMCnt1.Text = Utility.ToSensorStr(val2, SensorType.PM_CNT);
+                    txtHLimitPMCnt1.Text = Utility.ToSensorStr(val2, SensorType.ParticleCnt);
                 }
                 dbg = new CmdDebug("Get_PM_ChAlarmMode");
                 ret = AIProtocol.GetAI_ChAlarmMode(gIO, ref dbg, ChPCnt1, ref val3);
@@ -397,10 +386,10 @@ namespace LANNOTRA
                 // PM Count 2
                 //==================================
                 dbg = new CmdDebug("Get_PM_High_AlarmLimit");
-                ret = AIProtocol.GetSensorAlarmLimit(gIO, ref dbg, ChPCnt2, 1, ref val2, SensorType.PM_CNT);
+                ret = AIProtocol.GetSensorAlarmLimit(gIO, ref dbg, ChPCnt2, 1, ref val2, SensorType.ParticleCnt);
                 if (ret == 0)
                 {
-                    txtHLimitPMCnt2.Text = Utility.ToSensorStr(val2, SensorType.PM_CNT);
+                    txtHLimitPMCnt2.Text = Utility.ToSensorStr(val2, SensorType.ParticleCnt);
                 }
                 dbg = new CmdDebug("Get_PM_ChAlarmMode");
                 ret = AIProtocol.GetAI_ChAlarmMode(gIO, ref dbg, ChPCnt2, ref val3);
@@ -413,10 +402,10 @@ namespace LANNOTRA
                 // PM Count 3
                 //==================================
                 dbg = new CmdDebug("Get_PM_High_AlarmLimit");
-                ret = AIProtocol.GetSensorAlarmLimit(gIO, ref dbg, ChPCnt3, 1, ref val2, SensorType.PM_CNT);
+                ret = AIProtocol.GetSensorAlarmLimit(gIO, ref dbg, ChPCnt3, 1, ref val2, SensorType.ParticleCnt);
                 if (ret == 0)
                 {
-                    txtHLimitPMCnt3.Text = Utility.ToSensorStr(val2, SensorType.PM_CNT);
+                    txtHLimitPMCnt3.Text = Utility.ToSensorStr(val2, SensorType.ParticleCnt);
                 }
                 dbg = new CmdDebug("Get_PM_ChAlarmMode");
                 ret = AIProtocol.GetAI_ChAlarmMode(gIO, ref dbg, ChPCnt3, ref val3);
@@ -429,10 +418,10 @@ namespace LANNOTRA
                 // PM Count 4
                 //==================================
                 dbg = new CmdDebug("Get_PM_High_AlarmLimit");
-                ret = AIProtocol.GetSensorAlarmLimit(gIO, ref dbg, ChPCnt4, 1, ref val2, SensorType.PM_CNT);
+                ret = AIProtocol.GetSensorAlarmLimit(gIO, ref dbg, ChPCnt4, 1, ref val2, SensorType.ParticleCnt);
                 if (ret == 0)
                 {
-                    txtHLimitPMCnt4.Text = Utility.ToSensorStr(val2, SensorType.PM_CNT);
+                    txtHLimitPMCnt4.Text = Utility.ToSensorStr(val2, SensorType.ParticleCnt);
                 }
                 dbg = new CmdDebug("Get_PM_ChAlarmMode");
                 ret = AIProtocol.GetAI_ChAlarmMode(gIO, ref dbg, ChPCnt4, ref val3);
@@ -445,10 +434,10 @@ namespace LANNOTRA
                 // PM Count 5
                 //==================================
                 dbg = new CmdDebug("Get_PM_High_AlarmLimit");
-                ret = AIProtocol.GetSensorAlarmLimit(gIO, ref dbg, ChPCnt5, 1, ref val2, SensorType.PM_CNT);
+                ret = AIProtocol.GetSensorAlarmLimit(gIO, ref dbg, ChPCnt5, 1, ref val2, SensorType.ParticleCnt);
                 if (ret == 0)
                 {
-                    txtHLimitPMCnt5.Text = Utility.ToSensorStr(val2, SensorType.PM_CNT);
+                    txtHLimitPMCnt5.Text = Utility.ToSensorStr(val2, SensorType.ParticleCnt);
                 }
                 dbg = new CmdDebug("Get_PM_ChAlarmMode");
                 ret = AIProtocol.GetAI_ChAlarmMode(gIO, ref dbg, ChPCnt5, ref val3);

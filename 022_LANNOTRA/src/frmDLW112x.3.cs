@@ -8,7 +8,6 @@ namespace LANNOTRA
 {
     public partial class frmDLW112x : Form
     {
-        private static int waitTicks = 0;
 
         /// <summary>
         /// Layout steps run in order. btnSetting must be placed before iniCtrl, which is positioned
@@ -213,7 +212,7 @@ namespace LANNOTRA
                     value = value + 0.1;
                 short result = 0;
                 CmdDebug cmdDebug = new CmdDebug("SetHumidityOffset");
-                result = AIProtocol.SetSensorOffset(this.gIO, ref cmdDebug, (double)value, SensorType.HumiditySensor);
+                result = AIProtocol.SetSensorOffset(this.gIO, ref cmdDebug, (double)value, SensorType.Humidity);
                 // The box is refreshed from the module only after a successful write, so it shows
                 // the stored offset rather than the computed one.
                 if (result == 0)
@@ -228,7 +227,7 @@ namespace LANNOTRA
             short result = 0;
             double value = 0;
             CmdDebug cmdDebug = new CmdDebug("");
-            result = AIProtocol.GetSensorOffset(gIO, ref cmdDebug, ref value, SensorType.HumiditySensor);
+            result = AIProtocol.GetSensorOffset(gIO, ref cmdDebug, ref value, SensorType.Humidity);
             // On failure the text box keeps its previous text.
             if (result == 0)
             {
@@ -247,7 +246,7 @@ namespace LANNOTRA
                     value = value - 0.1;
                 short result = 0;
                 CmdDebug cmdDebug = new CmdDebug("SetHumidityOffset");
-                result = AIProtocol.SetSensorOffset(this.gIO, ref cmdDebug, (double)value, SensorType.HumiditySensor);
+                result = AIProtocol.SetSensorOffset(this.gIO, ref cmdDebug, (double)value, SensorType.Humidity);
                 if (result == 0)
                 {
                     GetHumidityOffset();
@@ -268,7 +267,7 @@ namespace LANNOTRA
                     value = value + 0.1;
                 short result = 0;
                 CmdDebug cmdDebug = new CmdDebug("SetHumidityOffset");
-                AIProtocol.SetSensorOffset(this.gIO, ref cmdDebug, (double)value, SensorType.TemperatureSensor);
+                AIProtocol.SetSensorOffset(this.gIO, ref cmdDebug, (double)value, SensorType.Temperature);
                 if (result == 0)
                 {
                     GetTemperatureOffset();
@@ -281,7 +280,7 @@ namespace LANNOTRA
             short result = 0;
             double value = 0;
             CmdDebug cmdDebug = new CmdDebug("GetTemperatureOffset");
-            result = AIProtocol.GetSensorOffset(gIO, ref cmdDebug, ref value, SensorType.TemperatureSensor);
+            result = AIProtocol.GetSensorOffset(gIO, ref cmdDebug, ref value, SensorType.Temperature);
             if (result == 0)
             {
                 txtTemperatureOffset.Text = Utility.Double2Str(value, 3, 2);
@@ -299,7 +298,7 @@ namespace LANNOTRA
                     value = value - 0.1;
                 short result = 0;
                 CmdDebug cmdDebug = new CmdDebug("SetHumidityOffset");
-                AIProtocol.SetSensorOffset(this.gIO, ref cmdDebug, (double)value, SensorType.TemperatureSensor);
+                AIProtocol.SetSensorOffset(this.gIO, ref cmdDebug, (double)value, SensorType.Temperature);
                 if (result == 0)
                 {
                     GetTemperatureOffset();
@@ -360,7 +359,7 @@ namespace LANNOTRA
                 }
                 short result = 0;
                 CmdDebug cmdDebug = new CmdDebug("SetAccuRainOffset");
-                result = AIProtocol.SetSensorOffset(this.gIO, ref cmdDebug, (double)value, SensorType.RainFallSensor);
+                result = AIProtocol.SetSensorOffset(this.gIO, ref cmdDebug, (double)value, SensorType.RainAmount);
                 if (result == 0)
                 {
                     GetAccuRainOffset();
@@ -372,7 +371,7 @@ namespace LANNOTRA
             short result = 0;
             double value = 0;
             CmdDebug cmdDebug = new CmdDebug("GetAccuRainOffset");
-            result = AIProtocol.GetSensorOffset(gIO, ref cmdDebug, ref value, SensorType.RainFallSensor);
+            result = AIProtocol.GetSensorOffset(gIO, ref cmdDebug, ref value, SensorType.RainAmount);
             if (result == 0)
             {
                 txtAccuRainOffset.Text = Utility.Double2Str(value, 3, 2);
@@ -401,7 +400,7 @@ namespace LANNOTRA
                 }
                 short result = 0;
                 CmdDebug cmdDebug = new CmdDebug("RainInsensity");
-                result = AIProtocol.SetSensorOffset(this.gIO, ref cmdDebug, (double)value, SensorType.RainInsensitySensor);
+                result = AIProtocol.SetSensorOffset(this.gIO, ref cmdDebug, (double)value, SensorType.RainInsensity);
                 if (result == 0)
                 {
                     GetRainIntensityOffset();
@@ -413,7 +412,7 @@ namespace LANNOTRA
             short result = 0;
             double value = 0;
             CmdDebug cmdDebug = new CmdDebug("GetLuxOffset");
-            result = AIProtocol.GetSensorOffset(gIO, ref cmdDebug, ref value, SensorType.RainInsensitySensor);
+            result = AIProtocol.GetSensorOffset(gIO, ref cmdDebug, ref value, SensorType.RainInsensity);
             if (result == 0)
             {
                 txtRainOffset.Text = Utility.Double2Str(value, 3, 2);
@@ -442,7 +441,7 @@ namespace LANNOTRA
                 }
                 short result = 0;
                 CmdDebug cmdDebug = new CmdDebug("SetAltitudeOffset");
-                result = AIProtocol.SetSensorOffset(this.gIO, ref cmdDebug, (double)value, SensorType.AltitudeSensor);
+                result = AIProtocol.SetSensorOffset(this.gIO, ref cmdDebug, (double)value, SensorType.Altitude);
                 if (result == 0)
                 {
                     GetAltitudeOffset();
@@ -454,7 +453,7 @@ namespace LANNOTRA
             short result = 0;
             double value = 0;
             CmdDebug cmdDebug = new CmdDebug("GetLuxOffset");
-            result = AIProtocol.GetSensorOffset(gIO, ref cmdDebug, ref value, SensorType.AltitudeSensor);
+            result = AIProtocol.GetSensorOffset(gIO, ref cmdDebug, ref value, SensorType.Altitude);
             if (result == 0)
             {
                 txtAltiOffset.Text = Utility.Double2Str(value, 3, 2);
@@ -483,7 +482,7 @@ namespace LANNOTRA
                 }
                 short result = 0;
                 CmdDebug cmdDebug = new CmdDebug("SetLuxOffset");
-                result = AIProtocol.SetSensorOffset(this.gIO, ref cmdDebug, (double)value, SensorType.LuxSensor);
+                result = AIProtocol.SetSensorOffset(this.gIO, ref cmdDebug, (double)value, SensorType.Lux);
                 if (result == 0)
                 {
                     GetLuxOffset();
@@ -495,7 +494,7 @@ namespace LANNOTRA
             short result = 0;
             double value = 0;
             CmdDebug cmdDebug = new CmdDebug("GetLuxOffset");
-            result = AIProtocol.GetSensorOffset(gIO, ref cmdDebug, ref value, SensorType.LuxSensor);
+            result = AIProtocol.GetSensorOffset(gIO, ref cmdDebug, ref value, SensorType.Lux);
             if (result == 0)
             {
                 txtLuxOffset.Text = Utility.Double2Str(value, 3, 2);
@@ -525,7 +524,7 @@ namespace LANNOTRA
                 }
                 short result = 0;
                 CmdDebug cmdDebug = new CmdDebug("SetLuxOffset");
-                result = AIProtocol.SetSensorOffset(this.gIO, ref cmdDebug, (double)value, SensorType.AtmosphereSensor);
+                result = AIProtocol.SetSensorOffset(this.gIO, ref cmdDebug, (double)value, SensorType.ATM);
                 if (result == 0)
                 {
                     GetATMOffset();
@@ -537,7 +536,7 @@ namespace LANNOTRA
             short result = 0;
             double value = 0;
             CmdDebug cmdDebug = new CmdDebug("GetATMOffset");
-            result = AIProtocol.GetSensorOffset(gIO, ref cmdDebug, ref value, SensorType.AtmosphereSensor);
+            result = AIProtocol.GetSensorOffset(gIO, ref cmdDebug, ref value, SensorType.ATM);
             if (result == 0)
             {
                 txtATMOffset.Text = Utility.Double2Str(value, 3, 2);
@@ -560,7 +559,7 @@ namespace LANNOTRA
                 // the flag is still cycled, but nothing is written.
                 if (uiCtrl.ID.IndexOf("DLW1243") >= 0)
                 {
-                    result = AIProtocol.SetSensorOffset(this.gIO, ref cmdDebug, (double)value, SensorType.NH3Sensor);
+                    result = AIProtocol.SetSensorOffset(this.gIO, ref cmdDebug, (double)value, SensorType.NH3);
                     if (result == 0)
                     {
                         GetNH3Offset();
@@ -583,7 +582,7 @@ namespace LANNOTRA
                 CmdDebug cmdDebug = new CmdDebug("SetNH3Offset"); ;
                 if (uiCtrl.ID.IndexOf("DLW1243") >= 0)
                 {
-                    result = AIProtocol.SetSensorOffset(this.gIO, ref cmdDebug, (double)value, SensorType.NH3Sensor);
+                    result = AIProtocol.SetSensorOffset(this.gIO, ref cmdDebug, (double)value, SensorType.NH3);
                     if (result == 0)
                     {
                         GetNH3Offset();
@@ -617,7 +616,7 @@ namespace LANNOTRA
                 }
                 short result = 0;
                 CmdDebug cmdDebug = new CmdDebug("SetCOOffset"); ;
-                result = AIProtocol.SetSensorOffset(this.gIO, ref cmdDebug, (double)value, SensorType.COSensor);
+                result = AIProtocol.SetSensorOffset(this.gIO, ref cmdDebug, (double)value, SensorType.CO);
                 if (result == 0)
                 {
                     GetCOOffset();
@@ -648,7 +647,7 @@ namespace LANNOTRA
                 }
                 short result = 0;
                 CmdDebug cmdDebug = new CmdDebug("SetCO2Offset"); ;
-                result = AIProtocol.SetSensorOffset(this.gIO, ref cmdDebug, (double)value, SensorType.CO2Sensor);
+                result = AIProtocol.SetSensorOffset(this.gIO, ref cmdDebug, (double)value, SensorType.CO2);
                 if (result == 0)
                 {
                     GetCO2Offset();
@@ -680,7 +679,7 @@ namespace LANNOTRA
                 }
                 short result = 0;
                 CmdDebug cmdDebug = new CmdDebug("SetWindSpeedOffset"); ;
-                result = AIProtocol.SetSensorOffset(this.gIO, ref cmdDebug, (double)value, SensorType.WindSpeedSensor);
+                result = AIProtocol.SetSensorOffset(this.gIO, ref cmdDebug, (double)value, SensorType.WinSpeed);
                 if (result == 0)
                 {
                     GetWindSpeedOffset();
@@ -693,7 +692,7 @@ namespace LANNOTRA
             short result = 0;
             double value = 0;
             CmdDebug cmdDebug = new CmdDebug("GetWindSpeedOffset");
-            result = AIProtocol.GetSensorOffset(gIO, ref cmdDebug, ref value, SensorType.WindSpeedSensor);
+            result = AIProtocol.GetSensorOffset(gIO, ref cmdDebug, ref value, SensorType.WinSpeed);
             if (result == 0)
             {
                 txtWindSpOffset.Text = Utility.Double2Str(value, 3, 2);
@@ -723,7 +722,7 @@ namespace LANNOTRA
                 }
                 short result = 0;
                 CmdDebug cmdDebug = new CmdDebug("SetWindSpeedOffset"); ;
-                result = AIProtocol.SetSensorOffset(this.gIO, ref cmdDebug, (double)value, SensorType.WindDirectionSensor);
+                result = AIProtocol.SetSensorOffset(this.gIO, ref cmdDebug, (double)value, SensorType.WinDirect);
                 if (result == 0)
                 {
                     GetWindDirectOffset();
@@ -736,7 +735,7 @@ namespace LANNOTRA
             short result = 0;
             double value = 0;
             CmdDebug cmdDebug = new CmdDebug("GetWindDirectOffset");
-            result = AIProtocol.GetSensorOffset(gIO, ref cmdDebug, ref value, SensorType.WindDirectionSensor);
+            result = AIProtocol.GetSensorOffset(gIO, ref cmdDebug, ref value, SensorType.WinDirect);
             if (result == 0)
             {
                 txtWindDirOffset.Text = Utility.Double2Str(value, 3, 2);
@@ -748,7 +747,7 @@ namespace LANNOTRA
             short result = 0;
             double value = 0;
             CmdDebug cmdDebug = new CmdDebug("");
-            result = AIProtocol.GetSensorOffset(gIO, ref cmdDebug, ref value, SensorType.COSensor);
+            result = AIProtocol.GetSensorOffset(gIO, ref cmdDebug, ref value, SensorType.CO);
             if (result == 0)
             {
                 // CO and CO2 readbacks pass 0 as the last Double2Str argument, where other sensors
@@ -762,7 +761,7 @@ namespace LANNOTRA
             short result = 0;
             double value = 0;
             CmdDebug cmdDebug = new CmdDebug("");
-            result = AIProtocol.GetSensorOffset(gIO, ref cmdDebug, ref value, SensorType.CO2Sensor);
+            result = AIProtocol.GetSensorOffset(gIO, ref cmdDebug, ref value, SensorType.CO2);
             if (result == 0)
             {
                 txtRainOffset.Text = Utility.Double2Str(value, 3, 0);
@@ -774,7 +773,7 @@ namespace LANNOTRA
             short result = 0;
             double value = 0;
             CmdDebug cmdDebug = new CmdDebug("GetNH3Offset");
-            result = AIProtocol.GetSensorOffset(gIO, ref cmdDebug, ref value, SensorType.NH3Sensor);
+            result = AIProtocol.GetSensorOffset(gIO, ref cmdDebug, ref value, SensorType.NH3);
             if (result == 0)
             {
                 txtAccuRainOffset.Text = Utility.Double2Str(value, 3, 2);
@@ -807,7 +806,7 @@ namespace LANNOTRA
                 GetLuxOffset();
                 GetAltitudeOffset();
                 GetPMOffset(SensorType.PM1);
-                GetPMOffset(SensorType.PM2_5);
+                GetPMOffset(SensorType.PM25);
                 GetPMOffset(SensorType.PM10);
             }
             GetPowerOnSafeConfig();

@@ -327,17 +327,17 @@ namespace LANNOTRA
             {
                 switch (type)
                 {
-                    case SensorType.SensorPM:
+                    case SensorType.PM25:
                     {
                         this.txtPMOffset.Text = Utility.Double2Str(offset, 3, 0);
                         return;
                     }
-                    case SensorType.SensorPM1:
+                    case SensorType.PM1:
                     {
                         this.txtPM1Offset.Text = Utility.Double2Str(offset, 3, 0);
                         return;
                     }
-                    case SensorType.SensorPM10:
+                    case SensorType.PM10:
                     {
                         this.txtPM10Offset.Text = Utility.Double2Str(offset, 3, 0);
                         return;
@@ -365,7 +365,7 @@ namespace LANNOTRA
             {
                 result += 1.0;
             }
-            this.SetPMOffset(SensorType.SensorPM, result);
+            this.SetPMOffset(SensorType.PM25, result);
         }
 
         private void btnPM_Down_Offset_Click(object sender, EventArgs e)
@@ -381,7 +381,7 @@ namespace LANNOTRA
             {
                 result -= 1.0;
             }
-            this.SetPMOffset(SensorType.SensorPM, result);
+            this.SetPMOffset(SensorType.PM25, result);
         }
 
         private void btnPM1_Up_Offset_Click(object sender, EventArgs e)
@@ -395,7 +395,7 @@ namespace LANNOTRA
             {
                 result += 1.0;
             }
-            this.SetPMOffset(SensorType.SensorPM1, result);
+            this.SetPMOffset(SensorType.PM1, result);
         }
 
         private void btnPM1_Down_Offset_Click(object sender, EventArgs e)
@@ -409,7 +409,7 @@ namespace LANNOTRA
             {
                 result -= 1.0;
             }
-            this.SetPMOffset(SensorType.SensorPM1, result);
+            this.SetPMOffset(SensorType.PM1, result);
         }
 
         private void btnPM10_Up_Offset_Click(object sender, EventArgs e)
@@ -423,7 +423,7 @@ namespace LANNOTRA
             {
                 result += 1.0;
             }
-            this.SetPMOffset(SensorType.SensorPM10, result);
+            this.SetPMOffset(SensorType.PM10, result);
         }
 
         private void btnPM10_Down_Offset_Click(object sender, EventArgs e)
@@ -437,7 +437,7 @@ namespace LANNOTRA
             {
                 result -= 1.0;
             }
-            this.SetPMOffset(SensorType.SensorPM10, result);
+            this.SetPMOffset(SensorType.PM10, result);
         }
 
         private void tmrRefresh_Tick(object sender, EventArgs e)
@@ -459,15 +459,6 @@ namespace LANNOTRA
                     this.tmrRefresh.Interval = (int) Var.maxLooptime;
                 }
             }
-        }
-
-        protected override void Dispose(bool disposing)
-        {
-            if (disposing && (this.components != null))
-            {
-                this.components.Dispose();
-            }
-            base.Dispose(disposing);
         }
     }
 }

@@ -3,9 +3,6 @@ using System.Threading;
 using System.ComponentModel;
 using System.Windows.Forms;
 
-using util;			// Utility function
-using serialCmd;	// Command
-using dataSheet;
 using System.Net.NetworkInformation;
 
 namespace LANNOTRA

@@ -59,7 +59,7 @@ namespace LANNOTRA
             txtHLimitWindSp.Text = fLimitValue.ToString();
             // The fourth argument selects which limit is set: 1 is the high limit, 0 the low one.
             // Wind speed gets only a high limit.
-            errCode = AIProtocol.SetSensorAlarmLimit(gIO, ref cmdDebug, ChWindSpeed, 1, fLimitValue, SensorType.WIND_SPEED);
+            errCode = AIProtocol.SetSensorAlarmLimit(gIO, ref cmdDebug, ChWindSpeed, 1, fLimitValue, SensorType.WinSpeed);
             #endregion WindSpeed
 
             #region WindDirect
@@ -83,14 +83,14 @@ namespace LANNOTRA
             if (fLimitValue2 < 0.0) fLimitValue2 = 0.0f;
             txtLLimitWindDir.Text = fLimitValue2.ToString();
             cmdDebug = new CmdDebug("Set_Low_AlarmLimit");
-            errCode = AIProtocol.SetSensorAlarmLimit(gIO, ref cmdDebug, ChWindDirect, 0, fLimitValue2, SensorType.WIND_DIRECTION);
+            errCode = AIProtocol.SetSensorAlarmLimit(gIO, ref cmdDebug, ChWindDirect, 0, fLimitValue2, SensorType.WinDirect);
 
             // High Limit:
             fLimitValue = Utility.Str2Float(txtHLimitWindDir.Text);
             cmdDebug = new CmdDebug("Set_High_AlarmLimit");
             if (fLimitValue < 0.0) fLimitValue = 0.0f;
             txtHLimitWindDir.Text = fLimitValue.ToString();
-            errCode = AIProtocol.SetSensorAlarmLimit(gIO, ref cmdDebug, ChWindDirect, 1, fLimitValue, SensorType.WIND_DIRECTION);
+            errCode = AIProtocol.SetSensorAlarmLimit(gIO, ref cmdDebug, ChWindDirect, 1, fLimitValue, SensorType.WinDirect);
             #endregion WindDirect
 
             #region ATM
@@ -121,14 +121,14 @@ namespace LANNOTRA
                 if (fLimitValue2 > 1000.0) fLimitValue2 = 1000.0f;
                 txtLLimitATM.Text = fLimitValue2.ToString();
                 cmdDebug = new CmdDebug("Set_Low_AlarmLimit");
-                errCode = AIProtocol.SetSensorAlarmLimit(gIO, ref cmdDebug, ChATM, 0, fLimitValue2, SensorType.ATM_PRESSE);
+                errCode = AIProtocol.SetSensorAlarmLimit(gIO, ref cmdDebug, ChATM, 0, fLimitValue2, SensorType.ATM);
 
                 fLimitValue = Utility.Str2Float(txtHLimitATM.Text);
                 if (fLimitValue < 0.0) fLimitValue = 0.0f;
                 if (fLimitValue > 1000.0) fLimitValue = 1000.0f;
                 txtHLimitATM.Text = fLimitValue.ToString();
                 cmdDebug = new CmdDebug("Set_High_AlarmLimit");
-                errCode = AIProtocol.SetSensorAlarmLimit(gIO, ref cmdDebug, ChATM, 1, fLimitValue, SensorType.ATM_PRESSE);
+                errCode = AIProtocol.SetSensorAlarmLimit(gIO, ref cmdDebug, ChATM, 1, fLimitValue, SensorType.ATM);
             }
             #endregion ATM
 
@@ -156,7 +156,7 @@ namespace LANNOTRA
                 if (fLimitValue > 9999.0) fLimitValue = 9999.0f;
                 txtHLimitRain.Text = fLimitValue.ToString();
                 cmdDebug = new CmdDebug("Set_High_AlarmLimit");
-                errCode = AIProtocol.SetSensorAlarmLimit(gIO, ref cmdDebug, ChRain, 1, fLimitValue, SensorType.RAIN);
+                errCode = AIProtocol.SetSensorAlarmLimit(gIO, ref cmdDebug, ChRain, 1, fLimitValue, SensorType.RainInsensity);
             }
             #endregion Rain
 
@@ -182,7 +182,7 @@ namespace LANNOTRA
                 // channel.
                 txtHLimitAccuRain.Text = fLimitValue.ToString();
                 cmdDebug = new CmdDebug("Set_High_AlarmLimit");
-                errCode = AIProtocol.SetSensorAlarmLimit(gIO, ref cmdDebug, ChAccuRain, 1, fLimitValue, SensorType.RAIN_TOTAL);
+                errCode = AIProtocol.SetSensorAlarmLimit(gIO, ref cmdDebug, ChAccuRain, 1, fLimitValue, SensorType.RainAmount);
             }
             #endregion AccuRain
 
@@ -207,13 +207,13 @@ namespace LANNOTRA
             // clamp applies, and the text box is not rewritten, so it keeps the unscaled entry.
             if (gIO.useProtocol > 0) fLimitValue *= 100.0f;
             cmdDebug = new CmdDebug("Set_High_AlarmLimit");
-            errCode = AIProtocol.SetSensorAlarmLimit(gIO, ref cmdDebug, ChHumid, 1, fLimitValue, SensorType.HUMIDITY);
+            errCode = AIProtocol.SetSensorAlarmLimit(gIO, ref cmdDebug, ChHumid, 1, fLimitValue, SensorType.Humidity);
 
             // Low Limit:
             fLimitValue2 = Utility.Str2Float(txtLLimitHumid.Text);
             if (gIO.useProtocol > 0) fLimitValue2 *= 100.0f;
             cmdDebug = new CmdDebug("Set_Low_AlarmLimit");
-            errCode = AIProtocol.SetSensorAlarmLimit(gIO, ref cmdDebug, ChHumid, 0, fLimitValue2, SensorType.HUMIDITY);
+            errCode = AIProtocol.SetSensorAlarmLimit(gIO, ref cmdDebug, ChHumid, 0, fLimitValue2, SensorType.Humidity);
             #endregion Humidity
 
             #region TempC
@@ -236,13 +236,13 @@ namespace LANNOTRA
             // scaling too: -10 is sent as -1000 when useProtocol is above zero.
             if (gIO.useProtocol > 0) fLimitValue *= 100.0f;
             cmdDebug = new CmdDebug("Set_High_AlarmLimit");
-            errCode = AIProtocol.SetSensorAlarmLimit(gIO, ref cmdDebug, ChTempC, 1, fLimitValue, SensorType.TEMPERATURE_C);
+            errCode = AIProtocol.SetSensorAlarmLimit(gIO, ref cmdDebug, ChTempC, 1, fLimitValue, SensorType.Temperature);
 
             // Low Limit:
             fLimitValue2 = Utility.Str2Float(txtLLimitTempC.Text);
             if (gIO.useProtocol > 0) fLimitValue2 *= 100.0f;
             cmdDebug = new CmdDebug("Set_Low_AlarmLimit");
-            errCode = AIProtocol.SetSensorAlarmLimit(gIO, ref cmdDebug, ChTempC, 0, fLimitValue2, SensorType.TEMPERATURE_C);
+            errCode = AIProtocol.SetSensorAlarmLimit(gIO, ref cmdDebug, ChTempC, 0, fLimitValue2, SensorType.Temperature);
             #endregion TempC
 
             #region TempF
@@ -262,13 +262,13 @@ namespace LANNOTRA
             fLimitValue = Utility.Str2Float(txtHLimitTempF.Text);
             if (gIO.useProtocol > 0) fLimitValue *= 100.0f;
             cmdDebug = new CmdDebug("Set_High_AlarmLimit");
-            errCode = AIProtocol.SetSensorAlarmLimit(gIO, ref cmdDebug, ChTempF, 1, fLimitValue, SensorType.TEMPERATURE_C);
+            errCode = AIProtocol.SetSensorAlarmLimit(gIO, ref cmdDebug, ChTempF, 1, fLimitValue, SensorType.Temperature);
 
             // Low Limit:
             fLimitValue2 = Utility.Str2Float(txtLLimitTempF.Text);
             if (gIO.useProtocol > 0) fLimitValue2 *= 100.0f;
             cmdDebug = new CmdDebug("Set_Low_AlarmLimit");
-            errCode = AIProtocol.SetSensorAlarmLimit(gIO, ref cmdDebug, ChTempF, 0, fLimitValue2, SensorType.TEMPERATURE_C);
+            errCode = AIProtocol.SetSensorAlarmLimit(gIO, ref cmdDebug, ChTempF, 0, fLimitValue2, SensorType.Temperature);
             #endregion TempF
 
             #region DewC
@@ -289,13 +289,13 @@ namespace LANNOTRA
             fLimitValue = Utility.Str2Float(txtHLimitDewC.Text);
             if (gIO.useProtocol > 0) fLimitValue *= 100.0f;
             cmdDebug = new CmdDebug("Set_High_AlarmLimit");
-            errCode = AIProtocol.SetSensorAlarmLimit(gIO, ref cmdDebug, ChDewC, 1, fLimitValue, SensorType.TEMPERATURE_C);
+            errCode = AIProtocol.SetSensorAlarmLimit(gIO, ref cmdDebug, ChDewC, 1, fLimitValue, SensorType.Temperature);
 
             // Low Limit:
             fLimitValue2 = Utility.Str2Float(txtLLimitDewC.Text);
             if (gIO.useProtocol > 0) fLimitValue2 *= 100.0f;
             cmdDebug = new CmdDebug("Set_Low_AlarmLimit");
-            errCode = AIProtocol.SetSensorAlarmLimit(gIO, ref cmdDebug, ChDewC, 0, fLimitValue2, SensorType.TEMPERATURE_C);
+            errCode = AIProtocol.SetSensorAlarmLimit(gIO, ref cmdDebug, ChDewC, 0, fLimitValue2, SensorType.Temperature);
             #endregion DewC
 
             #region DewF
@@ -315,13 +315,13 @@ namespace LANNOTRA
             fLimitValue = Utility.Str2Float(txtHLimitDewF.Text);
             if (gIO.useProtocol > 0) fLimitValue *= 100.0f;
             cmdDebug = new CmdDebug("Set_High_AlarmLimit");
-            errCode = AIProtocol.SetSensorAlarmLimit(gIO, ref cmdDebug, ChDewF, 1, fLimitValue, SensorType.TEMPERATURE_C);
+            errCode = AIProtocol.SetSensorAlarmLimit(gIO, ref cmdDebug, ChDewF, 1, fLimitValue, SensorType.Temperature);
 
             // Low Limit:
             fLimitValue2 = Utility.Str2Float(txtLLimitDewF.Text);
             if (gIO.useProtocol > 0) fLimitValue2 *= 100.0f;
             cmdDebug = new CmdDebug("Set_Low_AlarmLimit");
-            errCode = AIProtocol.SetSensorAlarmLimit(gIO, ref cmdDebug, ChDewF, 0, fLimitValue2, SensorType.TEMPERATURE_C);
+            errCode = AIProtocol.SetSensorAlarmLimit(gIO, ref cmdDebug, ChDewF, 0, fLimitValue2, SensorType.Temperature);
             #endregion DewF
 
             #region Lux
@@ -345,13 +345,13 @@ namespace LANNOTRA
                 if (fLimitValue2 < 0.0) fLimitValue2 = 0.0f;
                 txtLLimitLux.Text = fLimitValue2.ToString();
                 cmdDebug = new CmdDebug("Set_Low_AlarmLimit");
-                errCode = AIProtocol.SetSensorAlarmLimit(gIO, ref cmdDebug, ChLux, 0, fLimitValue2, SensorType.LIGHT_SENSITIVE);
+                errCode = AIProtocol.SetSensorAlarmLimit(gIO, ref cmdDebug, ChLux, 0, fLimitValue2, SensorType.Lux);
 
                 fLimitValue = Utility.Str2Float(txtHLimitLux.Text);
                 if (fLimitValue < 0.0) fLimitValue = 0.0f;
                 txtHLimitLux.Text = fLimitValue.ToString();
                 cmdDebug = new CmdDebug("Set_High_AlarmLimit");
-                errCode = AIProtocol.SetSensorAlarmLimit(gIO, ref cmdDebug, ChLux, 1, fLimitValue, SensorType.LIGHT_SENSITIVE);
+                errCode = AIProtocol.SetSensorAlarmLimit(gIO, ref cmdDebug, ChLux, 1, fLimitValue, SensorType.Lux);
             }
             #endregion Lux
 
@@ -376,12 +376,12 @@ namespace LANNOTRA
                 // Rewriting the box only shows the parsed value.
                 txtLLimitAlti.Text = fLimitValue2.ToString();
                 cmdDebug = new CmdDebug("Set_Low_AlarmLimit");
-                errCode = AIProtocol.SetSensorAlarmLimit(gIO, ref cmdDebug, ChAlti, 0, fLimitValue2, SensorType.ALTITUDE);
+                errCode = AIProtocol.SetSensorAlarmLimit(gIO, ref cmdDebug, ChAlti, 0, fLimitValue2, SensorType.Altitude);
 
                 fLimitValue = Utility.Str2Float(txtHLimitAlti.Text);
                 txtHLimitAlti.Text = fLimitValue.ToString();
                 cmdDebug = new CmdDebug("Set_High_AlarmLimit");
-                errCode = AIProtocol.SetSensorAlarmLimit(gIO, ref cmdDebug, ChAlti, 1, fLimitValue, SensorType.ALTITUDE);
+                errCode = AIProtocol.SetSensorAlarmLimit(gIO, ref cmdDebug, ChAlti, 1, fLimitValue, SensorType.Altitude);
             }
             #endregion Altitude
 
@@ -463,7 +463,7 @@ namespace LANNOTRA
                 // shows what was typed.
                 if (fLimitValue <= 0.0) fLimitValue = 1.0f;
                 cmdDebug = new CmdDebug("Set_High_AlarmLimit");
-                errCode = AIProtocol.SetSensorAlarmLimit(gIO, ref cmdDebug, ChPCnt0, 1, fLimitValue, SensorType.PARTICLE_COUNT);
+                errCode = AIProtocol.SetSensorAlarmLimit(gIO, ref cmdDebug, ChPCnt0, 1, fLimitValue, SensorType.ParticleCnt);
 
                 //Call DLL Function: DisableAI_ChAlarm( device, AI_CH_Number)
                 alMode = (short)cboModePMCnt1.SelectedIndex;
@@ -481,7 +481,7 @@ namespace LANNOTRA
                 fLimitValue = Utility.Str2Float(txtHLimitPMCnt1.Text);
                 if (fLimitValue <= 0.0) fLimitValue = 1.0f;
                 cmdDebug = new CmdDebug("Set_High_AlarmLimit");
-                errCode = AIProtocol.SetSensorAlarmLimit(gIO, ref cmdDebug, ChPCnt1, 1, fLimitValue, SensorType.PARTICLE_COUNT);
+                errCode = AIProtocol.SetSensorAlarmLimit(gIO, ref cmdDebug, ChPCnt1, 1, fLimitValue, SensorType.ParticleCnt);
 
                 //Call DLL Function: DisableAI_ChAlarm( device, AI_CH_Number)
                 alMode = (short)cboModePMCnt2.SelectedIndex;
@@ -499,7 +499,7 @@ namespace LANNOTRA
                 fLimitValue = Utility.Str2Float(txtHLimitPMCnt2.Text);
                 if (fLimitValue <= 0.0) fLimitValue = 1.0f;
                 cmdDebug = new CmdDebug("Set_High_AlarmLimit");
-                errCode = AIProtocol.SetSensorAlarmLimit(gIO, ref cmdDebug, ChPCnt2, 1, fLimitValue, SensorType.PARTICLE_COUNT);
+                errCode = AIProtocol.SetSensorAlarmLimit(gIO, ref cmdDebug, ChPCnt2, 1, fLimitValue, SensorType.ParticleCnt);
 
                 //Call DLL Function: DisableAI_ChAlarm( device, AI_CH_Number)
                 alMode = (short)cboModePMCnt3.SelectedIndex;
@@ -517,7 +517,7 @@ namespace LANNOTRA
                 fLimitValue = Utility.Str2Float(txtHLimitPMCnt3.Text);
                 if (fLimitValue <= 0.0) fLimitValue = 1.0f;
                 cmdDebug = new CmdDebug("Set_High_AlarmLimit");
-                errCode = AIProtocol.SetSensorAlarmLimit(gIO, ref cmdDebug, ChPCnt3, 1, fLimitValue, SensorType.PARTICLE_COUNT);
+                errCode = AIProtocol.SetSensorAlarmLimit(gIO, ref cmdDebug, ChPCnt3, 1, fLimitValue, SensorType.ParticleCnt);
 
                 //Call DLL Function: DisableAI_ChAlarm( device, AI_CH_Number)
                 alMode = (short)cboModePMCnt4.SelectedIndex;
@@ -535,7 +535,7 @@ namespace LANNOTRA
                 fLimitValue = Utility.Str2Float(txtHLimitPMCnt4.Text);
                 if (fLimitValue <= 0.0) fLimitValue = 1.0f;
                 cmdDebug = new CmdDebug("Set_High_AlarmLimit");
-                errCode = AIProtocol.SetSensorAlarmLimit(gIO, ref cmdDebug, ChPCnt4, 1, fLimitValue, SensorType.PARTICLE_COUNT);
+                errCode = AIProtocol.SetSensorAlarmLimit(gIO, ref cmdDebug, ChPCnt4, 1, fLimitValue, SensorType.ParticleCnt);
 
                 //Call DLL Function: DisableAI_ChAlarm( device, AI_CH_Number)
                 alMode = (short)cboModePMCnt5.SelectedIndex;
@@ -553,7 +553,7 @@ namespace LANNOTRA
                 fLimitValue = Utility.Str2Float(txtHLimitPMCnt5.Text);
                 if (fLimitValue <= 0.0) fLimitValue = 1.0f;
                 cmdDebug = new CmdDebug("Set_High_AlarmLimit");
-                errCode = AIProtocol.SetSensorAlarmLimit(gIO, ref cmdDebug, ChPCnt5, 1, fLimitValue, SensorType.PARTICLE_COUNT);
+                errCode = AIProtocol.SetSensorAlarmLimit(gIO, ref cmdDebug, ChPCnt5, 1, fLimitValue, SensorType.ParticleCnt);
             }
             #endregion PM
 

@@ -8,7 +8,7 @@ namespace DCON.Tests
     /// <summary>
     /// Part 022's data logger and controller windows (UI_DL103x.dll) for the stand-in's modules:
     /// DL-1038 at 0x56, DL-1020 at 0x57, DL-110 at 0x58, DLW-1023 at 0x59, CL-204 at 0x5A, CL-212 at 0x5B,
-    /// DLW-1120 at 0x5C.
+    /// DLW-1120 at 0x5C, DLW-1100 at 0x5D.
     /// </summary>
     public class LoggerTests
     {
@@ -136,6 +136,25 @@ namespace DCON.Tests
                     Assert.Equal("450", p.Get<TextBox>("txtAIAmbient").Text);
                     WriteTemperatureAlarm(p, "27.5");
                     Assert.Equal(27.5f, HighLimit(p, 7));
+                    Assert.Empty(p.Messages);
+                }
+            });
+        }
+
+        [Fact]
+        public void DLW11xx_ShowsTheReadingsAndWritesAnAlarmLimit()
+        {
+            Plugin.Run(() =>
+            {
+                using (Plugin p = new Plugin(0x5D))
+                {
+                    Assert.Equal("frmDLW11xx", p.Window.GetType().Name);
+                    Monitor(p);
+                    Assert.Equal("024.60", p.Get<TextBox>("txtAITempC").Text);
+                    Assert.Equal("7.5", p.Get<TextBox>("txtAIAccuRain").Text);
+                    Assert.Equal("380", p.Get<TextBox>("txtAIAmbient").Text);
+                    WriteTemperatureAlarm(p, "28.5");
+                    Assert.Equal(28.5f, HighLimit(p, 6));
                     Assert.Empty(p.Messages);
                 }
             });

@@ -2249,6 +2249,9 @@ namespace LANNOTRA
             string return_value = string.Empty;
             switch (decimal_point)
             {
+                case -1:
+                    return_value = String.Format("{0:000000}", fv);
+                    break;
                 case 0:
                     return_value = String.Format("{0:00000}.", fv);
                     break;

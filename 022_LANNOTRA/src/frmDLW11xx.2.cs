@@ -71,7 +71,7 @@ namespace LANNOTRA
 			txtHLimitWindSp.Text = aiAlarmLimit.ToString();
 			// The second argument picks the limit slot: 0 is the low limit and 1 is the high
 			// limit.
-			err=AIProtocol.SetSensorAlarmLimit(gIO, ref modeDebug, ChWindSpeed, 1, aiAlarmLimit, SensorType.Wind_Speed);
+			err=AIProtocol.SetSensorAlarmLimit(gIO, ref modeDebug, ChWindSpeed, 1, aiAlarmLimit, SensorType.WinSpeed);
 			
 			mode = (short)cboModeWindDir.SelectedIndex;
 			if(mode==0)
@@ -88,12 +88,12 @@ namespace LANNOTRA
 			if(aiAlarmLimLow < 0) aiAlarmLimLow = 0;
 			txtLLimitWindDir.Text = aiAlarmLimLow.ToString();
 			modeDebug=new CmdDebug("Set_Low_AlarmLimit");
-			err=AIProtocol.SetSensorAlarmLimit(gIO, ref modeDebug, ChWindDirect, 0, aiAlarmLimLow, SensorType.Wind_Direction);
+			err=AIProtocol.SetSensorAlarmLimit(gIO, ref modeDebug, ChWindDirect, 0, aiAlarmLimLow, SensorType.WinDirect);
 			aiAlarmLimit = Utility.Str2Float(txtHLimitWindDir.Text);
 			modeDebug=new CmdDebug("Set_High_AlarmLimit");
 			if(aiAlarmLimit < 0) aiAlarmLimit = 0;
 			txtHLimitWindDir.Text = aiAlarmLimit.ToString();
-			err=AIProtocol.SetSensorAlarmLimit(gIO, ref modeDebug, ChWindDirect, 1, aiAlarmLimit, SensorType.Wind_Direction);
+			err=AIProtocol.SetSensorAlarmLimit(gIO, ref modeDebug, ChWindDirect, 1, aiAlarmLimit, SensorType.WinDirect);
 		
 			// Atmospheric pressure, rain, accumulated rain, lux and altitude are only configured
 			// when the connected model's ID contains "DLW1100". Other models skip these channels
@@ -117,13 +117,13 @@ namespace LANNOTRA
 	            if(aiAlarmLimLow > 1000) aiAlarmLimLow = 1000;
 				txtLLimitATM.Text = aiAlarmLimLow.ToString();
 				modeDebug=new CmdDebug("Set_Low_AlarmLimit");
-				err=AIProtocol.SetSensorAlarmLimit(gIO, ref modeDebug, ChATM, 0, aiAlarmLimLow, SensorType.AP);
+				err=AIProtocol.SetSensorAlarmLimit(gIO, ref modeDebug, ChATM, 0, aiAlarmLimLow, SensorType.ATM);
 				aiAlarmLimit = Utility.Str2Float(txtHLimitATM.Text);
 				if(aiAlarmLimit < 0) aiAlarmLimit = 0;
 	            if(aiAlarmLimit > 1000) aiAlarmLimit = 1000;
 				txtHLimitATM.Text = aiAlarmLimit.ToString();
 				modeDebug=new CmdDebug("Set_High_AlarmLimit");
-				err=AIProtocol.SetSensorAlarmLimit(gIO, ref modeDebug, ChATM, 1, aiAlarmLimit, SensorType.AP);
+				err=AIProtocol.SetSensorAlarmLimit(gIO, ref modeDebug, ChATM, 1, aiAlarmLimit, SensorType.ATM);
 			}
 		
 			if (uiCtrl.ID.IndexOf("DLW1100") >= 0)
@@ -145,7 +145,7 @@ namespace LANNOTRA
 	            if(aiAlarmLimit > 9999) aiAlarmLimit = 9999;
 				txtHLimitRain.Text = aiAlarmLimit.ToString();
 				modeDebug=new CmdDebug("Set_High_AlarmLimit");
-				err=AIProtocol.SetSensorAlarmLimit(gIO, ref modeDebug, ChRain, 1, aiAlarmLimit, SensorType.Rain);
+				err=AIProtocol.SetSensorAlarmLimit(gIO, ref modeDebug, ChRain, 1, aiAlarmLimit, SensorType.RainInsensity);
 			}
 			
 			if (uiCtrl.ID.IndexOf("DLW1100") >= 0)
@@ -165,7 +165,7 @@ namespace LANNOTRA
 				if(aiAlarmLimit < 0) aiAlarmLimit = 0;
 				txtHLimitAccuRain.Text = aiAlarmLimit.ToString();
 				modeDebug=new CmdDebug("Set_High_AlarmLimit");
-				err=AIProtocol.SetSensorAlarmLimit(gIO, ref modeDebug, ChAccuRain, 1, aiAlarmLimit, SensorType.AccuRain);
+				err=AIProtocol.SetSensorAlarmLimit(gIO, ref modeDebug, ChAccuRain, 1, aiAlarmLimit, SensorType.RainAmount);
 			}
 			
 			mode = (short)cboModeHumid.SelectedIndex;
@@ -341,9 +341,9 @@ namespace LANNOTRA
 			modeDebug=new CmdDebug("Get_WindSpeed_High_AlarmLimit");
             // A failed read leaves the text box showing whatever it held before, so stale values
             // can remain after a partial failure.
-            err=AIProtocol.GetSensorAlarmLimit(gIO,ref modeDebug, ChWindSpeed, 1, ref aiAlarmLimit, SensorType.Wind_Speed);
+            err=AIProtocol.GetSensorAlarmLimit(gIO,ref modeDebug, ChWindSpeed, 1, ref aiAlarmLimit, SensorType.WinSpeed);
             if(err==0)
-            	txtHLimitWindSp.Text=Utility.ToSensorStr(aiAlarmLimit,SensorType.Wind_Speed);
+            	txtHLimitWindSp.Text=Utility.ToSensorStr(aiAlarmLimit,SensorType.WinSpeed);
     		modeDebug=new CmdDebug("Get_WindSpeed_ChAlarmMode");
    			// mode is shared across channels. After a failed read it still holds the previous
    			// channel's value, which is why it is only applied when err is 0.
@@ -357,13 +357,13 @@ namespace LANNOTRA
    			}
    	
 			modeDebug=new CmdDebug("Get_WindDirect_Low_AlarmLimit");
-            err=AIProtocol.GetSensorAlarmLimit(gIO,ref modeDebug, ChWindDirect, 0, ref aiAlarmLimLow, SensorType.Wind_Direction);
+            err=AIProtocol.GetSensorAlarmLimit(gIO,ref modeDebug, ChWindDirect, 0, ref aiAlarmLimLow, SensorType.WinDirect);
             if(err==0)
-            	txtLLimitWindDir.Text=Utility.ToSensorStr(aiAlarmLimLow,SensorType.Wind_Direction);
+            	txtLLimitWindDir.Text=Utility.ToSensorStr(aiAlarmLimLow,SensorType.WinDirect);
 			modeDebug=new CmdDebug("Get_WindDirect_High_AlarmLimit");
-            err=AIProtocol.GetSensorAlarmLimit(gIO,ref modeDebug, ChWindDirect, 1, ref aiAlarmLimit, SensorType.Wind_Direction);
+            err=AIProtocol.GetSensorAlarmLimit(gIO,ref modeDebug, ChWindDirect, 1, ref aiAlarmLimit, SensorType.WinDirect);
             if(err==0)
-            	txtHLimitWindDir.Text=Utility.ToSensorStr(aiAlarmLimit,SensorType.Wind_Direction);
+            	txtHLimitWindDir.Text=Utility.ToSensorStr(aiAlarmLimit,SensorType.WinDirect);
     		modeDebug=new CmdDebug("Get_WindDirect_ChAlarmMode");
    			err=AIProtocol.GetAI_ChAlarmMode(gIO,ref modeDebug, ChWindDirect, ref mode);	
    			if(err==0)
@@ -375,13 +375,13 @@ namespace LANNOTRA
 			if (uiCtrl.ID.IndexOf("DLW1100") >= 0)
 			{
 				modeDebug=new CmdDebug("Get_ATM_Low_AlarmLimit");
-	            err=AIProtocol.GetSensorAlarmLimit(gIO, ref modeDebug,ChATM, 0, ref aiAlarmLimLow, SensorType.AP);
+	            err=AIProtocol.GetSensorAlarmLimit(gIO, ref modeDebug,ChATM, 0, ref aiAlarmLimLow, SensorType.ATM);
 	            if(err==0)
-	            	txtLLimitATM.Text=Utility.ToSensorStr(aiAlarmLimLow, SensorType.AP);
+	            	txtLLimitATM.Text=Utility.ToSensorStr(aiAlarmLimLow, SensorType.ATM);
 				modeDebug=new CmdDebug("Get_ATM_High_AlarmLimit");
-	            err=AIProtocol.GetSensorAlarmLimit(gIO, ref modeDebug, ChATM, 1, ref aiAlarmLimit, SensorType.AP);
+	            err=AIProtocol.GetSensorAlarmLimit(gIO, ref modeDebug, ChATM, 1, ref aiAlarmLimit, SensorType.ATM);
 	            if(err==0)
-	            	txtHLimitATM.Text=Utility.ToSensorStr(aiAlarmLimit,SensorType.AP);
+	            	txtHLimitATM.Text=Utility.ToSensorStr(aiAlarmLimit,SensorType.ATM);
 	    		modeDebug=new CmdDebug("Get_ATM_ChAlarmMode");
 	   			err=AIProtocol.GetAI_ChAlarmMode(gIO,ref modeDebug, ChATM, ref mode);	
 	   			if(err==0)
@@ -391,9 +391,9 @@ namespace LANNOTRA
 	   			}
 	   			
 				modeDebug=new CmdDebug("Get_Rain_High_AlarmLimit");
-	            err=AIProtocol.GetSensorAlarmLimit(gIO, ref modeDebug, ChRain, 1, ref aiAlarmLimit, SensorType.Rain);
+	            err=AIProtocol.GetSensorAlarmLimit(gIO, ref modeDebug, ChRain, 1, ref aiAlarmLimit, SensorType.RainInsensity);
 	            if(err==0)
-	            	txtHLimitRain.Text=Utility.ToSensorStr(aiAlarmLimit,SensorType.Rain);
+	            	txtHLimitRain.Text=Utility.ToSensorStr(aiAlarmLimit,SensorType.RainInsensity);
 	    		modeDebug=new CmdDebug("Get_Rain_ChAlarmMode");
 	   			err=AIProtocol.GetAI_ChAlarmMode(gIO,ref modeDebug, ChRain, ref mode);	
 	   			if(err==0)
@@ -403,9 +403,9 @@ namespace LANNOTRA
 	   			}
 			
 				modeDebug=new CmdDebug("Get_AccuRain_High_AlarmLimit");
-	            err=AIProtocol.GetSensorAlarmLimit(gIO, ref modeDebug, ChAccuRain, 1, ref aiAlarmLimit, SensorType.AccuRain);
+	            err=AIProtocol.GetSensorAlarmLimit(gIO, ref modeDebug, ChAccuRain, 1, ref aiAlarmLimit, SensorType.RainAmount);
 	            if(err==0)
-	            	txtHLimitAccuRain.Text=Utility.ToSensorStr(aiAlarmLimit,SensorType.AccuRain);
+	            	txtHLimitAccuRain.Text=Utility.ToSensorStr(aiAlarmLimit,SensorType.RainAmount);
 	    		modeDebug=new CmdDebug("Get_AccuRain_ChAlarmMode");
 	   			err=AIProtocol.GetAI_ChAlarmMode(gIO,ref modeDebug, ChAccuRain, ref mode);	
 	   			if(err==0)

@@ -4,16 +4,9 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Drawing;
 
-using riaWrapper;
-using pirCtrl;
-using dipSWCtrl;
-using eventLog;
-using sumaryCtrl;
 using System.ComponentModel;
 
 using System.Media;
-using LogCtrl;
-using iniComment;
 
 namespace LANNOTRA
 {
@@ -301,7 +294,7 @@ namespace LANNOTRA
 
                 List<string> lines = new List<string>();
                 lines.Add("[COMMENTS]");
-                foreach (string com in gIO.INIComment)
+                foreach (string com in OffLineIO.INIComment)
                     lines.Add(com);
                 // The count is written in hexadecimal with no prefix, for example 26 commands give
                 // "TOTAL=1A". An empty list writes "TOTAL=0" and no command lines.
@@ -773,7 +766,7 @@ namespace LANNOTRA
                 }
                 short retVal = 0;
                 CmdDebug cmdDebug = new CmdDebug("SetAccuRainOffset");
-                retVal = AIProtocol.SetSensorOffset(gIO, ref cmdDebug, offVal, SensorType.AccuRain);
+                retVal = AIProtocol.SetSensorOffset(gIO, ref cmdDebug, offVal, SensorType.RainAmount);
                 if (retVal == 0)
                 {
                     GetAccuRainOffset();
@@ -787,7 +780,7 @@ namespace LANNOTRA
             short retVal = 0;
             double offVal = 0;
             CmdDebug cmdDebug = new CmdDebug("GetAccuRainOffset");
-            retVal = AIProtocol.GetSensorOffset(gIO, ref cmdDebug, ref offVal, SensorType.AccuRain);
+            retVal = AIProtocol.GetSensorOffset(gIO, ref cmdDebug, ref offVal, SensorType.RainAmount);
             if (retVal == 0)
             {
                 txtAccuRainOffset.Text = Utility.Double2Str(offVal, 3, 2);
@@ -819,7 +812,7 @@ namespace LANNOTRA
                 }
                 short retVal = 0;
                 CmdDebug cmdDebug = new CmdDebug("RainInsensity");
-                retVal = AIProtocol.SetSensorOffset(gIO, ref cmdDebug, offVal, SensorType.RainIntensity);
+                retVal = AIProtocol.SetSensorOffset(gIO, ref cmdDebug, offVal, SensorType.RainInsensity);
                 if (retVal == 0)
                 {
                     GetRainIntensityOffset();
@@ -833,7 +826,7 @@ namespace LANNOTRA
             short retVal = 0;
             double offVal = 0;
             CmdDebug cmdDebug = new CmdDebug("GetLuxOffset");
-            retVal = AIProtocol.GetSensorOffset(gIO, ref cmdDebug, ref offVal, SensorType.RainIntensity);
+            retVal = AIProtocol.GetSensorOffset(gIO, ref cmdDebug, ref offVal, SensorType.RainInsensity);
             if (retVal == 0)
             {
                 txtRainOffset.Text = Utility.Double2Str(offVal, 3, 2);
@@ -1079,7 +1072,7 @@ namespace LANNOTRA
                 }
                 short retVal = 0;
                 CmdDebug cmdDebug = new CmdDebug("SetWindSpeedOffset");
-                retVal = AIProtocol.SetSensorOffset(gIO, ref cmdDebug, offVal, SensorType.WindSpeed);
+                retVal = AIProtocol.SetSensorOffset(gIO, ref cmdDebug, offVal, SensorType.WinSpeed);
                 if (retVal == 0)
                 {
                     GetWindSpeedOffset();
@@ -1094,7 +1087,7 @@ namespace LANNOTRA
             short retVal = 0;
             double offVal = 0;
             CmdDebug cmdDebug = new CmdDebug("GetWindSpeedOffset");
-            retVal = AIProtocol.GetSensorOffset(gIO, ref cmdDebug, ref offVal, SensorType.WindSpeed);
+            retVal = AIProtocol.GetSensorOffset(gIO, ref cmdDebug, ref offVal, SensorType.WinSpeed);
             if (retVal == 0)
             {
                 txtWindSpOffset.Text = Utility.Double2Str(offVal, 3, 2);
@@ -1124,7 +1117,7 @@ namespace LANNOTRA
                 }
                 short retVal = 0;
                 CmdDebug cmdDebug = new CmdDebug("SetWindSpeedOffset");
-                retVal = AIProtocol.SetSensorOffset(gIO, ref cmdDebug, offVal, SensorType.WindDirection);
+                retVal = AIProtocol.SetSensorOffset(gIO, ref cmdDebug, offVal, SensorType.WinDirect);
                 if (retVal == 0)
                 {
                     GetWindDirectOffset();
@@ -1138,7 +1131,7 @@ namespace LANNOTRA
             short retVal = 0;
             double offVal = 0;
             CmdDebug cmdDebug = new CmdDebug("GetWindDirectOffset");
-            retVal = AIProtocol.GetSensorOffset(gIO, ref cmdDebug, ref offVal, SensorType.WindDirection);
+            retVal = AIProtocol.GetSensorOffset(gIO, ref cmdDebug, ref offVal, SensorType.WinDirect);
             if (retVal == 0)
             {
                 txtWindDirOffset.Text = Utility.Double2Str(offVal, 3, 2);

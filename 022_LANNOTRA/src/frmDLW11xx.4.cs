@@ -7,7 +7,6 @@ namespace LANNOTRA
 {
     public partial class frmDLW11xx : Form
     {
-        static int waitTicks = 0;
 
         public void UIRefresh()
         {

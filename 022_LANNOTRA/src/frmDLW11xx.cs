@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using System.Security;
 using System.Resources;
-using Ini;
 
 namespace LANNOTRA
 {

@@ -4,17 +4,6 @@ using System.Drawing;
 using System.Net.Sockets;
 using System.Threading;
 using System.Windows.Forms;
-using ClientPort;
-using ConfigCtrl;
-using WDTCtrl;
-using iniComment;
-using wifiCtrl;
-using LogCtrl;
-using pirCtrl;
-using dipSWCtrl;
-using FormUICtrl;
-using eventLog;
-using sumaryCtrl;
 
 namespace LANNOTRA
 {

@@ -34,7 +34,7 @@ namespace LANNOTRA
 			}
 		}
 
-		public void ExecuteClientP(Form_ClientCtrl.ClientPort clientP, bool show)
+		public void ExecuteClientP(ClientPort clientP, bool show)
 		{	
 		}
 

@@ -8,7 +8,7 @@ namespace DCON.Tests
     /// <summary>
     /// Part 022's data logger and controller windows (UI_DL103x.dll) for the stand-in's modules:
     /// DL-1038 at 0x56, DL-1020 at 0x57, DL-110 at 0x58, DLW-1023 at 0x59, CL-204 at 0x5A, CL-212 at 0x5B,
-    /// DLW-1120 at 0x5C, DLW-1100 at 0x5D, DL-302 at 0x5E.
+    /// DLW-1120 at 0x5C, DLW-1100 at 0x5D, DL-302 at 0x5E, DL-1050 at 0x5F.
     /// </summary>
     public class LoggerTests
     {
@@ -169,11 +169,29 @@ namespace DCON.Tests
                 {
                     Assert.Equal("frmDL302", p.Window.GetType().Name);
                     Monitor(p);
-                    Assert.Equal("650", p.Get<TextBox>("txtAICO2").Text);
+                    Assert.Equal("650", p.Get<TextBox[]>("txtAI")[0].Text);
                     Assert.Equal("024.10", p.Get<TextBox>("txtAITempC").Text);
                     WriteTemperatureAlarm(p, "29.5");
-                    Assert.Equal(29.5f, HighLimit(p, 2));
+                    Assert.Equal(29.5f, HighLimit(p, 3));
                     Assert.Equal(1, p.Get<ComboBox>("cboModeTempC").SelectedIndex);
+                    Assert.Empty(p.Messages);
+                }
+            });
+        }
+
+        [Fact]
+        public void DL1050_ShowsTheReadingsAndWritesAnAlarmLimit()
+        {
+            Plugin.Run(() =>
+            {
+                using (Plugin p = new Plugin(0x5F))
+                {
+                    Assert.Equal("frm1050", p.Window.GetType().Name);
+                    Monitor(p);
+                    Assert.Equal("020.90", p.Get<TextBox[]>("txtAI")[0].Text);
+                    Assert.Equal("023.50", p.Get<TextBox>("txtAITempC").Text);
+                    WriteTemperatureAlarm(p, "26.5");
+                    Assert.Equal(26.5f, HighLimit(p, 2));
                     Assert.Empty(p.Messages);
                 }
             });

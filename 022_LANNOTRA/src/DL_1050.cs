@@ -1,6 +1,6 @@
 using System;
 
-using LANNOTRA.CF;
+
 
 namespace LANNOTRA
 {

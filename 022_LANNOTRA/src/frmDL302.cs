@@ -6,7 +6,7 @@ using System.Windows.Forms;
 namespace LANNOTRA
 {
     /// <summary>
-    /// The DL-302 window (CO2, humidity, temperature and dew point in C and F), written from the
+    /// The DL-302 window (CO2, PM2.5, humidity, temperature and dew point in C and F, the channels of CL-212), written from the
     /// calls of DL_302 after frmDL103x and frmDLW102x: readings, the temperature alarm, configuration.
     /// </summary>
     public partial class frmDL302 : Form
@@ -20,17 +20,29 @@ namespace LANNOTRA
         int updateCount = 0;
         FormUICtrl uiCtrl;
         ConfigCtrl ioConfig;
-        const short ChCO2 = 0, ChHumid = 1, ChTempC = 2, ChTempF = 3, ChDewC = 4, ChDewF = 5;
+        /// <summary>The channels as the window lists them; the first rawChs are shown as read, the rest (humidity to dew point F) in 3.2 digits.</summary>
+        readonly string[] chNames;
+        readonly short ChTempC;
+        readonly int rawChs;
 
         TabControl tabAI = new TabControl();
         TabPage tbConfiguration = new TabPage("Configuration"), tbAI = new TabPage("AI"), tbAlarm = new TabPage("Alarm");
-        TextBox txtAICO2, txtAIHumid, txtAITempC, txtAITempF, txtAIDewC, txtAIDewF, txtHLimitTempC;
+        TextBox[] txtAI;
+        TextBox txtAIHumid, txtAITempC, txtHLimitTempC;
         ComboBox cboModeTempC = new ComboBox();
         Button btnSetAlarm = new Button();
         StatusBar statusBar = new StatusBar();
 
         public frmDL302(CIO io, bool ifOffline)
+            : this(io, ifOffline, new[] { "CO2 (ppm)", "PM2.5 (ug/m3)", "Humidity (%)", "Temperature (C)", "Temperature (F)", "Dew point (C)", "Dew point (F)" }, 3, 2)
         {
+        }
+
+        protected frmDL302(CIO io, bool ifOffline, string[] names, short tempCh, int raw)
+        {
+            chNames = names;
+            ChTempC = tempCh;
+            rawChs = raw;
             InitializeComponent();
             gIO = io;
             gIO.isOffline = ifOffline;
@@ -55,16 +67,15 @@ namespace LANNOTRA
 
         private void InitializeComponent()
         {
-            string[] names = { "CO2 (ppm)", "Humidity (%)", "Temperature (C)", "Temperature (F)", "Dew point (C)", "Dew point (F)" };
-            TextBox[] boxes = new TextBox[6];
-            for (int i = 0; i < 6; i++)
+            txtAI = new TextBox[chNames.Length];
+            for (int i = 0; i < txtAI.Length; i++)
             {
-                tbAI.Controls.Add(new Label { Text = names[i], Location = new Point(20, 20 + 30 * i), Width = 120 });
-                boxes[i] = new TextBox { ReadOnly = true, Location = new Point(150, 20 + 30 * i), Width = 100 };
-                tbAI.Controls.Add(boxes[i]);
+                tbAI.Controls.Add(new Label { Text = chNames[i], Location = new Point(20, 20 + 30 * i), Width = 120 });
+                txtAI[i] = new TextBox { ReadOnly = true, Location = new Point(150, 20 + 30 * i), Width = 100 };
+                tbAI.Controls.Add(txtAI[i]);
             }
-            txtAICO2 = boxes[0]; txtAIHumid = boxes[1]; txtAITempC = boxes[2]; txtAITempF = boxes[3]; txtAIDewC = boxes[4]; txtAIDewF = boxes[5];
-            txtAICO2.Name = "txtAICO2"; txtAIHumid.Name = "txtAIHumid"; txtAITempC.Name = "txtAITempC";
+            txtAIHumid = txtAI[ChTempC - 1];
+            txtAITempC = txtAI[ChTempC];
 
             tbAlarm.Controls.Add(new Label { Text = "Temperature (C)", Location = new Point(20, 20), Width = 120 });
             cboModeTempC.Name = "cboModeTempC";
@@ -83,7 +94,7 @@ namespace LANNOTRA
             Controls.Add(tabAI);
             Controls.Add(statusBar);
             ClientSize = new Size(640, 480);
-            Name = "frmDL302";
+            Name = GetType().Name;
             Load += new EventHandler(frmDL302_Load);
             Activated += new EventHandler(frmDL302_Activated);
             Closing += new System.ComponentModel.CancelEventHandler(frmDL302_Closing);
@@ -187,19 +198,18 @@ namespace LANNOTRA
 
         private void ReadAI()
         {
-            TextBox[] boxes = { txtAICO2, txtAIHumid, txtAITempC, txtAITempF, txtAIDewC, txtAIDewF };
-            for (short ch = ChCO2; ch <= ChDewF; ch++)
+            for (short ch = 0; ch < txtAI.Length; ch++)
             {
                 Single fData = 0;
                 Int16 intData = 0;
                 CmdDebug dbg = new CmdDebug("ReadAI");
-                dbg.unsignedData = ch == ChCO2;
+                dbg.unsignedData = ch < rawChs;
                 if (AIProtocol.ReadAI(gIO, ref dbg, ch, 0, 14, ref fData, ref intData) != 0)
-                    boxes[ch].Text = "Error";
-                else if (ch == ChCO2)
-                    boxes[ch].Text = fData.ToString();
+                    txtAI[ch].Text = "Error";
+                else if (ch < rawChs)
+                    txtAI[ch].Text = fData.ToString();
                 else
-                    boxes[ch].Text = Utility.Float2Str(gIO.useProtocol > 0 ? fData / 100 : fData, 3, 2);
+                    txtAI[ch].Text = Utility.Float2Str(gIO.useProtocol > 0 ? fData / 100 : fData, 3, 2);
             }
         }
 

@@ -3,6 +3,7 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using System.Security;
 using System.Resources;
+using Ini;
 
 namespace LANNOTRA
 {

@@ -7,7 +7,8 @@ namespace DCON.Tests
 {
     /// <summary>
     /// Part 022's data logger and controller windows (UI_DL103x.dll) for the stand-in's modules:
-    /// DL-1038 at 0x56, DL-1020 at 0x57, DL-110 at 0x58, DLW-1023 at 0x59, CL-204 at 0x5A, CL-212 at 0x5B.
+    /// DL-1038 at 0x56, DL-1020 at 0x57, DL-110 at 0x58, DLW-1023 at 0x59, CL-204 at 0x5A, CL-212 at 0x5B,
+    /// DLW-1120 at 0x5C, DLW-1100 at 0x5D, DL-302 at 0x5E, DL-1050 at 0x5F.
     /// </summary>
     public class LoggerTests
     {
@@ -116,6 +117,81 @@ namespace DCON.Tests
                     Assert.Equal("1013.2", p.Get<TextBox>("txtAIATM").Text);
                     WriteTemperatureAlarm(p, "27.5");
                     Assert.Equal(27.5f, HighLimit(p, 7));
+                    Assert.Empty(p.Messages);
+                }
+            });
+        }
+
+        [Fact]
+        public void DLW112x_ShowsTheReadingsAndWritesAnAlarmLimit()
+        {
+            Plugin.Run(() =>
+            {
+                using (Plugin p = new Plugin(0x5C))
+                {
+                    Assert.Equal("frmDLW112x", p.Window.GetType().Name);
+                    Monitor(p);
+                    Assert.Equal("022.80", p.Get<TextBox>("txtAITempC").Text);
+                    Assert.Equal("2.5", p.Get<TextBox>("txtAIRain").Text);
+                    Assert.Equal("450", p.Get<TextBox>("txtAIAmbient").Text);
+                    WriteTemperatureAlarm(p, "27.5");
+                    Assert.Equal(27.5f, HighLimit(p, 7));
+                    Assert.Empty(p.Messages);
+                }
+            });
+        }
+
+        [Fact]
+        public void DLW11xx_ShowsTheReadingsAndWritesAnAlarmLimit()
+        {
+            Plugin.Run(() =>
+            {
+                using (Plugin p = new Plugin(0x5D))
+                {
+                    Assert.Equal("frmDLW11xx", p.Window.GetType().Name);
+                    Monitor(p);
+                    Assert.Equal("024.60", p.Get<TextBox>("txtAITempC").Text);
+                    Assert.Equal("7.5", p.Get<TextBox>("txtAIAccuRain").Text);
+                    Assert.Equal("380", p.Get<TextBox>("txtAIAmbient").Text);
+                    WriteTemperatureAlarm(p, "28.5");
+                    Assert.Equal(28.5f, HighLimit(p, 6));
+                    Assert.Empty(p.Messages);
+                }
+            });
+        }
+
+        [Fact]
+        public void DL302_ShowsTheReadingsAndWritesAnAlarmLimit()
+        {
+            Plugin.Run(() =>
+            {
+                using (Plugin p = new Plugin(0x5E))
+                {
+                    Assert.Equal("frmDL302", p.Window.GetType().Name);
+                    Monitor(p);
+                    Assert.Equal("650", p.Get<TextBox[]>("txtAI")[0].Text);
+                    Assert.Equal("024.10", p.Get<TextBox>("txtAITempC").Text);
+                    WriteTemperatureAlarm(p, "29.5");
+                    Assert.Equal(29.5f, HighLimit(p, 3));
+                    Assert.Equal(1, p.Get<ComboBox>("cboModeTempC").SelectedIndex);
+                    Assert.Empty(p.Messages);
+                }
+            });
+        }
+
+        [Fact]
+        public void DL1050_ShowsTheReadingsAndWritesAnAlarmLimit()
+        {
+            Plugin.Run(() =>
+            {
+                using (Plugin p = new Plugin(0x5F))
+                {
+                    Assert.Equal("frm1050", p.Window.GetType().Name);
+                    Monitor(p);
+                    Assert.Equal("020.90", p.Get<TextBox[]>("txtAI")[0].Text);
+                    Assert.Equal("023.50", p.Get<TextBox>("txtAITempC").Text);
+                    WriteTemperatureAlarm(p, "26.5");
+                    Assert.Equal(26.5f, HighLimit(p, 2));
                     Assert.Empty(p.Messages);
                 }
             });

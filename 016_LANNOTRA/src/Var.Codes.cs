@@ -68,6 +68,9 @@ namespace LANNOTRA
             ICP = 1,
         }
     
+        /// <summary>A command call's result when it succeeded (ErrorCode.NoError).</summary>
+        public const short NoError = 0;
+
         /// <summary>ShowSearchIO modes: a module found, or a search that stopped on an exception.</summary>
         public const int SEARCH_OK = 0;
         public const int SEARCH_EXCEPTION = 1;

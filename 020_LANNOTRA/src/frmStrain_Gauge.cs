@@ -1011,7 +1011,7 @@ namespace LANNOTRA
                     // For example, "[1B] ..." gives 0x1B.
                     value = Convert.ToByte(typeCode.Substring(1, 2), 16);
 
-                    cmd = gIO.GetCmd("MODULE_CONFIG", out index);
+                    cmd = gIO.GetCmd("MODULE_CONFIG", ref index);
                     if (index != -1)
                     {
                         // Takes the eight characters after the first two of the stored
@@ -1021,7 +1021,7 @@ namespace LANNOTRA
                         // the first two and the last four. For example, "01020600" with code 0x1B
                         // becomes "011B0600".
                         useCmd = useCmd.Substring(0, 2) + value.ToString("X2") + useCmd.Substring(4, 4);
-                        gIO.SetCmd(out index, "25", "MODULE_CONFIG", useCmd, out resp);
+                        gIO.SetCmd(ref index, "25", "MODULE_CONFIG", useCmd, ref resp);
                     }
                 }
             }
@@ -1049,7 +1049,7 @@ namespace LANNOTRA
             float pVO = 0;
             short status = 0;
             CmdDebug cmdDebug = new CmdDebug("Read Excitation AO");
-            status = AOProtocol.Read_AO(gIO, ref cmdDebug, -1, 0, out pVO, out pVOType);
+            status = AOProtocol.Read_AO(gIO, ref cmdDebug, -1, 0, ref pVO, ref pVOType);
 
             if (status == Var.NoError)
             {

@@ -43,6 +43,11 @@ namespace DCON.Tests
                 {
                     Assert.Equal("UI_8015", p.Window.GetType().Name);
                     Assert.StartsWith("8015 Firmware", p.Window.Text);
+                    p.Update(1);
+                    Label[] values = p.Get<Label[]>("lbAI");
+                    Assert.Equal("+020.500", values[0].Text);
+                    Assert.Equal("+031.500", values[11].Text);
+                    Assert.Empty(p.Messages);
                 }
             });
         }

@@ -2,6 +2,8 @@ namespace LANNOTRA
 {
     public static partial class ModbusTable
     {
+        private static readonly System.Collections.Generic.Dictionary<ModbusReg, ushort> tableStart = new System.Collections.Generic.Dictionary<ModbusReg, ushort>();
+
         /// <summary>
         /// Looks up the module's Modbus register table for the command p names: its RTU command
         /// list (cmd_Config\modbus, address, function and start register of each command), else
@@ -28,8 +30,12 @@ namespace LANNOTRA
             {
                 return false;
             }
+            // doModbusCmd records the register last sent in the entry: a channel start (table
+            // entry + channel) keeps the address the entry first had.
+            ushort start;
+            if (!tableStart.TryGetValue(reg, out start)) tableStart[reg] = start = reg.refAddr;
             funCode = reg.funCode;
-            refAddr = reg.refAddr;
+            refAddr = start;
             return true;
         }
     }

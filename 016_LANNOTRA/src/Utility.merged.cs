@@ -1422,6 +1422,7 @@ namespace LANNOTRA
                 }
                 else
                 {
+                    if (!io.hasModbusTable) io.LoadModbusTable();
                     TempDebugCmd = new CmdDebug("");
                     byte eepSet_Baudrate=0, eepSet_Parity=0;
                     rawID = 0;

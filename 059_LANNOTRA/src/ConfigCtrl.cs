@@ -900,13 +900,13 @@ namespace LANNOTRA
             try
             {
                 LoadUIStep = 0;
-                // temp keeps the value from before the bump below, so the list is built from what
-                // the module itself reported.
-                short temp = gIO.supportedProtocol;
+                // The list is built from the value after the bump below, so a module reached over
+                // Modbus also lists Modbus RTU.
                 if (gIO.useProtocol > 0 && gIO.supportedProtocol == 0)
                 {
                     gIO.supportedProtocol = 1;
                 }
+                short temp = gIO.supportedProtocol;
 
                 // Slot ports and these IDs get only protocolStr[1], at position 0. ShowInitCommUI
                 // selects position 0 for the same cases.

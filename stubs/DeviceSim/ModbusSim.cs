@@ -111,12 +111,13 @@ namespace DeviceSim
                 return (ushort)(a % 2 == 0 ? c & 0xFFFF : c >> 16);     // low word first
             }
             // USB modules: temperatures in engineering units (0.1 degree, type 18h 0.01), CJC
-            // temperatures (0.1 degree), channel type codes, channel enable mask.
-            if (m.Port != null && !holding && a < m.AiCh) return (ushort)(short)Math.Round(m.Ai[a] * (m.ChType[a] == 0x18 ? 100 : 10));
+            // temperatures (0.1 degree), channel type codes, channel enable mask; the 8015 the same (0.01 degree).
+            bool map = m.Port != null || m.Name == "8015";
+            if (map && !holding && a < m.AiCh) return (ushort)(short)Math.Round(m.Ai[a] * (m.ChType[a] == 0x18 || m.Port == null ? 100 : 10));
             if (!holding && a < m.AiCh) return Raw(m, a, m.Ai[a]);
             if (m.Port != null && !holding && a >= 0x80 && a < 0x80 + m.AiCh) return 250;
-            if (m.Port != null && a >= 0x100 && a < 0x100 + m.ChType.Length) return m.ChType[a - 0x100];
-            if (m.Port != null && a == 0x200) return (ushort)m.AiEnable;
+            if (map && a >= 0x100 && a < 0x100 + m.ChType.Length) return m.ChType[a - 0x100];
+            if (map && a == 0x200) return (ushort)m.AiEnable;
             if (holding && a < m.AoCh) return Raw(m, a, m.Ao[a]);
             ushort v; return m.Holding.TryGetValue(a, out v) ? v : (ushort)0;
         }
@@ -124,8 +125,8 @@ namespace DeviceSim
         static void SetRegister(Module m, int a, ushort v)
         {
             if (a < m.AoCh) m.Ao[a] = (short)v / 32767f * m.FullScale(a);
-            else if (m.Port != null && a >= 0x100 && a < 0x100 + m.ChType.Length) m.ChType[a - 0x100] = (byte)v;
-            else if (m.Port != null && a == 0x200) m.AiEnable = v;
+            else if ((m.Port != null || m.Name == "8015") && a >= 0x100 && a < 0x100 + m.ChType.Length) m.ChType[a - 0x100] = (byte)v;
+            else if ((m.Port != null || m.Name == "8015") && a == 0x200) m.AiEnable = v;
             else m.Holding[a] = v;
         }
 

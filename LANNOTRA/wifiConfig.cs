@@ -8,6 +8,8 @@ namespace LANNOTRA
     /// </summary>
     public class wifiConfig : UserControl
     {
+        public string assemName = "wifiConfig";
+        public string assemVer = string.Empty;
         private CIO gIO;
         private bool OfflineFlag;
 

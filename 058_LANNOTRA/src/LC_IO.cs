@@ -3,7 +3,6 @@ namespace LANNOTRA
     using System;
     using System.IO.Ports;
     using System.Windows.Forms;
-    using ClientPort;
     /// <summary>
     /// Passes every plugin call to one frm_LC window. Call Execute first; until then fio is null.
     /// </summary>
@@ -50,7 +49,7 @@ namespace LANNOTRA
 
         }
 
-        public void ExecuteClientP(ClientPort.ClientPort clientP, bool show)
+        public void ExecuteClientP(ClientPort clientP, bool show)
         {
 
 

@@ -1,22 +1,5 @@
-using ClientPort;
 using System;
 using System.Windows.Forms;
-using FormUICtrl;
-using sumaryCtrl;
-using eventLog;
-using iniComment;
-using AOCtrl;
-using AICtrl;
-using DOCtrl;
-using WDTCtrl;
-using DICtrl;
-using DICntCtrl;
-using DILatchCtrl;
-using AIAlarmCtrl;
-using DOAlarmCtrl;
-using DIAlarmCtrl;
-using wifiCtrl;
-using ConfigCtrl;
 
 namespace LANNOTRA
 {
@@ -54,7 +37,7 @@ namespace LANNOTRA
             }
         }
 
-        public void ExecuteClientP(ClientPort.ClientPort clientP, bool show)
+        public void ExecuteClientP(ClientPort clientP, bool show)
         {
 
         }

@@ -6,7 +6,6 @@ using System.Drawing;
 using System.Diagnostics;
 using System.Reflection;
 /*** <DoNotMove> ***/
-using ClientPort;
 /*** <DoNotMove> ***/
 
 

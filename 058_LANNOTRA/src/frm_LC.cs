@@ -537,7 +537,7 @@ namespace LANNOTRA
                         doCtl.Width = tabAI.Width;
                         doCtl.Top = (di.Top + di.Height) + 5;
                     }
-                    ioConfig = new ConfigCtrl(gIO);
+                    ioConfig = new ConfigCtrl(gIO, OfflineFlag, supportParity, supportDelay, supportModbusEngineer, supportModuleTypeCode);
                     // TabPages[0] is tbConfiguration. No check above removes it, so index 0 is
                     // stable.
                     tabAI.TabPages[0].Controls.Add(ioConfig);
@@ -593,7 +593,7 @@ namespace LANNOTRA
                     tabAI.TabPages[1].Controls.Add(doCtl);
                     doCtl.Location = new Point(diAlm.Left, (diAlm.Top + diAlm.Height) + 5);
                     tabAI.TabPages[1].Text = "I/O Configuration";
-                    ioConfig = new ConfigCtrl(gIO);
+                    ioConfig = new ConfigCtrl(gIO, OfflineFlag, supportParity, supportDelay, supportModbusEngineer, supportModuleTypeCode);
                     tabAI.TabPages[0].Controls.Add(ioConfig);
                     lbONDelay.Visible = false;
                     txtOnDelay.Visible = false;
@@ -642,7 +642,7 @@ namespace LANNOTRA
                         tbConfiguration.Controls.Add(lbBit[index]);
                         lbBit[index].Location = new Point(lbBase.Left, dipSW.SwitchLocation(index));
                     }
-                    ioConfig = new ConfigCtrl(gIO);
+                    ioConfig = new ConfigCtrl(gIO, OfflineFlag, supportParity, supportDelay, supportModbusEngineer, supportModuleTypeCode);
                     tabAI.TabPages[0].Controls.Add(ioConfig);
                     // Firmware strictly above 0x100 adds 18 entries to the 8 from
                     // InitializeComponent, 26 in all. The bracket holds the index in hex: index 16
@@ -678,7 +678,7 @@ namespace LANNOTRA
                     // The 256-byte array is replaced with a single entry.
                     supportChannelTypeCode = new byte[1];
                     supportChannelTypeCode[0] = 0x20;
-                    ai = new AICtrl(gIO);
+                    ai = new AICtrl(gIO, OfflineFlag, multiTypeCode);
                     tabAI.TabPages[1].Controls.Add(ai);
                     ai.Top = 10;
                     temper = new TemperOffsetCtrl(gIO, OfflineFlag);

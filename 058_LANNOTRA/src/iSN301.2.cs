@@ -1,6 +1,6 @@
 using System;
 using System.IO.Ports;
-using ClientPort.Model;
+
 
 namespace LANNOTRA
 {
@@ -49,7 +49,7 @@ namespace LANNOTRA
             }
         }
 
-        public void ExecuteClientP(ClientPort.ClientPort clientP, bool show)
+        public void ExecuteClientP(ClientPort clientP, bool show)
         {
 
 

@@ -1,0 +1,28 @@
+// Stand-in for the firmware of the LC lighting controllers and PIR sensors (part 058): their $AALC settings and ~AAD display format (test-only DeviceSim).
+namespace DeviceSim
+{
+    public static partial class Dcon
+    {
+        // Each setting: the set prefix, the read command and its start value.
+        static readonly string[][] LcRegs = {
+            new[] { "LC0", "LC1", "0" }, new[] { "LC2", "LC3", "0005" }, new[] { "LC5C0", "LC6C0", "01" },
+            new[] { "LC7C0", "LC8C0", "02" }, new[] { "LC9C0", "LCAC0", "00" }, new[] { "LCBC0", "LCCC0", "01" }, new[] { "LCD", "LCE", "0A" } };
+
+        /// <summary>$AALCn... writes a setting, the paired read answers "!AA" + value; ~AAD reads 0 (C) or 1 (F), ~AADC/~AADF set it; @AADI of the PIR sensors leads with the alarm status.</summary>
+        static string Lighting(Module m, char lead, string b, string ok)
+        {
+            if (!m.Name.StartsWith("LC") && !m.Name.StartsWith("PIR")) return null;
+            string v;
+            if (lead == '@' && b == "DI" && m.IsAI) return ok + "0" + DoHex(m) + DiHex(m);     // alarm status, DO, DI
+            if (lead == '~' && b == "D") return ok + (m.Regs.TryGetValue("disp", out v) ? v : "0");
+            if (lead == '~' && (b == "DC" || b == "DF")) { m.Regs["disp"] = b == "DF" ? "1" : "0"; return ok; }
+            if (lead != '$' || !b.StartsWith("LC")) return null;
+            foreach (string[] r in LcRegs)
+            {
+                if (b == r[1]) return ok + (m.Regs.TryGetValue(r[1], out v) ? v : r[2]);
+                if (b.StartsWith(r[0]) && b.Length > r[0].Length) { m.Regs[r[1]] = b.Substring(r[0].Length); return ok; }
+            }
+            return null;
+        }
+    }
+}

@@ -1,0 +1,32 @@
+using System.Windows.Forms;
+using LANNOTRA;
+using Xunit;
+
+namespace DCON.Tests
+{
+    /// <summary>Part 058's windows in UI_LC: the LC-131 (address 27) and the PIR-231 (address 28).</summary>
+    public class LightingTests
+    {
+        [Fact]
+        public void PIR231_ShowsTheTemperatureAndWritesTheOnDelay()
+        {
+            Plugin.Run(() =>
+            {
+                using (Plugin p = new Plugin(0x28))
+                {
+                    Assert.Equal("frmPIR231", p.Window.GetType().Name);
+                    p.Update(1);
+                    Assert.Equal("024.50", p.Get<TextBox>("txtAITempC").Text);
+                    Assert.Equal("5", p.Get<TextBox>("txtOnDelay").Text);
+                    p.Get<TextBox>("txtOnDelay").Text = "7";
+                    p.Click(p.Get<Button>("btnPIROutput"));
+                    CmdDebug cmd = new CmdDebug("");
+                    short v = 0;
+                    Assert.Equal(0, DIOProtocol.GetONDelayTime(p.IO, ref cmd, ref v));
+                    Assert.Equal(7, v);
+                    Assert.Empty(p.Messages);
+                }
+            });
+        }
+    }
+}

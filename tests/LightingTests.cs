@@ -8,6 +8,27 @@ namespace DCON.Tests
     public class LightingTests
     {
         [Fact]
+        public void LC131_ShowsTheInputAndSwitchesTheRelay()
+        {
+            Plugin.Run(() =>
+            {
+                using (Plugin p = new Plugin(0x27))
+                {
+                    Assert.Equal("frm_LC", p.Window.GetType().Name);
+                    p.Update(1);
+                    CheckBox[] outputs = p.Get<CheckBox[]>("btnDO", p.Get<DOCtrl>("doCtl"));
+                    bool on = outputs[0].Checked;
+                    p.Click(outputs[0]);
+                    CmdDebug cmd = new CmdDebug("");
+                    uint d = 0;
+                    DIOProtocol.ReadDO(p.IO, ref cmd, ref d, new byte[32]);
+                    Assert.Equal(on ? 0u : 1u, d & 1u);
+                    Assert.Empty(p.Messages);
+                }
+            });
+        }
+
+        [Fact]
         public void PIR231_ShowsTheTemperatureAndWritesTheOnDelay()
         {
             Plugin.Run(() =>

@@ -1,4 +1,4 @@
-// Stand-in for the firmware of the LC lighting controllers and PIR sensors (part 058): their $AALC settings and ~AAD display format (test-only DeviceSim).
+// Stand-in for the firmware of the LC lighting controllers and PIR sensors (part 058): their $AALC settings (test-only DeviceSim).
 namespace DeviceSim
 {
     public static partial class Dcon
@@ -8,14 +8,12 @@ namespace DeviceSim
             new[] { "LC0", "LC1", "0" }, new[] { "LC2", "LC3", "0005" }, new[] { "LC5C0", "LC6C0", "01" },
             new[] { "LC7C0", "LC8C0", "02" }, new[] { "LC9C0", "LCAC0", "00" }, new[] { "LCBC0", "LCCC0", "01" }, new[] { "LCD", "LCE", "0A" } };
 
-        /// <summary>$AALCn... writes a setting, the paired read answers "!AA" + value; ~AAD reads 0 (C) or 1 (F), ~AADC/~AADF set it; @AADI of the PIR sensors leads with the alarm status.</summary>
+        /// <summary>$AALCn... writes a setting, the paired read answers "!AA" + value; @AADI leads with the alarm status.</summary>
         static string Lighting(Module m, char lead, string b, string ok)
         {
             if (!m.Name.StartsWith("LC") && !m.Name.StartsWith("PIR")) return null;
             string v;
-            if (lead == '@' && b == "DI" && m.IsAI) return ok + "0" + DoHex(m) + DiHex(m);     // alarm status, DO, DI
-            if (lead == '~' && b == "D") return ok + (m.Regs.TryGetValue("disp", out v) ? v : "0");
-            if (lead == '~' && (b == "DC" || b == "DF")) { m.Regs["disp"] = b == "DF" ? "1" : "0"; return ok; }
+            if (lead == '@' && b == "DI") return ok + "0" + DoHex(m) + DiHex(m);     // alarm status, then two bytes
             if (lead != '$' || !b.StartsWith("LC")) return null;
             foreach (string[] r in LcRegs)
             {

@@ -4,7 +4,7 @@ using Xunit;
 
 namespace DCON.Tests
 {
-    /// <summary>Part 058's windows in UI_LC: the LC-131 (address 27) and the PIR-231 (address 28).</summary>
+    /// <summary>Part 058's windows in UI_LC: the LC-131 (address 27) and the PIR-231 (address 28); part 048's GPS-721 (address 29, UI_GPS).</summary>
     public class LightingTests
     {
         [Fact]
@@ -46,6 +46,28 @@ namespace DCON.Tests
                     Assert.Equal(0, DIOProtocol.GetONDelayTime(p.IO, ref cmd, ref v));
                     Assert.Equal(7, v);
                     Assert.Empty(p.Messages);
+                }
+            });
+        }
+
+        [Fact]
+        public void GPS721_ShowsThePositionAndWritesTheMode()
+        {
+            Plugin.Run(() =>
+            {
+                using (Plugin p = new Plugin(0x29))
+                {
+                    Assert.Equal("frmGPS", p.Window.GetType().Name);
+                    p.Update(1);
+                    Assert.Equal("083015.000", p.Get<TextBox>("txtUTC").Text);
+                    Assert.Equal("131226", p.Get<TextBox>("txtDate").Text);
+                    p.Get<RadioButton>("rdoGPS").Checked = true;
+                    p.Click(p.Get<Button>("btnSetMode"));
+                    CmdDebug cmd = new CmdDebug("");
+                    short mode = 0;
+                    Assert.Equal(0, Protocol.Get_GPS_Mode(p.IO, ref cmd, ref mode));
+                    Assert.Equal(1, mode);
+                    Assert.Equal(new[] { "Change Transmission Mode OK: Transmission Mode has changed to GPS Mode" }, p.Messages.ConvertAll(m => m.Split('\n')[0]));
                 }
             });
         }

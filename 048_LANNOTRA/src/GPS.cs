@@ -1,7 +1,5 @@
 using System;
 using System.Windows.Forms;
-using UI_GPS;
-using DOCtrl;
 using LANNOTRA;
 
 namespace LANNOTRA

@@ -2,8 +2,6 @@ using System;
 using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
-using OriginalClass;
-using AsyncSocketCtrl;
 
 
 namespace LANNOTRA

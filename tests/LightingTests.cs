@@ -4,7 +4,7 @@ using Xunit;
 
 namespace DCON.Tests
 {
-    /// <summary>Part 058's windows in UI_LC: the LC-131 (address 27) and the PIR-231 (address 28); part 048's GPS-721 (address 29, UI_GPS).</summary>
+    /// <summary>Part 058's windows in UI_LC: the LC-131 (address 27) and the PIR-231 (address 28), the iSN-301 (address 2A); part 048's GPS-721 (address 29, UI_GPS).</summary>
     public class LightingTests
     {
         [Fact]
@@ -46,6 +46,27 @@ namespace DCON.Tests
                     Assert.Equal(0, DIOProtocol.GetONDelayTime(p.IO, ref cmd, ref v));
                     Assert.Equal(7, v);
                     Assert.Empty(p.Messages);
+                }
+            });
+        }
+
+        [Fact]
+        public void iSN301_ShowsTheDistanceAndWritesThePeriod()
+        {
+            Plugin.Run(() =>
+            {
+                using (Plugin p = new Plugin(0x2A))
+                {
+                    Assert.Equal("frmiSN301", p.Window.GetType().Name);
+                    p.Update(1);
+                    Assert.Equal("1234", p.Get<TextBox>("txtLeakage0").Text);
+                    Assert.Equal("100", p.Get<TextBox>("txtPeriod").Text);
+                    p.Get<TextBox>("txtPeriod").Text = "200";
+                    p.Click(p.Get<Button>("btnSetMeasureMent"));
+                    CmdDebug cmd = new CmdDebug("");
+                    ushort period = 0;
+                    Assert.Equal(0, DIOProtocol.GetMeasurePeriod(p.IO, ref cmd, ref period));
+                    Assert.Equal(200, period);
                 }
             });
         }

@@ -13,6 +13,8 @@ namespace LANNOTRA
     {
         /// <summary>For casts such as useProtocol > (int)Protocol.None: DCON is 0 or below.</summary>
         public const int None = 0;
+        /// <summary>useProtocol values: 0 DCON (ASCII), 2 Modbus TCP.</summary>
+        public const int ASCII = 0, Modbus_TCP = 2;
 
         /// <summary>The ASCII text of a received buffer, up to its first zero byte.</summary>
         public static string AscArr2Str(byte[] data)

@@ -24,6 +24,8 @@ namespace LANNOTRA
         public byte[] supportAOTypeCode = new byte[0];
         public int totalSupportAOTypeCode = 0;
         public bool hasChannelTypeCode = false;
+        /// <summary>The [COMMENTS] lines that a window's SaveOffCmd writes before the offline commands.</summary>
+        public System.Collections.Generic.List<string> offlineCommentList = new System.Collections.Generic.List<string>();
 
         /// <summary>Feature thresholds and flags that ParamenterSupport sets; the first alarm channels of a data logger.</summary>
         public int gps485Ver = -1;

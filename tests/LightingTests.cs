@@ -1,0 +1,96 @@
+using System.Windows.Forms;
+using LANNOTRA;
+using Xunit;
+
+namespace DCON.Tests
+{
+    /// <summary>Part 058's windows in UI_LC: the LC-131 (address 27) and the PIR-231 (address 28), the iSN-301 (address 2A); part 048's GPS-721 (address 29, UI_GPS).</summary>
+    public class LightingTests
+    {
+        [Fact]
+        public void LC131_ShowsTheInputAndSwitchesTheRelay()
+        {
+            Plugin.Run(() =>
+            {
+                using (Plugin p = new Plugin(0x27))
+                {
+                    Assert.Equal("frm_LC", p.Window.GetType().Name);
+                    p.Update(1);
+                    CheckBox[] outputs = p.Get<CheckBox[]>("btnDO", p.Get<DOCtrl>("doCtl"));
+                    bool on = outputs[0].Checked;
+                    p.Click(outputs[0]);
+                    CmdDebug cmd = new CmdDebug("");
+                    uint d = 0;
+                    DIOProtocol.ReadDO(p.IO, ref cmd, ref d, new byte[32]);
+                    Assert.Equal(on ? 0u : 1u, d & 1u);
+                    Assert.Empty(p.Messages);
+                }
+            });
+        }
+
+        [Fact]
+        public void PIR231_ShowsTheTemperatureAndWritesTheOnDelay()
+        {
+            Plugin.Run(() =>
+            {
+                using (Plugin p = new Plugin(0x28))
+                {
+                    Assert.Equal("frmPIR231", p.Window.GetType().Name);
+                    p.Update(1);
+                    Assert.Equal("024.50", p.Get<TextBox>("txtAITempC").Text);
+                    Assert.Equal("5", p.Get<TextBox>("txtOnDelay").Text);
+                    p.Get<TextBox>("txtOnDelay").Text = "7";
+                    p.Click(p.Get<Button>("btnPIROutput"));
+                    CmdDebug cmd = new CmdDebug("");
+                    short v = 0;
+                    Assert.Equal(0, DIOProtocol.GetONDelayTime(p.IO, ref cmd, ref v));
+                    Assert.Equal(7, v);
+                    Assert.Empty(p.Messages);
+                }
+            });
+        }
+
+        [Fact]
+        public void iSN301_ShowsTheDistanceAndWritesThePeriod()
+        {
+            Plugin.Run(() =>
+            {
+                using (Plugin p = new Plugin(0x2A))
+                {
+                    Assert.Equal("frmiSN301", p.Window.GetType().Name);
+                    p.Update(1);
+                    Assert.Equal("1234", p.Get<TextBox>("txtLeakage0").Text);
+                    Assert.Equal("100", p.Get<TextBox>("txtPeriod").Text);
+                    p.Get<TextBox>("txtPeriod").Text = "200";
+                    p.Click(p.Get<Button>("btnSetMeasureMent"));
+                    CmdDebug cmd = new CmdDebug("");
+                    ushort period = 0;
+                    Assert.Equal(0, DIOProtocol.GetMeasurePeriod(p.IO, ref cmd, ref period));
+                    Assert.Equal(200, period);
+                }
+            });
+        }
+
+        [Fact]
+        public void GPS721_ShowsThePositionAndWritesTheMode()
+        {
+            Plugin.Run(() =>
+            {
+                using (Plugin p = new Plugin(0x29))
+                {
+                    Assert.Equal("frmGPS", p.Window.GetType().Name);
+                    p.Update(1);
+                    Assert.Equal("083015.000", p.Get<TextBox>("txtUTC").Text);
+                    Assert.Equal("131226", p.Get<TextBox>("txtDate").Text);
+                    p.Get<RadioButton>("rdoGPS").Checked = true;
+                    p.Click(p.Get<Button>("btnSetMode"));
+                    CmdDebug cmd = new CmdDebug("");
+                    short mode = 0;
+                    Assert.Equal(0, Protocol.Get_GPS_Mode(p.IO, ref cmd, ref mode));
+                    Assert.Equal(1, mode);
+                    Assert.Equal(new[] { "Change Transmission Mode OK: Transmission Mode has changed to GPS Mode" }, p.Messages.ConvertAll(m => m.Split('\n')[0]));
+                }
+            });
+        }
+    }
+}

@@ -50,5 +50,29 @@ namespace DCON.Tests
                 }
             });
         }
+            [Fact]
+        public void frmRemote8KAI_ShowsTheSlot1InputsAndWritesItsFormat()
+        {
+            Plugin.Run(() =>
+            {
+                using (Plugin p = new Plugin(0x0B, slot: 1))
+                {
+                    Assert.Equal("frmRemote8KAI", p.Window.GetType().Name);
+                    p.Update(2);
+                    Label[] values = p.Get<Label[]>("lbAI", p.Get<UserControl>("ai"));
+                    Assert.Equal("-002.500", values[1].Text);
+                    ListView alarms = p.Get<ListView>("lvAlarm", p.Get<UserControl>("alarm"));
+                    Assert.Equal("OFF", alarms.Items[1].SubItems[1].Text);
+                    p.Get<ComboBox>("cboInputFilter").SelectedIndex = 1;
+                    p.Click(p.Get<Button>("btnSetting"));
+                    CmdDebug cmd = new CmdDebug("");
+                    short tt = 0, ff = 0;
+                    Assert.Equal(0, i8KProtocol.Get8KConfig(p.IO, ref cmd, -1, ref tt, ref ff));
+                    Assert.Equal(0x08, tt);
+                    Assert.Equal(0x80, ff & 0x80);
+                    Assert.Empty(p.Messages);
+                }
+            });
+        }
     }
 }

@@ -104,7 +104,7 @@ namespace LANNOTRA
             {
                 string rec = string.Empty;
                 string fmt = io.module.aiCh > 8 ? "X4" : "X2";
-                return Dcon(io, ref p, string.Format("${0:X2}5", io.netAddress) + status.ToString(fmt), ref rec);
+                return Dcon(io, ref p, SlotHead(io) + "5" + status.ToString(fmt), ref rec);
             }
             ushort funCode = 0;
             ushort refAddr = 0;
@@ -115,6 +115,12 @@ namespace LANNOTRA
             return ModFun.modWriteInt(io, ref p, refAddr, (short)status);
         }
 
+        /// <summary>"$AA", or "$AASn" for a module in slot n of a remote unit (as ReadAI addresses it).</summary>
+        private static string SlotHead(CIO io)
+        {
+            return io.slotLocate >= 0 ? string.Format("${0:X2}S{1:X1}", io.netAddress, io.slotLocate) : string.Format("${0:X2}", io.netAddress);
+        }
+
         /// <summary>$AA6: the channel enable mask; the reply is !AA(VV).</summary>
         public static short GetChannelStatus(CIO io, ref CmdDebug p, ref uint status)
         {
@@ -123,7 +129,7 @@ namespace LANNOTRA
             if (io.useProtocol < 1)
             {
                 string rec = string.Empty;
-                short ret = DconData(io, ref p, string.Format("${0:X2}6", io.netAddress), ref rec);
+                short ret = DconData(io, ref p, SlotHead(io) + "6", ref rec);
                 if (ret == 0)
                 {
                     if (rec.Length == 0)

@@ -4,11 +4,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using System.Threading;
 
-using lannotra.utility.Utility;
-using lannotra.picdaqw.Var;
-using lannotra.picdaqw.CIO;
-using lannotra.picdaqw.Protocol.i8KPro;
-using lannotra.picdaqw.Protocol.AIPro;
 
 namespace LANNOTRA
 {
@@ -17,14 +12,14 @@ namespace LANNOTRA
 	/// </summary>
 	public partial class frmRemote8KAI : System.Windows.Forms.Form
 	{
-        private IOUIControl.AICtrl ai;
-        private IOUIControl.alarm8KCtrl alarm;
-        private IOUIControl.mCJCCtrl moduleCJC;
-        private IOUIControl.TemperOffsetCtrl temper;
+        private AICtrl ai;
+        private alarm8KCtrl alarm;
+        private mCJCCtrl moduleCJC;
+        private TemperOffsetCtrl temper;
         
-        private IOUIControl.FormUICtrl uiCtrl;
-        private IOUIControl.eventLog evLog;
-        private IOUIControl.SummaryCtrl summary;
+        private FormUICtrl uiCtrl;
+        private eventLog evLog;
+        private SummaryCtrl summary;
 
 		public CIO gIO;
 		/// <summary>
@@ -97,7 +92,7 @@ namespace LANNOTRA
 		{
 			gIO = io;
             OfflineFlag = ifOffline;
-            uiCtrl = new IOUIControl.FormUICtrl(gIO, this);
+            uiCtrl = new FormUICtrl(gIO, this);
             System.Reflection.Assembly thisAssem = System.Reflection.Assembly.GetExecutingAssembly();
             System.Reflection.AssemblyName thisAssemName = thisAssem.GetName();
 
@@ -114,10 +109,10 @@ namespace LANNOTRA
             // Runs after InitializeComponent because it fills the combos and tab pages created
             // there.
             ConfigID();
-            evLog = new IOUIControl.eventLog(gIO, tbEvent.Width, tbEvent.Height);
+            evLog = new eventLog(gIO, tbEvent.Width, tbEvent.Height);
             tbEvent.Controls.Add(evLog);
             
-            summary = new IOUIControl.SummaryCtrl(gIO, tbSummary.Width, tbSummary.Height);
+            summary = new SummaryCtrl(gIO, tbSummary.Width, tbSummary.Height);
             tbSummary.Controls.Add(summary);
 		}
 
@@ -140,10 +135,10 @@ namespace LANNOTRA
                 for (byte index = 5; index <= 9; index++)
                     gIO.supportAITypeCode[index - 5] = index;
 
-                ai = new IOUIControl.AICtrl(gIO, OfflineFlag, true);
+                ai = new AICtrl(gIO, OfflineFlag, true);
                 tabAI.TabPages[0].Controls.Add(ai);
 
-                alarm = new IOUIControl.alarm8KCtrl(gIO);
+                alarm = new alarm8KCtrl(gIO);
                 tabAI.TabPages[1].Controls.Add(alarm);
             }
             else
@@ -229,15 +224,15 @@ namespace LANNOTRA
                             cboDataFormat.Items.Add(Var.formatString[i]);
                     }
 
-                    ai = new IOUIControl.AICtrl(gIO, OfflineFlag, true);
+                    ai = new AICtrl(gIO, OfflineFlag, true);
                     tabAI.TabPages[1].Controls.Add(ai);
                     ai.Top = 10;
 
-                    temper = new IOUIControl.TemperOffsetCtrl(gIO, OfflineFlag);
+                    temper = new TemperOffsetCtrl(gIO, OfflineFlag);
                     tabAI.TabPages[1].Controls.Add(temper);
                     temper.Location = new Point(ai.Left + ai.Width - 10, ai.Top);
 
-                    alarm = new IOUIControl.alarm8KCtrl(gIO);
+                    alarm = new alarm8KCtrl(gIO);
                     tabAI.TabPages[2].Controls.Add(alarm);
                 }
                 else if (ID == "8013")
@@ -308,10 +303,10 @@ namespace LANNOTRA
                             gIO.supportAITypeCode[index - 32] = index;
                     }
 
-                    ai = new IOUIControl.AICtrl(gIO, OfflineFlag, false);
+                    ai = new AICtrl(gIO, OfflineFlag, false);
                     tabAI.TabPages[1].Controls.Add(ai);
 
-                    alarm = new IOUIControl.alarm8KCtrl(gIO);
+                    alarm = new alarm8KCtrl(gIO);
                     tabAI.TabPages[2].Controls.Add(alarm);
                 }
                 else if (gIO.module.ID == "8017" || gIO.module.ID == "8017R" || gIO.module.ID == "8017RC"
@@ -345,7 +340,7 @@ namespace LANNOTRA
                         // earlier value.
                         GetSingleMode();
 
-                        ai = new IOUIControl.AICtrl(gIO, OfflineFlag, true);
+                        ai = new AICtrl(gIO, OfflineFlag, true);
                         tabAI.TabPages[1].Controls.Add(ai);
 
                         // Sized from the channel count that GetSingleMode has just set.
@@ -440,11 +435,11 @@ namespace LANNOTRA
                             }
                         }
 
-                        ai = new IOUIControl.AICtrl(gIO, OfflineFlag, false);
+                        ai = new AICtrl(gIO, OfflineFlag, false);
                         tabAI.TabPages[1].Controls.Add(ai);
                     }
 
-                    alarm = new IOUIControl.alarm8KCtrl(gIO);
+                    alarm = new alarm8KCtrl(gIO);
                     tabAI.TabPages[2].Controls.Add(alarm);
                 }
                 else if (gIO.module.ID == "8018" || gIO.module.ID == "8018R" || gIO.module.ID == "8018P"
@@ -495,11 +490,11 @@ namespace LANNOTRA
                                     gIO.supportAITypeCode[index - 7] = (byte)index;
                             }
 
-                            ai = new IOUIControl.AICtrl(gIO, OfflineFlag, multiTypeCode);
+                            ai = new AICtrl(gIO, OfflineFlag, multiTypeCode);
                             tabAI.TabPages[1].Controls.Add(ai);
                             ai.Top = 10;
 
-                            moduleCJC = new IOUIControl.mCJCCtrl(gIO, OfflineFlag);
+                            moduleCJC = new mCJCCtrl(gIO, OfflineFlag);
                             tabAI.TabPages[1].Controls.Add(moduleCJC);
                             moduleCJC.Location = new Point(ai.Left, ai.Top + ai.Height);
                         }
@@ -527,15 +522,15 @@ namespace LANNOTRA
                                     gIO.supportAITypeCode[index - 1] = (byte)index;
                             }
 
-                            ai = new IOUIControl.AICtrl(gIO, OfflineFlag, multiTypeCode);
+                            ai = new AICtrl(gIO, OfflineFlag, multiTypeCode);
                             tabAI.TabPages[1].Controls.Add(ai);
                             ai.Top = 10;
 
-                            temper = new IOUIControl.TemperOffsetCtrl(gIO, OfflineFlag);
+                            temper = new TemperOffsetCtrl(gIO, OfflineFlag);
                             tabAI.TabPages[1].Controls.Add(temper);
                             temper.Location = new Point(ai.Left + ai.Width, ai.Top);
 
-                            moduleCJC = new IOUIControl.mCJCCtrl(gIO, OfflineFlag);
+                            moduleCJC = new mCJCCtrl(gIO, OfflineFlag);
                             tabAI.TabPages[1].Controls.Add(moduleCJC);
                             moduleCJC.Location = new Point(ai.Left, ai.Top + ai.Height);
 
@@ -601,16 +596,16 @@ namespace LANNOTRA
                             }
                         }
 
-                        ai = new IOUIControl.AICtrl(gIO, OfflineFlag, multiTypeCode);
+                        ai = new AICtrl(gIO, OfflineFlag, multiTypeCode);
                         tabAI.TabPages[1].Controls.Add(ai);
                         ai.Top = 10;
 
-                        moduleCJC = new IOUIControl.mCJCCtrl(gIO, OfflineFlag);
+                        moduleCJC = new mCJCCtrl(gIO, OfflineFlag);
                         tabAI.TabPages[1].Controls.Add(moduleCJC);
                         moduleCJC.Location = new Point(ai.Left, ai.Top + ai.Height + 10);
                     }
 
-                    alarm = new IOUIControl.alarm8KCtrl(gIO);
+                    alarm = new alarm8KCtrl(gIO);
                     tabAI.TabPages[2].Controls.Add(alarm);
                 }
             }

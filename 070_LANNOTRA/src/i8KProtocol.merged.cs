@@ -974,5 +974,38 @@ namespace LANNOTRA
             return ret;
         }
 
+        //读报警状态
+        public static short Get_8K_AlarmStatus(CIO io, ref CmdDebug p, short chIndex, ref short hialarm, ref short loalarm)
+        {
+            short ret = -1;
+            short nAdv = 0;
+            short devType = 0;
+            string cmdStr = string.Empty;
+            string rspStr = string.Empty;
+
+            p.cmdType = -1;
+
+            cmdStr = string.Format("${0:X2}S{1:X1}C{2:X1}S",
+                            io.netAddress, io.slotLocate, chIndex);
+            p.cmd = cmdStr;
+            ret = io.doDCONCmd(p, ref nAdv, cmdStr, ref rspStr, ref devType);
+
+
+            if (ret != 0) return ret;
+
+            if (rspStr[0] != '!')
+            {
+                ret = 12;
+            }
+            else
+            {
+                // The high and low alarm flags are single decimal digits at offsets 3 and 4.
+                hialarm = System.Convert.ToInt16(rspStr.Substring(3, 1));
+                loalarm = System.Convert.ToInt16(rspStr.Substring(4, 1));
+                ret = 0;
+            }
+
+            return ret;
+        }
     }
 }

@@ -39,10 +39,11 @@ namespace DeviceSim
         static string SlotDispatch(Bus bus, Module m, char lead, string b)
         {
             string ok = "!" + m.AA;
-            if (lead == '$' && b == "6") return ok + DoHex(m) + DiHex(m);
+            if (lead == '$' && b == "6" && m.AiCh + m.AoCh == 0) return ok + DoHex(m) + DiHex(m);
             if (lead == '#' && b.Length == 2 && b[0] == 'C' && IsHex(b.Substring(1)))
             {
                 int ch = Convert.ToInt32(b.Substring(1), 16);
+                if (m.AiCh > 0) return Dispatch(bus, m, lead, b.Substring(1));  // #AASnCi: AI channel i
                 return ch < m.DiCh ? ok + (m.DiCounter[ch] % 100000).ToString("00000") : "?" + m.AA;
             }
             if (lead == '~' && b == "4PS") return ok + "0";
@@ -52,6 +53,15 @@ namespace DeviceSim
                 uint latched = b == "L1" ? m.DiVal : ~m.DiVal;
                 return "!" + DoHex(m) + (latched & Mask(m.DiCh)).ToString("X" + (ToByteCount(m.DiCh) * 2));
             }
+            // A slot module's configuration: $AASnB reads type and format, $AASnAttff writes them; $AASnCiS an AI channel's alarms (none).
+            if (lead == '$' && b == "B") return ok + m.TT.ToString("X2") + m.FF.ToString("X2");
+            if (lead == '$' && b.Length == 5 && b[0] == 'A' && IsHex(b.Substring(1)))
+            {
+                m.TT = Convert.ToByte(b.Substring(1, 2), 16);
+                m.FF = Convert.ToByte(b.Substring(3, 2), 16);
+                return ok;
+            }
+            if (lead == '$' && b.Length == 3 && b[0] == 'C' && b[2] == 'S') return ok + "00";
             return Dispatch(bus, m, lead, b);
         }
 

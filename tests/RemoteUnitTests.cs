@@ -74,5 +74,30 @@ namespace DCON.Tests
                 }
             });
         }
+            [Fact]
+        public void frmRemote_8K_88_ShowsTheSlot3PwmAndWritesAChannel()
+        {
+            Plugin.Run(() =>
+            {
+                using (Plugin p = new Plugin(0x0B, slot: 3))
+                {
+                    Assert.Equal("frmRemote_8K_88", p.Window.GetType().Name);
+                    p.Update(1);
+                    Assert.Equal("OFF", p.Get<Label>("pwm0").Text);
+                    Assert.Equal("50", p.Get<TextBox>("txtDuty0").Text);
+                    p.Get<TextBox>("txtDuty0").Text = "30";
+                    p.Get<TextBox>("txtHz0").Text = "1000";
+                    p.Click(p.Get<Button>("button1"));
+                    CmdDebug cmd = new CmdDebug("");
+                    float duty = 0;
+                    uint hz = 0;
+                    Assert.Equal(0, DIOProtocol.GetPWMDuty(p.IO, ref cmd, 0, ref duty));
+                    Assert.Equal(0, DIOProtocol.GetPWMFrequency(p.IO, ref cmd, 0, ref hz));
+                    Assert.Equal(30f, duty);
+                    Assert.Equal(1000u, hz);
+                    Assert.Empty(p.Messages);
+                }
+            });
+        }
     }
 }

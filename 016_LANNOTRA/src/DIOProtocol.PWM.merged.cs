@@ -2594,5 +2594,339 @@ namespace LANNOTRA
             return ret;
         }
 
+        /// <summary>
+        /// Writes the DI trigger mode of one PWM channel. config 0 disables the trigger, 1 and 2
+        /// enable it, and the trigger-state coil separates 1 from 2. GetPWMDITriggerConfig uses the
+        /// same encoding, so the two methods must be changed together.
+        /// </summary>
+        public static short SetPWMDITriggerConfig(CIO io, ref CmdDebug p, short chIndex, short config)
+        {
+            short needIdLen = 0;
+            short responseTime = 0, err = 0;
+            p.cmdType = (short)IOCmdType.PWM_CONFIG;
+            p.cmdName = Var.CHStr(chIndex) + "DI_TRIGGER_CONFIG";
+            switch (io.useProtocol)
+            {
+                case (int)USEPROTOCOLTYPE.AUTO:
+                case (int)USEPROTOCOLTYPE.DCON:
+                    string cmd = string.Empty;
+                    string rec = string.Empty;
+                    if (io.module.moduleType == -1)
+                    {
+                        // Channel and config are each one hex digit, so both must stay in 0 to 15
+                        // to keep the command at a fixed length.
+                        cmd = string.Format("${0:X2}C{1:X1}T{2:X1}", io.netAddress, chIndex, config);
+                    }
+                    else
+                    {
+                        cmd = string.Format("${0:X2}S{1:X1}C{2:X1}T{3:X1}", io.netAddress, io.slotLocate, chIndex, config);
+                    }
+
+                    p.cmd = cmd;
+                    if (io.hasOfflineCmdList && !io.module.remote8K)
+                    {
+                        int cmdIndex = -1;
+                        // The stored value drops the leading '$' and the two-digit address. The
+                        // first character is stored separately as its own two-digit hex code.
+                        string cc_value = cmd.Substring(3);
+                        string chCmdName = string.Empty;
+                        chCmdName = string.Format("CH{0}_PWM_TRIGSTATE", chIndex);
+                        io.SetCmd(ref cmdIndex, (string.Format("{0:X2}", System.Convert.ToByte(cmd[0]))), chCmdName, cc_value, ref rec);
+
+                        if (cmdIndex < 0)
+                            err = (short)ErrorCode.E_BadCommandSet;
+                        else
+                            err = (short)ErrorCode.S_OK;
+                    }
+                    // When the module is online, this result replaces the status from the offline
+                    // list. The list only decides the outcome when offline.
+                    if (!io.isOffline)
+                    {
+                        err = io.doDCONCmd(p, ref needIdLen, p.cmd, ref rec, ref responseTime);
+                    }
+
+                    if (err == (short)ErrorCode.S_OK)
+                    {
+                        p.responseTime = responseTime;
+                        p.rec = rec;
+                        if (rec[0] != '!')
+                        {
+                            err = (short)ErrorCode.E_InvalidModuleResponse;
+                        }
+                    }
+                    break;
+                case (int)USEPROTOCOLTYPE.MODBUS_RTU:
+                case (int)USEPROTOCOLTYPE.MODBUS_ASCII:
+                case (int)USEPROTOCOLTYPE.AUTO_MODBUS:
+                    ushort addr = 0, len = 0;
+                    string retStr = string.Empty;
+                    p.cmdType = (short)IOCmdType.PWM_CONFIG;
+                    p.cmdName = Var.CHStr(chIndex) + "ENABLE_DI_TRIGGER";
+                    /**************  Set commands   **************/
+                    if (!ModbusTable.GetModbus(io, p, ref addr, ref len))
+                    {
+                        Document.TLog(io.module.ID, p.cmdName + " not supported");
+                        // This is a fallback used when the Modbus table has no entry. It
+                        // hand-builds a Modbus write-single-coil frame, where FF 00 sets the coil
+                        // and 00 00 clears it.
+                        addr = 5;
+                        if (config == 0)
+                            p.cmd = string.Format("{0:X2} {1:X2} 03 {2:X2} 00 00", io.netAddress, addr, 0x80 + chIndex);
+                        else
+                            p.cmd = string.Format("{0:X2} {1:X2} 03 {2:X2} ff 00", io.netAddress, addr, 0x80 + chIndex);
+                        byte[] b = Protocol.ModbusStrToByte(p.cmd);
+                        byte[] rcvb = new byte[1024];
+                        err = io.doModbusCmd(p, (short)b.Length, b, ref needIdLen, rcvb, ref responseTime);
+                        if (err == (short)ErrorCode.S_OK)
+                        {
+                            p.responseTime = responseTime;
+                            p.rec = Protocol.ModbusByteToStr(rcvb, needIdLen);
+                            err = (short)ErrorCode.S_OK;
+                        }
+                        else
+                        {
+                            p.responseTime = responseTime;
+                            p.rec = Protocol.ModbusByteToStr(rcvb, needIdLen);
+                        }
+                    }
+                    else
+                    {
+                        // The enable coil is on for any non-zero config, which covers both trigger
+                        // modes.
+                        if (config == 0)
+                            err = ModFun.modWriteSingleCoil(io, ref p, len, false);
+                        else
+                            err = ModFun.modWriteSingleCoil(io, ref p, len, true);
+                    }
+
+                    p.cmdType = (short)IOCmdType.PWM_CONFIG;
+                    p.cmdName = Var.CHStr(chIndex) + "DI_TRIGGER_STATE";
+                    // The trigger-state coil is written only when the trigger is enabled. It is
+                    // set for config 1 and cleared for config 2.
+                    if (config > 0)
+                    {
+                        if (!ModbusTable.GetModbus(io, p, ref addr, ref len))
+                        {
+                            Document.TLog(io.module.ID, p.cmdName + " not supported");
+                            if (config == 2)
+                                p.cmd = string.Format("{0:X2} {1:X2} 03 {2:X2} 00 00", io.netAddress, addr, 0xA0 + chIndex);
+                            else
+                                p.cmd = string.Format("{0:X2} {1:X2} 03 {2:X2} ff 00", io.netAddress, addr, 0xA0 + chIndex);
+
+                            byte[] b = Protocol.ModbusStrToByte(p.cmd);
+                            byte[] rcvb = new byte[1024];
+                            err = io.doModbusCmd(p, (short)b.Length, b, ref needIdLen, rcvb, ref responseTime);
+                            if (err == (short)ErrorCode.S_OK)
+                            {
+                                p.responseTime = responseTime;
+                                p.rec = Protocol.ModbusByteToStr(rcvb, needIdLen);
+                                err = (short)ErrorCode.S_OK;
+                            }
+                            else
+                            {
+                                p.responseTime = responseTime;
+                                p.rec = Protocol.ModbusByteToStr(rcvb, needIdLen);
+                            }
+
+                        }
+                        else
+                        {
+                            if (config == 2)
+                                err = ModFun.modWriteSingleCoil(io, ref p, len, false);
+                            else
+                                err = ModFun.modWriteSingleCoil(io, ref p, len, true);
+                        }
+                    }
+                    break;
+                default:
+                    err = (short)ErrorCode.E_CheckUseProtocol;
+                    break;
+            }
+            return err;
+        }
+
+        /// <summary>
+        /// Reads the DI trigger mode of one channel into config as 0, 1 or 2. That value indexes t,
+        /// so any other value from the module throws when the description is built.
+        /// </summary>
+        public static short GetPWMDITriggerConfig(CIO io, ref CmdDebug p, short chIndex, ref short config)
+        {
+            short needIdLen = 0;
+            short responseTime = 0, err = 0;
+            int cmdIndex = -1;
+            string[] t = new string[3] { "Disable", "Software", "Hardware" };
+            /////////////////////////////////////
+            string valStr = string.Empty;
+            string cmdStr = string.Empty;
+            string tmpStr = string.Empty;
+            /////////////////////////////////////
+            p.cmdType = (short)IOCmdType.PWM_CONFIG_GET;
+            p.cmdName = Var.CHStr(chIndex) + "DI_TRIGGER_CONFIG";
+            if (io.useProtocol < 1)
+            {
+                string cmd = string.Empty;
+                string rec = string.Empty;
+                if (io.module.moduleType == -1)
+                {
+                    cmd = string.Format("${0:X2}C{1:X1}T", io.netAddress, chIndex);
+                }
+                else
+                {
+                    cmd = string.Format("${0:X2}S{1:X1}C{2:X1}T", io.netAddress, io.slotLocate, chIndex);
+                }
+
+                p.cmd = cmd;
+                
+                if (io.hasOfflineCmdList && !io.module.remote8K)
+                {
+                    cmdIndex = -1;
+                    tmpStr = string.Empty;
+                    tmpStr = string.Format("CH{0}_PWM_TRIGSTATE", chIndex);
+                    cmdStr = io.GetCmd(tmpStr, ref cmdIndex);
+                    if (cmdStr == string.Empty || cmdIndex < 0)
+                        err = (short)ErrorCode.E_BadCommandSet;
+                    else
+                    {
+                        // When working from the offline list, this rebuilds a reply shaped like a
+                        // live one. The two hex digits just before the stored tail become the
+                        // leading character, followed by the module address and the stored value.
+                        string ad = System.Convert.ToChar(System.Convert.ToByte(cmdStr.Substring(cmdStr.Length - 3, 2), 16)).ToString();
+
+                        // Index 5 of the stored command is the single config digit, because the
+                        // trigger command uses a one-digit channel.
+                        string cc_value = cmdStr.Substring(5, 1);
+                        rec = string.Format("{0}{1:X2}{2}", ad, io.netAddress, cc_value);
+                        err = (short)ErrorCode.S_OK;
+                    }
+                }
+                if (!io.isOffline)
+                {
+                    err = io.doDCONCmd(p, ref needIdLen, p.cmd, ref rec, ref responseTime);
+                }
+
+                if (err == (short)ErrorCode.S_OK)
+                {
+                    p.responseTime = responseTime;
+                    p.rec = rec;
+                    if (rec[0] == '!')
+                    {
+                        // The config is the single digit that follows '!' and the two address
+                        // characters.
+                        config = System.Convert.ToInt16(rec.Substring(3, 1));
+                        if (io.hasOfflineCmdList && !io.module.remote8K)
+                        {
+                            cmdIndex = -1;
+                            tmpStr = string.Empty;
+                            tmpStr = string.Format("CH{0}_PWM_TRIGSTATE", chIndex);
+                            cmdStr = io.GetCmd(tmpStr, ref cmdIndex);
+                            string ecc_value = rec.Substring(3);
+                            // The offline list entry is rewritten from the actual reply. This
+                            // keeps the stored set command in line with the module's current
+                            // setting.
+                            cmdStr = "24C" + chIndex.ToString("X") + "T" + ecc_value + "21F";
+                            string ss_output = io.UpdateCmd(ref cmdIndex, tmpStr, cmdStr);
+                            valStr = t[config];
+                            io.UpdateDescr(ref io, tmpStr, valStr);
+                        }
+                        err = (short)ErrorCode.S_OK;
+                    }
+                    else
+                        err = (short)ErrorCode.E_InvalidModuleResponse;
+                }
+            }
+            else
+            {
+                ushort addr = 0, len = 0;
+                string retStr = string.Empty;
+                p.cmdType = (short)IOCmdType.PWM_CONFIG_GET;
+                p.cmdName = Var.CHStr(chIndex) + "ENABLE_DI_TRIGGER";
+                /**************  Get commands   **************/
+                if (!ModbusTable.GetModbus(io, p, ref addr, ref len))
+                {
+                    Document.TLog(io.module.ID, p.cmdName + " not supported");
+                    addr = 1;
+                    // This is a fallback read-coils request (function 01) for 8 coils starting at
+                    // the enable-trigger block.
+                    p.cmd = string.Format("{0:X2} {1:X2} 03 80 00 08", io.netAddress, addr);
+                    byte[] b = Protocol.ModbusStrToByte(p.cmd);
+                    byte[] rcvb = new byte[1024];
+                    err = io.doModbusCmd(p, (short)b.Length, b, ref needIdLen, rcvb, ref responseTime);
+                    if (err == (short)ErrorCode.S_OK)
+                    {
+                        byte[] bbs = new byte[8];
+                        // The first data byte of a read-coils response sits at index 3, after the
+                        // address, function and byte count. Splitting it into 8 bits means chIndex
+                        // must be below 8 on this path.
+                        Protocol.toBinary(rcvb[3], 8, bbs);
+
+                        // This path yields only 0 or 1 from the enable coil, so it never reports
+                        // trigger mode 2.
+                        config = bbs[chIndex];
+
+                        p.responseTime = responseTime;
+                        p.rec = Protocol.ModbusByteToStr(rcvb, needIdLen);
+                        err = (short)ErrorCode.S_OK;
+                    }
+                    else
+                    {
+                        p.responseTime = responseTime;
+                        p.rec = Protocol.ModbusByteToStr(rcvb, needIdLen);
+                    }
+                }
+                else
+                {
+                    byte[] sData = new byte[1];
+                    short id = 1;
+                    short s = 0, e = 0;
+                    err = ModFun.modReadCoils(io, ref p, addr, len, id, 1, sData);
+                    if (err == (short)ErrorCode.S_OK)
+                    {
+                        // If the enable coil is off, the mode is 0 and the trigger-state coil is
+                        // not read.
+                        s = (short)sData[0];
+                        //////////
+                        if (s == 1)
+                        {
+                            p.cmdType = (short)IOCmdType.PWM_CONFIG_GET;
+                            p.cmdName = Var.CHStr(chIndex) + "DI_TRIGGER_STATE";
+                            if (!ModbusTable.GetModbus(io, p, ref addr, ref len))
+                            {
+                            }
+                            // The status of this second read is not checked. If it fails, e is
+                            // taken from the enable value left in sData, which is 1.
+                            ModFun.modReadCoils(io, ref p, addr, len, id, 1, sData);
+                            e = (short)sData[0];
+                            if (e == 1)
+                                config = 1;
+                            else
+                                config = 2;
+                        }
+                        else
+                        {
+                            config = 0;
+                        }
+                    }
+                }
+                {
+                    // This block also runs when the read failed, so config keeps the value the
+                    // caller passed in and must already be in 0 to 2.
+                    valStr = t[config];
+                    io.UpdateDescr(ref io, p.cmdName, valStr);
+                    /*
+                    * Only do config will send set command
+                    */ 
+                    if (!io.hasFinishFirstUpdate)
+                    {
+                        // The mode just read is replayed through the setter with needUpdateSetCmd.
+                        // This matters only until the first update has finished.
+                        CmdDebug xt = new CmdDebug("SET");
+                        xt.needUpdateSetCmd = true;
+                        SetPWMDITriggerConfig(io, ref xt, chIndex, config);
+                        xt.needUpdateSetCmd = false;
+                    }
+                }
+            }
+            return err;
+        }
     }
 }

@@ -99,5 +99,27 @@ namespace DCON.Tests
                 }
             });
         }
+            [Fact]
+        public void frmRemote8K24_ShowsAndWritesAnOutputOfTheModuleInSlot2()
+        {
+            Plugin.Run(() =>
+            {
+                using (Plugin p = new Plugin(0x0B, slot: 2))
+                {
+                    Assert.Equal("frmRemote8K24", p.Window.GetType().Name);
+                    p.Update(1);
+                    AOCtrl ao = p.Get<AOCtrl>("ao");
+                    Assert.Equal(-1.25, double.Parse(p.Get<Label[]>("lbAOReadBack", ao)[1].Text, System.Globalization.CultureInfo.InvariantCulture));
+                    p.Get<TextBox[]>("txtOutput", ao)[1].Text = "3.75";
+                    p.Click(p.Get<Button[]>("btnAO", ao)[1]);
+                    CmdDebug cmd = new CmdDebug("");
+                    float v = 0;
+                    int hex = 0;
+                    Assert.Equal(0, AOProtocol.Read_AO(p.IO, ref cmd, 1, 0, ref v, ref hex));
+                    Assert.Equal(3.75f, v);
+                    Assert.Empty(p.Messages);
+                }
+            });
+        }
     }
 }

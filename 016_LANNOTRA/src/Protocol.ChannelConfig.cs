@@ -37,7 +37,7 @@ namespace LANNOTRA
             if (io.useProtocol < 1)
             {
                 string rec = string.Empty;
-                return Dcon(io, ref p, string.Format("${0:X2}7C{1:X1}R{2:X2}", io.netAddress, ch, typeCode), ref rec);
+                return Dcon(io, ref p, SlotHead(io) + string.Format("7C{0:X1}R{1:X2}", ch, typeCode), ref rec);
             }
             ushort funCode = 0;
             ushort refAddr = 0;
@@ -56,7 +56,7 @@ namespace LANNOTRA
             if (io.useProtocol < 1)
             {
                 string rec = string.Empty;
-                short ret = DconData(io, ref p, string.Format("${0:X2}8C{1:X1}", io.netAddress, ch), ref rec);
+                short ret = DconData(io, ref p, SlotHead(io) + string.Format("8C{0:X1}", ch), ref rec);
                 if (ret == 0)
                 {
                     int r = rec.IndexOf('R');

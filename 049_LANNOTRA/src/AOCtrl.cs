@@ -105,6 +105,19 @@ namespace LANNOTRA
         /// only in the offline arrays. ifMulti means each channel has its own type code in
         /// gIO.useAOTypeCode; otherwise gIO.TT applies to every channel.
         /// </summary>
+        public AOCtrl(CIO io, bool ifOffline, bool ifMulti, byte[] supportTypeCode)
+            : this(Supporting(io, supportTypeCode), ifOffline, ifMulti)
+        {
+        }
+
+        /// <summary>The window's list of channel type codes becomes the module's (gIO.supportAOTypeCode).</summary>
+        static CIO Supporting(CIO io, byte[] supportTypeCode)
+        {
+            io.supportAOTypeCode = supportTypeCode;
+            io.totalSupportAOTypeCode = supportTypeCode.Length;
+            return io;
+        }
+
         public AOCtrl(CIO io, bool ifOffline, bool ifMulti)
         {
             Assembly asm = Assembly.GetExecutingAssembly();
@@ -423,7 +436,8 @@ namespace LANNOTRA
                 mytt = (byte)(tt + 48);
             else
                 mytt = tt;
-            ShowUnit(chIndex, mytt);
+            if (!gIO.module.remote8K)
+                ShowUnit(chIndex, mytt);
             if ( type == 0)
             {
                 if (gIO.module.useDataFormat == 2)
@@ -1107,9 +1121,9 @@ namespace LANNOTRA
 
         /// <summary>
         /// Periodic refresh. Reads the values for the selected view (AO, power-on or safe), then
-        /// updates the labels, wiring state and connection alarms.
+        /// updates the labels, wiring state and connection alarms. Returns the channel type codes.
         /// </summary>
-        public void UpdateAO()
+        public byte[] UpdateAO()
         {
             short retVal = 0;
             CmdDebug dbg = new CmdDebug("ReadAO");
@@ -1210,6 +1224,7 @@ namespace LANNOTRA
                     GetConnectAlarm();
                 }
             }
+            return gIO.useAOTypeCode;
         }
 
         /// <summary>

@@ -1,10 +1,5 @@
 using System;
-using BaseObject;
-using AOIDLLInterface;
 using System.IO.Ports;
-using FileModule;
-using AOCtroModule;
-using IOModule;
 using System.Windows.Forms;
 using System.Xml.Serialization;
 
@@ -47,6 +42,8 @@ namespace LANNOTRA
         /// SaveOffline():存储脱机数据
         /// </summary>
         public void SaveOffline() { }
+
+        public void ExecuteClientP(ClientPort clientP, bool show) { }
 
         /// <summary>
         /// DoRefresh():刷新, 直接调用frmRemote8K24内部的相关方法;

@@ -5,8 +5,6 @@ using System.Windows.Forms ;
 using System.Drawing;
 using System.Collections.Generic ;
 
-using Language;
-using Utility ;
 
 namespace LANNOTRA
 {

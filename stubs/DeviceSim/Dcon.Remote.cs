@@ -62,6 +62,11 @@ namespace DeviceSim
                 return ok;
             }
             if (lead == '$' && b.Length == 3 && b[0] == 'C' && b[2] == 'S') return ok + "00";
+            // An AO slot module: $AASn8Ci / $AASn7CiRtt channel type, $AASnCi6 the output of channel i
+            if (m.IsAO && lead == '$' && b.Length == 3 && b.StartsWith("8C")) return ok + "C" + b[2] + "R" + m.ChType[b[2] - '0'].ToString("X2");
+            if (m.IsAO && lead == '$' && b.Length == 6 && b.StartsWith("7C") && b[3] == 'R') { m.ChType[b[2] - '0'] = Convert.ToByte(b.Substring(4), 16); return ok; }
+            if (m.IsAO && lead == '$' && b.Length == 3 && b[0] == 'C') return Dispatch(bus, m, lead, b.Substring(2) + b[1]);
+            if (m.IsAO && lead == '#' && b.Length > 2 && b[0] == 'C') return Dispatch(bus, m, lead, b.Substring(1));  // #AASnCi(data): write channel i
             return Dispatch(bus, m, lead, b);
         }
 

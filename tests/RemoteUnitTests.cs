@@ -50,5 +50,76 @@ namespace DCON.Tests
                 }
             });
         }
+            [Fact]
+        public void frmRemote8KAI_ShowsTheSlot1InputsAndWritesItsFormat()
+        {
+            Plugin.Run(() =>
+            {
+                using (Plugin p = new Plugin(0x0B, slot: 1))
+                {
+                    Assert.Equal("frmRemote8KAI", p.Window.GetType().Name);
+                    p.Update(2);
+                    Label[] values = p.Get<Label[]>("lbAI", p.Get<UserControl>("ai"));
+                    Assert.Equal("-002.500", values[1].Text);
+                    ListView alarms = p.Get<ListView>("lvAlarm", p.Get<UserControl>("alarm"));
+                    Assert.Equal("OFF", alarms.Items[1].SubItems[1].Text);
+                    p.Get<ComboBox>("cboInputFilter").SelectedIndex = 1;
+                    p.Click(p.Get<Button>("btnSetting"));
+                    CmdDebug cmd = new CmdDebug("");
+                    short tt = 0, ff = 0;
+                    Assert.Equal(0, i8KProtocol.Get8KConfig(p.IO, ref cmd, -1, ref tt, ref ff));
+                    Assert.Equal(0x08, tt);
+                    Assert.Equal(0x80, ff & 0x80);
+                    Assert.Empty(p.Messages);
+                }
+            });
+        }
+            [Fact]
+        public void frmRemote_8K_88_ShowsTheSlot3PwmAndWritesAChannel()
+        {
+            Plugin.Run(() =>
+            {
+                using (Plugin p = new Plugin(0x0B, slot: 3))
+                {
+                    Assert.Equal("frmRemote_8K_88", p.Window.GetType().Name);
+                    p.Update(1);
+                    Assert.Equal("OFF", p.Get<Label>("pwm0").Text);
+                    Assert.Equal("50", p.Get<TextBox>("txtDuty0").Text);
+                    p.Get<TextBox>("txtDuty0").Text = "30";
+                    p.Get<TextBox>("txtHz0").Text = "1000";
+                    p.Click(p.Get<Button>("button1"));
+                    CmdDebug cmd = new CmdDebug("");
+                    float duty = 0;
+                    uint hz = 0;
+                    Assert.Equal(0, DIOProtocol.GetPWMDuty(p.IO, ref cmd, 0, ref duty));
+                    Assert.Equal(0, DIOProtocol.GetPWMFrequency(p.IO, ref cmd, 0, ref hz));
+                    Assert.Equal(30f, duty);
+                    Assert.Equal(1000u, hz);
+                    Assert.Empty(p.Messages);
+                }
+            });
+        }
+            [Fact]
+        public void frmRemote8K24_ShowsAndWritesAnOutputOfTheModuleInSlot2()
+        {
+            Plugin.Run(() =>
+            {
+                using (Plugin p = new Plugin(0x0B, slot: 2))
+                {
+                    Assert.Equal("frmRemote8K24", p.Window.GetType().Name);
+                    p.Update(1);
+                    AOCtrl ao = p.Get<AOCtrl>("ao");
+                    Assert.Equal(-1.25, double.Parse(p.Get<Label[]>("lbAOReadBack", ao)[1].Text, System.Globalization.CultureInfo.InvariantCulture));
+                    p.Get<TextBox[]>("txtOutput", ao)[1].Text = "3.75";
+                    p.Click(p.Get<Button[]>("btnAO", ao)[1]);
+                    CmdDebug cmd = new CmdDebug("");
+                    float v = 0;
+                    int hex = 0;
+                    Assert.Equal(0, AOProtocol.Read_AO(p.IO, ref cmd, 1, 0, ref v, ref hex));
+                    Assert.Equal(3.75f, v);
+                    Assert.Empty(p.Messages);
+                }
+            });
+        }
     }
 }

@@ -39,11 +39,12 @@ namespace DeviceSim
         static string SlotDispatch(Bus bus, Module m, char lead, string b)
         {
             string ok = "!" + m.AA;
-            if (lead == '$' && b == "6") return ok + DoHex(m) + DiHex(m);
+            if (lead == '$' && b == "6" && m.AiCh + m.AoCh == 0) return ok + DoHex(m) + DiHex(m);
             if (lead == '#' && b.Length == 2 && b[0] == 'C' && IsHex(b.Substring(1)))
             {
                 int ch = Convert.ToInt32(b.Substring(1), 16);
                 if (m.IsCounter) { m.Tick(); return ch < m.CntCh ? ">" + m.Counter[ch].ToString("X8") : "?" + m.AA; }
+                if (m.AiCh > 0) return Dispatch(bus, m, lead, b.Substring(1));  // #AASnCi: AI channel i
                 return ch < m.DiCh ? ok + (m.DiCounter[ch] % 100000).ToString("00000") : "?" + m.AA;
             }
             if (lead == '~' && b == "4PS") return ok + "0";
@@ -60,6 +61,20 @@ namespace DeviceSim
                 uint latched = b == "L1" ? m.DiVal : ~m.DiVal;
                 return "!" + DoHex(m) + (latched & Mask(m.DiCh)).ToString("X" + (ToByteCount(m.DiCh) * 2));
             }
+            // A slot module's configuration: $AASnB reads type and format, $AASnAttff writes them; $AASnCiS an AI channel's alarms (none).
+            if (lead == '$' && b == "B") return ok + m.TT.ToString("X2") + m.FF.ToString("X2");
+            if (lead == '$' && b.Length == 5 && b[0] == 'A' && IsHex(b.Substring(1)))
+            {
+                m.TT = Convert.ToByte(b.Substring(1, 2), 16);
+                m.FF = Convert.ToByte(b.Substring(3, 2), 16);
+                return ok;
+            }
+            if (lead == '$' && b.Length == 3 && b[0] == 'C' && b[2] == 'S') return ok + "00";
+            // An AO slot module: $AASn8Ci / $AASn7CiRtt channel type, $AASnCi6 the output of channel i
+            if (m.IsAO && lead == '$' && b.Length == 3 && b.StartsWith("8C")) return ok + "C" + b[2] + "R" + m.ChType[b[2] - '0'].ToString("X2");
+            if (m.IsAO && lead == '$' && b.Length == 6 && b.StartsWith("7C") && b[3] == 'R') { m.ChType[b[2] - '0'] = Convert.ToByte(b.Substring(4), 16); return ok; }
+            if (m.IsAO && lead == '$' && b.Length == 3 && b[0] == 'C') return Dispatch(bus, m, lead, b.Substring(2) + b[1]);
+            if (m.IsAO && lead == '#' && b.Length > 2 && b[0] == 'C') return Dispatch(bus, m, lead, b.Substring(1));  // #AASnCi(data): write channel i
             return Dispatch(bus, m, lead, b);
         }
 

@@ -50,8 +50,8 @@ namespace DeviceSim
             if (lead == '~' && b == "4PS") return ok + "0";
             // #AASnUcccc: a universal DI/DO module's channel directions (bit 1 = DO), read back by $AASnU2.
             if (lead == '#' && b.Length == 5 && b[0] == 'U' && IsHex(b.Substring(1)) && m.Regs.ContainsKey("U2")) { m.Regs["U2"] = b.Substring(1); return ">"; }
-            // $AASnB / $AASnAttff (and per channel $AASnCcB / $AASnCcAttff): the slot module's type code and format (set.B=ttff, set.CcB=ttff).
-            string cfg = b.Length == 5 && b[0] == 'A' ? "B" : b.Length == 7 && b[0] == 'C' && b[2] == 'A' ? "C" + b[1] + "B" : null;
+            // $AASnCcB / $AASnCcAttff: a channel's type code and format (set.CcB=ttff).
+            string cfg = b.Length == 7 && b[0] == 'C' && b[2] == 'A' ? "C" + b[1] + "B" : null;
             if (lead == '$' && cfg != null && IsHex(b.Substring(b.Length - 4)) && m.Regs.ContainsKey(cfg)) { m.Regs[cfg] = b.Substring(b.Length - 4); return ok; }
             // $AASnCc6: clear counter c of a slot counter module.
             if (lead == '$' && m.IsCounter && b.Length == 3 && b[0] == 'C' && b[2] == '6' && Uri.IsHexDigit(b[1]) && Convert.ToInt32(b.Substring(1, 1), 16) < m.CntCh) { m.Counter[Convert.ToInt32(b.Substring(1, 1), 16)] = 0; return ok; }

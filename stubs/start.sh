@@ -6,7 +6,7 @@
 #   e.g. stubs/start.sh mono DCON_Utility.exe        (runs from /work/main/app, then stops everything)
 #        stubs/start.sh --tcp 10007                  (no command: keeps the simulator running until killed)
 # environment:
-#   SIM_PORTS="7 9"    COM port numbers to create (app/COMn for SerialPort.Open, /dev/ttyS\COMn for GetPortNames)
+#   SIM_PORTS="0 7 9"  COM port numbers (COM0: the backplane of the controller's slots) to create (app/COMn for SerialPort.Open, /dev/ttyS\COMn for GetPortNames)
 #   SIM_ANY_BAUD=1     modules answer at any baud (default: only at their configured baud code, read
 #                      back from the program's end of the pty once a program has set a rate)
 #   SIM_INI=path       module table (default stubs/DeviceSim/modules.ini)
@@ -15,7 +15,7 @@ set -u
 STUBS="$(cd "$(dirname "${BASH_SOURCE[0]}")" && pwd)"
 ROOT="$(dirname "$STUBS")"
 APP="$ROOT/app"
-PORTS="${SIM_PORTS:-7 9}"
+PORTS="${SIM_PORTS:-0 7 9}"
 INI="${SIM_INI:-$STUBS/DeviceSim/modules.ini}"
 LOG="${SIM_LOG:-$APP/DeviceSim.log}"
 SHIM="$APP/ptyshim.so"

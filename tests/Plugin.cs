@@ -27,11 +27,11 @@ namespace DCON.Tests
         /// Finds the module at the address (over Modbus RTU when rtu is set; in a remote unit's
         /// slot when slot is 0 or more) and opens its window (call on an STA thread).
         /// </summary>
-        public Plugin(short address, bool rtu = false, short slot = -1)
+        public Plugin(short address, bool rtu = false, short slot = -1, short com = 7)
         {
             List<CIO> found;
             ClientPort port;
-            using (Search.SearchRun run = new Search.SearchRun(address, address, rtu))
+            using (Search.SearchRun run = new Search.SearchRun(address, address, rtu, false, com))
             {
                 found = run.WaitForEnd();
                 port = run.Port;

@@ -55,7 +55,7 @@ namespace DCON.Tests
             private readonly EventCenter.IOFoundEventHandler onFound;
             private readonly EventCenter.SearchingDoneHandler onDone;
 
-            public SearchRun(short start, short end, bool rtu = false, bool getConfig = false)
+            public SearchRun(short start, short end, bool rtu = false, bool getConfig = false, short com = 7)
             {
                 DropHandlersOfWindows();
                 onFound = io => { lock (Found) Found.Add(io); };
@@ -66,10 +66,12 @@ namespace DCON.Tests
                 // pool keeps the first ClientPort of a port, so the options go to the pooled one.
                 Utility.Init();
                 ClientPool.LoadPacPortList();
-                ClientPool.AddClientPortToPool(new ClientPort((short)7));
-                Port = ClientPool.GetClientPort((short)7);
+                ClientPool.AddClientPortToPool(new ClientPort(com));
+                Port = ClientPool.GetClientPort(com);
                 Port.sOption.startAddress = start;
                 Port.sOption.endAddress = end;
+                // The backplane of the controller's slots keeps its own settings (LoadSearchOption).
+                if (Port.backplaneCom) { Port.sOption.activated = true; Assert.True(Port.StartSearch()); return; }
                 Port.sOption.baudrate.Clear();
                 Port.sOption.baudrate.Add(10);
                 Port.sOption.baudrate.Add(6);

@@ -1,9 +1,6 @@
 using System;
 using System.Windows.Forms;
 
-using CSEmbeddedSDK;
-using BaseClass;
-using CSEmbeddedSDKNet;
 
 namespace LANNOTRA
 {

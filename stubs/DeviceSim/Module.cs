@@ -115,7 +115,7 @@ namespace DeviceSim
                     if (eq < 0) continue;
                     string k = f[i].Substring(0, eq), v = f[i].Substring(eq + 1);
                     if (k == "parity") m.Parity = int.Parse(v);
-                    else if (k == "slot") m.Slot = int.Parse(v);
+                    else if (k == "slot" || k == "pacslot") m.Slot = int.Parse(v);
                     else if (k == "port") m.Port = v;
                     else if (k == "di") m.DiVal = Convert.ToUInt32(v, 16);
                     else if (k == "ai" || k == "ao")

@@ -1,7 +1,9 @@
 // Stand-in for the controller platform library (slot backplane, OS and hardware identity) that
-// the program calls when it runs on an I/O controller. Here it runs on a PC: no slots, no
-// backplane, the application folder is the folder of the running program.
+// the program calls when it runs on an I/O controller. Here it runs on a PC, or on a controller
+// whose slots are the device stand-in's modules.ini rows with pacslot=n (file named by
+// DEVICESIM_MODULES, which stubs/start.sh sets): none there, a PC. The application folder is that of the program.
 using System;
+using System.Collections.Generic;
 using System.IO;
 
 namespace LANNOTRA
@@ -15,8 +17,11 @@ namespace LANNOTRA
             Ubuntu = 11,
         }
 
-        /// <summary>A PC, not a controller.</summary>
-        public static int OSID = PlatformID.Win32NT;
+        /// <summary>Slot number to the modules.ini row (fields split at blanks) of the module in it.</summary>
+        public static readonly Dictionary<int, string[]> SlotModules = LoadSlots();
+
+        /// <summary>A PC; a controller with slots (WinCE, backplane COM0, slots from 0) when modules.ini has pacslot rows.</summary>
+        public static int OSID = SlotModules.Count > 0 ? PlatformID.WCE500 : PlatformID.Win32NT;
         public static string HWID = string.Empty;
 
         public static string GetVersion()
@@ -34,14 +39,41 @@ namespace LANNOTRA
             return OSID;
         }
 
+        private static Dictionary<int, string[]> LoadSlots()
+        {
+            Dictionary<int, string[]> slots = new Dictionary<int, string[]>();
+            string ini = Environment.GetEnvironmentVariable("DEVICESIM_MODULES");
+            if (string.IsNullOrEmpty(ini) || !File.Exists(ini)) return slots;
+            foreach (string line in File.ReadAllLines(ini))
+            {
+                string[] f = line.Split('#')[0].Split(new[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
+                foreach (string x in f)
+                    if (x.StartsWith("pacslot=")) slots[int.Parse(x.Substring(8))] = f;
+            }
+            return slots;
+        }
+
+        /// <summary>The slot module's start value key=... of its modules.ini row, or def.</summary>
+        public static string SlotValue(int slot, string key, string def)
+        {
+            string[] f;
+            if (SlotModules.TryGetValue(slot, out f))
+                foreach (string x in f)
+                    if (x.StartsWith(key + "=")) return x.Substring(key.Length + 1);
+            return def;
+        }
+
+        /// <summary>The slots 0 to the highest that holds a module.</summary>
         public static int GetSlotCount()
         {
-            return 0;
+            int n = 0;
+            foreach (int k in SlotModules.Keys) n = Math.Max(n, k + 1);
+            return n;
         }
 
         public static bool IsSlot(int slot)
         {
-            return false;
+            return SlotModules.ContainsKey(slot);
         }
 
         public static void SDKChangeSlot(byte slot)
@@ -52,11 +84,11 @@ namespace LANNOTRA
         {
         }
 
-        /// <summary>No backplane: every slot is empty.</summary>
+        /// <summary>The name of the module in the slot (its modules.ini row); other slots are empty.</summary>
         public static string SearchSlotID(byte slot, ref bool slotEmpty)
         {
-            slotEmpty = true;
-            return string.Empty;
+            slotEmpty = !IsSlot(slot);
+            return slotEmpty ? string.Empty : SlotModules[slot][1];
         }
 
         public static short GetSlotComPort(int slot)

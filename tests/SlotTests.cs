@@ -1,0 +1,34 @@
+using System.Windows.Forms;
+using Xunit;
+
+namespace DCON.Tests
+{
+    /// <summary>Windows of modules in the controller's own slots, found by the search of the backplane COM0
+    /// (the platform stand-in's slots: modules.ini rows with pacslot=n).</summary>
+    public class SlotTests
+    {
+        /// <summary>Part 076's frm8050W for the I-8050W in slot 1 (inputs A5C3).</summary>
+        [Fact]
+        public void I8K_UIO_ReadsInputsAndWritesAnOutput()
+        {
+            Plugin.Run(() =>
+            {
+                using (Plugin p = new Plugin(1, slot: 1, com: 0))
+                {
+                    Assert.Equal("frm8050W", p.Window.GetType().Name);
+                    p.Update(1);
+                    Assert.Equal("ON", p.Get<Label>("lbDI0").Text);
+                    Assert.NotEqual("ON", p.Get<Label>("lbDI2").Text);
+                    p.Get<ComboBox>("cboMode2").SelectedIndex = 1;
+                    CheckBox output = p.Get<CheckBox>("ckDO2");
+                    Assert.True(output.Visible);
+                    p.Click(output);
+                    output.Checked = false;
+                    p.Update(1);
+                    Assert.True(output.Checked);
+                    Assert.Empty(p.Messages);
+                }
+            });
+        }
+    }
+}

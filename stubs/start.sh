@@ -19,6 +19,7 @@ PORTS="${SIM_PORTS:-0 7 9}"
 INI="${SIM_INI:-$STUBS/DeviceSim/modules.ini}"
 LOG="${SIM_LOG:-$APP/DeviceSim.log}"
 SHIM="$APP/ptyshim.so"
+PACSDK="$APP/libPACSDK.so"
 
 SIM_ARGS=()
 while [ $# -gt 0 ]; do
@@ -52,6 +53,11 @@ die() { echo "start.sh: $*" >&2; exit 1; }
 # 1. The modem-line shim (a pty has no DTR/RTS; Mono's SerialPort.Open asks for them).
 if [ ! -f "$SHIM" ] || [ "$STUBS/ptyshim/ptyshim.c" -nt "$SHIM" ]; then
     gcc -shared -fPIC -O2 -o "$SHIM" "$STUBS/ptyshim/ptyshim.c" -ldl || die "cannot build $SHIM"
+fi
+
+# The controller's native PACSDK (DllImport "PACSDK.dll"), found by Mono as libPACSDK.so on LD_LIBRARY_PATH.
+if [ ! -f "$PACSDK" ] || [ "$STUBS/PAC/pacsdk.c" -nt "$PACSDK" ]; then
+    gcc -shared -fPIC -O2 -o "$PACSDK" "$STUBS/PAC/pacsdk.c" || die "cannot build $PACSDK"
 fi
 
 # 2. The simulator.
@@ -110,7 +116,7 @@ fi
 
 # The command runs in the background (stdin kept) so a TERM/INT to this script still cleans up.
 cd "$APP"
-DEVICESIM_MODULES="$INI" LD_PRELOAD="$SHIM${LD_PRELOAD:+:$LD_PRELOAD}" MONO_IOMAP=all "$@" <&0 &
+DEVICESIM_MODULES="$INI" LD_LIBRARY_PATH="$APP${LD_LIBRARY_PATH:+:$LD_LIBRARY_PATH}" LD_PRELOAD="$SHIM${LD_PRELOAD:+:$LD_PRELOAD}" MONO_IOMAP=all "$@" <&0 &
 CMD_PID=$!
 PIDS=("$CMD_PID" "${PIDS[@]}")
 wait "$CMD_PID"

@@ -30,5 +30,29 @@ namespace DCON.Tests
                 }
             });
         }
+
+        /// <summary>Part 080's frm9KDIO for the I-9055 in slot 2 (inputs 5A, 8 outputs; the power-on
+        /// setting goes through the native PACSDK stand-in).</summary>
+        [Fact]
+        public void I9KDIO_ReadsInputsAndWritesAnOutput()
+        {
+            Plugin.Run(() =>
+            {
+                using (Plugin p = new Plugin(2, slot: 2, com: 0))
+                {
+                    Assert.Equal("frm9KDIO", p.Window.GetType().Name);
+                    p.Pump(300);
+                    Assert.Equal("5Ah", p.Get<Label>("lbDIHex").Text);
+                    p.Click(p.Get<CheckBox[]>("btnDO")[2]);
+                    p.Pump(300);
+                    Assert.Equal("04h", p.Get<Label>("lbDOHex").Text);
+                    p.Get<ComboBox>("cboPowerOn").SelectedIndex = 1;
+                    p.Click(p.Get<Button>("btnPowerOnType"));
+                    Assert.Equal("00000004h", p.Get<Label>("lbPowerHex").Text);
+                    Assert.Equal(1, p.Get<ComboBox>("cboPowerOn").SelectedIndex);
+                    Assert.Empty(p.Messages);
+                }
+            });
+        }
     }
 }

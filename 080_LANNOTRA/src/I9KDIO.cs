@@ -1,6 +1,5 @@
 #region Using Directives
 using PACNET;
-using ClientPort;
 #endregion
 
 namespace LANNOTRA
@@ -39,7 +38,7 @@ namespace LANNOTRA
 			};
 		} 
 
-		public void ExecuteClientP(ClientPort.ClientPort clientP, bool show)
+		public void ExecuteClientP(ClientPort clientP, bool show)
 		{}
 		
 		public void SaveOffline()

@@ -91,6 +91,21 @@ namespace LANNOTRA
             return slotEmpty ? string.Empty : SlotModules[slot][1];
         }
 
+        private static readonly Dictionary<int, short> lpfs = new Dictionary<int, short>();
+
+        /// <summary>The DI low-pass filter of a slot module, kept in memory (0 at the start).</summary>
+        public static int Has_DI_LPF(int slot) { return IsSlot(slot) ? 1 : 0; }
+
+        public static int Read_DI_LPF_Switch(int slot, ref short lpf) { lpf = 1; return 0; }
+
+        public static int Read_DI_LPF(int slot, ref short lpf)
+        {
+            lpfs.TryGetValue(slot, out lpf);
+            return 0;
+        }
+
+        public static int Set_DI_LPF(int slot, ushort lpf) { lpfs[slot] = (short)lpf; return 0; }
+
         public static short GetSlotComPort(int slot)
         {
             return 0;

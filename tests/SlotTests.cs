@@ -1,4 +1,8 @@
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
+using LANNOTRA;
 using Xunit;
 
 namespace DCON.Tests
@@ -52,6 +56,34 @@ namespace DCON.Tests
                     Assert.Equal(1, p.Get<ComboBox>("cboPowerOn").SelectedIndex);
                     Assert.Empty(p.Messages);
                 }
+            });
+        }
+
+        /// <summary>Part 011's backplane configuration (066's menu "backplaneconfig") lists the slot modules.</summary>
+        [Fact]
+        public void AutoConfig_ListsTheSlotModules()
+        {
+            Plugin.Run(() =>
+            {
+                Search.DropHandlersOfWindows();
+                Utility.Init();
+                ClientPool.LoadPacPortList();
+                ClientPool.AddClientPortToPool(new ClientPort((short)0));
+                List<string> names = new List<string>();
+                Timer t = new Timer { Interval = 2000 };
+                t.Tick += (s, e) =>
+                {
+                    t.Stop();
+                    foreach (Form f in new List<Form>(Application.OpenForms.Cast<Form>()))
+                    {
+                        Label[] scan = f.GetType().GetField("lbScanIO", BindingFlags.Instance | BindingFlags.NonPublic)?.GetValue(f) as Label[];
+                        if (scan != null) { foreach (Label l in scan) names.Add(l == null ? null : l.Text); }
+                        f.Close();
+                    }
+                };
+                t.Start();
+                Assert.True(Utility.LoadDLL_WithClientP(ClientPool.GetClientPort(0), Platform.GetAppPath() + @"\system\ioLib\AutoConfig.dll", "LANNOTRA", "Auto_Config"));
+                Assert.Equal(new[] { "", "8050W", "9055", null }, names);
             });
         }
     }

@@ -62,6 +62,28 @@ namespace LANNOTRA
             return result;
         }
 
+        /// <summary>Modbus modes for GetModbusResponseLength, and the private function code whose reply length the request does not tell.</summary>
+        public const byte MOD_RTU = 0, MOD_ASCII = 1, MOD_RS_RONLY = MODBUS_FC70;
+
+        /// <summary>A Modbus ASCII frame (":AAFF...", pairs of hex digits) to bytes, without the colon.</summary>
+        public static byte[] ModbusASCIIToByte(String cmdString)
+        {
+            String s = cmdString.Trim().TrimStart(':');
+            byte[] result = new byte[s.Length / 2];
+            for (int i = 0; i < result.Length; i++) result[i] = Convert.ToByte(s.Substring(2 * i, 2), 16);
+            return result;
+        }
+
+        /// <summary>The length of the reply to a request: bytes with CRC for RTU, characters with ':' and LRC for ASCII.</summary>
+        public static int GetModbusResponseLength(byte mode, byte[] cmd)
+        {
+            int count = cmd.Length >= 6 ? (cmd[4] << 8) + cmd[5] : 0;
+            int len = 6;
+            if (cmd[1] == MODBUS_FC1 || cmd[1] == MODBUS_FC2) len = 3 + (count + 7) / 8;
+            else if (cmd[1] == MODBUS_FC3 || cmd[1] == MODBUS_FC4) len = 3 + 2 * count;
+            return mode == MOD_RTU ? len + 2 : 1 + 2 * (len + 1);
+        }
+
         /// <summary>The first len bytes as hex tokens separated by spaces.</summary>
         public static String ModbusByteToStr(byte[] buf, int len)
         {

@@ -61,6 +61,9 @@ namespace LANNOTRA
             INFO_NONSENSE = 5,
         }
 
+        /// <summary>Grades of the logger's configuration events (frm_Logger.OnConfigEvent).</summary>
+        public enum Grade { INFO = 0, ERROR = 1, ERROR_EXIT = 2, INFO_CONVERT_NUM = 3, INFO_MODBUS = 5 }
+
         /// <summary>module.moduleType: -1 for a module on the bus, 1 for a slot module.</summary>
         public enum ModuleType
         {

@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using LANNOTRA;
-using LANNOTRA.Win32API;
 
 namespace LANNOTRA
 {

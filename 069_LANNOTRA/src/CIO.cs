@@ -4826,7 +4826,7 @@ namespace LANNOTRA
                 {
                     // The parity replacement byte is set to 'F' before the format changes, so
                     // bytes with parity errors arrive as 'F' rather than being dropped.
-                    uartPort.ParityReplace = (byte)('F'); // to fill the first byte missing appearance
+                    try { uartPort.ParityReplace = (byte)('F'); } catch (NotImplementedException) { } // to fill the first byte missing appearance (Mono's SerialPort has no ParityReplace)
                     uartPort.DataBits = (int)databit;
                     // Stop-bit values other than 1 and 2 fall back to one stop bit. 1.5 stop bits
                     // (value 1 in useStopBit's own table) is never selected here.

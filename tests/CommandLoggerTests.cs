@@ -1,0 +1,54 @@
+using System.Reflection;
+using System.Windows.Forms;
+using LANNOTRA;
+using Xunit;
+
+namespace DCON.Tests
+{
+    /// <summary>Parts 035/054: the command logger (UI_Logger.dll, class Logger) that part 066's toolbar opens on its current port.</summary>
+    public class CommandLoggerTests
+    {
+        static void Click(Control c)
+        {
+            typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(c, new object[] { System.EventArgs.Empty });
+        }
+
+        [Fact]
+        public void Logger_SendsTheCommandAndComparesTheReply()
+        {
+            Plugin.Run(() =>
+            {
+                ClientPort port;
+                using (Search.SearchRun run = new Search.SearchRun(1, 1)) { run.WaitForEnd(); port = run.Port; }
+                ListViewItem row = null;
+                Timer start = new Timer { Interval = 500 }, stop = new Timer { Interval = 1500 };
+                Form logger = null;
+                stop.Tick += (s, e) => { stop.Stop(); Click((Control)Field(logger, "btnStop")); };
+                start.Tick += (s, e) =>
+                {
+                    start.Stop();
+                    foreach (Form f in Application.OpenForms) if (f.GetType().Name == "frm_Logger") logger = f;
+                    ((TextBox)Field(logger, "txtCmpResponse")).Text = "!017017";
+                    Click((Control)Field(logger, "btnAdd"));
+                    stop.Start();
+                    Click((Control)Field(logger, "btnStart"));
+                    row = ((ListView)Field(logger, "LV")).Items[0];
+                    logger.Close();
+                };
+                start.Start();
+                Assert.True(Utility.LoadDLL_WithClientP(port, Platform.GetAppPath() + @"\system\ioLib\UI_Logger.dll", "LANNOTRA", "Logger"));
+                Assert.NotNull(row);
+                Assert.Equal("$01M", row.SubItems[1].Text);
+                Assert.Equal("!017017", row.SubItems[2].Text);
+                Assert.Equal("True", row.SubItems[5].Text);
+                Assert.True(int.Parse(row.SubItems[6].Text) > 1);
+                Assert.Equal("0", row.SubItems[8].Text);
+            });
+        }
+
+        static object Field(Form f, string name)
+        {
+            return f.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(f);
+        }
+    }
+}

@@ -4,8 +4,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using System.Reflection;
 using System.Runtime.InteropServices;
-using RU_87Pn.Data;
-using RU_87Pn;
 using System.Collections.Generic;
 
 

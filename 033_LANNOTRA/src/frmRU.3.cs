@@ -309,7 +309,7 @@ namespace LANNOTRA
 							foreach(string name in offIO[s].offlineTitleList)
 							{
 								int pos=-1;
-								string command=offIO[s].GetCmd(name,out pos);
+								string command=offIO[s].GetCmd(name,ref pos);
 								// A title is written only if GetCmd finds it and its description
 								// is non-empty.
 								if(pos!=-1 && offIO[s].cmdDescList[end]!="")

@@ -38,6 +38,7 @@ namespace DCON_Utility
                 CIO io = new CIO(new ClientPort(1));
                 io.module.ID = io.module.Aliases = cboModel.Text;
                 io.isOffline = true;
+                io.netAddress = 0;
                 io.doModel = true;
                 Document.LoadModuleINI(io.module.ID, ref io);
                 Assembly asm = Assembly.LoadFrom(Platform.GetAppPath() + @"\system\ioLib\" + io.module.moduleDLL + ".dll");

@@ -81,9 +81,10 @@ namespace LANNOTRA
 
         private void OnSelectIOChanged(object sender, EventArgs e)
         {
-            if (!activated) return;
             ComboBox cbo = (ComboBox)sender;
-            InitSelectedIO((short)(int)cbo.Tag, cbo.SelectedIndex > 0 ? cbo.Text : " ");
+            string id = cbo.SelectedIndex > 0 ? cbo.Text : " ";
+            // A slot that a loaded file has just set up keeps its commands.
+            if (id != currentSlotID[(int)cbo.Tag]) InitSelectedIO((short)(int)cbo.Tag, id);
         }
 
         /// <summary>Opens the slot module's window offline, where its configuration is set.</summary>

@@ -4,8 +4,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using System.Reflection;
 using System.Runtime.InteropServices;
-using RU_87Pn.Data;
-using RU_87Pn;
 using System.Collections.Generic;
 
 
@@ -311,7 +309,7 @@ namespace LANNOTRA
 							foreach(string name in offIO[s].offlineTitleList)
 							{
 								int pos=-1;
-								string command=offIO[s].GetCmd(name,out pos);
+								string command=offIO[s].GetCmd(name,ref pos);
 								// A title is written only if GetCmd finds it and its description
 								// is non-empty.
 								if(pos!=-1 && offIO[s].cmdDescList[end]!="")

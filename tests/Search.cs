@@ -65,6 +65,7 @@ namespace DCON.Tests
                 // As the main window's start, its COM options dialog and Start search do it. The
                 // pool keeps the first ClientPort of a port, so the options go to the pooled one.
                 Utility.Init();
+                Var.quitSearch = false;
                 ClientPool.LoadPacPortList();
                 ClientPool.AddClientPortToPool(new ClientPort(com));
                 Port = ClientPool.GetClientPort(com);

@@ -811,7 +811,7 @@ namespace DCON_Utility
                 if (dataStart)
                 {
                     dataList.Add(strLine);
-                    // Only lines longer than ten characters count toward the progress maximum.
+                    // Lines longer than ten characters are counted; the progress bar steps once a line.
                     if (strLine.Length > 10)
                     {
                         count++;
@@ -821,7 +821,7 @@ namespace DCON_Utility
                     dataStart = true;
             }
 
-            pBar.Maximum = count;
+            pBar.Maximum = dataList.Count;
             mapReader.Close();
             for (int i = 0; i < dataList.Count; i++)
             {

@@ -28,6 +28,7 @@ namespace DCON.Tests
                 {
                     start.Stop();
                     foreach (Form f in Application.OpenForms) if (f.GetType().Name == "frm_Logger") logger = f;
+                    if (logger == null) { start.Start(); return; }   // not shown yet
                     ((TextBox)Field(logger, "txtCmpResponse")).Text = "!017017";
                     Click((Control)Field(logger, "btnAdd"));
                     stop.Start();

@@ -81,6 +81,10 @@ namespace DCON.Tests
         public void Program082_StartsAndEndsWithItsMainWindow()
         {
             RunMainUntilWindowOpens(typeof(pc::DCON_Utility_PC.frmMain).Assembly.GetType("DCON_Utility_PC.Program"), "DCON_Utility_PC.frmMain", false);
+            // Its scan opened COM9; the window was only disposed, so the port is closed here as
+            // the process end would close it (a second reader would split the next test's replies).
+            LANNOTRA.ClientPort com9 = LANNOTRA.ClientPool.GetClientPort((short)9);
+            if (com9 != null) com9.Close();
         }
     }
 }

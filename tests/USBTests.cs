@@ -23,6 +23,9 @@ namespace DCON.Tests
         {
             Plugin.Run(() =>
             {
+                // A port left open by an earlier 082 window would read half of each reply.
+                ClientPort com9 = ClientPool.GetClientPort((short)9);
+                if (com9 != null) com9.Close();
                 pc::DCON_Utility_PC.frmMain main = new pc::DCON_Utility_PC.frmMain();
                 main.Show();
                 TreeView tree = (TreeView)Field(main, "treeV");

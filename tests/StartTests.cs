@@ -8,9 +8,10 @@ using Xunit;
 namespace DCON.Tests
 {
     /// <summary>
-    /// Each program starts through its own Program.Main and opens its main window. Part 066's
-    /// Main returns once that window is closed; part 082 ends its process with Environment.Exit
-    /// when its window closes, so here its window is disposed without closing.
+    /// Part 066 starts through its own Program.Main, opens its main window and returns once that
+    /// window is closed. Part 082 ends its process with Environment.Exit when its window closes,
+    /// and its message loop cannot be ended within a test run: its main window is started by
+    /// USBTests, as its Main does, without the loop.
     /// </summary>
     public class StartTests
     {
@@ -75,16 +76,6 @@ namespace DCON.Tests
         public void Program066_StartsAndEndsWithItsMainWindow()
         {
             RunMainUntilWindowOpens(typeof(DCON_Utility.frmMain).Assembly.GetType("DCON_Utility.Program"), "DCON_Utility.frmMain", true);
-        }
-
-        [Fact]
-        public void Program082_StartsAndEndsWithItsMainWindow()
-        {
-            RunMainUntilWindowOpens(typeof(pc::DCON_Utility_PC.frmMain).Assembly.GetType("DCON_Utility_PC.Program"), "DCON_Utility_PC.frmMain", false);
-            // Its scan opened COM9; the window was only disposed, so the port is closed here as
-            // the process end would close it (a second reader would split the next test's replies).
-            LANNOTRA.ClientPort com9 = LANNOTRA.ClientPool.GetClientPort((short)9);
-            if (com9 != null) com9.Close();
         }
     }
 }

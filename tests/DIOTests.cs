@@ -25,5 +25,29 @@ namespace DCON.Tests
                 }
             });
         }
-    }
+            /// <summary>The window's DI latch and DI counter panels (shared DILatchCtrl, DICntCtrl): the
+        /// monitor pass shows the latched inputs and the counts; Clear zeroes a counter on the module.</summary>
+        [Fact]
+        public void UI_DIO_ShowsLatchesAndCountersAndClearsACounter()
+        {
+            Plugin.Run(() =>
+            {
+                using (Plugin p = new Plugin(3))
+                {
+                    DICntCtrl cnt = p.Get<DICntCtrl>("diCnt");
+                    DILatchCtrl latch = p.Get<DILatchCtrl>("diLatch");
+                    p.Update(2);
+                    TextBox[] counts = p.Get<TextBox[]>("txtCnt", cnt);
+                    Assert.Equal("12", counts[2].Text);
+                    Assert.Equal(new byte[] { 1, 0, 1, 0, 1, 0, 1 }, p.Get<byte[]>("highBits", latch));
+                    Assert.Equal(new byte[] { 0, 1, 0, 1, 0, 1, 0 }, p.Get<byte[]>("lowBits", latch));
+                    p.Click(p.Get<Button[]>("btnClear", cnt)[2]);
+                    p.Update(1);
+                    Assert.Equal("0", counts[2].Text);
+                    Assert.Equal("7", counts[1].Text);
+                    Assert.Empty(p.Messages);
+                }
+            });
+        }
+}
 }

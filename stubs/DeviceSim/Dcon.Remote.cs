@@ -55,12 +55,6 @@ namespace DeviceSim
             if (lead == '$' && cfg != null && IsHex(b.Substring(b.Length - 4)) && m.Regs.ContainsKey(cfg)) { m.Regs[cfg] = b.Substring(b.Length - 4); return ok; }
             // $AASnCc6: clear counter c of a slot counter module.
             if (lead == '$' && m.IsCounter && b.Length == 3 && b[0] == 'C' && b[2] == '6' && Uri.IsHexDigit(b[1]) && Convert.ToInt32(b.Substring(1, 1), 16) < m.CntCh) { m.Counter[Convert.ToInt32(b.Substring(1, 1), 16)] = 0; return ok; }
-            // Latched high/low inputs: with inputs that do not change, those at 1 / at 0.
-            if (lead == '$' && (b == "L1" || b == "L0"))
-            {
-                uint latched = b == "L1" ? m.DiVal : ~m.DiVal;
-                return "!" + DoHex(m) + (latched & Mask(m.DiCh)).ToString("X" + (ToByteCount(m.DiCh) * 2));
-            }
             // A slot module's configuration: $AASnB reads type and format, $AASnAttff writes them; $AASnCiS an AI channel's alarms (none).
             if (lead == '$' && b == "B") return ok + m.TT.ToString("X2") + m.FF.ToString("X2");
             if (lead == '$' && b.Length == 5 && b[0] == 'A' && IsHex(b.Substring(1)))

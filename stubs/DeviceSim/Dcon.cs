@@ -127,6 +127,18 @@ namespace DeviceSim
                 m.AiEnable = Convert.ToUInt32(b.Substring(1), 16);
                 return ok;
             }
+            // $AACn clears DI counter n.
+            if (b.Length == 2 && b[0] == 'C' && m.DiCh > 0 && IsHex(b.Substring(1)) && Convert.ToInt32(b.Substring(1), 16) < m.DiCh)
+            {
+                m.DiCounter[Convert.ToInt32(b.Substring(1), 16)] = 0;
+                return ok;
+            }
+            // Latched high/low inputs: with inputs that do not change, those at 1 / at 0.
+            if ((b == "L1" || b == "L0") && m.DiCh > 0)
+            {
+                uint latched = b == "L1" ? m.DiVal : ~m.DiVal;
+                return "!" + DoHex(m) + (latched & Mask(m.DiCh)).ToString("X" + (ToByteCount(m.DiCh) * 2));
+            }
             if (b == "6")
             {
                 if (m.IsAI) return ok + m.AiEnable.ToString(m.AiCh > 8 ? "X4" : "X2");

@@ -118,6 +118,7 @@ namespace DeviceSim
                     else if (k == "slot" || k == "pacslot") m.Slot = int.Parse(v);
                     else if (k == "port") m.Port = v;
                     else if (k == "di") m.DiVal = Convert.ToUInt32(v, 16);
+                    else if (k == "dicnt") m.DiCounter = Array.ConvertAll(v.Split(','), uint.Parse);
                     else if (k == "ai" || k == "ao")
                     {
                         string[] vs = v.Split(',');

@@ -34,6 +34,31 @@ namespace DCON.Tests
             });
         }
 
+        /// <summary>UI_RTD's temperature offset panel (shared TemperOffsetCtrl): shows the offsets read
+        /// from the 7015 and writes a changed one in tenths of a degree.</summary>
+        [Fact]
+        public void UI_RTD_ShowsAndWritesTheTemperatureOffsets()
+        {
+            Plugin.Run(() =>
+            {
+                using (Plugin p = new Plugin(7))
+                {
+                    TemperOffsetCtrl temper = p.Get<TemperOffsetCtrl>("temper");
+                    p.Window.GetType().GetMethod("UIRefresh").Invoke(p.Window, null);
+                    NumericUpDown[] offsets = p.Get<NumericUpDown[]>("nudOffset", temper);
+                    Assert.Equal(1.5M, offsets[1].Value);
+                    offsets[2].Value = -0.5M;
+                    p.Click(p.Get<Button>("btnSet", temper));
+                    CmdDebug cmd = new CmdDebug("");
+                    float offset = 0;
+                    Assert.Equal(0, AIProtocol.GetTemperatureOffset(p.IO, ref cmd, 2, ref offset));
+                    Assert.Equal(-0.5f, offset);
+                    Assert.Equal(1.5M, offsets[1].Value);
+                    Assert.Empty(p.Messages);
+                }
+            });
+        }
+
         [Fact]
         public void UI_8015_OpensForThe8015OverModbus()
         {

@@ -19,5 +19,15 @@ namespace DeviceSim
             if (b.Length != 1) return null;
             return ok + (m.Regs.TryGetValue("cjc9" + ch, out v) ? v : "+0000");
         }
+
+        /// <summary>@AAA3Cn: channel n's temperature offset (two hex digits, a signed byte in tenths of a degree), written by @AAA2CnTxx.</summary>
+        static string TempOffset(Module m, char lead, string b, string ok)
+        {
+            if (!m.IsAI || lead != '@' || b.Length < 4 || b[0] != 'A' || b[2] != 'C') return null;
+            string v;
+            if (b[1] == '3' && b.Length == 4) return ok + (m.Regs.TryGetValue("toff" + b[3], out v) ? v : "00");
+            if (b[1] == '2' && b.Length == 7 && b[4] == 'T' && IsHex(b.Substring(5))) { m.Regs["toff" + b[3]] = b.Substring(5); return ok; }
+            return null;
+        }
     }
 }

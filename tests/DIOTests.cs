@@ -49,5 +49,32 @@ namespace DCON.Tests
                 }
             });
         }
+        /// <summary>Part 053's SOE window for the SOE-P16R4 at 0x1A (Modbus RTU): DI states, the event of
+        /// DI2 with its time, the clock; a changed event edge is written and reads back.</summary>
+        [Fact]
+        public void SOE_ShowsTheEventsAndWritesTheEventEdges()
+        {
+            Plugin.Run(() =>
+            {
+                using (Plugin p = new Plugin(0x1A, true))
+                {
+                    Assert.Equal("frmSOE", p.Window.GetType().Name);
+                    p.Update(1);
+                    ListView list = p.Get<ListView>("lvDI");
+                    Assert.Equal("ON", list.Items[0].SubItems[1].Text);
+                    Assert.Equal("OFF", list.Items[1].SubItems[1].Text);
+                    Assert.Equal("Yes", list.Items[2].SubItems[2].Text);
+                    Assert.Equal("2026/12/13 18:41:08.005", list.Items[2].SubItems[3].Text);
+                    Assert.Equal("2026/12/13 18:48:12.000", p.Get<Label>("lblModuleTime").Text);
+                    Assert.True(list.Items[0].Checked);
+                    list.Items[3].Checked = true;
+                    p.Click(p.Get<Button>("btnSetEdge"));
+                    list.Items[3].Checked = false;
+                    p.Click(p.Get<Button>("btnGetEdge"));
+                    Assert.True(list.Items[3].Checked);
+                    Assert.Empty(p.Messages);
+                }
+            });
+        }
 }
 }

@@ -13,7 +13,9 @@ namespace LANNOTRA
         public static bool GetModbus(CIO io, ref CmdDebug p, ref ushort funCode, ref ushort refAddr)
         {
             ModbusReg reg = io.modPool.GetModReg(p);
+            // The command's log name when the DCON pool has set one, else its own name.
             int i = io.modTitleList.IndexOf(p.logName);
+            if (i < 0) i = io.modTitleList.IndexOf(p.cmdName);
             if (i >= 0 && i < io.rtuCmdList.Count)
             {
                 // The pool's entry holds the register last sent, for a channel start + channel.

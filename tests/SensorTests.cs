@@ -60,6 +60,37 @@ namespace DCON.Tests
             });
         }
 
+        /// <summary>The shared Wi-Fi page (wifiConfig) of the stack light windows: settings written to the
+        /// tSL-P4R1 through WiFiProtocol read back on a fresh page.</summary>
+        [Fact]
+        public void WiFiPage_WritesTheSettingsAndReadsThemBack()
+        {
+            Plugin.Run(() =>
+            {
+                using (Plugin p = new Plugin(0x14, rtu: true))
+                {
+                    wifiConfig page = new wifiConfig(p.IO, false);
+                    page.LoadConfig();
+                    p.Get<ComboBox>("cboMode", page).SelectedIndex = 1;
+                    p.Get<TextBox>("txtSSID", page).Text = "plant-7";
+                    p.Get<ComboBox>("cboSecurity", page).SelectedIndex = 2;
+                    p.Get<TextBox>("txtPassword", page).Text = "secret12";
+                    p.Get<TextBox>("txtIP", page).Text = "192.168.1.20";
+                    p.Get<NumericUpDown>("nudChannel", page).Value = 6;
+                    p.Get<TextBox>("txtPort", page).Text = "502";
+                    Assert.Equal(0, page.UpdateWiFiConfig());
+                    wifiConfig again = new wifiConfig(p.IO, false);
+                    again.LoadConfig();
+                    Assert.Equal(1, p.Get<ComboBox>("cboMode", again).SelectedIndex);
+                    Assert.Equal("plant-7", p.Get<TextBox>("txtSSID", again).Text);
+                    Assert.Equal("secret12", p.Get<TextBox>("txtPassword", again).Text);
+                    Assert.Equal("192.168.1.20", p.Get<TextBox>("txtIP", again).Text);
+                    Assert.Equal(6, p.Get<NumericUpDown>("nudChannel", again).Value);
+                    Assert.Equal("502", p.Get<TextBox>("txtPort", again).Text);
+                }
+            });
+        }
+
         [Fact]
         public void DALI_ReadsTheLampAndWritesItsMaxLevel()
         {

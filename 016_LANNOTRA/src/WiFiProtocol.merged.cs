@@ -715,5 +715,46 @@ namespace LANNOTRA
             return modreply;
         }
 
+    
+
+        public static short GetWifi_SSID(CIO io, 
+            ref CmdDebug p, ref string ssid)
+        {
+            short modreply = 0;
+
+            p.cmdType = 10;
+            p.cmdName = "WIFI_SSID";
+            ushort fn = 0x03;
+            ushort reg = 0x2B5;
+            short cnt = 16;
+            ushort[] data = new ushort[16];
+            byte[] dataSwap = new byte[32];
+
+            modreply = ModFun.modReadRegisters(io, ref p, fn, reg, cnt, data);
+
+            if (modreply == 0)
+            {
+                byte[] tmp = new byte[32];
+                Buffer.BlockCopy(data, 0, dataSwap, 0, cnt * 2);
+                // This is the same byte swap as the password read, over all 16 registers, but the
+                // SSID block has no length byte in front.
+                for (int i = 0; i < 32; i += 2)
+                {
+                    tmp[i] = dataSwap[i + 1];
+                    tmp[i + 1] = dataSwap[i];
+                }
+                ssid = Protocol.AscArr2Str(tmp);
+                string meaningful = ssid;
+                io.UpdateDescr(ref io, p.cmdName, meaningful);
+                if (!io.hasFinishFirstUpdate)
+                {
+                    p.needUpdateSetCmd = true;
+                    CmdDebug setCmd = new CmdDebug("SET");
+                    SetWifi_SSID(io, ref setCmd, ssid);
+                    p.needUpdateSetCmd = false;
+                }
+            }
+            return modreply;
+        }
     }
 }

@@ -1,6 +1,5 @@
 namespace LANNOTRA
 {
-    using ClientPort;
     using System;
     using System.Windows.Forms;
 
@@ -63,7 +62,7 @@ namespace LANNOTRA
             }
         }
 
-        public void ExecuteClientP(ClientPort.ClientPort clientP, bool show)
+        public void ExecuteClientP(ClientPort clientP, bool show)
         {
         }
 

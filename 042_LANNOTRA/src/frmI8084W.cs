@@ -3,7 +3,6 @@ using System.Threading;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using LANNOTRA.Utility;
 using pac;
 
 namespace LANNOTRA

@@ -22,6 +22,7 @@ namespace DCON.Tests
                     Assert.Equal("1234", val[1].Text);
                     p.Get<ComboBox[]>("cboMode")[7].SelectedIndex = 3;
                     p.Click(p.Get<Button>("btnSetMode"));
+                    Assert.Equal("100", p.Get<TextBox>("txtLPF").Text);
                     p.Get<TextBox>("txtLPF").Text = "";
                     p.Click(p.Get<Button>("btnLPF"));
                     Assert.Equal(new[] { "Low Pass Filter: Low pass filter must be 1 ~ 32767 us" }, p.Messages);

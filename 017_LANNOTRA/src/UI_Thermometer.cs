@@ -1557,7 +1557,7 @@ namespace LANNOTRA
 				{
 					// Protocols below ModbusRTU save the DCON pool and the rest save the Modbus
 					// pool, both only in debug mode.
-					if (gIO.useProtocol >= (int)DeviceProtocol.ModbusRTU)
+					if (gIO.useProtocol >= (int)USEPROTOCOLTYPE.MODBUS_RTU)
 					{
 						if (gIO.hasModbusTable)
 						{
@@ -1569,7 +1569,7 @@ namespace LANNOTRA
 						}
 					}
 
-					if (gIO.useProtocol < (int)DeviceProtocol.ModbusRTU)
+					if (gIO.useProtocol < (int)USEPROTOCOLTYPE.MODBUS_RTU)
 					{
 						gIO.SaveDCONPool (true, false);
 					}
@@ -1596,7 +1596,7 @@ namespace LANNOTRA
 				runFlag = false;
 				if (Utility.Debug)
 				{
-					if (gIO.useProtocol >= (int)DeviceProtocol.ModbusRTU)
+					if (gIO.useProtocol >= (int)USEPROTOCOLTYPE.MODBUS_RTU)
 					{
 						if (gIO.hasModbusTable)
 						{
@@ -1608,7 +1608,7 @@ namespace LANNOTRA
 						}
 					}
 
-					if (gIO.useProtocol < (int)DeviceProtocol.ModbusRTU)
+					if (gIO.useProtocol < (int)USEPROTOCOLTYPE.MODBUS_RTU)
 					{
 						gIO.SaveDCONPool (true, false);
 					}
@@ -1823,7 +1823,7 @@ namespace LANNOTRA
 		public void SaveOffCmd()
 		{
 			// Only protocols below ModbusRTU produce an offline .ini file.
-			if (gIO.useProtocol < (int)DeviceProtocol.ModbusRTU)
+			if (gIO.useProtocol < (int)USEPROTOCOLTYPE.MODBUS_RTU)
 			{
 				string fPath = Document.searchResultPath;
 				string fName = Utility.ToIOParameter(gIO) + ".ini";

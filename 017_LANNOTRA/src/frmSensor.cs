@@ -247,7 +247,7 @@ namespace LANNOTRA
 			if (Var.waitReady ())
 			{
 				status = AIProtocol.AssignedCH_SensorIndex (gIO, 
-					ref mmd, port, sensorIndex, cboSensor.SelectedIndex);
+					ref mmd, port, sensorIndex, Convert.ToInt32(cboSensor.SelectedItem));
 				if (status == 0)
 				{
 					Var.waitFlag = false;

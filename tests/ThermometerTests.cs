@@ -1,0 +1,44 @@
+using System.Reflection;
+using System.Windows.Forms;
+using LANNOTRA;
+using Xunit;
+
+namespace DCON.Tests
+{
+    /// <summary>Part 017's window UI_Thermometer for the 33013D at 0x33 (port 0: three sensors, one defined as index 0).</summary>
+    public class ThermometerTests
+    {
+        [Fact]
+        public void UI_Thermometer_ShowsTheSensorsAndDefinesANewOne()
+        {
+            Plugin.Run(() =>
+            {
+                using (Plugin p = new Plugin(0x33))
+                {
+                    Assert.Equal("UI_Thermometer", p.Window.GetType().Name);
+                    p.Update(1);
+                    Assert.Equal("025.50", p.Get<Label[]>("lbAI")[0].Text);
+                    TreeView undefined = p.Get<TreeView>("tViewUndefine");
+                    Assert.Equal(2, undefined.Nodes[0].Nodes.Count);
+                    // Choosing an undefined sensor opens frmSensor; its Set defines it at the first free index (1).
+                    Timer set = new Timer { Interval = 300 };
+                    set.Tick += (s, e) =>
+                    {
+                        foreach (Form f in Application.OpenForms)
+                            if (f.GetType().Name == "frmSensor") { set.Stop(); p.Click(p.Get<Button>("btnAddNew", f)); return; }
+                    };
+                    set.Start();
+                    p.Get<TabControl>("tabUI").SelectedTab = p.Get<TabPage>("tbAI");
+                    p.Pump(300);
+                    undefined.SelectedNode = undefined.Nodes[0].Nodes[0];
+                    CmdDebug cmd = new CmdDebug("");
+                    string serial = "";
+                    Assert.Equal(0, AIProtocol.GetCH_DefinedSensorSerialNo(p.IO, ref cmd, 0, 1, ref serial));
+                    Assert.Equal("28FF7C2D03160411", serial);
+                    Assert.Equal(2, p.Get<TreeView>("tViewDefine").Nodes[0].Nodes.Count);
+                    Assert.Empty(p.Messages);
+                }
+            });
+        }
+    }
+}

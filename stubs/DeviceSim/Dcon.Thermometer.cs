@@ -15,8 +15,11 @@ namespace DeviceSim
 
         static string DefinedAt(Module m, int p, int i) { string v; return m.Regs.TryGetValue("D" + p + i.ToString("X2"), out v) ? v : null; }
 
+        // The undefined sensors as of the last rescan (@AARSp): their temporary indexes stay fixed until the next one.
         static string[] Undefined(Module m, int p)
         {
+            string v;
+            if (m.Regs.TryGetValue("U" + p, out v)) return v.Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
             return Wired(m, p).Select(w => w[0]).Where(s => !Enumerable.Range(0, 20).Any(i => DefinedAt(m, p, i) == s)).ToArray();
         }
 
@@ -39,7 +42,7 @@ namespace DeviceSim
             string[] und = Undefined(m, p);
             if (b.StartsWith("NSN")) return ok + und.Length.ToString("X2");
             if (b.StartsWith("NS")) return ok + (Enumerable.Range(0, 20).Where(i => DefinedAt(m, p, i) != null).DefaultIfEmpty(-1).Max() + 1).ToString("X2");
-            if (b.StartsWith("RS")) return ok;
+            if (b.StartsWith("RS")) { m.Regs.Remove("U" + p); m.Regs["U" + p] = string.Join(",", Undefined(m, p)); return ok; }
             int i2 = Convert.ToInt32(b.Substring(b.Length - 2), 16);
             if (b.StartsWith("SNN")) return ok + (i2 < und.Length ? und[i2] : "FFFFFFFFFFFFFFFF");
             if (b.StartsWith("SN")) return ok + (DefinedAt(m, p, i2) ?? "FFFFFFFFFFFFFFFF");
@@ -47,7 +50,7 @@ namespace DeviceSim
             if (b.StartsWith("AS") && b.Length == 7)
             {
                 int t = Convert.ToInt32(b.Substring(3, 2), 16);
-                if (t >= und.Length || i2 >= 20 || DefinedAt(m, p, i2) != null) return "?" + m.AA;
+                if (t >= und.Length || i2 >= 20 || DefinedAt(m, p, i2) != null || Enumerable.Range(0, 20).Any(i => DefinedAt(m, p, i) == und[t])) return "?" + m.AA;
                 m.Regs["D" + p + i2.ToString("X2")] = und[t];
                 return ok;
             }

@@ -113,20 +113,25 @@ namespace DeviceSim
             // USB modules: temperatures in engineering units (0.1 degree, type 18h 0.01), CJC
             // temperatures (0.1 degree), channel type codes, channel enable mask; the 8015 the same (0.01 degree).
             bool map = m.Port != null || m.Name == "8015";
+            // DDC6026: the current outputs (40h + ch) follow the outputs written at 20h + ch.
+            if (m.Name == "DDC6026" && holding && a >= 0x40 && a < 0x50) a -= 0x20;
             if (map && !holding && a < m.AiCh) return (ushort)(short)Math.Round(m.Ai[a] * (m.ChType[a] == 0x18 || m.Port == null ? 100 : 10));
             if (!holding && a < m.AiCh) return Raw(m, a, m.Ai[a]);
             if (m.Port != null && !holding && a >= 0x80 && a < 0x80 + m.AiCh) return 250;
-            if (map && a >= 0x100 && a < 0x100 + m.ChType.Length) return m.ChType[a - 0x100];
-            if (map && a == 0x200) return (ushort)m.AiEnable;
+            if (Typed(m) && a >= 0x100 && a < 0x100 + m.ChType.Length) return m.ChType[a - 0x100];
+            if (Typed(m) && a == 0x200) return (ushort)m.AiEnable;
             if (holding && a < m.AoCh) return Raw(m, a, m.Ao[a]);
             ushort v; return m.Holding.TryGetValue(a, out v) ? v : (ushort)0;
         }
 
+        /// <summary>Modules whose channel type codes are at 100h + ch and the channel enable mask at 200h.</summary>
+        static bool Typed(Module m) { return m.Port != null || m.Name == "8015" || m.Name == "DDC6026"; }
+
         static void SetRegister(Module m, int a, ushort v)
         {
             if (a < m.AoCh) m.Ao[a] = (short)v / 32767f * m.FullScale(a);
-            else if ((m.Port != null || m.Name == "8015") && a >= 0x100 && a < 0x100 + m.ChType.Length) m.ChType[a - 0x100] = (byte)v;
-            else if ((m.Port != null || m.Name == "8015") && a == 0x200) m.AiEnable = v;
+            else if (Typed(m) && a >= 0x100 && a < 0x100 + m.ChType.Length) m.ChType[a - 0x100] = (byte)v;
+            else if (Typed(m) && a == 0x200) m.AiEnable = v;
             else m.Holding[a] = v;
         }
 
@@ -205,7 +210,7 @@ namespace DeviceSim
                         // The name's digits as packed hex, e.g. "7017" -> 00 70 17 00.
                         string digits = new string(m.Name.TakeWhile(char.IsLetterOrDigit).ToArray());
                         // A name that is not hex digits (tSL-P4R1) as text.
-                        if (m.Port == null && !digits.All(Uri.IsHexDigit)) return new byte[] { q[0], 0x46, 0x00 }.Concat(Encoding.ASCII.GetBytes(m.Name)).ToArray();
+                        if (m.Port == null && (!digits.All(Uri.IsHexDigit) || digits.Length > 6)) return new byte[] { q[0], 0x46, 0x00 }.Concat(Encoding.ASCII.GetBytes(m.Name)).ToArray();
                         string hex = ("00" + digits + "0000").Substring(0, 8);
                         byte[] name = new byte[4];
                         for (int i = 0; i < 4; i++)

@@ -1,3 +1,4 @@
+using System.Drawing;
 using System.Windows.Forms;
 using LANNOTRA;
 using Xunit;
@@ -15,14 +16,27 @@ namespace DCON.Tests
                 using (Plugin p = new Plugin(0x44, rtu: true))
                 {
                     Assert.Equal("frmUI6026", p.Window.GetType().Name);
-                    System.Console.WriteLine("TITLE " + p.Window.Text);
+                    p.Get<TabControl>("tabAO").SelectedIndex = 2;
                     p.Update(1);
-                    System.Console.WriteLine("RAO1 " + p.Get<Label>("lbRAO1").Text + " LAO1 " + p.Get<Label>("lbLAO1").Text + " txtAO1 " + p.Get<TextBox>("txtAO1").Text);
-                    System.Console.WriteLine("AOT3 " + p.Get<ComboBox>("cboAOT3").SelectedIndex + " AIT0 " + p.Get<ComboBox>("cboAIT0").SelectedIndex + " ck0 " + p.Get<CheckBox>("ck0").Checked);
+                    Assert.Equal("5000", p.Get<Label>("lbRAO1").Text);
+                    // Channel 3 is a digital input (type 0Fh) and on.
+                    Assert.Equal(3, p.Get<ComboBox>("cboAOT3").SelectedIndex);
+                    Assert.Equal(Color.Red, p.Get<PictureBox>("lbDI3").BackColor);
+                    Assert.Equal("7", p.Get<Label>("lbCnt3").Text);
+                    p.Get<TextBox>("txtAO2").Text = "7500";
+                    p.Click(p.Get<Button>("bAO2"));
+                    CmdDebug cmd = new CmdDebug("");
+                    ushort written = 0;
+                    Assert.Equal(0, ModFun.modReadInt(p.IO, ref cmd, 3, 0x22, ref written));
+                    Assert.Equal(7500, written);
+                    p.Update(1);
+                    Assert.Equal("7500", p.Get<Label>("lbLAO2").Text);
+                    Assert.Equal("7500", p.Get<Label>("lbRAO2").Text);
                     p.Get<TabControl>("tabAO").SelectedIndex = 1;
                     p.Update(1);
-                    System.Console.WriteLine("AI0 " + p.Get<Label>("txtAI0").Text + " AI1 " + p.Get<Label>("txtAI1").Text + " off0 " + p.Get<TextBox>("txtOff0").Text);
-                    System.Console.WriteLine("MSG " + string.Join(" | ", p.Messages));
+                    Assert.Equal("01.500", p.Get<Label>("txtAI0").Text);
+                    Assert.Equal("-02.250", p.Get<Label>("txtAI1").Text);
+                    Assert.Empty(p.Messages);
                 }
             });
         }

@@ -1,8 +1,5 @@
 using System;
 using System.Windows.Forms;
-using Common;
-using Studio.UI;
-using Establish.DAQSystem; 
 
 
 namespace LANNOTRA

@@ -3,8 +3,6 @@ using System.Windows.Forms;
 
 using System.Net.Sockets; 
 
-using DCON_net;
-using DCON_net.ASCII;
 
 namespace LANNOTRA
 {

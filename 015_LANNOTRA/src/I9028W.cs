@@ -1,10 +1,8 @@
 using System;
 using System.Windows.Forms;
-using HWPACNET.SOIAP;
 using System.Security.Cryptography;
 using LANNOTRA;
 using System.Data.SqlClient;
-using ClientPortNet;
 namespace LANNOTRA
 {
     public class I9028W : IPlugin

@@ -41,6 +41,19 @@ namespace PACNET
         public static bool ReadModuleSafeValueDO(IntPtr hPort, int slot, int count, ref uint value) { value = Get("SV", slot); return true; }
         public static bool WriteModuleSafeValueDO(IntPtr hPort, int slot, int count, uint value) { return Set("SV", slot, value); }
 
+        private static readonly Dictionary<string, float> aos = new Dictionary<string, float>();
+
+        /// <summary>The analog outputs of an AO module (I-9028), from the row's ao=v0,v1,... until written.</summary>
+        public static bool ReadAO(IntPtr hPort, int slot, int ch, int total, ref float value)
+        {
+            string[] start = Platform.SlotValue(slot, "ao", string.Empty).Split(',');
+            if (!aos.TryGetValue(slot + "." + ch, out value))
+                value = ch < start.Length && start[ch] != string.Empty ? float.Parse(start[ch], System.Globalization.CultureInfo.InvariantCulture) : 0f;
+            return true;
+        }
+
+        public static bool WriteAO(IntPtr hPort, int slot, int ch, int total, float value) { aos[slot + "." + ch] = value; return true; }
+
         /// <summary>3: the outputs are the normal DO values.</summary>
         public static short GetModuleLastOutputSource(IntPtr hPort, int slot) { return 3; }
         public static bool GetModuleWDTStatus(IntPtr hPort, int slot) { return false; }

@@ -27,7 +27,7 @@ namespace LANNOTRA
 		private System.Windows.Forms.CheckBox[] ckXOR = new CheckBox[3];
 		private System.Windows.Forms.Button[] btnConfig = new Button[3];
 		private System.Windows.Forms.TextBox[] txtCH = new TextBox[3];
-		private System.Windows.Forms.Label[] lbHead = new Label[6];
+		private System.Windows.Forms.Label[] lbHead = new Label[5];
 		private System.Windows.Forms.Button btnReset;
 		private System.Windows.Forms.Timer timer1;
 
@@ -47,12 +47,12 @@ namespace LANNOTRA
 
 		private void InitializeComponent()
 		{
-			string[] head = { "Mode", "Set Mode", "Preset", "XOR", "", "Count" };
-			int[] left = { 50, 140, 260, 350, 400, 480 };
+			string[] head = { "Mode", "Set Mode", "Preset", "XOR", "Count" };
+			int[] left = { 50, 140, 260, 350, 480 };
 			this.timer1 = new System.Windows.Forms.Timer();
 			this.btnReset = new System.Windows.Forms.Button();
 			this.SuspendLayout();
-			for (int i = 0; i < 6; i++)
+			for (int i = 0; i < 5; i++)
 			{
 				lbHead[i] = new Label();
 				lbHead[i].Name = "label" + i;

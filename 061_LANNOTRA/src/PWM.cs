@@ -13,13 +13,13 @@ namespace LANNOTRA
         /// Stays null until Execute runs. Every other member dereferences it, so Execute must come
         /// first.
         /// </summary>
-        private ModuleForm fio;
+        private DioModuleForm fio;
 
-        public void Execute(IoDevice io, bool ifOffline, bool show)
+        public void Execute(CIO io, bool ifOffline, bool show)
         {
             try
             {
-                fio = new ModuleForm(io, ifOffline);
+                fio = new DioModuleForm(io, ifOffline);
                 if (show)
                 {
                     // ShowDialog blocks until the window closes. Show returns at once.
@@ -85,7 +85,7 @@ namespace LANNOTRA
             fio.OnUpdateMessage(msg);
         }
 
-        public IoDevice GetIO()
+        public CIO GetIO()
         {
             return fio.gIO;
         }

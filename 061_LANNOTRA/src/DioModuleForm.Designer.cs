@@ -73,7 +73,7 @@ namespace LANNOTRA
             // PWM: one row a channel.
             string[] heads = { "CH", "Frequency (Hz)", "Duty (%)", "Mode", "Pulse Count", "Sync", "DI Trigger", "", "Start", "Status" };
             int[] xs = { 8, 40, 130, 200, 300, 380, 430, 540, 600, 660 };
-            for (int i = 0; i < heads.Length; i++) Put(tbPWM, new Label(), heads[i], xs[i], 8, 85);
+            for (int i = 0; i < heads.Length; i++) Put(tbPWM, new Label(), heads[i], xs[i], 8, i < 9 ? xs[i + 1] - xs[i] : 85);
             TextBox[] hz = { txtHz0 = new TextBox(), txtHz1 = new TextBox(), txtHz2 = new TextBox(), txtHz3 = new TextBox(), txtHz4 = new TextBox(), txtHz5 = new TextBox(), txtHz6 = new TextBox(), txtHz7 = new TextBox() };
             TextBox[] duty = { txtDuty0 = new TextBox(), txtDuty1 = new TextBox(), txtDuty2 = new TextBox(), txtDuty3 = new TextBox(), txtDuty4 = new TextBox(), txtDuty5 = new TextBox(), txtDuty6 = new TextBox(), txtDuty7 = new TextBox() };
             ComboBox[] mode = { cboMode0 = new ComboBox(), cboMode1 = new ComboBox(), cboMode2 = new ComboBox(), cboMode3 = new ComboBox(), cboMode4 = new ComboBox(), cboMode5 = new ComboBox(), cboMode6 = new ComboBox(), cboMode7 = new ComboBox() };
@@ -86,7 +86,7 @@ namespace LANNOTRA
             // DI counter: one row a channel.
             string[] dheads = { "CH", "DI", "Count", "Counter", "", "" };
             int[] dxs = { 8, 40, 100, 160, 280, 360 };
-            for (int i = 0; i < dheads.Length; i++) Put(tbDI, new Label(), dheads[i], dxs[i], 8, 60);
+            for (int i = 0; i < dheads.Length; i++) Put(tbDI, new Label(), dheads[i], dxs[i], 8, i < 5 ? dxs[i + 1] - dxs[i] : 60);
             Label[] di = { lbDI0 = new Label(), lbDI1 = new Label(), lbDI2 = new Label(), lbDI3 = new Label(), lbDI4 = new Label(), lbDI5 = new Label(), lbDI6 = new Label(), lbDI7 = new Label() };
             CheckBox[] ch = { ckCh0 = new CheckBox(), ckCh1 = new CheckBox(), ckCh2 = new CheckBox(), ckCh3 = new CheckBox(), ckCh4 = new CheckBox(), ckCh5 = new CheckBox(), ckCh6 = new CheckBox(), ckCh7 = new CheckBox() };
             TextBox[] val = { txtVal0 = new TextBox(), txtVal1 = new TextBox(), txtVal2 = new TextBox(), txtVal3 = new TextBox(), txtVal4 = new TextBox(), txtVal5 = new TextBox(), txtVal6 = new TextBox(), txtVal7 = new TextBox() };
@@ -114,7 +114,7 @@ namespace LANNOTRA
                 Put(tbDI, ch[i], "", 100, y, 40);
                 Put(tbDI, val[i], "0", 160, y, 110).ReadOnly = true;
                 Put(tbDI, clr[i], "Clear", 280, y, 70, this.ClearCnt).Tag = tag;
-                Put(tbDI, preset[i], "", 360, y, 200).Tag = tag;
+                Put(tbDI, preset[i], "", 360, y, 300).Tag = tag;
             }
             btnStartSyncPWM = Put(tbPWM, new Button(), "Start Sync", 40, 290, 110, this.btnStartSyncPWM_Click);
             btnStopSyncPWM = Put(tbPWM, new Button(), "Stop Sync", 160, 290, 110, this.btnStopSyncPWM_Click);

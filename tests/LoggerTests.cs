@@ -8,7 +8,7 @@ namespace DCON.Tests
     /// <summary>
     /// Part 022's data logger and controller windows (UI_DL103x.dll) for the stand-in's modules:
     /// DL-1038 at 0x56, DL-1020 at 0x57, DL-110 at 0x58, DLW-1023 at 0x59, CL-204 at 0x5A, CL-212 at 0x5B,
-    /// DLW-1120 at 0x5C, DLW-1100 at 0x5D, DL-302 at 0x5E, DL-1050 at 0x5F.
+    /// DLW-1120 at 0x5C, DLW-1100 at 0x5D, DL-302 at 0x5E, DL-1050 at 0x5F, DLW-1243 at 0x2C.
     /// </summary>
     public class LoggerTests
     {
@@ -230,6 +230,26 @@ namespace DCON.Tests
                     Assert.Equal("800", p.Get<TextBox>("txtAICO2").Text);
                     WriteTemperatureAlarm(p, "26.5");
                     Assert.Equal(26.5f, HighLimit(p, 3));
+                    Assert.Empty(p.Messages);
+                }
+            });
+        }
+
+        [Fact]
+        public void DLW12xx_ShowsTheReadingsAndWritesAnAlarmLimit()
+        {
+            Plugin.Run(() =>
+            {
+                using (Plugin p = new Plugin(0x2C))
+                {
+                    Assert.Equal("frmDLW12xx", p.Window.GetType().Name);
+                    Monitor(p);
+                    Assert.Equal("022.80", p.Get<TextBox>("txtAITempC").Text);
+                    Assert.Equal("700", p.Get<TextBox>("txtAICO2").Text);
+                    p.Get<TextBox>("txtLLimitWindDir").Text = "-5";
+                    WriteTemperatureAlarm(p, "27.5");
+                    Assert.Equal(27.5f, HighLimit(p, 7));
+                    Assert.Equal("0", p.Get<TextBox>("txtLLimitWindDir").Text);
                     Assert.Empty(p.Messages);
                 }
             });

@@ -3,18 +3,7 @@
   using System.IO.Ports; 
   using System.Windows.Forms; 
   using System.Configuration; 
-  using ClientPort; 
-  using ConfigCtrl; 
-  using WDTCtrl; 
-  using iniComment; 
-  using wifiCtrl;
-  using LogCtrl; 
-  using pirCtrl; 
-  using dipSWCtrl; 
-  using FormUICtrl; 
   using System.Drawing; 
-  using eventLog;
-  using sumaryCtrl;
 
 
   namespace LANNOTRA
@@ -50,7 +39,7 @@
             // The box is rewritten with the parsed value, so it shows the number actually sent
             // rather than the raw text.
             txtHLimitWindSp.Text=fValue.ToString();
-            err=AIProtocol.SetSensorAlarmLimit(gIO,ref cmdDebug,ChWindSpeed,1,fValue,SensorType.WindSpeed);
+            err=AIProtocol.SetSensorAlarmLimit(gIO,ref cmdDebug,ChWindSpeed,1,fValue,SensorType.WinSpeed);
             //WindDirect
             mode=(short)cboModeWindDir.SelectedIndex;
             if(mode==0){//Disable
@@ -66,12 +55,12 @@
             if(fValue1<0) fValue1=0;
             txtLLimitWindDir.Text=fValue1.ToString();
             cmdDebug = new CmdDebug("Set_Low_AlarmLimit");
-            err=AIProtocol.SetSensorAlarmLimit(gIO,ref cmdDebug,ChWindDirect,0,fValue1,SensorType.WindDirect);
+            err=AIProtocol.SetSensorAlarmLimit(gIO,ref cmdDebug,ChWindDirect,0,fValue1,SensorType.WinDirect);
             fValue=Utility.Str2Float(txtHLimitWindDir.Text);
             cmdDebug = new CmdDebug("Set_High_AlarmLimit");
             if(fValue<0) fValue=0;
             txtHLimitWindDir.Text=fValue.ToString();
-            err=AIProtocol.SetSensorAlarmLimit(gIO,ref cmdDebug,ChWindDirect,1,fValue,SensorType.WindDirect);
+            err=AIProtocol.SetSensorAlarmLimit(gIO,ref cmdDebug,ChWindDirect,1,fValue,SensorType.WinDirect);
             //CO
             if(uiCtrl.ID.IndexOf("DLW1243")>=0){
             mode=(short)cboModeCO.SelectedIndex;
@@ -139,12 +128,12 @@
             // not rewritten here and keeps the unscaled figure.
             if(gIO.useProtocol>0) fValue*=100;
             cmdDebug = new CmdDebug("Set_High_AlarmLimit");
-            err=AIProtocol.SetSensorAlarmLimit(gIO,ref cmdDebug,ChHumid,1,fValue,SensorType.Humid);
+            err=AIProtocol.SetSensorAlarmLimit(gIO,ref cmdDebug,ChHumid,1,fValue,SensorType.Humidity);
 
             fValue1=Utility.Str2Float(txtLLimitHumid.Text);
             if(gIO.useProtocol>0) fValue1*=100;
             cmdDebug = new CmdDebug("Set_Low_AlarmLimit");
-            err=AIProtocol.SetSensorAlarmLimit(gIO,ref cmdDebug,ChHumid,0,fValue1,SensorType.Humid);
+            err=AIProtocol.SetSensorAlarmLimit(gIO,ref cmdDebug,ChHumid,0,fValue1,SensorType.Humidity);
             //TempC
             mode=(short)cboModeTempC.SelectedIndex;
             if(mode==0){//Disable
@@ -157,12 +146,12 @@
             fValue=Utility.Str2Float(txtHLimitTempC.Text);
             if(gIO.useProtocol>0) fValue*=100;
             cmdDebug = new CmdDebug("Set_High_AlarmLimit");
-            err=AIProtocol.SetSensorAlarmLimit(gIO,ref cmdDebug,ChTempC,1,fValue,SensorType.T_C);
+            err=AIProtocol.SetSensorAlarmLimit(gIO,ref cmdDebug,ChTempC,1,fValue,SensorType.Temperature);
 
             fValue1=Utility.Str2Float(txtLLimitTempC.Text);
             if(gIO.useProtocol>0) fValue1*=100;
             cmdDebug = new CmdDebug("Set_Low_AlarmLimit");
-            err=AIProtocol.SetSensorAlarmLimit(gIO,ref cmdDebug,ChTempC,0,fValue1,SensorType.T_C);
+            err=AIProtocol.SetSensorAlarmLimit(gIO,ref cmdDebug,ChTempC,0,fValue1,SensorType.Temperature);
             //TempF
             mode=(short)cboModeTempF.SelectedIndex;
             if(mode==0){//Disable
@@ -175,12 +164,12 @@
             fValue=Utility.Str2Float(txtHLimitTempF.Text);
             if(gIO.useProtocol>0) fValue*=100;
             cmdDebug = new CmdDebug("Set_High_AlarmLimit");
-            err=AIProtocol.SetSensorAlarmLimit(gIO,ref cmdDebug,ChTempF,1,fValue,SensorType.T_C);
+            err=AIProtocol.SetSensorAlarmLimit(gIO,ref cmdDebug,ChTempF,1,fValue,SensorType.Temperature);
 
             fValue1=Utility.Str2Float(txtLLimitTempF.Text);
             if(gIO.useProtocol>0) fValue1*=100;
             cmdDebug = new CmdDebug("Set_Low_AlarmLimit");
-            err=AIProtocol.SetSensorAlarmLimit(gIO,ref cmdDebug,ChTempF,0,fValue1,SensorType.T_C);
+            err=AIProtocol.SetSensorAlarmLimit(gIO,ref cmdDebug,ChTempF,0,fValue1,SensorType.Temperature);
             //DewC
             mode=(short)cboModeDewC.SelectedIndex;
             if(mode==0){//Disable
@@ -193,12 +182,12 @@
             fValue=Utility.Str2Float(txtHLimitDewC.Text);
             if(gIO.useProtocol>0) fValue*=100;
             cmdDebug = new CmdDebug("Set_High_AlarmLimit");
-            err=AIProtocol.SetSensorAlarmLimit(gIO,ref cmdDebug,ChDewC,1,fValue,SensorType.T_C);
+            err=AIProtocol.SetSensorAlarmLimit(gIO,ref cmdDebug,ChDewC,1,fValue,SensorType.Temperature);
 
             fValue1=Utility.Str2Float(txtLLimitDewC.Text);
             if(gIO.useProtocol>0) fValue1*=100;
             cmdDebug = new CmdDebug("Set_Low_AlarmLimit");
-            err=AIProtocol.SetSensorAlarmLimit(gIO,ref cmdDebug,ChDewC,0,fValue1,SensorType.T_C);
+            err=AIProtocol.SetSensorAlarmLimit(gIO,ref cmdDebug,ChDewC,0,fValue1,SensorType.Temperature);
             //DewF
             mode=(short)cboModeDewF.SelectedIndex;
             if(mode==0){//Disable
@@ -211,12 +200,12 @@
             fValue=Utility.Str2Float(txtHLimitDewF.Text);
             if(gIO.useProtocol>0) fValue*=100;
             cmdDebug = new CmdDebug("Set_High_AlarmLimit");
-            err=AIProtocol.SetSensorAlarmLimit(gIO,ref cmdDebug,ChDewF,1,fValue,SensorType.T_C);
+            err=AIProtocol.SetSensorAlarmLimit(gIO,ref cmdDebug,ChDewF,1,fValue,SensorType.Temperature);
 
             fValue1=Utility.Str2Float(txtLLimitDewF.Text);
             if(gIO.useProtocol>0) fValue1*=100;
             cmdDebug = new CmdDebug("Set_Low_AlarmLimit");
-            err=AIProtocol.SetSensorAlarmLimit(gIO,ref cmdDebug,ChDewF,0,fValue1,SensorType.T_C);
+            err=AIProtocol.SetSensorAlarmLimit(gIO,ref cmdDebug,ChDewF,0,fValue1,SensorType.Temperature);
 
            // Reading back refreshes the limit boxes and mode boxes from the module and
            // re-evaluates whether the digital output panel is enabled.
@@ -242,9 +231,9 @@
             bool disableDO=false;
             //WindSpeed
             cmdDebug = new CmdDebug("Get_WindSpeed_High_AlarmLimit");
-            err=AIProtocol.GetSensorAlarmLimit(gIO,ref cmdDebug,ChWindSpeed,1,ref HiValue,SensorType.WindSpeed);
+            err=AIProtocol.GetSensorAlarmLimit(gIO,ref cmdDebug,ChWindSpeed,1,ref HiValue,SensorType.WinSpeed);
             if(err==0){
-              txtHLimitWindSp.Text=Utility.ToSensorStr(HiValue,SensorType.WindSpeed);
+              txtHLimitWindSp.Text=Utility.ToSensorStr(HiValue,SensorType.WinSpeed);
             }
             cmdDebug = new CmdDebug("Get_WindSpeed_ChAlarmMode");
             err=AIProtocol.GetAI_ChAlarmMode(gIO,ref cmdDebug,ChWindSpeed,ref mode);
@@ -256,9 +245,9 @@
             }
             //WindDirect
             cmdDebug = new CmdDebug("Get_WindDirect_High_AlarmLimit");
-            err=AIProtocol.GetSensorAlarmLimit(gIO,ref cmdDebug,ChWindDirect,1,ref HiValue,SensorType.WindDirect);
+            err=AIProtocol.GetSensorAlarmLimit(gIO,ref cmdDebug,ChWindDirect,1,ref HiValue,SensorType.WinDirect);
             if(err==0){
-              txtHLimitWindDir.Text=Utility.ToSensorStr(HiValue,SensorType.WindDirect);
+              txtHLimitWindDir.Text=Utility.ToSensorStr(HiValue,SensorType.WinDirect);
             }
             cmdDebug = new CmdDebug("Get_WindSpeed_ChAlarmMode");
             err=AIProtocol.GetAI_ChAlarmMode(gIO,ref cmdDebug,ChWindDirect,ref mode);
@@ -310,15 +299,15 @@
             }
             //Humid
             cmdDebug = new CmdDebug("Get_Humidity_High_AlarmLimit");
-            err=AIProtocol.GetSensorAlarmLimit(gIO,ref cmdDebug,ChHumid,1,ref HiValue,SensorType.Humid);
+            err=AIProtocol.GetSensorAlarmLimit(gIO,ref cmdDebug,ChHumid,1,ref HiValue,SensorType.Humidity);
             if(err==0){
-              txtHLimitHumid.Text=Utility.ToSensorStr(HiValue,SensorType.Humid);
+              txtHLimitHumid.Text=Utility.ToSensorStr(HiValue,SensorType.Humidity);
             }
 
             cmdDebug = new CmdDebug("Get_Humidity_Low_AlarmLimit");
-            err=AIProtocol.GetSensorAlarmLimit(gIO,ref cmdDebug,ChHumid,0,ref LowValue,SensorType.Humid);
+            err=AIProtocol.GetSensorAlarmLimit(gIO,ref cmdDebug,ChHumid,0,ref LowValue,SensorType.Humidity);
             if(err==0){
-              txtLLimitHumid.Text=Utility.ToSensorStr(LowValue,SensorType.Humid);
+              txtLLimitHumid.Text=Utility.ToSensorStr(LowValue,SensorType.Humidity);
             }
             cmdDebug = new CmdDebug("Get_Humidity_ChAlarmMode");
             err=AIProtocol.GetAI_ChAlarmMode(gIO,ref cmdDebug,ChHumid,ref mode);
@@ -328,14 +317,14 @@
             }
             //TempC
             cmdDebug = new CmdDebug("Get_Temperature_High_AlarmLimit");
-            err=AIProtocol.GetSensorAlarmLimit(gIO,ref cmdDebug,ChTempC,1,ref HiValue,SensorType.T_C);
+            err=AIProtocol.GetSensorAlarmLimit(gIO,ref cmdDebug,ChTempC,1,ref HiValue,SensorType.Temperature);
             if(err==0){
-              txtHLimitTempC.Text=Utility.ToSensorStr(HiValue,SensorType.T_C);
+              txtHLimitTempC.Text=Utility.ToSensorStr(HiValue,SensorType.Temperature);
             }
             cmdDebug = new CmdDebug("Get_Temperature_Low_AlarmLimit");
-            err=AIProtocol.GetSensorAlarmLimit(gIO,ref cmdDebug,ChTempC,0,ref LowValue,SensorType.T_C);
+            err=AIProtocol.GetSensorAlarmLimit(gIO,ref cmdDebug,ChTempC,0,ref LowValue,SensorType.Temperature);
             if(err==0){
-              txtLLimitTempC.Text=Utility.ToSensorStr(LowValue,SensorType.T_C);
+              txtLLimitTempC.Text=Utility.ToSensorStr(LowValue,SensorType.Temperature);
             }
             cmdDebug = new CmdDebug("Get_Temperature_ChAlarmMode");
             err=AIProtocol.GetAI_ChAlarmMode(gIO,ref cmdDebug,ChTempC,ref mode);
@@ -344,14 +333,14 @@
               if(mode!=0) disableDO=true;
             }
             //TempF
-            err=AIProtocol.GetSensorAlarmLimit(gIO,ref cmdDebug,ChTempF,1,ref HiValue,SensorType.T_C);
+            err=AIProtocol.GetSensorAlarmLimit(gIO,ref cmdDebug,ChTempF,1,ref HiValue,SensorType.Temperature);
             if(err==0){
-              txtHLimitTempF.Text=Utility.ToSensorStr(HiValue,SensorType.T_C);
+              txtHLimitTempF.Text=Utility.ToSensorStr(HiValue,SensorType.Temperature);
             }
             cmdDebug = new CmdDebug("Get_Temperature_Low_AlarmLimit");
-            err=AIProtocol.GetSensorAlarmLimit(gIO,ref cmdDebug,ChTempF,0,ref LowValue,SensorType.T_C);
+            err=AIProtocol.GetSensorAlarmLimit(gIO,ref cmdDebug,ChTempF,0,ref LowValue,SensorType.Temperature);
             if(err==0){
-              txtLLimitTempF.Text=Utility.ToSensorStr(LowValue,SensorType.T_C);
+              txtLLimitTempF.Text=Utility.ToSensorStr(LowValue,SensorType.Temperature);
             }
             cmdDebug = new CmdDebug("Get_Temperature_ChAlarmMode");
             err=AIProtocol.GetAI_ChAlarmMode(gIO,ref cmdDebug,ChTempF,ref mode);
@@ -361,14 +350,14 @@
             }
             //DewC
             cmdDebug = new CmdDebug("Get_Dew_High_AlarmLimit");
-            err=AIProtocol.GetSensorAlarmLimit(gIO,ref cmdDebug,ChDewC,1,ref HiValue,SensorType.T_C);
+            err=AIProtocol.GetSensorAlarmLimit(gIO,ref cmdDebug,ChDewC,1,ref HiValue,SensorType.Temperature);
             if(err==0){
-              txtHLimitDewC.Text=Utility.ToSensorStr(HiValue,SensorType.T_C);
+              txtHLimitDewC.Text=Utility.ToSensorStr(HiValue,SensorType.Temperature);
             }
             cmdDebug = new CmdDebug("Get_Temperature_Low_AlarmLimit");
-            err=AIProtocol.GetSensorAlarmLimit(gIO,ref cmdDebug,ChDewC,0,ref LowValue,SensorType.T_C);
+            err=AIProtocol.GetSensorAlarmLimit(gIO,ref cmdDebug,ChDewC,0,ref LowValue,SensorType.Temperature);
             if(err==0){
-              txtLLimitDewC.Text=Utility.ToSensorStr(LowValue,SensorType.T_C);
+              txtLLimitDewC.Text=Utility.ToSensorStr(LowValue,SensorType.Temperature);
             }
             cmdDebug = new CmdDebug("Get_Temperature_ChAlarmMode");
             err=AIProtocol.GetAI_ChAlarmMode(gIO,ref cmdDebug,ChDewC,ref mode);
@@ -377,14 +366,14 @@
               if(mode!=0) disableDO=true;
             }
             //DewF
-            err=AIProtocol.GetSensorAlarmLimit(gIO,ref cmdDebug,ChDewF,1,ref HiValue,SensorType.T_C);
+            err=AIProtocol.GetSensorAlarmLimit(gIO,ref cmdDebug,ChDewF,1,ref HiValue,SensorType.Temperature);
             if(err==0){
-              txtHLimitDewF.Text=Utility.ToSensorStr(HiValue,SensorType.T_C);
+              txtHLimitDewF.Text=Utility.ToSensorStr(HiValue,SensorType.Temperature);
             }
             cmdDebug = new CmdDebug("Get_Dew_Low_AlarmLimit");
-            err=AIProtocol.GetSensorAlarmLimit(gIO,ref cmdDebug,ChDewF,0,ref LowValue,SensorType.T_C);
+            err=AIProtocol.GetSensorAlarmLimit(gIO,ref cmdDebug,ChDewF,0,ref LowValue,SensorType.Temperature);
             if(err==0){
-              txtLLimitDewF.Text=Utility.ToSensorStr(LowValue,SensorType.T_C);
+              txtLLimitDewF.Text=Utility.ToSensorStr(LowValue,SensorType.Temperature);
             }
             cmdDebug = new CmdDebug("Get_Dew_ChAlarmMode");
             err=AIProtocol.GetAI_ChAlarmMode(gIO,ref cmdDebug,ChDewF,ref mode);

@@ -2,9 +2,6 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using Utility;
-using Protocol;
-using CAN_TOPOLOGY;
 
 namespace LANNOTRA
 {
@@ -109,7 +106,7 @@ namespace LANNOTRA
 			iError = AIProtocol.GetSensorOffset(gIO, ref cmdDebug, ref value, SensorType.CO);
 			if (iError == 0)
 			{
-				txtCOOffset.Text = Utility.Utils.Double2Str(value, 3, 0);
+				txtCOOffset.Text = Utility.Double2Str(value, 3, 0);
 			}
 		}
 
@@ -122,7 +119,7 @@ namespace LANNOTRA
 			iError = AIProtocol.GetSensorOffset(gIO, ref cmdDebug, ref value, SensorType.CO2);
 			if (iError == 0)
 			{
-				txtCO2Offset.Text = Utility.Utils.Double2Str(value, 3, 0);
+				txtCO2Offset.Text = Utility.Double2Str(value, 3, 0);
 			}
 		}
 
@@ -135,7 +132,7 @@ namespace LANNOTRA
 			iError = AIProtocol.GetSensorOffset(gIO, ref cmdDebug, ref value, SensorType.NH3);
 			if (iError == 0)
 			{
-				txtNH3Offset.Text = Utility.Utils.Double2Str(value, 3, 2);
+				txtNH3Offset.Text = Utility.Double2Str(value, 3, 2);
 			}
 		}
 
@@ -157,7 +154,7 @@ namespace LANNOTRA
 
 				short iError = 0;
 				CmdDebug cmdDebug = new CmdDebug("SetHumidityOffset");
-				iError = AIProtocol.SetSensorOffset(gIO, ref cmdDebug, value, SensorType.Humid);
+				iError = AIProtocol.SetSensorOffset(gIO, ref cmdDebug, value, SensorType.Humidity);
 				if (iError == 0)
 				{
 					// The field is refilled from the device rather than from the computed value,
@@ -174,10 +171,10 @@ namespace LANNOTRA
 			double value = 0f;
 
 			CmdDebug cmdDebug = new CmdDebug("");
-			iError = AIProtocol.GetSensorOffset(gIO, ref cmdDebug, ref value, SensorType.Humid);
+			iError = AIProtocol.GetSensorOffset(gIO, ref cmdDebug, ref value, SensorType.Humidity);
 			if (iError == 0)
 			{
-				txtHumidityOffset.Text = Utility.Utils.Double2Str(value, 3, 2);
+				txtHumidityOffset.Text = Utility.Double2Str(value, 3, 2);
 			}
 		}
 
@@ -194,7 +191,7 @@ namespace LANNOTRA
 
 				short iError = 0;
 				CmdDebug cmdDebug = new CmdDebug("SetHumidityOffset");
-				iError = AIProtocol.SetSensorOffset(gIO, ref cmdDebug, value, SensorType.Humid);
+				iError = AIProtocol.SetSensorOffset(gIO, ref cmdDebug, value, SensorType.Humidity);
 				if (iError == 0)
 				{
 					GetHumidityOffset();
@@ -216,7 +213,7 @@ namespace LANNOTRA
 
 				short iError = 0;
 				CmdDebug cmdDebug = new CmdDebug("SetHumidityOffset");
-				AIProtocol.SetSensorOffset(gIO, ref cmdDebug, value, SensorType.Temp);
+				AIProtocol.SetSensorOffset(gIO, ref cmdDebug, value, SensorType.Temperature);
 				if (iError == 0)
 				{
 					GetTemperatureOffset();
@@ -231,10 +228,10 @@ namespace LANNOTRA
 			double value = 0f;
 
 			CmdDebug cmdDebug = new CmdDebug("GetTemperatureOffset");
-			iError = AIProtocol.GetSensorOffset(gIO, ref cmdDebug, ref value, SensorType.Temp);
+			iError = AIProtocol.GetSensorOffset(gIO, ref cmdDebug, ref value, SensorType.Temperature);
 			if (iError == 0)
 			{
-				txtTemperatureOffset.Text = Utility.Utils.Double2Str(value, 3, 2);
+				txtTemperatureOffset.Text = Utility.Double2Str(value, 3, 2);
 			}
 		}
 
@@ -251,7 +248,7 @@ namespace LANNOTRA
 
 				short iError = 0;
 				CmdDebug cmdDebug = new CmdDebug("SetHumidityOffset");
-				AIProtocol.SetSensorOffset(gIO, ref cmdDebug, value, SensorType.Temp);
+				AIProtocol.SetSensorOffset(gIO, ref cmdDebug, value, SensorType.Temperature);
 				if (iError == 0)
 				{
 					GetTemperatureOffset();
@@ -293,7 +290,7 @@ namespace LANNOTRA
 				runFlag = false;
 				// In debug builds, the command pool matching the protocol is saved: Modbus when
 				// useProtocol is 1 or more, DCON below that.
-				if (Utility.Var.Debug)
+				if (Utility.Debug)
 				{
 					if (gIO.useProtocol >= 1)//Modbus
 					{
@@ -328,7 +325,7 @@ namespace LANNOTRA
 			{
 				gIO.quit = true;
 				runFlag = false;
-				if (Utility.Var.Debug)
+				if (Utility.Debug)
 				{
 					if (gIO.useProtocol >= 1)//Modbus
 					{
@@ -527,7 +524,7 @@ namespace LANNOTRA
 
 				short iError = 0;
 				CmdDebug cmdDebug = new CmdDebug("SetWindSpeedOffset");
-				iError = AIProtocol.SetSensorOffset(gIO, ref cmdDebug, value, SensorType.WindSpeed);
+				iError = AIProtocol.SetSensorOffset(gIO, ref cmdDebug, value, SensorType.WinSpeed);
 				if (iError == 0)
 				{
 					GetWindSpeedOffset();
@@ -542,10 +539,10 @@ namespace LANNOTRA
 			double value = 0f;
 
 			CmdDebug cmdDebug = new CmdDebug("GetWindSpeedOffset");
-			iError = AIProtocol.GetSensorOffset(gIO, ref cmdDebug, ref value, SensorType.WindSpeed);
+			iError = AIProtocol.GetSensorOffset(gIO, ref cmdDebug, ref value, SensorType.WinSpeed);
 			if (iError == 0)
 			{
-				txtWindSpOffset.Text = Utility.Utils.Double2Str(value, 3, 2);
+				txtWindSpOffset.Text = Utility.Double2Str(value, 3, 2);
 			}
 		}
 
@@ -574,7 +571,7 @@ namespace LANNOTRA
 
 				short iError = 0;
 				CmdDebug cmdDebug = new CmdDebug("SetWindSpeedOffset");
-				iError = AIProtocol.SetSensorOffset(gIO, ref cmdDebug, value, SensorType.WindDirect);
+				iError = AIProtocol.SetSensorOffset(gIO, ref cmdDebug, value, SensorType.WinDirect);
 				if (iError == 0)
 				{
 					GetWindDirectOffset();
@@ -589,10 +586,10 @@ namespace LANNOTRA
 			double value = 0f;
 
 			CmdDebug cmdDebug = new CmdDebug("GetWindDirectOffset");
-			iError = AIProtocol.GetSensorOffset(gIO, ref cmdDebug, ref value, SensorType.WindDirect);
+			iError = AIProtocol.GetSensorOffset(gIO, ref cmdDebug, ref value, SensorType.WinDirect);
 			if (iError == 0)
 			{
-				txtWindDirOffset.Text = Utility.Utils.Double2Str(value, 3, 2);
+				txtWindDirOffset.Text = Utility.Double2Str(value, 3, 2);
 			}
 		}
 

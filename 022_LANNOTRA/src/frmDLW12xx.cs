@@ -3,22 +3,8 @@ using System;
 using System.Reflection;
 using System.Windows.Forms;
 using System.Drawing;
-using CtlWdtCmd;
-using ConfigCtrl;
-using CmdConfigCtrl;
-using WDTCtrl;
-using iniComment;
-using WsCmdCtrl;
-using wifiCtrl;
-using ComCmdCtrl;
 
-using LogCtrl;
-using pirCtrl;
-using dipSWCtrl;
-using FormUICtrl;
-using eventLog;
 
-using sumaryCtrl;
 namespace LANNOTRA {
 	public partial class frmDLW12xx : System.Windows.Forms.Form {
 		

@@ -27,7 +27,16 @@ namespace DCON.Tests
         /// Finds the module at the address (over Modbus RTU when rtu is set; in a remote unit's
         /// slot when slot is 0 or more) and opens its window (call on an STA thread).
         /// </summary>
-        public Plugin(short address, bool rtu = false, short slot = -1, short com = 7)
+        public Plugin(short address, bool rtu = false, short slot = -1, short com = 7) : this(Find(address, rtu, slot, com))
+        {
+        }
+
+        /// <summary>Opens a Modbus TCP module at the stand-in's TCP port, as the UDP search of Ethernet modules finds one (NAME, MBID).</summary>
+        public Plugin(string module, short address, short tcpPort) : this(Tcp(module, address, tcpPort))
+        {
+        }
+
+        private static CIO Find(short address, bool rtu, short slot, short com)
         {
             List<CIO> found;
             ClientPort port;
@@ -36,14 +45,39 @@ namespace DCON.Tests
                 found = run.WaitForEnd();
                 port = run.Port;
             }
-            IO = found.Find(io => io.slotLocate == slot);
+            CIO IO = found.Find(io => io.slotLocate == slot);
             Assert.True(IO != null, "no module at " + address + " slot " + slot);
             // The main window's double click opens the port at the module's settings first.
             if (port.opened == false)
                 port.Open(Var.BaudRateSelection[IO.useBaudrate], (byte)IO.useDataBit, (byte)IO.useParity, (byte)IO.useStopBit);
             IO.useTimeout = port.sOption.useTimeout;
+            return IO;
+        }
+
+        private static CIO Tcp(string module, short address, short tcpPort)
+        {
+            Search.DropHandlersOfWindows();
+            Utility.Init();
+            CIO io = new CIO();
+            io.useInterface = 1;
+            io.slotLocate = -1;
+            io.IP = "127.0.0.1";
+            Assert.True(Document.LoadModuleINI(module, ref io), "module INI " + module);
+            io.module.ID = module;
+            io.tcpPort = tcpPort;
+            io.useProtocol = 2;
+            io.netAddress = address;
+            io.module.Firmware = "A1.00";
+            Assert.True(io.OpenTCP(), "no Modbus TCP at port " + tcpPort);
+            return io;
+        }
+
+        private Plugin(CIO found)
+        {
+            IO = found;
             CIO io = IO;
-            if (io.module.moduleType != 0 && io.operateMode == IOMode.RUN_ONLINE)
+            // An Ethernet module has its firmware from the UDP search already.
+            if (io.module.moduleType != 0 && io.operateMode == IOMode.RUN_ONLINE && io.useInterface == 0)
                 Utility.LoadIOBasicInfo(ref io);
             onException = (source, msg) => Messages.Add("exception: " + source + ": " + msg);
             EventCenter.ExceptionEvent += onException;

@@ -134,7 +134,8 @@ namespace LANNOTRA
         {
             Label lb = new Label();
             lb.Text = text;
-            lb.SetBounds(x, y, 100, 20);
+            lb.Location = new Point(x, y + 3);
+            lb.AutoSize = true;
             tbLeakage.Controls.Add(lb);
         }
 

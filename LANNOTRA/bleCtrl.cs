@@ -67,7 +67,7 @@ namespace LANNOTRA
         {
             Button btn = new Button();
             btn.Text = text;
-            btn.SetBounds(x, y, 85, 25);
+            btn.SetBounds(x, y, 110, 25);
             btn.Click += click;
             this.Controls.Add(btn);
             return btn;

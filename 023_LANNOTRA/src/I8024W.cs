@@ -1,8 +1,5 @@
 using System;
 using System.Windows.Forms;
-using MathExpression;
-using Automation.BDaq;
-using HelpLibrary;
 
 namespace LANNOTRA
 {

@@ -1,7 +1,4 @@
 using System;
-using UI;
-using Platform;
-using IO;
 
 namespace LANNOTRA
 {
@@ -30,6 +27,7 @@ namespace LANNOTRA
             catch (System.Exception ex) { EventCenter.Raise(io.module.ID + "Load Form Failed", ex.Message); }
         }
 
+        public void ExecuteClientP(ClientPort clientP, bool show) { }
         public void SaveOffline() { }
         public void DoRefresh() { }
 

@@ -73,7 +73,7 @@ namespace LANNOTRA
 			this.btnWriteDO = new System.Windows.Forms.Button();
 			this.SuspendLayout();
 			this.timer1.Tick += new System.EventHandler(this.timer1_Tick);
-			this.sbar.Location = new System.Drawing.Point(0, 388);
+			this.sbar.Location = new System.Drawing.Point(0, 276);
 			this.sbar.Name = "sbar";
 			this.sbar.Size = new System.Drawing.Size(520, 24);
 			this.sbar.Text = "";
@@ -122,7 +122,7 @@ namespace LANNOTRA
 			this.AutoScaleDimensions = new System.Drawing.SizeF(96F, 96F);
 			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
 			this.AutoScroll = true;
-			this.ClientSize = new System.Drawing.Size(520, 412);
+			this.ClientSize = new System.Drawing.Size(520, 300);
 			this.Controls.Add(this.sbar);
 			this.Controls.Add(this.label8);
 			this.Controls.Add(this.txtSlot);

@@ -97,7 +97,7 @@ namespace DeviceSim
             string ok = "!" + m.AA, bad = "?" + m.AA;
             // Families with commands of their own answer first (Dcon.<Family>.cs); null goes on.
             string own = Wdt03(m, lead, b, ok) ?? Pwm(m, lead, b, ok) ?? Cjc(m, lead, b, ok)
-                ?? (m.IsCounter ? Counter(m, lead, b, ok, bad) : null) ?? (IsLogger(m) ? Logger(m, lead, b, ok) : null) ?? I752N(m, lead, b, ok) ?? Dali(m, lead, b, ok) ?? Strain(m, lead, b, ok) ?? Lighting(m, lead, b, ok) ?? Gps(m, lead, b, ok) ?? TempOffset(m, lead, b, ok) ?? Thermometer(m, lead, b, ok);
+                ?? (m.IsCounter ? Counter(m, lead, b, ok, bad) : null) ?? (IsLogger(m) ? Logger(m, lead, b, ok) : null) ?? I752N(m, lead, b, ok) ?? Dali(m, lead, b, ok) ?? Strain(m, lead, b, ok) ?? Lighting(m, lead, b, ok) ?? Gps(m, lead, b, ok) ?? TempOffset(m, lead, b, ok) ?? Thermometer(m, lead, b, ok) ?? Led(m, lead, b, ok);
             if (own != null) return own;
             switch (lead)
             {

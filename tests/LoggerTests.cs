@@ -234,5 +234,33 @@ namespace DCON.Tests
                 }
             });
         }
+
+        [Fact]
+        public void LoggerPage_ShowsTheStatusAndWritesTheLogSettings()
+        {
+            Plugin.Run(() =>
+            {
+                using (Plugin p = new Plugin(0x56))
+                {
+                    Monitor(p);
+                    logCtrl log = p.Get<logCtrl>("log");
+                    Assert.Equal("0", p.Get<Label>("lbStatus", log).Text);
+                    Assert.Equal(1, p.Get<NumericUpDown[]>("nudPeriod", log)[1].Value);
+                    p.Get<ComboBox>("cboMode", log).SelectedIndex = 1;
+                    p.Get<NumericUpDown[]>("nudPeriod", log)[2].Value = 30;
+                    p.Get<DateTimePicker>("dtStart", log).Value = new System.DateTime(2026, 3, 4, 5, 6, 7);
+                    p.Click(p.Get<Button>("btnSet", log));
+                    CmdDebug cmd = new CmdDebug("");
+                    short y = 0, mo = 0, d = 0, h = 0, mi = 0, s = 0;
+                    Assert.Equal(0, AIProtocol.GetDLStartLog(p.IO, ref cmd, ref y, ref mo, ref d, ref h, ref mi, ref s));
+                    Assert.Equal(new short[] { 2026, 3, 4, 5, 6, 7 }, new[] { y, mo, d, h, mi, s });
+                    Assert.Equal(0, AIProtocol.GetDLSamplePeriod(p.IO, ref cmd, ref h, ref mi, ref s));
+                    Assert.Equal(new short[] { 0, 1, 30 }, new[] { h, mi, s });
+                    Assert.Equal(1, p.Get<ComboBox>("cboMode", log).SelectedIndex);
+                    Assert.Equal("1", p.Get<Label>("lbStatus", log).Text);
+                    Assert.Empty(p.Messages);
+                }
+            });
+        }
     }
 }

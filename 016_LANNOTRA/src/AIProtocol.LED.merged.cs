@@ -190,7 +190,7 @@ namespace LANNOTRA
                                 // DCON result below overwrites ret either way.
                                 if (pos < 0)
                                 {
-                                    ret = (short)ErrorCode.TimeOut;
+                                    ret = 15;
                                 }
                                 else
                                 {
@@ -464,7 +464,7 @@ namespace LANNOTRA
                     // or pos < 0 gives CMD_IS_NOT_FOUND.
                     if (para == String.Empty || pos < 0)
                     {
-                        ret = (short)ErrorCode.TimeOut;
+                        ret = 15;
                     }
                     else
                     {

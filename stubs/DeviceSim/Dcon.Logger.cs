@@ -20,6 +20,8 @@ namespace DeviceSim
                 foreach (string k in new[] { "CO", "C2", "NO", "SO", "H2", "VO", "PO", "P1O", "P10O", "WDO" }) m.Regs[k] = "+00000";
                 m.Regs["LO"] = "+000000";
                 m.Regs["BE"] = new string('0', Width(m)); m.Regs["BA"] = "05"; m.Regs["PS"] = "0000";
+                // Logging: @AADLO overwrite, @AADLC sample mode, @AADLP period hhmmss, @AADLB / @AADLE start / end time.
+                m.Regs["DLO"] = "0"; m.Regs["DLC"] = "0"; m.Regs["DLP"] = "000100"; m.Regs["DLB"] = "20260101000000"; m.Regs["DLE"] = "20261231235959";
             }
             // A light channel (modules.ini set.int=N) answers #AAN in whole units: >+000320.
             string ich;
@@ -51,6 +53,7 @@ namespace DeviceSim
                 }
                 return ok + hi.ToString("X" + Width(m)) + lo.ToString("X" + Width(m));
             }
+            if (lead == '@' && b == "DLS") return ok + (m.Regs["DLC"] == "0" ? "0" : "1");   // logging while the sample mode is not stop
             if (lead == '@' && b == "DI") return ok + "0" + m.DoVal.ToString("X2") + "00";
             if (lead == '~' && b == "4") return ok + m.Regs["PS"];
             if (lead == '~' && b.Length == 5 && b[0] == '5' && IsHex(b.Substring(1))) { m.Regs["PS"] = b.Substring(1); return ok; }

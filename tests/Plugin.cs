@@ -76,8 +76,7 @@ namespace DCON.Tests
         {
             IO = found;
             CIO io = IO;
-            // An Ethernet module has its firmware from the UDP search already.
-            if (io.module.moduleType != 0 && io.operateMode == IOMode.RUN_ONLINE && io.useInterface == 0)
+            if (io.module.moduleType != 0 && io.operateMode == IOMode.RUN_ONLINE)
                 Utility.LoadIOBasicInfo(ref io);
             onException = (source, msg) => Messages.Add("exception: " + source + ": " + msg);
             EventCenter.ExceptionEvent += onException;

@@ -4568,7 +4568,7 @@ namespace LANNOTRA
                             recCnt = recIndex;
                             // A read shorter than the expected frame goes round again for more.
                             // Its bytes are already appended in recBuf.
-                            if (recPktLen + hLength != byteCnt)
+                            if (recPktLen > 0 && recPktLen + hLength != byteCnt)
                                 continue;
                             else
                             {

@@ -13,6 +13,8 @@ namespace DCON_Utility
         {
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
+            // As on Windows: an exception in an event handler shows this dialog; Mono would end the program.
+            Application.ThreadException += (s, e) => { if (new ThreadExceptionDialog(e.Exception).ShowDialog() == DialogResult.Abort) Application.Exit(); };
             Application.Run(new frmMain());
         }
     }

@@ -254,5 +254,32 @@ namespace DCON.Tests
                 }
             });
         }
+
+        /// <summary>
+        /// The limit boxes' Celsius/Fahrenheit mirror skips text that is not a number; a hex letter
+        /// passed Var.IsNumeric and Convert.ToSingle threw, which ended program 066.
+        /// </summary>
+        [Theory]
+        [InlineData(0x56)]
+        [InlineData(0x57)]
+        [InlineData(0x59)]
+        [InlineData(0x5A)]
+        [InlineData(0x5B)]
+        [InlineData(0x5C)]
+        [InlineData(0x5D)]
+        [InlineData(0x2C)]
+        public void TemperatureLimitMirror_IgnoresALetter(int address)
+        {
+            Plugin.Run(() =>
+            {
+                using (Plugin p = new Plugin((short)address))
+                {
+                    p.Get<TextBox>("txtHLimitTempC").Text = "28";
+                    Assert.Equal("082.40", p.Get<TextBox>("txtHLimitTempF").Text);
+                    p.Get<TextBox>("txtHLimitTempC").Text = "a";
+                    Assert.Equal("082.40", p.Get<TextBox>("txtHLimitTempF").Text);
+                }
+            });
+        }
     }
 }

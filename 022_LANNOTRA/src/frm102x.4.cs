@@ -677,7 +677,7 @@ namespace LANNOTRA
         {
             float fTmp = 0f;
             TextBox txtBox = (TextBox)sender;
-            if (txtBox.Text != "" && Var.IsNumeric(txtBox.Text))
+            if (txtBox.Text != "" && Var.IsNumeric(txtBox.Text) && Document.IsNumber(txtBox.Text))
             {
                 float tCti = Utility.CToF(Convert.ToSingle(txtBox.Text));
                 string tag = txtBox.Tag.ToString();
@@ -709,7 +709,7 @@ namespace LANNOTRA
         {
             float fTmp = 0f;
             TextBox txtBox = (TextBox)sender;
-            if (txtBox.Text != "" && Var.IsNumeric(txtBox.Text))
+            if (txtBox.Text != "" && Var.IsNumeric(txtBox.Text) && Document.IsNumber(txtBox.Text))
             {
                 float tCti = Utility.FToC(Convert.ToSingle(txtBox.Text));
                 string tag = txtBox.Tag.ToString();

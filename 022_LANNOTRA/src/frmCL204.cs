@@ -949,7 +949,7 @@ namespace LANNOTRA
           TextBox txtSource = (TextBox)sender;
           // Empty or non-numeric text, such as a lone minus sign while typing, is ignored, so the
           // paired box keeps its last value.
-          if (txtSource.Text != "" && Var.IsNumeric(txtSource.Text))
+          if (txtSource.Text != "" && Var.IsNumeric(txtSource.Text) && Document.IsNumber(txtSource.Text))
           {
               float tempC = Utility.CToF(Convert.ToSingle(txtSource.Text));
               switch (txtSource.Tag.ToString())
@@ -980,7 +980,7 @@ namespace LANNOTRA
       {
           float tempF = 0;
           TextBox txtSource = (TextBox)sender;
-          if (txtSource.Text != "" && Var.IsNumeric(txtSource.Text))
+          if (txtSource.Text != "" && Var.IsNumeric(txtSource.Text) && Document.IsNumber(txtSource.Text))
           {
               float tempC = Utility.FToC(Convert.ToSingle(txtSource.Text));
               switch (txtSource.Tag.ToString())

@@ -168,7 +168,7 @@ namespace LANNOTRA
         {
             TextBox t = (TextBox)sender;
             // Empty or non-numeric text leaves the paired field unchanged.
-            if ((t.Text != "") && Var.IsNumeric(t.Text))
+            if ((t.Text != "") && Var.IsNumeric(t.Text) && Document.IsNumber(t.Text))
             {
                 float f = Utility.CToF(Convert.ToSingle(t.Text));
                 switch (t.Tag.ToString())
@@ -198,7 +198,7 @@ namespace LANNOTRA
         private void TempFToC(object sender, EventArgs e)
         {
             TextBox t = (TextBox)sender;
-            if ((t.Text != "") && Var.IsNumeric(t.Text))
+            if ((t.Text != "") && Var.IsNumeric(t.Text) && Document.IsNumber(t.Text))
             {
                 float c = Utility.FToC(Convert.ToSingle(t.Text));
                 switch (t.Tag.ToString())

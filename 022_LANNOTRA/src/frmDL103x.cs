@@ -208,7 +208,7 @@ namespace LANNOTRA
 
             // Empty or non-numeric text is ignored, so a half-typed entry leaves the Fahrenheit
             // box unchanged.
-            if ((innerTxtBox.Text != "") && (Var.IsNumeric(innerTxtBox.Text) == true))
+            if ((innerTxtBox.Text != "") && (Var.IsNumeric(innerTxtBox.Text) == true && Document.IsNumber(innerTxtBox.Text)))
             {
                 // TempC holds the Fahrenheit result.
                 float TempC = Utility.CToF(Convert.ToSingle(innerTxtBox.Text));
@@ -244,7 +244,7 @@ namespace LANNOTRA
         {
             TextBox innerTxtBox = (TextBox)sender;
 
-            if ((innerTxtBox.Text != "") && (Var.IsNumeric(innerTxtBox.Text) == true))
+            if ((innerTxtBox.Text != "") && (Var.IsNumeric(innerTxtBox.Text) == true && Document.IsNumber(innerTxtBox.Text)))
             {
                 // TempF holds the Celsius result.
                 float TempF = Utility.FToC(Convert.ToSingle(innerTxtBox.Text));

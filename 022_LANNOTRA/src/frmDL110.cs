@@ -1997,7 +1997,7 @@ namespace LANNOTRA
 			TextBox loTxt = (TextBox)sender;
 			// Empty or non-numeric text is ignored, so a half-typed entry leaves the other unit as
 			// it was.
-			if (loTxt.Text != "" && Var.IsNumeric(loTxt.Text))
+			if (loTxt.Text != "" && Var.IsNumeric(loTxt.Text) && Document.IsNumber(loTxt.Text))
 			{
 				tempF = Utility.CToF(Convert.ToSingle(loTxt.Text));
 				string index = loTxt.Tag.ToString();
@@ -2023,7 +2023,7 @@ namespace LANNOTRA
 		{
 			float tempC = 0;
 			TextBox txt = (TextBox)sender;
-			if (txt.Text != ""  &&  Var.IsNumeric(txt.Text))
+			if (txt.Text != ""  &&  Var.IsNumeric(txt.Text) && Document.IsNumber(txt.Text))
 			{
 				tempC = Utility.FToC(Convert.ToSingle(txt.Text));
 				string index = txt.Tag.ToString();

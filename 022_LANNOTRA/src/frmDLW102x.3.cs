@@ -17,7 +17,7 @@ namespace LANNOTRA
             TextBox txt = (TextBox)sender;
             // Blank or non-numeric text leaves the Fahrenheit box as it is, so a half-typed entry
             // does not clear it.
-            if (txt.Text != "" && Var.IsNumeric(txt.Text))
+            if (txt.Text != "" && Var.IsNumeric(txt.Text) && Document.IsNumber(txt.Text))
             {
                 // Convert.ToSingle parses with the current culture's decimal separator.
                 float fTemp = Utility.CToF(Convert.ToSingle(txt.Text));
@@ -51,7 +51,7 @@ namespace LANNOTRA
         {
             TextBox txt = (TextBox)sender;
             // Blank or non-numeric text leaves the Celsius box unchanged.
-            if (txt.Text != "" && Var.IsNumeric(txt.Text))
+            if (txt.Text != "" && Var.IsNumeric(txt.Text) && Document.IsNumber(txt.Text))
             {
                 float fTemp = Utility.FToC(Convert.ToSingle(txt.Text));
                 // A null Tag throws NullReferenceException. Unlisted tags change nothing.

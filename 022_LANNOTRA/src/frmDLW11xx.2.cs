@@ -19,7 +19,7 @@ namespace LANNOTRA
         	// called on it.
         	TextBox txtBox = (TextBox)sender;
         	// Empty or non-numeric text leaves the Celsius box untouched rather than writing zero.
-        	if(txtBox.Text != "" && Var.IsNumeric(txtBox.Text) )
+        	if(txtBox.Text != "" && Var.IsNumeric(txtBox.Text) && Document.IsNumber(txtBox.Text) )
         	{
 	        	// Convert.ToSingle parses with the current culture, so the decimal separator
 	        	// follows the user's locale.

@@ -238,7 +238,7 @@ namespace LANNOTRA
         private void TempCToF(object sender, EventArgs e)
         {
             TextBox txt = (TextBox)sender;
-            if (txt.Text != "" && Var.IsNumeric(txt.Text))
+            if (txt.Text != "" && Var.IsNumeric(txt.Text) && Document.IsNumber(txt.Text))
             {
                 string f = Utility.CToF(Convert.ToSingle(txt.Text)).ToString("000.00");
                 switch (txt.Tag.ToString())

@@ -75,6 +75,11 @@ namespace DCON.Tests
                     WriteTemperatureAlarm(p, "28");
                     Assert.Equal(28f, HighLimit(p, 2));
                     Assert.Equal("028.00", p.Get<TextBox>("txtHLimitTempC").Text);
+                    // The buzzer time read back (5 s) is sent again, not "continuously" (251).
+                    CmdDebug cmd = new CmdDebug("");
+                    short buzzer = 0;
+                    Assert.Equal(0, AIProtocol.GetDL30xBuzzer(p.IO, ref cmd, ref buzzer));
+                    Assert.Equal(5, buzzer);
                     Assert.Empty(p.Messages);
                 }
             });

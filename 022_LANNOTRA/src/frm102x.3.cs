@@ -429,7 +429,7 @@ namespace LANNOTRA
             {
                 txtBuzzerTime.Visible = true;
                 lbSec.Visible = true;
-                cboBuzzer.SelectedIndex = 0;
+                cboBuzzerMode.SelectedIndex = 0;
                 txtBuzzerTime.Text = olvl.ToString();
             }
 

@@ -75,6 +75,11 @@ namespace DCON.Tests
                     WriteTemperatureAlarm(p, "28");
                     Assert.Equal(28f, HighLimit(p, 2));
                     Assert.Equal("028.00", p.Get<TextBox>("txtHLimitTempC").Text);
+                    // The buzzer time read back (5 s) is sent again, not "continuously" (251).
+                    CmdDebug cmd = new CmdDebug("");
+                    short buzzer = 0;
+                    Assert.Equal(0, AIProtocol.GetDL30xBuzzer(p.IO, ref cmd, ref buzzer));
+                    Assert.Equal(5, buzzer);
                     Assert.Empty(p.Messages);
                 }
             });
@@ -279,6 +284,33 @@ namespace DCON.Tests
                     Assert.Equal(1, p.Get<ComboBox>("cboMode", log).SelectedIndex);
                     Assert.Equal("1", p.Get<Label>("lbStatus", log).Text);
                     Assert.Empty(p.Messages);
+                }
+            });
+        }
+
+        /// <summary>
+        /// The limit boxes' Celsius/Fahrenheit mirror skips text that is not a number; a hex letter
+        /// passed Var.IsNumeric and Convert.ToSingle threw, which ended program 066.
+        /// </summary>
+        [Theory]
+        [InlineData(0x56)]
+        [InlineData(0x57)]
+        [InlineData(0x59)]
+        [InlineData(0x5A)]
+        [InlineData(0x5B)]
+        [InlineData(0x5C)]
+        [InlineData(0x5D)]
+        [InlineData(0x2C)]
+        public void TemperatureLimitMirror_IgnoresALetter(int address)
+        {
+            Plugin.Run(() =>
+            {
+                using (Plugin p = new Plugin((short)address))
+                {
+                    p.Get<TextBox>("txtHLimitTempC").Text = "28";
+                    Assert.Equal("082.40", p.Get<TextBox>("txtHLimitTempF").Text);
+                    p.Get<TextBox>("txtHLimitTempC").Text = "a";
+                    Assert.Equal("082.40", p.Get<TextBox>("txtHLimitTempF").Text);
                 }
             });
         }

@@ -59,6 +59,11 @@ fi
 if [ ! -f "$PACSDK" ] || [ "$STUBS/PAC/pacsdk.c" -nt "$PACSDK" ]; then
     gcc -shared -fPIC -O2 -o "$PACSDK" "$STUBS/PAC/pacsdk.c" || die "cannot build $PACSDK"
 fi
+# Its analog input library (DllImport "pac_i8017HW.dll"), likewise.
+I8017="$APP/libpac_i8017HW.so"
+if [ ! -f "$I8017" ] || [ "$STUBS/PAC/pac_i8017hw.c" -nt "$I8017" ]; then
+    gcc -shared -fPIC -O2 -o "$I8017" "$STUBS/PAC/pac_i8017hw.c" || die "cannot build $I8017"
+fi
 
 # 2. The simulator.
 SIM_EXE="$APP/DeviceSim.exe"

@@ -2,9 +2,6 @@ using System;
 using System.Runtime.CompilerServices;
 using System.Security;
 using System.Windows.Forms;
-using Employee;
-using UI_I9017_15;
-using Utility;
 
 namespace LANNOTRA
 {
@@ -36,6 +33,10 @@ namespace LANNOTRA
                 // center, keyed by module ID, and not thrown back to the host.
                 EventCenter.Raise(io.module.ID + "Load Form Failed", exception.Message);
             }
+        }
+
+        public void ExecuteClientP(ClientPort clientP, bool show)
+        {
         }
 
         public void SaveOffline()

@@ -83,7 +83,7 @@ namespace DCON.Tests
                 };
                 t.Start();
                 Assert.True(Utility.LoadDLL_WithClientP(ClientPool.GetClientPort(0), Platform.GetAppPath() + @"\system\ioLib\AutoConfig.dll", "LANNOTRA", "Auto_Config"));
-                Assert.Equal(new[] { "", "8050W", "9055", "", "", "", "", "", "", "", "9017-15", null }, names);
+                Assert.Equal(new[] { "", "8050W", "9055", "", "", "", "", "", "", "", "9017-15", "9093", null }, names);
             });
         }
     }

@@ -1,0 +1,40 @@
+using System;
+using System.Reflection;
+using System.Windows.Forms;
+using Xunit;
+
+namespace DCON.Tests
+{
+    /// <summary>Part 029's frmI9093W for the I-9093 in the controller's slot 11 (pac8093WNet stand-in; counts 1200, -350, 77).</summary>
+    public class Slot9093Tests
+    {
+        [Fact]
+        public void I9093W_ReadsCountsAndSetsAChannel()
+        {
+            Plugin.Run(() =>
+            {
+                using (Plugin p = new Plugin(11, slot: 11, com: 0))
+                {
+                    Assert.Equal("frmI9093W", p.Window.GetType().Name);
+                    Assert.Equal("-350", p.Get<TextBox>("txtCH01").Text);
+                    p.Get<ComboBox>("cboMode0").SelectedIndex = 1;
+                    p.Get<TextBox>("txtPreset0").Text = "500";
+                    p.Get<ComboBox>("cboFilter0").SelectedIndex = 3;
+                    p.Click(p.Get<Button>("Config0"));
+                    p.Get<TextBox>("txtPreset1").Text = "";
+                    Exception e = Assert.Throws<TargetInvocationException>(() => p.Click(p.Get<Button>("Config1")));
+                    Assert.IsType<FormatException>(e.InnerException);
+                    p.Click(p.Get<Button>("btnReset"));
+                    Assert.Equal("0", p.Get<TextBox>("txtCH01").Text);
+                    Assert.Empty(p.Messages);
+                }
+                using (Plugin p = new Plugin(11, slot: 11, com: 0))
+                {
+                    Assert.Equal("CW/CCW", p.Get<Label>("lbMode0").Text);
+                    Assert.Equal("500", p.Get<TextBox>("txtPreset0").Text);
+                    Assert.Equal(3, p.Get<ComboBox>("cboFilter0").SelectedIndex);
+                }
+            });
+        }
+    }
+}

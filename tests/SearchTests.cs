@@ -88,5 +88,39 @@ namespace DCON.Tests
                 Assert.DoesNotContain(run.WaitForEnd(), io => io.netAddress > 8);
             }
         }
+
+        [Fact]
+        public void MainWindowSearch_ListsEachModuleOnceInTheTree()
+        {
+            List<string> nodes = new List<string>();
+            int rows = 0;
+            Plugin.Run(() =>
+            {
+                // The remote unit at 0x0B and its four slots, searched as Start Search of the COM options does it.
+                using (SearchRun options = new SearchRun(0x0B, 0x0B)) options.WaitForEnd();
+                using (DCON_Utility.frmMain main = new DCON_Utility.frmMain())
+                {
+                    main.Show();
+                    Application.DoEvents();
+                    BindingFlags all = BindingFlags.Instance | BindingFlags.NonPublic;
+                    typeof(DCON_Utility.frmMain).GetField("currentPort", all).SetValue(main, ClientPool.GetClientPort((short)7));
+                    foreach (string step in new[] { "LoadClientCOMNode", "ClearLstV", "ResetSearchNode", "StartSearch" })
+                        typeof(DCON_Utility.frmMain).GetMethod(step, all).Invoke(main, null);
+                    for (int i = 0; i < 3000 && !(bool)typeof(DCON_Utility.frmMain).GetField("searchedStopped", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null); i++)
+                    {
+                        Application.DoEvents();
+                        Thread.Sleep(10);
+                    }
+                    TreeView tree = (TreeView)typeof(DCON_Utility.frmMain).GetField("treeV", all).GetValue(main);
+                    foreach (TreeNode root in tree.Nodes)
+                        if (root.Text.StartsWith("COM7")) foreach (TreeNode n in root.Nodes) nodes.Add(n.Text);
+                    rows = ((ListView)typeof(DCON_Utility.frmMain).GetField("lstV", all).GetValue(main)).Items.Count;
+                    main.Close();
+                }
+            });
+            Assert.Equal(5, rows);
+            Assert.Equal(rows, nodes.Count);
+            Assert.Single(nodes, n => n.StartsWith("8KE4"));
+        }
     }
 }

@@ -11,7 +11,7 @@ namespace LANNOTRA
     /// <summary>io.operateMode: a module run online, or edited offline from a saved map.</summary>
     public static class IOMode
     {
-        public const int RUN_ONLINE = 0;
+        public const int RUN_ONLINE = 1;
         public const int EDIT_OFFLINE = 1;
     }
 

@@ -2162,7 +2162,7 @@ namespace DCON_Utility
                     this.searchedIOFlag = false;
                 }
             }
-            if (this.searchFinished == true)
+            if (this.searchFinished == true && io.hasShow == false)
             {
                 statusBar.Text = "Search Finished";
                 searchedStopped = true;

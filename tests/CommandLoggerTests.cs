@@ -23,12 +23,14 @@ namespace DCON.Tests
                 ListViewItem row = null;
                 Timer start = new Timer { Interval = 500 }, stop = new Timer { Interval = 1500 };
                 Form logger = null;
-                stop.Tick += (s, e) => { stop.Stop(); Click((Control)Field(logger, "btnStop")); };
+                // Stop is pressed until the run ends (the run loop reads it between passes).
+                stop.Tick += (s, e) => { if (logger.IsDisposed) stop.Stop(); else Click((Control)Field(logger, "btnStop")); };
                 start.Tick += (s, e) =>
                 {
                     start.Stop();
                     foreach (Form f in Application.OpenForms) if (f.GetType().Name == "frm_Logger") logger = f;
-                    if (logger == null) { start.Start(); return; }   // not shown yet
+                    // Listed from its constructor on (which pumps messages): wait until it is shown.
+                    if (logger == null || !logger.Visible) { start.Start(); return; }
                     ((TextBox)Field(logger, "txtCmpResponse")).Text = "!017017";
                     Click((Control)Field(logger, "btnAdd"));
                     stop.Start();
@@ -37,8 +39,12 @@ namespace DCON.Tests
                     logger.Close();
                 };
                 start.Start();
+                System.Collections.Generic.List<string> errors = new System.Collections.Generic.List<string>();
+                EventCenter.ExceptionHandler onError = (source, msg) => errors.Add(source + ": " + msg);
+                EventCenter.ExceptionEvent += onError;
                 Assert.True(Utility.LoadDLL_WithClientP(port, Platform.GetAppPath() + @"\system\ioLib\UI_Logger.dll", "LANNOTRA", "Logger"));
-                Assert.NotNull(row);
+                EventCenter.ExceptionEvent -= onError;
+                Assert.True(row != null, "no logger row; " + string.Join("; ", errors));
                 Assert.Equal("$01M", row.SubItems[1].Text);
                 Assert.Equal("!017017", row.SubItems[2].Text);
                 Assert.Equal("True", row.SubItems[5].Text);

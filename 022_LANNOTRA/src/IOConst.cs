@@ -18,4 +18,15 @@ namespace LANNOTRA
     enum AlarmMode { Disable = 0, Momentary = 1, Latch = 2 }
 
     enum IO { P_DCON = 0, P_MODBUS_RTU = 1 }
+
+    /// <summary>The protocol number and result code under the names frmCL229 uses (CIO.useProtocol 2: Modbus TCP, the Ethernet modules).</summary>
+    static class EnumProtocol
+    {
+        public const short Ethernet = 2;
+    }
+
+    static class EnumProtocolReturn
+    {
+        public const short Succefully = 0;
+    }
 }

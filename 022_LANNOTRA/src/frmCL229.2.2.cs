@@ -3,11 +3,6 @@ using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
 
-using WDTCtrl;
-using pirCtrl;
-using FormUICtrl;
-using sumaryCtrl;
-
 namespace LANNOTRA
 {
     public partial class frmCL229 : System.Windows.Forms.Form

@@ -42,24 +42,24 @@ namespace LANNOTRA
         private bool activated = false;
 
 
-        private const short ChHCHO = 0;
-        private const short ChTVOC = 1;
-        private const short ChCO = 2;
-        private const short ChCO2 = 3;
-        private const short ChPM25 = 4;
-        private const short ChHumid = 5;
-        private const short ChTempC = 6;
-        private const short ChTempF = 7;
-        private const short ChDewC = 8;
-        private const short ChDewF = 9;
-        private const short ChPM1 = 10;
-        private const short ChPM10 = 11;
-        private const short ChPCnt0 = 12;
-        private const short ChPCnt1 = 13;
-        private const short ChPCnt2 = 14;
-        private const short ChPCnt3 = 15;
-        private const short ChPCnt4 = 16;
-        private const short ChPCnt5 = 17;
+        private readonly short ChHCHO = 0;
+        private readonly short ChTVOC = 1;
+        private readonly short ChCO = 2;
+        private readonly short ChCO2 = 3;
+        private readonly short ChPM25 = 4;
+        private readonly short ChHumid = 5;
+        private readonly short ChTempC = 6;
+        private readonly short ChTempF = 7;
+        private readonly short ChDewC = 8;
+        private readonly short ChDewF = 9;
+        private readonly short ChPM1 = 10;
+        private readonly short ChPM10 = 11;
+        private readonly short ChPCnt0 = 12;
+        private readonly short ChPCnt1 = 13;
+        private readonly short ChPCnt2 = 14;
+        private readonly short ChPCnt3 = 15;
+        private readonly short ChPCnt4 = 16;
+        private readonly short ChPCnt5 = 17;
 
         private byte[] doBit = new byte[4];
         private ushort powerONValue = 0;

@@ -256,7 +256,7 @@ namespace LANNOTRA
             // them apart from the mass channels above.
             if (data <= 0) data = 1;
             cmd = new CmdDebug("Set_High_AlarmLimit");
-            AIProtocol.SetSensorAlarmLimit(gIO, ref cmd, ChPCnt0, 1, data, SensorType.PMcnt);
+            AIProtocol.SetSensorAlarmLimit(gIO, ref cmd, ChPCnt0, 1, data, SensorType.ParticleCnt);
 
             index = Convert.ToInt16(cboModePMCnt1.SelectedIndex);
             if (index == 0)
@@ -272,7 +272,7 @@ namespace LANNOTRA
             data = Utility.Str2Float(txtHLimitPMCnt1.Text);
             if (data <= 0) data = 1;
             cmd = new CmdDebug("Set_High_AlarmLimit");
-            AIProtocol.SetSensorAlarmLimit(gIO, ref cmd, ChPCnt1, 1, data, SensorType.PMcnt);
+            AIProtocol.SetSensorAlarmLimit(gIO, ref cmd, ChPCnt1, 1, data, SensorType.ParticleCnt);
 
             index = Convert.ToInt16(cboModePMCnt2.SelectedIndex);
             if (index == 0)
@@ -288,7 +288,7 @@ namespace LANNOTRA
             data = Utility.Str2Float(txtHLimitPMCnt2.Text);
             if (data <= 0) data = 1;
             cmd = new CmdDebug("Set_High_AlarmLimit");
-            AIProtocol.SetSensorAlarmLimit(gIO, ref cmd, ChPCnt2, 1, data, SensorType.PMcnt);
+            AIProtocol.SetSensorAlarmLimit(gIO, ref cmd, ChPCnt2, 1, data, SensorType.ParticleCnt);
 
             index = Convert.ToInt16(cboModePMCnt3.SelectedIndex);
             if (index == 0)
@@ -304,7 +304,7 @@ namespace LANNOTRA
             data = Utility.Str2Float(txtHLimitPMCnt3.Text);
             if (data <= 0) data = 1;
             cmd = new CmdDebug("Set_High_AlarmLimit");
-            AIProtocol.SetSensorAlarmLimit(gIO, ref cmd, ChPCnt3, 1, data, SensorType.PMcnt);
+            AIProtocol.SetSensorAlarmLimit(gIO, ref cmd, ChPCnt3, 1, data, SensorType.ParticleCnt);
 
             index = Convert.ToInt16(cboModePMCnt4.SelectedIndex);
             if (index == 0)
@@ -320,7 +320,7 @@ namespace LANNOTRA
             data = Utility.Str2Float(txtHLimitPMCnt4.Text);
             if (data <= 0) data = 1;
             cmd = new CmdDebug("Set_High_AlarmLimit");
-            AIProtocol.SetSensorAlarmLimit(gIO, ref cmd, ChPCnt4, 1, data, SensorType.PMcnt);
+            AIProtocol.SetSensorAlarmLimit(gIO, ref cmd, ChPCnt4, 1, data, SensorType.ParticleCnt);
 
             index = Convert.ToInt16(cboModePMCnt5.SelectedIndex);
             if (index == 0)
@@ -336,7 +336,7 @@ namespace LANNOTRA
             data = Utility.Str2Float(txtHLimitPMCnt5.Text);
             if (data <= 0) data = 1;
             cmd = new CmdDebug("Set_High_AlarmLimit");
-            AIProtocol.SetSensorAlarmLimit(gIO, ref cmd, ChPCnt5, 1, data, SensorType.PMcnt);
+            AIProtocol.SetSensorAlarmLimit(gIO, ref cmd, ChPCnt5, 1, data, SensorType.ParticleCnt);
 
             // Bit i of the mask is set when buzzer checkbox i is ticked, so the mask follows the
             // order of ckBuzzers3040, not the order the channels are written above. For example,

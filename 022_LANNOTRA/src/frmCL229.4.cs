@@ -62,9 +62,9 @@ namespace LANNOTRA
             #region PM1
             //PM1 high alarm
             cmdID = new CmdDebug("Get_PM_High_AlarmLimit");
-            err = AIProtocol.GetSensorAlarmLimit(this.gIO, ref cmdID, this.ChPM1, 1, ref highAlmTemp, SensorType.PM01);
+            err = AIProtocol.GetSensorAlarmLimit(this.gIO, ref cmdID, this.ChPM1, 1, ref highAlmTemp, SensorType.PM1);
             if (err == 0)
-                this.txtHLimitPM1.Text = Utility.ToSensorStr((double)highAlmTemp, SensorType.PM01);
+                this.txtHLimitPM1.Text = Utility.ToSensorStr((double)highAlmTemp, SensorType.PM1);
             //PM1 mode
             cmdID = new CmdDebug("Get_PM_ChAlarmMode");
             err = AIProtocol.GetAI_ChAlarmMode(gIO, ref cmdID, ChPM1, ref chAlarmMode);   //Get status
@@ -97,9 +97,9 @@ namespace LANNOTRA
             #region Cnt0.3
             //PMCnt0 high alarm
             cmdID = new CmdDebug("Get_PM_High_AlarmLimit");
-            err = AIProtocol.GetSensorAlarmLimit(this.gIO, ref cmdID, this.ChPCnt0, 1, ref highAlmTemp, SensorType.PMPcs);
+            err = AIProtocol.GetSensorAlarmLimit(this.gIO, ref cmdID, this.ChPCnt0, 1, ref highAlmTemp, SensorType.ParticleCnt);
             if (err == 0)
-                this.txtHLimitPMCnt0.Text = Utility.ToSensorStr((double)highAlmTemp, SensorType.PMPcs);
+                this.txtHLimitPMCnt0.Text = Utility.ToSensorStr((double)highAlmTemp, SensorType.ParticleCnt);
             //PMCnt0 mode
             cmdID = new CmdDebug("Get_PM_ChAlarmMode");
             err = AIProtocol.GetAI_ChAlarmMode(gIO, ref cmdID, ChPCnt0, ref chAlarmMode);   //Get status
@@ -114,9 +114,9 @@ namespace LANNOTRA
             #region Cnt0.5
             //PMCnt1 high alarm
             cmdID = new CmdDebug("Get_PM_High_AlarmLimit");
-            err = AIProtocol.GetSensorAlarmLimit(this.gIO, ref cmdID, this.ChPCnt1, 1, ref highAlmTemp, SensorType.PMPcs);
+            err = AIProtocol.GetSensorAlarmLimit(this.gIO, ref cmdID, this.ChPCnt1, 1, ref highAlmTemp, SensorType.ParticleCnt);
             if (err == 0)
-                this.txtHLimitPMCnt1.Text = Utility.ToSensorStr((double)highAlmTemp, SensorType.PMPcs);
+                this.txtHLimitPMCnt1.Text = Utility.ToSensorStr((double)highAlmTemp, SensorType.ParticleCnt);
             //PMCnt1 mode
             cmdID = new CmdDebug("Get_PM_ChAlarmMode");
             err = AIProtocol.GetAI_ChAlarmMode(gIO, ref cmdID, ChPCnt1, ref chAlarmMode);   //Get status
@@ -132,9 +132,9 @@ namespace LANNOTRA
             #region Cnt1.0
             //PMCnt2 high alarm
             cmdID = new CmdDebug("Get_PM_High_AlarmLimit");
-            err = AIProtocol.GetSensorAlarmLimit(this.gIO, ref cmdID, this.ChPCnt2, 1, ref highAlmTemp, SensorType.PMPcs);
+            err = AIProtocol.GetSensorAlarmLimit(this.gIO, ref cmdID, this.ChPCnt2, 1, ref highAlmTemp, SensorType.ParticleCnt);
             if (err == 0)
-                this.txtHLimitPMCnt2.Text = Utility.ToSensorStr((double)highAlmTemp, SensorType.PMPcs);
+                this.txtHLimitPMCnt2.Text = Utility.ToSensorStr((double)highAlmTemp, SensorType.ParticleCnt);
             //PMCnt2 mode
             cmdID = new CmdDebug("Get_PM_ChAlarmMode");
             err = AIProtocol.GetAI_ChAlarmMode(gIO, ref cmdID, ChPCnt2, ref chAlarmMode);   //Get status
@@ -150,9 +150,9 @@ namespace LANNOTRA
             #region Cnt2.5
             //PMCnt3 high alarm
             cmdID = new CmdDebug("Get_PM_High_AlarmLimit");
-            err = AIProtocol.GetSensorAlarmLimit(this.gIO, ref cmdID, this.ChPCnt3, 1, ref highAlmTemp, SensorType.PMPcs);
+            err = AIProtocol.GetSensorAlarmLimit(this.gIO, ref cmdID, this.ChPCnt3, 1, ref highAlmTemp, SensorType.ParticleCnt);
             if (err == 0)
-                this.txtHLimitPMCnt3.Text = Utility.ToSensorStr((double)highAlmTemp, SensorType.PMPcs);
+                this.txtHLimitPMCnt3.Text = Utility.ToSensorStr((double)highAlmTemp, SensorType.ParticleCnt);
             //PMCnt3 mode
             cmdID = new CmdDebug("Get_PM_ChAlarmMode");
             err = AIProtocol.GetAI_ChAlarmMode(gIO, ref cmdID, ChPCnt3, ref chAlarmMode);   //Get status
@@ -168,9 +168,9 @@ namespace LANNOTRA
             #region Cnt5.0
             //PMCnt4 high alarm
             cmdID = new CmdDebug("Get_PM_High_AlarmLimit");
-            err = AIProtocol.GetSensorAlarmLimit(this.gIO, ref cmdID, this.ChPCnt4, 1, ref highAlmTemp, SensorType.PMPcs);
+            err = AIProtocol.GetSensorAlarmLimit(this.gIO, ref cmdID, this.ChPCnt4, 1, ref highAlmTemp, SensorType.ParticleCnt);
             if (err == 0)
-                this.txtHLimitPMCnt4.Text = Utility.ToSensorStr((double)highAlmTemp, SensorType.PMPcs);
+                this.txtHLimitPMCnt4.Text = Utility.ToSensorStr((double)highAlmTemp, SensorType.ParticleCnt);
             //PMCnt4 mode
             cmdID = new CmdDebug("Get_PM_ChAlarmMode");
             err = AIProtocol.GetAI_ChAlarmMode(gIO, ref cmdID, ChPCnt4, ref chAlarmMode);   //Get status
@@ -186,9 +186,9 @@ namespace LANNOTRA
             #region Cnt10.0
             //PMCnt5 high alarm
             cmdID = new CmdDebug("Get_PM_High_AlarmLimit");
-            err = AIProtocol.GetSensorAlarmLimit(this.gIO, ref cmdID, this.ChPCnt5, 1, ref highAlmTemp, SensorType.PMPcs);
+            err = AIProtocol.GetSensorAlarmLimit(this.gIO, ref cmdID, this.ChPCnt5, 1, ref highAlmTemp, SensorType.ParticleCnt);
             if (err == 0)
-                this.txtHLimitPMCnt5.Text = Utility.ToSensorStr((double)highAlmTemp, SensorType.PMPcs);
+                this.txtHLimitPMCnt5.Text = Utility.ToSensorStr((double)highAlmTemp, SensorType.ParticleCnt);
             //PMCnt5 mode
             cmdID = new CmdDebug("Get_PM_ChAlarmMode");
             err = AIProtocol.GetAI_ChAlarmMode(gIO, ref cmdID, ChPCnt5, ref chAlarmMode);   //Get status
@@ -204,9 +204,9 @@ namespace LANNOTRA
             #region HCHO
             //HCHO high alarm
             cmdID = new CmdDebug("Get_HCHO_High_AlarmLimit");
-            err = AIProtocol.GetSensorAlarmLimit(this.gIO, ref cmdID, this.ChHCHO, 1, ref highAlmTemp, SensorType.Formaldehyde);
+            err = AIProtocol.GetSensorAlarmLimit(this.gIO, ref cmdID, this.ChHCHO, 1, ref highAlmTemp, SensorType.HCHO);
             if (err == 0)
-                this.txtHLimitHCHO.Text = Utility.ToSensorStr((double)highAlmTemp, SensorType.Formaldehyde);
+                this.txtHLimitHCHO.Text = Utility.ToSensorStr((double)highAlmTemp, SensorType.HCHO);
             //HCHO mode
             cmdID = new CmdDebug("Get_HCHO_ChAlarmMode");
             err = AIProtocol.GetAI_ChAlarmMode(gIO, ref cmdID, ChHCHO, ref chAlarmMode);   //Get status
@@ -295,14 +295,14 @@ namespace LANNOTRA
             #region Temperature
             //Temperature high alarm
             cmdID = new CmdDebug("Get_Temperature_High_AlarmLimit");
-            err = AIProtocol.GetSensorAlarmLimit(this.gIO, ref cmdID, this.ChTempC, 1, ref highAlmTemp, SensorType.Celsius);
+            err = AIProtocol.GetSensorAlarmLimit(this.gIO, ref cmdID, this.ChTempC, 1, ref highAlmTemp, SensorType.Temperature);
             if (err == 0)
-                this.txtHLimitTempC.Text = Utility.ToSensorStr((double)highAlmTemp, SensorType.Celsius);
+                this.txtHLimitTempC.Text = Utility.ToSensorStr((double)highAlmTemp, SensorType.Temperature);
             //Temperature low alarm
             cmdID = new CmdDebug("Get_Temperature_Low_AlarmLimit");
-            err = AIProtocol.GetSensorAlarmLimit(this.gIO, ref cmdID, this.ChTempC, 0, ref lowAlmTemp, SensorType.Celsius);
+            err = AIProtocol.GetSensorAlarmLimit(this.gIO, ref cmdID, this.ChTempC, 0, ref lowAlmTemp, SensorType.Temperature);
             if (err == 0)
-                this.txtLLimitTempC.Text = Utility.ToSensorStr((double)lowAlmTemp, SensorType.Celsius);
+                this.txtLLimitTempC.Text = Utility.ToSensorStr((double)lowAlmTemp, SensorType.Temperature);
             //Temperature mode
             cmdID = new CmdDebug("Get_Temperature_ChAlarmMode");
             err = AIProtocol.GetAI_ChAlarmMode(gIO, ref cmdID, ChTempC, ref chAlarmMode);   //Get status
@@ -313,14 +313,14 @@ namespace LANNOTRA
                     Alarm = true;
             }
             //Temperature high alarm
-            err = AIProtocol.GetSensorAlarmLimit(this.gIO, ref cmdID, this.ChTempF, 1, ref highAlmTemp, SensorType.Celsius);
+            err = AIProtocol.GetSensorAlarmLimit(this.gIO, ref cmdID, this.ChTempF, 1, ref highAlmTemp, SensorType.Temperature);
             if (err == 0)
-                this.txtHLimitTempF.Text = Utility.ToSensorStr((double)highAlmTemp, SensorType.Celsius);
+                this.txtHLimitTempF.Text = Utility.ToSensorStr((double)highAlmTemp, SensorType.Temperature);
             //Temperature low alarm
             cmdID = new CmdDebug("Get_Temperature_Low_AlarmLimit");
-            err = AIProtocol.GetSensorAlarmLimit(this.gIO, ref cmdID, this.ChTempF, 0, ref lowAlmTemp, SensorType.Celsius);
+            err = AIProtocol.GetSensorAlarmLimit(this.gIO, ref cmdID, this.ChTempF, 0, ref lowAlmTemp, SensorType.Temperature);
             if (err == 0)
-                this.txtLLimitTempF.Text = Utility.ToSensorStr((double)lowAlmTemp, SensorType.Celsius);
+                this.txtLLimitTempF.Text = Utility.ToSensorStr((double)lowAlmTemp, SensorType.Temperature);
             //Temperature mode
             cmdID = new CmdDebug("Get_Temperature_ChAlarmMode");
             err = AIProtocol.GetAI_ChAlarmMode(gIO, ref cmdID, ChTempF, ref chAlarmMode);   //Get status
@@ -335,14 +335,14 @@ namespace LANNOTRA
             #region Dew
             //Dew high alarm
             cmdID = new CmdDebug("Get_Dew_High_AlarmLimit");
-            err = AIProtocol.GetSensorAlarmLimit(this.gIO, ref cmdID, this.ChDewC, 1, ref highAlmTemp, SensorType.Celsius);
+            err = AIProtocol.GetSensorAlarmLimit(this.gIO, ref cmdID, this.ChDewC, 1, ref highAlmTemp, SensorType.Temperature);
             if (err == 0)
-                this.txtHLimitDewC.Text = Utility.ToSensorStr((double)highAlmTemp, SensorType.Celsius);
+                this.txtHLimitDewC.Text = Utility.ToSensorStr((double)highAlmTemp, SensorType.Temperature);
             //Dew low alarm
             cmdID = new CmdDebug("Get_Temperature_Low_AlarmLimit");
-            err = AIProtocol.GetSensorAlarmLimit(this.gIO, ref cmdID, this.ChDewC, 0, ref lowAlmTemp, SensorType.Celsius);
+            err = AIProtocol.GetSensorAlarmLimit(this.gIO, ref cmdID, this.ChDewC, 0, ref lowAlmTemp, SensorType.Temperature);
             if (err == 0)
-                this.txtLLimitDewC.Text = Utility.ToSensorStr((double)lowAlmTemp, SensorType.Celsius);
+                this.txtLLimitDewC.Text = Utility.ToSensorStr((double)lowAlmTemp, SensorType.Temperature);
             //Dew mode
             cmdID = new CmdDebug("Get_Temperature_ChAlarmMode");
             err = AIProtocol.GetAI_ChAlarmMode(gIO, ref cmdID, ChDewC, ref chAlarmMode);   //Get status
@@ -353,14 +353,14 @@ namespace LANNOTRA
                     Alarm = true;
             }
             //Dew high alarm
-            err = AIProtocol.GetSensorAlarmLimit(this.gIO, ref cmdID, this.ChDewF, 1, ref highAlmTemp, SensorType.Celsius);
+            err = AIProtocol.GetSensorAlarmLimit(this.gIO, ref cmdID, this.ChDewF, 1, ref highAlmTemp, SensorType.Temperature);
             if (err == 0)
-                this.txtHLimitDewF.Text = Utility.ToSensorStr((double)highAlmTemp, SensorType.Celsius);
+                this.txtHLimitDewF.Text = Utility.ToSensorStr((double)highAlmTemp, SensorType.Temperature);
             //Dew low alarm
             cmdID = new CmdDebug("Get_Dew_Low_AlarmLimit");
-            err = AIProtocol.GetSensorAlarmLimit(this.gIO, ref cmdID, this.ChDewF, 0, ref lowAlmTemp, SensorType.Celsius);
+            err = AIProtocol.GetSensorAlarmLimit(this.gIO, ref cmdID, this.ChDewF, 0, ref lowAlmTemp, SensorType.Temperature);
             if (err == 0)
-                this.txtLLimitDewF.Text = Utility.ToSensorStr((double)lowAlmTemp, SensorType.Celsius);
+                this.txtLLimitDewF.Text = Utility.ToSensorStr((double)lowAlmTemp, SensorType.Temperature);
             //Dew mode
             cmdID = new CmdDebug("Get_Dew_ChAlarmMode");
             err = AIProtocol.GetAI_ChAlarmMode(gIO, ref cmdID, ChDewF, ref chAlarmMode);   //Get status
@@ -933,7 +933,7 @@ namespace LANNOTRA
                     go = go + 0.1;
                 short err = 0;
                 CmdDebug cmdID = new CmdDebug("SetHumidityOffset");
-                AIProtocol.SetSensorOffset(this.gIO, ref cmdID, go, SensorType.Celsius);
+                AIProtocol.SetSensorOffset(this.gIO, ref cmdID, go, SensorType.Temperature);
                 if (err == 0)
                 {
                     GetTemperatureOffset();
@@ -949,7 +949,7 @@ namespace LANNOTRA
             short err = 0;
             double Offset = 0.0f;
             CmdDebug ID = new CmdDebug("GetTemperatureOffset");
-            err = AIProtocol.GetSensorOffset(this.gIO, ref ID, ref Offset, SensorType.Celsius);
+            err = AIProtocol.GetSensorOffset(this.gIO, ref ID, ref Offset, SensorType.Temperature);
             if (err == 0)
             {
                 txtTemperatureOffset.Text = Utility.Double2Str(Offset, 3, 2);

@@ -38,8 +38,8 @@ namespace LANNOTRA
 
             GetHumidityOffset();
             
-            GetPMOffset(SensorType.PM);
-            GetPMOffset(SensorType.PM2_5);
+            GetPMOffset(SensorType.PM25);
+            GetPMOffset(SensorType.PM1);
             GetPMOffset(SensorType.PM10);
             
             GetHCHOOffset();
@@ -333,8 +333,8 @@ namespace LANNOTRA
 
             GetHumidityOffset();
 
-            GetPMOffset(SensorType.PM);
-            GetPMOffset(SensorType.PM2_5);
+            GetPMOffset(SensorType.PM25);
+            GetPMOffset(SensorType.PM1);
             GetPMOffset(SensorType.PM10);
 
             GetHCHOOffset();
@@ -614,10 +614,10 @@ namespace LANNOTRA
             {
                 switch (type)
                 {
-                    case SensorType.PM:
+                    case SensorType.PM25:
                         txtPMOffset.Text = Utility.Double2Str(offset,3,0);
                         break;
-                    case SensorType.PM2_5:
+                    case SensorType.PM1:
                         txtPM1Offset.Text = Utility.Double2Str(offset, 3, 0);
                         break;
                     case SensorType.PM10:
@@ -633,28 +633,28 @@ namespace LANNOTRA
             // For example, 25 stepped up with rdo10 checked gives 35, and with it unchecked gives
             // 26.
             if (rdo10.Checked) offset += 10; else offset += 1;
-            SetPMOffset(SensorType.PM, offset);
+            SetPMOffset(SensorType.PM25, offset);
         }
 
         private void btnPM_Down_Offset_Click(object sender, System.EventArgs e)
         {
             double offset = Convert.ToDouble(txtPMOffset.Text);
             if (rdo10.Checked) offset -= 10; else offset -= 1;
-            SetPMOffset(SensorType.PM, offset);
+            SetPMOffset(SensorType.PM25, offset);
         }
 
         private void btnPM1_Up_Offset_Click(object sender, System.EventArgs e)
         {
             double offset = Convert.ToDouble(txtPM1Offset.Text);
             if (rdo10.Checked) offset += 10; else offset += 1;
-            SetPMOffset(SensorType.PM2_5, offset);
+            SetPMOffset(SensorType.PM1, offset);
         }
 
         private void btnPM1_Down_Offset_Click(object sender, System.EventArgs e)
         {
             double offset = Convert.ToDouble(txtPM1Offset.Text);
             if (rdo10.Checked) offset -= 10; else offset -= 1;
-            SetPMOffset(SensorType.PM2_5, offset);
+            SetPMOffset(SensorType.PM1, offset);
         }
 
         private void btnPM10_Up_Offset_Click(object sender, System.EventArgs e)

@@ -1,18 +1,6 @@
 using System.Windows.Forms;
 using System.Threading;
 
-using dllConfigCtrl;
-using dllCL229ClientPort;
-using WDTCtrl;
-using iniComment;
-using pirCtrl;
-using wifiCtrl;
-using dipSW;
-using FormUICtrl;
-using eventLogCtrl;
-using SummaryRpt;
-using LogCtrl;
-
 namespace LANNOTRA
 {
     public partial class frmCL229 : System.Windows.Forms.Form

@@ -8,7 +8,7 @@ namespace DCON.Tests
     /// <summary>
     /// Part 022's data logger and controller windows (UI_DL103x.dll) for the stand-in's modules:
     /// DL-1038 at 0x56, DL-1020 at 0x57, DL-110 at 0x58, DLW-1023 at 0x59, CL-204 at 0x5A, CL-212 at 0x5B,
-    /// DLW-1120 at 0x5C, DLW-1100 at 0x5D, DL-302 at 0x5E, DL-1050 at 0x5F, DLW-1243 at 0x2C.
+    /// DLW-1120 at 0x5C, DLW-1100 at 0x5D, DL-302 at 0x5E, DL-1050 at 0x5F, DLW-1243 at 0x2C, CL-229 at 0x2E.
     /// </summary>
     public class LoggerTests
     {
@@ -235,6 +235,27 @@ namespace DCON.Tests
                     Assert.Equal("800", p.Get<TextBox>("txtAICO2").Text);
                     WriteTemperatureAlarm(p, "26.5");
                     Assert.Equal(26.5f, HighLimit(p, 3));
+                    Assert.Empty(p.Messages);
+                }
+            });
+        }
+
+        [Fact]
+        public void CL229_ShowsTheReadingsAndWritesAnAlarmLimit()
+        {
+            Plugin.Run(() =>
+            {
+                using (Plugin p = new Plugin(0x2E))
+                {
+                    Assert.Equal("frmCL229", p.Window.GetType().Name);
+                    Monitor(p);
+                    Assert.Equal("30", p.Get<TextBox>("txtAIHCHO").Text);
+                    Assert.Equal("720", p.Get<TextBox>("txtAICO2").Text);
+                    Assert.Equal("023.60", p.Get<TextBox>("txtAITempC").Text);
+                    Assert.Equal("2600", p.Get<TextBox>("txtpCnt0").Text);
+                    WriteTemperatureAlarm(p, "27");
+                    Assert.Equal(27f, HighLimit(p, 6));
+                    Assert.Equal("027.00", p.Get<TextBox>("txtHLimitTempC").Text);
                     Assert.Empty(p.Messages);
                 }
             });

@@ -1,4 +1,4 @@
-// Stand-in for the firmware of the data loggers (DL-10xx, CL-2xx): sensor offsets, alarm limits and modes, buzzer, power-on/safe DO (test-only DeviceSim).
+// Stand-in for the firmware of the data loggers (DL-10xx, CL-2xx): sensor offsets, alarm limits and modes, buzzer, power-on/safe DO, DIP switches (test-only DeviceSim).
 using System;
 using System.Globalization;
 using System.Text.RegularExpressions;
@@ -55,6 +55,7 @@ namespace DeviceSim
             }
             if (lead == '@' && b == "DLS") return ok + (m.Regs["DLC"] == "0" ? "0" : "1");   // logging while the sample mode is not stop
             if (lead == '@' && b == "DI") return ok + "0" + m.DoVal.ToString("X2") + "00";
+            if (lead == '$' && b == "D" && m.Regs.ContainsKey("DIP")) return ok + m.Regs["DIP"];   // DIP switches (modules.ini set.DIP: rotary RR, switch bits DDDD)
             if (lead == '~' && b == "4") return ok + m.Regs["PS"];
             if (lead == '~' && b.Length == 5 && b[0] == '5' && IsHex(b.Substring(1))) { m.Regs["PS"] = b.Substring(1); return ok; }
             if (lead == '@' && !b.StartsWith("DO")) { string r = Generic(m, b, ok, "?" + m.AA); return r[0] == '!' ? r : null; }

@@ -322,6 +322,7 @@ namespace DCON.Tests
         [InlineData(0x5C)]
         [InlineData(0x5D)]
         [InlineData(0x2C)]
+        [InlineData(0x2E)]
         public void TemperatureLimitMirror_IgnoresALetter(int address)
         {
             Plugin.Run(() =>

@@ -401,7 +401,7 @@ namespace LANNOTRA
         private void TempCToF(object sender, System.EventArgs e)
         {
             TextBox txtT = (TextBox)sender;
-            if (txtT.Text != "" && Var.IsNumeric(txtT.Text))
+            if (txtT.Text != "" && Var.IsNumeric(txtT.Text) && Document.IsNumber(txtT.Text))
             {
                 float temp = Utility.CToF(System.Convert.ToSingle(txtT.Text));
                 string tag = ((object)txtT.Tag).ToString();
@@ -429,7 +429,7 @@ namespace LANNOTRA
         private void TempFToC(object sender, System.EventArgs e)
         {
             TextBox txtT = (TextBox)sender;
-            if (txtT.Text != "" && Var.IsNumeric(txtT.Text))
+            if (txtT.Text != "" && Var.IsNumeric(txtT.Text) && Document.IsNumber(txtT.Text))
             {
                 float temp = Utility.FToC(System.Convert.ToSingle(txtT.Text));
                 string tag = ((object)txtT.Tag).ToString();
@@ -758,7 +758,7 @@ namespace LANNOTRA
                 if (rdo1th.Checked) offset -= 1; else offset -= 0.1;
                 short ret = 0;
                 CmdDebug cmd = new CmdDebug("SetHumidityOffset");
-                AIProtocol.SetSensorOffset(gIO, ref cmd, offset, SensorType.Humidity);
+                AIProtocol.SetSensorOffset(gIO, ref cmd, offset, SensorType.Temperature);
                 if (ret == 0)
                 {
                     GetTemperatureOffset();

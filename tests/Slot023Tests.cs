@@ -3,7 +3,8 @@ using Xunit;
 
 namespace DCON.Tests
 {
-    /// <summary>Part 023's frmI8024W for the I-8024W in slot 8 of the controller (outputs 2.5, -1.25, 7.5, 0 V).</summary>
+    /// <summary>Part 023's frmI8024W for the I-8024W in slot 1 of the second controller (modules2.ini; outputs 2.5, -1.25, 7.5, 0 V).</summary>
+    [Trait("table", "modules2")]
     public class Slot023Tests
     {
         [Fact]
@@ -11,7 +12,7 @@ namespace DCON.Tests
         {
             Plugin.Run(() =>
             {
-                using (Plugin p = new Plugin(8, slot: 8, com: 0))
+                using (Plugin p = new Plugin(1, slot: 1, com: 0))
                 {
                     Assert.Equal("frmI8024W", p.Window.GetType().Name);
                     Assert.Equal("-1.250", p.Get<Label[]>("lbAO")[1].Text);

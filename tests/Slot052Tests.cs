@@ -3,7 +3,8 @@ using Xunit;
 
 namespace DCON.Tests
 {
-    /// <summary>Part 052's frmFRNet for the I-8172W FRnet module in slot 12 of the controller.</summary>
+    /// <summary>Part 052's frmFRNet for the I-8172W FRnet module in slot 5 of the second controller (modules2.ini).</summary>
+    [Trait("table", "modules2")]
     public class Slot052Tests
     {
         [Fact]
@@ -11,7 +12,7 @@ namespace DCON.Tests
         {
             Plugin.Run(() =>
             {
-                using (Plugin p = new Plugin(12, slot: 12, com: 0))
+                using (Plugin p = new Plugin(5, slot: 5, com: 0))
                 {
                     Assert.Equal("frmFRNet", p.Window.GetType().Name);
                     p.Update(1);

@@ -3,7 +3,8 @@ using Xunit;
 
 namespace DCON.Tests
 {
-    /// <summary>Part 079's frm8KDIO for the I-8055W in slot 9 of the controller (inputs 3C, 8 outputs).</summary>
+    /// <summary>Part 079's frm8KDIO for the I-8055W in slot 2 of the second controller (modules2.ini; inputs 3C, 8 outputs).</summary>
+    [Trait("table", "modules2")]
     public class Slot079Tests
     {
         [Fact]
@@ -11,7 +12,7 @@ namespace DCON.Tests
         {
             Plugin.Run(() =>
             {
-                using (Plugin p = new Plugin(9, slot: 9, com: 0))
+                using (Plugin p = new Plugin(2, slot: 2, com: 0))
                 {
                     Assert.Equal("frm8KDIO", p.Window.GetType().Name);
                     Assert.Equal("3Ch", p.Get<Label>("lbDIHex").Text);

@@ -3,7 +3,8 @@ using Xunit;
 
 namespace DCON.Tests
 {
-    /// <summary>Part 024's frm9017 for the I-9017-15 in the controller's slot 10 (native pac_i8017HW stand-in).</summary>
+    /// <summary>Part 024's frm9017 for the I-9017-15 in slot 3 of the second controller (modules2.ini; native pac_i8017HW stand-in).</summary>
+    [Trait("table", "modules2")]
     public class Slot9017Tests
     {
         [Fact]
@@ -11,7 +12,7 @@ namespace DCON.Tests
         {
             Plugin.Run(() =>
             {
-                using (Plugin p = new Plugin(10, slot: 10, com: 0))
+                using (Plugin p = new Plugin(3, slot: 3, com: 0))
                 {
                     Assert.Equal("frm9017", p.Window.GetType().Name);
                     Label[] ai = p.Get<Label[]>("lbAI");

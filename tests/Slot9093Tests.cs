@@ -5,7 +5,8 @@ using Xunit;
 
 namespace DCON.Tests
 {
-    /// <summary>Part 029's frmI9093W for the I-9093 in the controller's slot 11 (pac8093WNet stand-in; counts 1200, -350, 77).</summary>
+    /// <summary>Part 029's frmI9093W for the I-9093 in slot 4 of the second controller (modules2.ini; pac8093WNet stand-in; counts 1200, -350, 77).</summary>
+    [Trait("table", "modules2")]
     public class Slot9093Tests
     {
         [Fact]
@@ -13,7 +14,7 @@ namespace DCON.Tests
         {
             Plugin.Run(() =>
             {
-                using (Plugin p = new Plugin(11, slot: 11, com: 0))
+                using (Plugin p = new Plugin(4, slot: 4, com: 0))
                 {
                     Assert.Equal("frmI9093W", p.Window.GetType().Name);
                     Assert.Equal("-350", p.Get<TextBox>("txtCH01").Text);
@@ -28,7 +29,7 @@ namespace DCON.Tests
                     Assert.Equal("0", p.Get<TextBox>("txtCH01").Text);
                     Assert.Empty(p.Messages);
                 }
-                using (Plugin p = new Plugin(11, slot: 11, com: 0))
+                using (Plugin p = new Plugin(4, slot: 4, com: 0))
                 {
                     Assert.Equal("CW/CCW", p.Get<Label>("lbMode0").Text);
                     Assert.Equal("500", p.Get<TextBox>("txtPreset0").Text);

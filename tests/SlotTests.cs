@@ -1,4 +1,6 @@
+using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -83,9 +85,72 @@ namespace DCON.Tests
                 };
                 t.Start();
                 Assert.True(Utility.LoadDLL_WithClientP(ClientPool.GetClientPort(0), Platform.GetAppPath() + @"\system\ioLib\AutoConfig.dll", "LANNOTRA", "Auto_Config"));
-                Assert.Equal(new[] { "", "8050W", "9055" }, names.Take(3));
-                Assert.Equal("8172W", names[12]);
+                Assert.Equal(new[] { "", "8050W", "9055", "8014W", "8093W", "9028", "8088W", "8084W", null }, names);
             });
+        }
+
+        /// <summary>Part 011's "Load configured INI file" with an INI of two slots in the form 066's Save search map
+        /// writes (auto_config): the slots it names get their saved state, the other slots stay reset.</summary>
+        [Fact]
+        public void AutoConfig_LoadsAConfigurationINI()
+        {
+            Plugin.Run(() =>
+            {
+                Search.DropHandlersOfWindows();
+                Utility.Init();
+                ClientPool.LoadPacPortList();
+                ClientPool.AddClientPortToPool(new ClientPort((short)0));
+                Directory.CreateDirectory(Path.Combine(Platform.GetAppPath(), "auto_config"));
+                File.WriteAllLines(Path.Combine(Platform.GetAppPath(), "auto_config", "slots.ini"), new[] { "[COMMENTS]", "Description=two slots", "[END]",
+                    "[Slot1]", "ID=8050W", "Firmware=A1.00", "TOTAL=0", "[Slot3]", "ID=8014W", "Firmware=A1.00", "TOTAL=0" });
+                string described = null;
+                List<string> status = null;
+                Exception error = null;
+                bool clicked = false, loaded = false;
+                Timer t = new Timer { Interval = 500 };
+                t.Tick += (s, e) =>
+                {
+                    foreach (Form f in new List<Form>(Application.OpenForms.Cast<Form>()))
+                    {
+                        if (f.Text == "Open")
+                        {
+                            f.Controls.OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = "slots.ini";
+                            f.Controls.OfType<Button>().First(b => b.Text == "Open").PerformClick();
+                        }
+                        else if (f.GetType().Name == "frmDes")
+                        {
+                            described = Field<TextBox>(f, "txtDes").Text;
+                            Field<Button>(f, "btnOK").PerformClick();
+                        }
+                        else if (f.GetType().Name == "frm_AutoConfig" && !clicked)
+                        {
+                            clicked = true;
+                            f.BeginInvoke(new Action(() =>
+                            {
+                                try { Field<Button>(f, "btnLoadConfig").PerformClick(); }
+                                catch (Exception x) { error = x; }
+                                loaded = true;
+                            }));
+                        }
+                        else if (f.GetType().Name == "frm_AutoConfig" && loaded)
+                        {
+                            t.Stop();
+                            status = Field<Label[]>(f, "lbSlotStatus").Take(8).Select(l => l.Text).ToList();
+                            f.Close();
+                        }
+                    }
+                };
+                t.Start();
+                Assert.True(Utility.LoadDLL_WithClientP(ClientPool.GetClientPort(0), Platform.GetAppPath() + @"\system\ioLib\AutoConfig.dll", "LANNOTRA", "Auto_Config"));
+                Assert.Null(error);
+                Assert.Contains("Description=two slots", described);
+                Assert.Equal(new[] { "-", "Parallel I/O. No need to configure", "-", "Parallel I/O. No need to configure", "-", "-", "-", "-" }, status);
+            });
+        }
+
+        private static T Field<T>(Form f, string name)
+        {
+            return (T)f.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(f);
         }
     }
 }

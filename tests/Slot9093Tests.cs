@@ -37,5 +37,20 @@ namespace DCON.Tests
                 }
             });
         }
+
+        /// <summary>Exit closes the window, so its Closing handler lets the main window shut the plug-in down.</summary>
+        [Fact]
+        public void I9093W_ExitClosesTheWindow()
+        {
+            Plugin.Run(() =>
+            {
+                using (Plugin p = new Plugin(4, slot: 4, com: 0))
+                {
+                    p.Click(p.Get<Button>("btnExit"));
+                    Assert.False(p.Window.Visible);
+                    Assert.True(LANNOTRA.Utility.objList[0].CanShutDown());
+                }
+            });
+        }
     }
 }

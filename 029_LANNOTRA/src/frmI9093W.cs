@@ -1061,9 +1061,9 @@ namespace LANNOTRA
 		/// <param name="e">The e param is Function Button Parameter</param>
 		private void btnExit_Click(object sender, System.EventArgs e)
 		{
-			// The timer is stopped before disposal so no tick touches disposed controls.
+			// The timer is stopped before the window closes so no tick touches disposed controls.
 			timer1.Enabled=false;
-			this.Dispose();
+			this.Close();
 		}
 		/// <summary>
 		/// Init Config Display

@@ -16,15 +16,15 @@ namespace DCON.Tests
                 {
                     Assert.Equal("UI_VW", p.Window.GetType().Name);
                     Button read = p.Get<Button>("btnReadVW0");
-                    // No board address chosen yet: the window asks for one.
-                    p.Click(read);
-                    Assert.Contains(p.Messages, m => m.Contains("Please Slect Address For VW Sensor Board"));
-
+                    // Online the read buttons wait for a board address.
+                    Assert.False(read.Enabled);
                     p.Get<ComboBox>("cboVWAddress").SelectedIndex = 0;
+                    Assert.True(read.Enabled && p.Get<Button>("btnReadVW7").Enabled);
                     p.Click(read);
                     p.Update(4);
                     Assert.Equal(1234.56, double.Parse(p.Get<TextBox>("txtFreq0").Text, System.Globalization.CultureInfo.InvariantCulture), 2);
                     Assert.Equal(120.5, double.Parse(p.Get<TextBox>("txtRegister0").Text, System.Globalization.CultureInfo.InvariantCulture), 2);
+                    Assert.Empty(p.Messages);
 
                     p.Get<ComboBox>("cboVWFreq").SelectedIndex = 3;
                     p.Get<ComboBox>("cboVWTrigger").SelectedIndex = 7;

@@ -749,8 +749,10 @@ namespace LANNOTRA
         private void cboVWAddress_SelectedIndexChanged(object sender, System.EventArgs e)
         {
             // boardIndex equals the position in cboVWAddress, whose nine items are "0" to "8". It
-            // stays -1 until an address is chosen.
+            // stays -1 until an address is chosen; with a board chosen the read buttons, disabled
+            // online at load, can be used.
             this.boardIndex = (short)cboVWAddress.SelectedIndex;
+            EndReadCh();
         }
 
 		private void btnSetting_Click(object sender, System.EventArgs e)

@@ -99,6 +99,28 @@ namespace DCON.Tests
                 }
             });
         }
+        /// <summary>Start and Stop of PWM channel 0 of the 8088 in slot 3: the status read back follows.</summary>
+        [Fact]
+        public void frmRemote_8K_88_StartsAndStopsAChannel()
+        {
+            Plugin.Run(() =>
+            {
+                using (Plugin p = new Plugin(0x0B, slot: 3))
+                {
+                    Button start = p.Get<Button>("btnStart0");
+                    p.Click(start);
+                    p.Update(1);
+                    Assert.Equal("ON", p.Get<Label>("pwm0").Text);
+                    Assert.Equal("Stop", start.Text);
+                    Assert.Equal("OFF", p.Get<Label>("pwm1").Text);
+                    p.Click(start);
+                    p.Update(1);
+                    Assert.Equal("OFF", p.Get<Label>("pwm0").Text);
+                    Assert.Equal("Start", start.Text);
+                    Assert.Empty(p.Messages);
+                }
+            });
+        }
             [Fact]
         public void frmRemote8K24_ShowsAndWritesAnOutputOfTheModuleInSlot2()
         {

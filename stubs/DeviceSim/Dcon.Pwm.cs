@@ -29,6 +29,8 @@ namespace DeviceSim
                 if (b.Length == 3 && b[0] == 'D' && IsHex(b.Substring(1))) { m.Regs["~D"] = b.Substring(1); return ok; }
             }
             if (m.IsPwm && lead == '$' && (b == "W" || b == "Y0" || b == "Y1")) return ok;
+            // @AADI: a 7088 answers its PWM byte and DI byte; other PWM modules (the 8088) their PWM states as one word, as the program reads them.
+            if (m.IsPwm && lead == '@' && b == "DI" && !m.Name.StartsWith("7088")) return ok + m.DoVal.ToString(m.PwmCh > 16 ? "X8" : "X4");
             // $AACiD<duty>: a duty outside 0-100 % is refused, as the module does.
             float duty;
             int d = b.IndexOf('D');

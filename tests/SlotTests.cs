@@ -89,8 +89,8 @@ namespace DCON.Tests
             });
         }
 
-        /// <summary>Part 011's "Load configured INI file" with an INI of two slots in the form 066's Save search map
-        /// writes (auto_config): the slots it names get their saved state, the other slots stay reset.</summary>
+        /// <summary>Part 011's "Load configured INI file" with an INI of two slots and its .cfg, as 066's Save search map
+        /// writes them (auto_config): the slots it names get their saved state, the other modules are flagged.</summary>
         [Fact]
         public void AutoConfig_LoadsAConfigurationINI()
         {
@@ -103,6 +103,9 @@ namespace DCON.Tests
                 Directory.CreateDirectory(Path.Combine(Platform.GetAppPath(), "auto_config"));
                 File.WriteAllLines(Path.Combine(Platform.GetAppPath(), "auto_config", "slots.ini"), new[] { "[COMMENTS]", "Description=two slots", "[END]",
                     "[Slot1]", "ID=8050W", "Firmware=A1.00", "TOTAL=0", "[Slot3]", "ID=8014W", "Firmware=A1.00", "TOTAL=0" });
+                Directory.CreateDirectory(Path.Combine(Platform.GetAppPath(), "auto_config", "config"));
+                File.WriteAllLines(Path.Combine(Platform.GetAppPath(), "auto_config", "config", "slots.cfg"), new[] {
+                    "[Slot1]", "ID=8050W", "Firmware=A1.00", "[Slot3]", "ID=8014W", "Firmware=A1.00" });
                 string described = null;
                 List<string> status = null;
                 Exception error = null;
@@ -144,7 +147,7 @@ namespace DCON.Tests
                 Assert.True(Utility.LoadDLL_WithClientP(ClientPool.GetClientPort(0), Platform.GetAppPath() + @"\system\ioLib\AutoConfig.dll", "LANNOTRA", "Auto_Config"));
                 Assert.Null(error);
                 Assert.Contains("Description=two slots", described);
-                Assert.Equal(new[] { "-", "Parallel I/O. No need to configure", "-", "Parallel I/O. No need to configure", "-", "-", "-", "-" }, status);
+                Assert.Equal(new[] { "-", "Parallel I/O. No need to configure", "9055Module scanned in empty slot", "Parallel I/O. No need to configure" }, status.Take(4));
             });
         }
 

@@ -1293,6 +1293,10 @@ namespace LANNOTRA
                         {   //3、loop for all filled slots
                             for (short i = slotBase; i < (Platform.GetSlotCount() + slotBase); i++)
                             {
+                                // Only slots that ScanIO filled have a gSlotIO entry (part 014's copy
+                                // of this loop tests the same).
+                                if (!Platform.IsSlot(i))
+                                    continue;
                                 LoadConfigDesc(ioDesFilePath, this.lbScanIO[i].Text, i);
 
                                 // A scanned module with no descriptions and no saved ID in the

@@ -30,5 +30,37 @@ namespace DCON.Tests
                 }
             });
         }
+
+        [Fact]
+        public void StrainGauge_LinearMappingPageWritesTheMap()
+        {
+            Plugin.Run(() =>
+            {
+                using (Plugin p = new Plugin(0x32))
+                {
+                    p.Update(1);
+                    UserControl lin = p.Get<UserControl>("linCtrl");
+                    TextBox[,] map = p.Get<TextBox[,]>("txtMap", lin);
+                    Assert.Equal("-10", map[0, 0].Text);
+                    map[0, 0].Text = "0";
+                    map[0, 1].Text = "20";
+                    map[0, 2].Text = "0";
+                    map[0, 3].Text = "1000";
+                    p.Get<CheckBox>("chkEnable", lin).Checked = true;
+                    p.Get<TextBox>("txtHiLimit", lin).Text = "900";
+                    p.Click(p.Get<Button>("btnSet", lin));
+                    CmdDebug cmd = new CmdDebug("");
+                    float sLow = 0, sHigh = 0, tLow = 0, tHigh = 0, limit = 0;
+                    short mode = 0;
+                    Assert.Equal(0, AIProtocol.GetLinearMapConfig(p.IO, ref cmd, 0, ref sLow, ref sHigh, ref tLow, ref tHigh));
+                    Assert.Equal(new[] { 0f, 20f, 0f, 1000f }, new[] { sLow, sHigh, tLow, tHigh });
+                    Assert.Equal(0, AIProtocol.GetLinearModeStatus(p.IO, ref cmd, ref mode));
+                    Assert.Equal(1, mode);
+                    Assert.Equal(0, AIProtocol.GetSimpleAI_AlarmLimit(p.IO, ref cmd, -1, 1, ref limit));
+                    Assert.Equal(900f, limit);
+                    Assert.Empty(p.Messages);
+                }
+            });
+        }
     }
 }

@@ -94,6 +94,7 @@ namespace DCON.Tests
                     byte tt = 0, cc = 0, ff = 0;
                     Assert.Equal(0, Protocol.GetModuleConfig(p.IO, ref cmd, ref tt, ref cc, ref ff));
                     Assert.Equal(1, ff & 3);
+                    Assert.Equal(0x60, tt);
                 }
             });
         }

@@ -174,7 +174,7 @@ namespace LANNOTRA
 				if (gIO.useProtocol >= 1) format = format == 0 ? 2 : 0;
 				ioConfig.SetFFBit(0, (byte)(format & 1));
 				ioConfig.SetFFBit(1, (byte)(format >> 1));
-				if (ioConfig.UpdateModuleConfig(ref gIO, 0) != 0)
+				if (ioConfig.UpdateModuleConfig(ref gIO, (byte)gIO.TT) != 0)
 				{
 					Var.waitFlag = false;
 					runFlag = false;

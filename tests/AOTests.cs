@@ -70,5 +70,23 @@ namespace DCON.Tests
                 }
             });
         }
+
+        [Fact]
+        public void WDT03_SavesTheOfflineCommandFile()
+        {
+            Plugin.Run(() =>
+            {
+                using (Plugin p = new Plugin(0x26))
+                {
+                    string file = Document.searchResultPath + Utility.ToIOParameter(p.IO) + ".ini";
+                    System.IO.File.Delete(file);
+                    Utility.objList[0].SaveOffline();
+                    string text = System.IO.File.ReadAllText(file);
+                    Assert.Contains("[COMMENTS]", text);
+                    Assert.Contains("TOTAL=" + p.IO.offlineCmdList.Count.ToString("X"), text);
+                    Assert.Empty(p.Messages);
+                }
+            });
+        }
     }
 }

@@ -300,9 +300,31 @@ namespace LANNOTRA
             lstLog.Items.Add("Set event edges: " + (ret == 0 ? "OK" : "error " + ret.ToString()));
         }
 
-        /// <summary>The SOE window keeps no offline command list; nothing is written.</summary>
+        /// <summary>
+        /// Writes the offline command file only for useProtocol below 1, as UI_DIO does.
+        /// offlineTitleList is indexed in step with offlineCmdList.
+        /// </summary>
         public void SaveOffCmd()
         {
+            if (gIO.useProtocol < 1)
+            {
+                Log INILogFile = new Log(Document.searchResultPath, Utility.ToIOParameter(gIO) + ".ini");
+                INILogFile.OpenOverwrite("[SYSTEM]");
+                List<string> Cont = new List<string>();
+                Cont.Add("[COMMENTS]");
+                foreach (string ss in OffLineIO.INIComment)
+                {
+                    Cont.Add(ss);
+                }
+                Cont.Add("TOTAL=" + string.Format("{0:X}", gIO.offlineCmdList.Count));
+                int i = 0;
+                foreach (string ss in gIO.offlineCmdList)
+                {
+                    Cont.Add(string.Format("{0}={1}", gIO.offlineTitleList[i], ss));
+                    i++;
+                }
+                INILogFile.Overwrite(Cont);
+            }
         }
 
         public void OnExceptionMessage(string exceptionSource, string msg)

@@ -86,6 +86,46 @@ namespace DCON.Tests
         }
 
         [Fact]
+        public void DL102x_ShowsAContinuousBuzzerAfterReopening()
+        {
+            Plugin.Run(() =>
+            {
+                using (Plugin p = new Plugin(0x57))
+                {
+                    p.Get<ComboBox>("cboBuzzerMode").SelectedIndex = 1;
+                    p.Click(p.Get<Button>("btnSetAlarm"));
+                }
+                using (Plugin p = new Plugin(0x57))
+                {
+                    Assert.Equal("Continuously", p.Get<ComboBox>("cboBuzzerMode").Text);
+                    // Back to the 5 s the other DL-1020 test reads.
+                    p.Get<ComboBox>("cboBuzzerMode").SelectedIndex = 0;
+                    p.Get<TextBox>("txtBuzzerTime").Text = "5";
+                    p.Click(p.Get<Button>("btnSetAlarm"));
+                    Assert.Empty(p.Messages);
+                }
+            });
+        }
+
+        /// <summary>The DL10 at 0x09 (three channels) in the DL103x window: its readings, no error on the poll.</summary>
+        [Fact]
+        public void DL103x_ShowsTheThreeReadingsOfTheDL10()
+        {
+            Plugin.Run(() =>
+            {
+                using (Plugin p = new Plugin(0x09))
+                {
+                    Monitor(p);
+                    Assert.Equal("", p.Get<StatusBar>("statusBar").Text);
+                    Assert.Equal("25.3", p.Get<TextBox>("txtTVOC").Text);
+                    Assert.Equal("61.2", p.Get<TextBox>("txtAIPM25").Text);
+                    Assert.Equal("022.10", p.Get<TextBox>("txtAIHumid").Text);
+                    Assert.Empty(p.Messages);
+                }
+            });
+        }
+
+        [Fact]
         public void DL110_ShowsTheReadingsAndWritesATemperatureOffset()
         {
             Plugin.Run(() =>

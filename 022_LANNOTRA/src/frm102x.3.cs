@@ -423,7 +423,7 @@ namespace LANNOTRA
             {
                 txtBuzzerTime.Visible = false;
                 lbSec.Visible = false;
-                cboBuzzer.SelectedIndex = 1;
+                cboBuzzerMode.SelectedIndex = 1;
             }
             else
             {

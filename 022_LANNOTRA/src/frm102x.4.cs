@@ -193,7 +193,7 @@ namespace LANNOTRA
         /// </summary>
         private void cboBuzzerMode_SelectedIndexChanged(object sender, System.EventArgs e)
         {
-            if (cboBuzzer.SelectedIndex == 1)
+            if (cboBuzzerMode.SelectedIndex == 1)
             {
                 txtBuzzerTime.Visible = false;
                 lbSec.Visible = false;

@@ -395,7 +395,7 @@ namespace LANNOTRA
             {
                 txtBuzzerTime.Visible = false;
                 lbSec.Visible = false;
-                cboBuzzer.SelectedIndex = 1;
+                cboBuzzerMode.SelectedIndex = 1;
             }
             else
             {
@@ -461,8 +461,10 @@ namespace LANNOTRA
             short status1 = 0;
             uint hStartAddr = 0;
             uint lStartAddr = 0;
-            byte[] hBitIndex = new byte[uiCtrl.AICh];
-            byte[] lBitIndex = new byte[uiCtrl.AICh];
+            // One flag per channel of the window's layout (the particle count 5 is its last), which
+            // a module with fewer channels than the layout also needs.
+            byte[] hBitIndex = new byte[ChPCnt5 + 1];
+            byte[] lBitIndex = new byte[ChPCnt5 + 1];
 
             short idx = 0;
             CmdDebug cmd = new CmdDebug("GetAIAlarmON_HiLo");
@@ -480,7 +482,6 @@ namespace LANNOTRA
                 {
                     // Each flag array is indexed by channel number minus the start channel of its
                     // kind. For example, if a channel were 10 and hiAlmStartCh 8, entry 2 is read.
-                    // The offset must fall within 0 to uiCtrl.AICh - 1, the size of both arrays.
                     if (hBitIndex[ChCO - gIO.hiAlmStartCh] > 0)
                         SetAlarmColor(lbHAlarmCO, true);
                     else

@@ -462,7 +462,7 @@ namespace LANNOTRA
         {
             // Buzzer mode index 1 hides the time field and its unit label. Every other index shows
             // them.
-            if (cboBuzzer.SelectedIndex == 1)
+            if (cboBuzzerMode.SelectedIndex == 1)
             {
                 txtBuzzerTime.Visible = false;
                 lbSec.Visible = false;

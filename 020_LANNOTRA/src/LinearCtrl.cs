@@ -70,13 +70,13 @@ namespace LANNOTRA
             grp.Controls.Add(txtLoLimit);
             AddLabel("High Alarm Limit", 200, top + 3);
             txtHiLimit.Size = new Size(80, 20);
-            txtHiLimit.Location = new Point(290, top);
+            txtHiLimit.Location = new Point(320, top);
             grp.Controls.Add(txtHiLimit);
             btnSet.Text = "Set";
-            btnSet.Location = new Point(380, top - 1);
+            btnSet.Location = new Point(410, top - 1);
             btnSet.Click += new EventHandler(btnSet_Click);
             grp.Controls.Add(btnSet);
-            this.Size = new Size(480, top + 40);
+            this.Size = new Size(500, top + 40);
             UpdateLinearMap(useTypeCode);
             updateRefresh();
         }

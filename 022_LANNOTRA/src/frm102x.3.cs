@@ -422,13 +422,13 @@ namespace LANNOTRA
             if (olvl > 250)
             {
                 txtBuzzerTime.Visible = false;
-                lbSec.Visible = false;
+                lbTimeSec.Visible = false;
                 cboBuzzerMode.SelectedIndex = 1;
             }
             else
             {
                 txtBuzzerTime.Visible = true;
-                lbSec.Visible = true;
+                lbTimeSec.Visible = true;
                 cboBuzzerMode.SelectedIndex = 0;
                 txtBuzzerTime.Text = olvl.ToString();
             }

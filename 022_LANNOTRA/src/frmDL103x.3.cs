@@ -394,7 +394,7 @@ namespace LANNOTRA
             if (alarmTime > 250)
             {
                 txtBuzzerTime.Visible = false;
-                lbSec.Visible = false;
+                lbTimeSec.Visible = false;
                 cboBuzzerMode.SelectedIndex = 1;
             }
             else

@@ -465,12 +465,12 @@ namespace LANNOTRA
             if (cboBuzzerMode.SelectedIndex == 1)
             {
                 txtBuzzerTime.Visible = false;
-                lbSec.Visible = false;
+                lbTimeSec.Visible = false;
             }
             else
             {
                 txtBuzzerTime.Visible = true;
-                lbSec.Visible = true;
+                lbTimeSec.Visible = true;
             }
         }
 

@@ -193,15 +193,15 @@ namespace LANNOTRA
         /// </summary>
         private void cboBuzzerMode_SelectedIndexChanged(object sender, System.EventArgs e)
         {
-            if (cboBuzzer.SelectedIndex == 1)
+            if (cboBuzzerMode.SelectedIndex == 1)
             {
                 txtBuzzerTime.Visible = false;
-                lbSec.Visible = false;
+                lbTimeSec.Visible = false;
             }
             else
             {
                 txtBuzzerTime.Visible = true;
-                lbSec.Visible = true;
+                lbTimeSec.Visible = true;
             }
         }
 

@@ -462,15 +462,15 @@ namespace LANNOTRA
         {
             // Buzzer mode index 1 hides the time field and its unit label. Every other index shows
             // them.
-            if (cboBuzzer.SelectedIndex == 1)
+            if (cboBuzzerMode.SelectedIndex == 1)
             {
                 txtBuzzerTime.Visible = false;
-                lbSec.Visible = false;
+                lbTimeSec.Visible = false;
             }
             else
             {
                 txtBuzzerTime.Visible = true;
-                lbSec.Visible = true;
+                lbTimeSec.Visible = true;
             }
         }
 

@@ -33,8 +33,11 @@ namespace DCON.Tests
             owner.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(owner, args);
         }
 
-        [Fact]
-        public void SearchMap_IsSavedAndOpenedAgainAgainstTheModules()
+        /// <summary>getConfig false: a plain search reads no settings, so none are saved (the save warns) and opening compares only the versions.</summary>
+        [Theory]
+        [InlineData(true)]
+        [InlineData(false)]
+        public void SearchMap_IsSavedAndOpenedAgainAgainstTheModules(bool getConfig)
         {
             List<string> saved = new List<string>();
             string shownDesc = null;
@@ -43,8 +46,8 @@ namespace DCON.Tests
             Plugin.Run(() =>
             {
                 List<CIO> found;
-                // 7050 and 7060, whose plug-in (UI_DIO) reads their settings during the search.
-                using (SearchRun run = new SearchRun(3, 4, getConfig: true)) found = run.WaitForEnd();
+                // 7017, 7024 and 7050, whose plug-ins read their settings during the search.
+                using (SearchRun run = new SearchRun(1, 3, getConfig: getConfig)) found = run.WaitForEnd();
                 string dir = FileUtil.GetAppPath() + @"search\project\maptest\";
                 FileUtil.MKDir(dir);
                 string file = dir + "maptest.txt";
@@ -108,9 +111,9 @@ namespace DCON.Tests
             // One node per module saved: every port's modules (earlier searches' too; a module
             // reported twice is saved twice).
             Assert.Equal(saved.FindAll(l => l.StartsWith("COM")).Count, nodes.Count);
-            foreach (string id in new[] { "7050", "7060" })
+            foreach (string id in new[] { "7017", "7024", "7050" })
                 Assert.Contains(nodes, n => n.StartsWith(" -" + id + ":") && n.EndsWith(":" + Var.msg_loadError0));
-            Assert.True(fileLines > 1 && moduleLines > 1, "settings listed: file " + fileLines + ", module " + moduleLines);
+            Assert.True(!getConfig || (fileLines > 1 && moduleLines > 1), "settings listed: file " + fileLines + ", module " + moduleLines);
         }
     }
 }

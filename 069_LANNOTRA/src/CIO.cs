@@ -13,7 +13,7 @@ namespace LANNOTRA
     {
         public bool USB = true;
         public bool hasModuleINI = false;
-        public bool alreadyConfig = true;
+        public bool alreadyConfig = false; // set once the module's settings are read (search with "Get I/O Config.", its window)
         public bool enableLinear = false;
         public int duChannelMode = 0; // 0: mixed mode, 1: only eight channels output mode
         public bool hasShow = false;

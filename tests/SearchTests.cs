@@ -104,14 +104,20 @@ namespace DCON.Tests
                     Application.DoEvents();
                     BindingFlags all = BindingFlags.Instance | BindingFlags.NonPublic;
                     typeof(DCON_Utility.frmMain).GetField("currentPort", all).SetValue(main, ClientPool.GetClientPort((short)7));
-                    foreach (string step in new[] { "LoadClientCOMNode", "ClearLstV", "ResetSearchNode", "StartSearch" })
-                        typeof(DCON_Utility.frmMain).GetMethod(step, all).Invoke(main, null);
-                    for (int i = 0; i < 3000 && !(bool)typeof(DCON_Utility.frmMain).GetField("searchedStopped", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null); i++)
-                    {
-                        Application.DoEvents();
-                        Thread.Sleep(10);
-                    }
                     TreeView tree = (TreeView)typeof(DCON_Utility.frmMain).GetField("treeV", all).GetValue(main);
+                    // A second search (the toolbar's Start Search) after the unit's node was clicked (its window opened) lists the modules again.
+                    foreach (string[] steps in new[] { new[] { "LoadClientCOMNode", "ClearLstV", "ResetSearchNode", "StartSearch" }, new[] { "ResetSearchNode", "StartSearch" } })
+                    {
+                        foreach (TreeNode root in tree.Nodes)
+                            if (root.Text.StartsWith("COM7") && root.Nodes.Count > 0) tree.SelectedNode = root.Nodes[0];
+                        foreach (string step in steps)
+                            typeof(DCON_Utility.frmMain).GetMethod(step, all).Invoke(main, null);
+                        for (int i = 0; i < 3000 && !(bool)typeof(DCON_Utility.frmMain).GetField("searchedStopped", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null); i++)
+                        {
+                            Application.DoEvents();
+                            Thread.Sleep(10);
+                        }
+                    }
                     foreach (TreeNode root in tree.Nodes)
                         if (root.Text.StartsWith("COM7")) foreach (TreeNode n in root.Nodes) nodes.Add(n.Text);
                     rows = ((ListView)typeof(DCON_Utility.frmMain).GetField("lstV", all).GetValue(main)).Items.Count;

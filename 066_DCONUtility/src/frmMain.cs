@@ -1508,6 +1508,7 @@ namespace DCON_Utility
 
         private void ClearCOMNode()
         {
+            treeV.SelectedNode = null;//Mono's TreeView selects (AfterSelect loads) the next node of a removed selected one
             if (treeV.Nodes != null)
                 treeV.Nodes.Clear();
         }
@@ -1694,6 +1695,7 @@ namespace DCON_Utility
                         infoCol = t.Text.Split(':');
                         if ((short)Convert.ToInt16(infoCol[0].Substring(3)) == currentPort.portNum)
                         {
+                            treeV.SelectedNode = null;//as in ClearCOMNode
                             t.Nodes.Clear();
                             break;
                         }

@@ -99,6 +99,7 @@ namespace DCON.Tests
                 Assert.True(ru != null, string.Join(" | ", messages));
                 ComboBox[] slots = (ComboBox[])Field(ru, "cboConfigID");
                 Assert.Equal(4, slots.Length);
+                slots[0].SelectedItem = "87017";
                 slots[1].SelectedItem = "87084";
                 Timer t = Answer(file);
                 Click((Control)Field(ru, "btnSaveConfig"));
@@ -106,6 +107,8 @@ namespace DCON.Tests
                 ru.Close();
                 Assert.True(File.Exists(file), "no file saved");
                 Assert.Contains("[Slot1]", File.ReadAllText(file));
+                // The 87017's window (its module INI's FORMDLL) gives its offline settings.
+                Assert.Contains("ID=87017", File.ReadAllText(file));
 
                 ru = Open();
                 slots = (ComboBox[])Field(ru, "cboConfigID");

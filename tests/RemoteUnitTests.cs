@@ -29,7 +29,22 @@ namespace DCON.Tests
                 }
             });
         }
-    
+
+
+        [Fact]
+        public void frmRemote_8K_OpensForThe8KE8()
+        {
+            Plugin.Run(() =>
+            {
+                // The eight-slot unit at 0x0D, with its module INI (8KE8.ini) as the 8KE4's.
+                using (Plugin p = new Plugin(0x0D))
+                {
+                    Assert.Equal("frmRemote_8K", p.Window.GetType().Name);
+                    Assert.Equal(Color.White, p.Get<Button>("btnL2").BackColor);
+                    Assert.Empty(p.Messages);
+                }
+            });
+        }
 
         [Fact]
         public void frmRemote8KDIO_WritesAnOutputOfTheModuleInSlot0()

@@ -1,5 +1,4 @@
 using System;
-using ClientPort;
 
 namespace LANNOTRA
 {
@@ -10,7 +9,7 @@ namespace LANNOTRA
 		{
 		}
 
-        public void ExecuteClientP(ClientPort.ClientPort clientP, bool show)
+        public void ExecuteClientP(ClientPort clientP, bool show)
         {
 			try
 			{

@@ -3,10 +3,8 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using ClientPort;
 
 using Microsoft.Win32;
-using FormUICtrl;
 /// <summary>
 /// LANNOTRA.cs 能提供下列動作的界面
 /// 1.讀回先前已經存下的組態ＩＮＩ檔案，將該組態回存至系統背板模組
@@ -75,14 +73,14 @@ namespace LANNOTRA
         private System.Windows.Forms.Label[] lbSlotStatus;
         private System.Windows.Forms.Label[] lbScanIO;
 
-        private FormUICtrl.FormUICtrl uiCtrl;
-        private ClientPort.ClientPort clientp;		// BACKPLANE_CONNECTION;
+        private FormUICtrl uiCtrl;
+        private ClientPort clientp;		// BACKPLANE_CONNECTION;
 
         /// <summary>
         /// The ClientPort passed in only feeds gIO. clientp is then replaced by the pooled port for
         /// usePort.
         /// </summary>
-        public frmAutoConfig(ClientPort.ClientPort client)
+        public frmAutoConfig(ClientPort client)
         {
 			clientp = client;
             gIO = new CIO(clientp);
@@ -130,10 +128,10 @@ namespace LANNOTRA
             }
             // Reuses the pooled port for this number, so every window using the same port shares
             // one ClientPort.
-            clientp = ClientPort.ClientPool.GetClientPort(this.usePort);
+            clientp = ClientPool.GetClientPort(this.usePort);
             if( clientp == null )
             {
-                clientp = new ClientPort.ClientPort( usePort );
+                clientp = new ClientPort( usePort );
                 ClientPool.AddClientPortToPool( clientp );
             }
 
@@ -423,7 +421,7 @@ namespace LANNOTRA
                         if (tmpIO.module.ID.IndexOf("8018") >= 0 || tmpIO.module.ID.IndexOf("8015") >= 0 || tmpIO.module.ID.IndexOf("9018") >= 0 || tmpIO.module.ID.IndexOf("9015") >= 0)
                         {
                             tmpIO.slotComportNumber = Platform.GetSlotComPort(tmpIO.slotLocate);
-                            tmpIO.useProtocol = (short)ProtocolType.MODBUS_RTU;
+                            tmpIO.useProtocol = (short)USEPROTOCOLTYPE.MODBUS_RTU;
                             tmpIO.useDataBit = 8;
                             tmpIO.useParity = 0;
                             tmpIO.useStopBit = 1;
@@ -451,7 +449,7 @@ namespace LANNOTRA
                     else
                     {
                         String moduleID = string.Empty;
-                        length = Protocol.GetModuleName(tmpIO, out moduleID);
+                        length = Protocol.GetModuleName(tmpIO, ref moduleID);
                         //積木模組的判斷式偏長
                         if (length == 0)
                         {
@@ -879,7 +877,7 @@ namespace LANNOTRA
                     Int16 length1 = 0;
 
                     byte[] bCmd = Modbus.ModbusStrToByte(CCmd);
-                    length = tmpIO.doModbusCmd(sendCmd, (Int16)bCmd.Length, bCmd, out length, buffer, out length1);
+                    length = tmpIO.doModbusCmd(sendCmd, (Int16)bCmd.Length, bCmd, ref length, buffer, ref length1);
                     if (length == 0)
                     {
                         // Byte 1 of a Modbus RTU frame is the function code, so a reply that
@@ -957,7 +955,7 @@ namespace LANNOTRA
                         sendCmd.cmd = strShortCmd;
                         length = 0;
                         retries = 0;
-                        length = tmpIO.doDCONCmd(sendCmd, out retries, strShortCmd, out strRecv, out length);	// slot 資訊, 讀回字串
+                        length = tmpIO.doDCONCmd(sendCmd, ref retries, strShortCmd, ref strRecv, ref length);	// slot 資訊, 讀回字串
                         if (length == 0)	//讀取模式下 = 0 表示有資料讀回
                         {
                             CDesc[i] = strRecv;
@@ -1215,7 +1213,7 @@ namespace LANNOTRA
                     }
                     this.savePath = strTmp;
                     lstEvent.Items.Add(strTmp + fileName);
-                    slotStatus = OffLineIO.Config(usePort, this.lbScanIO[i].Text, this.savePath, fileName, (Byte)i, out cmdStatusCnt, out cmdStatus);
+                    slotStatus = OffLineIO.Config(usePort, this.lbScanIO[i].Text, this.savePath, fileName, (Byte)i, ref cmdStatusCnt, ref cmdStatus);
                     if (!ckLogOption.Checked)
                     {
                         lstEvent.Items.Add("slotStatus " + slotStatus.ToString() + "  " + cmdStatusCnt.ToString());

@@ -9,6 +9,8 @@ namespace LANNOTRA
     {
         /// <summary>The grades of OnConfigEvent (the numbers the windows switch on).</summary>
         public enum EventLevel { INFO, ERROR, COMM_CONFIG_INFO, COMM_CONFIG_ERROR, HAPPEN, MODBUS_CONFIG_INFO, Z7_CONFIG_INFO, DETECT_INFO }
+        /// <summary>The same grades as part 014's frmAutoConfig names them (part 011's copy of that window switches on the numbers).</summary>
+        public enum DoConfigCmdResult { Result_Info, Result_OK, Result_CommunicationFailed, Result_CommunicationError, Result_Message, Result_Warning }
 
 		public static event RestoreIOHandler updateRestoreEvent;
 

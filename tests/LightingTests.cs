@@ -4,7 +4,7 @@ using Xunit;
 
 namespace DCON.Tests
 {
-    /// <summary>Part 058's windows in UI_LC: the LC-131 (address 27) and the PIR-231 (address 28), the iSN-301 (address 2A); part 048's GPS-721 (address 29, UI_GPS).</summary>
+    /// <summary>Part 058's windows in UI_LC: the LC-131 (address 27) and the PIR-231 (address 28), the iSN-301 (address 2A), the PIR-234 (address 2D); part 048's GPS-721 (address 29, UI_GPS).</summary>
     public class LightingTests
     {
         [Fact]
@@ -45,6 +45,31 @@ namespace DCON.Tests
                     short v = 0;
                     Assert.Equal(0, DIOProtocol.GetONDelayTime(p.IO, ref cmd, ref v));
                     Assert.Equal(7, v);
+                    Assert.Empty(p.Messages);
+                }
+            });
+        }
+
+        [Fact]
+        public void PIR234_ShowsTheReadingsAndWritesTheEnabledSensors()
+        {
+            Plugin.Run(() =>
+            {
+                using (Plugin p = new Plugin(0x2D))
+                {
+                    Assert.Equal("frmPIR234", p.Window.GetType().Name);
+                    p.Update(1);
+                    Assert.Equal("024.50", p.Get<TextBox>("txtAITempC").Text);
+                    Assert.Equal("055.20", p.Get<TextBox>("txtAIHumid").Text);
+                    Assert.Equal("ON", p.Get<Label>("lbPIRStatus").Text);
+                    CheckBox pir2 = p.Get<CheckBox>("ckPIR2");
+                    Assert.True(pir2.Checked);
+                    p.Click(pir2);
+                    CmdDebug cmd = new CmdDebug("");
+                    short enabled = 0;
+                    Assert.Equal(0, AIProtocol.GetPIR_SensorEnabled(p.IO, ref cmd, ref enabled));
+                    Assert.Equal(0x0B, enabled);
+                    Assert.False(pir2.Checked);
                     Assert.Empty(p.Messages);
                 }
             });

@@ -1,4 +1,4 @@
-// DIOProtocol: the PIR, ON-delay and DI-connection members that only DIOProtocol.8.2.cs and
+// DIOProtocol: the PIR, ON-delay, inactive-output-time and DI-connection members that only DIOProtocol.8.2.cs and
 // DIOProtocol.7.2.cs held (part 058 calls them); those files stay out of the build.
 using System;
 
@@ -1179,5 +1179,250 @@ namespace LANNOTRA
             return 13;
         }
 
+        /// <summary>
+        /// Writes the inactive output time, capped at 30 before it is sent. Return codes follow the
+        /// same scheme as the get methods.
+        /// </summary>
+        public static short SetPIR_InactiveOutputTime(CIO io, ref CmdDebug p, short inactiveTime)
+        {
+            short code = 0x0;
+            short response_time = 0x0;
+            short code_debug = 0x0;
+            byte[] to_do_set = new byte[13];
+            byte to_do_set_1 = 0x0;
+            byte to_do_set_2 = 0x0;
+            byte to_do_set_3 = 0x0;
+            byte to_do_set_4 = 0x0;
+
+            p.cmdType = 11;
+            p.cmdName = "PIR_POWERON_INACTIVE_TIME";
+
+            // Values above 30 are cut to 30. A value of 45 is therefore written as 30 (hex "1E").
+            if(inactiveTime >= 30) 
+                inactiveTime = 30;
+
+            switch (io.useProtocol)
+            {
+                case (short)0x0:
+                case (short)-0x1: //for 87k.dll
+                    string cmd_EEPROM = String.Empty;
+
+                    #region Build the EEPROM command
+                    string rec_EEPROM = String.Empty;
+                    if (io.module.moduleType == (short)-0x1)
+                    {
+                        // This command is only built for moduleType -1. For other module types it
+                        // stays empty.
+                        cmd_EEPROM = String.Format("${0:X2}LCD{1:X2}",
+                         io.netAddress, inactiveTime);
+                    }
+
+                    #endregion
+                    p.cmd = cmd_EEPROM;
+
+                    #region Get Cmd from memory
+                    if (io.hasOfflineCmdList && !io.module.remote8K)
+                    {
+                        int pos = -1;
+                        // Everything after "$", the address and the first letter is stored as the
+                        // command body. The key is the hex code of the leading '$'.
+                        string cmd = cmd_EEPROM.Substring(3);
+                        string value = String.Format("{0:X2}", Convert.ToByte(cmd_EEPROM[0]));
+                        string descr = "PIR_POWERON_INACTIVE_TIME";
+                        io.SetCmd(ref pos, value, descr, cmd, ref rec_EEPROM);
+
+                        // A negative position means the profile could not hold the entry. That
+                        // gives code 15, unless an online send below replaces the code.
+                        if (pos < 0) code = 15;
+                        else code = (Int16)0x0; //ACK
+                    }
+                    #endregion
+
+                    #region Do EEPROM Setting
+                    if (!io.isOffline)
+                    {
+                        code = io.doDCONCmd(p, ref code_debug, p.cmd, ref rec_EEPROM, ref response_time);
+                    }
+                    #endregion
+
+                    if (code == (Int16)0x0 && rec_EEPROM[0] == '!')
+                    {
+                        p.responseTime = response_time;
+                        p.rec = rec_EEPROM;
+
+                        if (rec_EEPROM[0] != '!')
+                        {
+                            code = 12;
+                        }
+                    }
+
+                    break;
+                case (short)0x1:
+                case (short)0x2:
+                case (short)0x3:
+
+                    #region For M-7000 ASCII protocol and Modbus RTU , Modbus ASCII
+                    ushort func_16 = 515;
+                    ushort[] funValue = new ushort[14];
+                    ushort def_length = 0;
+                    string descrip = String.Empty;
+
+                    // When the Modbus table has no entry for this command, the write falls back to
+                    // register 517, the same register the getter reads.
+                    if (!ModbusTable.GetModbus(io, p, ref def_length, ref func_16))
+                    {
+                        Document.TLog(io.module.ID, p.cmdName + " not supported");
+                        func_16 = 517;
+                    }
+
+                    code = ModFun.modWriteInt(io, ref p, func_16, inactiveTime);
+                    #endregion
+
+                    break;
+                default:
+                    code = 13;
+                    break;
+            }
+
+            return code;
+        }
+
+        /// <summary>
+        /// Reads the inactive output time, in seconds, as two hex data digits.
+        /// </summary>
+        public static short GetPIR_InactiveOutputTime(CIO io, ref CmdDebug p, ref Int16 inactiveTime)
+        {
+            short code = 0x0;
+            short response_time = 0x0;
+            short code_debug = 0x0;
+            int pos = -1;
+            string hex = String.Empty;
+            string old_value = String.Empty;
+            string old_descr = String.Empty;
+
+            p.cmdType = 10;
+            p.cmdName = "PIR_POWERON_INACTIVE_TIME";
+
+            switch (io.useProtocol)
+            {
+                case (short)0x0:
+                case (short)-0x1: //for 87k.dll
+                    string cmd_EEPROM = String.Empty;
+
+                    #region Build the EEPROM command
+                    string rec_EEPROM = String.Empty;
+                    if (io.module.moduleType == (short)-0x1)
+                    {
+                        cmd_EEPROM = String.Format("${0:X2}LCE",
+                         io.netAddress);
+                    }
+                    #endregion
+
+                    p.cmd = cmd_EEPROM;
+
+                    #region Get Cmd from memory
+                    if (io.hasOfflineCmdList && !io.module.remote8K)
+                    {
+                        pos = -1;
+                        old_value = "PIR_POWERON_INACTIVE_TIME";
+                        old_descr = io.GetCmd(old_value, ref pos);
+                        if ((old_descr == String.Empty) || (pos < 0)) code = 15;
+                        else
+                        {
+                            hex = ((char)(System.Convert.ToByte(old_descr.Substring(old_descr.Length - 3, 2), 16))).ToString();
+                            // Inactive-time entries keep their two data digits at offset 5,
+                            // directly after "24LCD".
+                            string data = old_descr.Substring(5, 2);
+                            rec_EEPROM = String.Format("{0}{1:X2}{2}", hex, io.netAddress, data);
+                            code = (Int16)0x0; //ACK
+                        }
+                    }
+                    #endregion
+
+                    #region Do EEPROM Setting
+                    if (!io.isOffline)
+                    {
+                        code = io.doDCONCmd(p, ref code_debug, cmd_EEPROM, ref rec_EEPROM, ref response_time);
+                    }
+                    #endregion
+
+                    #region Update the profile
+                    if (code == (Int16)0x0 && rec_EEPROM[0] == '!')
+                    {
+                        p.responseTime = response_time;
+                        p.rec = rec_EEPROM;
+
+                        // Two hex digits after the lead character and address. For example "!011E"
+                        // gives 30 seconds.
+                        inactiveTime = Convert.ToInt16(rec_EEPROM.Substring(3, 2), 16);
+
+                        if (io.hasOfflineCmdList && !io.module.remote8K)
+                        {
+                            pos = -1;
+                            old_value = "PIR_POWERON_INACTIVE_TIME";
+                            old_descr = io.GetCmd(old_value, ref pos);
+
+                            string data_section = rec_EEPROM.Substring(3);
+                            // The "24LCD" prefix matches the set command format "$AALCD.." stored
+                            // by SetPIR_InactiveOutputTime.
+                            old_descr = "24LCD" + data_section + "21F";
+                            string new_cmd = io.UpdateCmd(ref pos, old_value, old_descr);
+
+                            hex = inactiveTime.ToString() + "sec"; 
+                            io.UpdateDescr(ref io, old_value, hex);
+                        }
+
+                        if (rec_EEPROM[0] != '!')
+                        {
+                            code = 12;
+                        }
+                    }
+
+                    #endregion
+
+                    break;
+                case (short)0x1:
+                case (short)0x2:
+                case (short)0x3:
+
+                    #region For M-7000 ASCII protocol and Modbus RTU , Modbus ASCII
+                    ushort func_03_length = 0x3;
+                    ushort func_03 = 517;
+                    string descrip = String.Empty;
+
+                    if (!ModbusTable.GetModbus(io, p, ref func_03_length, ref func_03))
+                    {
+                        Document.TLog(io.module.ID, p.cmdName + " not supported");
+                        func_03_length = 0x3;
+                        func_03 = 517;
+                    }
+
+                    ushort temp_value = 0;
+                    code = ModFun.modReadInt(io, ref p, func_03_length, func_03, ref temp_value);
+
+                    if (code == (short)0x0)
+                    {
+                        inactiveTime = (Int16)temp_value;
+                        hex = inactiveTime.ToString() + "sec";
+                        io.UpdateDescr(ref io, p.cmdName, hex);
+
+                        if (!io.hasFinishFirstUpdate)
+                        {
+                            CmdDebug p_set = new CmdDebug("SET");
+                            p_set.needUpdateSetCmd = true;
+                            DIOProtocol.SetPIR_InactiveOutputTime(io, ref p_set, inactiveTime);
+                            p_set.needUpdateSetCmd = false;
+                        }
+                    }
+                    #endregion
+
+                    break;
+                default:
+                    code = 13;
+                    break;
+            }
+
+            return code;
+        }
     }
 }

@@ -1590,7 +1590,7 @@ namespace LANNOTRA
                     step = 5;
                     ReadAI();
                     getDOAlarmON();
-                    GetAlarmDIOStatus();
+                    UpdateAlarmDO();
                     if (hasWDT) wdt.UpdateWDT();
                     System.Threading.Thread.Sleep(20);
                 }
@@ -1896,7 +1896,7 @@ namespace LANNOTRA
                 if (rdo1th.Checked) val += 1; else val += 0.1;
                 short err = 0;
                 CmdDebug cmdDebug = new CmdDebug("SetHumidityOffset");
-                err = AIProtocol.SetSensorOffset(gIO, ref cmdDebug, val, SensorType.DewPoint);
+                err = AIProtocol.SetSensorOffset(gIO, ref cmdDebug, val, SensorType.Temperature);
                 if (err == 0)
                 {
                     GetTemperatureOffset();
@@ -1909,7 +1909,7 @@ namespace LANNOTRA
             short err = 0;
             double val = 0;
             CmdDebug cmdDebug = new CmdDebug("GetTemperatureOffset");
-            err = AIProtocol.GetSensorOffset(gIO, ref cmdDebug, ref val, SensorType.DewPoint);
+            err = AIProtocol.GetSensorOffset(gIO, ref cmdDebug, ref val, SensorType.Temperature);
             if (err == 0)
             {
                 txtTemperatureOffset.Text = Utility.Double2Str(val, 3, 2);
@@ -1924,7 +1924,7 @@ namespace LANNOTRA
                 if (rdo1th.Checked) val -= 1; else val -= 0.1;
                 short err = 0;
                 CmdDebug cmdDebug = new CmdDebug("SetHumidityOffset");
-                err = AIProtocol.SetSensorOffset(gIO, ref cmdDebug, val, SensorType.DewPoint);
+                err = AIProtocol.SetSensorOffset(gIO, ref cmdDebug, val, SensorType.Temperature);
                 if (err == 0)
                 {
                     GetTemperatureOffset();

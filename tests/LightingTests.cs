@@ -62,6 +62,7 @@ namespace DCON.Tests
                     Assert.Equal("024.50", p.Get<TextBox>("txtAITempC").Text);
                     Assert.Equal("055.20", p.Get<TextBox>("txtAIHumid").Text);
                     Assert.Equal("ON", p.Get<Label>("lbPIRStatus").Text);
+                    Assert.Equal("PIR 1 Enabled", p.Get<Label[]>("lbBit")[0].Text);
                     CheckBox pir2 = p.Get<CheckBox>("ckPIR2");
                     Assert.True(pir2.Checked);
                     p.Click(pir2);

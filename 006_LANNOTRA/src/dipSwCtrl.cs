@@ -346,7 +346,7 @@ namespace LANNOTRA
 
             // These modules use another function to read the dip switch
             if ((gIO.module.ID.IndexOf("LC") >= 0) || (gIO.module.ID.IndexOf("CL") >= 0) || (gIO.module.ID.IndexOf("SC") >= 0)
-                || (gIO.module.ID.IndexOf("PIR130") >= 0) || (gIO.module.ID.IndexOf("PIR230") >= 0) || (gIO.module.ID.IndexOf("PIR231") >= 0)
+                || (gIO.module.ID.IndexOf("PIR130") >= 0) || (gIO.module.ID.IndexOf("PIR230") >= 0) || (gIO.module.ID.IndexOf("PIR231") >= 0) || (gIO.module.ID.IndexOf("PIR234") >= 0)
                 || (gIO.module.ID.IndexOf("iSN") >= 0))
             {
                 // Modules read here report the rotary value through typeCodeOriVal and give one
@@ -870,7 +870,7 @@ namespace LANNOTRA
                     }
                 }
 
-                if ((gIO.module.ID.IndexOf("PIR230") >= 0) || (gIO.module.ID.IndexOf("PIR231") >= 0))
+                if ((gIO.module.ID.IndexOf("PIR230") >= 0) || (gIO.module.ID.IndexOf("PIR231") >= 0) || (gIO.module.ID.IndexOf("PIR234") >= 0))
                 {
                     pRotary.Image = imgList.Images[(byte)typeCodeOriVal];
 

@@ -40,9 +40,14 @@ namespace LANNOTRA
             /// <summary>
             /// ｒｅｓｅｔ　ｔｈｅ　ｄｉａｌｏｇ
             /// </summary>
-            public void Reset()
+            public override void Reset()
             {
                 m_dialog.Reset();
+            }
+
+            protected override bool RunDialog(IntPtr hwndOwner)
+            {
+                return ShowDialog() == DialogResult.OK;
             }
             #endregion
 

@@ -117,6 +117,12 @@ if [ -z "${DISPLAY:-}" ]; then
     for _ in $(seq 50); do [ -e "/tmp/.X11-unix/X$d" ] && break; sleep 0.1; done
     [ -e "/tmp/.X11-unix/X$d" ] || die "Xvfb :$d did not start"
     export DISPLAY=":$d"
+    # A window manager, which activates a shown window as a desktop does (the plug-in windows
+    # start reading their module when activated).
+    openbox --startup "touch $RUN/wm.up" >"$RUN/wm.log" 2>&1 &
+    PIDS+=($!)
+    for _ in $(seq 50); do [ -e "$RUN/wm.up" ] && break; sleep 0.1; done
+    [ -e "$RUN/wm.up" ] || die "openbox did not start on :$d"
 fi
 
 # The command runs in the background (stdin kept) so a TERM/INT to this script still cleans up.

@@ -1,5 +1,6 @@
 extern alias pc;
 using System;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using LANNOTRA;
@@ -26,6 +27,10 @@ namespace DCON.Tests
                 // A port left open by an earlier 082 window would read half of each reply.
                 ClientPort com9 = ClientPool.GetClientPort((short)9);
                 if (com9 != null) com9.Close();
+                // A window manager activates the window, which may show a box (modal): it is closed.
+                Timer closer = new Timer { Interval = 200 };
+                closer.Tick += (s, e) => { foreach (Form f in new System.Collections.Generic.List<Form>(Application.OpenForms.Cast<Form>())) if (f.GetType().Name.Contains("MessageBox")) f.Close(); };
+                closer.Start();
                 pc::DCON_Utility_PC.frmMain main = new pc::DCON_Utility_PC.frmMain();
                 main.Show();
                 TreeView tree = (TreeView)Field(main, "treeV");
@@ -48,6 +53,7 @@ namespace DCON.Tests
                 Assert.NotNull(window);
                 Assert.Equal("+1.5", ch0.Text);
                 window.Close();
+                closer.Stop();
                 main.Hide();
                 main.Dispose();
                 Utility.objList.Clear();

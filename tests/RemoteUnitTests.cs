@@ -5,7 +5,7 @@ using Xunit;
 
 namespace DCON.Tests
 {
-    /// <summary>Part 044's window frmRemote_8K for the remote unit 8KE4 at address 0x0B.</summary>
+    /// <summary>Part 044's window frmRemote_8K for the remote unit 8KE4 at address 0x7B.</summary>
     public class RemoteUnitTests
     {
         [Fact]
@@ -13,7 +13,7 @@ namespace DCON.Tests
         {
             Plugin.Run(() =>
             {
-                using (Plugin p = new Plugin(0x0B))
+                using (Plugin p = new Plugin(0x7B))
                 {
                     Assert.Equal("frmRemote_8K", p.Window.GetType().Name);
                     // The unit reports LED 2 on (~AALR "010").
@@ -36,7 +36,7 @@ namespace DCON.Tests
         {
             Plugin.Run(() =>
             {
-                using (Plugin p = new Plugin(0x0B, slot: 0))
+                using (Plugin p = new Plugin(0x7B, slot: 0))
                 {
                     Assert.Equal("frmRemote8KDIO", p.Window.GetType().Name);
                     p.Update(2);
@@ -55,7 +55,7 @@ namespace DCON.Tests
         {
             Plugin.Run(() =>
             {
-                using (Plugin p = new Plugin(0x0B, slot: 1))
+                using (Plugin p = new Plugin(0x7B, slot: 1))
                 {
                     Assert.Equal("frmRemote8KAI", p.Window.GetType().Name);
                     p.Update(2);
@@ -79,7 +79,7 @@ namespace DCON.Tests
         {
             Plugin.Run(() =>
             {
-                using (Plugin p = new Plugin(0x0B, slot: 3))
+                using (Plugin p = new Plugin(0x7B, slot: 3))
                 {
                     Assert.Equal("frmRemote_8K_88", p.Window.GetType().Name);
                     p.Update(1);
@@ -104,7 +104,7 @@ namespace DCON.Tests
         {
             Plugin.Run(() =>
             {
-                using (Plugin p = new Plugin(0x0B, slot: 2))
+                using (Plugin p = new Plugin(0x7B, slot: 2))
                 {
                     Assert.Equal("frmRemote8K24", p.Window.GetType().Name);
                     p.Update(1);

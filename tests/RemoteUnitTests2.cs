@@ -4,7 +4,7 @@ using Xunit;
 
 namespace DCON.Tests
 {
-    /// <summary>The windows of modules in the slots of the remote unit 8KE8 at 0x0D, and of the 7522 at 0x74.</summary>
+    /// <summary>The windows of modules in the slots of the remote unit 8KE8 at 0x7D, and of the 7522 at 0x74.</summary>
     public class RemoteUnitTests2
     {
         [Fact]
@@ -12,7 +12,7 @@ namespace DCON.Tests
         {
             Plugin.Run(() =>
             {
-                using (Plugin p = new Plugin(0x0D, slot: 0))
+                using (Plugin p = new Plugin(0x7D, slot: 0))
                 {
                     Assert.Equal("frmRemote_8KCF", p.Window.GetType().Name);
                     p.Update(2);
@@ -35,7 +35,7 @@ namespace DCON.Tests
         {
             Plugin.Run(() =>
             {
-                using (Plugin p = new Plugin(0x0D, slot: 1))
+                using (Plugin p = new Plugin(0x7D, slot: 1))
                 {
                     Assert.Equal("frmRemote_8KUIO", p.Window.GetType().Name);
                     p.Update(2);
@@ -61,7 +61,7 @@ namespace DCON.Tests
         {
             Plugin.Run(() =>
             {
-                using (Plugin p = new Plugin(0x0D, slot: 2))
+                using (Plugin p = new Plugin(0x7D, slot: 2))
                 {
                     Assert.Equal("frmRemote8K_93", p.Window.GetType().Name);
                     p.Update(2);

@@ -46,7 +46,8 @@ namespace DCON.Tests
         }
 
         /// <summary>A search on COM7 over an address range, DCON (or Modbus RTU) only, with and without checksum
-        /// (getConfig: "Search and get I/O configuration", each module's settings read by its plug-in).</summary>
+        /// (getConfig: "Search and get I/O configuration", each module's settings read by its plug-in; both:
+        /// DCON and Modbus RTU, as the COM options start).</summary>
         internal sealed class SearchRun : IDisposable
         {
             public readonly List<CIO> Found = new List<CIO>();
@@ -55,7 +56,7 @@ namespace DCON.Tests
             private readonly EventCenter.IOFoundEventHandler onFound;
             private readonly EventCenter.SearchingDoneHandler onDone;
 
-            public SearchRun(short start, short end, bool rtu = false, bool getConfig = false, short com = 7)
+            public SearchRun(short start, short end, bool rtu = false, bool getConfig = false, short com = 7, bool both = false)
             {
                 DropHandlersOfWindows();
                 onFound = io => { lock (Found) Found.Add(io); };
@@ -76,8 +77,8 @@ namespace DCON.Tests
                 Port.sOption.baudrate.Clear();
                 Port.sOption.baudrate.Add(10);
                 Port.sOption.baudrate.Add(6);
-                Port.sOption.useDCON = !rtu;
-                Port.sOption.useRTU = rtu;
+                Port.sOption.useDCON = !rtu || both;
+                Port.sOption.useRTU = rtu || both;
                 Port.sOption.useASCII = false;
                 Port.sOption.noChecksum = true;
                 Port.sOption.needChecksum = true;

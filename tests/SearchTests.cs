@@ -75,6 +75,14 @@ namespace DCON.Tests
             }
         }
 
+        /// <summary>The Modbus probes of 0x23-0x25 start with '#', '$' and '%'; the DCON module after them is found.</summary>
+        [Fact]
+        public void Search_FindsADconModuleAfterModbusProbesThatStartLikeDcon()
+        {
+            using (SearchRun run = new SearchRun(0x23, 0x26, both: true))
+                Assert.Contains(run.WaitForEnd(), io => io.netAddress == 0x26 && io.module.ID == "WDT03");
+        }
+
         [Fact]
         public void StopSearch_EndsARunningSearch()
         {
@@ -96,8 +104,8 @@ namespace DCON.Tests
             int rows = 0;
             Plugin.Run(() =>
             {
-                // The remote unit at 0x0B and its four slots, searched as Start Search of the COM options does it.
-                using (SearchRun options = new SearchRun(0x0B, 0x0B)) options.WaitForEnd();
+                // The remote unit at 0x7B and its four slots, searched as Start Search of the COM options does it.
+                using (SearchRun options = new SearchRun(0x7B, 0x7B)) options.WaitForEnd();
                 using (DCON_Utility.frmMain main = new DCON_Utility.frmMain())
                 {
                     main.Show();

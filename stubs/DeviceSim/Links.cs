@@ -67,6 +67,16 @@ namespace DeviceSim
                 if (IsDconLead(b0))
                 {
                     int cr = buf.IndexOf((byte)'\r');
+                    // A Modbus RTU frame to address 0x23-0x25 starts with '#', '$' or '%' too, but
+                    // holds bytes that no DCON request has: it is a frame (once its CRC is in), so
+                    // it does not swallow the next request.
+                    int bin = buf.FindIndex(x => (x < 0x20 && x != '\r') || x > 0x7E);
+                    if (bin >= 0 && (cr < 0 || bin < cr))
+                    {
+                        int rtu = ModbusSim.RtuFrameLength(buf);
+                        if (rtu > 0) { Rtu(rtu); continue; }
+                        if (cr < 0) return;
+                    }
                     if (cr < 0) { if (buf.Count > 300) buf.Clear(); return; }
                     string frame = Encoding.ASCII.GetString(buf.GetRange(0, cr).ToArray());
                     buf.RemoveRange(0, cr + 1);
@@ -93,11 +103,17 @@ namespace DeviceSim
                     if (buf.Count > 256) buf.RemoveAt(0);
                     return;
                 }
-                byte[] req = buf.GetRange(0, len - 2).ToArray();
-                buf.RemoveRange(0, len);
-                byte[] rep = ModbusSim.Handle(bus, req, CurrentLine(), "rtu");
-                if (rep != null) Send(ModbusSim.AddCrc(rep));
+                Rtu(len);
             }
+        }
+
+        /// <summary>Answers the Modbus RTU frame of len bytes (with its CRC) at the start of the buffer.</summary>
+        void Rtu(int len)
+        {
+            byte[] req = buf.GetRange(0, len - 2).ToArray();
+            buf.RemoveRange(0, len);
+            byte[] rep = ModbusSim.Handle(bus, req, CurrentLine(), "rtu");
+            if (rep != null) Send(ModbusSim.AddCrc(rep));
         }
     }
 

@@ -33,7 +33,7 @@ namespace DCON.Tests
         {
             Plugin.Run(() =>
             {
-                using (Plugin p = new Plugin(0x28))
+                using (Plugin p = new Plugin(0x28, events: true))
                 {
                     Assert.Equal("frmPIR231", p.Window.GetType().Name);
                     p.Update(1);
@@ -55,7 +55,7 @@ namespace DCON.Tests
         {
             Plugin.Run(() =>
             {
-                using (Plugin p = new Plugin(0x2A))
+                using (Plugin p = new Plugin(0x2A, events: true))
                 {
                     Assert.Equal("frmiSN301", p.Window.GetType().Name);
                     p.Update(1);
@@ -67,6 +67,7 @@ namespace DCON.Tests
                     ushort period = 0;
                     Assert.Equal(0, DIOProtocol.GetMeasurePeriod(p.IO, ref cmd, ref period));
                     Assert.Equal(200, period);
+                    Assert.Empty(p.Messages);
                 }
             });
         }

@@ -113,13 +113,14 @@ namespace DCON.Tests
         {
             Plugin.Run(() =>
             {
-                using (Plugin p = new Plugin(0x59))
+                using (Plugin p = new Plugin(0x59, events: true))
                 {
                     Assert.Equal("frmDLW102x", p.Window.GetType().Name);
                     Monitor(p);
                     Assert.Equal("022.80", p.Get<TextBox>("txtAITempC").Text);
                     Assert.Equal("048.50", p.Get<TextBox>("txtAIHumid").Text);
                     Assert.Equal("1013.2", p.Get<TextBox>("txtAIATM").Text);
+                    Assert.Equal("1013.25", p.Get<TextBox>("txtSeaLevelPressure").Text);
                     WriteTemperatureAlarm(p, "27.5");
                     Assert.Equal(27.5f, HighLimit(p, 7));
                     Assert.Empty(p.Messages);
@@ -207,7 +208,7 @@ namespace DCON.Tests
         {
             Plugin.Run(() =>
             {
-                using (Plugin p = new Plugin(0x5A))
+                using (Plugin p = new Plugin(0x5A, events: true))
                 {
                     Assert.Equal("frmCL204", p.Window.GetType().Name);
                     Monitor(p);
@@ -245,12 +246,14 @@ namespace DCON.Tests
         {
             Plugin.Run(() =>
             {
-                using (Plugin p = new Plugin(0x2C))
+                using (Plugin p = new Plugin(0x2C, events: true))
                 {
                     Assert.Equal("frmDLW12xx", p.Window.GetType().Name);
                     Monitor(p);
                     Assert.Equal("022.80", p.Get<TextBox>("txtAITempC").Text);
                     Assert.Equal("700", p.Get<TextBox>("txtAICO2").Text);
+                    Assert.True(p.Get<CheckBox>("ckBaseLine").Checked);
+                    Assert.Equal(255, p.Get<TrackBar>("trkBackLight").Value);
                     p.Get<TextBox>("txtLLimitWindDir").Text = "-5";
                     WriteTemperatureAlarm(p, "27.5");
                     Assert.Equal(27.5f, HighLimit(p, 7));

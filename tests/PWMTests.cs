@@ -98,6 +98,11 @@ namespace DCON.Tests
                     Assert.Equal("30.0", p.Get<Label[]>("lbDIDuty")[2].Text);
                     Assert.Equal("1000", p.Get<Label[]>("lbDIPeriod")[2].Text);
                     Assert.Equal("300", p.Get<Label[]>("lbDIHLevel")[2].Text);
+                    // The window's DI read of a module without DO: the 32 inputs as the module holds them.
+                    CmdDebug read = new CmdDebug("");
+                    uint di = 0;
+                    Assert.Equal(0, DIOProtocol.ReadDI(p.IO, ref read, ref di, new byte[32]));
+                    Assert.Equal(0xA5A5u, di);
                     TextBox filter = p.Get<TextBox>("txtDIFilter");
                     filter.Text = "300";
                     p.Click(p.Get<Button>("btnPeriodTimeout"));

@@ -22,17 +22,19 @@ namespace DCON.Tests
         public readonly List<string> Messages = new List<string>();
         private readonly System.Windows.Forms.Timer closer = new System.Windows.Forms.Timer();
         private readonly EventCenter.ExceptionHandler onException;
+        private readonly EventCenter.ForIOConfigEventHandler onConfig;
 
         /// <summary>
         /// Finds the module at the address (over Modbus RTU when rtu is set; in a remote unit's
-        /// slot when slot is 0 or more) and opens its window (call on an STA thread).
+        /// slot when slot is 0 or more) and opens its window (call on an STA thread); with events,
+        /// the module's command events reach the window as the main window hands them on.
         /// </summary>
-        public Plugin(short address, bool rtu = false, short slot = -1, short com = 7) : this(Find(address, rtu, slot, com))
+        public Plugin(short address, bool rtu = false, short slot = -1, short com = 7, bool events = false) : this(Find(address, rtu, slot, com), events)
         {
         }
 
         /// <summary>Opens a Modbus TCP module at the stand-in's TCP port, as the UDP search of Ethernet modules finds one (NAME, MBID).</summary>
-        public Plugin(string module, short address, short tcpPort) : this(Tcp(module, address, tcpPort))
+        public Plugin(string module, short address, short tcpPort) : this(Tcp(module, address, tcpPort), false)
         {
         }
 
@@ -72,7 +74,7 @@ namespace DCON.Tests
             return io;
         }
 
-        private Plugin(CIO found)
+        private Plugin(CIO found, bool events)
         {
             IO = found;
             CIO io = IO;
@@ -80,6 +82,17 @@ namespace DCON.Tests
                 Utility.LoadIOBasicInfo(ref io);
             onException = (source, msg) => Messages.Add("exception: " + source + ": " + msg);
             EventCenter.ExceptionEvent += onException;
+            // The main window hands a module's command events (a failed read: a "(DataError)" box) to its window.
+            onConfig = (from, grade, title, msg) =>
+            {
+                try
+                {
+                    foreach (IPlugin plugin in Utility.objList.ToArray())
+                        if (plugin.GetIO().netAddress == from.netAddress && plugin.GetIO().slotLocate == from.slotLocate && !from.quit) plugin.OnConfigEvent(grade, title, msg);
+                }
+                catch (Exception) { }
+            };
+            if (events) EventCenter.doIOConfigEvent += onConfig;
             closer.Interval = 200;
             closer.Tick += (s, e) => CloseMessageBoxes();
             closer.Start();
@@ -94,7 +107,7 @@ namespace DCON.Tests
                 if (!before.Contains(f) && !IsMessageBox(f)) Window = f;
             }
             Assert.True(Window != null, IO.module.ID + ": no window opened; messages: " + string.Join(" | ", Messages));
-            // Xvfb has no window manager to activate a shown window, as Windows does on Show.
+            // Activated as Windows (or start.sh's window manager) does on Show; the windows start their monitor once.
             typeof(Form).GetMethod("OnActivated", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(Window, new object[] { EventArgs.Empty });
             Pump(300);
         }
@@ -184,6 +197,7 @@ namespace DCON.Tests
             Pump(300);
             closer.Stop();
             EventCenter.ExceptionEvent -= onException;
+            EventCenter.doIOConfigEvent -= onConfig;
             Utility.objList.Clear();
         }
     }

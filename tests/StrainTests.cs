@@ -12,7 +12,7 @@ namespace DCON.Tests
         {
             Plugin.Run(() =>
             {
-                using (Plugin p = new Plugin(0x32))
+                using (Plugin p = new Plugin(0x32, events: true))
                 {
                     Assert.Equal("frmStrain_Gauge", p.Window.GetType().Name);
                     p.Update(1);

@@ -8,12 +8,16 @@ namespace DeviceSim
             new[] { "LC0", "LC1", "0" }, new[] { "LC2", "LC3", "0005" }, new[] { "LC5C0", "LC6C0", "01" },
             new[] { "LC7C0", "LC8C0", "02" }, new[] { "LC9C0", "LCAC0", "00" }, new[] { "LCBC0", "LCCC0", "01" }, new[] { "LCD", "LCE", "0A" } };
 
-        /// <summary>$AALCn... writes a setting, the paired read answers "!AA" + value; @AADI leads with the alarm status.</summary>
+        /// <summary>$AALCn... writes a setting, the paired read answers "!AA" + value; @AADI leads with the alarm status; the alarm settings.</summary>
         static string Lighting(Module m, char lead, string b, string ok)
         {
             if (!m.Name.StartsWith("LC") && !m.Name.StartsWith("PIR")) return null;
             string v;
-            if (lead == '@' && b == "DI") return ok + "0" + DoHex(m) + DiHex(m);     // alarm status, then two bytes
+            if (lead == '@' && b == "DI") return ok + AlarmMode(m, 0) + DoHex(m) + DiHex(m);     // alarm status, then two bytes
+            if ((v = AiAlarm(m, lead, b, ok, true)) != null) return v;
+            // DI alarm and short-circuit alarm enable masks: @AAAD / @AAAS read, and with two hex digits write.
+            if (lead == '@' && (b == "AD" || b == "AS")) return ok + (m.Regs.TryGetValue(b, out v) ? v : "00");
+            if (lead == '@' && b.Length == 4 && (b.StartsWith("AD") || b.StartsWith("AS")) && IsHex(b.Substring(2))) { m.Regs[b.Substring(0, 2)] = b.Substring(2); return ok; }
             if (lead != '$' || !b.StartsWith("LC")) return null;
             foreach (string[] r in LcRegs)
             {

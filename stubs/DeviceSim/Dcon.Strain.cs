@@ -1,16 +1,27 @@
-// Stand-in for the channel select commands of a real 7016 strain gauge module (test-only DeviceSim).
+// Stand-in for the 7016 strain gauge module's own commands (channel select, excitation output, DI counter, AI alarm) (test-only DeviceSim).
 namespace DeviceSim
 {
     public static partial class Dcon
     {
         /// <summary>
         /// $AA3: channel select (0, 1 single, 2 both); $AA3N selects N, $AA332 both; @AADI: alarm
-        /// status (0 off), DO and DI; ~AA4 / ~AA5PPSS: DO power-on and safe values. Null otherwise.
+        /// status, DO and DI; ~AA4 / ~AA5PPSS: DO power-on and safe values; the excitation output
+        /// (AO 0): $AA6 reads, $AA7 and a value writes, $AAS makes it the power-on value; @AARE /
+        /// @AACE: the DI counter; the AI alarm. Null otherwise (no ~AAHB: the window has half-bridge
+        /// boxes for the 87016 only).
         /// </summary>
         static string Strain(Module m, char lead, string b, string ok)
         {
             if (!m.Name.StartsWith("7016")) return null;
-            if (lead == '@' && b == "DI") return ok + "0" + DoHex(m) + DiHex(m);
+            string v = AiAlarm(m, lead, b, ok, true);
+            float f;
+            if (v != null) return v;
+            if (lead == '@' && b == "DI") return ok + AlarmMode(m, 0) + DoHex(m) + DiHex(m);
+            if (lead == '@' && b == "RE") return ok + (m.DiCounter[0] % 100000).ToString("00000");
+            if (lead == '@' && b == "CE") { m.DiCounter[0] = 0; return ok; }
+            if (lead == '$' && b == "6") return ok + Eng(m.Ao[0]);
+            if (lead == '$' && b.Length > 1 && b[0] == '7' && float.TryParse(b.Substring(1), System.Globalization.NumberStyles.Float, Inv, out f)) { m.Ao[0] = f; return ok; }
+            if (lead == '$' && b == "S") { m.AoPower[0] = m.Ao[0]; return ok; }
             if (lead == '~' && b == "4") return ok + m.PowerOnValue.ToString("X2") + m.SafeValue.ToString("X2");
             if (lead == '~' && b.Length == 5 && b[0] == '5' && IsHex(b.Substring(1)))
             {

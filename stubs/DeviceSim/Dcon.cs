@@ -122,6 +122,7 @@ namespace DeviceSim
             if (b == "3" && m.IsAI) return ">+0025.0";                             // CJC temperature
             if (b == "B" && m.IsAI) return ok + "00";                              // open-wire status: none
             if (b == "5" && !m.IsAI) return ok + "0";                              // reset status
+            if (b == "D") return ok + "00" + "0003";                               // rotary switch 0; DIP switches: DCON, software configuration
             if (b.Length >= 3 && b[0] == '5' && m.IsAI && IsHex(b.Substring(1)))
             {
                 m.AiEnable = Convert.ToUInt32(b.Substring(1), 16);
@@ -244,7 +245,7 @@ namespace DeviceSim
         {
             if (m.DoCh == 0 && m.DiCh == 0) return Generic(m, b, ok, bad);
             if (b.Length == 0) return ">" + DoHex(m) + DiHex(m);
-            if (b == "DI") return ok + DoHex(m) + DiHex(m);
+            if (b == "DI") return ok + (m.IsPwm ? m.DoVal.ToString("X" + ToByteCount(m.PwmCh) * 2) : DoHex(m)) + DiHex(m);   // a PWM module: its outputs running
             if (b.StartsWith("DO") && IsHex(b.Substring(2)))
             {
                 m.DoVal = Convert.ToUInt32(b.Substring(2), 16) & Mask(m.DoCh);
@@ -301,6 +302,9 @@ namespace DeviceSim
             if (b == "5" || b == "5S") { m.SafeValue = m.DoVal; return ok; }
             if (b == "5P") { m.PowerOnValue = m.DoVal; return ok; }
             if (b == "I") return ok;
+            string d;
+            if (b == "D") return ok + (m.Regs.TryGetValue("D", out d) ? d : "00");       // response delay (a remote unit: DI reverse flag)
+            if (b.Length == 3 && b[0] == 'D' && IsHex(b.Substring(1))) { m.Regs["D"] = b.Substring(1); return ok; }
             return Unit(m, b, ok) ?? Generic(m, b, ok, bad);
         }
 
@@ -320,7 +324,7 @@ namespace DeviceSim
         }
 
         static uint Mask(int ch) { return ch >= 32 ? 0xFFFFFFFF : (uint)((1L << ch) - 1); }
-        static string DoHex(Module m) { return m.DoVal.ToString("X" + (ToByteCount(m.DoCh) * 2)); }
+        static string DoHex(Module m) { return m.DoCh == 0 ? "" : m.DoVal.ToString("X" + (ToByteCount(m.DoCh) * 2)); }
         static string DiHex(Module m) { return (m.DiVal & Mask(m.DiCh)).ToString("X" + (ToByteCount(m.DiCh) * 2)); }
 
         static string Eng(float v)

@@ -122,7 +122,8 @@ namespace DeviceSim
             if (b == "3" && m.IsAI) return ">+0025.0";                             // CJC temperature
             if (b == "B" && m.IsAI) return ok + "00";                              // open-wire status: none
             if (b == "5" && !m.IsAI) return ok + "0";                              // reset status
-            if (b == "D") return ok + "00" + "0003";                               // rotary switch 0; DIP switches: DCON, software configuration
+            string sw;
+            if (b == "D") return ok + (m.Regs.TryGetValue("sw", out sw) ? sw : "000003");   // rotary switch 0, DIP switches (bits 0-1: DCON, software configuration; set.sw=)
             if (b.Length >= 3 && b[0] == '5' && m.IsAI && IsHex(b.Substring(1)))
             {
                 m.AiEnable = Convert.ToUInt32(b.Substring(1), 16);

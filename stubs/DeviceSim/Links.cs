@@ -64,19 +64,23 @@ namespace DeviceSim
                 if (pre == true) continue;
                 byte b0 = buf[0];
                 if (b0 == '\r' || b0 == '\n') { buf.RemoveAt(0); continue; }
-                if (IsDconLead(b0))
+                if (IsDconLead(b0) || b0 == ':')
                 {
-                    int cr = buf.IndexOf((byte)'\r');
-                    // A Modbus RTU frame to address 0x23-0x25 starts with '#', '$' or '%' too, but
-                    // holds bytes that no DCON request has: it is a frame (once its CRC is in), so
-                    // it does not swallow the next request.
-                    int bin = buf.FindIndex(x => (x < 0x20 && x != '\r') || x > 0x7E);
-                    if (bin >= 0 && (cr < 0 || bin < cr))
+                    // A Modbus RTU frame to address 0x23-0x25 or 0x3A starts with '#', '$', '%' or
+                    // ':' too, but holds bytes that no text request has: it is a frame (once its
+                    // CRC is in), so it does not swallow the next request.
+                    int end = buf.IndexOf(b0 == ':' ? (byte)'\n' : (byte)'\r');
+                    int bin = buf.FindIndex(x => (x < 0x20 && x != '\r' && x != '\n') || x > 0x7E);
+                    if (bin >= 0 && (end < 0 || bin < end))
                     {
                         int rtu = ModbusSim.RtuFrameLength(buf);
                         if (rtu > 0) { Rtu(rtu); continue; }
-                        if (cr < 0) return;
+                        if (end < 0) return;
                     }
+                }
+                if (IsDconLead(b0))
+                {
+                    int cr = buf.IndexOf((byte)'\r');
                     if (cr < 0) { if (buf.Count > 300) buf.Clear(); return; }
                     string frame = Encoding.ASCII.GetString(buf.GetRange(0, cr).ToArray());
                     buf.RemoveRange(0, cr + 1);

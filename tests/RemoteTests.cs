@@ -8,7 +8,8 @@ namespace DCON.Tests
     /// <summary>
     /// Remote configuration of part 066 (part 055, UI_Remote.dll): its TCP entry connects to a
     /// remote controller's COM7 as TCP port 10007 of the address typed (the device stand-in,
-    /// started with --tcp 10007), and the models to configure there are listed.
+    /// started with --tcp 10007), the models to configure there are listed, and a model picked
+    /// (7005) opens its window, which reads the module at address 00 there.
     /// </summary>
     public class RemoteTests
     {
@@ -22,6 +23,7 @@ namespace DCON.Tests
         {
             ClientPort remote = null;
             int models = 0;
+            bool opened = false;
             string errors = string.Empty;
             Plugin.Run(() =>
             {
@@ -53,12 +55,25 @@ namespace DCON.Tests
                                 f.BeginInvoke(new Action(() => ports.SelectedItem = "TCP"));
                                 return;
                             }
-                            remote = Field<ClientPort>(f, "clientP");
-                            Field<Button>(f, "btnConfig").PerformClick();
-                            models = Field<ComboBox>(f, "cboRemoteID").Items.Count;
-                            driver.Stop();
-                            f.Close();
-                            return;
+                            ComboBox ids = Field<ComboBox>(f, "cboRemoteID");
+                            if (remote == null)
+                            {
+                                remote = Field<ClientPort>(f, "clientP");
+                                Field<Button>(f, "btnConfig").PerformClick();
+                                models = ids.Items.Count;
+                                // A model picked: its window reads the module at address 00 over the TCP port.
+                                f.BeginInvoke(new Action(() => ids.SelectedItem = "7005"));
+                                return;
+                            }
+                            foreach (Form w in Application.OpenForms)
+                            {
+                                if (w.GetType().Name != "UI_Thermistor") continue;
+                                opened = true;
+                                driver.Stop();
+                                w.Close();
+                                f.Close();
+                                return;
+                            }
                         }
                     }
                 };
@@ -73,6 +88,7 @@ namespace DCON.Tests
             Assert.Equal("127.0.0.1", remote.IP);
             Assert.True(remote.opened);
             Assert.True(models > 1, "no models listed");
+            Assert.True(opened, "no window for the 7005 at address 00");
         }
     }
 }

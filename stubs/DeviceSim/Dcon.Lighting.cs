@@ -1,4 +1,4 @@
-// Stand-in for the firmware of the LC lighting controllers and PIR sensors (part 058): their $AALC settings, the PIR sensors' temperature alarm and offsets (test-only DeviceSim).
+// Stand-in for the firmware of the LC lighting controllers and PIR sensors (part 058): their $AALC settings, the alarm settings, the PIR sensors' offsets and relays (test-only DeviceSim).
 using System;
 
 namespace DeviceSim
@@ -10,13 +10,17 @@ namespace DeviceSim
             new[] { "LC0", "LC1", "0" }, new[] { "LC2", "LC3", "0005" }, new[] { "LC5C0", "LC6C0", "01" },
             new[] { "LC7C0", "LC8C0", "02" }, new[] { "LC9C0", "LCAC0", "00" }, new[] { "LCBC0", "LCCC0", "01" }, new[] { "LCD", "LCE", "0A" } };
 
-        /// <summary>$AALCn... writes a setting, the paired read answers "!AA" + value; @AADI leads with the alarm status.</summary>
+        /// <summary>$AALCn... writes a setting, the paired read answers "!AA" + value; @AADI leads with the alarm status; the alarm settings.</summary>
         static string Lighting(Module m, char lead, string b, string ok)
         {
             if (!m.Name.StartsWith("LC") && !m.Name.StartsWith("PIR")) return null;
             string v;
-            if (lead == '@' && b == "DI") return ok + (m.Regs.TryGetValue("AM", out v) ? v : "0") + DoHex(m) + DiHex(m);     // alarm mode, then two bytes
-            if (m.Name.StartsWith("PIR") && (lead == '@' || lead == '~')) return Pir(m, lead, b, ok);
+            if (lead == '@' && b == "DI") return ok + AlarmMode(m, 0) + DoHex(m) + DiHex(m);     // alarm status, then two bytes
+            if ((v = AiAlarm(m, lead, b, ok, true)) != null) return v;
+            if (m.Name.StartsWith("PIR") && (v = Pir(m, lead, b, ok)) != null) return v;
+            // DI alarm and short-circuit alarm enable masks: @AAAD / @AAAS read, and with two hex digits write.
+            if (lead == '@' && (b == "AD" || b == "AS")) return ok + (m.Regs.TryGetValue(b, out v) ? v : "00");
+            if (lead == '@' && b.Length == 4 && (b.StartsWith("AD") || b.StartsWith("AS")) && IsHex(b.Substring(2))) { m.Regs[b.Substring(0, 2)] = b.Substring(2); return ok; }
             if (lead != '$' || !b.StartsWith("LC")) return null;
             foreach (string[] r in LcRegs)
             {
@@ -27,11 +31,9 @@ namespace DeviceSim
         }
 
         /// <summary>
-        /// The PIR sensors' temperature alarm and offsets: @AATO / @AAHO read the temperature / humidity
-        /// offset ("+000.00"), followed by a value they write it; @AAHI writes the high limit, @AARH reads it;
-        /// @AAEAM / @AAEAL / @AADA set the alarm mode (momentary, latched, off: the first digit of @AADI);
-        /// @AARAO gives the high and low alarm flags (channel 0 past the limit while the alarm is on);
-        /// ~AA4 reads the relays' power-on and safe values, ~AA5PPSS writes them.
+        /// The PIR sensors' offsets and relays (their alarm is AiAlarm's): @AATO / @AAHO read the
+        /// temperature / humidity offset ("+000.00"), followed by a value they write it; ~AA4 reads
+        /// the relays' power-on and safe values, ~AA5PPSS writes them.
         /// </summary>
         static string Pir(Module m, char lead, string b, string ok)
         {
@@ -44,15 +46,8 @@ namespace DeviceSim
                 return ok;
             }
             if (lead != '@') return null;
-            if (b == "TO" || b == "HO" || b == "RH") return ok + (m.Regs.TryGetValue(b, out v) ? v : "+000.00");
-            if ((b.StartsWith("TO") || b.StartsWith("HO") || b.StartsWith("HI")) && b.Length > 2) { m.Regs[b.StartsWith("HI") ? "RH" : b.Substring(0, 2)] = b.Substring(2); return ok; }
-            if (b == "EAM" || b == "EAL" || b == "DA") { m.Regs["AM"] = b == "EAM" ? "1" : b == "EAL" ? "2" : "0"; return ok; }
-            if (b == "CA" || b.StartsWith("CHC")) return ok;
-            if (b == "RAO")
-            {
-                bool on = m.Regs.TryGetValue("AM", out v) && v != "0" && m.Regs.ContainsKey("RH") && m.Ai[0] > float.Parse(m.Regs["RH"], Inv);
-                return ok + (on ? "01" : "00") + "00";
-            }
+            if (b == "TO" || b == "HO") return ok + (m.Regs.TryGetValue(b, out v) ? v : "+000.00");
+            if ((b.StartsWith("TO") || b.StartsWith("HO")) && b.Length > 2) { m.Regs[b.Substring(0, 2)] = b.Substring(2); return ok; }
             return null;
         }
     }

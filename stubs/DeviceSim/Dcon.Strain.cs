@@ -1,18 +1,28 @@
-// Stand-in for the channel select, linear mapping and alarm limit commands of a real 7016 strain gauge module (test-only DeviceSim).
+// Stand-in for the 7016 strain gauge module's own commands (channel select, linear mapping, excitation output, DI counter, AI alarm) (test-only DeviceSim).
 namespace DeviceSim
 {
     public static partial class Dcon
     {
         /// <summary>
         /// $AA3: channel select (0, 1 single, 2 both); $AA3N selects N, $AA332 both; @AADI: alarm
-        /// status (0 off), DO and DI; ~AA4 / ~AA5PPSS: DO power-on and safe values; @AAA / @AAAn:
-        /// linear mapping off/on; @AA6 / @AA7 (+ two 7-character values): source / target range;
-        /// @AALO / @AAHI (+ value): alarm limits, read with @AARL / @AARH. Null otherwise.
+        /// status, DO and DI; ~AA4 / ~AA5PPSS: DO power-on and safe values; the excitation output
+        /// (AO 0): $AA6 reads, $AA7 and a value writes, $AAS makes it the power-on value; @AARE /
+        /// @AACE: the DI counter; the AI alarm (limits @AAHI / @AALO, read with @AARH / @AARL);
+        /// @AAA / @AAAn: linear mapping off/on; @AA6 / @AA7 (+ two 7-character values): source /
+        /// target range. Null otherwise (no ~AAHB: the window has half-bridge boxes for the 87016 only).
         /// </summary>
         static string Strain(Module m, char lead, string b, string ok)
         {
             if (!m.Name.StartsWith("7016")) return null;
-            if (lead == '@' && b == "DI") return ok + "0" + DoHex(m) + DiHex(m);
+            string v = AiAlarm(m, lead, b, ok, true);
+            float f;
+            if (v != null) return v;
+            if (lead == '@' && b == "DI") return ok + AlarmMode(m, 0) + DoHex(m) + DiHex(m);
+            if (lead == '@' && b == "RE") return ok + (m.DiCounter[0] % 100000).ToString("00000");
+            if (lead == '@' && b == "CE") { m.DiCounter[0] = 0; return ok; }
+            if (lead == '$' && b == "6") return ok + Eng(m.Ao[0]);
+            if (lead == '$' && b.Length > 1 && b[0] == '7' && float.TryParse(b.Substring(1), System.Globalization.NumberStyles.Float, Inv, out f)) { m.Ao[0] = f; return ok; }
+            if (lead == '$' && b == "S") { m.AoPower[0] = m.Ao[0]; return ok; }
             if (lead == '~' && b == "4") return ok + m.PowerOnValue.ToString("X2") + m.SafeValue.ToString("X2");
             if (lead == '~' && b.Length == 5 && b[0] == '5' && IsHex(b.Substring(1)))
             {
@@ -20,14 +30,12 @@ namespace DeviceSim
                 m.SafeValue = System.Convert.ToUInt32(b.Substring(3), 16);
                 return ok;
             }
-            string lin = b == "RL" ? "LO" : b == "RH" ? "HI" : b.StartsWith("LO") || b.StartsWith("HI") ? b.Substring(0, 2)
-                : b.Length > 0 && "A67".IndexOf(b[0]) >= 0 ? b.Substring(0, 1) : null;
+            string lin = b.Length > 0 && "A67".IndexOf(b[0]) >= 0 ? b.Substring(0, 1) : null;
             if (lead == '@' && lin != null)
             {
-                string v;
-                if (b == lin || b == "RL" || b == "RH")
-                    return ok + (m.Regs.TryGetValue("lin" + lin, out v) ? v : lin == "A" ? "0" : lin == "HI" ? "+10.000" : lin == "LO" ? "-10.000" : "-10.000+10.000");
-                if (lin == "A" ? b.Length == 2 && IsHex(b.Substring(1)) : lin.Length == 2 || b.Length == 15)
+                if (b == lin)
+                    return ok + (m.Regs.TryGetValue("lin" + lin, out v) ? v : lin == "A" ? "0" : "-10.000+10.000");
+                if (lin == "A" ? b.Length == 2 && IsHex(b.Substring(1)) : b.Length == 15)
                 {
                     m.Regs["lin" + lin] = b.Substring(lin.Length);
                     return ok;

@@ -64,6 +64,20 @@ namespace DeviceSim
                 if (pre == true) continue;
                 byte b0 = buf[0];
                 if (b0 == '\r' || b0 == '\n') { buf.RemoveAt(0); continue; }
+                if (IsDconLead(b0) || b0 == ':')
+                {
+                    // A Modbus RTU frame to address 0x23-0x25 or 0x3A starts with '#', '$', '%' or
+                    // ':' too, but holds bytes that no text request has: it is a frame (once its
+                    // CRC is in), so it does not swallow the next request.
+                    int end = buf.IndexOf(b0 == ':' ? (byte)'\n' : (byte)'\r');
+                    int bin = buf.FindIndex(x => (x < 0x20 && x != '\r' && x != '\n') || x > 0x7E);
+                    if (bin >= 0 && (end < 0 || bin < end))
+                    {
+                        int rtu = ModbusSim.RtuFrameLength(buf);
+                        if (rtu > 0) { Rtu(rtu); continue; }
+                        if (end < 0) return;
+                    }
+                }
                 if (IsDconLead(b0))
                 {
                     int cr = buf.IndexOf((byte)'\r');
@@ -93,11 +107,17 @@ namespace DeviceSim
                     if (buf.Count > 256) buf.RemoveAt(0);
                     return;
                 }
-                byte[] req = buf.GetRange(0, len - 2).ToArray();
-                buf.RemoveRange(0, len);
-                byte[] rep = ModbusSim.Handle(bus, req, CurrentLine(), "rtu");
-                if (rep != null) Send(ModbusSim.AddCrc(rep));
+                Rtu(len);
             }
+        }
+
+        /// <summary>Answers the Modbus RTU frame of len bytes (with its CRC) at the start of the buffer.</summary>
+        void Rtu(int len)
+        {
+            byte[] req = buf.GetRange(0, len - 2).ToArray();
+            buf.RemoveRange(0, len);
+            byte[] rep = ModbusSim.Handle(bus, req, CurrentLine(), "rtu");
+            if (rep != null) Send(ModbusSim.AddCrc(rep));
         }
     }
 

@@ -22,6 +22,7 @@ namespace DCON.Tests
         public readonly List<string> Messages = new List<string>();
         private readonly System.Windows.Forms.Timer closer = new System.Windows.Forms.Timer();
         private readonly EventCenter.ExceptionHandler onException;
+        private readonly EventCenter.ForIOConfigEventHandler onConfig;
 
         /// <summary>
         /// Finds the module at the address (over Modbus RTU when rtu is set; in a remote unit's
@@ -80,6 +81,18 @@ namespace DCON.Tests
                 Utility.LoadIOBasicInfo(ref io);
             onException = (source, msg) => Messages.Add("exception: " + source + ": " + msg);
             EventCenter.ExceptionEvent += onException;
+            // As the main window's OnIOConfigEvent: a module's events go to its open windows (an
+            // exception, e.g. from a window still being built, ends the call).
+            onConfig = (io, grade, title, message) =>
+            {
+                try
+                {
+                    foreach (IPlugin w in Utility.objList.ToArray())
+                        if (!io.quit && w.GetIO().usePort == io.usePort && w.GetIO().netAddress == io.netAddress && w.GetIO().slotLocate == io.slotLocate && w.GetIO().module.ID == io.module.ID) w.OnConfigEvent(grade, title, message);
+                }
+                catch (Exception) { }
+            };
+            EventCenter.doIOConfigEvent += onConfig;
             closer.Interval = 200;
             closer.Tick += (s, e) => CloseMessageBoxes();
             closer.Start();
@@ -184,6 +197,7 @@ namespace DCON.Tests
             Pump(300);
             closer.Stop();
             EventCenter.ExceptionEvent -= onException;
+            EventCenter.doIOConfigEvent -= onConfig;
             Utility.objList.Clear();
         }
     }

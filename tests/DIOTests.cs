@@ -25,6 +25,29 @@ namespace DCON.Tests
                 }
             });
         }
+        /// <summary>UI_DIO for the 7060 over Modbus RTU at 0x11: the replies of its reads and of a DO write
+        /// are good replies and raise no box.</summary>
+        [Fact]
+        public void UI_DIO_WritesAnOutputOverModbus()
+        {
+            Plugin.Run(() =>
+            {
+                using (Plugin p = new Plugin(0x11, true))
+                {
+                    Assert.Equal("UI_DIO", p.Window.GetType().Name);
+                    p.Update(2);
+                    CheckBox[] outputs = p.Get<CheckBox[]>("btnDO", p.Get<DOCtrl>("dotrl"));
+                    p.Click(outputs[1]);
+                    CmdDebug cmd = new CmdDebug("");
+                    uint d = 0;
+                    DIOProtocol.ReadDO(p.IO, ref cmd, ref d, new byte[32]);
+                    Assert.Equal(2u, d & 2u);
+                    p.Update(1);
+                    Assert.True(outputs[1].Checked);
+                    Assert.Empty(p.Messages);
+                }
+            });
+        }
             /// <summary>The window's DI latch and DI counter panels (shared DILatchCtrl, DICntCtrl): the
         /// monitor pass shows the latched inputs and the counts; Clear zeroes a counter on the module.</summary>
         [Fact]

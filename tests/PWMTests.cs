@@ -85,8 +85,10 @@ namespace DCON.Tests
             });
         }
 
+        /// <summary>"Set DI Configurations" writes the DI inverse with ~AADxx (cmdType 1), whose bare "!AA"
+        /// acknowledgement is a good reply, then the filter time; both read back.</summary>
         [Fact]
-        public void DIPWM32_ShowsThePulsesAndWritesTheFilterTime()
+        public void DIPWM32_ShowsThePulsesAndWritesTheDIConfigurations()
         {
             Plugin.Run(() =>
             {
@@ -100,12 +102,17 @@ namespace DCON.Tests
                     Assert.Equal("300", p.Get<Label[]>("lbDIHLevel")[2].Text);
                     TextBox filter = p.Get<TextBox>("txtDIFilter");
                     filter.Text = "300";
+                    p.Get<ComboBox>("cboInverse").SelectedIndex = 1;
                     p.Click(p.Get<Button>("btnPeriodTimeout"));
                     CmdDebug cmd = new CmdDebug("");
                     ushort f = 0;
                     DIOProtocol.GetDIFIlterTime(p.IO, ref cmd, ref f);
                     Assert.Equal(300, f);
                     Assert.Equal("300", filter.Text);
+                    short inverse = 0;
+                    Assert.Equal(0, DIOProtocol.GetDIReverseFlag(p.IO, ref cmd, ref inverse));
+                    Assert.Equal(1, inverse);
+                    Assert.Equal(1, p.Get<ComboBox>("cboInverse").SelectedIndex);
                     Assert.Empty(p.Messages);
                 }
             });

@@ -29,13 +29,14 @@ namespace LANNOTRA
 
         /// <summary>
         /// cmdType of a CmdDebug: reads -1, getters 10 and setters 11, as the protocol classes
-        /// set them; the private (search) ones 100 and 1, outputs 2 and clears 20, as
-        /// ModbusCmdPool.GetModReg names them.
+        /// set them; outputs 2, clears 20, the search's queries 100 (GET_PRIVATE) and the
+        /// no-reply commands 255 (HostOK, SetSync), as COMTag's GetModReg and CIO name them. The
+        /// setup writes of type 1 (SetDIOConfig, SetModuleProtocol; "ReplyNoData" in OffLineIO)
+        /// answer a bare "!AA", so they are none of CIO's types; SET_PRIVATE is no caller's.
         /// </summary>
         public enum CmdType
         {
             READ = -1,
-            SET_PRIVATE = 1,
             OUTPUT = 2,
             SERVICE = 3,
             CONSTRAINT = 4,
@@ -47,18 +48,23 @@ namespace LANNOTRA
             SET = 11,
             CLEAR = 20,
             GET_PRIVATE = 100,
+            SET_PRIVATE = 101,
             NONSENSE = 255,
         }
 
-        /// <summary>The grade of a configuration event: 0 for OK and 1 for an error.</summary>
+        /// <summary>
+        /// The grade of CIO's configuration events, as the windows' OnConfigEvent take them: 0 and
+        /// 4 are only logged (a good reply, also a Modbus one, and the notes), 1 shows the error
+        /// box, 3 the communication box.
+        /// </summary>
         public enum CmdStatus
         {
             OK = 0,
             ERROR = 1,
-            WARN = 2,
-            FORMAT_ERROR = 3,
+            WARN = 3,
+            FORMAT_ERROR = 4,
             DATA_ERROR = 4,
-            INFO_NONSENSE = 5,
+            INFO_NONSENSE = 0,
         }
 
         /// <summary>Grades of the logger's configuration events (frm_Logger.OnConfigEvent).</summary>

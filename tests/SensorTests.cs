@@ -26,6 +26,8 @@ namespace DCON.Tests
                     Assert.Equal("frmTSL", p.Window.GetType().Name);
                     Label[] codes = p.Get<Label[]>("lbCode");
                     p.Update(2);
+                    // The monitor reads the light states through ReadAI on every poll.
+                    Assert.DoesNotContain("Exception", p.Get<Control>("statusBar").Text);
                     Assert.Equal("0x2101", codes[0].Text);
                     Assert.Equal("Blinking", p.Get<Label>("lbDI2").Text);
                     p.Get<CheckBox[]>("ckItem")[1].Checked = true;
@@ -47,6 +49,7 @@ namespace DCON.Tests
                 {
                     Assert.Equal("frmTSLR6", p.Window.GetType().Name);
                     p.Update(2);
+                    Assert.DoesNotContain("Exception", p.Get<Control>("statusBar").Text);
                     Label[] codes = p.Get<Label[]>("lbCode");
                     Assert.Equal("0x0021", codes[0].Text);
                     Assert.Equal("ON", p.Get<Label>("lbDI1").Text);

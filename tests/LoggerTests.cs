@@ -127,6 +127,32 @@ namespace DCON.Tests
             });
         }
 
+        /// <summary>The light alarm limits are shown as whole lux (Double2Str's six digits), so a window
+        /// opened later shows the limit written and its Set Alarm keeps it.</summary>
+        [Fact]
+        public void DLW102x_ShowsTheLightAlarmLimitItWrote()
+        {
+            Plugin.Run(() =>
+            {
+                for (int open = 0; open < 2; open++)
+                {
+                    using (Plugin p = new Plugin(0x59))
+                    {
+                        Monitor(p);
+                        TextBox high = p.Get<TextBox>("txtHLimitLux");
+                        if (open == 0) high.Text = "1500";
+                        else Assert.Equal("001500", high.Text);
+                        p.Click(p.Get<Button>("btnSetAlarm"));
+                        CmdDebug cmd = new CmdDebug("");
+                        float limit = 0;
+                        Assert.Equal(0, AIProtocol.GetSensorAlarmLimit(p.IO, ref cmd, 19, 1, ref limit, SensorType.Lux));
+                        Assert.Equal(1500f, limit);
+                        Assert.Empty(p.Messages);
+                    }
+                }
+            });
+        }
+
         [Fact]
         public void DLW112x_ShowsTheReadingsAndWritesAnAlarmLimit()
         {

@@ -641,6 +641,10 @@ namespace LANNOTRA
                         {
                             Var.msg_LoadOfflineIO = strArray[1].Trim().Replace("\\n", "\n");
                         }
+                        else if (strArray[0] == "msg_EnableLogCmd")
+                        {
+                            Var.msg_EnableLogCmd = strArray[1].Trim().Replace("\\n", "\n");
+                        }
                     }
                     num++;
                 }

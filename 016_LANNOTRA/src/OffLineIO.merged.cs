@@ -259,6 +259,31 @@ namespace LANNOTRA
 								}
 							}
 
+							if (offlineTitle == "MODULE_SAMPLERATE")
+							{
+								if (io.aiSampleRateVer >= 0)
+								{
+									if (io.module.hVersion < io.aiSampleRateVer)
+									{
+										io.hasAISampleRate = false;
+										hasCmd = true;
+										EventCenter.OnIOConfigEvent(io,
+											(int)ErrorGrade.DialogWarn,
+											"Firmware Support Note !",
+											"Set [AI Sample Rate]  must be above version " + io.aiSampleRateVer.ToString("X") + ", This settings is ignored"
+											);
+									}
+									else
+									{
+										io.hasAISampleRate = true;
+									}
+								}
+								else
+								{
+									io.hasAISampleRate = false;
+								}
+							}
+
 							if (!hasCmd)
 							{
 								retVal = io.doDCONCmd(cmdDebug, ref chkVal, sendStr, ref strVal, ref value);

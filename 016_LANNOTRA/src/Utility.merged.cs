@@ -2313,6 +2313,9 @@ namespace LANNOTRA
             string return_value = string.Empty;
             switch (decimal_point)
             {
+                case -1:
+                    return_value = String.Format("{0:000000}", fv);
+                    break;
                 case 0:
                     return_value = String.Format("{0:00000}.", fv);
                     break;
@@ -2644,6 +2647,12 @@ namespace LANNOTRA
                              Var.BaudRateSelection[io.useBaudrate], io.useChecksum, Var.parityFormatStr[io.parityIndex]);
 
                     }
+                }
+                else if (io.slotComportNumber > 0) // when defined COM string
+                {
+                    ioCommStr = string.Format(@"{0}_{1}_{2}_S{3:X2}_{4}_{5}_{6}",
+                        io.slotComportNumber, io.module.ID, Var.protocolFormat[io.useProtocol], io.slotLocate,
+                         Var.BaudRateSelection[io.useBaudrate], 0, Var.parityFormatStr[io.parityIndex]);
                 }
                 else
                 {

@@ -33,7 +33,7 @@ namespace DCON.Tests
         {
             Plugin.Run(() =>
             {
-                using (Plugin p = new Plugin(0x28, events: true))
+                using (Plugin p = new Plugin(0x28))
                 {
                     Assert.Equal("frmPIR231", p.Window.GetType().Name);
                     p.Update(1);
@@ -81,7 +81,7 @@ namespace DCON.Tests
         {
             Plugin.Run(() =>
             {
-                using (Plugin p = new Plugin(0x2A, events: true))
+                using (Plugin p = new Plugin(0x2A))
                 {
                     Assert.Equal("frmiSN301", p.Window.GetType().Name);
                     p.Update(1);

@@ -153,7 +153,7 @@ namespace DCON.Tests
         {
             Plugin.Run(() =>
             {
-                using (Plugin p = new Plugin(0x59, events: true))
+                using (Plugin p = new Plugin(0x59))
                 {
                     Assert.Equal("frmDLW102x", p.Window.GetType().Name);
                     Monitor(p);
@@ -164,6 +164,32 @@ namespace DCON.Tests
                     WriteTemperatureAlarm(p, "27.5");
                     Assert.Equal(27.5f, HighLimit(p, 7));
                     Assert.Empty(p.Messages);
+                }
+            });
+        }
+
+        /// <summary>The light alarm limits are shown as whole lux (Double2Str's six digits), so a window
+        /// opened later shows the limit written and its Set Alarm keeps it.</summary>
+        [Fact]
+        public void DLW102x_ShowsTheLightAlarmLimitItWrote()
+        {
+            Plugin.Run(() =>
+            {
+                for (int open = 0; open < 2; open++)
+                {
+                    using (Plugin p = new Plugin(0x59))
+                    {
+                        Monitor(p);
+                        TextBox high = p.Get<TextBox>("txtHLimitLux");
+                        if (open == 0) high.Text = "1500";
+                        else Assert.Equal("001500", high.Text);
+                        p.Click(p.Get<Button>("btnSetAlarm"));
+                        CmdDebug cmd = new CmdDebug("");
+                        float limit = 0;
+                        Assert.Equal(0, AIProtocol.GetSensorAlarmLimit(p.IO, ref cmd, 19, 1, ref limit, SensorType.Lux));
+                        Assert.Equal(1500f, limit);
+                        Assert.Empty(p.Messages);
+                    }
                 }
             });
         }
@@ -248,7 +274,7 @@ namespace DCON.Tests
         {
             Plugin.Run(() =>
             {
-                using (Plugin p = new Plugin(0x5A, events: true))
+                using (Plugin p = new Plugin(0x5A))
                 {
                     Assert.Equal("frmCL204", p.Window.GetType().Name);
                     Monitor(p);
@@ -307,7 +333,7 @@ namespace DCON.Tests
         {
             Plugin.Run(() =>
             {
-                using (Plugin p = new Plugin(0x2C, events: true))
+                using (Plugin p = new Plugin(0x2C))
                 {
                     Assert.Equal("frmDLW12xx", p.Window.GetType().Name);
                     Monitor(p);

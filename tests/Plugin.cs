@@ -26,15 +26,14 @@ namespace DCON.Tests
 
         /// <summary>
         /// Finds the module at the address (over Modbus RTU when rtu is set; in a remote unit's
-        /// slot when slot is 0 or more) and opens its window (call on an STA thread); with events,
-        /// the module's command events reach the window as the main window hands them on.
+        /// slot when slot is 0 or more) and opens its window (call on an STA thread).
         /// </summary>
-        public Plugin(short address, bool rtu = false, short slot = -1, short com = 7, bool events = false) : this(Find(address, rtu, slot, com), events)
+        public Plugin(short address, bool rtu = false, short slot = -1, short com = 7) : this(Find(address, rtu, slot, com))
         {
         }
 
         /// <summary>Opens a Modbus TCP module at the stand-in's TCP port, as the UDP search of Ethernet modules finds one (NAME, MBID).</summary>
-        public Plugin(string module, short address, short tcpPort) : this(Tcp(module, address, tcpPort), false)
+        public Plugin(string module, short address, short tcpPort) : this(Tcp(module, address, tcpPort))
         {
         }
 
@@ -74,7 +73,7 @@ namespace DCON.Tests
             return io;
         }
 
-        private Plugin(CIO found, bool events)
+        private Plugin(CIO found)
         {
             IO = found;
             CIO io = IO;
@@ -82,17 +81,18 @@ namespace DCON.Tests
                 Utility.LoadIOBasicInfo(ref io);
             onException = (source, msg) => Messages.Add("exception: " + source + ": " + msg);
             EventCenter.ExceptionEvent += onException;
-            // The main window hands a module's command events (a failed read: a "(DataError)" box) to its window.
-            onConfig = (from, grade, title, msg) =>
+            // As the main window's OnIOConfigEvent: a module's events go to its open windows (an
+            // exception, e.g. from a window still being built, ends the call).
+            onConfig = (io, grade, title, message) =>
             {
                 try
                 {
-                    foreach (IPlugin plugin in Utility.objList.ToArray())
-                        if (plugin.GetIO().netAddress == from.netAddress && plugin.GetIO().slotLocate == from.slotLocate && !from.quit) plugin.OnConfigEvent(grade, title, msg);
+                    foreach (IPlugin w in Utility.objList.ToArray())
+                        if (!io.quit && w.GetIO().usePort == io.usePort && w.GetIO().netAddress == io.netAddress && w.GetIO().slotLocate == io.slotLocate && w.GetIO().module.ID == io.module.ID) w.OnConfigEvent(grade, title, message);
                 }
                 catch (Exception) { }
             };
-            if (events) EventCenter.doIOConfigEvent += onConfig;
+            EventCenter.doIOConfigEvent += onConfig;
             closer.Interval = 200;
             closer.Tick += (s, e) => CloseMessageBoxes();
             closer.Start();

@@ -27,9 +27,10 @@ namespace DCON.Tests
                 // A port left open by an earlier 082 window would read half of each reply.
                 ClientPort com9 = ClientPool.GetClientPort((short)9);
                 if (com9 != null) com9.Close();
-                // A window manager activates the window, which may show a box (modal): it is closed.
+                // A box that the activated window shows (modal) is closed and counted.
+                int boxes = 0;
                 Timer closer = new Timer { Interval = 200 };
-                closer.Tick += (s, e) => { foreach (Form f in new System.Collections.Generic.List<Form>(Application.OpenForms.Cast<Form>())) if (f.GetType().Name.Contains("MessageBox")) f.Close(); };
+                closer.Tick += (s, e) => { foreach (Form f in new System.Collections.Generic.List<Form>(Application.OpenForms.Cast<Form>())) if (f.GetType().Name.Contains("MessageBox")) { boxes++; f.Close(); } };
                 closer.Start();
                 pc::DCON_Utility_PC.frmMain main = new pc::DCON_Utility_PC.frmMain();
                 main.Show();
@@ -52,6 +53,7 @@ namespace DCON.Tests
                 }
                 Assert.NotNull(window);
                 Assert.Equal("+1.5", ch0.Text);
+                Assert.Equal(0, boxes);
                 window.Close();
                 closer.Stop();
                 main.Hide();

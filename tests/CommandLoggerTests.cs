@@ -29,8 +29,8 @@ namespace DCON.Tests
                 {
                     start.Stop();
                     foreach (Form f in Application.OpenForms) if (f.GetType().Name == "frm_Logger") logger = f;
-                    // Listed from its constructor on (which pumps messages): wait until it is shown.
-                    if (logger == null || !logger.Visible) { start.Start(); return; }
+                    // Listed from its constructor on, and its Load pumps messages until it sets activated near its end.
+                    if (logger == null || !(bool)logger.GetType().GetField("activated", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null)) { start.Start(); return; }
                     ((TextBox)Field(logger, "txtCmpResponse")).Text = "!017017";
                     Click((Control)Field(logger, "btnAdd"));
                     stop.Start();

@@ -187,7 +187,16 @@ namespace DCON.Tests
             });
             ui.SetApartmentState(ApartmentState.STA);
             ui.Start();
-            Assert.True(ui.Join(180000), "the test did not end");
+            if (!ui.Join(180000))
+            {
+                // A window left waiting (e.g. an unanswered box) is named and ended, so that the tests after it start clean.
+                try { foreach (Form f in Application.OpenForms) Console.WriteLine("open at the timeout: " + f.GetType().Name + " \"" + f.Text + "\" modal " + f.Modal + " visible " + f.Visible); }
+                catch (Exception) { }
+                ui.Abort();
+                ui.Join(5000);
+                Utility.objList.Clear();
+                Assert.True(false, "the test did not end");
+            }
             if (failure != null) throw new Exception(failure.Message, failure);
         }
 

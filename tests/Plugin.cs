@@ -186,6 +186,8 @@ namespace DCON.Tests
                 catch (Exception e) { failure = e; }
             });
             ui.SetApartmentState(ApartmentState.STA);
+            // A thread that does not end must not keep the test run from ending.
+            ui.IsBackground = true;
             ui.Start();
             if (!ui.Join(180000))
             {

@@ -33,6 +33,7 @@ namespace DCON.Tests
             });
             ui.SetApartmentState(ApartmentState.STA);
             ui.IsBackground = true;
+            ui.IsBackground = true;
             ui.Start();
             Form main = null;
             for (int i = 0; i < 600 && main == null && ui.IsAlive; i++)

@@ -53,6 +53,7 @@ namespace DCON.Tests
                 }
             });
             ui.SetApartmentState(ApartmentState.STA);
+            ui.IsBackground = true;
             ui.Start();
             Assert.True(ui.Join(60000));
             Assert.Null(failure);

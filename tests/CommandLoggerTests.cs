@@ -20,6 +20,9 @@ namespace DCON.Tests
             {
                 ClientPort port;
                 using (Search.SearchRun run = new Search.SearchRun(1, 1)) { run.WaitForEnd(); port = run.Port; }
+                // The logger works on the activated port: the searched one only, as the main window marks it (other tests leave ports).
+                ClientPool.ResetClientPortActiveFlag();
+                port.sOption.activated = true;
                 ListViewItem row = null;
                 Timer start = new Timer { Interval = 500 }, stop = new Timer { Interval = 1500 };
                 Form logger = null;

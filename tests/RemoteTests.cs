@@ -81,6 +81,10 @@ namespace DCON.Tests
                 Assert.True(Utility.LoadDLL_WithClientP(ClientPool.GetClientPort((short)7) ?? new ClientPort((short)7),
                     Platform.GetAppPath() + @"\system\ioLib\UI_Remote.dll", "LANNOTRA", "RemoteConfig"), errors);
                 driver.Stop();
+                // A window closed by the driver while it was still loading is closed now, so that it reads nothing during later tests.
+                foreach (Form w in new System.Collections.Generic.List<Form>(System.Linq.Enumerable.Cast<Form>(Application.OpenForms)))
+                    if (w.GetType().Name == "UI_Thermistor") w.Close();
+                Application.DoEvents();
                 EventCenter.ExceptionEvent -= onError;
             });
             Assert.True(remote != null, errors);

@@ -43,6 +43,8 @@ namespace DCON.Tests
             string shownDesc = null;
             List<string> nodes = new List<string>();
             int fileLines = 0, moduleLines = 0;
+            bool comparing = false;
+            List<string> boxes = new List<string>();
             Plugin.Run(() =>
             {
                 List<CIO> found;
@@ -59,7 +61,7 @@ namespace DCON.Tests
                     foreach (Form f in Application.OpenForms) open.Add(f);
                     foreach (Form f in open)
                     {
-                        if (f.GetType().Name.Contains("MessageBox")) f.Close();
+                        if (f.GetType().Name.Contains("MessageBox")) { if (comparing) boxes.Add(f.Text); f.Close(); }
                         else if (f is frmDesc d && d.Visible)
                         {
                             TextBox txt = Field<TextBox>(d, "txtDes");
@@ -83,7 +85,7 @@ namespace DCON.Tests
                 // Open search: the description, then the comparison; Mono's file dialog gives the name with '/'.
                 file = file.Replace('\\', '/');
                 Assert.Equal(DialogResult.OK, new frmDesc(file, true, "").ShowDialog());
-                driver.Stop();
+                comparing = true;
                 using (frmCmpSearchMap cmp = new frmCmpSearchMap(file, ""))
                 {
                     cmp.Show();
@@ -104,7 +106,9 @@ namespace DCON.Tests
                     moduleLines = Field<ListBox>(cmp, "rhIO").Items.Count;
                     cmp.Close();
                 }
+                driver.Stop();
             });
+            Assert.Empty(boxes);
             Assert.Contains("[COMMENT]", saved);
             Assert.Contains("Description=map test", saved);
             Assert.Contains("Description=map test", shownDesc);

@@ -114,14 +114,14 @@ if [ -z "${DISPLAY:-}" ]; then
     while [ -e "/tmp/.X11-unix/X$d" ] || [ -e "/tmp/.X$d-lock" ]; do d=$((d + 1)); done
     Xvfb ":$d" -screen 0 1280x1024x24 -nolisten tcp >"$RUN/xvfb.log" 2>&1 &
     PIDS+=($!)
-    for _ in $(seq 50); do [ -e "/tmp/.X11-unix/X$d" ] && break; sleep 0.1; done
+    for _ in $(seq 300); do [ -e "/tmp/.X11-unix/X$d" ] && break; sleep 0.1; done
     [ -e "/tmp/.X11-unix/X$d" ] || die "Xvfb :$d did not start"
     export DISPLAY=":$d"
     # A window manager, which activates a shown window as a desktop does (the plug-in windows
     # start reading their module when activated).
     openbox --startup "touch $RUN/wm.up" >"$RUN/wm.log" 2>&1 &
     PIDS+=($!)
-    for _ in $(seq 50); do [ -e "$RUN/wm.up" ] && break; sleep 0.1; done
+    for _ in $(seq 300); do [ -e "$RUN/wm.up" ] && break; sleep 0.1; done
     [ -e "$RUN/wm.up" ] || die "openbox did not start on :$d"
 fi
 

@@ -40,6 +40,26 @@ namespace DCON.Tests
             });
         }
 
+        /// <summary>Closed while a poll runs (e.g. from a box's message loop), the window can be shut down once the poll has ended.</summary>
+        [Fact]
+        public void TSL_ClosedDuringAPollShutsDownWhenThePollEnds()
+        {
+            Plugin.Run(() =>
+            {
+                using (Plugin p = new Plugin(0x14, rtu: true))
+                {
+                    IPlugin plugin = Utility.objList.Find(x => x.GetIO() == p.IO);
+                    p.IO.updateFinished = false;
+                    p.Window.Close();
+                    p.Pump(300);
+                    Assert.False(plugin.CanShutDown());
+                    p.IO.updateFinished = true;
+                    p.Pump(500);
+                    Assert.True(plugin.CanShutDown());
+                }
+            });
+        }
+
         [Fact]
         public void TSLR6_ShowsTheCodesAndWritesOne()
         {

@@ -1783,6 +1783,8 @@ namespace LANNOTRA
                     EventCenter.ExceptionEvent -= this.OnExceptionMessage;
                 }
             }
+            else
+                this.timer1.Enabled = true;
         }
 
         #region Tool bar

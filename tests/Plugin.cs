@@ -179,8 +179,9 @@ namespace DCON.Tests
         /// <summary>Runs a test body on an STA thread with a message loop of its own.</summary>
         public static void Run(Action body)
         {
-            // Windows of earlier tests (e.g. a main window, which shows every exception in a box) hear no events of this one.
+            // Windows of earlier tests (e.g. a main window, which shows every exception in a box) hear no events of this one and are no open plug-ins.
             Search.DropHandlersOfWindows();
+            Utility.objList.Clear();
             Exception failure = null;
             Thread ui = new Thread(() =>
             {

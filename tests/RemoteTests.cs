@@ -85,6 +85,8 @@ namespace DCON.Tests
                 foreach (Form w in new System.Collections.Generic.List<Form>(System.Linq.Enumerable.Cast<Form>(Application.OpenForms)))
                     if (w.GetType().Name == "UI_Thermistor") w.Close();
                 Application.DoEvents();
+                // The TCP port keeps COM7's port number: out of the pool, so that later searches on COM7 do not go over TCP.
+                ClientPool.clientList.Remove(remote);
                 EventCenter.ExceptionEvent -= onError;
             });
             Assert.True(remote != null, errors);
@@ -93,6 +95,7 @@ namespace DCON.Tests
             Assert.True(remote.opened);
             Assert.True(models > 1, "no models listed");
             Assert.True(opened, "no window for the 7005 at address 00");
+            remote.Close();
         }
     }
 }

@@ -1222,6 +1222,8 @@ namespace LANNOTRA
                         EventCenter.ExceptionEvent -= new EventCenter.ExceptionHandler(OnExceptionMessage);
                     }
                 }
+                else
+                    timer1.Enabled = true;
         }
         #endregion
 

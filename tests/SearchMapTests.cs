@@ -99,11 +99,17 @@ namespace DCON.Tests
                         foreach (TreeNode root in tree.Nodes)
                             foreach (TreeNode n in root.Nodes) nodes.Add(n.Text);
                     }
-                    // Selecting a module lists the saved settings beside the module's own.
-                    tree.SelectedNode = tree.Nodes[0].Nodes[0];
-                    Application.DoEvents();
-                    fileLines = Field<ListBox>(cmp, "rhFile").Items.Count;
-                    moduleLines = Field<ListBox>(cmp, "rhIO").Items.Count;
+                    // Selecting a module lists the saved settings beside the module's own (the 7050 of this
+                    // search: modules that earlier tests found, listed first, may have no settings).
+                    foreach (TreeNode root in tree.Nodes)
+                        foreach (TreeNode n in root.Nodes)
+                        {
+                            if (!n.Text.StartsWith(" -7050:")) continue;
+                            tree.SelectedNode = n;
+                            Application.DoEvents();
+                            fileLines = Math.Max(fileLines, Field<ListBox>(cmp, "rhFile").Items.Count);
+                            moduleLines = Math.Max(moduleLines, Field<ListBox>(cmp, "rhIO").Items.Count);
+                        }
                     cmp.Close();
                 }
                 driver.Stop();

@@ -136,5 +136,35 @@ namespace DCON.Tests
             Assert.Equal(rows, nodes.Count);
             Assert.Single(nodes, n => n.StartsWith("8KE4"));
         }
+
+        /// <summary>Opening a module window (or the Data Logger) leaves Var.quitSearch set; the next Start Search still runs over its whole range.</summary>
+        [Fact]
+        public void MainWindowSearch_AfterAModuleWindowListsTheWholeRange()
+        {
+            int rows = 0;
+            Plugin.Run(() =>
+            {
+                // The COM options' search, whose end the main window's OnSearchDone marks.
+                using (SearchRun options = new SearchRun(0x41, 0x42)) { options.WaitForEnd(); options.Port.searchFlag = false; }
+                using (DCON_Utility.frmMain main = new DCON_Utility.frmMain())
+                {
+                    main.Show();
+                    Application.DoEvents();
+                    BindingFlags all = BindingFlags.Instance | BindingFlags.NonPublic;
+                    typeof(DCON_Utility.frmMain).GetField("currentPort", all).SetValue(main, ClientPool.GetClientPort((short)7));
+                    Var.quitSearch = true;
+                    foreach (string step in new[] { "ResetSearchNode", "StartSearch" })
+                        typeof(DCON_Utility.frmMain).GetMethod(step, all).Invoke(main, null);
+                    for (int i = 0; i < 3000 && !(bool)typeof(DCON_Utility.frmMain).GetField("searchedStopped", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null); i++)
+                    {
+                        Application.DoEvents();
+                        Thread.Sleep(10);
+                    }
+                    rows = ((ListView)typeof(DCON_Utility.frmMain).GetField("lstV", all).GetValue(main)).Items.Count;
+                    main.Close();
+                }
+            });
+            Assert.Equal(2, rows);
+        }
     }
 }

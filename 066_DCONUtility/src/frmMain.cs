@@ -2932,6 +2932,7 @@ namespace DCON_Utility
             }
             this.searchFinished = false;
             searchedStopped = false;
+            Var.quitSearch = false;
             if (Utility.objList.Count > 0)
             {
                 //show

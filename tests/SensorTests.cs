@@ -60,6 +60,21 @@ namespace DCON.Tests
             });
         }
 
+        /// <summary>"Set Module Configurations" with nothing changed leaves the module on Modbus RTU (its only listed protocol).</summary>
+        [Fact]
+        public void TSL_SetConfigurationsKeepsModbusRTU()
+        {
+            Plugin.Run(() =>
+            {
+                using (Plugin p = new Plugin(0x14, rtu: true))
+                {
+                    p.Click(p.Get<Button>("btnSetting"));
+                    Assert.Empty(p.Messages);
+                    Assert.Equal(2, Register(p.IO, 2));
+                }
+            });
+        }
+
         [Fact]
         public void TSLR6_ShowsTheCodesAndWritesOne()
         {

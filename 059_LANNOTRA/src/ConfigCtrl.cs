@@ -2215,11 +2215,12 @@ namespace LANNOTRA
         private void cboProtocol_SelectedIndexChanged(object sender, System.EventArgs e)
         {
             // List position 2 stands for protocol value 3, so any position above 1 maps to 3.
-            // Positions 0 and 1 are used as the value itself.
+            // Positions 0 and 1 stand for the protocol they show (the one-entry Modbus RTU list
+            // of slot ports, stack lights and SOE gives 1 at position 0).
             if (cboProtocol.SelectedIndex > 1)
                 this.gIO.wantSetProtocol = 3;
             else
-                this.gIO.wantSetProtocol = (short)cboProtocol.SelectedIndex;
+                this.gIO.wantSetProtocol = (short)Array.IndexOf(Var.protocolStr, cboProtocol.SelectedItem);
 
 
 

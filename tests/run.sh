@@ -9,10 +9,12 @@ XUNIT="$HOME/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/xunit.consol
 # is gone, the Save dialog falls back to ~/Desktop and, without it, waits on a box.
 export HOME="$PWD/app/home"; rm -rf "$HOME"; mkdir -p "$HOME/Desktop"
 # On a failure the failed tests are listed again at the end of the output; a runner that ends without its
-# summary (a crash) fails too.
+# summary (a crash) fails too, unless the crash came after every test had reported and none failed (Mono's
+# native font cleanup at the runner's end, "double free" in libgdiplus, was seen there).
+passed() { grep -q "Errors: 0, Failed: 0," app/tests.log || { grep -q "Finished: *DCON.Tests" app/tests.log && ! grep -q "\[FAIL\]" app/tests.log; }; }
 failed() { grep -A14 "\[FAIL\]" app/tests.log | grep -v "doDCON\|search remote"; tail -3 app/tests.log; exit 1; }
-bash stubs/start.sh --tcp 10007 mono "$XUNIT" DCON.Tests.dll -noshadow -verbose -notrait "table=modules2" 2>&1 | tee app/tests.log || failed
-grep -q "Failed: 0," app/tests.log || failed
+bash stubs/start.sh --tcp 10007 mono "$XUNIT" DCON.Tests.dll -noshadow -verbose -notrait "table=modules2" 2>&1 | tee app/tests.log || true
+passed || failed
 # The slot modules beyond the default controller's 8 slots: the second controller (Trait table=modules2).
-SIM_INI=stubs/DeviceSim/modules2.ini bash stubs/start.sh mono "$XUNIT" DCON.Tests.dll -noshadow -verbose -trait "table=modules2" 2>&1 | tee app/tests.log || failed
-grep -q "Failed: 0," app/tests.log || failed
+SIM_INI=stubs/DeviceSim/modules2.ini bash stubs/start.sh mono "$XUNIT" DCON.Tests.dll -noshadow -verbose -trait "table=modules2" 2>&1 | tee app/tests.log || true
+passed || failed

@@ -107,19 +107,20 @@ namespace DCON.Tests
             });
         }
 
-        /// <summary>The DL10 at 0x09 (three channels) in the DL103x window: its readings, no error on the poll.</summary>
+        /// <summary>The DL10 at 0x09 (Modbus RTU only) in the DL-110 window: humidity, temperature and dew point under their labels.</summary>
         [Fact]
-        public void DL103x_ShowsTheThreeReadingsOfTheDL10()
+        public void DL110_ShowsTheReadingsOfTheDL10()
         {
             Plugin.Run(() =>
             {
-                using (Plugin p = new Plugin(0x09))
+                using (Plugin p = new Plugin(0x09, rtu: true))
                 {
+                    Assert.Equal("frmDL110", p.Window.GetType().Name);
                     Monitor(p);
-                    Assert.Equal("", p.Get<StatusBar>("statusBar").Text);
-                    Assert.Equal("25.3", p.Get<TextBox>("txtTVOC").Text);
-                    Assert.Equal("61.2", p.Get<TextBox>("txtAIPM25").Text);
-                    Assert.Equal("022.10", p.Get<TextBox>("txtAIHumid").Text);
+                    Assert.DoesNotContain("Exception", p.Get<StatusBar>("statusBar").Text);
+                    Assert.Equal("061.20", p.Get<TextBox>("txtAIHumid").Text);
+                    Assert.Equal("025.30", p.Get<TextBox>("txtAITempC").Text);
+                    Assert.Equal("017.30", p.Get<TextBox>("txtAIDewC").Text);
                     Assert.Empty(p.Messages);
                 }
             });

@@ -111,8 +111,9 @@ namespace DeviceSim
                 return (ushort)(a % 2 == 0 ? c & 0xFFFF : c >> 16);     // low word first
             }
             // USB modules: temperatures in engineering units (0.1 degree, type 18h 0.01), CJC
-            // temperatures (0.1 degree), channel type codes, channel enable mask; the 8015 the same (0.01 degree).
-            bool map = m.Port != null || m.Name == "8015";
+            // temperatures (0.1 degree), channel type codes, channel enable mask; the 8015 the same (0.01 degree),
+            // the DL10 its humidity, temperature and dew point in 0.01 units.
+            bool map = m.Port != null || m.Name == "8015" || m.Name == "DL10";
             // DDC6026: the current outputs (40h + ch) follow the outputs written at 20h + ch.
             if (m.Name == "DDC6026" && holding && a >= 0x40 && a < 0x50) a -= 0x20;
             if (map && !holding && a < m.AiCh) return (ushort)(short)Math.Round(m.Ai[a] * (m.ChType[a] == 0x18 || m.Port == null ? 100 : 10));
@@ -209,8 +210,8 @@ namespace DeviceSim
                     {
                         // The name's digits as packed hex, e.g. "7017" -> 00 70 17 00.
                         string digits = new string(m.Name.TakeWhile(char.IsLetterOrDigit).ToArray());
-                        // A name that is not hex digits (tSL-P4R1) as text.
-                        if (m.Port == null && (!digits.All(Uri.IsHexDigit) || digits.Length > 6)) return new byte[] { q[0], 0x46, 0x00 }.Concat(Encoding.ASCII.GetBytes(m.Name)).ToArray();
+                        // A name that is not hex digits (tSL-P4R1) as text, ended by a NUL (so DL10 is longer than 4 packed bytes).
+                        if (m.Port == null && (!digits.All(Uri.IsHexDigit) || digits.Length > 6)) return new byte[] { q[0], 0x46, 0x00 }.Concat(Encoding.ASCII.GetBytes(m.Name + "\0")).ToArray();
                         string hex = ("00" + digits + "0000").Substring(0, 8);
                         byte[] name = new byte[4];
                         for (int i = 0; i < 4; i++)

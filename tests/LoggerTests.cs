@@ -126,6 +126,24 @@ namespace DCON.Tests
             });
         }
 
+        /// <summary>The DL-1038 has no NH3 channel: its Alarm page shows no NH3 row.</summary>
+        [Fact]
+        public void DL103x_ShowsNoNH3AlarmRow()
+        {
+            Plugin.Run(() =>
+            {
+                using (Plugin p = new Plugin(0x56))
+                {
+                    TabPage alarm = p.Get<TabPage>("tbAlarm");
+                    p.Get<TabControl>("tabAI").SelectedTab = alarm;
+                    p.Pump(300);
+                    foreach (Control c in alarm.Controls)
+                        Assert.False(c.Visible && c.Name.Contains("NH3"), c.Name + " is shown");
+                    Assert.Empty(p.Messages);
+                }
+            });
+        }
+
         [Fact]
         public void DL110_ShowsTheReadingsAndWritesATemperatureOffset()
         {

@@ -368,7 +368,7 @@ namespace LANNOTRA
             }
             foreach (Control c in (uiCtrl.ID.IndexOf("CL225") >= 0)
                 ? new Control[] { lbTVOC, txtTVOC, cboModeTVOC, ckTVOC, lbHAlarmTVOC, btnHClearTVOC }
-                : new Control[] { lbNH3, txtNH3, cboModeNH3, ckNH3, lbHAlarmNH3, btnHClearNH3 })
+                : new Control[] { lbNH3, txtNH3, cboModeNH3, ckNH3, lbHAlarmNH3, btnHClearNH3, lbalmNH3, txtHLimitNH3 })
                 c.Visible = false;
 
             if (gIO.useProtocol == Var.SerialProtocol.ICPTCP)

@@ -44,6 +44,11 @@ namespace DCON.Tests
                     Assert.Equal(2u, d & 2u);
                     p.Update(1);
                     Assert.True(outputs[1].Checked);
+                    // Set [Power On Value] writes the outputs (46 27) and reads them back (46 28).
+                    p.Click(p.Get<Button>("btnPowerOn", p.Get<DOCtrl>("dotrl")));
+                    uint po = 0;
+                    Assert.Equal(0, DIOProtocol.GetDOPowerON(p.IO, ref cmd, ref po, new byte[32]));
+                    Assert.Equal(d, po);
                     Assert.Empty(p.Messages);
                 }
             });

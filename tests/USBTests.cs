@@ -53,6 +53,13 @@ namespace DCON.Tests
                 }
                 Assert.NotNull(window);
                 Assert.Equal("+1.5", ch0.Text);
+                // The + of channel 0's CJC offset writes 1.36 (in tenths, 14) and reads it back (46 2B 80).
+                object usbai = Field(window, "usbai");
+                TextBox cjc0 = ((TextBox[])Field(usbai, "txtCHCJC"))[0];
+                cjc0.Text = "1.26";
+                typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(((Button[])Field(usbai, "upCJC"))[0], new object[] { EventArgs.Empty });
+                for (DateTime end = DateTime.Now.AddSeconds(1); DateTime.Now < end; System.Threading.Thread.Sleep(20)) Application.DoEvents();
+                Assert.Equal("1.4", cjc0.Text);
                 Assert.Equal(0, boxes);
                 window.Close();
                 closer.Stop();

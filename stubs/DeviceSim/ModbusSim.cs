@@ -197,7 +197,9 @@ namespace DeviceSim
 
         /// <summary>
         /// Function 0x46, the modules' own settings: 00 read name, 04 set address, 05 read
-        /// communication settings, 06 set them, 07 read firmware. Other sub-functions: exception 1.
+        /// communication settings, 06 set them, 07 read firmware, 27 / 28 set / read the DO
+        /// power-on value, 29 / 2A the DI reverse flag, 2B read a channel's CJC offset. Other
+        /// sub-functions: exception 1.
         /// </summary>
         static byte[] Fc46(Module m, byte[] q)
         {
@@ -242,6 +244,30 @@ namespace DeviceSim
                         }
                         catch { }
                         return new byte[] { q[0], 0x46, 0x07, (byte)(fw >> 8), (byte)fw, 0x00 };
+                    }
+                case 0x27:
+                    // The power-on value (as ~AA5P sets it), lowest byte first.
+                    m.PowerOnValue = 0;
+                    for (int i = 3; i < q.Length; i++) m.PowerOnValue |= (uint)q[i] << 8 * (i - 3);
+                    return new byte[] { q[0], 0x46, 0x27, 0x00 };
+                case 0x28:
+                    return new byte[] { q[0], 0x46, 0x28 }.Concat(Enumerable.Range(0, Math.Max(1, (m.DoCh + 7) / 8)).Select(i => (byte)(m.PowerOnValue >> 8 * i))).ToArray();
+                case 0x29:
+                case 0x2A:
+                    {
+                        // The DI reverse flag, bit 0 of the ~AAD flags: followed by a value a write, else a read.
+                        string d;
+                        int flags = m.Regs.TryGetValue("D", out d) ? Convert.ToInt32(d, 16) : 0;
+                        if (q.Length < 4) return new byte[] { q[0], 0x46, sub, (byte)(flags & 1) };
+                        m.Regs["D"] = ((flags & ~1) | (q[3] & 1)).ToString("X2");
+                        return new byte[] { q[0], 0x46, sub, 0x00 };
+                    }
+                case 0x2B:
+                    {
+                        // CJC offset of channel n (80h + n), as written to holding register 220h + n.
+                        if (q.Length < 4 || q[3] < 0x80) return Exc(q, 3);
+                        ushort v = Register(m, 0x220 + q[3] - 0x80, true);
+                        return new byte[] { q[0], 0x46, 0x2B, (byte)(v >> 8), (byte)v };
                     }
             }
             return Exc(q, 1);

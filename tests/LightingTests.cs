@@ -23,6 +23,10 @@ namespace DCON.Tests
                     uint d = 0;
                     DIOProtocol.ReadDO(p.IO, ref cmd, ref d, new byte[32]);
                     Assert.Equal(on ? 0u : 1u, d & 1u);
+                    // The DI alarm status (@27DI) shows no alarm: none is enabled.
+                    p.Update(1);
+                    DIAlarmCtrl alarm = p.Get<DIAlarmCtrl>("diAlm");
+                    foreach (Label status in p.Get<Label[]>("lbDIAlmStatus", alarm)) Assert.Equal(p.Get<System.Drawing.Color>("offColor", alarm), status.BackColor);
                     Assert.Empty(p.Messages);
                 }
             });

@@ -15,6 +15,8 @@ namespace DeviceSim
         {
             if (!m.Name.StartsWith("LC") && !m.Name.StartsWith("PIR")) return null;
             string v;
+            // The LC-131: alarm mode, short-circuit alarm (its inputs have none), DI alarm (the inputs on whose alarm @AAAD enables).
+            if (lead == '@' && b == "DI" && m.Name == "LC131") return ok + AlarmMode(m, 0) + "00" + (AlarmMode(m, 0) == "0" ? 0 : m.DiVal & Convert.ToUInt32(m.Regs.TryGetValue("AD", out v) ? v : "00", 16)).ToString("00");
             if (lead == '@' && b == "DI") return ok + AlarmMode(m, 0) + DoHex(m) + DiHex(m);     // alarm status, then two bytes
             if ((v = AiAlarm(m, lead, b, ok, true)) != null) return v;
             if (m.Name.StartsWith("PIR") && (v = Pir(m, lead, b, ok)) != null) return v;

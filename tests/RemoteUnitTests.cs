@@ -41,6 +41,12 @@ namespace DCON.Tests
                 {
                     Assert.Equal("frmRemote_8K", p.Window.GetType().Name);
                     Assert.Equal(Color.White, p.Get<Button>("btnL2").BackColor);
+                    // The push buttons (~7DK) and the display digits (~7DDR) read.
+                    CmdDebug cmd = new CmdDebug("");
+                    Assert.Equal(0, i8KProtocol.Get8KSystemKey(p.IO, ref cmd, new short[4]));
+                    string[] digits = new string[5];
+                    Assert.Equal(0, i8KProtocol.Get8K5LED(p.IO, ref cmd, digits));
+                    Assert.Equal("54321", string.Concat(digits));
                     Assert.Empty(p.Messages);
                 }
             });

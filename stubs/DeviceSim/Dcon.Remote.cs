@@ -11,10 +11,11 @@ namespace DeviceSim
 
         static bool IsUnit(Module m) { return Units.Contains(m.Name); }
 
-        /// <summary>~AALnv: a unit's LED n (1-3) set to v, read back by ~AALR; null for anything else.</summary>
+        /// <summary>~AALnv: a unit's LED n (1-3) set to v, read back by ~AALR; ~AADVddddd: the digits of its display, read back by ~AADR; null for anything else.</summary>
         static string Unit(Module m, string b, string ok)
         {
             string leds;
+            if (IsUnit(m) && b.Length > 2 && b.StartsWith("DV") && m.Regs.ContainsKey("DR")) { m.Regs["DR"] = b.Substring(2); return ok; }
             if (!IsUnit(m) || b.Length != 3 || b[0] != 'L' || !m.Regs.TryGetValue("LR", out leds)) return null;
             int n = b[1] - '1';
             if (n < 0 || n >= leds.Length || (b[2] != '0' && b[2] != '1')) return null;

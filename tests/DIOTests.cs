@@ -67,6 +67,7 @@ namespace DCON.Tests
                     p.Update(2);
                     TextBox[] counts = p.Get<TextBox[]>("txtCnt", cnt);
                     Assert.Equal("12", counts[2].Text);
+                    Assert.Equal("8", counts[6].Text);
                     Assert.Equal(new byte[] { 1, 0, 1, 0, 1, 0, 1 }, p.Get<byte[]>("highBits", latch));
                     Assert.Equal(new byte[] { 0, 1, 0, 1, 0, 1, 0 }, p.Get<byte[]>("lowBits", latch));
                     p.Click(p.Get<Button[]>("btnClear", cnt)[2]);

@@ -44,6 +44,11 @@ namespace DCON.Tests
                     Assert.Equal(2u, d & 2u);
                     p.Update(1);
                     Assert.True(outputs[1].Checked);
+                    // Set [Power On Value] writes the outputs (46 27) and reads them back (46 28).
+                    p.Click(p.Get<Button>("btnPowerOn", p.Get<DOCtrl>("dotrl")));
+                    uint po = 0;
+                    Assert.Equal(0, DIOProtocol.GetDOPowerON(p.IO, ref cmd, ref po, new byte[32]));
+                    Assert.Equal(d, po);
                     Assert.Empty(p.Messages);
                 }
             });
@@ -62,6 +67,7 @@ namespace DCON.Tests
                     p.Update(2);
                     TextBox[] counts = p.Get<TextBox[]>("txtCnt", cnt);
                     Assert.Equal("12", counts[2].Text);
+                    Assert.Equal("8", counts[6].Text);
                     Assert.Equal(new byte[] { 1, 0, 1, 0, 1, 0, 1 }, p.Get<byte[]>("highBits", latch));
                     Assert.Equal(new byte[] { 0, 1, 0, 1, 0, 1, 0 }, p.Get<byte[]>("lowBits", latch));
                     p.Click(p.Get<Button[]>("btnClear", cnt)[2]);

@@ -33,6 +33,25 @@ namespace DCON.Tests
         }
 
         [Fact]
+        public void LC131_ClosedDuringAPollShutsDownWhenThePollEnds()
+        {
+            Plugin.Run(() =>
+            {
+                using (Plugin p = new Plugin(0x27))
+                {
+                    IPlugin plugin = Utility.objList.Find(x => x.GetIO() == p.IO);
+                    p.IO.updateFinished = false;
+                    p.Window.Close();
+                    p.Pump(500);
+                    Assert.False(plugin.CanShutDown());
+                    p.IO.updateFinished = true;
+                    p.Pump(500);
+                    Assert.True(plugin.CanShutDown());
+                }
+            });
+        }
+
+        [Fact]
         public void PIR231_ShowsTheTemperatureAndWritesTheOnDelay()
         {
             Plugin.Run(() =>

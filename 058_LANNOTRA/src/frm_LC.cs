@@ -2156,8 +2156,8 @@ namespace LANNOTRA
             runFlag = false;
             gIO.hasFinishFirstUpdate = false;
             // On other platforms there is one check after 200 ms. If the pass is still running
-            // then, the teardown below is skipped. e.Cancel is never set, so the form closes
-            // either way.
+            // then, timer1 does the teardown once it ends. e.Cancel is never set, so the form
+            // closes either way.
             if (Utility.OSPlatform == 0)
             {
                 timer1.Interval = 10;
@@ -2180,6 +2180,8 @@ namespace LANNOTRA
                         EventCenter.ExceptionEvent -= new EventCenter.ExceptionHandler(this.OnExceptionMessage);
                     }
                 }
+                else
+                    timer1.Enabled = true;
             }
         }
 

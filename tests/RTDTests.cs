@@ -98,5 +98,27 @@ namespace DCON.Tests
                 }
             });
         }
+
+        /// <summary>Closed while a poll runs (e.g. from the Application.DoEvents of its event handler), UI_RTD (7015) and UI_8015 (8015) can be shut down once the poll has ended.</summary>
+        [Theory]
+        [InlineData(7, false)]
+        [InlineData(0x30, true)]
+        public void RTD_ClosedDuringAPollShutsDownWhenThePollEnds(int address, bool rtu)
+        {
+            Plugin.Run(() =>
+            {
+                using (Plugin p = new Plugin((short)address, rtu))
+                {
+                    IPlugin plugin = Utility.objList.Find(x => x.GetIO() == p.IO);
+                    p.IO.updateFinished = false;
+                    p.Window.Close();
+                    p.Pump(300);
+                    Assert.False(plugin.CanShutDown());
+                    p.IO.updateFinished = true;
+                    p.Pump(500);
+                    Assert.True(plugin.CanShutDown());
+                }
+            });
+        }
     }
 }

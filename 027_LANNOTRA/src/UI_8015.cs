@@ -3074,8 +3074,8 @@ namespace LANNOTRA
         private void UI_8015_Closing(object sender, System.ComponentModel.CancelEventArgs e)
         {
             // runFlag is cleared and the thread sleeps 100 ms before gIO.updateFinished is
-            // checked. The pool save and the event unsubscriptions below happen only when it reads
-            // true at that moment.
+            // checked. The event unsubscriptions below happen only when it reads true at that
+            // moment; otherwise timer1 finishes the shutdown when the pass ends.
             runFlag = false;
             gIO.hasFinishFirstUpdate = false;
             System.Threading.Thread.Sleep(100);
@@ -3119,6 +3119,8 @@ namespace LANNOTRA
                     }
                 }
             }
+            else
+                timer1.Enabled = true;
         }
         private void UI_8015_MouseMove(object sender, System.Windows.Forms.MouseEventArgs e)
         {

@@ -1316,6 +1316,8 @@ namespace LANNOTRA
 					}
 				}
 			}
+			else
+				timer1.Enabled = true;
 		}
 
 		private void btnRefresh_Click(object sender, System.EventArgs e)

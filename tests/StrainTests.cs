@@ -62,5 +62,25 @@ namespace DCON.Tests
                 }
             });
         }
+
+        /// <summary>Closed while a poll runs (e.g. from the Application.DoEvents of its event handler), the window (here the 7016D's) can be shut down once the poll has ended.</summary>
+        [Fact]
+        public void StrainGauge_ClosedDuringAPollShutsDownWhenThePollEnds()
+        {
+            Plugin.Run(() =>
+            {
+                using (Plugin p = new Plugin(0x17))
+                {
+                    IPlugin plugin = Utility.objList.Find(x => x.GetIO() == p.IO);
+                    p.IO.updateFinished = false;
+                    p.Window.Close();
+                    p.Pump(300);
+                    Assert.False(plugin.CanShutDown());
+                    p.IO.updateFinished = true;
+                    p.Pump(500);
+                    Assert.True(plugin.CanShutDown());
+                }
+            });
+        }
     }
 }

@@ -1326,6 +1326,8 @@ namespace LANNOTRA
                     }
                 }
             }
+            else
+                timer1.Enabled = true;
         }
 
         public void UI_Activated()

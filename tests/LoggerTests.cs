@@ -405,5 +405,27 @@ namespace DCON.Tests
                 }
             });
         }
+
+        /// <summary>Closed while a poll runs (e.g. from the Application.DoEvents of its event handler), frmDL110 (DL-110) and frmCL204 (CL-204) can be shut down once the poll has ended.</summary>
+        [Theory]
+        [InlineData(0x58)]
+        [InlineData(0x5A)]
+        public void DL110_CL204_ClosedDuringAPollShutsDownWhenThePollEnds(int address)
+        {
+            Plugin.Run(() =>
+            {
+                using (Plugin p = new Plugin((short)address))
+                {
+                    IPlugin plugin = Utility.objList.Find(x => x.GetIO() == p.IO);
+                    p.IO.updateFinished = false;
+                    p.Window.Close();
+                    p.Pump(300);
+                    Assert.False(plugin.CanShutDown());
+                    p.IO.updateFinished = true;
+                    p.Pump(500);
+                    Assert.True(plugin.CanShutDown());
+                }
+            });
+        }
     }
 }

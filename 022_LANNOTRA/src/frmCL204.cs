@@ -3719,6 +3719,8 @@ namespace LANNOTRA
                     }
                 }
             }
+            else
+                timer1.Enabled = true;
         }
 
         /// <summary>

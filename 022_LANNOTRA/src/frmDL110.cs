@@ -1192,8 +1192,8 @@ namespace LANNOTRA
             gIO.hasFinishFirstUpdate = false;
             System.Threading.Thread.Sleep(100);
             waitTicks += 1;
-            // If a pass is still running, nothing below executes and the event handlers stay
-            // subscribed.
+            // If a pass is still running, timer1 finishes the shutdown when it ends and the event
+            // handlers stay subscribed.
             if (gIO.updateFinished)
             {
                 gIO.quit = true;
@@ -1234,6 +1234,8 @@ namespace LANNOTRA
                 }
 
             }
+            else
+                timer1.Enabled = true;
 
         }
         private void btnHumidityUp_Click(object sender, System.EventArgs e)

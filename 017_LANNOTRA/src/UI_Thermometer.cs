@@ -1588,8 +1588,8 @@ namespace LANNOTRA
 			Thread.Sleep(100);
 			waitTicks++;
 
-			// If a pass is still marked unfinished, the close goes ahead, but the handlers stay
-			// subscribed and canShutdown stays false.
+			// If a pass is still marked unfinished, the close goes ahead, the handlers stay
+			// subscribed and timer1 sets canShutdown once the pass ends.
 			if (gIO.updateFinished)
 			{
 				gIO.quit = true;
@@ -1629,6 +1629,8 @@ namespace LANNOTRA
 					}
 				}
 			}
+			else
+				timer1.Enabled = true;
 		}
 
 		private void btnRefresh_Click(object sender, EventArgs e)

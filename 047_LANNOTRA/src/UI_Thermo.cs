@@ -1277,6 +1277,8 @@ namespace LANNOTRA
                     }
                 }
             }
+            else
+                this.timer1.Enabled = true;
         }
 
         public void OnUpdateMessage(string msg)

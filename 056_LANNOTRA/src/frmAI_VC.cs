@@ -2286,6 +2286,8 @@ namespace LANNOTRA
                     }
                 }
             }
+            else
+                timer1.Enabled = true;
         }
 
         private void btnRefresh_Click_1(object sender, System.EventArgs e)

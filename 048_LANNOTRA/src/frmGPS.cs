@@ -1447,6 +1447,8 @@ namespace LANNOTRA
 
 				}
 			}
+			else
+				timer1.Enabled = true;
 		}
 
 		public void UI_Activated()

@@ -2011,6 +2011,8 @@ namespace LANNOTRA
 
                 }
             }
+            else
+                timer1.Enabled = true;
         }
 
     }

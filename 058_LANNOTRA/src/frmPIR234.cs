@@ -2495,6 +2495,8 @@ namespace LANNOTRA
                     }
                 }
             }
+            else
+                timer1.Enabled = true;
         }
         private void btnRefresh_Click(object sender, System.EventArgs e)
         {

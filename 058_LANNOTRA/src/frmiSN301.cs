@@ -746,7 +746,7 @@ namespace LANNOTRA
             runFlag = false; gIO.hasFinishFirstUpdate = false; System.Threading.Thread.Sleep(100);
             waitTicks++;            
             // While a poll is still running, canShutdown stays false and the handlers stay
-            // subscribed. timer1_Tick can set canShutdown later.
+            // subscribed; timer1, started then, sets canShutdown once it ends.
             if (gIO.updateFinished)
             {
                 gIO.quit = true;
@@ -784,6 +784,8 @@ namespace LANNOTRA
                     }
                 }
             }
+            else
+                timer1.Enabled = true;
         }
 
         private void btnApply_Click(object sender, EventArgs e)

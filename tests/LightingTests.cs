@@ -32,12 +32,15 @@ namespace DCON.Tests
             });
         }
 
-        [Fact]
-        public void LC131_ClosedDuringAPollShutsDownWhenThePollEnds()
+        /// <summary>The LC-131 (frm_LC) and the PIR-231 (frmPIR231), closed while a poll runs.</summary>
+        [Theory]
+        [InlineData(0x27)]
+        [InlineData(0x28)]
+        public void ClosedDuringAPollShutsDownWhenThePollEnds(short address)
         {
             Plugin.Run(() =>
             {
-                using (Plugin p = new Plugin(0x27))
+                using (Plugin p = new Plugin(address))
                 {
                     IPlugin plugin = Utility.objList.Find(x => x.GetIO() == p.IO);
                     p.IO.updateFinished = false;
@@ -69,26 +72,6 @@ namespace DCON.Tests
                     Assert.Equal(0, DIOProtocol.GetONDelayTime(p.IO, ref cmd, ref v));
                     Assert.Equal(7, v);
                     Assert.Empty(p.Messages);
-                }
-            });
-        }
-
-        /// <summary>Closed while a poll runs (its config event pumps messages), the window can be shut down once the poll has ended.</summary>
-        [Fact]
-        public void PIR231_ClosedDuringAPollShutsDownWhenThePollEnds()
-        {
-            Plugin.Run(() =>
-            {
-                using (Plugin p = new Plugin(0x28))
-                {
-                    IPlugin plugin = Utility.objList.Find(x => x.GetIO() == p.IO);
-                    p.IO.updateFinished = false;
-                    p.Window.Close();
-                    p.Pump(300);
-                    Assert.False(plugin.CanShutDown());
-                    p.IO.updateFinished = true;
-                    p.Pump(500);
-                    Assert.True(plugin.CanShutDown());
                 }
             });
         }

@@ -147,8 +147,5 @@ namespace LANNOTRA
         private System.Windows.Forms.PictureBox ledRdy;
         private System.Windows.Forms.PictureBox ledPWD;
         private System.Windows.Forms.Timer tmrRefresh;
-        private System.Drawing.SizeF AutoScaleDimensions;
-        private System.Drawing.Size ClientSize;
-        private System.Drawing.Font Font;
     }
 }

@@ -39,6 +39,12 @@ namespace DCON_Utility
                 io.module.ID = io.module.Aliases = cboModel.Text;
                 io.isOffline = true;
                 io.netAddress = 0;
+                // The communication settings of an offline module, as OffLineIO.Config gives them: DCON, 115200 (code 10), N,8,1.
+                io.useProtocol = 0;
+                io.useBaudrate = 10;
+                io.useParity = 0;
+                io.useDataBit = 8;
+                io.useStopBit = 1;
                 io.doModel = true;
                 Document.LoadModuleINI(io.module.ID, ref io);
                 Assembly asm = Assembly.LoadFrom(Platform.GetAppPath() + @"\system\ioLib\" + io.module.moduleDLL + ".dll");

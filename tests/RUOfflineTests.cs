@@ -67,22 +67,70 @@ namespace DCON.Tests
             foreach (Form f in Application.OpenForms) yield return f;
         }
 
-        static Form Open()
+        /// <summary>Opens the RU-87P4 offline as part 066's frm87Pn does (Open: a modal window) and runs body in it; the window is closed after. Boxes are recorded and closed.</summary>
+        static void Open(Action<Form> body, List<string> boxes)
         {
             Utility.Init();
-            CIO io = new CIO(new ClientPort(1));
-            io.module.ID = io.module.Aliases = "RU-87P4";
-            io.isOffline = true;
-            io.netAddress = 0;
-            Document.LoadModuleINI(io.module.ID, ref io);
-            Assembly asm = Assembly.LoadFrom(Platform.GetAppPath() + @"\system\ioLib\" + io.module.moduleDLL + ".dll");
-            IPlugin plugin = (IPlugin)asm.CreateInstance(io.module.moduleNameSpace + "." + io.module.moduleClass);
-            plugin.Execute(io, true, true);
-            Form f = (Form)Field(plugin, "fio");
-            EventCenter.doActivateUIEvent += x => { };
-            typeof(Form).GetMethod("OnActivated", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(f, new object[] { EventArgs.Empty });
-            Application.DoEvents();
-            return f;
+            Timer closer = new Timer { Interval = 200 };
+            closer.Tick += (s, e) =>
+            {
+                foreach (Form f in new List<Form>(EnumForms()))
+                {
+                    if (!f.GetType().Name.Contains("MessageBox")) continue;
+                    string text = f.Text;
+                    foreach (FieldInfo fi in f.GetType().GetFields(BindingFlags.Instance | BindingFlags.NonPublic))
+                        if (fi.FieldType == typeof(string) && fi.Name.ToLower().Contains("text")) text += ": " + fi.GetValue(f);
+                    boxes.Add(text);
+                    f.Close();
+                }
+            };
+            closer.Start();
+            Form pick = new DCON_Utility.frm87Pn();
+            pick.Show();
+            Exception failure = null;
+            Timer t = new Timer { Interval = 300 };
+            t.Tick += (s, e) =>
+            {
+                foreach (Form f in new List<Form>(EnumForms()))
+                {
+                    if (f.GetType().Name != "frmRU" || !f.Visible) continue;
+                    t.Stop();
+                    EventCenter.doActivateUIEvent += x => { };
+                    typeof(Form).GetMethod("OnActivated", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(f, new object[] { EventArgs.Empty });
+                    Application.DoEvents();
+                    try { body(f); }
+                    catch (Exception x) { failure = x; }
+                    f.Close();
+                    return;
+                }
+            };
+            t.Start();
+            Click((Control)Field(pick, "btnOpen"));
+            t.Stop();
+            closer.Stop();
+            pick.Close();
+            if (failure != null) throw new Exception(failure.Message, failure);
+        }
+
+        /// <summary>Presses a slot's Configure; the module window (modal) is handed to the action and closed.</summary>
+        static void Configure(Form ru, int slot, Action<Form> inWindow, List<string> boxes)
+        {
+            Timer t = new Timer { Interval = 500 };
+            t.Tick += (s, e) =>
+            {
+                foreach (Form f in new List<Form>(EnumForms()))
+                {
+                    if (!f.Modal || !f.Visible || (f.GetType().Name != "frmAI_VC" && f.GetType().Name != "UI_AO")) continue;
+                    t.Stop();
+                    try { inWindow(f); }
+                    catch (Exception x) { boxes.Add("test: " + x); }
+                    f.Close();
+                    return;
+                }
+            };
+            t.Start();
+            Click(((Button[])Field(ru, "btnConfig"))[slot]);
+            t.Stop();
         }
 
         [Fact]
@@ -95,33 +143,46 @@ namespace DCON.Tests
             {
                 string file = Path.Combine(Path.GetTempPath(), "ru87p4_test.ini");
                 File.Delete(file);
-                Form ru = Open();
-                Assert.True(ru != null, string.Join(" | ", messages));
-                ComboBox[] slots = (ComboBox[])Field(ru, "cboConfigID");
-                Assert.Equal(4, slots.Length);
-                slots[0].SelectedItem = "87017";
-                slots[1].SelectedItem = "87084";
-                Timer t = Answer(file);
-                Click((Control)Field(ru, "btnSaveConfig"));
-                t.Stop();
-                ru.Close();
-                Assert.True(File.Exists(file), "no file saved");
-                Assert.Contains("[Slot1]", File.ReadAllText(file));
-                // The 87017's window (its module INI's FORMDLL) gives its offline settings.
-                Assert.Contains("ID=87017", File.ReadAllText(file));
+                string type = null;
+                Open(ru =>
+                {
+                    ComboBox[] slots = (ComboBox[])Field(ru, "cboConfigID");
+                    Assert.Equal(4, slots.Length);
+                    slots[0].SelectedItem = "87017";
+                    slots[1].SelectedItem = "87024";
+                    // The 87017's window (its module INI's FORMDLL) offline: the 50 Hz filter is set.
+                    Configure(ru, 0, w =>
+                    {
+                        type = ((ComboBox)Field(w, "cboTypeCode")).Text;
+                        ((ComboBox)Field(w, "cboInputFilter")).SelectedIndex = 1;
+                        ((Button)Field(w, "btnSetting")).PerformClick();
+                    }, messages);
+                    Configure(ru, 1, w => ((Button)Field(w, "btnSetting")).PerformClick(), messages);
+                    Timer t = Answer(file);
+                    Click((Control)Field(ru, "btnSaveConfig"));
+                    t.Stop();
+                }, messages);
+                Assert.True(File.Exists(file), "no file saved; " + string.Join(" | ", messages));
+                string saved = File.ReadAllText(file);
+                Assert.Contains("[Slot1]", saved);
+                Assert.Contains("ID=87024", saved);
+                Assert.DoesNotContain("TOTAL=0", saved);
+                Assert.False(string.IsNullOrEmpty(type), "no type code shown");
 
-                ru = Open();
-                slots = (ComboBox[])Field(ru, "cboConfigID");
-                Assert.Equal(-1, slots[1].SelectedIndex);
-                t = Answer(file);
-                Click((Control)Field(ru, "btnLoadConfig"));
-                t.Stop();
-                Assert.Equal("87084", slots[1].Text);
-                Assert.Equal("87084", ((CIO[])Field(ru, "offIO"))[1].module.ID);
-                ru.Close();
-                // Saving asks the slot's own window (part 025's 87084 window) for its offline commands; that window
-                // still raises errors offline without a port, so only the remote unit window's own messages are checked.
-                Assert.DoesNotContain(messages, m => m.Contains("ConfigID") || m.Contains("FormLoad"));
+                int filter = -1;
+                Open(ru =>
+                {
+                    ComboBox[] slots = (ComboBox[])Field(ru, "cboConfigID");
+                    Assert.Equal(-1, slots[1].SelectedIndex);
+                    Timer t = Answer(file);
+                    Click((Control)Field(ru, "btnLoadConfig"));
+                    t.Stop();
+                    Assert.Equal("87024", slots[1].Text);
+                    Assert.Equal("87024", ((CIO[])Field(ru, "offIO"))[1].module.ID);
+                    Configure(ru, 0, w => filter = ((ComboBox)Field(w, "cboInputFilter")).SelectedIndex, messages);
+                }, messages);
+                Assert.Empty(messages);
+                Assert.Equal(1, filter);
             });
             EventCenter.ExceptionEvent -= onException;
         }

@@ -19,7 +19,7 @@ namespace LANNOTRA
             p.cmdType = 11;
             string rec = string.Empty;
             string cmd = string.Format("%{0:X2}{1:X2}{2:X2}{3:X2}{4:X2}", io.netAddress, newAddress, TT, CC, FF);
-            short ret = Dcon(io, ref p, cmd, ref rec);
+            short ret = io.isOffline ? OfflineConfig(io, ref p, cmd, ref rec) : Dcon(io, ref p, cmd, ref rec);
             if (ret == 0)
             {
                 io.TT = TT;

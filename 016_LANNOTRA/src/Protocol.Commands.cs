@@ -45,6 +45,31 @@ namespace LANNOTRA
             return 0;
         }
 
+        /// <summary>
+        /// Offline (no module) the module configuration is the MODULE_CONFIG command of the offline
+        /// command list (25NNTTCCFF21F, as OfflineCmdList and the saved files hold it), as the offline
+        /// branches of the other protocol classes keep theirs: %AANNTTCCFF changes it (io.SetCmd) and
+        /// $AA2 reads it back as NNTTCCFF. 15 when the list has no MODULE_CONFIG.
+        /// </summary>
+        private static short OfflineConfig(CIO io, ref CmdDebug p, string cmd, ref string rec)
+        {
+            int pos = -1;
+            string reply = string.Empty;
+            p.cmd = cmd;
+            if (cmd[0] == '%')
+            {
+                io.SetCmd(ref pos, "25", "MODULE_CONFIG", cmd.Substring(3), ref reply);
+            }
+            string config = io.GetCmd("MODULE_CONFIG", ref pos);
+            if (pos < 0 || config.Length < 10)
+            {
+                return 15;
+            }
+            rec = config.Substring(2, 8);
+            p.rec = "!" + rec;
+            return 0;
+        }
+
         /// <summary>Sends a DCON command whose reply is !AA(data); rec gets the data after the address.</summary>
         private static short DconData(CIO io, ref CmdDebug p, string cmd, ref string rec)
         {
@@ -149,7 +174,8 @@ namespace LANNOTRA
         {
             p.cmdType = 10;
             string rec = string.Empty;
-            short ret = Dcon(io, ref p, string.Format("${0:X2}2", io.netAddress), ref rec);
+            string cmd = string.Format("${0:X2}2", io.netAddress);
+            short ret = io.isOffline ? OfflineConfig(io, ref p, cmd, ref rec) : Dcon(io, ref p, cmd, ref rec);
             if (ret == 0)
             {
                 if (rec.Length < 8)

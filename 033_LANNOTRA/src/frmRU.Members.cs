@@ -67,7 +67,13 @@ namespace LANNOTRA
         {
             InitialOffIO(slot, false);
             offIO[slot].module.ID = offIO[slot].module.Aliases = id;
-            if (id != " " && id != "Empty") Document.LoadModuleINI(id, ref offIO[slot]);
+            if (id != " " && id != "Empty")
+            {
+                Document.LoadModuleINI(id, ref offIO[slot]);
+                // As an offline module of the remote configuration (frmRemoteConfig): its type codes and its offline command list.
+                ParamenterSupport.CheckVersionSupport(ref offIO[slot]);
+                offIO[slot].CheckProtocolSupport(ref offIO[slot], false);
+            }
             currentSlotID[slot] = id;
         }
 

@@ -19,7 +19,7 @@ namespace LANNOTRA
             p.cmdType = 11;
             string rec = string.Empty;
             string cmd = string.Format("%{0:X2}{1:X2}{2:X2}{3:X2}{4:X2}", io.netAddress, newAddress, TT, CC, FF);
-            short ret = io.isOffline ? OfflineConfig(io, ref p, cmd, ref rec) : Dcon(io, ref p, cmd, ref rec);
+            short ret = io.isOffline ? OfflineCmd(io, "MODULE_CONFIG", "25", cmd.Substring(3), ref rec) : Dcon(io, ref p, cmd, ref rec);
             if (ret == 0)
             {
                 io.TT = TT;
@@ -104,6 +104,10 @@ namespace LANNOTRA
             {
                 string rec = string.Empty;
                 string fmt = io.module.aiCh > 8 ? "X4" : "X2";
+                if (io.isOffline)
+                {
+                    return OfflineCmd(io, "CHANNEL_ENABLE_STATUS", "24", "5" + status.ToString(fmt), ref rec);
+                }
                 return Dcon(io, ref p, SlotHead(io) + "5" + status.ToString(fmt), ref rec);
             }
             ushort funCode = 0;
@@ -129,7 +133,17 @@ namespace LANNOTRA
             if (io.useProtocol < 1)
             {
                 string rec = string.Empty;
-                short ret = DconData(io, ref p, SlotHead(io) + "6", ref rec);
+                short ret;
+                if (io.isOffline)
+                {
+                    // The list keeps the command that sets the mask ($AA5VV): its body after the 5.
+                    ret = OfflineCmd(io, "CHANNEL_ENABLE_STATUS", "24", null, ref rec);
+                    rec = ret == 0 ? rec.Substring(1) : rec;
+                }
+                else
+                {
+                    ret = DconData(io, ref p, SlotHead(io) + "6", ref rec);
+                }
                 if (ret == 0)
                 {
                     if (rec.Length == 0)

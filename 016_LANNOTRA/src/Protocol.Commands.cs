@@ -46,27 +46,26 @@ namespace LANNOTRA
         }
 
         /// <summary>
-        /// Offline (no module) the module configuration is the MODULE_CONFIG command of the offline
-        /// command list (25NNTTCCFF21F, as OfflineCmdList and the saved files hold it), as the offline
-        /// branches of the other protocol classes keep theirs: %AANNTTCCFF changes it (io.SetCmd) and
-        /// $AA2 reads it back as NNTTCCFF. 15 when the list has no MODULE_CONFIG.
+        /// Offline (no module) a setting is its command in the offline command list (lead character
+        /// in hex, body, reply character in hex, grade letter, as OfflineCmdList and the saved files
+        /// hold it: MODULE_CONFIG 25NNTTCCFF21F), as the offline branches of the other protocol
+        /// classes keep theirs: a body to write changes it (io.SetCmd, head the lead in hex); rec gets
+        /// the stored body. 15 when the list has no such command.
         /// </summary>
-        private static short OfflineConfig(CIO io, ref CmdDebug p, string cmd, ref string rec)
+        private static short OfflineCmd(CIO io, string title, string head, string body, ref string rec)
         {
             int pos = -1;
             string reply = string.Empty;
-            p.cmd = cmd;
-            if (cmd[0] == '%')
+            if (body != null)
             {
-                io.SetCmd(ref pos, "25", "MODULE_CONFIG", cmd.Substring(3), ref reply);
+                io.SetCmd(ref pos, head, title, body, ref reply);
             }
-            string config = io.GetCmd("MODULE_CONFIG", ref pos);
-            if (pos < 0 || config.Length < 10)
+            string stored = io.GetCmd(title, ref pos);
+            if (pos < 0 || stored.Length < 5)
             {
                 return 15;
             }
-            rec = config.Substring(2, 8);
-            p.rec = "!" + rec;
+            rec = stored.Substring(2, stored.Length - 5);
             return 0;
         }
 
@@ -174,8 +173,7 @@ namespace LANNOTRA
         {
             p.cmdType = 10;
             string rec = string.Empty;
-            string cmd = string.Format("${0:X2}2", io.netAddress);
-            short ret = io.isOffline ? OfflineConfig(io, ref p, cmd, ref rec) : Dcon(io, ref p, cmd, ref rec);
+            short ret = io.isOffline ? OfflineCmd(io, "MODULE_CONFIG", "25", null, ref rec) : Dcon(io, ref p, string.Format("${0:X2}2", io.netAddress), ref rec);
             if (ret == 0)
             {
                 if (rec.Length < 8)

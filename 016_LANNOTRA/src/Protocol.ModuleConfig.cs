@@ -33,7 +33,7 @@ namespace LANNOTRA
             p.cmdType = 11;
             string rec = string.Empty;
             string cmd = string.Format("%{0:X2}{0:X2}{1:X2}{2:X2}{3:X2}", io.netAddress, TT, CC, FF);
-            short ret = io.isOffline ? OfflineConfig(io, ref p, cmd, ref rec) : Dcon(io, ref p, cmd, ref rec);
+            short ret = io.isOffline ? OfflineCmd(io, "MODULE_CONFIG", "25", cmd.Substring(3), ref rec) : Dcon(io, ref p, cmd, ref rec);
             if (ret == 0)
             {
                 io.TT = TT;

@@ -45,6 +45,30 @@ namespace LANNOTRA
             return 0;
         }
 
+        /// <summary>
+        /// Offline (no module) a setting is its command in the offline command list (lead character
+        /// in hex, body, reply character in hex, grade letter, as OfflineCmdList and the saved files
+        /// hold it: MODULE_CONFIG 25NNTTCCFF21F), as the offline branches of the other protocol
+        /// classes keep theirs: a body to write changes it (io.SetCmd, head the lead in hex); rec gets
+        /// the stored body. 15 when the list has no such command.
+        /// </summary>
+        private static short OfflineCmd(CIO io, string title, string head, string body, ref string rec)
+        {
+            int pos = -1;
+            string reply = string.Empty;
+            if (body != null)
+            {
+                io.SetCmd(ref pos, head, title, body, ref reply);
+            }
+            string stored = io.GetCmd(title, ref pos);
+            if (pos < 0 || stored.Length < 5)
+            {
+                return 15;
+            }
+            rec = stored.Substring(2, stored.Length - 5);
+            return 0;
+        }
+
         /// <summary>Sends a DCON command whose reply is !AA(data); rec gets the data after the address.</summary>
         private static short DconData(CIO io, ref CmdDebug p, string cmd, ref string rec)
         {
@@ -149,7 +173,7 @@ namespace LANNOTRA
         {
             p.cmdType = 10;
             string rec = string.Empty;
-            short ret = Dcon(io, ref p, string.Format("${0:X2}2", io.netAddress), ref rec);
+            short ret = io.isOffline ? OfflineCmd(io, "MODULE_CONFIG", "25", null, ref rec) : Dcon(io, ref p, string.Format("${0:X2}2", io.netAddress), ref rec);
             if (ret == 0)
             {
                 if (rec.Length < 8)

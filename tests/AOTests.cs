@@ -43,6 +43,26 @@ namespace DCON.Tests
             });
         }
 
+        /// <summary>Closed while a poll runs (the poll and its event handler pump messages), the window can be shut down once the poll has ended.</summary>
+        [Fact]
+        public void UI_AO_ClosedDuringAPollShutsDownWhenThePollEnds()
+        {
+            Plugin.Run(() =>
+            {
+                using (Plugin p = new Plugin(2))
+                {
+                    IPlugin plugin = Utility.objList.Find(x => x.GetIO() == p.IO);
+                    p.IO.updateFinished = false;
+                    p.Window.Close();
+                    p.Pump(300);
+                    Assert.False(plugin.CanShutDown());
+                    p.IO.updateFinished = true;
+                    p.Pump(500);
+                    Assert.True(plugin.CanShutDown());
+                }
+            });
+        }
+
         [Fact]
         public void WDT03_ShowsTheWatchdogAndWritesIt()
         {

@@ -50,6 +50,30 @@ namespace DCON.Tests
             });
         }
 
+        /// <summary>Closed while a poll runs (the poll and its event handler pump messages), PwmControlForm (7088) and
+        /// DiCounterForm (608532) can be shut down once the poll has ended.</summary>
+        [Fact]
+        public void PWM_ClosedDuringAPollShutsDownWhenThePollEnds()
+        {
+            foreach (short address in new short[] { 6, 0x4B })
+            {
+                Plugin.Run(() =>
+                {
+                    using (Plugin p = new Plugin(address))
+                    {
+                        IPlugin plugin = Utility.objList.Find(x => x.GetIO() == p.IO);
+                        p.IO.updateFinished = false;
+                        p.Window.Close();
+                        p.Pump(300);
+                        Assert.False(plugin.CanShutDown());
+                        p.IO.updateFinished = true;
+                        p.Pump(500);
+                        Assert.True(plugin.CanShutDown(), p.Window.GetType().Name);
+                    }
+                });
+            }
+        }
+
         [Fact]
         public void PWM32_WritesAChannelAndThePowerOnValue()
         {

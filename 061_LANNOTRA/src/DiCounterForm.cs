@@ -1365,7 +1365,7 @@ namespace LANNOTRA
             waitTicks++;
 
             // Shutdown and unsubscribing happen only if no refresh pass is marked as in progress.
-            // Otherwise the form still closes but canShutdown stays false.
+            // Otherwise timer1 finishes the shutdown once the pass ends.
             if (IoHandle.updateFinished == true)
             {
                 IoHandle.quit = true;
@@ -1410,6 +1410,8 @@ namespace LANNOTRA
                     }
                 }
             }
+            else
+                timer1.Enabled = true;
 
         }
 

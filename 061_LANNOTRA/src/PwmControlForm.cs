@@ -1183,8 +1183,8 @@ namespace LANNOTRA
         		System.Threading.Thread.Sleep(100);
         		++waitTicks;
     			
-    			// Shutdown work runs only when no poll is in progress. Otherwise canShutdown stays
-    			// false and the handlers stay attached.
+    			// Shutdown work runs only when no poll is in progress. Otherwise timer1 finishes it
+    			// once the poll ends, and the handlers stay attached.
     			if( Device.updateFinished)
     			{
     				Device.quit = true;
@@ -1221,6 +1221,8 @@ namespace LANNOTRA
     					}
     				}
     			}
+    			else
+    				timer1.Enabled = true;
     		}
     
     		public void UI_Activated()

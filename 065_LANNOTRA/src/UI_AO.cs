@@ -3094,6 +3094,8 @@ namespace LANNOTRA
 					EventCenter.ExceptionEvent -= new EventCenter.ExceptionHandler(OnExceptionMessage);
 				}
 			}
+			else
+				timer1.Enabled = true;
 		}
 		#endregion
 

@@ -98,5 +98,24 @@ namespace DCON.Tests
                 }
             });
         }
+
+        /// <summary>The Event Log and Summary pages' controls fill their pages, as in the other windows.</summary>
+        [Fact]
+        public void UI_Thermistor_EventLogAndSummaryFillTheirPages()
+        {
+            Plugin.Run(() =>
+            {
+                using (Plugin p = new Plugin(0x31))
+                {
+                    // Within a few pixels (Mono's pages are a pixel wider than the designer's).
+                    foreach (string page in new[] { "tbEvent", "tbSummary" })
+                    {
+                        TabPage tab = p.Get<TabPage>(page);
+                        Assert.InRange(tab.Controls[0].Width, tab.Width - 4, tab.Width);
+                        Assert.InRange(tab.Controls[0].Height, tab.Height - 4, tab.Height);
+                    }
+                }
+            });
+        }
     }
 }

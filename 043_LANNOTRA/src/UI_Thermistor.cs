@@ -82,6 +82,7 @@ namespace LANNOTRA
 		{
 			tabUI.SetBounds(8, 8, 720, 440);
 			tabUI.TabPages.AddRange(new TabPage[] { tbConfiguration, tbAI, tbEvent, tbSummary });
+			tbEvent.Size = tbSummary.Size = new System.Drawing.Size(712, 411);
 			lbDataFormat.SetBounds(440, 20, 100, 20);
 			lbDataFormat.Text = "Data Format";
 			cboDataFormat.SetBounds(440, 44, 230, 21);

@@ -50,12 +50,12 @@ namespace DCON.Tests
             });
         }
 
-        /// <summary>Closed while a poll runs (the poll and its event handler pump messages), PwmControlForm (7088) and
-        /// DiCounterForm (608532) can be shut down once the poll has ended.</summary>
+        /// <summary>Closed while a poll runs (the poll and its event handler pump messages), PwmControlForm (7088),
+        /// DiCounterForm (608532) and PwmConfigForm (608832) can be shut down once the poll has ended.</summary>
         [Fact]
         public void PWM_ClosedDuringAPollShutsDownWhenThePollEnds()
         {
-            foreach (short address in new short[] { 6, 0x4B })
+            foreach (short address in new short[] { 6, 0x4B, 0x4A })
             {
                 Plugin.Run(() =>
                 {

@@ -238,8 +238,8 @@ namespace LANNOTRA
             // This blocks the UI thread for 100 ms before updateFinished is checked.
             Thread.Sleep(100);
             waitTicks++;
-            // If the update loop has not finished, nothing is released here and the close goes
-            // ahead anyway. timer1_Tick repeats these steps, but it detaches no handlers.
+            // If the update loop has not finished, timer1_Tick repeats these steps once it has
+            // (it detaches no handlers); the close goes ahead anyway.
             if (IoDevice.updateFinished == true)
             {
                 IoDevice.quit = true;
@@ -275,6 +275,8 @@ namespace LANNOTRA
                     }
                 }
             }
+            else
+                timer1.Enabled = true;
         }
         private void timer1_Tick(object sender, System.EventArgs e)
         {

@@ -40,5 +40,25 @@ namespace DCON.Tests
                 }
             });
         }
+
+        /// <summary>Closed while a poll runs (e.g. from the Application.DoEvents of its event handler), the window can be shut down once the poll has ended.</summary>
+        [Fact]
+        public void UI6026_ClosedDuringAPollShutsDownWhenThePollEnds()
+        {
+            Plugin.Run(() =>
+            {
+                using (Plugin p = new Plugin(0x44, rtu: true))
+                {
+                    IPlugin plugin = Utility.objList.Find(x => x.GetIO() == p.IO);
+                    p.IO.updateFinished = false;
+                    p.Window.Close();
+                    p.Pump(300);
+                    Assert.False(plugin.CanShutDown());
+                    p.IO.updateFinished = true;
+                    p.Pump(500);
+                    Assert.True(plugin.CanShutDown());
+                }
+            });
+        }
     }
 }

@@ -766,8 +766,8 @@ namespace LANNOTRA
             System.Threading.Thread.Sleep(100);
 			waitTicks++;
 
-            // If a pass is still running, the shutdown flags and event unsubscriptions are not
-            // done here.
+            // If a pass is still running, timer1 sets the shutdown flags once it ends; the event
+            // unsubscriptions are not done then.
             if (gIO.updateFinished == true)
             {
 				gIO.quit = true;
@@ -807,6 +807,8 @@ namespace LANNOTRA
 					}
 				}
             }
+            else
+                timer1.Enabled = true;
 		}
 
 		#endregion

@@ -667,6 +667,8 @@ namespace LANNOTRA
 					}
 				}
 			}
+			else
+				timer1.Enabled = true;
 		}
 		#region btnCovert
         /// <summary>

@@ -204,7 +204,7 @@ namespace LANNOTRA
             System.Threading.Thread.Sleep(100);
             waitTicks++;
             // If the last update has not finished, none of the bookkeeping below runs here.
-            // timer1_Tick performs the same steps once updateFinished becomes true.
+            // timer1_Tick, started then, performs the same steps once updateFinished becomes true.
             if (gIO.updateFinished)
             {
                 gIO.quit = true;
@@ -249,6 +249,8 @@ namespace LANNOTRA
                     }
                 }
             }
+            else
+                timer1.Enabled = true;
         }
 
         public void SaveOffCmd() 

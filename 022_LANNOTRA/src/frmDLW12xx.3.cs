@@ -360,6 +360,8 @@ namespace LANNOTRA
 					}
 				}
 			}
+			else
+				timer1.Enabled = true;
 		}
 
 		private void frmDLW12xx_Activated(object sender, System.EventArgs e)

@@ -425,14 +425,18 @@ namespace DCON.Tests
             });
         }
 
-        /// <summary>Closed while a poll runs (e.g. from the Application.DoEvents of its event handler), frmDL110 (DL-110), frmCL204 (CL-204), frm102x (DL-1020), frmCL229 (CL-229) and frmDLW12xx (DLW-1243) can be shut down once the poll has ended.</summary>
+        /// <summary>Closed while a poll runs (e.g. from the Application.DoEvents of its event handler), frmDL110 (DL-110), frmCL204 (CL-204), frm102x (DL-1020), frmCL229 (CL-229),
+        /// frmDLW12xx (DLW-1243), frmDLW102x (DLW-1023), frmDLW112x (DLW-1120) and frmDLW11xx (DLW-1100) can be shut down once the poll has ended.</summary>
         [Theory]
         [InlineData(0x58)]
         [InlineData(0x5A)]
         [InlineData(0x57)]
         [InlineData(0x2E)]
         [InlineData(0x2C)]
-        public void DL110_CL204_ClosedDuringAPollShutsDownWhenThePollEnds(int address)
+        [InlineData(0x59)]
+        [InlineData(0x5C)]
+        [InlineData(0x5D)]
+        public void Loggers_ClosedDuringAPollShutsDownWhenThePollEnds(int address)
         {
             Plugin.Run(() =>
             {

@@ -161,8 +161,8 @@ namespace LANNOTRA
 
         /// <summary>
         /// Stops the monitor loop. On platform 0 the close is not blocked; timer1 polls every 10 ms
-        /// for the worker to finish. On other platforms it waits 200 ms once and checks only one
-        /// time. If the worker is not finished by then, the handlers stay attached.
+        /// for the worker to finish. On other platforms it waits 200 ms once and checks; if the
+        /// worker is not finished by then, timer1 waits for it.
         /// </summary>
         private void frmDLW11xx_Closing(object sender, System.ComponentModel.CancelEventArgs e)
         {
@@ -196,6 +196,8 @@ namespace LANNOTRA
                         EventCenter.ExceptionEvent -= OnExceptionMessage;
                     }
                 }
+                else
+                    timer1.Enabled = true;
             }
         }
 

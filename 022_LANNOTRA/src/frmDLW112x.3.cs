@@ -182,6 +182,8 @@ namespace LANNOTRA
                     }
                 }
             }
+            else
+                timer1.Enabled = true;
         }
         private void frmDLW11xx_Activated(object sender, System.EventArgs e)
         {

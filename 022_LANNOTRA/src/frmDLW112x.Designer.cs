@@ -2798,6 +2798,7 @@ namespace LANNOTRA
             // 
             // tmrRefresh
             // 
+            this.timer1.Tick += new System.EventHandler(this.timer1_Tick);
             this.tmrRefresh.Tick += new System.EventHandler(this.tmrRefresh_Tick);
             // 
             // frmDLW112x

@@ -531,6 +531,8 @@ namespace LANNOTRA
                     }
                 }
             }
+            else
+                timer1.Enabled = true;
         }
 
         /// <summary>

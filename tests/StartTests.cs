@@ -11,7 +11,7 @@ namespace DCON.Tests
     /// Part 066 starts through its own Program.Main, opens its main window and returns once that
     /// window is closed. Part 082 ends its process with Environment.Exit when its window closes,
     /// and its message loop cannot be ended within a test run: its main window is started by
-    /// USBTests, as its Main does, without the loop.
+    /// USBTests, as its Main does, without the loop, and its Main runs in a runner of its own (Trait process=own).
     /// </summary>
     public class StartTests
     {
@@ -77,6 +77,58 @@ namespace DCON.Tests
         public void Program066_StartsAndEndsWithItsMainWindow()
         {
             RunMainUntilWindowOpens(typeof(DCON_Utility.frmMain).Assembly.GetType("DCON_Utility.Program"), "DCON_Utility.frmMain", true);
+        }
+
+        /// <summary>
+        /// Part 082 shows an exception of an event handler in the dialog and goes on: Set with an empty
+        /// Moving Average in the USB-4018H window. Its message loop outlives the test: run in a runner of its own (tests/run.sh).
+        /// </summary>
+        [Fact, Trait("process", "own")]
+        public void Program082_ShowsAnExceptionInTheDialogAndGoesOn()
+        {
+            Type program = typeof(pc::DCON_Utility_PC.frmMain).Assembly.GetType("DCON_Utility_PC.Program");
+            Exception failure = null;
+            Thread ui = new Thread(() =>
+            {
+                try { program.GetMethod("Main", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, null); }
+                catch (Exception e) { failure = e; }
+            });
+            ui.SetApartmentState(ApartmentState.STA);
+            ui.IsBackground = true;
+            ui.Start();
+            Func<string, Form> wait = name =>
+            {
+                for (int i = 0; i < 300 && failure == null; i++, Thread.Sleep(100))
+                    foreach (Form f in Application.OpenForms) if (f.GetType().Name == name && f.Visible) return f;
+                return null;
+            };
+            Form main = wait("frmMain");
+            TreeView tree = (TreeView)USBTests.Field(main, "treeV");
+            // The scan in the Load lists the module.
+            for (int i = 0; i < 300 && (tree.Nodes.Count == 0 || tree.Nodes[0].Nodes.Count == 0); i++) Thread.Sleep(100);
+            main.Invoke((MethodInvoker)delegate
+            {
+                main.GetType().GetMethod("treeV_NodeMouseClick", BindingFlags.Instance | BindingFlags.NonPublic)
+                    .Invoke(main, new object[] { tree, new TreeNodeMouseClickEventArgs(tree.Nodes[0].Nodes[0], MouseButtons.Left, 1, 0, 0) });
+            });
+            Form window = wait("frmUSB");
+            object usbai = USBTests.Field(window, "usbai");
+            TextBox avg = (TextBox)USBTests.Field(usbai, "txtAvg");
+            // The Set button pressed with the keyboard, as the user does (the key goes through the window's message loop).
+            window.BeginInvoke((MethodInvoker)delegate { avg.Text = ""; ((Button)USBTests.Field(usbai, "btnAvg")).Focus(); SendKeys.Send(" "); });
+            Form dialog = wait("ThreadExceptionDialog");
+            Assert.Null(failure);
+            Assert.NotNull(dialog);
+            dialog.Invoke((MethodInvoker)dialog.Close);
+            window.Invoke((MethodInvoker)delegate
+            {
+                avg.Text = "16";
+                usbai.GetType().GetMethod("btnAvg_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(usbai, new object[] { null, EventArgs.Empty });
+                avg.Text = "";
+                usbai.GetType().GetMethod("GetAvg", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(usbai, null);
+            });
+            Assert.Equal("16", avg.Text);
+            Assert.True(ui.IsAlive && failure == null);
         }
     }
 }

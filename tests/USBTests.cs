@@ -14,7 +14,7 @@ namespace DCON.Tests
     /// </summary>
     public class USBTests
     {
-        private static object Field(object owner, string name)
+        internal static object Field(object owner, string name)
         {
             return owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(owner);
         }

@@ -17,6 +17,8 @@ namespace DCON_Utility_PC
             // Both settings must come before the first window is created in Run.
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
+            // As on Windows: an exception in an event handler shows this dialog; Mono would end the program.
+            Application.ThreadException += (s, e) => { if (new ThreadExceptionDialog(e.Exception).ShowDialog() == DialogResult.Abort) Application.Exit(); };
             Application.Run(new frmMain());
         }
     }

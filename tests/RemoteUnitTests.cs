@@ -92,6 +92,10 @@ namespace DCON.Tests
                     Assert.Equal(0x08, tt);
                     Assert.Equal(0x80, ff & 0x80);
                     Assert.Empty(p.Messages);
+                    // Exit: the main window's timer runs one more pass of the closed window, which leaves the unit's port open.
+                    p.Click(p.Get<Button>("btnExit"));
+                    p.Update(1);
+                    Assert.True(p.IO.uartPort.IsOpen);
                 }
             });
         }

@@ -34,6 +34,7 @@ namespace LANNOTRA
             CmdDebug cc = new CmdDebug("Get_8K_AlarmStatus");
             for (short i = 0; i < lvAlarm.Items.Count && i < enableBit.Length; i++)
             {
+                if (gIO.quit) break;
                 ListViewItem item = lvAlarm.Items[i];
                 short hi = 0, lo = 0;
                 if (enableBit[i] == 0 || i8KProtocol.Get_8K_AlarmStatus(gIO, ref cc, i, ref hi, ref lo) != 0)

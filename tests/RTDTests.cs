@@ -59,6 +59,8 @@ namespace DCON.Tests
             });
         }
 
+        /// <summary>UI_8015 shows the 8015's values; its offsets, stepped in hundredths, read back as
+        /// written when the module is found and opened again.</summary>
         [Fact]
         public void UI_8015_OpensForThe8015OverModbus()
         {
@@ -72,7 +74,19 @@ namespace DCON.Tests
                     Label[] values = p.Get<Label[]>("lbAI");
                     Assert.Equal("+020.500", values[0].Text);
                     Assert.Equal("+031.500", values[11].Text);
+                    p.Get<TextBox[]>("txtCHTemp")[1].Text = "-0.02";
+                    p.Click(p.Get<Button>("btnTemUp1"));
+                    p.Get<TextBox[]>("txtCHOhm")[1].Text = "0.02";
+                    p.Click(p.Get<Button>("btnOhmUp1"));
+                    p.Get<TextBox[]>("txtCHOhm")[2].Text = "0.04";
+                    p.Click(p.Get<Button>("btnOhmUp2"));
                     Assert.Empty(p.Messages);
+                }
+                using (Plugin p = new Plugin(0x30, true))
+                {
+                    Assert.Equal("-00.01", p.Get<TextBox[]>("txtCHTemp")[1].Text);
+                    Assert.Equal("00.03", p.Get<TextBox[]>("txtCHOhm")[1].Text);
+                    Assert.Equal("00.05", p.Get<TextBox[]>("txtCHOhm")[2].Text);
                 }
             });
         }

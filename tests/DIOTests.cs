@@ -25,8 +25,8 @@ namespace DCON.Tests
                 }
             });
         }
-        /// <summary>UI_DIO for the 7060 over Modbus RTU at 0x11: the replies of its reads and of a DO write
-        /// are good replies and raise no box.</summary>
+        /// <summary>UI_DIO for the 7060 over Modbus RTU at 0x11: the counters' edge selectors are shown; the
+        /// replies of its reads and of a DO write are good replies and raise no box.</summary>
         [Fact]
         public void UI_DIO_WritesAnOutputOverModbus()
         {
@@ -36,6 +36,10 @@ namespace DCON.Tests
                 {
                     Assert.Equal("UI_DIO", p.Window.GetType().Name);
                     p.Update(2);
+                    // Over Modbus the DI page shows each counter's edge selector.
+                    DICntCtrl cnt = p.Get<DICntCtrl>("diCnt");
+                    p.Get<TabControl>("tabDIO").SelectedTab = (TabPage)cnt.Parent;
+                    Assert.True(p.Get<ComboBox[]>("cbEdge", cnt)[3].Visible);
                     CheckBox[] outputs = p.Get<CheckBox[]>("btnDO", p.Get<DOCtrl>("dotrl"));
                     p.Click(outputs[1]);
                     CmdDebug cmd = new CmdDebug("");
@@ -54,7 +58,7 @@ namespace DCON.Tests
             });
         }
             /// <summary>The window's DI latch and DI counter panels (shared DILatchCtrl, DICntCtrl): the
-        /// monitor pass shows the latched inputs and the counts; Clear zeroes a counter on the module.</summary>
+        /// monitor pass shows the latched inputs and the counts, all inside the page; Clear zeroes a counter, Clear Latch the latches on the module.</summary>
         [Fact]
         public void UI_DIO_ShowsLatchesAndCountersAndClearsACounter()
         {
@@ -68,10 +72,16 @@ namespace DCON.Tests
                     TextBox[] counts = p.Get<TextBox[]>("txtCnt", cnt);
                     Assert.Equal("12", counts[2].Text);
                     Assert.Equal("8", counts[6].Text);
+                    // Every counter lies inside the DI page, under the DI states and the latches.
+                    TabPage page = (TabPage)cnt.Parent;
+                    foreach (TextBox c in counts)
+                        Assert.True(page.ClientRectangle.Contains(new System.Drawing.Rectangle(cnt.Left + c.Left, cnt.Top + c.Top, c.Width, c.Height)), c.Text);
                     Assert.Equal(new byte[] { 1, 0, 1, 0, 1, 0, 1 }, p.Get<byte[]>("highBits", latch));
                     Assert.Equal(new byte[] { 0, 1, 0, 1, 0, 1, 0 }, p.Get<byte[]>("lowBits", latch));
                     p.Click(p.Get<Button[]>("btnClear", cnt)[2]);
+                    p.Click(p.Get<Button>("btnClear", latch));
                     p.Update(1);
+                    Assert.Equal(new byte[7], p.Get<byte[]>("highBits", latch));
                     Assert.Equal("0", counts[2].Text);
                     Assert.Equal("7", counts[1].Text);
                     Assert.Empty(p.Messages);

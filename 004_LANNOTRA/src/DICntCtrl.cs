@@ -6,9 +6,9 @@ using System.Windows.Forms;
 namespace LANNOTRA
 {
     /// <summary>
-    /// The DI counter panel placed beside or under DICtrl on the plug-in windows: one row per DI
-    /// channel with its count and a button that clears it, and, over Modbus, the counting edge of
-    /// each channel. UpdateCnt reads every counter (DIOProtocol.ReadDICnt); a clear button sends
+    /// The DI counter panel placed beside or under DICtrl on the plug-in windows: one column per DI
+    /// channel (eight a row, as DICtrl) with its count, a button that clears it and, over Modbus,
+    /// its counting edge. UpdateCnt reads every counter (DIOProtocol.ReadDICnt); a clear button sends
     /// DIOProtocol.ClearDICnt. CheckDICntBytes reads one counter to learn the width the module
     /// reports (16 or 32 bits, kept in module.piPattern) and sizes the count boxes to it.
     /// LoadCntEdgeUI reads the edge mode (DIOProtocol.Get_DICnt_Edge, one bit per channel: 0
@@ -75,38 +75,39 @@ namespace LANNOTRA
             lbEdge = new Label();
             lbEdge.Text = "Edge";
             lbEdge.AutoSize = true;
-            lbEdge.Location = new Point(245, 2);
+            lbEdge.Location = new Point(0, 95);
             lbEdge.Visible = showEdge;
             this.Controls.Add(lbEdge);
 
             const int top = 22;
-            const int rowH = 26;
+            const int rowH = 96;
             lbCh = new Label[diCh];
             txtCnt = new TextBox[diCh];
             btnClear = new Button[diCh];
             cbEdge = new ComboBox[diCh];
             for (int i = 0; i < diCh; i++)
             {
-                int y = top + i * rowH;
+                int x = 48 + (i % 8) * 80;
+                int y = top + (i / 8) * rowH;
                 lbCh[i] = new Label();
                 lbCh[i].Text = "DI:" + i.ToString("D2");
                 lbCh[i].Size = new Size(45, 20);
-                lbCh[i].Location = new Point(0, y + 3);
+                lbCh[i].Location = new Point(x, y);
                 this.Controls.Add(lbCh[i]);
 
                 txtCnt[i] = new TextBox();
                 txtCnt[i].ReadOnly = true;
                 txtCnt[i].TextAlign = HorizontalAlignment.Right;
-                txtCnt[i].Size = new Size(110, 20);
-                txtCnt[i].Location = new Point(48, y);
+                txtCnt[i].Size = new Size(75, 20);
+                txtCnt[i].Location = new Point(x, y + 20);
                 txtCnt[i].Text = "0";
                 this.Controls.Add(txtCnt[i]);
 
                 btnClear[i] = new Button();
                 btnClear[i].Text = "Clear";
                 btnClear[i].Tag = i;
-                btnClear[i].Size = new Size(70, 23);
-                btnClear[i].Location = new Point(165, y - 1);
+                btnClear[i].Size = new Size(75, 23);
+                btnClear[i].Location = new Point(x, y + 44);
                 btnClear[i].Enabled = !OffLineFlag;
                 btnClear[i].Click += new EventHandler(btnClear_Click);
                 this.Controls.Add(btnClear[i]);
@@ -115,14 +116,14 @@ namespace LANNOTRA
                 cbEdge[i].DropDownStyle = ComboBoxStyle.DropDownList;
                 cbEdge[i].Items.AddRange(EdgeText);
                 cbEdge[i].SelectedIndex = 0;
-                cbEdge[i].Size = new Size(80, 21);
-                cbEdge[i].Location = new Point(245, y);
+                cbEdge[i].Size = new Size(75, 21);
+                cbEdge[i].Location = new Point(x, y + 70);
                 cbEdge[i].Visible = showEdge;
                 cbEdge[i].Enabled = !OffLineFlag;
                 cbEdge[i].SelectedIndexChanged += new EventHandler(cbEdge_SelectedIndexChanged);
                 this.Controls.Add(cbEdge[i]);
             }
-            this.Size = new Size(330, top + diCh * rowH + 4);
+            this.Size = new Size(Math.Max(48 + Math.Min(diCh, 8) * 80, 170), top + (diCh + 7) / 8 * rowH);
             this.ResumeLayout(false);
         }
 
@@ -180,7 +181,7 @@ namespace LANNOTRA
             lbEdge.Visible = modbus || showEdge;
             for (int i = 0; i < diCh; i++)
             {
-                cbEdge[i].Visible = lbEdge.Visible;
+                cbEdge[i].Visible = modbus || showEdge;
             }
             if (OffLineFlag || !modbus)
             {

@@ -6,10 +6,11 @@ using System.Windows.Forms;
 namespace LANNOTRA
 {
     /// <summary>
-    /// The DI latch panel placed under DICtrl on the DI plug-in windows: one lamp per channel for
-    /// the high latch and one for the low latch, and a button that clears both. UpdateDILatch
-    /// reads both latches from the module (DIOProtocol.ReadDILatch, HiLo 1 and 0); the clear button
-    /// sends DIOProtocol.ClearDILatch. Offline, the lamps stay off and nothing is sent.
+    /// The DI latch panel placed under DICtrl on the DI plug-in windows: a row of lamps for the
+    /// high latch and one for the low latch (eight channels a row, as DICtrl), and a button that
+    /// clears both. UpdateDILatch reads both latches from the module (DIOProtocol.ReadDILatch,
+    /// HiLo 1 and 0); the clear button sends DIOProtocol.ClearDILatch. Offline, the lamps stay off
+    /// and nothing is sent.
     /// </summary>
     public class DILatchCtrl : UserControl
     {
@@ -44,8 +45,9 @@ namespace LANNOTRA
         private void InitUI()
         {
             this.SuspendLayout();
-            const int top = 22;
+            const int left = 90;
             int rowH = Var.led_h + 4;
+            int rows = (diCh + 7) / 8;
             int colW = 0;
 
             lbHigh = new Label();
@@ -59,32 +61,32 @@ namespace LANNOTRA
             for (int i = 0; i < diCh; i++)
             {
                 ledHigh[i] = new ledPic(0, i, Var.led_w, Var.led_h, Var.led_s);
-                ledHigh[i].Location = new Point(0, top + i * rowH);
+                ledHigh[i].Location = new Point(left + (i % 8) * (ledHigh[i].Width + 15), (i / 8) * rowH);
                 this.Controls.Add(ledHigh[i]);
-                colW = Math.Max(colW, ledHigh[i].Width);
+                colW = Math.Max(colW, ledHigh[i].Right);
             }
-            int lowLeft = colW + 20;
+            int lowTop = rows * rowH + 5;
             lbLow = new Label();
             lbLow.Text = "Low Latch";
             lbLow.AutoSize = true;
-            lbLow.Location = new Point(lowLeft, 2);
+            lbLow.Location = new Point(0, lowTop + 2);
             this.Controls.Add(lbLow);
             for (int i = 0; i < diCh; i++)
             {
                 ledLow[i] = new ledPic(0, i, Var.led_w, Var.led_h, Var.led_s);
-                ledLow[i].Location = new Point(lowLeft, top + i * rowH);
+                ledLow[i].Location = new Point(ledHigh[i].Left, lowTop + (i / 8) * rowH);
                 this.Controls.Add(ledLow[i]);
             }
 
             btnClear = new Button();
             btnClear.Text = "Clear Latch";
             btnClear.Size = new Size(100, 25);
-            btnClear.Location = new Point(0, top + diCh * rowH + 5);
+            btnClear.Location = new Point(0, lowTop + rows * rowH + 5);
             btnClear.Enabled = !OffLineFlag;
             btnClear.Click += new EventHandler(btnClear_Click);
             this.Controls.Add(btnClear);
 
-            this.Size = new Size(Math.Max(lowLeft + colW, btnClear.Width) + 4, btnClear.Bottom + 4);
+            this.Size = new Size(Math.Max(colW, btnClear.Width) + 4, btnClear.Bottom + 4);
             this.ResumeLayout(false);
         }
 

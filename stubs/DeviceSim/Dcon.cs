@@ -135,10 +135,12 @@ namespace DeviceSim
                 m.DiCounter[Convert.ToInt32(b.Substring(1), 16)] = 0;
                 return ok;
             }
-            // Latched high/low inputs: with inputs that do not change, those at 1 / at 0.
+            // $AAC clears the latched inputs. Latched high/low inputs: with inputs that do not
+            // change, those at 1 / at 0, and none once cleared.
+            if (b == "C" && m.DiCh > 0) { m.Regs["latchclr"] = "1"; return ok; }
             if ((b == "L1" || b == "L0") && m.DiCh > 0)
             {
-                uint latched = b == "L1" ? m.DiVal : ~m.DiVal;
+                uint latched = m.Regs.ContainsKey("latchclr") ? 0 : b == "L1" ? m.DiVal : ~m.DiVal;
                 return "!" + DoHex(m) + (latched & Mask(m.DiCh)).ToString("X" + (ToByteCount(m.DiCh) * 2));
             }
             if (b == "6")

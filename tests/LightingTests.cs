@@ -27,6 +27,9 @@ namespace DCON.Tests
                     p.Update(1);
                     DIAlarmCtrl alarm = p.Get<DIAlarmCtrl>("diAlm");
                     foreach (Label status in p.Get<Label[]>("lbDIAlmStatus", alarm)) Assert.Equal(p.Get<System.Drawing.Color>("offColor", alarm), status.BackColor);
+                    // The alarm panel right of the counters lies clear of the DI state row above them, inside the page.
+                    Assert.False(alarm.Bounds.IntersectsWith(p.Get<DICtrl>("di").Bounds));
+                    Assert.True(alarm.Parent.ClientRectangle.Contains(alarm.Bounds));
                     Assert.Empty(p.Messages);
                 }
             });

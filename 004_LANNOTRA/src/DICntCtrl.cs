@@ -123,7 +123,12 @@ namespace LANNOTRA
                 cbEdge[i].SelectedIndexChanged += new EventHandler(cbEdge_SelectedIndexChanged);
                 this.Controls.Add(cbEdge[i]);
             }
-            this.Size = new Size(Math.Max(48 + Math.Min(diCh, 8) * 80, 170), top + (diCh + 7) / 8 * rowH);
+            // Never narrower than the DI state row (DICtrl) that the windows place above it, sized
+            // as DICtrl sizes itself: one lamp, 134 + its width; up to four, 430; else 323 + the
+            // last lamp's column times (lamp + 15).
+            int lamp = new ledPic(0, 0, Var.led_w, Var.led_h, Var.led_s).Width;
+            int rowW = diCh == 1 ? 134 + lamp : diCh <= 4 ? 430 : 323 + (diCh - 1) % 8 * (lamp + 15);
+            this.Size = new Size(Math.Max(48 + Math.Min(diCh, 8) * 80, rowW), top + (diCh + 7) / 8 * rowH);
             this.ResumeLayout(false);
         }
 

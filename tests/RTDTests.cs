@@ -1,3 +1,4 @@
+using System.IO;
 using System.Windows.Forms;
 using LANNOTRA;
 using Xunit;
@@ -88,6 +89,27 @@ namespace DCON.Tests
                     Assert.Equal("00.03", p.Get<TextBox[]>("txtCHOhm")[1].Text);
                     Assert.Equal("00.05", p.Get<TextBox[]>("txtCHOhm")[2].Text);
                 }
+            });
+        }
+
+        /// <summary>UI_8015's Export Commands writes the 8015's Modbus table as text and leaves its
+        /// register table, which the next search reads, as it was.</summary>
+        [Fact]
+        public void UI_8015_ExportCommandsLeavesTheRegisterTable()
+        {
+            string table = Platform.GetAppPath() + "/modbus/8015_ModbusTable.";
+            byte[] before = File.ReadAllBytes(table + "ini");
+            Plugin.Run(() =>
+            {
+                using (Plugin p = new Plugin(0x30, true))
+                {
+                    // Mono cannot open the text once written (README): the click ends in "Access denied".
+                    Record.Exception(() => p.Click(p.Get<Button>("btnShowCmd", p.Get<Control>("evLog"))));
+                    Assert.Contains("30000 = READ_CH0_AI", File.ReadAllText(table + "txt"));
+                    Assert.Equal(before, File.ReadAllBytes(table + "ini"));
+                }
+                using (Plugin p = new Plugin(0x30, true))
+                    Assert.Equal("UI_8015", p.Window.GetType().Name);
             });
         }
 

@@ -734,7 +734,7 @@ namespace LANNOTRA
             List<RegPair> tmpAOSorting = new List<RegPair>();
             List<RegPair> tmpAISorting = new List<RegPair>();
             List<ModbusReg> preSort = new List<ModbusReg>();
-            String iniFileFullPath =Platform.GetAppPath()+ "\\modbus\\" + module.ID + "_ModbusTable.ini";
+            String iniFileFullPath =Platform.GetAppPath()+ "\\modbus\\" + module.ID + "_ModbusExport.ini";
             INI iniClass = new INI(iniFileFullPath, true);
             String regVal = String.Empty;
 

@@ -99,6 +99,10 @@ namespace DCON.Tests
                     Assert.Equal(0x09, ApplyTypeCode(p, "09"));
                     Assert.Equal(0x08, ApplyTypeCode(p, "08"));
                     Assert.Empty(p.Messages);
+                    // Export Commands writes the commands sent (Mono cannot open the text then: README).
+                    Record.Exception(() => p.Click(p.Get<Button>("btnShowCmd", p.Get<Control>("evLog"))));
+                    string table = System.IO.File.ReadAllText(Platform.GetAppPath() + "/dcon/7017_DCONCmdTable.txt");
+                    foreach (string cmd in new[] { "$01M", "$012", "#010" }) Assert.Contains(cmd, table);
                 }
             });
         }

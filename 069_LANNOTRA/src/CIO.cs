@@ -2140,7 +2140,7 @@ namespace LANNOTRA
             // adding a duplicate when the same command runs again.
             DCONReg regDcon = this.dconPool.GetDCONReg(p);
             regDcon.cmd = cmd;
-            regDcon.cmdName = p.cmdName;
+            regDcon.cmdName = p.logName;
             regDcon.hasDefined = true;
             if (regDcon.hasRecorded == false)
             {

@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Reflection;
 using System.Windows.Forms;
 using LANNOTRA;
 using Xunit;
@@ -18,19 +20,23 @@ namespace DCON.Tests
             return (T)form.GetType().GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public).GetValue(form);
         }
 
-        [Fact]
-        public void RemoteConfig_ConnectsToARemotePortOverTcp()
+        /// <summary>
+        /// The main window's toolbar "Remote I/O Configuration" (frmMain.ShowRemoteConfig: the dialog
+        /// shown while the main window's timer runs, which unloads the windows exited), its TCP entry
+        /// connected to COM7 at 127.0.0.1 and "Configure in Offline Status" pressed; step gets the
+        /// dialog and its model list on each tick until it returns true (at most 30 s). Returns the
+        /// dialog's TCP port.
+        /// </summary>
+        private static ClientPort Remote(Func<Form, ComboBox, bool> step, out string errors)
         {
             ClientPort remote = null;
-            int models = 0;
-            bool opened = false;
-            string errors = string.Empty;
+            string log = string.Empty;
             Plugin.Run(() =>
             {
-                Utility.Init();
-                ClientPool.LoadPacPortList();
-                EventCenter.ExceptionHandler onError = (source, msg) => errors += source + ": " + msg + " | ";
+                EventCenter.ExceptionHandler onError = (source, msg) => log += source + ": " + msg + " | ";
                 EventCenter.ExceptionEvent += onError;
+                List<Form> before = new List<Form>(System.Linq.Enumerable.Cast<Form>(Application.OpenForms));
+                int ticks = 0;
                 Timer driver = new Timer { Interval = 300 };
                 driver.Tick += (s, e) =>
                 {
@@ -46,55 +52,115 @@ namespace DCON.Tests
                     }
                     foreach (Form f in Application.OpenForms)
                     {
-                        if (f.GetType().Name == "frmRemoteConfig" && f.Visible)
+                        if (f.GetType().Name != "frmRemoteConfig" || !f.Visible) continue;
+                        ComboBox ports = Field<ComboBox>(f, "cboComport");
+                        if ((string)ports.SelectedItem != "TCP")
                         {
-                            ComboBox ports = Field<ComboBox>(f, "cboComport");
-                            if ((string)ports.SelectedItem != "TCP")
-                            {
-                                // The TCP entry opens frmRemoteTCP modally; this tick must end first so that the timer drives it.
-                                f.BeginInvoke(new Action(() => ports.SelectedItem = "TCP"));
-                                return;
-                            }
-                            ComboBox ids = Field<ComboBox>(f, "cboRemoteID");
-                            if (remote == null)
-                            {
-                                remote = Field<ClientPort>(f, "clientP");
-                                Field<Button>(f, "btnConfig").PerformClick();
-                                models = ids.Items.Count;
-                                // A model picked: its window reads the module at address 00 over the TCP port.
-                                f.BeginInvoke(new Action(() => ids.SelectedItem = "7005"));
-                                return;
-                            }
-                            foreach (Form w in Application.OpenForms)
-                            {
-                                if (w.GetType().Name != "UI_Thermistor") continue;
-                                opened = true;
-                                driver.Stop();
-                                w.Close();
-                                f.Close();
-                                return;
-                            }
+                            // The TCP entry opens frmRemoteTCP modally; this tick must end first so that the timer drives it.
+                            f.BeginInvoke(new Action(() => ports.SelectedItem = "TCP"));
+                            return;
                         }
+                        if (remote == null)
+                        {
+                            remote = Field<ClientPort>(f, "clientP");
+                            Field<Button>(f, "btnConfig").PerformClick();
+                            return;
+                        }
+                        if (step(f, Field<ComboBox>(f, "cboRemoteID")) || ++ticks > 100)
+                        {
+                            driver.Stop();
+                            f.Close();
+                        }
+                        return;
                     }
                 };
-                driver.Start();
-                Assert.True(Utility.LoadDLL_WithClientP(ClientPool.GetClientPort((short)7) ?? new ClientPort((short)7),
-                    Platform.GetAppPath() + @"\system\ioLib\UI_Remote.dll", "LANNOTRA", "RemoteConfig"), errors);
-                driver.Stop();
-                // A window closed by the driver while it was still loading is closed now, so that it reads nothing during later tests.
-                foreach (Form w in new System.Collections.Generic.List<Form>(System.Linq.Enumerable.Cast<Form>(Application.OpenForms)))
-                    if (w.GetType().Name == "UI_Thermistor") w.Close();
+                using (DCON_Utility.frmMain main = new DCON_Utility.frmMain())
+                {
+                    driver.Start();
+                    typeof(DCON_Utility.frmMain).GetMethod("ShowRemoteConfig", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(main, null);
+                    driver.Stop();
+                }
+                // A window left open (or still loading when the dialog closed) is closed now, so that it reads nothing during later tests.
+                foreach (Form w in new List<Form>(System.Linq.Enumerable.Cast<Form>(Application.OpenForms)))
+                    if (!before.Contains(w)) w.Close();
                 Application.DoEvents();
                 // The TCP port keeps COM7's port number: out of the pool, so that later searches on COM7 do not go over TCP.
                 ClientPool.clientList.Remove(remote);
                 EventCenter.ExceptionEvent -= onError;
             });
+            errors = log;
+            return remote;
+        }
+
+        /// <summary>The visible window of a plug-in form class, or null.</summary>
+        private static Form Window(string type)
+        {
+            foreach (Form w in Application.OpenForms)
+                if (w.GetType().Name == type && w.Visible) return w;
+            return null;
+        }
+
+        [Fact]
+        public void RemoteConfig_ConnectsToARemotePortOverTcp()
+        {
+            int models = 0;
+            bool picked = false, opened = false;
+            string errors;
+            ClientPort remote = Remote((f, ids) =>
+            {
+                if (!picked)
+                {
+                    picked = true;
+                    models = ids.Items.Count;
+                    // A model picked: its window reads the module at address 00 over the TCP port.
+                    f.BeginInvoke(new Action(() => ids.SelectedItem = "7005"));
+                    return false;
+                }
+                opened = Window("UI_Thermistor") != null;
+                return opened;
+            }, out errors);
             Assert.True(remote != null, errors);
             Assert.Equal(10007, remote.tcpPort);
             Assert.Equal("127.0.0.1", remote.IP);
             Assert.True(remote.opened);
             Assert.True(models > 1, "no models listed");
             Assert.True(opened, "no window for the 7005 at address 00");
+            remote.Close();
+        }
+
+        [Fact]
+        public void RemoteConfig_OfflineWindowOpensAgainAfterExit()
+        {
+            int picks = 0, opened = 0, sinceExit = 0;
+            Form last = null;
+            string errors;
+            ClientPort remote = Remote((f, ids) =>
+            {
+                Form w = Window("UI_Thermistor");
+                if (w != null && w != last)
+                {
+                    last = w;
+                    return ++opened == 2;
+                }
+                // Exit once the window has loaded, clicked as the user does: into the window, which the window manager
+                // makes active (beside the modal dialog only the active window closes, and the dialog takes the focus back
+                // once the program hears of it). The main window's timer then unloads the window.
+                if (w != null && !Var.waitFlag)
+                {
+                    w.Activate();
+                    for (int i = 0; i < 50 && Form.ActiveForm != w; i++) System.Threading.Thread.Sleep(20);
+                    typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(Field<Button>(w, "btnExit"), new object[] { EventArgs.Empty });
+                }
+                // Picked again ("Configure in Offline Status", 7005) once the window is unloaded (or 6 s after its Exit).
+                if (picks == opened && w == null && (picks == 0 || Utility.objList.Count == 0 || ++sinceExit > 20))
+                {
+                    picks++;
+                    Field<Button>(f, "btnConfig").PerformClick();
+                    f.BeginInvoke(new Action(() => ids.SelectedItem = "7005"));
+                }
+                return false;
+            }, out errors);
+            Assert.True(opened == 2, "the 7005's offline window opened " + opened + " time(s) in " + picks + " pick(s); " + errors);
             remote.Close();
         }
     }

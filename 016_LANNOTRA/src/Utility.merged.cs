@@ -1520,7 +1520,7 @@ namespace LANNOTRA
 
             if (io.isOffline)
             {
-                foreach (IPlugin obj in off_objList)
+                foreach (IPlugin obj in objList)
                 {
                     CIO tempIO = obj.GetIO();
                     if (tempIO.module.ID == io.module.ID &&
@@ -1533,7 +1533,7 @@ namespace LANNOTRA
                         tempIO.isOffline == io.isOffline)
                     {
                         hadRemoved = true;
-                        off_objList.RemoveAt(idx);
+                        objList.RemoveAt(idx);
                         break;
                     }
                     idx++;

@@ -163,5 +163,28 @@ namespace DCON.Tests
             Assert.True(opened == 2, "the 7005's offline window opened " + opened + " time(s) in " + picks + " pick(s); " + errors);
             remote.Close();
         }
+
+        [Fact]
+        public void RemoteConfig_ListedModelOpensItsWindow()
+        {
+            bool picked = false;
+            CIO io = null;
+            string errors;
+            ClientPort remote = Remote((f, ids) =>
+            {
+                if (!picked)
+                {
+                    picked = true;
+                    f.BeginInvoke(new Action(() => ids.SelectedItem = "7011"));
+                    return false;
+                }
+                if (Window("UI_Thermo") == null) return false;
+                io = Utility.objList[0].GetIO();
+                return true;
+            }, out errors);
+            Assert.True(io != null, "no window for the 7011; " + errors);
+            Assert.Equal(1, io.module.aiCh);
+            remote.Close();
+        }
     }
 }

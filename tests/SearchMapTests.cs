@@ -33,7 +33,31 @@ namespace DCON.Tests
             owner.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(owner, args);
         }
 
-        /// <summary>getConfig false: a plain search reads no settings, so none are saved (the save warns) and opening compares only the versions.</summary>
+        /// <summary>frmDesc takes the description (or gives the one shown); message boxes (modules without configuration, saved) are closed.</summary>
+        private static Timer Driver(Action<string> box, Action<string> shown)
+        {
+            Timer driver = new Timer { Interval = 200 };
+            driver.Tick += (s, e) =>
+            {
+                List<Form> open = new List<Form>();
+                foreach (Form f in Application.OpenForms) open.Add(f);
+                foreach (Form f in open)
+                {
+                    if (f.GetType().Name.Contains("MessageBox")) { box(f.Text); f.Close(); }
+                    else if (f is frmDesc d && d.Visible)
+                    {
+                        TextBox txt = Field<TextBox>(d, "txtDes");
+                        if (frmDes.loadMode) shown(txt.Text); else txt.Text += "map test";
+                        Field<Button>(d, "btnOK").PerformClick();
+                    }
+                }
+            };
+            driver.Start();
+            return driver;
+        }
+
+        /// <summary>getConfig false: a plain search reads no settings, so none are saved (the save warns) and opening compares only the versions;
+        /// each module's section still ends (the DL10's, a Modbus one, before the VW-8KM's header), so all are listed.</summary>
         [Theory]
         [InlineData(true)]
         [InlineData(false)]
@@ -48,29 +72,12 @@ namespace DCON.Tests
             Plugin.Run(() =>
             {
                 List<CIO> found;
-                // 7017, 7024 and 7050, whose plug-ins read their settings during the search.
-                using (SearchRun run = new SearchRun(1, 3, getConfig: getConfig)) found = run.WaitForEnd();
+                // 7017, 7024 and 7050, whose plug-ins read their settings during the search; a plain search 1..10 over DCON and Modbus RTU.
+                using (SearchRun run = new SearchRun(1, (short)(getConfig ? 3 : 10), getConfig: getConfig, both: !getConfig)) found = run.WaitForEnd();
                 string dir = FileUtil.GetAppPath() + @"search\project\maptest\";
                 FileUtil.MKDir(dir);
                 string file = dir + "maptest.txt";
-                // frmDesc takes the description; message boxes (modules without configuration, saved) are closed.
-                Timer driver = new Timer { Interval = 200 };
-                driver.Tick += (s, e) =>
-                {
-                    List<Form> open = new List<Form>();
-                    foreach (Form f in Application.OpenForms) open.Add(f);
-                    foreach (Form f in open)
-                    {
-                        if (f.GetType().Name.Contains("MessageBox")) { if (comparing) boxes.Add(f.Text); f.Close(); }
-                        else if (f is frmDesc d && d.Visible)
-                        {
-                            TextBox txt = Field<TextBox>(d, "txtDes");
-                            if (frmDes.loadMode) shownDesc = txt.Text; else txt.Text += "map test";
-                            Field<Button>(d, "btnOK").PerformClick();
-                        }
-                    }
-                };
-                driver.Start();
+                Timer driver = Driver(box => { if (comparing) boxes.Add(box); }, desc => shownDesc = desc);
                 using (frmMain main = new frmMain())
                 {
                     // The main window lists what the search found (its search timer does this), then saves.
@@ -121,9 +128,72 @@ namespace DCON.Tests
             // One node per module saved: every port's modules (earlier searches' too; a module
             // reported twice is saved twice).
             Assert.Equal(saved.FindAll(l => l.StartsWith("COM")).Count, nodes.Count);
-            foreach (string id in new[] { "7017", "7024", "7050" })
+            foreach (string id in getConfig ? new[] { "7017", "7024", "7050" } : new[] { "7017", "7024", "7050", "DL10", "VW-8KM" })
                 Assert.Contains(nodes, n => n.StartsWith(" -" + id + ":") && n.EndsWith(":" + Var.msg_loadError0));
             Assert.True(!getConfig || (fileLines > 1 && moduleLines > 1), "settings listed: file " + fileLines + ", module " + moduleLines);
+        }
+
+        /// <summary>A module listed from an opened map (operateMode 1) opens again after its window's Exit, as one from a search
+        /// (the main window's timer marks a closed module doModel; read so, the module's replies went to no ConfigEvent handler).</summary>
+        [Fact]
+        public void ModuleOfAnOpenedMap_OpensAgainAfterExit()
+        {
+            int opened = 0;
+            Plugin.Run(() =>
+            {
+                List<CIO> found;
+                using (SearchRun run = new SearchRun(1, 1)) found = run.WaitForEnd();
+                string dir = FileUtil.GetAppPath() + @"search\project\reopen\";
+                FileUtil.MKDir(dir);
+                string file = dir + "reopen.txt";
+                Timer driver = Driver(box => { }, desc => { });
+                using (frmMain main = new frmMain())
+                {
+                    typeof(frmMain).GetField("currentPort", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(main, ClientPool.GetClientPort((short)7));
+                    foreach (CIO io in found) Call(main, "ShowSearchIO", io, Var.SEARCH_OK);
+                    Call(main, "SaveSearchMap", file);
+                }
+                int saved = new List<string>(File.ReadAllLines(file)).FindAll(l => l.StartsWith("COM")).Count;
+                using (frmCmpSearchMap cmp = new frmCmpSearchMap(file.Replace('\\', '/'), ""))
+                {
+                    cmp.Show();
+                    TreeView tree = Field<TreeView>(cmp, "treeV");
+                    int nodes = 0;
+                    for (DateTime end = DateTime.Now.AddSeconds(90); DateTime.Now < end && nodes < saved; System.Threading.Thread.Sleep(20))
+                    {
+                        Application.DoEvents();
+                        nodes = 0;
+                        foreach (TreeNode root in tree.Nodes) nodes += root.Nodes.Count;
+                    }
+                    cmp.Close();
+                }
+                // The main window lists the map's modules of COM7 (as a click on its COM node does); the 7017 is selected, its window exited, three times.
+                using (frmMain main = new frmMain())
+                {
+                    main.Show();
+                    typeof(frmMain).GetField("currentPort", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(main, ClientPool.GetClientPort((short)7));
+                    foreach (CIO io in ClientPool.GetClientPort((short)7).searchIOList) { io.hasShow = false; Call(main, "ShowSearchIO", io, Var.SEARCH_OK); }
+                    ListView lstV = Field<ListView>(main, "lstV");
+                    ListViewItem row = null;
+                    foreach (ListViewItem item in lstV.Items) if (item.Text == "7017") row = item;
+                    Assert.Equal(1, ClientPool.GetClientPort((short)7).searchIOList[row.Index].operateMode);
+                    for (int i = 0; i < 3; i++)
+                    {
+                        row.Selected = false;
+                        row.Selected = true;
+                        for (DateTime end = DateTime.Now.AddSeconds(20); DateTime.Now < end && Utility.objList.Count == 0; System.Threading.Thread.Sleep(20)) Application.DoEvents();
+                        Form window = null;
+                        foreach (Form f in Application.OpenForms) if (f.Text.StartsWith("7017")) window = f;
+                        if (window == null) break;
+                        opened++;
+                        Field<Button>(window, "btnExit").PerformClick();
+                        for (DateTime end = DateTime.Now.AddSeconds(20); DateTime.Now < end && Utility.objList.Count > 0; System.Threading.Thread.Sleep(20)) Application.DoEvents();
+                    }
+                    main.Close();
+                }
+                driver.Stop();
+            });
+            Assert.Equal(3, opened);
         }
     }
 }

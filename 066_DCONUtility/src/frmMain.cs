@@ -505,7 +505,6 @@ namespace DCON_Utility
                                                 }
                                                 cnt++;
                                             }
-                                            sw.WriteLine("END");
                                         }
                                     }
                                     else if (io.useProtocol >= (int)Protocols.MODBUSRTU)
@@ -525,7 +524,6 @@ namespace DCON_Utility
                                                 }
                                                 cnt++;
                                             }
-                                            sw.WriteLine("END");
 
                                         }
                                         if (io.modSETCmdList.Count > 0 && io.alreadyConfig)
@@ -550,6 +548,7 @@ namespace DCON_Utility
                                         }
 
                                     }
+                                    sw.WriteLine("END");
                                 }
                             }
                         }
@@ -1392,6 +1391,7 @@ namespace DCON_Utility
                                                         MessageBox.Show("Load " + io.module.ID + " offline", "Port " + io.usePort + Var.msg_loadError5);
                                                         break;
                                                 }
+                                                io.doModel = false;
                                                 //load offline ini info for search timeout wait
                                                 if (io.module.moduleType != 0)
                                                     Utility.LoadIOBasicInfo(ref io);
@@ -3127,6 +3127,7 @@ namespace DCON_Utility
                                         MessageBox.Show("Load " + io.module.ID + " offline", "Port " + io.usePort + " " + Var.msg_loadError5);
                                         break;
                                 }
+                                io.doModel = false;
                                 //load offline ini info for search timeout wait
                                 if (io.module.moduleType != 0)
                                     Utility.LoadIOBasicInfo(ref io);
@@ -3276,6 +3277,7 @@ namespace DCON_Utility
                                             MessageBox.Show("Load " + io.module.ID + " offline", "Port " + io.usePort + " " + Var.msg_loadError5);
                                             break;
                                     }
+                                    io.doModel = false;
                                     //load offline ini info for search timeout wait
                                     if (io.module.moduleType != 0)
                                         Utility.LoadIOBasicInfo(ref io);

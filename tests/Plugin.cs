@@ -197,6 +197,8 @@ namespace DCON.Tests
                 // A window left waiting (e.g. an unanswered box) is named and ended, so that the tests after it start clean.
                 try { foreach (Form f in Application.OpenForms) Console.WriteLine("open at the timeout: " + f.GetType().Name + " \"" + f.Text + "\" modal " + f.Modal + " visible " + f.Visible); }
                 catch (Exception) { }
+                // A read on a TCP port that nothing answers blocks for good, through the abort too: its port is closed.
+                foreach (ClientPort p in ClientPool.clientList.ToArray()) if (p.CommInterface == 1 && p.opened) p.CloseTCP();
                 ui.Abort();
                 ui.Join(5000);
                 Utility.objList.Clear();

@@ -164,8 +164,10 @@ namespace DCON.Tests
             remote.Close();
         }
 
-        [Fact]
-        public void RemoteConfig_ListedModelOpensItsWindow()
+        [Theory]
+        [InlineData("7011", "UI_Thermo", 1)]
+        [InlineData("87016", "frmStrain_Gauge", 2)]
+        public void RemoteConfig_ListedModelOpensItsWindow(string model, string window, int aiCh)
         {
             bool picked = false;
             CIO io = null;
@@ -175,15 +177,20 @@ namespace DCON.Tests
                 if (!picked)
                 {
                     picked = true;
-                    f.BeginInvoke(new Action(() => ids.SelectedItem = "7011"));
+                    f.BeginInvoke(new Action(() =>
+                    {
+                        // The model's family radio (7K or 87K) lists it.
+                        Field<RadioButton>(f, model.StartsWith("87") ? "rdo87K" : "rdo7K").Checked = true;
+                        ids.SelectedItem = model;
+                    }));
                     return false;
                 }
-                if (Window("UI_Thermo") == null) return false;
+                if (Window(window) == null) return false;
                 io = Utility.objList[0].GetIO();
                 return true;
             }, out errors);
-            Assert.True(io != null, "no window for the 7011; " + errors);
-            Assert.Equal(1, io.module.aiCh);
+            Assert.True(io != null, "no window for the " + model + "; " + errors);
+            Assert.Equal(aiCh, io.module.aiCh);
             remote.Close();
         }
     }

@@ -56,7 +56,7 @@ namespace DeviceSim
             if (!int.TryParse(frame.Substring(1, 2), NumberStyles.HexNumber, Inv, out addr)) return null;
             lock (bus.Sync)
             {
-                Module m = bus.Find(addr, Proto.Dcon);
+                Module m = bus.Modules.FirstOrDefault(x => x.Addr == addr && x.Protocol == Proto.Dcon && x.Slot < 0 && lp.Matches(x)) ?? bus.Find(addr, Proto.Dcon);
                 if (m == null) { bus.Log(lp.Source + " " + frame + " -> (no module)"); return null; }
                 if (!lp.Matches(m))
                 {

@@ -272,7 +272,9 @@ namespace DeviceSim
             if (nn != m.Addr && bus.Find(nn, m.Protocol) != null) return bad;
             byte tt = Convert.ToByte(b.Substring(2, 2), 16);
             m.Addr = nn;
-            if (tt != m.TT) { for (int i = 0; i < m.ChType.Length; i++) m.ChType[i] = tt; }
+            // TT 00 is what the windows send for a module whose channels have type codes of their own
+            // (UI_RTD: "with several type codes tt stays 0"): those are kept.
+            if (tt != m.TT && tt != 0) { for (int i = 0; i < m.ChType.Length; i++) m.ChType[i] = tt; }
             m.TT = tt;
             m.CC = Convert.ToByte(b.Substring(4, 2), 16);
             m.FF = Convert.ToByte(b.Substring(6, 2), 16);

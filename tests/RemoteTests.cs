@@ -164,16 +164,26 @@ namespace DCON.Tests
             remote.Close();
         }
 
+        /// <summary>
+        /// A model picked opens its offline window with its channels and no box; where typeCode is
+        /// given, each channel has the type of the model's offline command list (not that of the
+        /// module that answers at address 00, the 7005's 60).
+        /// </summary>
         [Theory]
-        [InlineData("7011", "UI_Thermo", 1)]
-        [InlineData("87016", "frmStrain_Gauge", 2)]
-        public void RemoteConfig_ListedModelOpensItsWindow(string model, string window, int aiCh)
+        [InlineData("7011", "UI_Thermo", 1, 0)]
+        [InlineData("87016", "frmStrain_Gauge", 2, 0)]
+        [InlineData("7017R", "frmAI_VC", 8, 0x08)]
+        public void RemoteConfig_ListedModelOpensItsWindow(string model, string window, int aiCh, byte typeCode)
         {
             bool picked = false;
             CIO io = null;
             string errors;
+            List<string> boxes = new List<string>();
+            ComboBox[] types = null;
             ClientPort remote = Remote((f, ids) =>
             {
+                foreach (Form b in new List<Form>(System.Linq.Enumerable.Cast<Form>(Application.OpenForms)))
+                    if (b.GetType().Name.Contains("MessageBox")) { boxes.Add(b.Text); b.Close(); }
                 if (!picked)
                 {
                     picked = true;
@@ -187,10 +197,13 @@ namespace DCON.Tests
                 }
                 if (Window(window) == null) return false;
                 io = Utility.objList[0].GetIO();
+                if (typeCode != 0) types = Field<AICtrl>(Window(window), "ai").cboChType;
                 return true;
             }, out errors);
             Assert.True(io != null, "no window for the " + model + "; " + errors);
             Assert.Equal(aiCh, io.module.aiCh);
+            Assert.Empty(boxes);
+            if (typeCode != 0) Assert.All(types, c => Assert.StartsWith(string.Format("[{0:X2}]", typeCode), c.Text));
             remote.Close();
         }
     }

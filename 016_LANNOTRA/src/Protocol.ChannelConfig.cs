@@ -37,6 +37,12 @@ namespace LANNOTRA
             if (io.useProtocol < 1)
             {
                 string rec = string.Empty;
+                if (io.isOffline)
+                {
+                    // Offline the type code is the channel's INPUT_RANGE command of the offline command list, in its own channel digits.
+                    short ret = OfflineCmd(io, "CH" + ch + "_INPUT_RANGE", "24", null, ref rec);
+                    return ret != 0 ? ret : OfflineCmd(io, "CH" + ch + "_INPUT_RANGE", "24", rec.Substring(0, rec.IndexOf('R') + 1) + typeCode.ToString("X2"), ref rec);
+                }
                 return Dcon(io, ref p, SlotHead(io) + string.Format("7C{0:X1}R{1:X2}", ch, typeCode), ref rec);
             }
             ushort funCode = 0;
@@ -56,7 +62,7 @@ namespace LANNOTRA
             if (io.useProtocol < 1)
             {
                 string rec = string.Empty;
-                short ret = DconData(io, ref p, SlotHead(io) + string.Format("8C{0:X1}", ch), ref rec);
+                short ret = io.isOffline ? OfflineCmd(io, "CH" + ch + "_INPUT_RANGE", "24", null, ref rec) : DconData(io, ref p, SlotHead(io) + string.Format("8C{0:X1}", ch), ref rec);
                 if (ret == 0)
                 {
                     int r = rec.IndexOf('R');

@@ -195,5 +195,57 @@ namespace DCON.Tests
             });
             Assert.Equal(3, opened);
         }
+
+        /// <summary>Restore of the 7060 (9600 baud) of a map saved after "Search And Get I/O": its whole section is sent with the values read
+        /// ($042 -> !04400600) and listed in the Commands Log; the other nodes keep their text, and the 7060 still answers at 9600.</summary>
+        [Fact]
+        public void RestoreOfAModuleOfAnOpenedMap_SendsItsSectionAsRead()
+        {
+            List<string> boxes = new List<string>(), log = new List<string>(), before = new List<string>(), after = new List<string>();
+            List<CIO> again = null;
+            Plugin.Run(() =>
+            {
+                using (SearchRun run = new SearchRun(3, 4, getConfig: true)) run.WaitForEnd();
+                string dir = FileUtil.GetAppPath() + @"search\project\restore\";
+                FileUtil.MKDir(dir);
+                string file = dir + "restore.txt";
+                Timer driver = Driver(box => boxes.Add(box), desc => { });
+                using (frmMain main = new frmMain())
+                {
+                    typeof(frmMain).GetField("currentPort", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(main, ClientPool.GetClientPort((short)7));
+                    foreach (CIO io in ClientPool.GetClientPort((short)7).searchIOList) Call(main, "ShowSearchIO", io, Var.SEARCH_OK);
+                    Call(main, "SaveSearchMap", file);
+                }
+                int saved = new List<string>(File.ReadAllLines(file)).FindAll(l => l.StartsWith("COM")).Count;
+                boxes.Clear();
+                using (frmCmpSearchMap cmp = new frmCmpSearchMap(file.Replace('\\', '/'), ""))
+                {
+                    cmp.Show();
+                    TreeView tree = Field<TreeView>(cmp, "treeV");
+                    List<TreeNode> nodes = new List<TreeNode>();
+                    for (DateTime end = DateTime.Now.AddSeconds(90); DateTime.Now < end && nodes.Count < saved; System.Threading.Thread.Sleep(20))
+                    {
+                        Application.DoEvents();
+                        nodes.Clear();
+                        foreach (TreeNode root in tree.Nodes) foreach (TreeNode n in root.Nodes) nodes.Add(n);
+                    }
+                    TreeNode m = nodes.Find(n => n.Parent.Text.StartsWith("COM7") && n.Text.StartsWith(" -7060:04:"));
+                    nodes.Remove(m);
+                    foreach (TreeNode n in nodes) before.Add(n.Text);
+                    tree.SelectedNode = m;
+                    Field<Button>(cmp, "btnRestore").PerformClick();
+                    foreach (TreeNode n in nodes) after.Add(n.Text);
+                    foreach (object line in Field<ListBox>(cmp, "lstEvent").Items) log.Add(line.ToString());
+                    cmp.Close();
+                }
+                driver.Stop();
+                using (SearchRun run = new SearchRun(4, 4)) again = run.WaitForEnd();
+            });
+            Assert.Empty(boxes);
+            Assert.Contains(log, l => l.Contains("[ %0404400600 ]"));
+            Assert.Contains(log, l => l.Contains("SET_DI_REVERSE[ ~04D00 ]"));
+            Assert.Equal(before, after);
+            Assert.Equal(6, again.Find(io => io.module.ID == "7060").useBaudrate);
+        }
     }
 }

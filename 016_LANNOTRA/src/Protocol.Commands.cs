@@ -185,6 +185,13 @@ namespace LANNOTRA
                 FF = Convert.ToByte(rec.Substring(6, 2), 16);
                 // The saved-map and summary views split this description at "TT", "CC" and "FF".
                 io.UpdateDescr(ref io, "MODULE_CONFIG", string.Format("{0:X2} TT={1:X2} CC={2:X2} FF={3:X2}", io.netAddress, TT, CC, FF));
+                if (io.hasOfflineCmdList && !io.module.remote8K)
+                {
+                    // The list's layout, 25 NN TT CC FF 21F; a list holding TT 00 (channels with type codes of their own) keeps it.
+                    int findIndex = -1;
+                    string cmdLine = io.GetCmd("MODULE_CONFIG", ref findIndex);
+                    io.UpdateCmd(ref findIndex, "MODULE_CONFIG", string.Format("25{0:X2}{1:X2}{2:X2}{3:X2}21F", io.netAddress, cmdLine.Substring(4, 2) == "00" ? 0 : TT, CC, FF));
+                }
             }
             return ret;
         }

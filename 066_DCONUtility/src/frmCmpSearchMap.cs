@@ -39,9 +39,8 @@ namespace DCON_Utility
         private Button btnRestore;
         private ListBox lstEvent;
         /// <summary>
-        /// Index of the child under a port root that UpdateSearchNode rewrites. This class never
-        /// assigns it after the initializer, and because it is static it is shared by every
-        /// instance of the form.
+        /// Index of the child under a port root that UpdateSearchNode rewrites: the module node
+        /// last selected. Because it is static it is shared by every instance of the form.
         /// </summary>
         private static int configIndex = 0;
         /// <summary>
@@ -241,6 +240,13 @@ namespace DCON_Utility
             InitializeComponent();
             GetUIText();
             LoadUIText();
+            EventCenter.doConfigEvent += new EventCenter.ConfigEventHandler(this.OnConfigEvent);
+        }
+
+        /// <summary>Restore sends with doModel set, so each command's reply comes here; it is listed in the Commands Log.</summary>
+        private void OnConfigEvent(int grade, string title, string message)
+        {
+            lstEvent.Items.Add(title + "==>" + message);
         }
 
         /// <summary>
@@ -1823,6 +1829,7 @@ namespace DCON_Utility
                             {
                                 int nodeIndex = 0;
                                 nodeIndex = e.Node.Index;
+                                configIndex = nodeIndex;
                                 // The node index is checked against searchIOList, which holds this
                                 // port's modules in the order they were added.
                                 if (nodeIndex >= 0 && nodeIndex < currentPort.searchIOList.Count)

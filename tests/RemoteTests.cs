@@ -206,5 +206,31 @@ namespace DCON.Tests
             if (typeCode != 0) Assert.All(types, c => Assert.StartsWith(string.Format("[{0:X2}]", typeCode), c.Text));
             remote.Close();
         }
+
+        /// <summary>
+        /// Each model that the dialog's lists (7K, 87K, tM) and the RU slots offer, and whose offline command list the
+        /// code builds, has a module INI whose plug-in DLL the build puts in system\ioLib.
+        /// </summary>
+        [Fact]
+        public void RemoteConfig_ListedModelsHaveTheirModuleINI()
+        {
+            List<string> missing = new List<string>();
+            // A missing INI is reported to the exception handlers (the main window's box); none here.
+            Search.DropHandlersOfWindows();
+            EventCenter.ExceptionHandler quiet = (source, msg) => { };
+            EventCenter.ExceptionEvent += quiet;
+            foreach (List<string> list in new[] { IOList.Load7KList(), IOList.Load87KList(), IOList.LoadtMList(), OffLineIO.Load87KList() })
+                foreach (string id in list)
+                {
+                    CIO io = new CIO();
+                    io.module.ID = id;
+                    io.useProtocol = 0;
+                    io.CheckProtocolSupport(ref io, false);
+                    if (io.hasOfflineCmdList && !missing.Contains(id) && !(Document.LoadModuleINI(id, ref io) && System.IO.File.Exists(FileUtil.GetAppPath() + @"\system\ioLib\" + io.module.moduleDLL + ".dll")))
+                        missing.Add(id);
+                }
+            EventCenter.ExceptionEvent -= quiet;
+            Assert.True(missing.Count == 0, missing.Count + " without a module INI and its DLL: " + string.Join(", ", missing));
+        }
     }
 }

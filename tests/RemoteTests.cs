@@ -173,6 +173,14 @@ namespace DCON.Tests
         [InlineData("7011", "UI_Thermo", 1, 0)]
         [InlineData("87016", "frmStrain_Gauge", 2, 0)]
         [InlineData("7017R", "frmAI_VC", 8, 0x08)]
+        [InlineData("7013D", "UI_RTD", 1, 0)]
+        [InlineData("7021", "UI_AO", 0, 0)]
+        [InlineData("7080B", "frmPTO", 0, 0)]
+        [InlineData("7083B", "frmEncoder", 0, 0)]
+        [InlineData("7044", "UI_DIO", 0, 0)]
+        [InlineData("tTH8", "UI_Thermistor", 8, 0)]
+        [InlineData("87089", "UI_VW", 0, 0)]
+        [InlineData("87211", "frmGPS", 0, 0)]
         public void RemoteConfig_ListedModelOpensItsWindow(string model, string window, int aiCh, byte typeCode)
         {
             bool picked = false;
@@ -189,8 +197,8 @@ namespace DCON.Tests
                     picked = true;
                     f.BeginInvoke(new Action(() =>
                     {
-                        // The model's family radio (7K or 87K) lists it.
-                        Field<RadioButton>(f, model.StartsWith("87") ? "rdo87K" : "rdo7K").Checked = true;
+                        // The model's family radio (7K, 87K or tM) lists it.
+                        Field<RadioButton>(f, model.StartsWith("7") ? "rdo7K" : model.StartsWith("t") ? "rdotM" : "rdo87K").Checked = true;
                         ids.SelectedItem = model;
                     }));
                     return false;

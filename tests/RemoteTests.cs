@@ -165,7 +165,7 @@ namespace DCON.Tests
         }
 
         /// <summary>
-        /// A model picked opens its offline window with its channels and no box; where typeCode is
+        /// A model picked opens its offline window with its channels, no box and no exception event; where typeCode is
         /// given, each channel has the type of the model's offline command list (not that of the
         /// module that answers at address 00, the 7005's 60).
         /// </summary>
@@ -173,6 +173,7 @@ namespace DCON.Tests
         [InlineData("7011", "UI_Thermo", 1, 0)]
         [InlineData("87016", "frmStrain_Gauge", 2, 0)]
         [InlineData("7017R", "frmAI_VC", 8, 0x08)]
+        [InlineData("87026P", "UI_AO", 6, 0)]
         public void RemoteConfig_ListedModelOpensItsWindow(string model, string window, int aiCh, byte typeCode)
         {
             bool picked = false;
@@ -203,6 +204,7 @@ namespace DCON.Tests
             Assert.True(io != null, "no window for the " + model + "; " + errors);
             Assert.Equal(aiCh, io.module.aiCh);
             Assert.Empty(boxes);
+            Assert.Equal("", errors);
             if (typeCode != 0) Assert.All(types, c => Assert.StartsWith(string.Format("[{0:X2}]", typeCode), c.Text));
             remote.Close();
         }

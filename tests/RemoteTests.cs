@@ -165,7 +165,7 @@ namespace DCON.Tests
         }
 
         /// <summary>
-        /// A model picked opens its offline window with its channels and no box; where typeCode is
+        /// A model picked opens its offline window with its channels, no box and no exception event; where typeCode is
         /// given, each channel has the type of the model's offline command list (not that of the
         /// module that answers at address 00, the 7005's 60).
         /// </summary>
@@ -174,13 +174,13 @@ namespace DCON.Tests
         [InlineData("87016", "frmStrain_Gauge", 2, 0)]
         [InlineData("7017R", "frmAI_VC", 8, 0x08)]
         [InlineData("7013D", "UI_RTD", 1, 0)]
-        [InlineData("7021", "UI_AO", 0, 0)]
         [InlineData("7080B", "frmPTO", 0, 0)]
         [InlineData("7083B", "frmEncoder", 0, 0)]
         [InlineData("7044", "UI_DIO", 0, 0)]
         [InlineData("tTH8", "UI_Thermistor", 8, 0)]
         [InlineData("87089", "UI_VW", 0, 0)]
         [InlineData("87211", "frmGPS", 0, 0)]
+        [InlineData("87026P", "UI_AO", 6, 0)]
         public void RemoteConfig_ListedModelOpensItsWindow(string model, string window, int aiCh, byte typeCode)
         {
             bool picked = false;
@@ -211,6 +211,7 @@ namespace DCON.Tests
             Assert.True(io != null, "no window for the " + model + "; " + errors);
             Assert.Equal(aiCh, io.module.aiCh);
             Assert.Empty(boxes);
+            Assert.Equal("", errors);
             if (typeCode != 0) Assert.All(types, c => Assert.StartsWith(string.Format("[{0:X2}]", typeCode), c.Text));
             remote.Close();
         }

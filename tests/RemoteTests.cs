@@ -173,6 +173,7 @@ namespace DCON.Tests
         [InlineData("7011", "UI_Thermo", 1, 0)]
         [InlineData("87016", "frmStrain_Gauge", 2, 0)]
         [InlineData("7017R", "frmAI_VC", 8, 0x08)]
+        [InlineData("I-87H17W", "frmAI_VC", 8, 0)]
         public void RemoteConfig_ListedModelOpensItsWindow(string model, string window, int aiCh, byte typeCode)
         {
             bool picked = false;
@@ -190,7 +191,7 @@ namespace DCON.Tests
                     f.BeginInvoke(new Action(() =>
                     {
                         // The model's family radio (7K or 87K) lists it.
-                        Field<RadioButton>(f, model.StartsWith("87") ? "rdo87K" : "rdo7K").Checked = true;
+                        Field<RadioButton>(f, model.Contains("87") ? "rdo87K" : "rdo7K").Checked = true;
                         ids.SelectedItem = model;
                     }));
                     return false;

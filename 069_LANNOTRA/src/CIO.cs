@@ -586,7 +586,7 @@ namespace LANNOTRA
                                 DCONDatabase.Load_tM_75_8K_ZT_6K_2K_DCONCmd(ref io, notify);
                                 OfflineCmdList.Load_tM_75_8K_ZT_6K_2K_OfflineCmd(ref io, notify);
                             }
-                            else if (io.module.ID.Substring(0, 2) == "87" || io.module.ID.Substring(0, 2) == "97")
+                            else if (io.module.ID.Substring(0, 2) == "87" || io.module.ID.Substring(0, 2) == "97" || io.module.ID.StartsWith("I-87"))
                             {
                                 DCONDatabase.LoadDCONCmd(ref io, notify);
                                 OfflineCmdList.LoadOfflineCmd(ref io, notify);

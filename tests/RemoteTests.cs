@@ -181,6 +181,7 @@ namespace DCON.Tests
         [InlineData("87089", "UI_VW", 0, 0)]
         [InlineData("87211", "frmGPS", 0, 0)]
         [InlineData("87026P", "UI_AO", 6, 0)]
+        [InlineData("I-87H17W", "frmAI_VC", 8, 0)]
         public void RemoteConfig_ListedModelOpensItsWindow(string model, string window, int aiCh, byte typeCode)
         {
             bool picked = false;

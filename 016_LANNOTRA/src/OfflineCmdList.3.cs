@@ -1464,7 +1464,7 @@ namespace LANNOTRA
                 case "7033D":
                     io.hasOfflineCmdList = true;
                     io.offlineTitleList.Add("MODULE_CONFIG");
-                    io.offlineCmdList.Add("2501000A0021F");
+                    io.offlineCmdList.Add("2501200A0021F");
                     if (io.module.ID.IndexOf("D") >= 0)
                     {
                         io.offlineTitleList.Add("SET_LED_MODE");

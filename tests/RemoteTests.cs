@@ -173,7 +173,7 @@ namespace DCON.Tests
         [InlineData("7011", "UI_Thermo", 1, 0)]
         [InlineData("87016", "frmStrain_Gauge", 2, 0)]
         [InlineData("7017R", "frmAI_VC", 8, 0x08)]
-        [InlineData("7013D", "UI_RTD", 1, 0)]
+        [InlineData("7033D", "UI_RTD", 3, 0)]
         [InlineData("7080B", "frmPTO", 0, 0)]
         [InlineData("7083B", "frmEncoder", 0, 0)]
         [InlineData("7044", "UI_DIO", 0, 0)]

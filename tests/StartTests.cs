@@ -9,9 +9,9 @@ namespace DCON.Tests
 {
     /// <summary>
     /// Part 066 starts through its own Program.Main, opens its main window and returns once that
-    /// window is closed. Part 082 ends its process with Environment.Exit when its window closes,
-    /// and its message loop cannot be ended within a test run: its main window is started by
-    /// USBTests, as its Main does, without the loop, and its Main runs in a runner of its own (Trait process=own).
+    /// window is closed. Part 082 ends its process with Environment.Exit when its window closes:
+    /// its main window is started by USBTests, as its Main does, without the loop, and its Main runs
+    /// in a runner of its own (Trait process=own), whose test ends the loop without that close.
     /// </summary>
     public class StartTests
     {
@@ -81,7 +81,7 @@ namespace DCON.Tests
 
         /// <summary>
         /// Part 082 shows an exception of an event handler in the dialog and goes on: Set with an empty
-        /// Moving Average in the USB-4018H window. Its message loop outlives the test: run in a runner of its own (tests/run.sh).
+        /// Moving Average in the USB-4018H window. Run in a runner of its own (tests/run.sh).
         /// </summary>
         [Fact, Trait("process", "own")]
         public void Program082_ShowsAnExceptionInTheDialogAndGoesOn()
@@ -120,6 +120,9 @@ namespace DCON.Tests
             Assert.Null(failure);
             Assert.NotNull(dialog);
             dialog.Invoke((MethodInvoker)dialog.Close);
+            // Its ShowDialog returns (and destroys the handle) when its loop next gets a message: the calls below
+            // must run in 082's main loop, not in the dialog's, whose context the quit at the end would miss.
+            for (int i = 0; i < 300 && dialog.IsHandleCreated; i++) Thread.Sleep(100);
             window.Invoke((MethodInvoker)delegate
             {
                 avg.Text = "16";
@@ -129,6 +132,20 @@ namespace DCON.Tests
             });
             Assert.Equal("16", avg.Text);
             Assert.True(ui.IsAlive && failure == null);
+            // Its loop is ended here: a thread left running takes the runner's abort at the unload, and an abort inside
+            // a handler sits in the exception dialog for good. The quit goes to the loop that runs the call, so the
+            // polling (timer1_Tick, whose DoEvents would take it) is stopped first and a tick in progress (Var.canUpdate false) let end.
+            main.Invoke((MethodInvoker)delegate { ((System.Windows.Forms.Timer)USBTests.Field(main, "timer1")).Enabled = false; });
+            for (int i = 0; i < 300 && !LANNOTRA.Var.canUpdate; i++) Thread.Sleep(100);
+            main.Invoke((MethodInvoker)delegate
+            {
+                window.Close();
+                main.Hide();
+                main.Dispose();
+                Application.ExitThread();
+            });
+            Assert.True(ui.Join(30000), "082's message loop did not end");
+            Assert.Null(failure);
         }
     }
 }

@@ -104,8 +104,9 @@ namespace DCON.Tests
             };
             Form main = wait("frmMain");
             TreeView tree = (TreeView)USBTests.Field(main, "treeV");
-            // The scan in the Load lists the module.
-            for (int i = 0; i < 300 && (tree.Nodes.Count == 0 || tree.Nodes[0].Nodes.Count == 0); i++) Thread.Sleep(100);
+            // The scan in the Load lists the module. Mono sets the window's thread (InvokeRequired) only once its creation,
+            // which runs that Load, has ended: before that, Invoke runs the click on this thread, without a loop for the USB window.
+            for (int i = 0; i < 300 && (tree.Nodes.Count == 0 || tree.Nodes[0].Nodes.Count == 0 || !main.InvokeRequired); i++) Thread.Sleep(100);
             main.Invoke((MethodInvoker)delegate
             {
                 main.GetType().GetMethod("treeV_NodeMouseClick", BindingFlags.Instance | BindingFlags.NonPublic)

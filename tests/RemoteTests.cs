@@ -173,6 +173,7 @@ namespace DCON.Tests
         [InlineData("7011", "UI_Thermo", 1, 0)]
         [InlineData("87016", "frmStrain_Gauge", 2, 0)]
         [InlineData("7017R", "frmAI_VC", 8, 0x08)]
+        [InlineData("87017Z", "frmAI_VC", 20, 0)]
         public void RemoteConfig_ListedModelOpensItsWindow(string model, string window, int aiCh, byte typeCode)
         {
             bool picked = false;

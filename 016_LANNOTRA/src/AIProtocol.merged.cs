@@ -1307,9 +1307,6 @@ namespace LANNOTRA
                             io.isSingleEnded = true;
                         }
 
-                        // Runs after aiCh and isSingleEnded are set, so it sees the new channel
-                        // count.
-                        Utility.LoadIOBasicInfo(ref io);
                         cmdIndex = -1;
                         string sinEnded = rec.Substring(3);
                         // Stores the mode in the same layout that the offline branch above
@@ -1406,7 +1403,6 @@ namespace LANNOTRA
                     }
                     io.isSingleEnded = true;
                 }
-                Utility.LoadIOBasicInfo(ref io);
                 string sModuleMode = value[ifSingleEnded];
                 io.UpdateDescr(ref io, p.cmdName, sModuleMode);
             }

@@ -135,9 +135,10 @@ namespace DCON.Tests
             Assert.True(ui.IsAlive && failure == null);
             // Its loop is ended here: a thread left running takes the runner's abort at the unload, and an abort inside
             // a handler sits in the exception dialog for good. The quit goes to the loop that runs the call, so the
-            // polling (timer1_Tick, whose DoEvents would take it) is stopped first and a tick in progress (Var.canUpdate false) let end.
+            // polling (timer1_Tick, whose DoEvents would take it) is stopped first and a tick in progress (Var.canUpdate false) let end
+            // (a tick that the exception ended leaves it false: at most 5 s).
             main.Invoke((MethodInvoker)delegate { ((System.Windows.Forms.Timer)USBTests.Field(main, "timer1")).Enabled = false; });
-            for (int i = 0; i < 300 && !LANNOTRA.Var.canUpdate; i++) Thread.Sleep(100);
+            for (int i = 0; i < 50 && !LANNOTRA.Var.canUpdate; i++) Thread.Sleep(100);
             main.Invoke((MethodInvoker)delegate
             {
                 window.Close();

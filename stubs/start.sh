@@ -3,7 +3,7 @@
 # optional TCP ports) and runs a program against them under Xvfb. Test-only; no real module needed.
 #
 # usage: stubs/start.sh [--tcp PORT]... [--verbose] [--] [command args...]
-#   e.g. stubs/start.sh mono DCON_Utility.exe        (runs from /work/main/app, then stops everything)
+#   e.g. stubs/start.sh mono DCON_Utility.exe        (runs from app/, then stops everything)
 #        stubs/start.sh --tcp 10007                  (no command: keeps the simulator running until killed)
 # environment:
 #   SIM_PORTS="0 7 9"  COM port numbers (COM0: the backplane of the controller's slots) to create (app/COMn for SerialPort.Open, /dev/ttyS\COMn for GetPortNames)

@@ -218,6 +218,119 @@ namespace DCON.Tests
             remote.Close();
         }
 
+        /// <summary>Records and closes the message boxes; answers the save box (InputBox) and Mono's file dialogs with the file name.</summary>
+        private static void Answer(List<string> boxes, string file)
+        {
+            foreach (Form b in new List<Form>(System.Linq.Enumerable.Cast<Form>(Application.OpenForms)))
+            {
+                if (b.GetType().Name.Contains("MessageBox")) { boxes.Add(b.Text); b.Close(); }
+                else if (b is InputBox) Field<Button>(b, "btnOK").PerformClick();
+                else if (b.GetType().Name == "DialogForm")
+                    foreach (Control c in b.Controls)
+                    {
+                        if (c.GetType() == typeof(ComboBox)) c.Text = file;
+                        if (c is Button && (c.Text.Replace("&", "") == "Save" || c.Text.Replace("&", "") == "Open")) ((Button)c).PerformClick();
+                    }
+            }
+        }
+
+        /// <summary>The type, baud and format codes ($002) of the module at address 00, at 9600 baud, through the dialog's TCP port.</summary>
+        private static string Config00(Form dialog)
+        {
+            string config = null;
+            short n = 0, t = 0;
+            new CIO(Field<ClientPort>(dialog, "clientP")) { useBaudrate = 6, useTimeout = 300, slotLocate = -1 }.doDCONCmd(new CmdDebug("MODULE_CONFIG"), ref n, "$002", ref config, ref t);
+            return config;
+        }
+
+        /// <summary>
+        /// "Write Configurations to I/O Module" in the 7017R's offline window writes its settings to the module wired in
+        /// INIT* state at address 00 (the stand-in's 7005, at 9600): the window reports the configuration OK and the
+        /// module then reads back the 7017R's type 07, baud code 06 and format 00.
+        /// </summary>
+        [Fact]
+        public void RemoteConfig_WriteConfiguresTheModuleAtAddress00()
+        {
+            bool picked = false, written = false;
+            string config = null, errors;
+            List<string> boxes = new List<string>();
+            ClientPort remote = Remote((f, ids) =>
+            {
+                Answer(boxes, null);
+                Form w = Window("frmAI_VC");
+                if (!picked)
+                {
+                    picked = true;
+                    f.BeginInvoke(new Action(() => { Field<RadioButton>(f, "rdo7K").Checked = true; ids.SelectedItem = "7017R"; }));
+                }
+                else if (w != null && !Var.waitFlag && !written)
+                {
+                    written = true;
+                    w.BeginInvoke(new Action(() => Field<Button>(w, "btnSetting").PerformClick()));
+                }
+                else if (boxes.Contains("Configure 7017R OK"))
+                    config = Config00(f);
+                return config != null;
+            }, out errors);
+            Assert.True(boxes.Contains("Configure 7017R OK"), "boxes: " + string.Join(" | ", boxes) + "; " + errors);
+            Assert.Equal("!00070600", config);
+            remote.Close();
+        }
+
+        /// <summary>
+        /// "Configure I/O by File" over TCP with the file that the 7017R window's "Save configurations to the file" wrote
+        /// (type 08 picked): its comments show, Next opens the 7017R's window with type 08, and its Write configures the
+        /// module at 00 with type 08.
+        /// </summary>
+        [Fact]
+        public void RemoteConfig_ConfigureByFileOverTcp()
+        {
+            string file = "R0_7017R.ini", type = null, config = null, errors;
+            System.IO.File.Delete(Document.remoteConfigPath + file);
+            int stage = 0;
+            bool commentsShown = false;
+            List<string> boxes = new List<string>();
+            ClientPort remote = Remote((f, ids) =>
+            {
+                Answer(boxes, file);
+                Form w = Window("frmAI_VC");
+                if (stage == 0)
+                    f.BeginInvoke(new Action(() => { Field<RadioButton>(f, "rdo7K").Checked = true; ids.SelectedItem = "7017R"; }));
+                else if (stage == 1 && w != null && !Var.waitFlag)
+                    w.BeginInvoke(new Action(() =>
+                    {
+                        ComboBox types = Field<ComboBox>(w, "cboTypeCode");
+                        types.SelectedIndex = types.FindString("[08]");
+                        Field<iniComment>(w, "iniCtrl").btnSaveAs.PerformClick();
+                    }));
+                else if (stage == 2 && System.IO.File.Exists(Document.remoteConfigPath + file) && !Var.waitFlag)
+                {
+                    // Exit, clicked into the window as in the test above, so that the main window unloads it.
+                    w.Activate();
+                    for (int i = 0; i < 50 && Form.ActiveForm != w; i++) System.Threading.Thread.Sleep(20);
+                    typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(Field<Button>(w, "btnExit"), new object[] { EventArgs.Empty });
+                }
+                else if (stage == 3 && w == null && Utility.objList.Count == 0)
+                    f.BeginInvoke(new Action(() => Field<Button>(f, "btnByFile").PerformClick()));
+                else if (stage == 4 && (commentsShown = Field<TextBox>(f, "txtComment").Visible))
+                    f.BeginInvoke(new Action(() => Field<Button>(f, "btnOK").PerformClick()));
+                else if (stage == 5 && w != null && !Var.waitFlag)
+                {
+                    type = Field<ComboBox>(w, "cboTypeCode").Text;
+                    w.BeginInvoke(new Action(() => Field<Button>(w, "btnSetting").PerformClick()));
+                }
+                else
+                    return boxes.Contains("Configure 7017R OK") && (config = Config00(f)) != null;
+                stage++;
+                return false;
+            }, out errors);
+            Assert.True(commentsShown, "stage " + stage + ", no comments shown; " + errors);
+            Assert.StartsWith("[08]", type);
+            Assert.True(boxes.Contains("Configure 7017R OK"), "boxes: " + string.Join(" | ", boxes) + "; " + errors);
+            Assert.Equal("!00080600", config);
+            remote.Close();
+        }
+
         /// <summary>
         /// Each model that the dialog's lists (7K, 87K, tM) and the RU slots offer, and whose offline command list the
         /// code builds, has a module INI whose plug-in DLL the build puts in system\ioLib.

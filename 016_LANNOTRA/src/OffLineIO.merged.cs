@@ -785,6 +785,7 @@ namespace LANNOTRA
             // This is set for every file read here, whatever io held before.
             io.isRemote = true;
             Document.LoadModuleINI(io.module.ID, ref io);
+            ParamenterSupport.CheckVersionSupport(ref io);
 
             bool offsetExist = false;
             // The loader is chosen by ID prefix. An ID shorter than three characters throws here

@@ -890,10 +890,6 @@ namespace LANNOTRA
                     // there under the same name.
                     string[] s = opDlg.FileName.Split('\\');
                     configFile = s[s.Length - 1];
-                    // This needs a "COMn" entry, for example "COM3" gives 3. With "TCP" selected,
-                    // Substring(3) is empty and Convert.ToInt16 throws, and the catch below only
-                    // writes to the console.
-                    Int16 portNum = System.Convert.ToInt16(cboComport.Text.Substring(3));
                     string status = string.Empty;
                     CIO tempio = new CIO(clientP);
                     tempio.isOffline = true;
@@ -902,7 +898,8 @@ namespace LANNOTRA
                     tempio = OffLineIO.GetOfflineIOFromFile(tempio, Document.remoteConfigPath, configFile, ref status);
                     io = tempio;
                     io.operateMode = 1;
-                    io.usePort = System.Convert.ToInt16(cboComport.Text.Substring(3));
+                    io.usePort = clientP.portNum;
+                    io.useInterface = (short)clientP.CommInterface;
                     io.ifDebug = Utility.Debug;
                     ShowComment(true);
                 }

@@ -218,7 +218,7 @@ namespace LANNOTRA {
                                         // the same title is found in the module list; otherwise it
                                         // gets a single ">> NONE" row.
                                         if (k == 0) {   // Model Name
-                                            if (s.Length > 0 && sIO.Length > 0) {
+                                            if (gIO.tempDescList[k].Length > 0 && gIO.cmdDescList[x].Length > 0) {
                                                 string emptyStr = string.Empty;
                                                 for (int j = 0; j < title.Length; j++) {
                                                     emptyStr += "  ";
@@ -336,7 +336,7 @@ namespace LANNOTRA {
                                         // split depends on which list is longer. The split follows
                                         // the same marker rules as above.
                                         if (x == 0) {   // Model Name
-                                            if (s.Length > 0 && sIO.Length > 0) {
+                                            if (gIO.tempDescList[k].Length > 0 && gIO.cmdDescList[x].Length > 0) {
                                                 string emptyStr = string.Empty;
                                                 for (int j = 0; j < title.Length; j++) {
                                                     emptyStr += "  ";

@@ -25,7 +25,7 @@ namespace DeviceSim
         public bool Matches(Module m)
         {
             if (m.Port != null) return m.Port == Port;      // a USB module: its own port, any baud
-            if (BaudCode >= 0 && (m.CC & 0x1F) != BaudCode) return false;
+            if (BaudCode >= 0 && ((m.InitCC >= 0 ? m.InitCC : m.CC) & 0x1F) != BaudCode) return false;
             if (Parity >= 0 && m.Parity != Parity) return false;
             return true;
         }
@@ -265,13 +265,13 @@ namespace DeviceSim
         // ---------- %AANNTTCCFF ----------
         static string Percent(Bus bus, Module m, string b, string ok, string bad)
         {
-            // A real module only changes baud rate or checksum in its INIT state; the simulator
-            // always accepts them (there is no INIT jumper to move here).
+            // A real module only changes baud rate or checksum in its INIT* state; one in INIT* state (init=1)
+            // stores them but answers at 00, at its listed baud and without checksum, until INIT* is removed.
             if (b.Length != 8 || !IsHex(b)) return bad;
             int nn = Convert.ToInt32(b.Substring(0, 2), 16);
             if (nn != m.Addr && bus.Find(nn, m.Protocol) != null) return bad;
             byte tt = Convert.ToByte(b.Substring(2, 2), 16);
-            m.Addr = nn;
+            if (m.InitCC < 0) m.Addr = nn;
             // TT 00 is what the windows send for a module whose channels have type codes of their own
             // (UI_RTD: "with several type codes tt stays 0"): those are kept.
             if (tt != m.TT && tt != 0) { for (int i = 0; i < m.ChType.Length; i++) m.ChType[i] = tt; }

@@ -25,6 +25,7 @@ namespace DeviceSim
         public int Parity;               // 0 N81, 1 N82, 2 even, 3 odd
         public int Slot = -1;            // slot of the remote unit at the same address (slot=n), -1 on the bus
         public string Port;              // port=COMn: a USB module, answering on that port only
+        public int InitCC = -1;          // init=1: wired in INIT* state, answering at its listed baud code (kept here), without checksum
 
         public float[] Ai;               // analog inputs (engineering units)
         public byte[] ChType;            // per-channel type code (AI: $AA7CiRrr, AO: $AA9NTTS)
@@ -43,7 +44,7 @@ namespace DeviceSim
         public readonly Dictionary<int, ushort> Holding = new Dictionary<int, ushort>();       // Modbus holding registers not mapped to AO
         public readonly Dictionary<int, bool> ExtraCoils = new Dictionary<int, bool>();
 
-        public bool ChecksumOn { get { return (FF & 0x40) != 0; } }
+        public bool ChecksumOn { get { return InitCC < 0 && (FF & 0x40) != 0; } }
         public int DataFormat { get { return FF & 0x03; } }
         public string AA { get { return Addr.ToString("X2"); } }
 
@@ -117,6 +118,7 @@ namespace DeviceSim
                     if (k == "parity") m.Parity = int.Parse(v);
                     else if (k == "slot" || k == "pacslot") m.Slot = int.Parse(v);
                     else if (k == "port") m.Port = v;
+                    else if (k == "init" && v == "1") m.InitCC = m.CC;
                     else if (k == "di") m.DiVal = Convert.ToUInt32(v, 16);
                     else if (k == "dicnt") m.DiCounter = Array.ConvertAll(v.Split(','), uint.Parse);
                     else if (k == "ai" || k == "ao")

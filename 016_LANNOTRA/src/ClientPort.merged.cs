@@ -199,6 +199,7 @@ namespace LANNOTRA
                 try
                 {
                     tcpClient.Connect(IP, tcpPort);
+                    tcpClient.ReceiveTimeout = sOption.useTimeout;
                     netStream = tcpClient.GetStream();
                     existState = 1;
                     opened = true;
@@ -2200,6 +2201,7 @@ namespace LANNOTRA
             opened = false;
             netStream.Close();
             tcpClient.Close();
+            tcpClient = new TcpClient();
         }
 
 

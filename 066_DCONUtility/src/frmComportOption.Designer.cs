@@ -473,7 +473,6 @@ namespace DCON_Utility
             // 
             // btnOK
             // 
-            this.btnOK.DialogResult = System.Windows.Forms.DialogResult.OK;
             this.btnOK.Font = new System.Drawing.Font("Tahoma", 11F, System.Drawing.FontStyle.Regular);
             this.btnOK.Location = new System.Drawing.Point(22, 283);
             this.btnOK.Name = "btnOK";

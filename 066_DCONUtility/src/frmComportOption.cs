@@ -214,6 +214,19 @@ namespace DCON_Utility
         private void cboComport_SelectedIndexChanged(object sender, System.EventArgs e)
         {
             if (cboComport.SelectedIndex == -1 || cboComport.Text == "No available COM Port") return;      
+            // "TCP" has no COM number: it shows the PAC tab (which the Load removes for a COM
+            // port) for the remote port, and btnOK_Click takes its TCP branch. The PAC and remote
+            // port handlers set up clientP, so a local port is swapped for a TCP one first.
+            if (cboComport.Text == "TCP")
+            {
+                selectedInterface = 1;
+                if (clientP.CommInterface == 0) clientP = new ClientPort(txtIP.Text, (short)10000);
+                if (!tabOption.TabPages.Contains(tbPAC)) tabOption.TabPages.Insert(0, tbPAC);
+                tabOption.SelectedTab = tbPAC;
+                tbPAC.Show();
+                return;
+            }
+            selectedInterface = 0;
              short portIndex;
              string[] s;      
              string selected = cboComport.Text;
@@ -404,7 +417,7 @@ namespace DCON_Utility
                     {
                         //Connection Fail
                         clientP = tempClient;
-                        // The button's designer DialogResult is OK; None marks the failed open.
+                        // None marks the failed open.
                         this.DialogResult = DialogResult.None;
                     }
                 }
@@ -592,7 +605,6 @@ namespace DCON_Utility
                
                 string cport = cboComport.Text;
                 s = cport.Split(':');
-                Convert.ToInt16(s[0].Substring(3));
 
 
                 // Convert.ToInt16 throws on non-numeric text or values above 32767. There is no

@@ -2905,8 +2905,8 @@ namespace LANNOTRA
             }
             else if (useInterface == 1)//Ethernet
             {//Ethernet need timeout > 100
-                // Over Ethernet each Read call blocks until data arrives. The timeout loop
-                // therefore only limits how many partial reads are gathered.
+                // Over Ethernet each Read call blocks until data arrives or the receive timeout
+                // that ClientPort.OpenTCP sets passes (the IOException caught below).
                 while ((startTS - currentTS) <= useTimeout)
                 {
                     startTS = tmTimer.GetTicks();

@@ -636,9 +636,9 @@ namespace LANNOTRA {
                         else
                             lbSwitch[7].Left = OFFPos;
                         if (dipArr[9] == 1)
-                            lbSwitch[9].Left = ONPos;
+                            lbSwitch[8].Left = ONPos;
                         else
-                            lbSwitch[9].Left = OFFPos;
+                            lbSwitch[8].Left = OFFPos;
                     }
                     if (dipArr[1] == 1)
                         hardwareConfig = false;
@@ -704,6 +704,7 @@ namespace LANNOTRA {
                         this.pRotary.Image = imgList.Images[swIndex];
 
                         // HardwareConfig
+                        aa = 0x00;
                         for (i = 0; i < 5; i++)
                             aa = aa | (dipArr[i] << i);
 

@@ -852,11 +852,11 @@ namespace LANNOTRA
 
                         if ((byte)dipArr[9] == 1)
                         {
-                            lbSwitch[9].Left = ONPos;
+                            lbSwitch[8].Left = ONPos;
                         }
                         else
                         {
-                            lbSwitch[9].Left = OFFPos;
+                            lbSwitch[8].Left = OFFPos;
                         }
                     }
 

@@ -482,6 +482,10 @@ namespace LANNOTRA
                                     strError += "Please select the correct module ID\n";
                                     strError += "And try again.";
                                     MessageBox.Show(strError, "Error " + _code.ToString());
+                                    if (clientP.CommInterface == 0)
+                                    {
+                                        clientP.Close();
+                                    }
                                     return;
                                 }
                             }
@@ -587,6 +591,10 @@ namespace LANNOTRA
                     }
                     catch (Exception err)
                     {
+                        if (clientP.CommInterface == 0)
+                        {
+                            clientP.Close();
+                        }
                         EventCenter.OnIOConfigEvent(gIO, 1, "Configure " + gIO.module.ID + " Exception", err.Message);
                     }
                 }

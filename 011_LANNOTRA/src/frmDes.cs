@@ -37,9 +37,9 @@ namespace LANNOTRA
         public static string filePath = string.Empty;
         public static bool loadMode = false;
         /// <summary>
-        /// Holds the textbox contents after OK and an empty string after Cancel. It is not cleared
-        /// when a new dialog opens, so it keeps its old value until one of the two buttons is
-        /// pressed.
+        /// Holds the textbox contents after OK and an empty string after Cancel. It is cleared
+        /// when a new dialog is created, so closing the window any other way also leaves it
+        /// empty.
         /// </summary>
         public static string Description = string.Empty;
 
@@ -54,6 +54,7 @@ namespace LANNOTRA
         public frmDes(List<string> descList,bool mode,string fpath)
         {            
             filePath = fpath;
+            Description = string.Empty;
             loadDesc = descList;
             loadMode = mode;
             // This module ID is the key that the language tables for this dialog are stored and

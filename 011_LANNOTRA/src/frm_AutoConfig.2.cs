@@ -2232,6 +2232,7 @@ namespace LANNOTRA
             this.btnSaveEvent.Size = new System.Drawing.Size(180, 31);
             this.btnSaveEvent.TabIndex = 115;
             this.btnSaveEvent.Text = "Save To path\\Log\\";
+            this.btnSaveEvent.Click += new System.EventHandler(this.btnSaveEvent_Click);
             // 
             // btnClear
             // 
@@ -2241,6 +2242,7 @@ namespace LANNOTRA
             this.btnClear.Size = new System.Drawing.Size(102, 31);
             this.btnClear.TabIndex = 113;
             this.btnClear.Text = "Clear";
+            this.btnClear.Click += new System.EventHandler(this.btnClear_Click);
             // 
             // tbAbout
             // 
@@ -2266,6 +2268,7 @@ namespace LANNOTRA
             this.btnExit.Size = new System.Drawing.Size(104, 34);
             this.btnExit.TabIndex = 42;
             this.btnExit.Text = "Exit";
+            this.btnExit.Click += new System.EventHandler(this.btnExit_Click);
             // 
             // frm_AutoConfig
             // 

@@ -80,17 +80,17 @@ namespace LANNOTRA
         private static string ioDesFilePath = string.Empty;
         /// <summary>
         /// Saved ID and firmware per slot from the loaded file, indexed by slot number, with room
-        /// for slots 0 to 7. Static, so the values outlive the form; btnLoadConfig_Click clears
+        /// for slots 0 to 8. Static, so the values outlive the form; btnLoadConfig_Click clears
         /// them for present slots.
         /// </summary>
         private static string[] loadedSlotFirmware = new string[] { "", "",
                                                                     "", "",
                                                                     "", "",
-                                                                    "", ""};
+                                                                    "", "", ""};
         private static string[] loadedSlotID = new string[] { "", "",
                                                               "", "",
                                                               "", "",
-                                                              "", ""};
+                                                              "", "", ""};
 
         private Button[] btnIODesc;
         private Button[] btnRestore;
@@ -329,6 +329,7 @@ namespace LANNOTRA
             this.btnSaveEvent.Size = new System.Drawing.Size(180, 31);
             this.btnSaveEvent.TabIndex = 115;
             this.btnSaveEvent.Text = "Save To path\\Log\\";
+            this.btnSaveEvent.Click += new System.EventHandler(this.btnSaveEvent_Click);
             // 
             // btnClear
             // 
@@ -338,6 +339,7 @@ namespace LANNOTRA
             this.btnClear.Size = new System.Drawing.Size(102, 31);
             this.btnClear.TabIndex = 113;
             this.btnClear.Text = "Clear";
+            this.btnClear.Click += new System.EventHandler(this.btnClear_Click);
             // 
             // tbAbout
             // 
@@ -772,6 +774,7 @@ namespace LANNOTRA
                     short nResponseLen = 0;
                     short nResponseCmds = 0;
                     byte[] cmdArray = Modbus.ModbusStrToByte(cmd);
+                    cmdStatus[i] = CMDNORESPONSE;
                     short err = tmp.doModbusCmd(cmdDebug, (short)cmdArray.Length, cmdArray, ref nResponseLen, response, ref nResponseCmds);
 
                     if (err == 0)
@@ -784,7 +787,7 @@ namespace LANNOTRA
                             cmdStatus[i] = CMDOK;
                             lstResult.Items.Add(string.Format("Slot{0}, {1}, {2}, {3}", slot, modbustitle, cmdDebug.cmd, CmdStatusStr[cmdStatus[i]]));
                         }
-                        else if (cmdArray[1] == response[1] + 128)
+                        else if (response[1] == cmdArray[1] + 128)
                         {
                             cmdStatus[i] = CMDFAILED;
                             lstResult.Items.Add(string.Format("XXX => Slot{0}, {1}, {2}, {3}", slot, "C" + i.ToString("X2"), cmdDebug.cmd, CmdStatusStr[cmdStatus[i]]));
@@ -1031,14 +1034,16 @@ namespace LANNOTRA
                         if (s.IndexOf("[Slot") >= 0)
                             break;
                         string[] arry = s.Split('=');
+                        if (arry.Length < 2)
+                            continue;
                         if (arry[0].Trim() == "ID")
                             loadedSlotID[slot] = arry[1].Trim();
                         else if (arry[0].Trim() == "Firmware")
                             loadedSlotFirmware[slot] = arry[1].Trim();
                         else
                         {
-                            // Every other line in the section must contain "=". Without it p is -1
-                            // and Substring throws. Titles go to modGETTitleList when useProtocol
+                            // Lines without "=" are skipped above, so p is at least 0 here.
+                            // Titles go to modGETTitleList when useProtocol
                             // is above 0 and to offlineTitleList otherwise, at the same index as
                             // cmdDescList.
                             int p = s.IndexOf("=");
@@ -1410,9 +1415,9 @@ namespace LANNOTRA
                                 {
                                     lbSlotStatus[slot].Text = SlotStatusStr[6] + " " + arry[1];
                                 }
-                                else if (arry[1].Trim() != moduleName)
+                                else if (arry[1].Trim() != lbScanIO[slot].Text)
                                 {
-                                    lbSlotStatus[slot].Text = moduleName + SlotStatusStr[7] + "[" + arry[1] + "]";
+                                    lbSlotStatus[slot].Text = lbScanIO[slot].Text + SlotStatusStr[7] + "[" + arry[1] + "]";
                                     this.btnIODesc[slot].Enabled = false;
                                     this.btnRestore[slot].Enabled = false;
                                     bfgUIName = false;

@@ -137,6 +137,7 @@ namespace LANNOTRA
                             }
                         }
                         p.cmd = cmdLink;
+                        if (cmdLink == string.Empty) return (Int16)Var.Error.CmdNotSupport;
                         // The offline list stores the frame without its first three characters,
                         // which are the leading character and the two address digits. The leading
                         // character is stored separately as the two hex digits of its byte value.

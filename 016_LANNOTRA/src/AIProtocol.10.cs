@@ -382,7 +382,7 @@ public static partial class AIProtocol
                 if (io.isOffline == false)
                     ret = (short)io.doDCONCmd(p, ref pErrCode, p.cmd, ref replyCmd, ref pNRSErrCode);
 
-                // The B and C writes run whatever this step returned, and they overwrite ret.
+                // The B and C writes run whatever this step returned; the first failure is kept as the result.
                 if (ret == (short)RETURN_CODE.NORMAL)
                 {
                     p.responseTime = pNRSErrCode;
@@ -391,6 +391,7 @@ public static partial class AIProtocol
                         ret = (short)IO_SET_CODE.RESPOSE_ERROR;
                 }
 
+                short firstRet = ret;
                 if (io.module.moduleType == -1)//tcp server
                 {
                     cmd = string.Format("@{0:X2}SBT{1:X2}C{2}", io.netAddress, tt, hexB);
@@ -420,6 +421,8 @@ public static partial class AIProtocol
                         ret = (short)IO_SET_CODE.RESPOSE_ERROR;
                 }
 
+                if (firstRet == (short)RETURN_CODE.NORMAL)
+                    firstRet = ret;
                 p.cmdName = "USER_DEFINE_TYPE_C";
                 if (io.module.moduleType == -1)//tcp server
                 {
@@ -448,6 +451,8 @@ public static partial class AIProtocol
                     if (replyCmd[0] != '!')
                         ret = (short)IO_SET_CODE.RESPOSE_ERROR;
                 }
+                if (firstRet != (short)RETURN_CODE.NORMAL)
+                    ret = firstRet;
                 break;
 
             case (int)USING_PROTOCOL.MODBUS_03:  //Modbus_03

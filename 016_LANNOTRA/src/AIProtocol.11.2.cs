@@ -218,6 +218,7 @@ namespace LANNOTRA
                     if (ModbusTable.GetModbus(io, p, out Wfunction1, out Wregaddr) == false)
                     {
                         Document.TLog(io.module.ID, p.cmdName + " not supported");
+                        Wfunction1 = 0x10;
                         if (io.module.ID == "tTH8")
                         {
                             p.cmd = String.Format("{0:X2} {1:X2} 03 {2:X2} 00 02 04 {3:X2} {4:X2} {5:X2} {6:X2}", io.netAddress, Wfunction1, 0x20 + (tt - 0x70) * 2, Acode0H, Acode0L, Acode1H, Acode1L);
@@ -268,6 +269,7 @@ namespace LANNOTRA
                     if (ModbusTable.GetModbus(io, p, out Wfunction1, out Wregaddr) == false)
                     {
                         Document.TLog(io.module.ID, p.cmdName + " not supported");
+                        Wfunction1 = 0x10;
                         if (io.module.ID == "tTH8")
                         {
                             p.cmd = String.Format("{0:X2} {1:X2} 03 {2:X2} 00 02 04 {3:X2} {4:X2} {5:X2} {6:X2}", io.netAddress, Wfunction1, 0x40 + (tt - 0x70) * 2, Acode0H, Acode0L, Acode1H, Acode1L);
@@ -555,6 +557,7 @@ namespace LANNOTRA
                     if (ModbusTable.GetModbus(io, p, out Wfunction, out Acount) == false)
                     {
                         Document.TLog(io.module.ID, p.cmdName + " not supported");
+                        Wfunction = 3;
                         p.cmd = String.Format("{0:X2} {1:X2} 03 {2:X2} 00 02", io.netAddress, Wfunction, (0x20 + (tt - 0x70) * 2));
                         byte[] sendbuf;
                         sendbuf = Protocol.ModbusStrToByte(p.cmd);

@@ -92,7 +92,7 @@ namespace LANNOTRA
 
                             //------------------------------------------------------------
                             //分析 DCON command 的資料
-                            if (reC[0] != '!')
+                            if (string.IsNullOrEmpty(reC) || reC[0] != '!')
                             {
                                 retCode = 12;
                             }
@@ -497,6 +497,7 @@ namespace LANNOTRA
 
                     if (retCode == 0)
                     {
+                        Status = 0;
                         // This rebuilds Status lowest byte first, the inverse of the setter's
                         // split: {0x05, 0x08} gives 0x0805.
                         for (int i = 0; i < aiCh; i++)

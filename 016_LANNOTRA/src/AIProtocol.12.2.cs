@@ -939,7 +939,7 @@ namespace LANNOTRA
                     if (offset >= 0)
                         str = string.Format("+{0}", Utility.Double2Str(offset, 3, 2));
                     else
-                        str = string.Format("+{0}", Utility.Double2Str(offset, 3, 2));
+                        str = string.Format("{0}", Utility.Double2Str(offset, 3, 2));
                     // The scale is ×100, and the cast truncates toward zero. For example, 12.345
                     // gives 1234 and -0.567 gives -56. At ±100 this gives ±10000, which fits in a
                     // short.
@@ -951,7 +951,7 @@ namespace LANNOTRA
                     if (offset >= 0)
                         str = string.Format("+{0}", Utility.Double2Str(offset, 4, 1));
                     else
-                        str = string.Format("+{0}", Utility.Double2Str(offset, 4, 1));
+                        str = string.Format("{0}", Utility.Double2Str(offset, 4, 1));
 
                     // The scale is ×10. For example, 999.96 gives 9999 and -1000 gives -10000.
                     data = (int)(offset * 10);

@@ -607,6 +607,10 @@ namespace LANNOTRA
 
                                         int offlinecmdIndex = -1;
                                         string value = string.Empty;
+                                        if (cmd == string.Empty)
+                                        {
+                                                return nReturn;
+                                        }
                                         // Substring(3) drops "@AA" and keeps "SP" + value. The
                                         // head is passed separately as the hex of cmd[0], which
                                         // for '@' is "40". Together they give the "40SP..." layout
@@ -1437,7 +1441,6 @@ namespace LANNOTRA
                                                                 else if (strStore.IndexOf('L') >= 0) { sRec = "!012"; }
                                                                 nReturn = 0;
                                                         }
-                                                        nReturn = 0;
                                                 }
 
                                                 if (!io.isOffline)
@@ -1617,6 +1620,10 @@ namespace LANNOTRA
                                                         }
 
                                                         nReturn = ModFun.modReadCoils(io, ref p, uSlave, uAddress, 1, 1, bValues);
+                                                        if (nReturn != 0)
+                                                        {
+                                                                return nReturn;
+                                                        }
                                                         // A mode coil of 0 means Momentary and 1 means
                                                         // Latch, hence the +1. Disable is known only from
                                                         // the enable coil read earlier.
@@ -1722,6 +1729,10 @@ namespace LANNOTRA
                                                         // bytes, so at most 16 channels are combined into
                                                         // adc.
                                                         nReturn = ModFun.modReadCoils(io, ref p, Slave, Address, (ushort)io.module.aiCh, ch, bValues);
+                                                        if (nReturn != 0)
+                                                        {
+                                                                return nReturn;
+                                                        }
                                                         if (io.module.aiCh <= 8)
                                                         {
                                                                 // With eight channels or fewer, all bits fit in the

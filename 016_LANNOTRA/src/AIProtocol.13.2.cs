@@ -466,9 +466,9 @@ namespace LANNOTRA
                 // ============= 获取校正值结果处理 =============
                 if (err == Var.RET_SUCCESS)
                 {
-                    // The division is integer division before conversion: a raw 101325 gives 1013,
-                    // not 1013.25.
-                    fValue = Convert.ToSingle(checkSum / 100);
+                    // The raw value is divided by 100 before conversion: a raw 101325 gives
+                    // 1013.25.
+                    fValue = Convert.ToSingle(checkSum / 100.0);
                     strBaseCmdValue = fValue.ToString();
                     io.UpdateDescr(ref io, p.cmdName, strBaseCmdValue);
                     err = Var.RET_SUCCESS;
@@ -1216,7 +1216,6 @@ namespace LANNOTRA
                             else if (strCmd.IndexOf("L") >= 0) rec = "!012";
                             err = Var.RET_SUCCESS; // 已获取到校正值
                         }
-                        err = Var.RET_SUCCESS;
                     }
                     if (!io.isOffline)
                     {
@@ -1317,6 +1316,7 @@ namespace LANNOTRA
                         }
 
                         err = ModFun.modReadCoils(io, ref p, regCount, regAddress, 1, 1, regData);
+                        if (err != Var.RET_SUCCESS) return err;
                         // The mode coil is 0 or 1, and adding 1 maps it to mode 1 or 2. Mode 0
                         // only comes from the enable coil.
                         AlarmMode = (short)(regData[0] + 1);
@@ -1381,6 +1381,7 @@ namespace LANNOTRA
                         Document.TLog(io.module.ID, p.cmdName + " not supported");
                     }
                     err = ModFun.modReadCoils(io, ref p, targetSlave, regAddress, (ushort)io.module.aiCh, count, ReadWiring);
+                    if (err != Var.RET_SUCCESS) return err;
                     uint wiringVal = 0;
                     // Coils come back packed 8 per byte. Up to 8 channels fit in the first byte.
                     // Beyond that, the second byte supplies bits 8 and up, so 0x05 and 0x01 give

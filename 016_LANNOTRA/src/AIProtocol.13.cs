@@ -289,6 +289,10 @@ namespace LANNOTRA
 						}
 						err = 0;
 					}
+					else
+					{
+						err = 12;
+					}
 				}
 				break;
 			}
@@ -559,7 +563,7 @@ namespace LANNOTRA
 				{
 					p.responseTime = responseTime;
 					p.rec = str;
-					if (str[0] == '!')
+					if (str.Length > 0 && str[0] == '!')
 					{
 						// The value starts after '!' and the two address digits.
 						limit = Convert.ToSingle(str.Substring(3), Var.provider);
@@ -708,12 +712,12 @@ namespace LANNOTRA
 			case SensorType.Humidity:
 			case SensorType.WinSpeed:
 			case SensorType.RainInsensity:
-				limit = alarm / 100;
+				limit = alarm / 100f;
 				break;
 			case SensorType.ATM:
 			case SensorType.Altitude:
 			case SensorType.RainAmount:
-				limit = alarm / 10;
+				limit = alarm / 10f;
 				break;
 			case SensorType.CO:
 			case SensorType.CO2:
@@ -849,7 +853,7 @@ namespace LANNOTRA
 				{
 					p.responseTime = responseTime;
 					p.rec = rstr;
-					if (rstr[0] == '!')
+					if (rstr.Length > 0 && rstr[0] == '!')
 					{
 						// Two hex digits after '!' and the address give the count, e.g. "!0105" is
 						// 5.
@@ -899,7 +903,7 @@ namespace LANNOTRA
 				{
 					p.responseTime = responseTime;
 					p.rec = rstr;
-					if (rstr[0] == '!')
+					if (rstr.Length > 0 && rstr[0] == '!')
 					{
 						err = 0;
 					}
@@ -941,7 +945,7 @@ namespace LANNOTRA
 				{
 					p.responseTime = responseTime;
 					p.rec = rstr;
-					if (rstr[0] == '!')
+					if (rstr.Length > 0 && rstr[0] == '!')
 					{
 						// The serial is the 16 characters after '!' and the address.
 						serialNo = rstr.Substring(3, 16);
@@ -1061,7 +1065,7 @@ namespace LANNOTRA
 				{
 					p.responseTime = responseTime;
 					p.rec = rstr;
-					if (rstr[0] == '!')
+					if (rstr.Length > 0 && rstr[0] == '!')
 					{
 						cnt = Convert.ToUInt16(rstr.Substring(3, 2), 16);
 						err = 0;

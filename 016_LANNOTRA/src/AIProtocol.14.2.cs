@@ -229,7 +229,7 @@ namespace LANNOTRA {
                             
                             }
                             errCode = (short)ERR_CODE.OK;
-                        }
+                        } else errCode = (short)ERR_CODE.CMD_REC_ERR;
                     }
                     break;
                 case (short)PROTOCOL.ASCII_232:
@@ -596,15 +596,15 @@ namespace LANNOTRA {
                     case SensorType.Temperature://temp
                     case SensorType.WinSpeed://m/sec
                     case SensorType.RainInsensity://mm/Hr
-                        // iv / 100 is integer division before the assignment to float, so 2550
-                        // gives 25.
-                        limit = iv / 100;
+                        // iv / 100f is float division, so 2550
+                        // gives 25.5.
+                        limit = iv / 100f;
                         break;
                     case SensorType.ATM://Kpa
                     case SensorType.Altitude://meter
                     case SensorType.RainAmount://mm
-                        // This is also integer division: 1013 gives 101.
-                        limit = iv / 10;
+                        // This is also float division: 1013 gives 101.3.
+                        limit = iv / 10f;
                         break;
                     case SensorType.CO://ppm
                     case SensorType.CO2://ppm
@@ -739,7 +739,7 @@ namespace LANNOTRA {
                 if (errCode == 0) {
                     p.responseTime = responseTime;
                     p.rec = rec;
-                    if (rec[0] == '!') {
+                    if (rec.Length > 0 && rec[0] == '!') {
                         // The count is two hex digits after "!" and the address; "!010A" gives 10.
                         sensorCnt = Convert.ToUInt16(rec.Substring(3, 2), 16);
                         if (io.hasOfflineCmdList && !io.module.remote8K) {
@@ -788,7 +788,7 @@ namespace LANNOTRA {
                 if (errCode == 0) {
                     p.responseTime = responseTime;
                     p.rec = rec;
-                    if (rec[0] == '!') {
+                    if (rec.Length > 0 && rec[0] == '!') {
                         if (io.hasOfflineCmdList && !io.module.remote8K) {
                         }
                         errCode = (short)ERR_CODE.OK;
@@ -835,7 +835,7 @@ namespace LANNOTRA {
                 if (errCode == 0) {
                     p.responseTime = responseTime;
                     p.rec = rec;
-                    if (rec[0] == '!') {
+                    if (rec.Length > 0 && rec[0] == '!') {
                         // Sixteen characters are taken after "!" and the address, so the reply
                         // must be at least 19 characters long.
                         serialNo = rec.Substring(3,16);

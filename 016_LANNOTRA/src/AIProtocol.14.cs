@@ -985,10 +985,10 @@ namespace LANNOTRA
 
                         if (io.hasFinishFirstUpdate == false)
                         {
-                            p.needUpdateSetCmd = true;
                             CmdDebug p1 = new CmdDebug("SET");
+                            p1.needUpdateSetCmd = true;
                             AIProtocol.SetDLSampleMode(io, ref p1, mode);
-                            p.needUpdateSetCmd = false;
+                            p1.needUpdateSetCmd = false;
                         }
                     }
                     break;

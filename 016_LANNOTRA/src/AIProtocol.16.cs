@@ -55,10 +55,10 @@ namespace LANNOTRA
 
                             p.rec = strRx;
 
-                            // The reply must hold at least one character here. In offline mode it
-                            // is built only from the stored command list, so if the list is not in
-                            // use, nothing fills strRx before this index.
-                            if (strRx[0] != '!')
+                            // An empty reply is rejected here. In offline mode it is built only
+                            // from the stored command list, so if the list is not in use, nothing
+                            // fills strRx.
+                            if (string.IsNullOrEmpty(strRx) || strRx[0] != '!')
                             {
                                 ret = Variable.DEF_ERR_RETURN_DATA_INVALID;
                             }
@@ -171,7 +171,7 @@ namespace LANNOTRA
 
                             p.rec = strRx;
 
-                            if (strRx[0] != '!')
+                            if (string.IsNullOrEmpty(strRx) || strRx[0] != '!')
                             {
                                 ret = Variable.DEF_ERR_RETURN_DATA_INVALID;
                             }
@@ -233,10 +233,10 @@ namespace LANNOTRA
                         // module. needUpdateSetCmd is raised only for the length of that call.
                         if (io.hasFinishFirstUpdate == false)
                         {
-                            p.needUpdateSetCmd = true;//write at very first time
                             CmdDebug p1 = new CmdDebug(CmdDebug.SET);
+                            p1.needUpdateSetCmd = true;//write at very first time
                             SetDLSamplePeriod(io, ref p1, hour, minute, second);
-                            p.needUpdateSetCmd = false;//write at very first time
+                            p1.needUpdateSetCmd = false;//write at very first time
                         }
                     }
                     break;
@@ -300,7 +300,7 @@ namespace LANNOTRA
 
                             p.rec = strRx;
 
-                            if (strRx[0] != '!')
+                            if (string.IsNullOrEmpty(strRx) || strRx[0] != '!')
                             {
                                 ret = Variable.DEF_ERR_RETURN_DATA_INVALID;
                             }
@@ -400,7 +400,7 @@ namespace LANNOTRA
                             // A start-time reply must be exactly 17 characters: '!', two address
                             // digits, then yyyyMMddhhmmss (3 + 14). Any other length is rejected
                             // before the fixed-offset parsing.
-                            if (strRx[0] != '!' || strRx.Length != 17)
+                            if (string.IsNullOrEmpty(strRx) || strRx[0] != '!' || strRx.Length != 17)
                             {
                                 ret = Variable.DEF_ERR_RETURN_DATA_INVALID;
                             }
@@ -519,7 +519,7 @@ namespace LANNOTRA
 
                             p.rec = strRx;
 
-                            if (strRx[0] != '!')
+                            if (string.IsNullOrEmpty(strRx) || strRx[0] != '!')
                             {
                                 ret = Variable.DEF_ERR_RETURN_DATA_INVALID;
                             }
@@ -620,7 +620,7 @@ namespace LANNOTRA
 
                             // End-time replies use the same 17-character layout as start-time
                             // replies.
-                            if (strRx[0] != '!' || strRx.Length != 17)
+                            if (string.IsNullOrEmpty(strRx) || strRx[0] != '!' || strRx.Length != 17)
                             {
                                 ret = Variable.DEF_ERR_RETURN_DATA_INVALID;
                             }
@@ -737,7 +737,7 @@ namespace LANNOTRA
 
                             p.rec = strRx;
 
-                            if (strRx[0] != '!')
+                            if (string.IsNullOrEmpty(strRx) || strRx[0] != '!')
                             {
                                 ret = Variable.DEF_ERR_RETURN_DATA_INVALID;
                             }
@@ -847,13 +847,15 @@ namespace LANNOTRA
 
                             p.rec = strRx;
 
-                            if (strRx[0] != '!')
+                            if (string.IsNullOrEmpty(strRx) || strRx[0] != '!' || strRx.Length < ((io.module.ID.IndexOf("DL30") >= 0 || io.module.ID.IndexOf("DL102") >= 0 || io.module.ID.IndexOf("DL103") >= 0 || io.module.ID.IndexOf("DL1050") >= 0 || io.module.ID.IndexOf("DLW1") >= 0) ? 15 : 17))
                             {
-                                // These length checks apply only when the first character is not
-                                // '!'.
+                                // Every reply that reaches here is rejected, whatever its
+                                // length.
                                 if (((io.module.ID.IndexOf("DL30") >= 0 || io.module.ID.IndexOf("DL102") >= 0 || io.module.ID.IndexOf("DL103") >= 0 || io.module.ID.IndexOf("DL1050") >= 0 || io.module.ID.IndexOf("DLW1") >= 0) && strRx.Length != 15))
                                     ret = Variable.DEF_ERR_RETURN_DATA_INVALID;
                                 else if (strRx.Length != 17)
+                                    ret = Variable.DEF_ERR_RETURN_DATA_INVALID;
+                                else
                                     ret = Variable.DEF_ERR_RETURN_DATA_INVALID;
                             }
                             else
@@ -1003,7 +1005,7 @@ namespace LANNOTRA
 
                             p.rec = strRx;
 
-                            if (strRx[0] != '!')
+                            if (string.IsNullOrEmpty(strRx) || strRx[0] != '!')
                             {
                                 ret = Variable.DEF_ERR_RETURN_DATA_INVALID;
                             }

@@ -102,7 +102,8 @@ namespace LANNOTRA
                             ret = ModFun.modReadInt(io, ref p, (int)FunParam.F3_ReadHolding, regCount, ref intValue);
 
                             // The reading is shown with five digits, so 42 becomes "00042".
-                            ledStr = intValue.ToString("00000");
+                            if (ret == ComStatus.Success)
+                                ledStr = intValue.ToString("00000");
                         }
                     }
 
@@ -609,9 +610,8 @@ namespace LANNOTRA
 
                         if (ret == ComStatus.Success)
                         {
-                            // Two decimal digits are parsed before the '!' check. A short or
-                            // non-numeric reply throws here instead of returning SyntaxError.
-                            EnStatus = Convert.ToInt16(recVal.Substring(3, 2));
+                            // Two decimal digits are parsed after the '!' check. A non-numeric
+                            // reply still throws here instead of returning SyntaxError.
                             p.responseTime = status;
                             p.rec = recVal;
 
@@ -619,6 +619,8 @@ namespace LANNOTRA
                             {
                                 ret = ComStatus.SyntaxError;
                             }
+                            else
+                                EnStatus = Convert.ToInt16(recVal.Substring(3, 2));
                         }
                         return ret;
                     }
@@ -726,14 +728,13 @@ namespace LANNOTRA
                         ushort regCount = 0;
                         string mfunCode = string.Empty;
 
-                        // If the lookup fails, the write still runs with regCount at 0, which
-                        // becomes the target register.
+                        // If the lookup fails, nothing is written.
                         if (!ModbusTable.GetModbus(io, p, ref startAddr, ref regCount))
                         {
                             Document.TLog(io.module.ID, p.cmdName + " not supported");
                         }
-
-                        ret = ModFun.modWriteInt(io, ref p, regCount, avg);
+                        else
+                            ret = ModFun.modWriteInt(io, ref p, regCount, avg);
                     }
                     break;  //end io.useProtocol Modbus
                 case AsciiProtocol.APCON:

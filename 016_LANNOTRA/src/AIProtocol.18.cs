@@ -874,7 +874,7 @@ namespace LANNOTRA
                         // Only an 8-character reply is parsed. Any other length returns 0 and
                         // leaves fValue unchanged.
                         if (rec.Length == 8)
-                            fValue = Convert.ToDouble(rec.Substring(1));
+                            fValue = Convert.ToDouble(rec.Substring(1), Var.provider);
                         io.module.aiPattern[chIndex].HexBytes = 4;
                         rCnt = 0;
 
@@ -1183,6 +1183,8 @@ namespace LANNOTRA
                     }
                 }
 
+                if (rCnt != 0) return rCnt;
+
                 // Before the first full update finishes, the mode just read is written back.
                 // needUpdateSetCmd is set so that the write also refreshes the stored set command.
                 if (!io.hasFinishFirstUpdate)
@@ -1195,8 +1197,7 @@ namespace LANNOTRA
                 }
 
 
-                // The channel count and mode flag are updated even if the read failed. In that
-                // case ifSingleEnded still holds whatever the caller passed in.
+                // The channel count and mode flag follow the mode that was read.
                 if (ifSingleEnded == 0)
                 {
                     if (io.module.ID.IndexOf("17Z") >= 0)

@@ -291,11 +291,11 @@ namespace LANNOTRA {
                                         CJCOffsetX & 0xFF);
                         } else {
                             io.rtuAO[352 + chIndex] = CJCOffsetX;
-                            // On modules whose ID contains "7019" the full 16-bit value is sent.
+                            // On modules whose ID contains "7019" or "8019" the full 16-bit value is sent.
                             // Other modules get a zero high byte and only the low byte, so their
                             // range is the values a signed byte can hold. Channels are addressed
                             // as 0x80 plus the index.
-                            if (io.module.ID.IndexOf("7019") >= 0) {
+                            if (io.module.ID.IndexOf("7019") >= 0 || io.module.ID.IndexOf("8019") >= 0) {
                                 p.cmd = String.Format("{0:X2} {1:X2} 2C {2:X2} {3:X2} {4:X2}",
                                             io.netAddress, 
                                             addr,
@@ -343,7 +343,7 @@ namespace LANNOTRA {
         }
 
         /// <summary>
-        /// Reads a cold-junction offset and scales it to a float. The divisor depends on the sign,
+        /// Reads a cold-junction offset and scales it to a float. The divisor depends on slotComportNumber,
         /// on whether the read is module-wide or per channel, and on the model, so changes must
         /// keep the three branches aligned with SetCJCOffset.
         /// </summary>
@@ -424,9 +424,9 @@ namespace LANNOTRA {
                         UInt16 tmpN = Convert.ToUInt16(response.Substring(4, 4), 16);
 
                         if(response.Substring(3,1) == "+"){
-                            // A positive module offset is divided by 10 when slotComportNumber is
-                            // above zero, and by 100 otherwise. The negative module branch always
-                            // divides by 100, so those two cases scale differently. On "7019" and
+                            // A module offset of either sign is divided by 10 when slotComportNumber
+                            // is above zero, and by 100 otherwise. The negative module branch uses
+                            // the same divisors. On "7019" and
                             // "8019" models a channel value of 25 reads as 0.25; on other models
                             // it reads as 2.5.
                             if (chIndex == -1) {
@@ -442,7 +442,10 @@ namespace LANNOTRA {
                             }
                         }else if(response.Substring(3,1) == "-"){
                             if (chIndex == -1) {
-                                CJCOffset = tmpN*(-1) / 100.0f;
+                                if (io.slotComportNumber > 0 )
+                                    CJCOffset = tmpN*(-1) / 10.0f;
+                                else
+                                    CJCOffset = tmpN*(-1) / 100.0f;
                             } else {
                                 if (io.module.ID.IndexOf("7019") >= 0 || io.module.ID.IndexOf("8019") >= 0)
                                     CJCOffset = tmpN*(-1) / 100.0f;

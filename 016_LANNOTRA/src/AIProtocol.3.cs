@@ -83,7 +83,7 @@ namespace LANNOTRA
                             p.rec = cCmd;
                             // A leading '!' marks an accepted reply. Any other lead character,
                             // such as '?', ends with error 12.
-                            if (cCmd[0] == '!')
+                            if (cCmd.Length > 0 && cCmd[0] == '!')
                             { // successful
                                 enStatus = Convert.ToInt16(cCmd.Substring(3, 1), 16);
                                 if (io.hasOfflineCmdList && !io.module.remote8K)
@@ -140,9 +140,8 @@ namespace LANNOTRA
                     }
                     // Until the first full update is done, the value just read is written straight
                     // back through the SET routine so the SET side holds the same value. This runs
-                    // even when the read failed, and then it writes whatever enStatus held on
-                    // entry.
-                    if (!io.hasFinishFirstUpdate)
+                    // only when the read succeeded.
+                    if (error == 0 && !io.hasFinishFirstUpdate)
                     {
                         p.needUpdateSetCmd = true;
                         CmdDebug SetCmd = new CmdDebug("SET");
@@ -184,6 +183,8 @@ namespace LANNOTRA
                             sCmd = String.Format(("~{0:X2}EO{1:X1}"),
                               io.netAddress, enStatus);
                         p.cmd = sCmd;
+                        if (io.isOffline && (!io.hasOfflineCmdList || io.module.remote8K))
+                            recData = "!";
                         if (io.hasOfflineCmdList && !io.module.remote8K)
                         {
                             int idx = -1;

@@ -409,6 +409,7 @@ namespace LANNOTRA
 							Result2 = 12;
 						}
 					}
+					short sourceResult = Result2;
 					// Waits 100 ms before the target command; this also happens when offline.
 					Thread.Sleep(100);
 					if (io.module.moduleType == -1)
@@ -461,8 +462,8 @@ namespace LANNOTRA
 					}
 					if (!io.isOffline)
 					{
-						// Result2 is reassigned here, so the returned code reflects the target
-						// step only.
+						// Result2 is reassigned here; a target success still keeps any source
+						// step error.
 						Result2 = io.doDCONCmd(p, ref Result, p.cmd, ref descr, ref responseTime);
 					}
 					if (Result2 == 0)
@@ -473,6 +474,10 @@ namespace LANNOTRA
 						{
 							Result2 = 12;
 						}
+					}
+					if (Result2 == 0)
+					{
+						Result2 = sourceResult;
 					}
 				}
 				break;
@@ -704,7 +709,8 @@ namespace LANNOTRA
 						Result2 = 12;
 					}
 				}
-				// The target read reuses text2, and Result2 is overwritten by this step.
+				// The target read reuses text2; a target success still keeps any source error.
+				short sourceResult = Result2;
 				if (io.module.moduleType == -1)
 				{
 					if (io.module.ID.Substring(0, 4) == "7014")
@@ -856,6 +862,10 @@ namespace LANNOTRA
 						Result2 = 12;
 					}
 				}
+				if (Result2 == 0)
+				{
+					Result2 = sourceResult;
+				}
 			}
 			else
 			{
@@ -904,10 +914,10 @@ namespace LANNOTRA
 				// passed in.
 				descr = $"Source Low {fSourceLow}, Source High {fSourceHigh}, Target Low {fTargetLow}, Target High {fTargetHigh}";
 				io.UpdateDescr(ref io, p.cmdName, descr);
-				// Until the first update finishes, the values just read go to SetLinearMapConfig
-				// with io.TT as the range code. Its return code is not used, and for protocols 1-3
-				// it writes the registers back.
-				if (!io.hasFinishFirstUpdate)
+				// Until the first update finishes, the values just read successfully go to
+				// SetLinearMapConfig with io.TT as the range code. Its return code is not used, and
+				// for protocols 1-3 it writes the registers back.
+				if (!io.hasFinishFirstUpdate && Result2 == 0)
 				{
 					p.needUpdateSetCmd = true;
 					CmdDebug p2 = new CmdDebug("SET");

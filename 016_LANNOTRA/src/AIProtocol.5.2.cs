@@ -864,10 +864,12 @@ public static short GetPIR_SensorEnabled(CIO io, ref CmdDebug p, ref short optio
         ushort  s = (ushort)ModbusTable.MODTCP_READ_HOLD_REGISTER;
         ushort  addr = 489;
         strTmp =  string.Empty;
-        // Without a table entry, nothing is read, ret stays 0 and option keeps the caller's value.
-        // That value is still shown and pushed below.
+        // Without a table entry, nothing is read and an error is returned, so the caller's value
+        // is neither shown nor pushed.
         if (!ModbusTable.GetModbus(io, p, ref s, ref addr))
         {
+            Document.TLog(io.module.ID, p.cmdName + " not supported");
+            return (short)ERR.CMD_NOT_ASSIGN;
         }
         else
         {

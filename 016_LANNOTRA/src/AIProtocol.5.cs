@@ -1328,8 +1328,8 @@ namespace LANNOTRA
                             Document.TLog(io.module.ID, p.cmdName +
                                 " not supported");
                         }
-                        // Each missing table entry is only logged. The write then uses whatever
-                        // StartAddr the previous lookup left, starting from 0x0116.
+                        // A missing buzzer entry is only logged, and the write then uses the
+                        // default StartAddr 0x0116. A missing relay entry skips that relay's write.
                         if (buzzerEn == 0)
                             res = ModFun.modWriteSingleCoil(io, ref p, StartAddr, false);
                         else
@@ -1342,7 +1342,8 @@ namespace LANNOTRA
                             Document.TLog(io.module.ID, p.cmdName +
                                 " not supported");
                         }
-                        res = ModFun.modWriteInt(io, ref p, StartAddr, relay0);
+                        else
+                            res = ModFun.modWriteInt(io, ref p, StartAddr, relay0);
 
                         p.cmdName = "PIR_DO_1_OPTION";
                         if (!ModbusTable.GetModbus(io, ref p, ref MODBUS_type,
@@ -1351,9 +1352,10 @@ namespace LANNOTRA
                             Document.TLog(io.module.ID, p.cmdName +
                                 " not supported");
                         }
-                        // res from the buzzer and relay0 writes is overwritten, so only the relay1
-                        // write's result is returned.
-                        res = ModFun.modWriteInt(io, ref p, StartAddr, relay1);
+                        else
+                            // res from the buzzer and relay0 writes is overwritten when relay1 is
+                            // written, so then only the relay1 write's result is returned.
+                            res = ModFun.modWriteInt(io, ref p, StartAddr, relay1);
 
                         if (res == Var._NO_ERROR)
                         {

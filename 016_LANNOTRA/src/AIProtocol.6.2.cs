@@ -63,8 +63,8 @@ namespace LANNOTRA
 
                 }
                 p.cmd = cmd;
-                // When offline nothing is sent, cmdRet stays 0 and rec stays empty, so rec[0]
-                // below throws on an empty reply.
+                // When offline nothing is sent, cmdRet stays 0 and rec stays empty, so the
+                // reply is not parsed below.
                 if (!io.isOffline)
                 {
                     cmdRet = io.doDCONCmd(p, ref retFltConnection, p.cmd, ref rec, ref responseTime);
@@ -73,7 +73,7 @@ namespace LANNOTRA
                 #endregion
 
                 #region *** nPIRAC response ***
-                if (cmdRet == 0)
+                if (cmdRet == 0 && !io.isOffline)
                 {
                     p.responseTime = responseTime;
                     p.rec = rec;
@@ -494,7 +494,7 @@ namespace LANNOTRA
                 }
 
                 // The digit count from the magnitude is worked out and then replaced by the count
-                // last read from the module for this channel, so that read must run first.
+                // last read from the module for this channel, when that read has run.
                 if (rangeCode == 255)
                 {
                     if (limit >= 0) x = limit;
@@ -505,9 +505,10 @@ namespace LANNOTRA
                     else if (x >= 1000 && x < 10000) DigitalPoint = 1;//xxxxx.x
                     else if (x >= 10000 && x < 20000) DigitalPoint = 0;// xxxxxx.
 
-                    // alarmDotPoint[chIndex] with chIndex -1 throws, and a channel never read is
-                    // null here; a stored -1 leads to the zero-padded format below.
-                    DigitalPoint = io.module.alarmDotPoint[chIndex].wPoint;
+                    // Module-wide limits use slot 0 as the getter does, and a channel never read
+                    // keeps the count from the magnitude; a stored -1 leads to the zero-padded format below.
+                    int dpIndex = (chIndex == -1) ? 0 : chIndex;
+                    if (io.module.alarmDotPoint[dpIndex] != null) DigitalPoint = io.module.alarmDotPoint[dpIndex].wPoint;
                 }
                 else if (rangeCode == 254)
                 {
@@ -705,12 +706,13 @@ namespace LANNOTRA
                             {
                                 case -1:
                                     // A -1 digit count (no decimal point seen on read) sends six
-                                    // zero-padded digits with a plus sign always, even for a
-                                    // negative limit.
-                                    limitStr = string.Format("+{0:000000}", limit);
+                                    // zero-padded digits with the sign of the limit.
+                                    if (limit >= 0) limitStr = string.Format("+{0:000000}", limit);
+                                    else limitStr = string.Format("-{0:000000}", Math.Abs(limit));
                                     break;
                                 case 0:
-                                    limitStr = string.Format("+{0}", Utility.Float2Str(limit, 5, 0));
+                                    if (limit >= 0) limitStr = string.Format("+{0}", Utility.Float2Str(limit, 5, 0));
+                                    else limitStr = string.Format("-{0}", Utility.Float2Str(Math.Abs(limit), 5, 0));
                                     break;
                                 case 1:
                                     if (limit >= 0) limitStr = string.Format("+{0}", Utility.Float2Str(limit, 4, 1));
@@ -749,10 +751,11 @@ namespace LANNOTRA
                             }
                             else
                             {
-                                // Only the low hex digit of the channel is sent, so channel 17
-                                // goes out as channel 1.
-                                if (HiLo == 0) cmd = String.Format("@{0:X2}LO{1}C{2:X}", io.netAddress, limitStr, chIndex & 0xf);
-                                else cmd = string.Format("@{0:X2}HI{1}C{2:X}", io.netAddress, limitStr, chIndex & 0xf);
+                                // Modules with more than 16 channels take a two-digit hex
+                                // channel; others take one digit.
+                                string chFmt = (io.module.aiCh > 16) ? "X2" : "X";
+                                if (HiLo == 0) cmd = String.Format("@{0:X2}LO{1}C{2}", io.netAddress, limitStr, chIndex.ToString(chFmt));
+                                else cmd = string.Format("@{0:X2}HI{1}C{2}", io.netAddress, limitStr, chIndex.ToString(chFmt));
                             }
                         }
                         #endregion
@@ -1045,7 +1048,7 @@ namespace LANNOTRA
 
                                     sn = res.Substring(3);
 
-                                    offCmd = "40LO" + sn + "C" + chIndex.ToString() + "21F";
+                                    offCmd = "40LO" + sn + "C" + (io.module.aiCh > 16 ? chIndex.ToString("X2") : chIndex.ToString("X")) + "21F";
                                     string s = io.UpdateCmd(ref iCmdIndex, cmdName, offCmd);
                                 }
                                 else
@@ -1055,7 +1058,7 @@ namespace LANNOTRA
 
                                     sn = res.Substring(3);
 
-                                    offCmd = "40HI" + sn + "C" + chIndex.ToString() + "21F";
+                                    offCmd = "40HI" + sn + "C" + (io.module.aiCh > 16 ? chIndex.ToString("X2") : chIndex.ToString("X")) + "21F";
                                     string s = io.UpdateCmd(ref iCmdIndex, cmdName, offCmd);
                                 }
                             }

@@ -47,7 +47,7 @@ namespace LANNOTRA
 
                 if (!io.isOffline)
                     ret = io.doDCONCmd(p, ref RespTime, p.cmd, ref recString, ref W_Channel);
-                if (ret == 0)
+                if (ret == 0 && recString.Length > 0)
                 {
                     p.responseTime = W_Channel;
                     p.rec = recString;
@@ -427,7 +427,7 @@ namespace LANNOTRA
                     // GetSimpleAI_AlarmLimit last read this channel, and that value wins over the
                     // magnitude-based one above. The limit must therefore have been read first,
                     // because the alarmDotPoint entry is created there.
-                    wDecimalPointIndex = io.module.alarmDotPoint[(int)chIndex].wPoint;
+                    wDecimalPointIndex = io.module.alarmDotPoint[chIndex == -1 ? 0 : (int)chIndex].wPoint;
                 }
                 else if (rangeCode == 254)
                 {
@@ -651,7 +651,10 @@ namespace LANNOTRA
                                 // Float2Str always add up to 5. The index is the number of digits
                                 // after the point.
                                 case 0:
-                                    cmd = string.Format("+{0}", Utility.Float2Str(limit, 5, 0));
+                                    if (limit >= 0)
+                                        cmd = string.Format("+{0}", Utility.Float2Str(limit, 5, 0));
+                                    else
+                                        cmd = string.Format("-{0}", Utility.Float2Str(Math.Abs(limit), 5, 0));
                                     break;
                                 case 1:
                                     if (limit >= 0)
@@ -683,8 +686,8 @@ namespace LANNOTRA
                                     return 4;
                             }
                             // A chIndex of -1 sets the module-wide limit with no channel suffix.
-                            // Otherwise only the low four bits of the channel are sent as one hex
-                            // digit, so 17 goes out as "C1".
+                            // Otherwise modules with more than 16 AI channels get a two-digit hex
+                            // channel, and others get the low four bits as one hex digit.
                             if (chIndex == -1)
                             {
                                 if (HiLo == 0)
@@ -695,9 +698,9 @@ namespace LANNOTRA
                             else
                             {
                                 if (HiLo == 0)
-                                    cmd = string.Format("@{0:X2}LO{1}C{2:X}", io.netAddress, cmd, chIndex & (int)(0xf));
+                                    cmd = string.Format("@{0:X2}LO{1}C{2}", io.netAddress, cmd, io.module.aiCh > 16 ? chIndex.ToString("X2") : (chIndex & (int)(0xf)).ToString("X"));
                                 else
-                                    cmd = string.Format("@{0:X2}HI{1}C{2:X}", io.netAddress, cmd, chIndex & (int)(0xf));
+                                    cmd = string.Format("@{0:X2}HI{1}C{2}", io.netAddress, cmd, io.module.aiCh > 16 ? chIndex.ToString("X2") : (chIndex & (int)(0xf)).ToString("X"));
                             }
                         }
                         p.cmd = cmd;
@@ -967,6 +970,7 @@ namespace LANNOTRA
             else // Modbus
             {
                 p.cmdType = 10;
+                bool moduleWide = (chIndex == -1);
                 if (chIndex == -1)
                 {
                     p.cmdName = Var.HiLoStr[HiLo] + "ALARM_LIMIT";
@@ -983,7 +987,7 @@ namespace LANNOTRA
                 if (ModbusTable.GetModbus(io, ref p, ref rw_address, ref Address) == false)
                 {
                     Document.TLog(io.module.ID, p.cmdName + " not supported");
-                    if (chIndex == -1)
+                    if (moduleWide)
                     {
                         if (HiLo == 0)
                             Address = (ushort)0xe0;
@@ -1033,7 +1037,7 @@ namespace LANNOTRA
                     // same scaled units that the Modbus clamp in SetSimpleAI_AlarmLimit compares
                     // against, so the stored set command mirrors the module. A fresh CmdDebug
                     // keeps the caller's p untouched.
-                    SetSimpleAI_AlarmLimit(io, ref P, chIndex, io.useAITypeCode[(int)chIndex], HiLo, limit);
+                    SetSimpleAI_AlarmLimit(io, ref P, moduleWide ? (short)-1 : chIndex, io.useAITypeCode[(int)chIndex], HiLo, limit);
                     P.needUpdateSetCmd = false;
                 }
             }

@@ -78,9 +78,12 @@ namespace LANNOTRA
                                     num3 = 0;
                                 }
                             }
-                            // This clears the 15 set above, so a missing SET_ALARM_STATUS entry
-                            // never shows up as an error.
-                            num3 = 0;
+                            // A missing SET_ALARM_STATUS entry keeps the 15 set above, so it
+                            // shows up as an error when offline.
+                            if (num3 != 15)
+                            {
+                                num3 = 0;
+                            }
                         }
                         if (!io.isOffline)
                         {
@@ -448,7 +451,7 @@ namespace LANNOTRA
                         {
                             // Offline, a reply with all alarm output masks cleared is used, so
                             // both masks read as 0.
-                            str4 = "!010000";
+                            str4 = "!01" + new string('0', 16);
                             num3 = 0;
                         }
                         else
@@ -981,7 +984,7 @@ namespace LANNOTRA
                             }
                         }
                         // Offline, only the command list changes. str2 is empty unless SetCmd
-                        // fills it, and str2[0] below needs at least one character.
+                        // fills it, and an empty reply is not checked offline.
                         if (!io.isOffline)
                         {
                             num3 = io.doDCONCmd(p, ref num, p.cmd, ref str2, ref num2);
@@ -990,7 +993,7 @@ namespace LANNOTRA
                         {
                             p.responseTime = num2;
                             p.rec = str2;
-                            if (str2[0] != '!')
+                            if (((str2.Length > 0) || !io.isOffline) && (str2[0] != '!'))
                             {
                                 num3 = 12;
                             }

@@ -78,10 +78,9 @@ namespace LANNOTRA
                                 {
                                     reC = "!0120000";
                                 }
-                                ret = 0;
+                                ret = reC == string.Empty ? (short)SYSTEM_ERROR_CODE.PARAMETER_ERROR : (short)0;
                             } // if (targetCommand == string.Empty || targetId < 0)
                         }
-                        ret = 0;
                     } // if (io.hasOfflineCmdList && !io.module.remote8K)
                     // Offline, the preloaded reply is kept and no command is sent.
                     if(!io.isOffline)
@@ -95,7 +94,7 @@ namespace LANNOTRA
                         // The reply is read by position: index 3 holds the mode digit, 4–5 the DO
                         // byte and 6–7 the DI byte, all hex. For example, "!0120000" gives
                         // AlarmStatus 2 (Latch), doVal 0 and diVal 0.
-                        if (reC[0] == '!')
+                        if (reC.Length > 0 && reC[0] == '!')
                         {
                             AlarmStatus = Convert.ToInt16(reC.Substring(3, 1), 16);
                             doVal = Convert.ToInt16(reC.Substring(4, 2), 16);
@@ -412,7 +411,7 @@ namespace LANNOTRA
                     } // if (!ModbusTable.GetModbus(io, ref p, ref nAd, ref nAd2   
                     else
                     {
-                        byte[] b1 = new byte[1];
+                        byte[] b1 = new byte[Math.Max(temp, (short)1)];
                         ret = ModFun.modReadCoils(io, ref p, nAd, nAd2, io.module.doCh, temp, b1);
                         if (ret == (short)SYSTEM_ERROR_CODE.OK)
                         {
@@ -871,7 +870,7 @@ namespace LANNOTRA
                     {
                         p.responseTime = returnTick;
                         p.rec = reC;
-                        if (reC[0] == '!')
+                        if (reC.Length > 0 && reC[0] == '!')
                         {
                             HiCh = Convert.ToInt16(reC.Substring(3, 2), 16);
                             Protocol.toBinary((uint)HiCh, io.module.aiCh, HiBitArr);

@@ -171,9 +171,10 @@ namespace LANNOTRA
                                 rec = "!012";
                             errCode = Var.ERR_None;
                         }
-                        // The lookup error is cleared here, so a missing list entry does not by
-                        // itself end the call with error 15.
-                        errCode = Var.ERR_None;
+                        // Online, the lookup error is cleared here, so a missing list entry does
+                        // not by itself end the call with error 15.
+                        if (!io.isOffline)
+                            errCode = Var.ERR_None;
                     }
                     if (!io.isOffline)
                     {
@@ -259,12 +260,15 @@ namespace LANNOTRA
                             Document.TLog(io.module.ID, p.cmdName + " not supported");
                         }
                         errCode = ModFun.modReadCoils(io, ref p, regCnt, addr, 1, 1, reply);
-                        // Coil 0 maps to momentary (1) and coil 1 maps to latched (2), one above
-                        // the raw bit, to line up with str.
-                        AlarmMode = (short)(reply[0] + 1);
-                        strValue = str[(int)AlarmMode];
-                        io.UpdateDescr(ref io, p.cmdName, strValue);
-                        errCode = Var.ERR_None;
+                        if (errCode == Var.ERR_None)
+                        {
+                            // Coil 0 maps to momentary (1) and coil 1 maps to latched (2), one above
+                            // the raw bit, to line up with str.
+                            AlarmMode = (short)(reply[0] + 1);
+                            strValue = str[(int)AlarmMode];
+                            io.UpdateDescr(ref io, p.cmdName, strValue);
+                            errCode = Var.ERR_None;
+                        }
                     }
                     break;
                 default:
@@ -549,13 +553,13 @@ namespace LANNOTRA
                     errCode = ModFun.modWriteSingleCoil(io, ref p, addr, true);
 
                     p.cmdName = "AI_ALARM_MODE";
-                    // If this lookup fails, the mode write goes to the same address as the enable
-                    // write.
+                    // If this lookup fails, the mode write is skipped and the enable write's
+                    // result is returned.
                     if (!ModbusTable.GetModbus(io, p, ref header, ref addr))
                     {
                         Document.TLog(io.module.ID, p.cmdName + " not supported");
                     }
-                    if (alarmType == "L")
+                    else if (alarmType == "L")
                         errCode = ModFun.modWriteSingleCoil(io, ref p, addr, true);
                     else
                         errCode = ModFun.modWriteSingleCoil(io, ref p, addr, false);
@@ -638,9 +642,10 @@ namespace LANNOTRA
                                 errCode = Var.ERR_None;
                             }
                         }
-                        // Clears any lookup error, so a missing entry still lets the synthesized
-                        // or device reply be parsed.
-                        errCode = Var.ERR_None;
+                        // Online, clears any lookup error, so a missing entry still lets the
+                        // device reply be parsed.
+                        if (!io.isOffline)
+                            errCode = Var.ERR_None;
                     }
                     if (!io.isOffline)
                     {

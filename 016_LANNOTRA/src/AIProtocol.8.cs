@@ -178,7 +178,8 @@ namespace LANNOTRA
                                     buf = "!012";
                                 resultCode = ErrorCode.Success;
                             }
-                            resultCode = ErrorCode.Success;
+                            if (resultCode != 15)
+                                resultCode = ErrorCode.Success;
                         }
                         if (!io.isOffline)
                             resultCode = io.doDCONCmd(p, ref read, BackName, ref buf, ref responseTime);
@@ -269,6 +270,8 @@ namespace LANNOTRA
                                 Document.TLog(io.module.ID, p.cmdName + " not supported");
                             }
                             resultCode = ModFun.modReadCoils(io, ref p, SubFun, Offset, 1, 1, Bkm);
+                            if (resultCode != ErrorCode.Success)
+                                return resultCode;
                             // The mode coil is shifted up by one, so momentary (coil 0) becomes 1
                             // and latch (coil 1) becomes 2, matching AlarmModeStr. Disabled (0) is
                             // set only by the branch above.
@@ -550,6 +553,7 @@ namespace LANNOTRA
                         if (!ModbusTable.GetModbus(io, ref p, ref SubFun, ref Offset))
                         {
                             Document.TLog(io.module.ID, p.cmdName + " not supported");
+                            return resultCode;
                         }
                         if (alarmType == "L")
                             resultCode = ModFun.modWriteSingleCoil(io, ref p, Offset, true);
@@ -621,7 +625,8 @@ namespace LANNOTRA
                                 }
                             }
 
-                            resultCode = ErrorCode.Success;
+                            if (resultCode != 15)
+                                resultCode = ErrorCode.Success;
                         }
 
                         if (!io.isOffline)

@@ -139,7 +139,7 @@ namespace LANNOTRA
                              
                            // rec[0] throws if rec is still empty, which happens when k is 0 but no
                            // offline entry or reply filled it.
-                           if (rec[0] == '!')
+                           if (rec.Length > 0 && rec[0] == '!')
                            {
                                 // Reply layout: index 0 is '!', 1–2 are the address, 3–9 are the
                                 // limit, 10 is the mode and 12 is the DO channel. Var.provider
@@ -227,6 +227,7 @@ namespace LANNOTRA
                       // when the table has no entry it falls back to fixed addresses chosen by
                       // module ID.
                       ushort dataLen = (short)CmdDebug.DataLen.BYTE;
+                      short modErr = 0;
 
                       //AI alarm source enabled     
                       p.cmdType = (short)CmdDebug.CmdType.SET;
@@ -291,6 +292,7 @@ namespace LANNOTRA
                         }
                     }
 
+                      if (k != 0 && modErr == 0) modErr = k;
                       // typeCode is still 0 when the read fails, so a failed read is shown as
                       // disabled.
                       str2 = string.Format("{0}", Var.checksumStr[typeCode]);
@@ -363,6 +365,7 @@ namespace LANNOTRA
                           }
                       }
 
+                      if (k != 0 && modErr == 0) modErr = k;
                       if(typeCode == 0)
                       {
                         // When the alarm is disabled, the description is stored under a separate
@@ -429,6 +432,7 @@ namespace LANNOTRA
                           }
                       }
 
+                        if (k != 0 && modErr == 0) modErr = k;
                         // The raw limit is shown scaled by the engineering size of the channel's
                         // current type code. As an example, a raw 5000 with a size of 1000 shows
                         // as 5.
@@ -476,6 +480,7 @@ namespace LANNOTRA
                                 alarmDOCh = (short)rdatai;
                           }
                       }
+                      if (k == 0) k = modErr;
                       str2 = string.Format("{0}", alarmDOCh);
                       io.UpdateDescr(ref io, p.cmdName, str2);
 
@@ -502,8 +507,8 @@ namespace LANNOTRA
                      break;
              }
  
-              // The Modbus path returns only the result of the last read, the DO channel, so an
-              // earlier failure can be hidden.
+              // The Modbus path returns the first failure among its reads, or 0 when all
+              // succeed.
               return k;
           }
     }

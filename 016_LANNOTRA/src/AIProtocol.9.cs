@@ -63,11 +63,13 @@ namespace LANNOTRA {
                                 // after its prefix: "LO"/"HI" at 2, a 7-character limit at 4..10,
                                 // 'C' at 11, a one-character channel at 12, the mode letter at 13,
                                 // 'O' at 14 and the DO channel at 15. M becomes mode 1 and L
-                                // becomes mode 2. Any other letter leaves cmd empty.
+                                // becomes mode 2. Any other letter becomes mode 0.
                                 if (bckCmd.Substring(13, 1) == "M")
                                     cmd = bckCmd.Substring(4, 7) + "1O" + bckCmd.Substring(15, 1);
                                 else if (bckCmd.Substring(13, 1) == "L")
                                     cmd = bckCmd.Substring(4, 7) + "2O" + bckCmd.Substring(15, 1);
+                                else
+                                    cmd = bckCmd.Substring(4, 7) + "0O" + bckCmd.Substring(15, 1);
                             }
                             // This rebuilds a reply in the device layout, with the current address
                             // inserted: ack at 0, address at 1..2, limit at 3..9, mode digit at
@@ -476,6 +478,12 @@ namespace LANNOTRA {
                                     str1 = string.Format("@{0:X2}HI{1}C{2:X1}{3}O{4:X1}", io.netAddress, str3, AIChIndex, ModeStr, DOChIndex);
                             }
                         }
+                        if (ModeStr == "D") {
+                            if (HiLo == Var.HiLoType.Low)
+                                str1 = string.Format("@{0:X2}DLC{1:X1}", io.netAddress, AIChIndex);
+                            else
+                                str1 = string.Format("@{0:X2}DHC{1:X1}", io.netAddress, AIChIndex);
+                        }
                         p.cmd = str1;
                         if (io.hasOfflineCmdList && !io.module.remote8K) {
                             cmdIndex = -1;
@@ -549,6 +557,7 @@ namespace LANNOTRA {
                             // limits.
                             p.cmd = string.Format("{0:X2} {1:X2} 01 05 FF 00", io.netAddress, offset);
                         }
+                        if (ModeStr == "D") { p.cmd = p.cmd.Substring(0, p.cmd.Length - 5) + "00 00"; }
                         frameA = Protocol.ModbusStrToByte(p.cmd);
                         inputRegA = new byte[1024];
                         err = io.doModbusCmd(p, (short)frameA.Length, frameA, ref resLen, inputRegA, ref rtn);
@@ -563,11 +572,14 @@ namespace LANNOTRA {
                         }
                     }
                     else {
-                        // With "D", nothing is written here, so the enable coil keeps its current
-                        // state. The fallback path above always writes ON.
+                        // With "D", the enable coil is written off here; otherwise it is written
+                        // on. The fallback path above does the same.
                         if (ModeStr != "D") {
                             err = ModFun.modWriteSingleCoil(io, ref p, startAddr, true);
                             if (err == 0) { err = 0; }
+                        }
+                        else {
+                            err = ModFun.modWriteSingleCoil(io, ref p, startAddr, false);
                         }
                     }
                     p.cmdType = Var.ModuleMethod.DCONSet;
@@ -643,20 +655,20 @@ namespace LANNOTRA {
                                 startAddr = 0x260;
                                 // Function 6 writes one register. The value is split into high and
                                 // low bytes, so a limit of 1000 is sent as "03 E8".
-                                p.cmd = string.Format("{0:X2} {1:X2} {2:X2} {3:X2} {4:X2} {5:X2}", io.netAddress, offset, startAddr / 0x100, startAddr % 0x100 + (byte)AIChIndex, (UInt16)limit / 0x100, (UInt16)limit % 0x100);
+                                p.cmd = string.Format("{0:X2} {1:X2} {2:X2} {3:X2} {4:X2} {5:X2}", io.netAddress, offset, startAddr / 0x100, startAddr % 0x100 + (byte)AIChIndex, (UInt16)(short)limit / 0x100, (UInt16)(short)limit % 0x100);
                             }
                             else {
                                 startAddr = 0x240;
-                                p.cmd = string.Format("{0:X2} {1:X2} {2:X2} {3:X2} {4:X2} {5:X2}", io.netAddress, offset, startAddr / 0x100, startAddr % 0x100 + (byte)AIChIndex, (UInt16)limit / 0x100, (UInt16)limit % 0x100);
+                                p.cmd = string.Format("{0:X2} {1:X2} {2:X2} {3:X2} {4:X2} {5:X2}", io.netAddress, offset, startAddr / 0x100, startAddr % 0x100 + (byte)AIChIndex, (UInt16)(short)limit / 0x100, (UInt16)(short)limit % 0x100);
                             }
                         }
                         else if (HiLo == Var.HiLoType.Low) {
                             startAddr = 0xE8;
-                            p.cmd = string.Format("{0:X2} {1:X2} {2:X2} {3:X2} {4:X2} {5:X2}", io.netAddress, offset, startAddr / 0x100, startAddr % 0x100 + (byte)AIChIndex, (UInt16)limit / 0x100, (UInt16)limit % 0x100);
+                            p.cmd = string.Format("{0:X2} {1:X2} {2:X2} {3:X2} {4:X2} {5:X2}", io.netAddress, offset, startAddr / 0x100, startAddr % 0x100 + (byte)AIChIndex, (UInt16)(short)limit / 0x100, (UInt16)(short)limit % 0x100);
                         }
                         else {
                             startAddr = 0xE0;
-                            p.cmd = string.Format("{0:X2} {1:X2} {2:X2} {3:X2} {4:X2} {5:X2}", io.netAddress, offset, startAddr / 0x100, startAddr % 0x100 + (byte)AIChIndex, (UInt16)limit / 0x100, (UInt16)limit % 0x100);
+                            p.cmd = string.Format("{0:X2} {1:X2} {2:X2} {3:X2} {4:X2} {5:X2}", io.netAddress, offset, startAddr / 0x100, startAddr % 0x100 + (byte)AIChIndex, (UInt16)(short)limit / 0x100, (UInt16)(short)limit % 0x100);
                         }
                         frameA = Protocol.ModbusStrToByte(p.cmd);
                         inputRegA = new byte[1024];

@@ -1017,10 +1017,10 @@ namespace LANNOTRA
                     }
                     else
                     {
-                        // No format provider is passed, so the current culture's decimal separator
-                        // applies here, unlike in ReadAI.
+                        // Parsed with Var.provider, as in ReadAI, so the decimal separator does
+                        // not follow the machine's locale.
                         if (rec.Length == 8)
-                            fValue = Convert.ToDouble(rec.Substring(1));
+                            fValue = Convert.ToDouble(rec.Substring(1), Var.provider);
 
                         io.module.aiPattern[chIndex].HexBytes = 4;
                         iRet = ErrorCode.Succeed;
@@ -1127,7 +1127,7 @@ namespace LANNOTRA
                                 p.responseTime = responseTime;
                                 p.rec = rec;
                                 // A set is accepted only if the reply starts with '!'.
-                                if (rec[0] != '!')
+                                if ((rec.Length == 0 && io.isOffline == false) || (rec.Length > 0 && rec[0] != '!'))
                                 {
                                     iRet = 12;
                                 }
@@ -1179,7 +1179,7 @@ namespace LANNOTRA
                             {
                                 p.responseTime = responseTime;
                                 p.rec = rec;
-                                if (rec[0] != '!')
+                                if ((rec.Length == 0 && io.isOffline == false) || (rec.Length > 0 && rec[0] != '!'))
                                 {
                                     iRet = 12;
                                 }
@@ -1365,7 +1365,7 @@ namespace LANNOTRA
                 {
                     p.responseTime = responseTime;
                     p.rec = rec;
-                    if (rec[0] == '!')
+                    if (rec.Length > 0 && rec[0] == '!')
                     {
                         // The fourth reply character is the mode digit: 0 is differential and 1 is
                         // single-ended. It also indexes the two-entry name array, so only 0 and 1

@@ -1102,20 +1102,10 @@ namespace LANNOTRA
                                 cmdR = rec;
                                 p.rec = cmdR;
 
-                                if (cmdR[0] != '!')
+                                bool shortYear = io.module.ID.IndexOf("DL30") >= 0 || io.module.ID.IndexOf("DL102") >= 0 || io.module.ID.IndexOf("DL103") >= 0 || io.module.ID.IndexOf("DL1050") >= 0 || io.module.ID.IndexOf("DLW1") >= 0;
+                                if (cmdR[0] != '!' || cmdR.Length != (shortYear ? 15 : 17))
                                 {
-                                    if (io.module.ID.IndexOf("DL30") >= 0 || io.module.ID.IndexOf("DL102") >= 0 || io.module.ID.IndexOf("DL103") >= 0 || io.module.ID.IndexOf("DL1050") >= 0 || io.module.ID.IndexOf("DLW1") >= 0)
-                                    {
-                                        if (cmdR.Length != 15)
-                                        {
-                                            eReturn = (short)ReturnCode.Invalid;
-                                            break;
-                                        }
-                                    }
-                                    if (cmdR.Length != 17)
-                                    {
-                                        eReturn = (short)ReturnCode.Invalid;
-                                    }
+                                    eReturn = (short)ReturnCode.Invalid;
                                 }
                                 else
                                 {

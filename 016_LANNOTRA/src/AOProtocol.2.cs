@@ -85,9 +85,9 @@ namespace LANNOTRA
                                                 tmp = string.Format("-{0}", Utility.Float2Str(Math.Abs(fValue), 3, 2));
                                             break;
                                         case (short)Var.DATA_FMT.HEX:
-                                            // lValue is not masked here, so a value outside 0 to
-                                            // 0xFFFF produces more than four hex digits.
-                                            tmp = string.Format("{0:X4}", lValue);
+                                            // The 0xFFFF mask keeps the hex field at four digits.
+                                            // For example, -1 becomes "FFFF".
+                                            tmp = string.Format("{0:X4}", (lValue & 0xFFFF));
                                             break;
                                     }
                                     cmd = string.Format("#{0:X2}{1:X1}{2}", io.netAddress, chIndex, tmp);
@@ -144,7 +144,10 @@ namespace LANNOTRA
                                         if (io.module.ID.IndexOf("7028C") >= 0)
                                         {
                                             //7028C(8028C)
-                                            tmp = string.Format("+{0}", Utility.Float2Str(fValue, 2, 3));
+                                            if (fValue >= 0)
+                                                tmp = string.Format("+{0}", Utility.Float2Str(fValue, 2, 3));
+                                            else
+                                                tmp = string.Format("-{0}", Utility.Float2Str(Math.Abs(fValue), 2, 3));
                                             cmd = string.Format("#{0:X2}{1:X1}{2}", io.netAddress, chIndex, tmp);
                                         }
                                         else if (io.module.ID.IndexOf("022") >= 0 || io.module.ID == "87026")
@@ -1162,10 +1165,14 @@ namespace LANNOTRA
                     else
                     {
                         sPrefix = Var.ACK;
-                        // FOR_POWER entries have the form "23" (the hex of '#'), a channel digit,
+                        // Most FOR_POWER entries have the form "23" (the hex of '#'), a channel digit,
                         // the value, then "3EF". Dropping 3 characters at the front and 3 at the
                         // end leaves the value. For example, "230+05.0003EF" gives "+05.000".
-                        sCmdValue = cmd.Substring(3, cmd.Length - 6);
+                        // Entries for 7021 have no channel digit, so only "23" is skipped.
+                        if (io.module.ID.IndexOf("7021") >= 0)
+                            sCmdValue = cmd.Substring(2, cmd.Length - 5);
+                        else
+                            sCmdValue = cmd.Substring(3, cmd.Length - 6);
                         rec = string.Format("{0}{1:X2}{2}", sPrefix, io.netAddress, sCmdValue);
 
                         exitCode = 0;
@@ -2539,9 +2546,9 @@ namespace LANNOTRA
             string[] sDir = { "Forward", "Backward" };
             string[] sLight = { "Off", "On" };
             string cmdC = string.Empty;
-            // The decode runs only when GetModbus returns false. In that case nLen and addr keep
+            // GetModbus fills in nLen and addr from the table. Without an entry they keep
             // their defaults: read registers at address 0.
-            if (!ModbusTable.GetModbus(io, p, ref nLen, ref addr))
+            ModbusTable.GetModbus(io, p, ref nLen, ref addr);
             {
                 ushort uValue = 0;
                 short sD = 0x01;

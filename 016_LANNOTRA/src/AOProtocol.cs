@@ -1329,11 +1329,15 @@ namespace LANNOTRA
                     else
                     {
                         SetCmd = "!";
-                        // AO_FOR_POWER entries are laid out as two hex digits, a channel digit,
-                        // the value and a three-character tail (see the rewrite further down).
-                        // Substring(3, Length - 6) therefore keeps only the value, and the reply
+                        // AO_FOR_POWER entries are laid out as two hex digits, a channel digit
+                        // (none for 7021), the value and a three-character tail (see the rewrite
+                        // further down). Substring(3, Length - 6), or (2, Length - 5) for 7021,
+                        // therefore keeps only the value, and the reply
                         // is rebuilt as '!' plus the address plus that value.
-                        OutpString1 = OutpString.Substring(3, OutpString.Length - 6);
+                        if (io.module.ID.IndexOf("7021") >= 0)
+                            OutpString1 = OutpString.Substring(2, OutpString.Length - 5);
+                        else
+                            OutpString1 = OutpString.Substring(3, OutpString.Length - 6);
                         outp = String.Format("{0}{1:X2}{2}", SetCmd, io.netAddress, OutpString1);
                         resp = EC.NO_ERROR;
                     }

@@ -155,6 +155,7 @@ namespace LANNOTRA
                     {
                         c16 = Convert.ToChar(bytePwd[i]).ToString();
                         pwd += c16 + c8;
+                        c8 = string.Empty;
                     }
                     else
                     {

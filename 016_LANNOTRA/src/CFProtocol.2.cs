@@ -1993,9 +1993,22 @@ namespace LANNOTRA
 							p.cmdType = (short)CMD_TYPE.TYPE_SET;
 							p.cmdName = string.Format("CH0_CF_ALARM_STATUS");
 
-							// The slot-module path neither records the command in the offline list
-							// nor skips the send when offline.
-							ret = io.doDCONCmd(p, ref recLen, send, ref recv, ref resTime);
+							// The slot-module path records the command in the offline list and
+							// skips the send when offline, as the parallel path does.
+							if (io.hasOfflineCmdList && !io.module.remote8K)
+							{
+								index = -1;
+								val = send.Substring(3);
+								io.SetCmd(ref index, string.Format("{0:X2}", Convert.ToByte(send[0])), p.cmdName, val, ref recv);
+								if (index < 0)
+									ret = (short)ERR_CODE.RET_PARA_ERR;
+								else
+									ret = (short)ERR_CODE.RET_SUCCESS;
+							}
+							if (!io.isOffline)
+							{
+								ret = io.doDCONCmd(p, ref recLen, send, ref recv, ref resTime);
+							}
 							if (ret == 0)
 							{
                                 p.responseTime = resTime;
@@ -2012,7 +2025,20 @@ namespace LANNOTRA
 							p.cmdType = (short)CMD_TYPE.TYPE_SET;
 							p.cmdName = string.Format("CH1_CF_ALARM_STATUS");
 
-							ret = io.doDCONCmd(p, ref recLen, send2, ref recv2, ref resTime);
+							if (io.hasOfflineCmdList && !io.module.remote8K)
+							{
+								index = -1;
+								val = send2.Substring(3);
+								io.SetCmd(ref index, string.Format("{0:X2}", Convert.ToByte(send2[0])), p.cmdName, val, ref recv2);
+								if (index < 0)
+									ret = (short)ERR_CODE.RET_PARA_ERR;
+								else
+									ret = (short)ERR_CODE.RET_SUCCESS;
+							}
+							if (!io.isOffline)
+							{
+								ret = io.doDCONCmd(p, ref recLen, send2, ref recv2, ref resTime);
+							}
 
 							if (ret == 0)
 							{
@@ -2043,7 +2069,20 @@ namespace LANNOTRA
 							p.cmdType = (short)CMD_TYPE.TYPE_SET;
 							p.cmdName = string.Format("CH0_CF_ALARM_STATUS");
 
-							ret = io.doDCONCmd(p, ref recLen, send, ref recv, ref resTime);
+							if (io.hasOfflineCmdList && !io.module.remote8K)
+							{
+								index = -1;
+								val = send.Substring(3);
+								io.SetCmd(ref index, string.Format("{0:X2}", Convert.ToByte(send[0])), p.cmdName, val, ref recv);
+								if (index < 0)
+									ret = (short)ERR_CODE.RET_PARA_ERR;
+								else
+									ret = (short)ERR_CODE.RET_SUCCESS;
+							}
+							if (!io.isOffline)
+							{
+								ret = io.doDCONCmd(p, ref recLen, send, ref recv, ref resTime);
+							}
 
 							if (ret == 0)
 							{
@@ -2494,7 +2533,10 @@ namespace LANNOTRA
 				{
 					CmdDebug tmp = new CmdDebug("SET");
 					tmp.needUpdateSetCmd = true;
-					SetAlarmStatus_CF(io, ref tmp, (byte)mode, (byte)status);
+					byte setStatus = (byte)status;
+					if (mode == 1)
+						setStatus = (byte)(status == 1 ? 77 : (status == 2 ? 76 : 0));
+					SetAlarmStatus_CF(io, ref tmp, (byte)mode, setStatus);
 					tmp.needUpdateSetCmd = false;
 				}
 			}
@@ -6386,7 +6428,6 @@ namespace LANNOTRA
 							recv = "!0100";
 							ret = (short)ERR_CODE.RET_SUCCESS;
 						}
-						ret = (short)ERR_CODE.RET_SUCCESS;
 					}
                     if (!io.isOffline)
                     {
@@ -6488,7 +6529,7 @@ namespace LANNOTRA
                     p.responseTime = resTime;
 					p.rec = recv;
 
-					if (io.module.moduleType == Module.PARALLEL_TYPE)
+					if (io.module.moduleType == Module.PARALLEL_TYPE && recv.Length > 0)
 					{
 						if (recv[0] == '!')
 						{
@@ -6599,9 +6640,9 @@ namespace LANNOTRA
 				}
 				Protocol.toBinary(diXOR, io.module.cfCh, diXORBit);
 				Protocol.toBinary(diLPF, io.module.cfCh, diLPFBit);
-				// The Modbus branch always returns RET_INVAL_ERR even when both reads succeeded.
+				// The Modbus branch returns the result of the low-pass read.
 				// The output values and bit arrays are still filled.
-				return (short)ERR_CODE.RET_INVAL_ERR;
+				return ret;
 			}
 		}
 

@@ -5714,6 +5714,8 @@ namespace LANNOTRA
                     if (num2 == 0)
                     {
                         diLPF = tempRec[3];
+                        Protocol.toBinary(diXOR, io.module.cfCh, diXORBit);
+                        Protocol.toBinary(diLPF, io.module.cfCh, diLPFBit);
                         p.responseTime = responseTime;
                         p.rec = Protocol.ModbusByteToStr(tempRec, returnedLength);
                         num2 = 0;

@@ -168,8 +168,11 @@ namespace LANNOTRA
                 catch (IOException IOexcep)
                 {
                     lastError = winPlatform.GetLastError();
-                    uartPort.DiscardInBuffer();
-                    uartPort.DiscardOutBuffer();
+                    if (uartPort.IsOpen)
+                    {
+                        uartPort.DiscardInBuffer();
+                        uartPort.DiscardOutBuffer();
+                    }
                     EventCenter.Raise("Open COM Port " + uartPort.PortName + " Last Error " + lastError.ToString(), IOexcep.Message);
                     Close(); //if exception, close port                    
                     return -3;
@@ -195,9 +198,8 @@ namespace LANNOTRA
                         existState = 1;
                         opened = true;
                     }                                                
-                    // True is returned even when the inner open failed. Callers have to check
-                    // opened or lastError as well.
-                    return true;
+                    // False is returned when the inner open failed.
+                    return status == 0;
                 }
                 else
                 {
@@ -567,6 +569,7 @@ namespace LANNOTRA
             opened = false;
             netStream.Close();
             tcpClient.Close();
+            tcpClient = new TcpClient();
         } // CloseTCP()
 
         /// <summary>
@@ -609,23 +612,24 @@ namespace LANNOTRA
                         if (opened == false)
                         {
                             this.Open();                            
-                            if (tIO.useProtocol == 0)
+                        }
+                        if (tIO.useProtocol == 0)
+                        {
+                            Int32 cmdIndex = 0;
+                            foreach (String sCmd in tIO.offlineCmdList)
                             {
-                                Int32 cmdIndex = 0;
-                                foreach (String sCmd in tIO.offlineCmdList)
-                                {
-                                    Byte sLen = 0;
-                                    Byte checksumStatus = 0;
-                                    String checksumString = string.Empty;
-                                    CmdDebug debugCmdObj = new CmdDebug(tIO.offlineTitleList[cmdIndex]);
-                                    String toDCON = OffLineIO.ToDCON(sCmd, tIO);
-                                    debugCmdObj.cmd = toDCON;                                    
-                                    debugCmdObj.cmdType = 11;//update file to io
-                                    Int16 status = tIO.doDCONCmd(debugCmdObj, ref sLen, sCmd, ref checksumString, ref checksumStatus);
-                                    cmdIndex++;
-                                }
+                                Byte sLen = 0;
+                                Byte checksumStatus = 0;
+                                String checksumString = string.Empty;
+                                CmdDebug debugCmdObj = new CmdDebug(tIO.offlineTitleList[cmdIndex]);
+                                String toDCON = OffLineIO.ToDCON(sCmd, tIO);
+                                debugCmdObj.cmd = toDCON;                                    
+                                debugCmdObj.cmdType = 11;//update file to io
+                                Int16 status = tIO.doDCONCmd(debugCmdObj, ref sLen, sCmd, ref checksumString, ref checksumStatus);
+                                cmdIndex++;
                             }
                         }
+                        result = true;
                     }
                     else
                     {
@@ -1359,6 +1363,7 @@ namespace LANNOTRA
                                     if (io.module.moduleDLL == "")
                                     {
                                         Document.LoadModuleINI(io.module.ID, ref io);
+                                        dllPath = Platform.GetAppPath() + "\\system\\ioLib\\" + io.module.moduleDLL + ".dll";
                                     }
                                     Assembly plugAssembly = Assembly.LoadFrom(dllPath);
                                     IPlugin plugin = (IPlugin)plugAssembly.CreateInstance(io.module.moduleNameSpace + "." + io.module.moduleClass);
@@ -2089,6 +2094,7 @@ namespace LANNOTRA
                                             }
                                             else if (slots.id[i] == 0x18)
                                             {
+                                                ii8KIO.module.ID = "80" + slots.id[i].ToString("X2");
                                                 if (firmware >= 0xa307)
                                                 {
                                                     if (mcuSlotID != "")

@@ -860,6 +860,7 @@ namespace LANNOTRA
         /// </summary>
         private void DoServerLoop()
         {
+            try {
             while (!ExistThread) {
                 //------------------爲了循環監聽 ClientSocket 是否有數據可用；
                 //------------------------------------
@@ -892,11 +893,17 @@ namespace LANNOTRA
                     }
                 }
             }//end of while(!ExistThread)
+            }
+            catch (InvalidOperationException) {
+                if (!ExistThread) throw;
+            }
+            catch (SocketException) {
+                if (!ExistThread) throw;
+            }
         }
         /// <summary>
         /// Clients are only told to stop; their threads close their own sockets. Stopping the
-        /// listener while the loop is inside Pending or AcceptTcpClient can throw on the server
-        /// thread.
+        /// listener while the loop is inside Pending or AcceptTcpClient ends the server thread.
         /// </summary>
         public void Close()
         {
@@ -986,6 +993,7 @@ namespace LANNOTRA
                 }
                 catch (Exception) {
                     // The stream and socket close here and again after the loop.
+                    hasExit = true;
                     networkStream.Close();
                     clientSocket.Close();
                     break;

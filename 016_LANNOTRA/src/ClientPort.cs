@@ -408,10 +408,14 @@ namespace LANNOTRA
                 catch (System.IO.IOException ex)
                 {
                     lastError = winPlatform.GetLastError();
-                    uartPort.DiscardInBuffer();
-                    uartPort.DiscardOutBuffer();
+                    if (uartPort.IsOpen)
+                    {
+                        uartPort.DiscardInBuffer();
+                        uartPort.DiscardOutBuffer();
+                    }
                     EventCenter.Raise("Open COM Port " + uartPort.PortName + " Last Error " + lastError.ToString(), ex.Message);
                     Close();
+                    existState = 255;
                     return (-3);
                 }
             }
@@ -434,7 +438,7 @@ namespace LANNOTRA
                         existState = 1;
                         opened = true;
                     }
-                    return (true);
+                    return (ret == 0);
                 }
                 // Reopening an open port resets it to 115200 baud, 8 data bits, no parity and 1
                 // stop bit.
@@ -554,6 +558,10 @@ namespace LANNOTRA
                     opened = true;
                 }
                 catch (IOException)
+                {
+                    return (false);
+                }
+                catch (SocketException)
                 {
                     return (false);
                 }
@@ -1946,7 +1954,10 @@ namespace LANNOTRA
                         tIO.useParity = 0;
                         tIO.useStopBit = 1;
                         strRead = tempStrRead;
-                        obj = objDebug;
+                        if (objDebug != null)
+                        {
+                            obj = objDebug;
+                        }
                         // The N81 combination had already been probed before this E81 hit, so the
                         // hit is dropped and the module is not reported twice.
                         if (bFlag)
@@ -2120,7 +2131,7 @@ namespace LANNOTRA
                                 // A slot is probed only if its combination is in the candidate
                                 // list. Marking it searched keeps the main loop from probing that
                                 // address again.
-                                objDebug = FindSearchObj(tIO2.netAddress, obj.cc, obj.checksum, obj.protocol, tIO.useParity);
+                                objDebug = FindSearchObj(tIO2.netAddress, obj.cc, obj.checksum, obj.protocol, (short)tIO.parityIndex);
                                 if (objDebug != null)
                                 {
                                     objDebug.searched = true;
@@ -2239,7 +2250,7 @@ namespace LANNOTRA
                                 tIO2.netAddress = (short)(tIO.netAddress + i + 1);
                                 CmdDebug temp = new CmdDebug("Get Module Name" + i.ToString());
                                 string msg1 = string.Empty;
-                                objDebug = FindSearchObj(tIO2.netAddress, obj.cc, obj.checksum, obj.protocol, tIO.useParity);
+                                objDebug = FindSearchObj(tIO2.netAddress, obj.cc, obj.checksum, obj.protocol, (short)tIO.parityIndex);
                                 // A sub-port address with no candidate entry ends this call, and
                                 // the remaining sub-ports are not probed.
                                 if (objDebug == null) return;
@@ -2390,6 +2401,7 @@ namespace LANNOTRA
                                                     else
                                                         tIO2.module.ID = "80" + slot.id[i].ToString("X2");
                                                 }
+                                                else tIO2.module.ID = "80" + slot.id[i].ToString("X2");
                                             }
                                             else if (slot.id[i] == 25)
                                             {

@@ -61,9 +61,8 @@ namespace LANNOTRA
                             ret = io.doDCONCmd(p, ref dio_state,
                                             cmd, ref rec, ref response_time);
                         }
-                        // rec is only indexed after a success code. If an offline-only call
-                        // returned success with an empty rec, rec[0] would throw.
-                        if (ret == common.RET_SUCCESS)
+                        // rec is only indexed after a success code and when it holds a reply.
+                        if (ret == common.RET_SUCCESS && !string.IsNullOrEmpty(rec))
                         {
                             p.responseTime = response_time;
                             p.rec = rec;
@@ -398,8 +397,7 @@ namespace LANNOTRA
                     cmd = string.Format("${0:X2}C{1:X2}D", io.netAddress, chIndex);
                 }
                 p.cmd = cmd;
-                // Offline, duty is zero and ret is success. The block at 342 then still reads
-                // rec[0] on an empty rec.
+                // Offline, duty is zero and ret is success, and no reply is parsed.
                 if (io.isOffline)
                 {
                     duty = 0;
@@ -410,7 +408,7 @@ namespace LANNOTRA
                     ret = io.doDCONCmd(p, ref dio_state,
                                         p.cmd, ref rec, ref response_time);
                 }
-                if (ret == common.RET_SUCCESS)
+                if (ret == common.RET_SUCCESS && !io.isOffline)
                 {
                     p.responseTime = response_time;
                     p.rec = rec;
@@ -750,10 +748,9 @@ namespace LANNOTRA
                     else
                     {
                         str = Convert.ToChar(Convert.ToByte(value.Substring(value.Length - 3, 2), 16)).ToString();
-                        // The record is "40RO" + sign + digits + "21F". Seven characters are taken
-                        // starting at character 5, which is one place past where "RO" ends at
-                        // character 3.
-                        string parameters = value.Substring(5, 7);
+                        // The record is "40RO" + sign + digits + "21F" ("40DRO" in the default
+                        // list). Seven characters are taken starting right after "RO".
+                        string parameters = value.Substring(value.IndexOf("RO") + 2, 7);
                         rec = string.Format("{0}{1:X2}{2}", str, io.netAddress, parameters);
                         ret = common.RET_SUCCESS;
                     }
@@ -801,9 +798,9 @@ namespace LANNOTRA
                 }
                 ushort cmdValue = 0;
                 ret = ModFun.modReadInt(io, ref p, hi, lo, ref cmdValue);
-                // The register is read as unsigned, so a negative offset stored as two's
-                // complement comes back as a large positive number. For example -5 reads as 65531.
-                offset = cmdValue;
+                // The register holds a signed 16-bit value in two's complement, so a raw 65531
+                // reads as -5.
+                offset = (short)cmdValue;
                 str = offset.ToString();
                 io.UpdateDescr(ref io, p.cmdName, str);
                 if (!io.hasFinishFirstUpdate)
@@ -1276,14 +1273,13 @@ namespace LANNOTRA
                 }
                 p.cmd = cmd;
 
-                // Offline, ret stays success with an empty rec, so the rec[0] check below would
-                // throw.
+                // Offline, ret stays success and no reply is parsed.
                 if (!io.isOffline)
                 {
                     ret = io.doDCONCmd(p, ref dio_state,
                                         p.cmd, ref rec, ref response_time);
                 }
-                if (ret == common.RET_SUCCESS)
+                if (ret == common.RET_SUCCESS && !io.isOffline)
                 {
                     p.responseTime = response_time;
                     p.rec = rec;

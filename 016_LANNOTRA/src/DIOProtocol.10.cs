@@ -60,9 +60,9 @@ namespace LANNOTRA
                     {
                         p.responseTime = elapseTime;
                         p.rec = cmdReceive;
-                        if (cmdReceive[0] != Var.cmdOKChar)
-                            retNetCode = (short)RetNetErrCode.Error_Response_Format;
                     }
+                    else
+                        retNetCode = (short)RetNetErrCode.Error_Response_Format;
                 }
             }
             else if (io.useProtocol >= 1 && io.useProtocol <= 3)
@@ -554,8 +554,9 @@ namespace LANNOTRA
                 ModbusTable.GetModbus(io, ref p, ref funCode, ref address);
                 ushort data = 0;
                 retNetCode = ModFun.modReadInt(io, ref p, funCode, address, ref data);
+                if (retNetCode != 0) return retNetCode;
                 mode = data;
-                // mode and its text are set whether or not the read succeeded.
+                // mode and its text are set only when the read succeeded.
                 readStr = modeStr[mode];
                 io.UpdateDescr(ref io, p.cmdName, readStr);
                 if (io.hasFinishFirstUpdate == false)
@@ -659,8 +660,8 @@ namespace LANNOTRA
                     else
                     {
                         string cmdType = Convert.ToChar(Convert.ToByte(cmd.Substring(cmd.Length - 3, 2), 16)).ToString();
-                        string cmdData = cmd.Substring(5, 7);
-                        // Seven characters from index 5 of the stored entry become the reply data.
+                        string cmdData = cmd.Substring(cmd.IndexOf("RO") + 2, 7);
+                        // Seven characters after "RO" in the stored entry become the reply data.
                         readOffset = string.Format("{0}{1:X2}{2}", cmdType, io.netAddress, cmdData);
                         retNetCode = 0;
                     }
@@ -703,7 +704,8 @@ namespace LANNOTRA
                 ModbusTable.GetModbus(io, ref p, ref funCode, ref address);
                 ushort data = 0;
                 retNetCode = ModFun.modReadInt(io, ref p, funCode, address, ref data);
-                offset = data;
+                if (retNetCode != 0) return retNetCode;
+                offset = (short)data;
                 readStr = offset.ToString();
                 io.UpdateDescr(ref io, p.cmdName, readStr);
                 if (io.hasFinishFirstUpdate == false)
@@ -851,6 +853,7 @@ namespace LANNOTRA
                 ModbusTable.GetModbus(io, ref p, ref funCode, ref address);
                 ushort data = 0;
                 retNetCode = ModFun.modReadInt(io, ref p, funCode, address, ref data);
+                if (retNetCode != 0) return retNetCode;
                 period = data;
                 readStr = period.ToString() + "ms";
                 io.UpdateDescr(ref io, p.cmdName, readStr);
@@ -995,6 +998,7 @@ namespace LANNOTRA
                 ModbusTable.GetModbus(io, ref p, ref funCode, ref address);
                 ushort data = 0;
                 retNetCode = ModFun.modReadInt(io, ref p, funCode, address, ref data);
+                if (retNetCode != 0) return retNetCode;
                 time = data;
                 readStr = time.ToString() + "ms";
                 io.UpdateDescr(ref io, p.cmdName, readStr);
@@ -1104,7 +1108,7 @@ namespace LANNOTRA
                 p.cmd = getMode;
                 if (io.isOffline == false)
                     retNetCode = io.doDCONCmd(p, ref retNetCode1, p.cmd, ref readMode, ref elapseTime);
-                if (retNetCode == 0)
+                if (retNetCode == 0 && io.isOffline == false)
                 {
                     p.responseTime = elapseTime;
                     p.rec = readMode;

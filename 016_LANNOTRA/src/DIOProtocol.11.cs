@@ -80,7 +80,7 @@ namespace LANNOTRA
                     p.responseTime = ResponseTime;
                     p.rec = rec;
 
-                    if (rec[0] == '!')
+                    if (rec.Length > 0 && rec[0] == '!')
                     {
                         // Each of the four characters after the address is one hex digit, so
                         // "!011234" gives left 1, top 2, right 3, bottom 4.
@@ -105,7 +105,7 @@ namespace LANNOTRA
                         // example above reads "ROI Coordinate (2,1,4,3)".
                         tempStr = "ROI Coordinate (" + top.ToString("X") + "," + left.ToString("X")
                             + "," + bottom.ToString("X") + "," + right.ToString("X") + ")";
-                        io.UpdateDescr(ref io, tempStr3, tempStr);
+                        io.UpdateDescr(ref io, p.cmdName, tempStr);
                         passResponse = (Int16)ErrorCode.NoError;
                     }
                     else
@@ -127,6 +127,9 @@ namespace LANNOTRA
                 UInt16 data = 0;
 
                 passResponse = (Int16)ModFun.modReadInt(io,ref p, (UInt16)startAdd, (UInt16)dataNum, ref data);
+
+                if (passResponse == (Int16)ErrorCode.NoError)
+                {
 
                     ushort rowColData = 0;
                     rowColData = ((ushort)((ushort)data & (ushort)0xFFFF));
@@ -156,6 +159,7 @@ namespace LANNOTRA
                         SetROI(io,ref tempP, top, left, bottom, right);
                         p.needUpdateSetCmd = false;
                     }
+                }
             }
 
             return passResponse;

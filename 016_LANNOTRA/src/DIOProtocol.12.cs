@@ -852,11 +852,12 @@ namespace LANNOTRA
                                         Protocol.GetFirmware(io, ref value);
                                         string[] valueList = value.Split('.');
                                         firmware = 0;
-                                        // A version string "a.b" becomes the sum of both parts
-                                        // read as hex, and a single part is read as decimal. Any
-                                        // other number of parts leaves firmware at 0.
+                                        // A version string "a.b" becomes a as the high byte and b
+                                        // as the low byte, both read as hex, and a single part is
+                                        // read as decimal. Any other number of parts leaves
+                                        // firmware at 0.
                                         if (valueList.Length == 2)
-                                            firmware = Convert.ToUInt32(valueList[0], 16) + Convert.ToUInt32(valueList[1], 16);
+                                            firmware = (Convert.ToUInt32(valueList[0], 16) << 8) + Convert.ToUInt32(valueList[1], 16);
                                         else if (valueList.Length == 1)
                                             firmware = Convert.ToUInt32(value);
                                     }

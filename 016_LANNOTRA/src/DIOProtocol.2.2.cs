@@ -296,17 +296,27 @@ namespace LANNOTRA
                         lastPtn = lastPtn.Substring(2, lastPtn.Length - 5);
 
                         // These two IDs get a "0" put before the pattern to build the fake reply.
-                        // All other modules get the pattern padded to their channel width, then
+                        // All other modules get the pattern laid out as their live reply, then
                         // parsed the same way as a live reply.
                         if (io.module.ID == "tDA1P1R1" ||
                             io.module.ID == "LC221")
                             str1 = string.Format("{0}{1:X2}0{2}00", "!", io.netAddress, lastPtn);
                         else
                         {
-                            if (io.module.doCh <= 8)
+                            if (io.module.ID == "87211" ||
+                                io.module.ID == "GPS721")
+                                str1 = string.Format("{0}{1:X2}{2:X1}", "!", io.netAddress, Convert.ToUInt32(lastPtn, 16));
+                            else if (io.module.doCh <= 8)
                                 str1 = string.Format("{0}{1:X2}{2:X2}00", "!", io.netAddress, Convert.ToUInt32(lastPtn, 16));
                             else if (io.module.doCh > 8 && io.module.doCh <= 16)
-                                str1 = string.Format("{0}{1:X2}{2:X4}", "!", io.netAddress, Convert.ToUInt32(lastPtn, 16));
+                            {
+                                if (io.module.ID == "87057" ||
+                                    io.module.ID == "87061" ||
+                                    io.module.ID == "87037")
+                                    str1 = string.Format("{0}{1:X2}{2:X2}{3:X2}", "!", io.netAddress, Convert.ToUInt32(lastPtn, 16) & 0xFF, (Convert.ToUInt32(lastPtn, 16) >> 8) & 0xFF);
+                                else
+                                    str1 = string.Format("{0}{1:X2}{2:X4}", "!", io.netAddress, Convert.ToUInt32(lastPtn, 16));
+                            }
                             else
                                 str1 = string.Format("{0}{1:X2}{2:X8}", "!", io.netAddress, Convert.ToUInt32(lastPtn, 16));
                         }
@@ -358,12 +368,12 @@ namespace LANNOTRA
                                     Protocol.GetFirmware(io, ref sv);
                                     string[] sAry = sv.Split('.');
                                     firmVer = 0;
-                                    // A firmware text "A1.02" gives 0xA1 + 0x02 = 0xA3, because
-                                    // the two parts are added and not shifted. A text with no dot
+                                    // A firmware text "A1.02" gives 0xA102, with the first part
+                                    // in the high byte. A text with no dot
                                     // is parsed as decimal. Text that is not a valid number
                                     // throws.
                                     if (sAry.Length == 2)
-                                        firmVer = Convert.ToUInt32(sAry[0], 16) + Convert.ToUInt32(sAry[1], 16);
+                                        firmVer = (Convert.ToUInt32(sAry[0], 16) << 8) + Convert.ToUInt32(sAry[1], 16);
                                     else if (sAry.Length == 1)
                                         firmVer = Convert.ToUInt32(sv);
                                 }

@@ -135,7 +135,7 @@ namespace LANNOTRA
                 {
 					p.responseTime= respLen;
 					p.rec = rec;
-					if(rec.Substring(0,1) == "!")
+					if(rec.Length > 0 && rec.Substring(0,1) == "!")
 						return 0;
 					else
 						return 12;
@@ -148,6 +148,11 @@ namespace LANNOTRA
 				ushort offset = 0;
 				ushort totalReg = 0;
                 string str = string.Empty;
+
+                if (p.needUpdateSetCmd)
+                {
+                    return 0;
+                }
 
                 //get tables
                 if (!Modbus.ModbusTable.GetModbus(io, ref p, ref offset,ref totalReg))
@@ -257,6 +262,10 @@ namespace LANNOTRA
                         {
                             rec = string.Format("{0}{1:X2}0{2}00", Convert.ToChar('!'), io.netAddress, str);
                         }
+                        else if (io.module.ID == "87211" || io.module.ID == "GPS721")
+                        {
+                            rec = string.Format("{0}{1:X2}{2:X1}00", Convert.ToChar('!'), io.netAddress, Convert.ToUInt32(str, 16));
+                        }
                         else if (io.module.doCh <= 8)
                         {
                             // Builds a reply in the online format from the stored value. Address 1
@@ -299,8 +308,8 @@ namespace LANNOTRA
                                 {
                                     //87057 87061 format: xxyy
                                     uint ver = 0;
-                                    // Offline there is no firmware query, and ver 0 forces the
-                                    // swapped branch.
+                                    // Offline there is no firmware query, and ver stays 0; the
+                                    // stored value is kept as it is.
                                     if (io.isOffline)
                                     {
                                         ver = 0;
@@ -315,16 +324,16 @@ namespace LANNOTRA
                                             // Dotted firmware strings are split and both parts
                                             // parsed as hex. A string without a dot is parsed as
                                             // decimal.
-                                            ver = Convert.ToUInt32(asFw[0], 16) + Convert.ToUInt32(asFw[1], 16);
+                                            ver = (Convert.ToUInt32(asFw[0], 16) << 8) + Convert.ToUInt32(asFw[1], 16);
                                         }
-                                        else if (asFw.Length == 1)
+                                        else if (asFw.Length == 1 && sFW.Length > 0)
                                         {
                                             ver = Convert.ToUInt32(sFW);
                                         }
                                     }
                                     // From firmware value 0xa200 up, byte order depends on bit
-                                    // 0x04 of the DI reverse flag. Below it, and always when
-                                    // offline (ver stays 0), the two bytes are swapped.
+                                    // 0x04 of the DI reverse flag. Below it, online, the two
+                                    // bytes are swapped; offline they stay in stored order.
                                     if (ver >= 0xa200)
                                     {
                                         CmdDebug cmd1 = new CmdDebug("GetDIReverseFlag");
@@ -342,7 +351,7 @@ namespace LANNOTRA
                                         }
                                         
                                     }
-                                    else
+                                    else if (!io.isOffline)
                                     {
                                         safeValue = Convert.ToUInt32(rec.Substring(5, 2) + rec.Substring(3, 2), 16);
                                     }
@@ -1079,6 +1088,10 @@ namespace LANNOTRA
                 io.rtuDO[192 + i] = forSetting[i];
             }
 
+            if (p.needUpdateSetCmd)
+            {
+                return 0;
+            }
             byte[] tempBytes = new byte[bytes];
             for (int i = 0; i < bytes; i++)
             {

@@ -508,12 +508,12 @@ namespace LANNOTRA
                 {
                     retCode = io.doDCONCmd(p, ref byteLen, p.cmd, ref strRec, ref responseTime);
                 }
-                // Offline with no list, strRec is still empty here, so strRec[0] would throw.
+                // Offline with no list, strRec is still empty here, which is reported as a transfer error.
                 if (retCode == 0)
                 {
                     p.responseTime = responseTime;
                     p.rec = strRec;
-                    if (strRec[0] == '!')
+                    if (!string.IsNullOrEmpty(strRec) && strRec[0] == '!')
                     {
                     }
                     else return ErrorCode.ERR_DIO_Transfer;
@@ -547,10 +547,9 @@ namespace LANNOTRA
                     if (!ret)
                     {
                         Document.TLog(io.module.ID, p.cmdName + " not supported");
-                        // The fallback writes register 0x01E8. wdtTime is formatted as at least
-                        // two hex digits, so values above 0xFF make the frame longer than a
-                        // single-register write.
-                        p.cmd = string.Format("{0:X2}", io.netAddress) + " 06 01 E8 00 " + string.Format("{0:X2}", wdtTime);
+                        // The fallback writes register 0x01E8. wdtTime is sent as a high byte
+                        // and a low byte.
+                        p.cmd = string.Format("{0:X2}", io.netAddress) + " 06 01 E8 " + string.Format("{0:X2} {1:X2}", (wdtTime >> 8) & 0xFF, wdtTime & 0xFF);
 
                         byte[] buf = Protocol.ModbusStrToByte(p.cmd);
                         byte[] retBuf = new byte[1024];
@@ -583,9 +582,9 @@ namespace LANNOTRA
                     {
                         Document.TLog(io.module.ID, p.cmdName + " not supported");
                         // The fallback writes a single coil at 0x0103 with function 0x0F. Enable
-                        // sends data byte 02, disable sends 00.
+                        // sends data byte 01, disable sends 00.
                         if (wdtEnable > 0)
-                            p.cmd = string.Format("{0:X2}", io.netAddress) + " 0F 01 03 00 01 01 02";
+                            p.cmd = string.Format("{0:X2}", io.netAddress) + " 0F 01 03 00 01 01 01";
                         else
                             p.cmd = string.Format("{0:X2}", io.netAddress) + " 0F 01 03 00 01 01 00";
 
@@ -681,7 +680,7 @@ namespace LANNOTRA
                 {
                     p.responseTime = responseTime;
                     p.rec = strRec;
-                    if (strRec[0] == '!')
+                    if (!string.IsNullOrEmpty(strRec) && strRec[0] == '!')
                     {
                         // The enable is one decimal digit. It is later used as an index into
                         // Var.checksumStr, so it must be in that array's range.
@@ -922,12 +921,12 @@ namespace LANNOTRA
                 else
                     values[0] = 0;
 
-                // A missing table entry is only logged. The write still goes ahead using regCount,
-                // which then keeps whatever value GetModbus left in it.
+                // A missing table entry is logged and no write is sent.
                 bool ret = ModbusTable.GetModbus(io, p, ref regCoil, ref regCount);
                 if (!ret)
                 {
                     Document.TLog(io.module.ID, p.cmdName + " not supported");
+                    return ErrorCode.ERR_Command_Not_Support;
                 }
                 retCode = ModFun.modWriteCoils(io, ref p, regCount, 1, 1, values);
 
@@ -1208,7 +1207,7 @@ namespace LANNOTRA
             if (io.module.moduleType == (int)CONST_Term_Module.mtSERVER_MODULE)
             {
                 // Only server modules build "~AADxx". For others strCMD stays empty, which breaks
-                // the Substring and reply handling below.
+                // the Substring below.
                 strCMD = string.Format("~{0:X2}D{1:X2}", io.netAddress, config);
             }
 
@@ -1234,7 +1233,7 @@ namespace LANNOTRA
             {
                 p.responseTime = responseTime;
                 p.rec = strRec;
-                if (strRec[0] == '!')
+                if (!string.IsNullOrEmpty(strRec) && strRec[0] == '!')
                 {
                 }
                 else return ErrorCode.ERR_DIO_Transfer;

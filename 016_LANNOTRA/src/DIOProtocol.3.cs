@@ -613,7 +613,7 @@ namespace LANNOTRA
                     p.responseTime = responseTime;
                     p.rec = recStr1;
 
-                    if (recStr1[0] != '!')
+                    if (recStr1.Length == 0 || recStr1[0] != '!')
                     {
                         //CHECKSUM_FAIL
                         errCode = 12;
@@ -639,8 +639,8 @@ namespace LANNOTRA
                 {
                     Document.TLog(io.module.ID, p.cmdName + " not supported");
                     // The fallback uses function 06 to write holding register 0x01E8. The value
-                    // field is a fixed 00 high byte plus wdtTime in hex, so it fits only 0..255.
-                    p.cmd = String.Format("{0:X2}", io.netAddress) + " 06 01 E8 00 " + String.Format("{0:X2}", wdtTime);
+                    // field is wdtTime as a high byte and a low byte in hex.
+                    p.cmd = String.Format("{0:X2}", io.netAddress) + " 06 01 E8 " + String.Format("{0:X2} {1:X2}", (wdtTime >> 8) & 0xFF, wdtTime & 0xFF);
                     byte[] sendBuf = Protocol.ModbusStrToByte(p.cmd);
                     byte[] recBuf = new byte[1024];
                     
@@ -670,7 +670,7 @@ namespace LANNOTRA
                     Document.TLog(io.module.ID, p.cmdName + " not supported");                        
                     if (wdtEnable > 0)
                     {
-                        p.cmd = String.Format("{0:X2}", io.netAddress) + " 0F 01 03 00 01 01 02";
+                        p.cmd = String.Format("{0:X2}", io.netAddress) + " 0F 01 03 00 01 01 01";
                     }
                     else
                     {
@@ -778,7 +778,7 @@ namespace LANNOTRA
                     p.responseTime = responseTime;
                     p.rec = recStr2;
 
-                    if (recStr2[0] == '!')
+                    if (recStr2.Length > 0 && recStr2[0] == '!')
                     {
                         //-------- for wdt enable/disable status
                         wdtEnable = Convert.ToInt16(recStr2.Substring(3, 1));

@@ -849,9 +849,9 @@ namespace LANNOTRA
 					if (err == Var.noErrorCode)
 					{
 						// In the hand-built frames, the value byte follows address, function and
-						// the next byte at offset 3. Unlike the table path, this path uses the
-						// whole byte unmasked.
-						DIFlag = rec[3];
+						// the next byte at offset 3. As in the table path, only bit 0 of that
+						// byte is used.
+						DIFlag = (short)(rec[3] & 0x01);
 						p.responseTime = toChksumDis;
 						p.rec = Protocol.ModbusByteToStr(rec, toChksumEn);
 						err = 0;

@@ -90,7 +90,7 @@ namespace LANNOTRA
 				    p.rec = response;
                     // A reply that does not start with '!' counts as a failure even when the
                     // transport succeeded.
-                    if (response[0] != '!')
+                    if (response.Length == 0 || response[0] != '!')
                     {
                         ret = BadNullResponse;
                     }
@@ -354,7 +354,7 @@ namespace LANNOTRA
                 {
                     p.responseTime = resplen;
                     p.rec = cmdName1;
-                    if (cmdName1[0] == '!')
+                    if (cmdName1.Length > 0 && cmdName1[0] == '!')
                     {
                         // Characters 3 and 4 of a reply such as "!0105" are the flag byte in hex,
                         // here 5.
@@ -984,8 +984,8 @@ namespace LANNOTRA
                     if (ret == NoError)
                     {
                         // In a Modbus reply, byte 3 is the first data byte after address, function
-                        // and byte count. Here it is stored without masking.
-                        DIFlag = (short)response[3];
+                        // and byte count. Only bit 0 of it is kept.
+                        DIFlag = (short)((int)response[3] & 0x1);
                         p.responseTime = resplen;
                         p.rec = string.Empty;
                         p.rec = Protocol.ModbusByteToStr(response, len);

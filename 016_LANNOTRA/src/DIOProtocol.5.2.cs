@@ -332,16 +332,15 @@ namespace LANNOTRA {
 
                 offlineIndex = -1;
                 if (io.hasOfflineCmdList && !io.module.remote8K) {
-                    cmdItem = "PWM_PERIOD";
+                    cmdItem = String.Format("CH{0}_PWM_PERIOD", chIndex);
                     value = io.GetCmd(cmdItem, ref offlineIndex);
                     if (value == String.Empty || offlineIndex < 0) {
                         result = 15;
                     }
                     else {
                         string check = Convert.ToChar(Convert.ToByte(value.Substring(value.Length - 3, 2), 16)).ToString();
-                        // This read uses the item name without a channel prefix, while the store
-                        // below uses the per-channel name, and the six-character period field is
-                        // taken from offset 6.
+                        // This read uses the same per-channel item name as the store below, and
+                        // the six-character period field is taken from offset 6.
                         string cmdStr = value.Substring(6, 6); // after prefix
                         dresp = String.Format("{0}{1:X2}{2}", check, io.netAddress, cmdStr);
 
@@ -360,9 +359,9 @@ namespace LANNOTRA {
                     p.responseTime = respTime;
                     p.rec = dresp;
                     if (dresp[0] == '!') {
-                        // Period is six characters after the lead and address, parsed with the
-                        // machine's current culture, unlike the duty parse.
-                        period = Convert.ToSingle(dresp.Substring(3, 6));
+                        // Period is six characters after the lead and address, parsed with
+                        // Var.provider, like the duty parse.
+                        period = Convert.ToSingle(dresp.Substring(3, 6), Var.provider);
 
                         if (io.hasOfflineCmdList && !io.module.remote8K) {
                             offlineIndex = -1;

@@ -274,7 +274,7 @@ namespace LANNOTRA
                 offlineCmdIndex = -1;
                 if (io.hasOfflineCmdList && !io.module.remote8K)
                 {
-                    offlineCmdDescription = "PWM_PERIOD";
+                    offlineCmdDescription = string.Format("CH{0}_PWM_PERIOD", chIndex);
                     offlineCmd = io.GetCmd(offlineCmdDescription, ref offlineCmdIndex);
                     if (offlineCmd == string.Empty || offlineCmdIndex < 0)
                     {
@@ -333,6 +333,8 @@ namespace LANNOTRA
                 ModbusTable.GetModbus(io, ref p, ref fun, ref addr);
                 ushort readData = (ushort)0x00;
                 ret = ModFun.modReadInt(io, ref p, fun, addr, ref readData);
+                if (ret != 0)
+                    return (ret);
                 // The register holds hundredths: 1234 → 12.34, stored with an "ms" suffix.
                 period = readData / 100.0f;
                 offlineRec = period.ToString() + "ms";

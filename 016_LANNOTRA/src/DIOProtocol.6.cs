@@ -327,11 +327,11 @@ namespace LANNOTRA
                 {
                     Document.TLog(io.module.ID, p.cmdName + " not supported");
 
-                    // With no table entry, the fallback frame uses function 1 to read coils from
-                    // 0x0380 with a count of 8. These are the same enable coils the set method
-                    // writes, covering channels 0..7.
+                    // With no table entry, the fallback frame uses function 1 to read the single
+                    // enable coil at 0x0380 plus the channel. This is the same enable coil the set
+                    // method writes.
                     startAddr = 1;
-                    p.cmd = string.Format("{0:X2} {1:X2} 03 80 00 08", io.netAddress, startAddr);
+                    p.cmd = string.Format("{0:X2} {1:X2} 03 {2:X2} 00 01", io.netAddress, startAddr, 128+chIndex);
                     byte[] testData = Protocol.ModbusStrToByte(p.cmd);
                     short sendLen = (short)testData.Length;
                     byte[] returnByte = new byte[1024];
@@ -340,16 +340,32 @@ namespace LANNOTRA
                     if (errCode == (short)TypeSELLAVIA.PortStatus.SUCCESS)
                     {
                         // Byte 3 of the reply is the first data byte, after the address, function
-                        // code and byte count. It is split into 8 values, so only channels 0..7
-                        // can be indexed. This path reads the enable coils only and never consults
-                        // the software/hardware coil.
+                        // code and byte count. Its lowest bit is the requested coil. When the
+                        // channel is enabled, its software/hardware coil at 0x03A0 plus the
+                        // channel is read next, where 1 means software and 0 means hardware.
                         byte[] bin = new byte[8];
                         Protocol.toBinary(returnByte[3], 8, bin);
-                        config = (short)bin[chIndex];
+                        if (bin[0] == 0)
+                        {
+                            config = 0;
+                        }
 
                         p.responseTime = errStatus;
                         p.rec = Protocol.ModbusByteToStr(returnByte, len);
                         errCode = (short)TypeSELLAVIA.PortStatus.SUCCESS;
+                        if (bin[0] == 1)
+                        {
+                            p.cmd = string.Format("{0:X2} {1:X2} 03 {2:X2} 00 01", io.netAddress, startAddr, 160+chIndex);
+                            testData = Protocol.ModbusStrToByte(p.cmd);
+                            errCode = io.doModbusCmd(p, (short)testData.Length, testData, ref len, returnByte, ref errStatus);
+                            if (errCode == (short)TypeSELLAVIA.PortStatus.SUCCESS)
+                            {
+                                Protocol.toBinary(returnByte[3], 8, bin);
+                                config = (short)(bin[0] == 1 ? 1 : 2);
+                            }
+                            p.responseTime = errStatus;
+                            p.rec = Protocol.ModbusByteToStr(returnByte, len);
+                        }
                     }
                     else
                     {
@@ -507,13 +523,17 @@ namespace LANNOTRA
 
                         // With no table entry, the fallback frame uses function 15 to write
                         // multiple coils from address 0. It sends the channel count as the
-                        // quantity, a byte count of 1, and only the low 8 bits of enStatus, so
-                        // channels above 7 are not covered.
+                        // quantity, the byte count those channels need, and one byte of enStatus
+                        // per eight channels, low byte first.
                         startAddr = 15;
 
-                        short byteCount = 1;
+                        short byteCount = (short)toByte(io.module.pwmCh);
 
-                        p.cmd = string.Format("{0:X2} {1:X2} 00 00 00 {2:X2} {3:X2} {4:X2}", io.netAddress, startAddr, io.module.pwmCh, byteCount, enStatus & 0xff);
+                        p.cmd = string.Format("{0:X2} {1:X2} 00 00 00 {2:X2} {3:X2}", io.netAddress, startAddr, io.module.pwmCh, byteCount);
+                        for (int J = 0; J < byteCount; J++)
+                        {
+                            p.cmd += string.Format(" {0:X2}", (enStatus >> (J * 8)) & 0xff);
+                        }
 
                         byte[] testData = Protocol.ModbusStrToByte(p.cmd);
                         short sendLen = (short)testData.Length;

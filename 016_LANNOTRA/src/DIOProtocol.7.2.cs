@@ -801,8 +801,7 @@ namespace LANNOTRA
         }
 
         /// <summary>
-        /// Reads the DI enable mask into ChStatus and ChBitArr. It always returns 13, even when the
-        /// read succeeds.
+        /// Reads the DI enable mask into ChStatus and ChBitArr. Outside ASCII mode it returns 13.
         /// </summary>
         public static short GetEnableDICh(CIO io, ref CmdDebug p, ref uint ChStatus, byte[] ChBitArr)
         {
@@ -835,6 +834,7 @@ namespace LANNOTRA
                         num3 = 12;
                     }
                 }
+                return num3;
             }
             return 13;
         }
@@ -965,13 +965,10 @@ namespace LANNOTRA
                         {
                             string str5 = Convert.ToChar(Convert.ToByte(strCmd.Substring(strCmd.Length - 3, 2), 0x10)).ToString();
                             // The flag sits at offset 5 of the stored entry, after "24LC0".
-                            string str7 = strCmd.Substring(5, 2);
+                            string str7 = strCmd.Substring(5, strCmd.Length - 8);
                             rec = string.Format("{0}{1:X2}{2}", str5, io.netAddress, str7);
                             num3 = 0;
                         }
-                        // This always clears the offline-list status, so a missing entry does not
-                        // produce error 15 here.
-                        num3 = 0;
                     }
                     if (!io.isOffline)
                     {
@@ -1125,6 +1122,11 @@ namespace LANNOTRA
                         }
                     }
                     p.cmd = cmd;
+                    if (cmd == string.Empty)
+                    {
+                        num3 = 13;
+                        break;
+                    }
                     if (io.hasOfflineCmdList && !io.module.remote8K)
                     {
                         int ind = -1;

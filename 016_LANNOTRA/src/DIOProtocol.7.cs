@@ -379,7 +379,7 @@ namespace LANNOTRA
                 {
                     p.responseTime = ToutMs;
                     p.rec = rec1;
-                    if ((rec1.Substring(0, 1)) == "!")
+                    if (rec1.Length > 0 && rec1[0] == '!')
                     {
                         if (io.hasOfflineCmdList)
                         {
@@ -928,9 +928,8 @@ namespace LANNOTRA
                     p.rec = rec;
                     if (rec[0] == '!')
                     {
-                        // No base is given, so the two characters are parsed as decimal: "12"
-                        // gives 12, and a digit A-F throws FormatException.
-                        ChStatus = Convert.ToUInt32(rec.Substring(3, 2));
+                        // The two characters are parsed as hex: "12" gives 0x12.
+                        ChStatus = Convert.ToUInt32(rec.Substring(3, 2), 16);
                         Protocol.toBinary(ChStatus, io.module.diCh, ChBitArr);
                         err_code = 0;
                     }
@@ -939,7 +938,7 @@ namespace LANNOTRA
                 }
             }
 
-            return 13;
+            return io.useProtocol < 1 ? err_code : (short)13;
         }
         /// <summary>
         /// Sets the input-connection mode as "$AALC0" plus one hex digit, so flag 1 at address 1
@@ -991,8 +990,8 @@ namespace LANNOTRA
                         err_code = io.doDCONCmd(p, ref EchoCounter, cmd, ref rec, ref ToutMs);
                     }
 
-                    // responseTime and rec are recorded only when the reply begins with '!'.
-                    if (err_code == 0 && rec[0] == '!')
+                    // responseTime and rec are recorded whenever the exchange succeeds.
+                    if (err_code == 0)
                     {
                         p.responseTime = ToutMs;
                         p.rec = rec;
@@ -1087,7 +1086,6 @@ namespace LANNOTRA
                                 rec1 = string.Format("{0}{1:X2}{2}", addr, io.netAddress, data);
                                 err_code = 0;
                             }
-                            err_code = 0;
                         }
                     }
 
@@ -1120,6 +1118,10 @@ namespace LANNOTRA
                         {
                             err_code = 12;
                         }
+                    }
+                    else if (err_code == 0)
+                    {
+                        err_code = 12;
                     }
                     break;
                 case (int)DIODef.PROTOCOL_TYPE.USE_MODBUS_RTU:
@@ -1227,13 +1229,13 @@ namespace LANNOTRA
                     // value formats as its 16-bit two's complement, so -1 becomes FFFF.
                     if (io.module.moduleType == (int)DIODef.MODULE_TYPE.DCON_7PWM)
                     {
-                        // For PIR130 at firmware 305 or below no command is built, and cmd stays
-                        // empty.
+                        // For PIR130 at firmware 305 or below no command is built, and 13 is
+                        // returned.
                         if (io.module.ID.Equals("PIR130"))
                         {
                             if ((io.module.ID.Equals("PIR130")) && ((Utility.ToFirmware(io.module.Firmware) <= 305)))
                             {
-                                ;
+                                return 13;
                             }
                             else
                                 cmd = string.Format("${0:X2}LC2{1:X4}", io.netAddress, delayTime);
@@ -1263,7 +1265,7 @@ namespace LANNOTRA
                     {
                         err_code = io.doDCONCmd(p, ref EchoCounter, p.cmd, ref rec, ref ToutMs);
                     }
-                    if (err_code == 0 && rec[0] == '!')
+                    if (err_code == 0)
                     {
                         p.responseTime = ToutMs;
                         p.rec = rec;

@@ -1241,6 +1241,7 @@ namespace LANNOTRA
 
             if (code == (short)0x0)
             {
+                if (rec[0] != '!') return 12; //NACK
                 // Everything after the lead character and the two address digits is read as a hex
                 // value that must fit in 16 bits. For example "!01F00F" gives 0xF00F.
                 UConfig = Convert.ToUInt16(rec.Substring(3), 16);

@@ -69,10 +69,13 @@ namespace LANNOTRA
                                 ret = (short)ValueManager.enumError.Error_Success;
                             }
                         }
-                        // This call runs whatever the offline state, and it overwrites the reply
-                        // built above with the module's real answer.
-                        ret  =io.doDCONCmd(p, ref sRet, strSend, ref strRec, ref send);
-                        if (ret == (short)ValueManager.enumError.Error_Success && strRec[0] == '!')
+                        // Only an online module is asked, and its real answer replaces the reply
+                        // built above. Offline, the built reply is parsed.
+                        if (!io.isOffline)
+                        {
+                            ret  =io.doDCONCmd(p, ref sRet, strSend, ref strRec, ref send);
+                        }
+                        if (ret == (short)ValueManager.enumError.Error_Success && strRec.Length > 0 && strRec[0] == '!')
                         {
                             p.responseTime = send;
                             p.rec = strRec;
@@ -102,6 +105,10 @@ namespace LANNOTRA
                                 ret = (short)ValueManager.enumError.Error_Receive_Mismatch;
                             }
                         }
+                        else if (ret == (short)ValueManager.enumError.Error_Success)
+                        {
+                            ret = (short)ValueManager.enumError.Error_Receive_Mismatch;
+                        }
                         break;
                     }
 
@@ -126,19 +133,19 @@ namespace LANNOTRA
                             val = (uint)get[0];
                             Protocol.toBinary((uint)val, io.module.diCh, bitArr);
                             ret = (short)ValueManager.enumError.Error_Success;
-                        }
-                        strdescr = val.ToString("X2") + "h";
-                        io.UpdateDescr(ref io, p.cmdName, strdescr);
-                        // Until the first full update has finished, the value just read is pushed
-                        // through the setter with needUpdateSetCmd set. This keeps the stored SET
-                        // command in line with the module. The cast to short keeps the low bits of
-                        // the mask.
-                        if (!io.hasFinishFirstUpdate)
-                        {
-                            CmdDebug cdbg = new CmdDebug("SET");
-                            cdbg.needUpdateSetCmd = true;
-                            SetDIChShortCircuitAlarmConig(io, ref cdbg, (short)val);
-                            cdbg.needUpdateSetCmd = false;
+                            strdescr = val.ToString("X2") + "h";
+                            io.UpdateDescr(ref io, p.cmdName, strdescr);
+                            // Until the first full update has finished, the value just read is pushed
+                            // through the setter with needUpdateSetCmd set. This keeps the stored SET
+                            // command in line with the module. The cast to short keeps the low bits of
+                            // the mask.
+                            if (!io.hasFinishFirstUpdate)
+                            {
+                                CmdDebug cdbg = new CmdDebug("SET");
+                                cdbg.needUpdateSetCmd = true;
+                                SetDIChShortCircuitAlarmConig(io, ref cdbg, (short)val);
+                                cdbg.needUpdateSetCmd = false;
+                            }
                         }
                         break;
                     }
@@ -306,7 +313,7 @@ namespace LANNOTRA
                         {
                             ret = io.doDCONCmd(p, ref sRet, strSend, ref strRec, ref send);
                         }
-                        if (ret == (short)ValueManager.enumError.Error_Success && strRec[0] == '!')
+                        if (ret == (short)ValueManager.enumError.Error_Success && strRec.Length > 0 && strRec[0] == '!')
                         {
                             p.responseTime = send;
                             p.rec = strRec;
@@ -330,7 +337,8 @@ namespace LANNOTRA
                             }
                             ret = (short)ValueManager.enumError.Error_Success;
                         }
-                        else if (strRec[0] != '!')
+                        else if ((strRec.Length > 0 && strRec[0] != '!')
+                            || (strRec.Length == 0 && ret == (short)ValueManager.enumError.Error_Success))
                         {
                             ret = (short)ValueManager.enumError.Error_Receive_Mismatch;
                         }
@@ -432,12 +440,13 @@ namespace LANNOTRA
                             ret = io.doDCONCmd(p, ref sRet, strSend, ref strRec, ref send);
                         }
                         // A non-'!' reply turns success into Error_Receive_Mismatch.
-                        if (ret == (short)ValueManager.enumError.Error_Success && strRec[0] == '!')
+                        if (ret == (short)ValueManager.enumError.Error_Success && strRec.Length > 0 && strRec[0] == '!')
                         {
                             p.responseTime = send;
                             p.rec = strRec;
                         }
-                        else if (strRec[0] != '!')
+                        else if ((strRec.Length > 0 && strRec[0] != '!')
+                            || (strRec.Length == 0 && ret == (short)ValueManager.enumError.Error_Success))
                         {
                             ret = (short)ValueManager.enumError.Error_Receive_Mismatch;
                         }
@@ -542,18 +551,18 @@ namespace LANNOTRA
                         {
                             ret = io.doDCONCmd(p, ref sRet, strSend, ref strRec, ref send);
                         }
-                        if (ret == (short)ValueManager.enumError.Error_Success && strRec[0] == '!')
+                        if (ret == (short)ValueManager.enumError.Error_Success && strRec.Length > 0 && strRec[0] == '!')
                         {
                             p.responseTime = send;
                             p.rec = strRec;
 
                             // The mode is one decimal digit at index 3.
                             alarmStatus = Convert.ToInt16(strRec.Substring(3, 1));
-                            // The two alarm fields are parsed as decimal, not hex, with two
+                            // The two alarm fields are parsed as hex, with two
                             // characters each at index 4 and index 6. Example: "!0110000" gives 0
                             // and 0.
-                            shortCircuitAlarm = Convert.ToUInt32(strRec.Substring(4, 2));
-                            diAlarm = Convert.ToUInt32(strRec.Substring(6, 2));
+                            shortCircuitAlarm = Convert.ToUInt32(strRec.Substring(4, 2), 0x10);
+                            diAlarm = Convert.ToUInt32(strRec.Substring(6, 2), 0x10);
                             Protocol.toBinary(shortCircuitAlarm, io.module.diCh, shortBitArr);
                             Protocol.toBinary(diAlarm, io.module.diCh, diBitArr);
 
@@ -581,7 +590,8 @@ namespace LANNOTRA
                             }
                             ret = (short)ValueManager.enumError.Error_Success;
                         }
-                        else if(strRec[0] != '!')
+                        else if ((strRec.Length > 0 && strRec[0] != '!')
+                            || (strRec.Length == 0 && ret == (short)ValueManager.enumError.Error_Success))
                         {
                             ret = (short)ValueManager.enumError.Error_Receive_Mismatch;
                         }
@@ -729,6 +739,10 @@ namespace LANNOTRA
                             {
                                 ret = (short)ValueManager.enumError.Error_Receive_Mismatch;
                             }
+                        }
+                        else if (ret == (short)ValueManager.enumError.Error_Success)
+                        {
+                            ret = (short)ValueManager.enumError.Error_Receive_Mismatch;
                         }
                         break;
                     }
@@ -1349,7 +1363,7 @@ namespace LANNOTRA
                         {
                             ret = io.doDCONCmd(p, ref sRet, strSend, ref strRec, ref send);
                         }
-                        if (ret == (short)ValueManager.enumError.Error_Success && strRec[0] == '!')
+                        if (ret == (short)ValueManager.enumError.Error_Success && strRec.Length > 0 && strRec[0] == '!')
                         {
                             p.responseTime = send;
                             p.rec = strRec;
@@ -1384,6 +1398,10 @@ namespace LANNOTRA
                             {
                                 ret = (short)ValueManager.enumError.Error_Receive_Mismatch;
                             }
+                        }
+                        else if (ret == (short)ValueManager.enumError.Error_Success)
+                        {
+                            ret = (short)ValueManager.enumError.Error_Receive_Mismatch;
                         }
                         break;
                     }

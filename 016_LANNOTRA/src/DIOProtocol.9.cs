@@ -60,9 +60,12 @@ namespace LANNOTRA
                             err = (Int16)DevErr.ERR_SUCCESS;
                         }
                     }                    
-                    err = (Int16)io.doDCONCmd(p, ref ret1, cmd, ref rec, ref RespTime);
+                    if (!io.isOffline)
+                    {
+                        err = (Int16)io.doDCONCmd(p, ref ret1, cmd, ref rec, ref RespTime);
+                    }
                     // The && keeps rec[0] from being read when the command did not succeed.
-                    if (err == (Int16)DevErr.ERR_SUCCESS && rec[0] == (char)DCON_C.BANG)
+                    if (err == (Int16)DevErr.ERR_SUCCESS && rec.Length > 0 && rec[0] == (char)DCON_C.BANG)
                     {
                         p.responseTime = RespTime;
                         p.rec = rec;
@@ -121,19 +124,19 @@ namespace LANNOTRA
                         val = buf[0];
                         Protocol.toBinary(val, io.module.diCh, bitArr);
                         err = (Int16)DevErr.ERR_SUCCESS;
-                    }
-                    tmp1 = val.ToString("X2") + "h";
-                    io.UpdateDescr(ref io, p.cmdName, tmp1);
-                    // Until the module's first update has finished, the value just read is written
-                    // back through the matching Set method. A separate CmdDebug is used so p still
-                    // holds this read's command and reply. needUpdateSetCmd is raised only for the
-                    // length of that call.
-                    if (!io.hasFinishFirstUpdate)
-                    {
-                        OPCDx.ICPCOMWrap.CmdDebug cmd2 = new OPCDx.ICPCOMWrap.CmdDebug("SET");
-                        cmd2.needUpdateSetCmd = true;
-                        SetDIChShortCircuitAlarmConig(io, ref cmd2, (Int16)val);
-                        cmd2.needUpdateSetCmd = false;
+                        tmp1 = val.ToString("X2") + "h";
+                        io.UpdateDescr(ref io, p.cmdName, tmp1);
+                        // Until the module's first update has finished, the value just read is written
+                        // back through the matching Set method. A separate CmdDebug is used so p still
+                        // holds this read's command and reply. needUpdateSetCmd is raised only for the
+                        // length of that call.
+                        if (!io.hasFinishFirstUpdate)
+                        {
+                            OPCDx.ICPCOMWrap.CmdDebug cmd2 = new OPCDx.ICPCOMWrap.CmdDebug("SET");
+                            cmd2.needUpdateSetCmd = true;
+                            SetDIChShortCircuitAlarmConig(io, ref cmd2, (Int16)val);
+                            cmd2.needUpdateSetCmd = false;
+                        }
                     }
                     break;
                 default:
@@ -492,7 +495,6 @@ namespace LANNOTRA
                             }
                             err = (Int16)DevErr.ERR_SUCCESS;
                         }
-                        err = (Int16)DevErr.ERR_SUCCESS;
                     }
                     if (!io.isOffline)
                     {
@@ -506,8 +508,8 @@ namespace LANNOTRA
                         // short-circuit field at 4-5, DI alarm field at 6-7. "!0110000" gives mode
                         // 1 with both fields 0.
                         alarmStatus = System.Convert.ToInt16(rec.Substring(3, 1));
-                        shortCircuitAlarm = System.Convert.ToUInt32(rec.Substring(4, 2));
-                        diAlarm = System.Convert.ToUInt32(rec.Substring(6, 2));
+                        shortCircuitAlarm = System.Convert.ToUInt32(rec.Substring(4, 2), 16);
+                        diAlarm = System.Convert.ToUInt32(rec.Substring(6, 2), 16);
                         Protocol.toBinary(shortCircuitAlarm, io.module.diCh, shortBitArr);
                         Protocol.toBinary(diAlarm, io.module.diCh, diBitArr);
                         if (io.hasOfflineCmdList && !io.module.remote8K)
@@ -539,7 +541,7 @@ namespace LANNOTRA
 
                         err = (Int16)DevErr.ERR_SUCCESS;
                     }
-                    else if (rec[0] != (char)DCON_C.BANG)
+                    else if (rec.Length > 0 && rec[0] != (char)DCON_C.BANG)
                     {
                         err = (Int16)DevErr.ERR_TIMEOUT;
                     }
@@ -1038,7 +1040,7 @@ namespace LANNOTRA
                         {
                             cd = -1;
                             cmdName1 = "";
-                            cmdName1 = string.Format("DOPWM_MODE");
+                            cmdName1 = string.Format("DO_PWM_MODE");
                             cmdList1 = io.GetCmd(cmdName1, ref cd);
                             if (cmdList1 == string.Empty || cd < 0)
                             {
@@ -1075,7 +1077,7 @@ namespace LANNOTRA
                                 {
                                     cd = -1;
                                     cmdName1 = "";
-                                    cmdName1 = string.Format("DOPWM_MODE");
+                                    cmdName1 = string.Format("DO_PWM_MODE");
                                     cmdList1 = io.GetCmd(cmdName1, ref cd);
                                     tmp = rec.Substring(3);
                                     // "24" is '$' as two hex digits, the lead character of this
@@ -1282,7 +1284,6 @@ namespace LANNOTRA
                             rec = string.Format("{0}{1:X2}{2}", startChar, io.netAddress, endStr);
                             err = (Int16)DevErr.ERR_SUCCESS;
                         }
-                        err = (Int16)DevErr.ERR_SUCCESS;
                     }
                     if (!io.isOffline)
                     {

@@ -927,7 +927,8 @@ namespace LANNOTRA
 
                                 // Offline, fw stays 0, which is below 0xA200, so the swapped order
                                 // below is used. A version with two dot-separated parts becomes
-                                // the sum of both parts read as hex, so "0A.10" gives 0x1A. A
+                                // the first part as high byte and the second as low byte, both
+                                // read as hex, so "0A.10" gives 0x0A10. A
                                 // single part is parsed as decimal.
                                 uint fw = 0;
                                 if(io.isOffline)
@@ -942,7 +943,7 @@ namespace LANNOTRA
                                 fw = 0;
                                 if (sarray.Length == 2)
                                 {
-                                    fw = Convert.ToUInt32(sarray[0], 16) + Convert.ToUInt32(sarray[1], 16);
+                                    fw = (Convert.ToUInt32(sarray[0], 16) << 8) + Convert.ToUInt32(sarray[1], 16);
                                 }
                                 else if (sarray.Length == 1)
                                 {
@@ -1175,8 +1176,8 @@ namespace LANNOTRA
 
                 // The Modbus branch of SetDOPowerON does not look at needUpdateSetCmd, so this
                 // call writes the value back to the module and mirrors it into rtuDO. It runs
-                // whether or not the read above succeeded.
-                if (!io.hasFinishFirstUpdate)
+                // only when the read above succeeded.
+                if (ret == 0 && !io.hasFinishFirstUpdate)
                 {
                     CmdDebug cmd = new CmdDebug("SET");
 

@@ -116,6 +116,8 @@ namespace LANNOTRA
 
                 UInt16 rTmp = 0;
                 doCmdResult = (Int16)ModFun.modReadInt(io, ref p, pAddr, pLength, ref rTmp);
+                if (doCmdResult != (byte)Ret2016Input.Succeed)
+                    return doCmdResult;
 
                 // One 16-bit register holds four nibbles. For example, 0x1234 gives left 1, top 2,
                 // right 3, bottom 4.

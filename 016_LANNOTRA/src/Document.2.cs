@@ -1639,8 +1639,8 @@ namespace LANNOTRA
                 {
                     ID = value;
                     configIni.ReadINI("Slot" + slot.ToString(), "TOTAL", "0", ref value);
-                    // TOTAL is read as decimal here, unlike in LoadAutoConfigCmd.
-                    ret = Convert.ToInt16(value);
+                    // TOTAL is read as hexadecimal here, as in LoadAutoConfigCmd.
+                    ret = Convert.ToInt16(value, 16);
                     for (int i = 0; i < ret; i++)
                     {
                         configIni.ReadINI("Slot" + slot.ToString(), "C" + String.Format("{0:X2}", i), "0", ref value);
@@ -1724,8 +1724,7 @@ namespace LANNOTRA
                                 configIni.ReadINI("Slot" + slot.ToString(), "TOTAL", "0", ref value);
                                 // TOTAL is read as hexadecimal here, matching how
                                 // SaveSlotAutoConfigCmd writes it with {0:X2}.
-                                // GetSlotAutoConfigCmd reads the same key as decimal, so both
-                                // agree only for counts below 10.
+                                // GetSlotAutoConfigCmd reads the same key as hexadecimal too.
                                 cmdCnt = Convert.ToInt16(value, 16);
                                 for (int i = 0; i < cmdCnt; i++)
                                 {
@@ -1841,16 +1840,14 @@ namespace LANNOTRA
                                                         switch (ret)
                                                         {
                                                             case 0:
-                                                                // An empty reply with ret 0 makes Substring throw
-                                                                // here. That exception is not caught by the
-                                                                // per-command try, so it goes to the outer handler
-                                                                // and ends the whole run.
-                                                                if (reply.Substring(0, 1) == "?")
+                                                                // An empty reply with ret 0 counts as a failed
+                                                                // command.
+                                                                if (reply.Length == 0 || reply.StartsWith("?"))
                                                                 {
                                                                     tConfig.CmdExecuteStatus[i] = AutoConfig.CMDFAILED;
                                                                     tConfig.SlotStatus = AutoConfig.SLOTCMDFAIL;
                                                                 }
-                                                                else if (reply.Substring(0, 1) == "!" && reply.Length == 1)
+                                                                else if (reply == "!")
                                                                 {
                                                                     tConfig.SlotStatus = AutoConfig.SLOTCMDFAIL;
                                                                     tConfig.CmdExecuteStatus[i] = AutoConfig.CMDFAILED;
@@ -2047,8 +2044,8 @@ namespace LANNOTRA
                 INI configIni;
                 configIni = new INI(autoConfigPath + file, false);
                 // Only the first eight slots are written, whatever the platform slot count is.
-                // configArr must already have been built with at least eight entries.
-                for (i = 0; i < 8; i++)
+                // Platforms with fewer slots write only the slots that configArr holds.
+                for (i = 0; i < 8 && i < configArr.Length; i++)
                 {
 
                     if (configArr[i] != null)

@@ -1565,9 +1565,9 @@ namespace LANNOTRA
                 {
                     ID = s;
                     confIni.ReadINI("Slot" + slot.ToString(), "TOTAL", "0", ref s);
-                    // TOTAL is read as decimal here: "12" gives 12. A hex value such as "0C"
-                    // throws FormatException, which this method does not catch.
-                    total = Convert.ToInt16(s);
+                    // TOTAL is hexadecimal, the form SaveSlotAutoConfigCmd writes, so "0C"
+                    // gives 12.
+                    total = Convert.ToInt16(s, 16);
                     for (int i = 0; i < total; i++)
                     {
                         // Keys are C plus a two-digit hex index, so command 10 is read from C0A.
@@ -1762,10 +1762,8 @@ namespace LANNOTRA
                                                                 break;
                                                             case 0:
                                                                 // rec is "" when the send threw or returned nothing,
-                                                                // and Substring(0, 1) then throws. The slot-level
-                                                                // catch only takes IOException, so this ends the
-                                                                // whole run in the outer catch.
-                                                                if (rec.Substring(0, 1) == "?")
+                                                                // and that counts as a failed command.
+                                                                if (rec.Length == 0 || rec.Substring(0, 1) == "?")
                                                                 {
                                                                     configStr.CmdExecuteStatus[i] = AutoConfig.CMDFAILED;
                                                                     configStr.SlotStatus = AutoConfig.SLOTCMDFAIL;
@@ -1942,8 +1940,8 @@ namespace LANNOTRA
             try
             {
                 INI confIni = new INI(autoConfigPath + file, false);
-                // Covers slots 0 to 7 whatever GetSlotCount returns.
-                for (int i = 0; i < 8; i++)
+                // Covers every slot in configArr.
+                for (int i = 0; i < configArr.Length; i++)
                 {
                     if (configArr[i] != null)
                     {

@@ -1480,6 +1480,7 @@ namespace LANNOTRA
             // its full length and its first byte becomes the address.
             byte[] cmdBuf = new byte[128];
             byte[] recvBuf = new byte[1024];
+            short prevAddress = io.netAddress;
 
             // When offline, nothing is sent and recvData is left unchanged, so the method returns
             // RTN_CMD_TRANSMISSION_OK with no reply.
@@ -1535,12 +1536,13 @@ namespace LANNOTRA
                             EventCenter.Raise("Command String Format Error", e.Message);
                         }
 
-                        // This overwrites io.netAddress with the first byte of the Modbus frame
-                        // and does not restore it, so every later DCON command built from
-                        // io.netAddress uses the Modbus slave address.
+                        // This sets io.netAddress to the first byte of the Modbus frame for the
+                        // exchange and restores it afterwards, so later DCON commands built from
+                        // io.netAddress use the module address.
                         io.netAddress = cmdBuf[0];
                         rtnCode = io.doModbusCmd(p, Convert.ToInt16(cmdBuf.Length), cmdBuf, ref idxChecksumAlg,
                                                  recvBuf, ref i_time_out);
+                        io.netAddress = prevAddress;
                         recvData = p.rec;
                         // The protocol is switched back to DCON after the Modbus exchange so that
                         // later calls on the same io are framed as DCON commands again.
@@ -1567,6 +1569,7 @@ namespace LANNOTRA
                         io.netAddress = cmdBuf[0];
                         rtnCode = io.doModbusCmd(p, Convert.ToInt16(cmdBuf.Length), cmdBuf, ref idxChecksumAlg,
                                                  recvBuf, ref i_time_out);
+                        io.netAddress = prevAddress;
                         recvData = p.rec;
                         io.useProtocol = PROTO_DCON;
                         break;

@@ -1263,9 +1263,11 @@ namespace LANNOTRA
                             catch (Exception ex)
                             {
                                 // A format error is reported through EventCenter instead of being
-                                // thrown to the caller. The exchange below still runs with
-                                // whatever cmdByte holds.
+                                // thrown to the caller. Nothing is sent and the address is kept.
                                 EventCenter.Raise("Command String Format Error", ex.Message);
+                                io.useProtocol = 0;
+                                er = (short)error.c_Error_cmd_not_there;
+                                break;
                             }
                             // The first frame byte becomes io.netAddress and stays there after
                             // this call. Later commands built from io.netAddress therefore use
@@ -1292,6 +1294,9 @@ namespace LANNOTRA
                             catch (Exception ex)
                             {
                                 EventCenter.Raise("Command String Format Error", ex.Message);
+                                io.useProtocol = 0;
+                                er = (short)error.c_Error_cmd_not_there;
+                                break;
                             }
 							io.netAddress=cmdByte[0];
 							er=io.doModbusCmd(p, (short)cmdByte.Length, cmdByte, out scon, recBytes, out rdl); 

@@ -143,6 +143,8 @@ namespace LANNOTRA
             
             string s = String.Empty;
             StreamReader sr = new StreamReader(this.iniFile, System.Text.Encoding.Default);
+            try
+            {
             while (!sr.EndOfStream)
             {
                 strLine = sr.ReadLine().Trim();
@@ -192,7 +194,11 @@ namespace LANNOTRA
                     }
                 }
             }
-            sr.Close();
+            }
+            finally
+            {
+                sr.Close();
+            }
             return ret;
         }
 
@@ -293,6 +299,7 @@ namespace LANNOTRA
                 if (sg.Section() == secStr)
                 {
                     this.RemoveAt(i);
+                    i--;
                     ret = true;
                 }
             }

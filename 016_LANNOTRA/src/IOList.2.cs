@@ -62,8 +62,8 @@ namespace LANNOTRA
                 // only when this call returns false.
                 if (OfflineCmdList.LoadOfflineCmd(ref cio, false))
                 {
-                    // This loop has an empty body, so supported models are never added to
-                    // supportList and the Supported file is written with no entries.
+                    supportList.Add(s);
+                    // This loop has an empty body; the model is recorded in supportList above.
                     for (int i = 0; i < cio.offlineCmdList.Count; i++)
                     {
                     }

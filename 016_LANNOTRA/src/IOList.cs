@@ -12,7 +12,7 @@ namespace LANNOTRA
     {
         /// <summary>
         /// Pairs a module ID with its driver library name. One instance is made per definition
-        /// file, and that same object is added to both lists.
+        /// file for its FORMDLL lines, and that same object is added to both lists.
         /// </summary>
         public class DLLID
         {
@@ -95,9 +95,9 @@ namespace LANNOTRA
                                         // throws IndexOutOfRangeException.
                                         string[] dk = ss.Split('=');
                                         oDLL.DLL = dk[1];
-                                        // oDLL is shared, so a later FORMDLL or REMOTE8KDLL line
-                                        // in the same file replaces the DLL seen through every
-                                        // entry already added for this file.
+                                        // oDLL is shared, so a later FORMDLL line in the same
+                                        // file replaces the DLL seen through every entry already
+                                        // added for this file.
                                         dll_list.Add(oDLL);
                                         // Only FORMDLL entries go into dllSL. A library named only
                                         // by REMOTE8KDLL is listed in DLL_SupportModule.txt with
@@ -112,8 +112,9 @@ namespace LANNOTRA
                                     if(ss.IndexOf("REMOTE8KDLL")>=0)
                                     {
                                         string[] dk = ss.Split('=');
-                                        oDLL.DLL = dk[1];
-                                        dll_list.Add(oDLL);
+                                        DLLID rDLL = new DLLID(strID);
+                                        rDLL.DLL = dk[1];
+                                        dll_list.Add(rDLL);
                                         sw.WriteLine("\t-" + ss);
                                     }
                                     if (ss.IndexOf("REMOTE8KCLASS") >= 0)

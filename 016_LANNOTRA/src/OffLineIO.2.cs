@@ -178,7 +178,7 @@ namespace LANNOTRA
 
 						if (ssl.Length == 2)
 						{
-							if (ssl[1] == id)
+							if (ssl[1] == id || (id == "87017RMS" && ssl[1] == "87017RM"))
 							{
 
 								//for command
@@ -211,7 +211,7 @@ namespace LANNOTRA
 									 * Because Some Module Firmware Have Cmd A8540051 And A8EEAED4, 
 									 * that's not item, So Rebuild Firmware.
 									 * * * ****************************************************************/
-									if (aa == 0)
+									if (aa == 3)
 									{
 										if (id.Substring(0, 4) == "7080" || id == "87082")
 										{
@@ -235,7 +235,7 @@ namespace LANNOTRA
 									try
 									{
 										cmdStatus[aa - 3] = CMDNOEXECUTE;
-										if (aa == 0)
+										if (aa == 3)
 										{
 											cmdDebug.cmdType = (short)1;//這個指令有特別ReplyNoData
 										}
@@ -318,10 +318,9 @@ namespace LANNOTRA
 									}
 									catch (Exception ex)
 									{
-										// Closes the port but keeps looping. The remaining
-										// commands then run on a closed port, and the final Close
-										// is called a second time.
+										// Closes the port and stops, reporting a command failure.
 										clientPort.Close();						
+										return SLOTCMDFAIL;
 									}
 								}//for
 							}// if ssl[1]==Id;
@@ -429,7 +428,8 @@ namespace LANNOTRA
 						if (io.offlineCmdList[0].Substring(4, 2) == "51")
 							cmdCnt = 4;
 					}
-					for (int i = 0; i < cmdCnt; i++)
+					short sendCnt = cmdCnt;
+					for (int i = 0; i < sendCnt; i++)
 					{
 						strVal=string.Empty;
 						string sendResp = string.Empty;

@@ -161,9 +161,9 @@ namespace LANNOTRA
                 // comparison. A reply shorter than three characters throws here.
                 if (szcmd.Substring(3) == id)
                 {
-                    // From here on id holds the renamed value, so the ID line of the slot section
-                    // must read 87017RMS for the commands to run. The file-wide ID test above used
-                    // the value passed in.
+                    // From here on id holds the renamed value. The ID line of the slot section is
+                    // compared with the value passed in, as in the file-wide ID test above.
+                    string fileID = id;
                     if (id == "87017RM")
                     {
                         id = "87017RMS";
@@ -176,7 +176,7 @@ namespace LANNOTRA
                     {
                         string strSplit = sectionList[1];
                         string[] strSplit2 = strSplit.Split('=');
-                        if (strSplit2.Length == 2 && strSplit2[1] == id)
+                        if (strSplit2.Length == 2 && strSplit2[1] == fileID)
                         {
                             strSplit = sectionList[2];
                             string[] strSplit3 = strSplit.Split('=');
@@ -198,7 +198,7 @@ namespace LANNOTRA
                                 string dcmd = string.Empty;
                                 string readOrWrite = cmdSplit[1];
 
-                                if (index == 0)
+                                if (index == 3)
                                 {
 
                                     if ((id.Substring(0, 4) == "7080" || id == "87082") && readOrWrite.Substring(4, 2) == "51")
@@ -224,7 +224,7 @@ namespace LANNOTRA
                                     // This is preset so that an entry which throws before
                                     // doDCONCmd returns is reported as not executed.
                                     cmdStatus[index - 3] = CMDNOEXECUTE;   //未下命令   , cmdStatus[0]
-                                    if (index == 0)
+                                    if (index == 3)
                                     {
                                         currentCmd.cmdType = 1;
                                     }
@@ -393,7 +393,7 @@ namespace LANNOTRA
                 DIOProtocol.ResetWDT(io , ref command);
 
                 // cmdStatus keeps the full list length even when cmdCnt is lowered below. Entries
-                // past cmdCnt stay 0, the same value as CMDOK.
+                // past the loop bound stay 0, the same value as CMDOK.
                 cmdCnt = (short)io.offlineCmdList.Count;
                 cmdStatus = new short[cmdCnt];
                 // For these IDs, a first entry whose characters 4-5 are "51" limits the pass to
@@ -404,7 +404,8 @@ namespace LANNOTRA
                     if (io.offlineCmdList[0].Substring(4, 2) == "51")
                         cmdCnt = 4;
                 }
-                for (int i = 0; i < cmdCnt; i++)
+                int cmdLimit = cmdCnt;
+                for (int i = 0; i < cmdLimit; i++)
                 {
                     szcmd = string.Empty;
                     string respondHead = string.Empty;
@@ -580,9 +581,9 @@ namespace LANNOTRA
                         }
                         else
                         {
-                            // cmdCnt is also the loop bound, so each entry passed over here
-                            // shortens this pass by one entry at the end. The caller gets the
-                            // reduced count while cmdStatus keeps its full length.
+                            // Each entry passed over here lowers cmdCnt by one. The loop bound
+                            // is fixed before the loop, so later entries are still handled. The
+                            // caller gets the reduced count while cmdStatus keeps its full length.
                             cmdCnt--;
                             cmdStatus[i] = CMDNOEXECUTE;     //有下命令 , CH已經轉換, cmdStatus[1]
                         }
@@ -750,7 +751,7 @@ namespace LANNOTRA
             {
                 OfflineCmdList.Load_tM_75_8K_ZT_6K_2K_OfflineCmd(ref io, offsetExist);
             }
-            else if (io.module.ID.Substring(0, 2) == "87" || io.module.ID.Substring(0, 3) == "97")
+            else if (io.module.ID.Substring(0, 2) == "87" || io.module.ID.Substring(0, 2) == "97")
             {
                 OfflineCmdList.LoadOfflineCmd(ref io, offsetExist);
             }

@@ -2601,7 +2601,7 @@ namespace LANNOTRA
                     if (io.hasBatteryBackpu)
                     {
                         io.offlineTitleList.Add("BATTERY_BACKUP_STATUS");
-                        io.offlineCmdList.Add("40BB0021W");
+                        io.offlineCmdList.Add("40BB0021F");
                     }
 
                     if (io.hasDelayTime)

@@ -2173,7 +2173,7 @@ namespace LANNOTRA
                     io.offlineTitleList.Add("CH0_SET_AO_POWER");
                     io.offlineCmdList.Add("244021F");
                     io.offlineTitleList.Add("CH1_AO_FOR_POWER");
-                    io.offlineCmdList.Add("230+00.0003EF");
+                    io.offlineCmdList.Add("231+00.0003EF");
                     io.offlineTitleList.Add("CH1_SET_AO_POWER");
                     io.offlineCmdList.Add("244121F");
                     io.offlineTitleList.Add("CHANNEL_ENABLE_STATUS");

@@ -1476,8 +1476,7 @@ namespace LANNOTRA
             p.cmd = cmdStr;
 
             // These buffers are sized before the mode is known; the Modbus branches replace cmdBuf
-            // with the parsed bytes, and if parsing throws, the 128-byte zero buffer is sent with
-            // its full length and its first byte becomes the address.
+            // with the parsed bytes, and if parsing throws, nothing is sent.
             byte[] cmdBuf = new byte[128];
             byte[] recvBuf = new byte[1024];
             short prevAddress = io.netAddress;
@@ -1534,6 +1533,9 @@ namespace LANNOTRA
                         catch (Exception e)
                         {
                             EventCenter.Raise("Command String Format Error", e.Message);
+                            io.useProtocol = PROTO_DCON;
+                            rtnCode = RTN_SETTING_ERROR;
+                            break;
                         }
 
                         // This sets io.netAddress to the first byte of the Modbus frame for the
@@ -1564,6 +1566,9 @@ namespace LANNOTRA
                         catch (Exception e)
                         {
                             EventCenter.Raise("Command String Format Error", e.Message);
+                            io.useProtocol = PROTO_DCON;
+                            rtnCode = RTN_SETTING_ERROR;
+                            break;
                         }
 
                         io.netAddress = cmdBuf[0];

@@ -110,8 +110,8 @@ namespace LANNOTRA
                                             break;
                                         case 2:
                                             // fmt 2 sends the raw code as hex with no sign, for
-                                            // example lValue 0x01F4 gives "01F4".
-                                            fns = String.Format("{0:X4}", lValue);
+                                            // example lValue 0x01F4 gives "01F4" and -1 "FFFF".
+                                            fns = String.Format("{0:X4}", lValue & 0xFFFF);
                                             break;
                                     }
                                     cmds = String.Format("#{0:X2}{1:X1}{2}", io.netAddress, chIndex, fns);
@@ -200,7 +200,14 @@ namespace LANNOTRA
                                     case 0:
                                         if (io.module.ID.IndexOf("7028C") >= 0)
                                         {
-                                            fns = String.Format("+{0}", Utility.Float2Str(fValue, 2, 3));
+                                            if (fValue >= 0)
+                                            {
+                                                fns = String.Format("+{0}", Utility.Float2Str(fValue, 2, 3));
+                                            }
+                                            else
+                                            {
+                                                fns = String.Format("-{0}", Utility.Float2Str(Math.Abs(fValue), 2, 3));
+                                            }
                                             cmds = String.Format("#{0:X2}{1:X1}{2}", io.netAddress, chIndex, fns);
                                         }
                                         else if (io.module.ID.IndexOf("022") >= 0)

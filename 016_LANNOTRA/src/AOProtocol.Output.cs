@@ -1215,10 +1215,14 @@ namespace LANNOTRA
                         result = 15;
                     } else {
                         sChHeader = "!";
-                        // The stored for-power body looks like "23", then the channel, then the
-                        // value, then a three-character tail. Slicing three characters from each
-                        // end leaves only the value, which is reframed as "!AAvalue".
-                        sChFmt = sChValue.Substring(3,
+                        // The stored for-power body looks like "23", then the channel (none for
+                        // 7021), then the value, then a three-character tail. Slicing those off
+                        // leaves only the value, which is reframed as "!AAvalue".
+                        if (io.module.ID.IndexOf("7021") >= 0)
+                            sChFmt = sChValue.Substring(2,
+                                            sChValue.Length - 5);
+                        else
+                            sChFmt = sChValue.Substring(3,
                                             sChValue.Length - 6);
                         rec = string.Format("{0}{1:X2}{2}",
                                 sChHeader, io.netAddress, sChFmt);

@@ -1421,8 +1421,6 @@ namespace LANNOTRA
                     }
                     else if (mode == 0)
                     {
-                        // This branch and the next send directly. Neither isOffline nor the
-                        // offline list is consulted for slot modules.
                         switch (status)
                         {
                             case 0:
@@ -1450,7 +1448,17 @@ namespace LANNOTRA
                         p.cmd = mStrIn;
                         p.cmdType = 11;
                         p.cmdName = "CH0_CF_ALARM_STATUS";
-                        num = io.doDCONCmd(p, ref returnedLength, mStrIn, ref idstr, ref responseTime);
+                        if (io.hasOfflineCmdList && (!io.module.remote8K))
+                        {
+                            num4 = -1;
+                            String cmd = mStrIn.Substring(3);
+                            io.SetCmd(ref num4, String.Format("{0:X2}", System.Convert.ToByte(mStrIn[0])), p.cmdName, cmd, ref idstr);
+                            num = (short) ((num4 < 0) ? 15 : 0);
+                        }
+                        if (!io.isOffline)
+                        {
+                            num = io.doDCONCmd(p, ref returnedLength, mStrIn, ref idstr, ref responseTime);
+                        }
                         if (num == 0)
                         {
                             p.responseTime = responseTime;
@@ -1464,7 +1472,17 @@ namespace LANNOTRA
                         p.cmd = mStrIn2;
                         p.cmdType = 11;
                         p.cmdName = "CH1_CF_ALARM_STATUS";
-                        num = io.doDCONCmd(p, ref returnedLength, mStrIn2, ref idstr2, ref responseTime);
+                        if (io.hasOfflineCmdList && (!io.module.remote8K))
+                        {
+                            num4 = -1;
+                            String cmd = mStrIn2.Substring(3);
+                            io.SetCmd(ref num4, String.Format("{0:X2}", System.Convert.ToByte(mStrIn2[0])), p.cmdName, cmd, ref idstr2);
+                            num = (short) ((num4 < 0) ? 15 : 0);
+                        }
+                        if (!io.isOffline)
+                        {
+                            num = io.doDCONCmd(p, ref returnedLength, mStrIn2, ref idstr2, ref responseTime);
+                        }
                         if (num == 0)
                         {
                             p.responseTime = responseTime;
@@ -1492,7 +1510,17 @@ namespace LANNOTRA
                         p.cmd = mStrIn;
                         p.cmdType = 11;
                         p.cmdName = "CH0_CF_ALARM_STATUS";
-                        num = io.doDCONCmd(p, ref returnedLength, mStrIn, ref idstr, ref responseTime);
+                        if (io.hasOfflineCmdList && (!io.module.remote8K))
+                        {
+                            num4 = -1;
+                            String cmd = mStrIn.Substring(3);
+                            io.SetCmd(ref num4, String.Format("{0:X2}", System.Convert.ToByte(mStrIn[0])), p.cmdName, cmd, ref idstr);
+                            num = (short) ((num4 < 0) ? 15 : 0);
+                        }
+                        if (!io.isOffline)
+                        {
+                            num = io.doDCONCmd(p, ref returnedLength, mStrIn, ref idstr, ref responseTime);
+                        }
                         if (num == 0)
                         {
                             p.responseTime = responseTime;
@@ -1938,7 +1966,10 @@ namespace LANNOTRA
             {
                 CmdDebug debug = new CmdDebug("SET");
                 debug.needUpdateSetCmd = true;
-                SetAlarmStatus_CF(io, ref debug, (byte) mode, (byte) status);
+                byte setStatus = (byte) status;
+                if (mode == 1)
+                    setStatus = (byte) ((status == 1) ? 0x4d : ((status == 2) ? 0x4c : 0));
+                SetAlarmStatus_CF(io, ref debug, (byte) mode, setStatus);
                 debug.needUpdateSetCmd = false;
             }
             return num;
@@ -5146,7 +5177,7 @@ namespace LANNOTRA
                     p.rec = idstr;
                     // Slot modules' replies are not parsed. diXOR and diLPF keep the values passed
                     // in, and only their bit arrays are rebuilt.
-                    if (io.module.moduleType == -1)
+                    if (io.module.moduleType == -1 && idstr.Length > 0)
                     {
                         if (idstr[0] != '!')
                         {
@@ -5236,6 +5267,8 @@ namespace LANNOTRA
                     if (num2 == 0)
                     {
                         diLPF = tempRec[3];
+                        Protocol.toBinary(diXOR, io.module.cfCh, diXORBit);
+                        Protocol.toBinary(diLPF, io.module.cfCh, diLPFBit);
                         p.responseTime = responseTime;
                         p.rec = Protocol.ModbusByteToStr(tempRec, returnedLength);
                         num2 = 0;
@@ -6104,7 +6137,6 @@ namespace LANNOTRA
                             trecStr = "!0100";
                             ret = 0;
                         }
-                        ret = 0;
                     }
                     if (!io.isOffline)
                     {

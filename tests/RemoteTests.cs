@@ -278,6 +278,48 @@ namespace DCON.Tests
         }
 
         /// <summary>
+        /// In the 7021A's offline window, an output of 5 written and made the power-on value (Set Power-On) reads back
+        /// as the power-on value 5: its offline entry ("23+05.0003EF") has no channel digit.
+        /// </summary>
+        [Fact]
+        public void RemoteConfig_7021APowerOnValueReadsBackOffline()
+        {
+            bool picked = false, set = false;
+            short read = -1;
+            float value = 0;
+            string errors;
+            ClientPort remote = Remote((f, ids) =>
+            {
+                Form w = Window("UI_AO");
+                if (!picked)
+                {
+                    picked = true;
+                    f.BeginInvoke(new Action(() => { Field<RadioButton>(f, "rdo7K").Checked = true; ids.SelectedItem = "7021A"; }));
+                }
+                else if (w != null && !Var.waitFlag && !set)
+                {
+                    set = true;
+                    AOCtrl ao = Field<AOCtrl>(w, "ao");
+                    w.BeginInvoke(new Action(() =>
+                    {
+                        Field<TextBox[]>(ao, "txtOutput")[0].Text = "5";
+                        MethodInfo click = typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic);
+                        click.Invoke(Field<Button[]>(ao, "btnAO")[0], new object[] { EventArgs.Empty });
+                        click.Invoke(Field<Button>(ao, "btnSetPowerOn"), new object[] { EventArgs.Empty });
+                        CmdDebug cmd = new CmdDebug("");
+                        int hex = 0;
+                        read = AOProtocol.GetPowerOn_AO(Utility.objList[0].GetIO(), ref cmd, 0, 0, ref value, ref hex);
+                    }));
+                }
+                return read != -1;
+            }, out errors);
+            Assert.True(set, "no window for the 7021A; " + errors);
+            Assert.Equal(0, read);
+            Assert.Equal(5f, value);
+            remote.Close();
+        }
+
+        /// <summary>
         /// "Configure I/O by File" over TCP with the file that the 7017R window's "Save configurations to the file" wrote
         /// (type 08 picked): its comments show, Next opens the 7017R's window with type 08, and its Write configures the
         /// module at 00 with type 08.

@@ -965,6 +965,8 @@ namespace LANNOTRA
                         rotaryVal = (byte)((dipValue & 0xF000) >> 12);
                         pRotary.Image = imgList.Images[rotaryVal];
 
+                        aa = 0;
+
                         for (int i = 0; i < 5; i++)
                         {
                             aa = aa | (dipArr[i] << i);

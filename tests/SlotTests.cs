@@ -101,13 +101,17 @@ namespace DCON.Tests
                 ClientPool.LoadPacPortList();
                 ClientPool.AddClientPortToPool(new ClientPort((short)0));
                 Directory.CreateDirectory(Path.Combine(Platform.GetAppPath(), "auto_config"));
+                // Slot 4 holds an I-8093W, not the 87017 that the file saved there.
                 File.WriteAllLines(Path.Combine(Platform.GetAppPath(), "auto_config", "slots.ini"), new[] { "[COMMENTS]", "Description=two slots", "[END]",
-                    "[Slot1]", "ID=8050W", "Firmware=A1.00", "TOTAL=0", "[Slot3]", "ID=8014W", "Firmware=A1.00", "TOTAL=0" });
+                    "[Slot1]", "ID=8050W", "Firmware=A1.00", "TOTAL=0", "[Slot3]", "ID=8014W", "Firmware=A1.00", "TOTAL=0",
+                    "[Slot4]", "ID=87017", "Firmware=A1.00", "TOTAL=0" });
                 Directory.CreateDirectory(Path.Combine(Platform.GetAppPath(), "auto_config", "config"));
+                // A blank line between the sections, as an edited file has.
                 File.WriteAllLines(Path.Combine(Platform.GetAppPath(), "auto_config", "config", "slots.cfg"), new[] {
-                    "[Slot1]", "ID=8050W", "Firmware=A1.00", "[Slot3]", "ID=8014W", "Firmware=A1.00" });
+                    "[Slot1]", "ID=8050W", "Firmware=A1.00", "", "[Slot3]", "ID=8014W", "Firmware=A1.00" });
                 string described = null;
                 List<string> status = null;
+                bool restore4 = true;
                 Exception error = null;
                 bool clicked = false, loaded = false;
                 Timer t = new Timer { Interval = 500 };
@@ -139,6 +143,7 @@ namespace DCON.Tests
                         {
                             t.Stop();
                             status = Field<Label[]>(f, "lbSlotStatus").Take(8).Select(l => l.Text).ToList();
+                            restore4 = Field<Button[]>(f, "btnRestore")[4].Enabled;
                             f.Close();
                         }
                     }
@@ -148,6 +153,8 @@ namespace DCON.Tests
                 Assert.Null(error);
                 Assert.Contains("Description=two slots", described);
                 Assert.Equal(new[] { "-", "Parallel I/O. No need to configure", "9055Module scanned in empty slot", "Parallel I/O. No need to configure" }, status.Take(4));
+                Assert.Equal("8093WIncorrect module name[87017]", status[4]);
+                Assert.False(restore4);
             });
         }
 

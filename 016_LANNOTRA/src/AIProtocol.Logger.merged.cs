@@ -526,10 +526,10 @@ namespace LANNOTRA
                     }
                     else
                     {
-                        // No format provider is passed, so the current culture's decimal separator
-                        // applies here, unlike in ReadAI.
+                        // Parsed with Var.provider, as in ReadAI, so the decimal separator does
+                        // not follow the machine's locale.
                         if (rec.Length == 8)
-                            fValue = Convert.ToDouble(rec.Substring(1));
+                            fValue = Convert.ToDouble(rec.Substring(1), Var.provider);
 
                         io.module.aiPattern[chIndex].HexBytes = 4;
                         iRet = 0;

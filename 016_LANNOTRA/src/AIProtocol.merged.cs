@@ -1036,7 +1036,7 @@ namespace LANNOTRA
                                 p.responseTime = responseTime;
                                 p.rec = rec;
                                 // A set is accepted only if the reply starts with '!'.
-                                if (rec[0] != '!')
+                                if ((rec.Length == 0 && io.isOffline == false) || (rec.Length > 0 && rec[0] != '!'))
                                 {
                                     iRet = 12;
                                 }
@@ -1088,7 +1088,7 @@ namespace LANNOTRA
                             {
                                 p.responseTime = responseTime;
                                 p.rec = rec;
-                                if (rec[0] != '!')
+                                if ((rec.Length == 0 && io.isOffline == false) || (rec.Length > 0 && rec[0] != '!'))
                                 {
                                     iRet = 12;
                                 }
@@ -1274,7 +1274,7 @@ namespace LANNOTRA
                 {
                     p.responseTime = responseTime;
                     p.rec = rec;
-                    if (rec[0] == '!')
+                    if (rec.Length > 0 && rec[0] == '!')
                     {
                         // The fourth reply character is the mode digit: 0 is differential and 1 is
                         // single-ended. It also indexes the two-entry name array, so only 0 and 1
@@ -4168,6 +4168,8 @@ namespace LANNOTRA
                             sCmd = String.Format(("~{0:X2}EO{1:X1}"),
                               io.netAddress, enStatus);
                         p.cmd = sCmd;
+                        if (io.isOffline && (!io.hasOfflineCmdList || io.module.remote8K))
+                            recData = "!";
                         if (io.hasOfflineCmdList && !io.module.remote8K)
                         {
                             int idx = -1;

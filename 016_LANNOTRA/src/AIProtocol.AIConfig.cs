@@ -400,7 +400,7 @@ namespace LANNOTRA
 
                         p.rec = recStr;
 
-                        if (recStr[0] == '!')
+                        if (recStr.Length > 0 && recStr[0] == '!')
                         {
                             enStatus = Convert.ToInt16(recStr.Substring(3, 1), 16);
 

@@ -453,10 +453,10 @@ namespace LANNOTRA
                                 // The per-channel mirror starts at index 352, so chIndex has to
                                 // stay within the length of rtuAO.
                                 io.rtuAO[352 + chIndex] = setData;
-                                if (io.module.ID.IndexOf("7019") >= 0)
+                                if (io.module.ID.IndexOf("7019") >= 0 || io.module.ID.IndexOf("8019") >= 0)
                                 {
-                                    // 7019 modules take all 16 bits. Other modules get a zero high
-                                    // byte and only the low byte, so on them the value has to fit
+                                    // 7019 and 8019 modules take all 16 bits. Other modules get a
+                                    // zero high byte and only the low byte, so on them the value has to fit
                                     // in one byte. The channel byte is chIndex + 128, so channel 2
                                     // sends "82".
                                     p.cmd = string.Format("{0:X2} {1:X2} 2C {2:X2} {3:X2} {4:X2}", io.netAddress, offset, chIndex + 128, (setData >> 8) & 0xff, setData & 0xff);

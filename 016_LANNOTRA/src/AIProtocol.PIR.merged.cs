@@ -173,10 +173,12 @@ public static short GetPIR_SensorEnabled(CIO io, ref CmdDebug p, ref short optio
         ushort  s = 0x03;
         ushort  addr = 489;
         strTmp =  string.Empty;
-        // Without a table entry, nothing is read, ret stays 0 and option keeps the caller's value.
-        // That value is still shown and pushed below.
+        // Without a table entry, nothing is read and an error is returned, so the caller's value
+        // is neither shown nor pushed.
         if (!ModbusTable.GetModbus(io, p, ref s, ref addr))
         {
+            Document.TLog(io.module.ID, p.cmdName + " not supported");
+            return 15;
         }
         else
         {
@@ -324,8 +326,8 @@ public static short SetPIR_OutputTrigOption(CIO io, ref CmdDebug p, short buzzer
                 //BUZZER_MODE
                 p.cmdName = "PIR_BUZZER_MODE";
                 // Each of the three settings has its own table entry, looked up by the cmdName set
-                // just before it. If a lookup fails, the previous addr is reused, so the first
-                // fallback is 278.
+                // just before it. If the buzzer lookup fails, the default addr 278 is used; if a
+                // relay lookup fails, that relay's write is skipped.
                 if (!ModbusTable.GetModbus(io, p, ref s, ref addr))
                 {
                     Document.TLog(io.module.ID, p.cmdName + " not supported");
@@ -345,16 +347,18 @@ public static short SetPIR_OutputTrigOption(CIO io, ref CmdDebug p, short buzzer
                 {
                     Document.TLog(io.module.ID, p.cmdName + " not supported");
                 }
-                ret = ModFun.modWriteInt(io, ref p, addr, relay0);
+                else
+                    ret = ModFun.modWriteInt(io, ref p, addr, relay0);
                 //DO_1_TRIGGER
                 p.cmdName = "PIR_DO_1_OPTION";
                 if (!ModbusTable.GetModbus(io, p, ref s, ref addr))
                 {
                     Document.TLog(io.module.ID, p.cmdName + " not supported");
                 }
-                // ret is overwritten by each write, so the value returned reflects only this last
-                // write.
-                ret = ModFun.modWriteInt(io, ref p, addr, relay1);
+                else
+                    // ret is overwritten by each write, so the value returned reflects only this
+                    // last write.
+                    ret = ModFun.modWriteInt(io, ref p, addr, relay1);
 
                 if (ret == 0)
                 {

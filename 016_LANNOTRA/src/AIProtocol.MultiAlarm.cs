@@ -192,6 +192,7 @@ namespace LANNOTRA
                         { }
 
                         p.cmd = cmd;
+                        if (cmd == string.Empty) return (short)Var.ErrorCode.NotSupport;
 
                         #region Log offline command
                         // The command is stored in the offline list before anything is sent. With

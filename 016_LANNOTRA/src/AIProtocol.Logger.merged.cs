@@ -238,7 +238,7 @@ namespace LANNOTRA
 
                             //------------------------------------------------------------
                             //分析 DCON command 的資料
-                            if (reC[0] != '!')
+                            if (string.IsNullOrEmpty(reC) || reC[0] != '!')
                             {
                                 retCode = 12;
                             }
@@ -526,8 +526,6 @@ namespace LANNOTRA
                     }
                     else
                     {
-                        // Parsed with Var.provider, as in ReadAI, so the decimal separator does
-                        // not follow the machine's locale.
                         if (rec.Length == 8)
                             fValue = Convert.ToDouble(rec.Substring(1), Var.provider);
 

@@ -1367,6 +1367,8 @@ namespace LANNOTRA
                         iRet = 0;
                     }
                 }
+                if (iRet != 0) return iRet;
+
                 // On the first update the value just read is replayed through Set17ZSingleEnded
                 // with needUpdateSetCmd raised, so the set command is recorded.
                 if (!io.hasFinishFirstUpdate)
@@ -1377,8 +1379,7 @@ namespace LANNOTRA
                     setcmd.needUpdateSetCmd = false;
                 }
 
-                // This block runs whether or not the read above succeeded, using whatever
-                // ifSingleEnded then holds.
+                // The channel count and mode flag follow the mode that was read.
                 if (ifSingleEnded == 0)
                 {
                     if (io.module.ID.IndexOf("17Z") >= 0)
@@ -2010,6 +2011,10 @@ namespace LANNOTRA
 
                                         int offlinecmdIndex = -1;
                                         string value = string.Empty;
+                                        if (cmd == string.Empty)
+                                        {
+                                                return nReturn;
+                                        }
                                         // Substring(3) drops "@AA" and keeps "SP" + value. The
                                         // head is passed separately as the hex of cmd[0], which
                                         // for '@' is "40". Together they give the "40SP..." layout
@@ -3064,6 +3069,7 @@ namespace LANNOTRA
 
                     if (retCode == 0)
                     {
+                        Status = 0;
                         // This rebuilds Status lowest byte first, the inverse of the setter's
                         // split: {0x05, 0x08} gives 0x0805.
                         for (int i = 0; i < aiCh; i++)
@@ -4801,6 +4807,10 @@ namespace LANNOTRA
 						}
 						err = 0;
 					}
+					else
+					{
+						err = 12;
+					}
 				}
 				break;
 			}
@@ -4926,7 +4936,7 @@ namespace LANNOTRA
 				{
 					p.responseTime = responseTime;
 					p.rec = str;
-					if (str[0] == '!')
+					if (str.Length > 0 && str[0] == '!')
 					{
 						// The value starts after '!' and the two address digits.
 						limit = Convert.ToSingle(str.Substring(3), Var.provider);
@@ -5075,12 +5085,12 @@ namespace LANNOTRA
 			case SensorType.Humidity:
 			case SensorType.WinSpeed:
 			case SensorType.RainInsensity:
-				limit = alarm / 100;
+				limit = alarm / 100f;
 				break;
 			case SensorType.ATM:
 			case SensorType.Altitude:
 			case SensorType.RainAmount:
-				limit = alarm / 10;
+				limit = alarm / 10f;
 				break;
 			case SensorType.CO:
 			case SensorType.CO2:
@@ -5218,7 +5228,7 @@ namespace LANNOTRA
 				{
 					p.responseTime = responseTime;
 					p.rec = rstr;
-					if (rstr[0] == '!')
+					if (rstr.Length > 0 && rstr[0] == '!')
 					{
 						// Two hex digits after '!' and the address give the count, e.g. "!0105" is
 						// 5.
@@ -5270,7 +5280,7 @@ namespace LANNOTRA
 				{
 					p.responseTime = responseTime;
 					p.rec = rstr;
-					if (rstr[0] == '!')
+					if (rstr.Length > 0 && rstr[0] == '!')
 					{
 						// The serial is the 16 characters after '!' and the address.
 						serialNo = rstr.Substring(3, 16);
@@ -5392,7 +5402,7 @@ namespace LANNOTRA
 				{
 					p.responseTime = responseTime;
 					p.rec = rstr;
-					if (rstr[0] == '!')
+					if (rstr.Length > 0 && rstr[0] == '!')
 					{
 						cnt = Convert.ToUInt16(rstr.Substring(3, 2), 16);
 						err = 0;

@@ -30,7 +30,7 @@ namespace LANNOTRA
 				{
 					p.responseTime = responseTime;
 					p.rec = rstr;
-					if (rstr[0] == '!')
+					if (rstr.Length > 0 && rstr[0] == '!')
 					{
 						err = 0;
 					}

@@ -69,7 +69,6 @@ namespace LANNOTRA
                             else if (strCmd.IndexOf("L") >= 0) rec = "!012";
                             err = Var.RET_SUCCESS; // 已获取到校正值
                         }
-                        err = Var.RET_SUCCESS;
                     }
                     if (!io.isOffline)
                     {
@@ -170,6 +169,7 @@ namespace LANNOTRA
                         }
 
                         err = ModFun.modReadCoils(io, ref p, regCount, regAddress, 1, 1, regData);
+                        if (err != Var.RET_SUCCESS) return err;
                         // The mode coil is 0 or 1, and adding 1 maps it to mode 1 or 2. Mode 0
                         // only comes from the enable coil.
                         AlarmMode = (short)(regData[0] + 1);

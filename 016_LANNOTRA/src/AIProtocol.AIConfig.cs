@@ -525,6 +525,10 @@ namespace LANNOTRA
                                                         // bytes, so at most 16 channels are combined into
                                                         // adc.
                                                         nReturn = ModFun.modReadCoils(io, ref p, Slave, Address, (short)io.module.aiCh, ch, bValues);
+                                                        if (nReturn != 0)
+                                                        {
+                                                                return nReturn;
+                                                        }
                                                         if (io.module.aiCh <= 8)
                                                         {
                                                                 // With eight channels or fewer, all bits fit in the

@@ -531,7 +531,7 @@ namespace LANNOTRA
                             p.rec = resposeTxt;
 
                             //判斷command是否有正確回應
-                            if (!(resposeTxt[0] == '!'))
+                            if (string.IsNullOrEmpty(resposeTxt) || !(resposeTxt[0] == '!'))
                             {
                                 ret = (short)ErrorCode.ResultStrCheckError;
                             }
@@ -637,7 +637,7 @@ namespace LANNOTRA
                         p.rec = recBuf;
                         // Any reply not starting with '!' is rejected before parsing, so the fixed
                         // offsets below are only used on replies of the expected kind.
-                        if (recBuf[0] != '!')
+                        if (string.IsNullOrEmpty(recBuf) || recBuf[0] != '!')
                         {
                             wErrCode = (Int16)ErrorCode.ResultStrCheckError;
                             break;
@@ -745,7 +745,7 @@ namespace LANNOTRA
                         {
                             p.responseTime = responseTime;
                             p.rec = recBuf;
-                            if (recBuf[0] != '!') //錯誤
+                            if (string.IsNullOrEmpty(recBuf) || recBuf[0] != '!') //錯誤
                             {
                                 wErrCode = (Int16)ErrorCode.ResultStrCheckError;
                                 break;
@@ -838,7 +838,7 @@ namespace LANNOTRA
                         p.rec = recBuf;
                         // 17 = 1 ('!') + 2 (address) + 14 (date and time digits). Any other length
                         // is rejected so the fixed offsets below cannot run past the end.
-                        if (recBuf[0] != '!' || recBuf.Length != 17)
+                        if (string.IsNullOrEmpty(recBuf) || recBuf[0] != '!' || recBuf.Length != 17)
                         {
                             wErrCode = (Int16)ErrorCode.ResultStrCheckError;
                             break;
@@ -944,7 +944,7 @@ namespace LANNOTRA
                         {
                             p.responseTime = responseTime;
                             p.rec = recBuf;
-                            if (recBuf[0] != '!') //錯誤
+                            if (string.IsNullOrEmpty(recBuf) || recBuf[0] != '!') //錯誤
                             {
                                 wErrCode = (Int16)ErrorCode.ResultStrCheckError;
                                 break;
@@ -1036,7 +1036,7 @@ namespace LANNOTRA
                         p.responseTime = flen;
                         p.rec = recBuf;
                         // 17 characters: '!', two address digits and 14 date and time digits.
-                        if (recBuf[0] != '!' || recBuf.Length != 17)
+                        if (string.IsNullOrEmpty(recBuf) || recBuf[0] != '!' || recBuf.Length != 17)
                         {
                             wErrCode = (Int16)ErrorCode.ResultStrCheckError;
                             break;
@@ -1138,7 +1138,7 @@ namespace LANNOTRA
                         {
                             p.responseTime = responseTime;
                             p.rec = recBuf;
-                            if (recBuf[0] != '!') //錯誤
+                            if (string.IsNullOrEmpty(recBuf) || recBuf[0] != '!') //錯誤
                             {
                                 wErrCode = (Int16)ErrorCode.ResultStrCheckError;
                                 break;

@@ -113,8 +113,9 @@ namespace LANNOTRA
                         {
                             ret = ModFun.modReadInt(io, ref p, 0x03, addr, ref val);
                             // Pads to five digits: 42 becomes "00042", and every 16-bit value
-                            // fits. val starts at 0, so a read that never sets it yields "00000".
-                            ledStr = val.ToString("00000");
+                            // fits. A failed read leaves ledStr as it was.
+                            if (ret == (short)ErrorCode.NoError)
+                                ledStr = val.ToString("00000");
                         }
                         #endregion
 

@@ -219,14 +219,13 @@ namespace LANNOTRA
 					ushort addr = 5;
 					ushort offset =  0x00;
 					string cmd = string.Empty, result = string.Empty;
-					// When the lookup fails, it is only logged, and the write still goes to offset
-					// 0.
+					// When the lookup fails, it is only logged, and nothing is written.
 					if(!ModbusTable.GetModbus(io, ref p, ref addr, ref offset))
 					{
 						Document.TLog(io.module.ID, p.cmdName + " not supported");
 					}
-
-					err = ModFun.modWriteInt(io, ref p, offset, avg);
+					else
+						err = ModFun.modWriteInt(io, ref p, offset, avg);
 				break;
 
 				default:

@@ -126,6 +126,23 @@ namespace DCON.Tests
             });
         }
 
+        /// <summary>The DL10 over Modbus RTU keeps its limits in 0.01 units: a limit with a fraction is read back whole.</summary>
+        [Fact]
+        public void DL110_ShowsTheFractionalAlarmLimitOfTheDL10()
+        {
+            Plugin.Run(() =>
+            {
+                using (Plugin p = new Plugin(0x09, rtu: true))
+                {
+                    p.Get<ComboBox>("cboTempC").SelectedIndex = 1;
+                    p.Get<TextBox>("txtHLimitTempC").Text = "30.5";
+                    p.Click(p.Get<Button>("btnSetAlarm"));
+                    Assert.Equal("030.50", p.Get<TextBox>("txtHLimitTempC").Text);
+                    Assert.Empty(p.Messages);
+                }
+            });
+        }
+
         /// <summary>The DL-1038 has no NH3 channel: its Alarm page shows no NH3 row.</summary>
         [Fact]
         public void DL103x_ShowsNoNH3AlarmRow()

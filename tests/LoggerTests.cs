@@ -143,6 +143,21 @@ namespace DCON.Tests
             });
         }
 
+        /// <summary>Where the locale writes a decimal comma, the DLW-1120's altitude (35.5 m) is shown as the module sends it.</summary>
+        [Fact]
+        public void DLW112x_ShowsTheAltitudeWhereTheLocaleWritesADecimalComma()
+        {
+            Plugin.Run(() =>
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+                using (Plugin p = new Plugin(0x5C))
+                {
+                    Monitor(p);
+                    Assert.Equal("0035.5", p.Get<TextBox>("txtAIAltitude").Text);
+                }
+            });
+        }
+
         /// <summary>The DL-1038 has no NH3 channel: its Alarm page shows no NH3 row.</summary>
         [Fact]
         public void DL103x_ShowsNoNH3AlarmRow()

@@ -149,7 +149,7 @@ namespace LANNOTRA
                         existState = 1;
                         opened = true;
                     }
-                    return (true);
+                    return (ret == 0);
                 }
                 // Reopening an open port resets it to 115200 baud, 8 data bits, no parity and 1
                 // stop bit.
@@ -1009,6 +1009,7 @@ namespace LANNOTRA
                                     if (io.module.moduleDLL == "")
                                     {
                                         Document.LoadModuleINI(io.module.ID, ref io);
+                                        dllPath = Platform.GetAppPath() + "\\system\\ioLib\\" + io.module.moduleDLL + ".dll";
                                     }
                                     Assembly plugAssembly = Assembly.LoadFrom(dllPath);
                                     IPlugin plugin = (IPlugin)plugAssembly.CreateInstance(io.module.moduleNameSpace + "." + io.module.moduleClass);
@@ -1492,7 +1493,7 @@ namespace LANNOTRA
                                 // Only slots whose address is in the search list are probed. Each
                                 // one is marked searched so the main loop does not probe it a
                                 // second time as a stand-alone module.
-                                dummyObj = FindSearchObj(ru87IO.netAddress, obj.cc, obj.checksum, obj.protocol, tempIO.useParity);
+                                dummyObj = FindSearchObj(ru87IO.netAddress, obj.cc, obj.checksum, obj.protocol, tempIO.parityIndex);
                                 if (dummyObj != null)
                                 {
                                     dummyObj.searched = true;
@@ -1592,7 +1593,7 @@ namespace LANNOTRA
                                 subCOMIO.netAddress = (Int16)(tempIO.netAddress + i + 1); // up to AA 0xa300 version
                                 CmdDebug cmdObj = new CmdDebug("Get Module Name" + i.ToString());
                                 String slotstr = string.Empty;
-                                dummyObj = FindSearchObj(subCOMIO.netAddress, obj.cc, obj.checksum, obj.protocol, tempIO.useParity);
+                                dummyObj = FindSearchObj(subCOMIO.netAddress, obj.cc, obj.checksum, obj.protocol, tempIO.parityIndex);
                                 // If a sub-port address is outside the search range, expansion
                                 // stops at that point. Later sub-ports are never probed.
                                 if (dummyObj == null) break;
@@ -1753,7 +1754,8 @@ namespace LANNOTRA
                                                     {
                                                         ii8KIO.module.ID = "80" + slots.id[i].ToString("X2");
                                                     }
-                                                }                                                
+                                                }else
+                                                    ii8KIO.module.ID = "80" + slots.id[i].ToString("X2");
                                             }
                                             else if (slots.id[i] == 0x19)
                                             {
@@ -1995,10 +1997,14 @@ namespace LANNOTRA
                 catch (System.IO.IOException ex)
                 {
                     lastError = winPlatform.GetLastError();
-                    uartPort.DiscardInBuffer();
-                    uartPort.DiscardOutBuffer();
+                    if (uartPort.IsOpen)
+                    {
+                        uartPort.DiscardInBuffer();
+                        uartPort.DiscardOutBuffer();
+                    }
                     EventCenter.Raise("Open COM Port " + uartPort.PortName + " Last Error " + lastError.ToString(), ex.Message);
                     Close();
+                    existState = 255;
                     return (-3);
                 }
             }

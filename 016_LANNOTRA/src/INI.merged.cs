@@ -61,6 +61,7 @@ namespace LANNOTRA
                 return false;
             tempStr = string.Empty;
             System.IO.StreamReader reader = new System.IO.StreamReader(iniFile, System.Text.Encoding.Default);
+            try {
             while (!reader.EndOfStream) {
                 lineTxt = reader.ReadLine().Trim();
                 //------------------------------------------------------------
@@ -119,7 +120,9 @@ namespace LANNOTRA
                     }
                 }
             }
-            reader.Close();
+            } finally {
+                reader.Close();
+            }
             return hasLoad;
         }
 

@@ -152,7 +152,8 @@ namespace LANNOTRA
 						if (io.offlineCmdList[0].Substring(4, 2) == "51")
 							cmdCnt = 4;
 					}
-					for (int i = 0; i < cmdCnt; i++)
+					short sendCnt = cmdCnt;
+					for (int i = 0; i < sendCnt; i++)
 					{
 						strVal=string.Empty;
 						string sendResp = string.Empty;
@@ -494,9 +495,9 @@ namespace LANNOTRA
                 // comparison. A reply shorter than three characters throws here.
                 if (szcmd.Substring(3) == id)
                 {
-                    // From here on id holds the renamed value, so the ID line of the slot section
-                    // must read 87017RMS for the commands to run. The file-wide ID test above used
-                    // the value passed in.
+                    // From here on id holds the renamed value. The ID line of the slot section is
+                    // compared with the value passed in, as in the file-wide ID test above.
+                    string fileID = id;
                     if (id == "87017RM")
                     {
                         id = "87017RMS";
@@ -509,7 +510,7 @@ namespace LANNOTRA
                     {
                         string strSplit = sectionList[1];
                         string[] strSplit2 = strSplit.Split('=');
-                        if (strSplit2.Length == 2 && strSplit2[1] == id)
+                        if (strSplit2.Length == 2 && strSplit2[1] == fileID)
                         {
                             strSplit = sectionList[2];
                             string[] strSplit3 = strSplit.Split('=');
@@ -531,7 +532,7 @@ namespace LANNOTRA
                                 string dcmd = string.Empty;
                                 string readOrWrite = cmdSplit[1];
 
-                                if (index == 0)
+                                if (index == 3)
                                 {
 
                                     if ((id.Substring(0, 4) == "7080" || id == "87082") && readOrWrite.Substring(4, 2) == "51")
@@ -557,7 +558,7 @@ namespace LANNOTRA
                                     // This is preset so that an entry which throws before
                                     // doDCONCmd returns is reported as not executed.
                                     cmdStatus[index - 3] = CMDNOEXECUTE;   //未下命令   , cmdStatus[0]
-                                    if (index == 0)
+                                    if (index == 3)
                                     {
                                         currentCmd.cmdType = 1;
                                     }
@@ -651,6 +652,7 @@ namespace LANNOTRA
                                 catch (Exception e)
                                 {
                                     io.Close();
+                                    return SLOTCMDFAIL;
                                 }
                             }
                         }
@@ -798,7 +800,7 @@ namespace LANNOTRA
             {
                 OfflineCmdList.Load_tM_75_8K_ZT_6K_2K_OfflineCmd(ref io, offsetExist);
             }
-            else if (io.module.ID.Substring(0, 2) == "87" || io.module.ID.Substring(0, 3) == "97")
+            else if (io.module.ID.Substring(0, 2) == "87" || io.module.ID.Substring(0, 2) == "97")
             {
                 OfflineCmdList.LoadOfflineCmd(ref io, offsetExist);
             }

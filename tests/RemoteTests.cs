@@ -374,6 +374,51 @@ namespace DCON.Tests
         }
 
         /// <summary>
+        /// "Configure I/O by File" with the file that a 97 model's window (97024U, listed under 87K) saved: Next opens
+        /// its window again, with no "Not Support" event (the file's model takes the 87K command list).
+        /// </summary>
+        [Fact]
+        public void RemoteConfig_ConfigureByFileOpensA97Model()
+        {
+            string file = "R0_97024U.ini", errors;
+            System.IO.File.Delete(Document.remoteConfigPath + file);
+            int stage = 0;
+            Form first = null;
+            CIO io = null;
+            List<string> boxes = new List<string>();
+            ClientPort remote = Remote((f, ids) =>
+            {
+                Answer(boxes, file);
+                Form w = Window("UI_AO");
+                if (stage == 0)
+                    f.BeginInvoke(new Action(() => { Field<RadioButton>(f, "rdo87K").Checked = true; ids.SelectedItem = "97024U"; }));
+                else if (stage == 1 && (first = w) != null && !Var.waitFlag)
+                    w.BeginInvoke(new Action(() => Field<iniComment>(w, "iniCtrl").btnSaveAs.PerformClick()));
+                else if (stage == 2 && System.IO.File.Exists(Document.remoteConfigPath + file) && !Var.waitFlag)
+                {
+                    // Exit, clicked into the window as in the tests above.
+                    w.Activate();
+                    for (int i = 0; i < 50 && Form.ActiveForm != w; i++) System.Threading.Thread.Sleep(20);
+                    typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(Field<Button>(w, "btnExit"), new object[] { EventArgs.Empty });
+                }
+                else if (stage == 3 && w == null)
+                    f.BeginInvoke(new Action(() => Field<Button>(f, "btnByFile").PerformClick()));
+                else if (stage == 4 && Field<TextBox>(f, "txtComment").Visible)
+                    f.BeginInvoke(new Action(() => Field<Button>(f, "btnOK").PerformClick()));
+                else if (stage == 5 && w != null && w != first && !Var.waitFlag)
+                    io = Field<CIO>(w, "gIO");
+                else
+                    return false;
+                stage++;
+                return io != null;
+            }, out errors);
+            Assert.True(io != null, "stage " + stage + ", no window from the file; " + errors);
+            Assert.Equal("97024U", io.module.ID);
+            Assert.Equal("", errors);
+            remote.Close();
+        }
+
+        /// <summary>
         /// Each model that the dialog's lists (7K, 87K, tM) and the RU slots offer, and whose offline command list the
         /// code builds, has a module INI whose plug-in DLL the build puts in system\ioLib.
         /// </summary>

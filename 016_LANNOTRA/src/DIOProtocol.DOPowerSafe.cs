@@ -456,12 +456,13 @@ namespace LANNOTRA
                                         Protocol.GetFirmware(io, ref value);
                                         string[] valueList = value.Split('.');
                                         firmware = 0;
-                                        // A version string "a.b" becomes the sum of both parts
-                                        // read as hex, and a single part is read as decimal. Any
-                                        // other number of parts leaves firmware at 0.
+                                        // A version string "a.b" becomes a as the high byte and b
+                                        // as the low byte, both read as hex, and a single part is
+                                        // read as decimal. Any other number of parts, or an empty
+                                        // version, leaves firmware at 0.
                                         if (valueList.Length == 2)
-                                            firmware = Convert.ToUInt32(valueList[0], 16) + Convert.ToUInt32(valueList[1], 16);
-                                        else if (valueList.Length == 1)
+                                            firmware = (Convert.ToUInt32(valueList[0], 16) << 8) + Convert.ToUInt32(valueList[1], 16);
+                                        else if (valueList.Length == 1 && value.Length > 0)
                                             firmware = Convert.ToUInt32(value);
                                     }
                                     //老版本 高低位相反
@@ -651,7 +652,7 @@ namespace LANNOTRA
                     io.UpdateDescr(ref io, p.cmdName, desc);
                 }
                 /////在解析的时候设置DO Power ON
-                if (!io.hasFinishFirstUpdate)
+                if (responseLength == 0 && !io.hasFinishFirstUpdate)
                 {
                     CmdDebug cmdTmp1 = new CmdDebug("SET");
                     cmdTmp1.needUpdateSetCmd = true;
@@ -825,6 +826,9 @@ namespace LANNOTRA
                 ushort adr = 0;        /* 起始位址 */
                 ushort fct = 0;        /* 模組暫存器功能碼 */
                 string str0 = string.Empty;    // DCON 指令字串
+                // The first read's write-back (needUpdateSetCmd) writes nothing to the module.
+                if (p.needUpdateSetCmd)
+                    return 0;
                 // A module missing from the Modbus table falls back to writing coils directly with
                 // function 15, starting at coil 0x80.
                 if (!ModbusTable.GetModbus(io, p, ref fct, ref adr))
@@ -953,17 +957,29 @@ namespace LANNOTRA
                         lastPtn = lastPtn.Substring(2, lastPtn.Length - 5);
 
                         // These two IDs get a "0" put before the pattern to build the fake reply.
-                        // All other modules get the pattern padded to their channel width, then
+                        // All other modules get the pattern laid out as their live reply, then
                         // parsed the same way as a live reply.
                         if (io.module.ID == "tDA1P1R1" ||
                             io.module.ID == "LC221")
                             str1 = string.Format("{0}{1:X2}0{2}00", "!", io.netAddress, lastPtn);
                         else
                         {
-                            if (io.module.doCh <= 8)
+                            if (io.module.ID == "87211" ||
+                                io.module.ID == "GPS721")
+                                str1 = string.Format("{0}{1:X2}{2:X1}", "!", io.netAddress, Convert.ToUInt32(lastPtn, 16));
+                            else if (io.module.doCh <= 8)
                                 str1 = string.Format("{0}{1:X2}{2:X2}00", "!", io.netAddress, Convert.ToUInt32(lastPtn, 16));
                             else if (io.module.doCh > 8 && io.module.doCh <= 16)
-                                str1 = string.Format("{0}{1:X2}{2:X4}", "!", io.netAddress, Convert.ToUInt32(lastPtn, 16));
+                            {
+                                // The reply of these IDs is swapped below, so the stored value
+                                // goes in low byte first.
+                                if (io.module.ID == "87057" ||
+                                    io.module.ID == "87061" ||
+                                    io.module.ID == "87037")
+                                    str1 = string.Format("{0}{1:X2}{2:X2}{3:X2}", "!", io.netAddress, Convert.ToUInt32(lastPtn, 16) & 0xFF, (Convert.ToUInt32(lastPtn, 16) >> 8) & 0xFF);
+                                else
+                                    str1 = string.Format("{0}{1:X2}{2:X4}", "!", io.netAddress, Convert.ToUInt32(lastPtn, 16));
+                            }
                             else
                                 str1 = string.Format("{0}{1:X2}{2:X8}", "!", io.netAddress, Convert.ToUInt32(lastPtn, 16));
                         }
@@ -1015,13 +1031,13 @@ namespace LANNOTRA
                                     Protocol.GetFirmware(io, ref sv);
                                     string[] sAry = sv.Split('.');
                                     firmVer = 0;
-                                    // A firmware text "A1.02" gives 0xA1 + 0x02 = 0xA3, because
-                                    // the two parts are added and not shifted. A text with no dot
-                                    // is parsed as decimal. Text that is not a valid number
-                                    // throws.
+                                    // A firmware text "A1.02" gives 0xA102, with the first part
+                                    // in the high byte. A text with no dot is parsed as decimal,
+                                    // and an empty one (a failed query) leaves 0. Text that is not
+                                    // a valid number throws.
                                     if (sAry.Length == 2)
-                                        firmVer = Convert.ToUInt32(sAry[0], 16) + Convert.ToUInt32(sAry[1], 16);
-                                    else if (sAry.Length == 1)
+                                        firmVer = (Convert.ToUInt32(sAry[0], 16) << 8) + Convert.ToUInt32(sAry[1], 16);
+                                    else if (sAry.Length == 1 && sv.Length > 0)
                                         firmVer = Convert.ToUInt32(sv);
                                 }
 

@@ -816,7 +816,7 @@ namespace LANNOTRA
                 offlineCmdIndex = -1;
                 if (io.hasOfflineCmdList && !io.module.remote8K)
                 {
-                    offlineCmdDescription = "PWM_PERIOD";
+                    offlineCmdDescription = string.Format("CH{0}_PWM_PERIOD", chIndex);
                     offlineCmd = io.GetCmd(offlineCmdDescription, ref offlineCmdIndex);
                     if (offlineCmd == string.Empty || offlineCmdIndex < 0)
                     {
@@ -842,9 +842,9 @@ namespace LANNOTRA
                     p.rec = rec;
                     if (rec[0] == '!')
                     {
-                        // Six characters after the lead character and address, parsed with the
-                        // thread's current culture.
-                        period = Convert.ToSingle(rec.Substring(3, 6));
+                        // Six characters after the lead character and address, parsed with
+                        // Var.provider, like the duty.
+                        period = Convert.ToSingle(rec.Substring(3, 6), Var.provider);
                         if (io.hasOfflineCmdList && !io.module.remote8K)
                         {
                             offlineCmdIndex = -1;
@@ -875,6 +875,8 @@ namespace LANNOTRA
                 ModbusTable.GetModbus(io, ref p, ref fun, ref addr);
                 ushort readData = (ushort)0x00;
                 ret = ModFun.modReadInt(io, ref p, fun, addr, ref readData);
+                if (ret != 0)
+                    return (ret);
                 // The register holds hundredths: 1234 → 12.34, stored with an "ms" suffix.
                 period = readData / 100.0f;
                 offlineRec = period.ToString() + "ms";
@@ -2666,7 +2668,8 @@ namespace LANNOTRA
                     p.responseTime = responseTime;
                     p.rec = recStr1;
 
-                    if (recStr1[0] != '!')
+                    // An empty reply (offline with no stored list) is a failure too.
+                    if (recStr1.Length == 0 || recStr1[0] != '!')
                     {
                         //CHECKSUM_FAIL
                         errCode = 12;
@@ -2692,8 +2695,8 @@ namespace LANNOTRA
                 {
                     Document.TLog(io.module.ID, p.cmdName + " not supported");
                     // The fallback uses function 06 to write holding register 0x01E8. The value
-                    // field is a fixed 00 high byte plus wdtTime in hex, so it fits only 0..255.
-                    p.cmd = String.Format("{0:X2}", io.netAddress) + " 06 01 E8 00 " + String.Format("{0:X2}", wdtTime);
+                    // field is wdtTime as a high byte and a low byte in hex.
+                    p.cmd = String.Format("{0:X2}", io.netAddress) + " 06 01 E8 " + String.Format("{0:X2} {1:X2}", (wdtTime >> 8) & 0xFF, wdtTime & 0xFF);
                     byte[] sendBuf = Protocol.ModbusStrToByte(p.cmd);
                     byte[] recBuf = new byte[1024];
                     
@@ -2723,7 +2726,7 @@ namespace LANNOTRA
                     Document.TLog(io.module.ID, p.cmdName + " not supported");                        
                     if (wdtEnable > 0)
                     {
-                        p.cmd = String.Format("{0:X2}", io.netAddress) + " 0F 01 03 00 01 01 02";
+                        p.cmd = String.Format("{0:X2}", io.netAddress) + " 0F 01 03 00 01 01 01";
                     }
                     else
                     {
@@ -2832,7 +2835,7 @@ namespace LANNOTRA
                     p.responseTime = responseTime;
                     p.rec = recStr2;
 
-                    if (recStr2[0] == '!')
+                    if (recStr2.Length > 0 && recStr2[0] == '!')
                     {
                         //-------- for wdt enable/disable status
                         wdtEnable = Convert.ToInt16(recStr2.Substring(3, 1));
@@ -3060,7 +3063,9 @@ namespace LANNOTRA
 
             if (!ModbusTable.GetModbus(io, ref p, ref protocolAddr, ref modbusFunction))
             {
+                // Without a table entry there is no coil to write.
                 Document.TLog(io.module.ID, p.cmdName + " not supported");                
+                return 13;
             }
             errCode = ModFun.modWriteCoils(io, ref p, modbusFunction, 1, 1, data);
 
@@ -3554,6 +3559,11 @@ namespace LANNOTRA
                 io.rtuDO[192 + i] = forSetting[i];
             }
 
+            // The first read's write-back (needUpdateSetCmd) only mirrors the image.
+            if (p.needUpdateSetCmd)
+            {
+                return 0;
+            }
             byte[] tempBytes = new byte[bytes];
             for (int i = 0; i < bytes; i++)
             {

@@ -241,8 +241,9 @@ namespace LANNOTRA
                     p.rec = sZip;   
                     // A valid reply starts with '!' followed by two address digits; the two hex
                     // digits after them are split into 8 bits of dioConfig. For example, "!0105"
-                    // gives 0x05, which sets bits 0 and 2.
-                    if (sZip[0] == '!')
+                    // gives 0x05, which sets bits 0 and 2. An empty reply (offline with no
+                    // stored list) is a failure.
+                    if (sZip.Length > 0 && sZip[0] == '!')
                     {            
                         Flag = Convert.ToInt16(sZip.Substring(3, 2), 16);
                         Protocol.toBinary((ushort)Flag, 8, io.module.dioConfig);
@@ -310,8 +311,8 @@ namespace LANNOTRA
                     Document.TLog(io.module.ID, p.cmdName + " not supported");
                     adr = 1;
                     // The read frames use the same coils as SetDIReverseFlag, with function 1 and
-                    // a count of 1. The reply's first data byte at index 3 is used whole, so any
-                    // stray bits in it reach DesStr.
+                    // a count of 1. Only bit 0 of the reply's first data byte at index 3 is kept,
+                    // as on the table path.
                     if (io.module.ID == "7088" || io.module.ID.IndexOf("2026") >= 0)
                         {
                             adr = 1;
@@ -341,7 +342,7 @@ namespace LANNOTRA
                         errorCode = io.doModbusCmd(p, (short)aByte.Length, aByte, ref getSize, receByte, ref status);
                         if (errorCode == 0)
                         {
-                                DIFlag = receByte[3] ;
+                                DIFlag = (short)(receByte[3] & 0x01);
                                 p.responseTime = status;
                                 p.rec = Protocol.ModbusByteToStr(receByte, getSize);
                                 errorCode = 0;
@@ -430,7 +431,7 @@ namespace LANNOTRA
             if (io.module.moduleType == -1)
             {
                 // Only server modules build "~AADxx". For others strCMD stays empty, which breaks
-                // the Substring and reply handling below.
+                // the Substring below.
                 strCMD = string.Format("~{0:X2}D{1:X2}", io.netAddress, config);
             }
 
@@ -456,7 +457,7 @@ namespace LANNOTRA
             {
                 p.responseTime = responseTime;
                 p.rec = strRec;
-                if (strRec[0] == '!')
+                if (strRec.Length > 0 && strRec[0] == '!')
                 {
                 }
                 else return 12;

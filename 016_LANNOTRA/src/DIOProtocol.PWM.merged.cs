@@ -799,11 +799,13 @@ namespace LANNOTRA
                     {
                         Document.TLog(io.module.ID, p.cmdName + " not supported");
                         addr = 0xF;
-                        short quantity = 1;
-                        // This is a fallback write-multiple-coils frame (function 0F). Only the
-                        // low byte of enStatus is sent, so only the first eight channels can be
-                        // set this way.
-                        p.cmd = string.Format("{0:X2} {1:X2} 00 00 00 {2:X2} {3:X2} {4:X2}", io.netAddress, addr, io.module.pwmCh, quantity, (enStatus & 0xFF));
+                        short quantity = toByte(io.module.pwmCh);
+                        // This is a fallback write-multiple-coils frame (function 0F). It sends
+                        // the byte count the channels need and one byte of enStatus per eight
+                        // channels, low byte first.
+                        p.cmd = string.Format("{0:X2} {1:X2} 00 00 00 {2:X2} {3:X2}", io.netAddress, addr, io.module.pwmCh, quantity);
+                        for (int i = 0; i < quantity; i++)
+                            p.cmd += string.Format(" {0:X2}", (enStatus >> (8 * i)) & 0xFF);
                         byte[] b = Protocol.ModbusStrToByte(p.cmd);
                         byte[] rcvb = new byte[1024];
                         err = io.doModbusCmd(p, (short)b.Length, b, ref needIdLen, rcvb, ref responseTime);
@@ -2845,9 +2847,9 @@ namespace LANNOTRA
                 {
                     Document.TLog(io.module.ID, p.cmdName + " not supported");
                     addr = 1;
-                    // This is a fallback read-coils request (function 01) for 8 coils starting at
-                    // the enable-trigger block.
-                    p.cmd = string.Format("{0:X2} {1:X2} 03 80 00 08", io.netAddress, addr);
+                    // This is a fallback read-coils request (function 01) for the channel's coil
+                    // in the enable-trigger block, the coil SetPWMDITriggerConfig writes.
+                    p.cmd = string.Format("{0:X2} {1:X2} 03 {2:X2} 00 01", io.netAddress, addr, 0x80 + chIndex);
                     byte[] b = Protocol.ModbusStrToByte(p.cmd);
                     byte[] rcvb = new byte[1024];
                     err = io.doModbusCmd(p, (short)b.Length, b, ref needIdLen, rcvb, ref responseTime);
@@ -2855,17 +2857,30 @@ namespace LANNOTRA
                     {
                         byte[] bbs = new byte[8];
                         // The first data byte of a read-coils response sits at index 3, after the
-                        // address, function and byte count. Splitting it into 8 bits means chIndex
-                        // must be below 8 on this path.
+                        // address, function and byte count. Its bit 0 is the requested coil.
                         Protocol.toBinary(rcvb[3], 8, bbs);
 
-                        // This path yields only 0 or 1 from the enable coil, so it never reports
-                        // trigger mode 2.
-                        config = bbs[chIndex];
+                        if (bbs[0] == 0)
+                            config = 0;
 
                         p.responseTime = responseTime;
                         p.rec = Protocol.ModbusByteToStr(rcvb, needIdLen);
                         err = (short)ErrorCode.S_OK;
+                        // An enabled channel's trigger-state coil (0xA0 plus the channel) tells
+                        // software (1) from hardware (0).
+                        if (bbs[0] == 1)
+                        {
+                            p.cmd = string.Format("{0:X2} {1:X2} 03 {2:X2} 00 01", io.netAddress, addr, 0xA0 + chIndex);
+                            b = Protocol.ModbusStrToByte(p.cmd);
+                            err = io.doModbusCmd(p, (short)b.Length, b, ref needIdLen, rcvb, ref responseTime);
+                            if (err == (short)ErrorCode.S_OK)
+                            {
+                                Protocol.toBinary(rcvb[3], 8, bbs);
+                                config = (short)(bbs[0] == 1 ? 1 : 2);
+                            }
+                            p.responseTime = responseTime;
+                            p.rec = Protocol.ModbusByteToStr(rcvb, needIdLen);
+                        }
                     }
                     else
                     {

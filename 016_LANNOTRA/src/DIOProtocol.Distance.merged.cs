@@ -833,6 +833,8 @@ namespace LANNOTRA
                 UInt16 data = 0;
 
                 passResponse = (Int16)ModFun.modReadInt(io,ref p, (UInt16)startAdd, (UInt16)dataNum, ref data);
+                if (passResponse != (Int16)ErrorCode.NoError)
+                    return passResponse;
 
                     ushort rowColData = 0;
                     rowColData = ((ushort)((ushort)data & (ushort)0xFFFF));

@@ -120,7 +120,7 @@ namespace DCON.Tests
             {
                 foreach (Form f in new List<Form>(EnumForms()))
                 {
-                    if (!f.Modal || !f.Visible || (f.GetType().Name != "frmAI_VC" && f.GetType().Name != "UI_AO")) continue;
+                    if (!f.Modal || !f.Visible || (f.GetType().Name != "frmAI_VC" && f.GetType().Name != "UI_AO" && f.GetType().Name != "UI_DIO")) continue;
                     t.Stop();
                     try { inWindow(f); }
                     catch (Exception x) { boxes.Add("test: " + x); }
@@ -185,6 +185,34 @@ namespace DCON.Tests
                 Assert.Equal(1, filter);
             });
             EventCenter.ExceptionEvent -= onException;
+        }
+
+        /// <summary>An 87057 (16 DO) in a slot: its window's Safe Value with DO1 and DO8 on stores 0102h and shows it back.</summary>
+        [Fact]
+        public void RUOffline_87057ShowsTheSafeValueItStored()
+        {
+            List<string> messages = new List<string>();
+            EventCenter.ExceptionHandler onException = (source, msg) => messages.Add(source + ": " + msg);
+            EventCenter.ExceptionEvent += onException;
+            string shown = null;
+            Plugin.Run(() => Open(ru =>
+            {
+                ((ComboBox[])Field(ru, "cboConfigID"))[2].SelectedItem = "87057";
+                Configure(ru, 2, w =>
+                {
+                    ((TabControl)Field(w, "tabDIO")).SelectedTab = (TabPage)Field(w, "tbDO");
+                    object outputs = Field(w, "dotrl");
+                    // DO1 and DO8 on, as their boxes set them.
+                    byte[] bits = (byte[])Field(outputs, "doBit");
+                    bits[1] = 1;
+                    bits[8] = 1;
+                    ((Button)Field(outputs, "btnSafeValue")).PerformClick();
+                    shown = ((Label)Field(outputs, "lbDOHex")).Text;
+                }, messages);
+            }, messages));
+            EventCenter.ExceptionEvent -= onException;
+            Assert.Empty(messages);
+            Assert.Equal("0102h", shown);
         }
     }
 }

@@ -95,6 +95,12 @@ namespace DCON.Tests
                     float v = 0;
                     DIOProtocol.GetPWMPeriod(p.IO, ref cmd, 17, ref v);
                     Assert.Equal(5.5f, v);
+                    // The same read where the culture writes a decimal comma.
+                    System.Globalization.CultureInfo culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+                    System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+                    DIOProtocol.GetPWMPeriod(p.IO, ref cmd, 17, ref v);
+                    System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+                    Assert.Equal(5.5f, v);
                     p.Click(p.Get<CheckBox>("ckEnPWM17"));
                     byte[] on = new byte[32], di = new byte[1];
                     DIOProtocol.GetPWMDIOStatus(p.IO, ref cmd, on, di);

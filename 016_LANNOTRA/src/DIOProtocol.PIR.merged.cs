@@ -218,6 +218,11 @@ namespace LANNOTRA
                         }
                     }
                     p.cmd = cmd;
+                    if (cmd == string.Empty)
+                    {
+                        num3 = 13;
+                        break;
+                    }
                     if (io.hasOfflineCmdList && !io.module.remote8K)
                     {
                         int ind = -1;
@@ -238,9 +243,8 @@ namespace LANNOTRA
                     {
                         num3 = io.doDCONCmd(p, ref num, p.cmd, ref rec, ref responseTime);
                     }
-                    // As in SetDIConnection, the reply is stored only when the reply starts with
-                    // '!', so error 12 is never set here.
-                    if ((num3 == 0) && (rec[0] == '!'))
+                    // As in SetDIConnection, a reply that does not start with '!' sets error 12.
+                    if (num3 == 0)
                     {
                         p.responseTime = responseTime;
                         p.rec = rec;
@@ -999,13 +1003,10 @@ namespace LANNOTRA
                         {
                             string str5 = Convert.ToChar(Convert.ToByte(strCmd.Substring(strCmd.Length - 3, 2), 0x10)).ToString();
                             // The flag sits at offset 5 of the stored entry, after "24LC0".
-                            string str7 = strCmd.Substring(5, 2);
+                            string str7 = strCmd.Substring(5, strCmd.Length - 8);
                             rec = string.Format("{0}{1:X2}{2}", str5, io.netAddress, str7);
                             num3 = 0;
                         }
-                        // This always clears the offline-list status, so a missing entry does not
-                        // produce error 15 here.
-                        num3 = 0;
                     }
                     if (!io.isOffline)
                     {
@@ -1033,6 +1034,10 @@ namespace LANNOTRA
                         {
                             num3 = 12;
                         }
+                    }
+                    else if (num3 == 0)
+                    {
+                        num3 = 12;
                     }
                     return num3;
                 }
@@ -1138,9 +1143,8 @@ namespace LANNOTRA
                     {
                         num3 = io.doDCONCmd(p, ref num, cmd, ref rec, ref responseTime);
                     }
-                    // The reply fields are stored only when the reply starts with '!'. The inner
-                    // check therefore never sets error 12.
-                    if ((num3 == 0) && (rec[0] == '!'))
+                    // A reply that does not start with '!' sets error 12.
+                    if (num3 == 0)
                     {
                         p.responseTime = responseTime;
                         p.rec = rec;

@@ -65,8 +65,7 @@ namespace LANNOTRA
 
 
         /// <summary>
-        /// Reads the DI enable mask into ChStatus and ChBitArr. It always returns 13, even when the
-        /// read succeeds.
+        /// Reads the DI enable mask into ChStatus and ChBitArr. Outside ASCII mode it returns 13.
         /// </summary>
         public static short GetEnableDICh(CIO io, ref CmdDebug p, ref uint ChStatus, byte[] ChBitArr)
         {
@@ -99,6 +98,7 @@ namespace LANNOTRA
                         num3 = 12;
                     }
                 }
+                return num3;
             }
             return 13;
         }
@@ -653,6 +653,7 @@ namespace LANNOTRA
 
             if (code == (short)0x0)
             {
+                if (rec[0] != '!') return 12; //NACK
                 // Everything after the lead character and the two address digits is read as a hex
                 // value that must fit in 16 bits. For example "!01F00F" gives 0xF00F.
                 UConfig = Convert.ToUInt16(rec.Substring(3), 16);

@@ -1532,7 +1532,7 @@ namespace LANNOTRA
                 {
                     p.responseTime = responseTime;
                     p.rec = rec;
-                    if (rec.Substring(0, 1) == "!")
+                    if (rec.Length > 0 && rec[0] == '!')
                     {
                         // After a good read, the stored entry is rewritten as "7E6P"+value+"21F".
                         // Here 7E is '~' and 21 is '!', which keeps the list in step with the
@@ -2206,17 +2206,17 @@ namespace LANNOTRA
                 // SetCmd returned.
                 if (io.isOffline == false)
                     retNetCode = io.doDCONCmd(p, ref retNetCode1, p.cmd, ref cmdReceive, ref elapseTime);
-                if (retNetCode == 0)
+                if (retNetCode == 0 && cmdReceive.Length > 0)
                 {
                     // Response time and raw reply are kept only when the reply starts with the OK
-                    // character.
+                    // character; any other reply is a format error.
                     if (cmdReceive[0] == Var.cmdOKChar)
                     {
                         p.responseTime = elapseTime;
                         p.rec = cmdReceive;
-                        if (cmdReceive[0] != Var.cmdOKChar)
-                            retNetCode = (short)RetNetErrCode.Error_Response_Format;
                     }
+                    else
+                        retNetCode = (short)RetNetErrCode.Error_Response_Format;
                 }
             }
             else if (io.useProtocol >= 1 && io.useProtocol <= 3)
@@ -2509,15 +2509,12 @@ namespace LANNOTRA
                                 strRec = string.Format("{0}{1:X2}{2}", prefix, io.netAddress, tail);
                                 ret = (short)ValueManager.enumError.Error_Success;
                             }
-                            // Success is set even when the entry is missing. strRec then stays
-                            // empty.
-                            ret = (short)ValueManager.enumError.Error_Success;
                         }
                         if (io.isOffline == false)
                         {
                             ret = io.doDCONCmd(p, ref sRet, strSend, ref strRec, ref send);
                         }
-                        if (ret == (short)ValueManager.enumError.Error_Success && strRec[0] == '!')
+                        if (ret == (short)ValueManager.enumError.Error_Success && strRec.Length > 0 && strRec[0] == '!')
                         {
                             p.responseTime = send;
                             p.rec = strRec;
@@ -2552,6 +2549,10 @@ namespace LANNOTRA
                             {
                                 ret = (short)ValueManager.enumError.Error_Receive_Mismatch;
                             }
+                        }
+                        else if (ret == (short)ValueManager.enumError.Error_Success)
+                        {
+                            ret = (short)ValueManager.enumError.Error_Receive_Mismatch;
                         }
                         break;
                     }

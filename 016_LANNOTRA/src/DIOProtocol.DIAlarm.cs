@@ -197,7 +197,7 @@ namespace LANNOTRA
                         {
                             ret = io.doDCONCmd(p, ref sRet, strSend, ref strRec, ref send);
                         }
-                        if (ret == (short)Var.ErrorCode.Success && strRec[0] == '!')
+                        if (ret == (short)Var.ErrorCode.Success && strRec.Length > 0 && strRec[0] == '!')
                         {
                             p.responseTime = send;
                             p.rec = strRec;
@@ -221,7 +221,8 @@ namespace LANNOTRA
                             }
                             ret = (short)Var.ErrorCode.Success;
                         }
-                        else if (strRec[0] != '!')
+                        else if ((strRec.Length > 0 && strRec[0] != '!')
+                            || (strRec.Length == 0 && ret == (short)Var.ErrorCode.Success))
                         {
                             ret = 12;
                         }
@@ -339,26 +340,23 @@ namespace LANNOTRA
 
                                 ret = (short)Var.ErrorCode.Success;
                             }
-                            // Success is set even when the entry is missing. In that case strRec
-                            // stays empty.
-                            ret = (short)Var.ErrorCode.Success;
                         }
                         if (!io.isOffline)
                         {
                             ret = io.doDCONCmd(p, ref sRet, strSend, ref strRec, ref send);
                         }
-                        if (ret == (short)Var.ErrorCode.Success && strRec[0] == '!')
+                        if (ret == (short)Var.ErrorCode.Success && strRec.Length > 0 && strRec[0] == '!')
                         {
                             p.responseTime = send;
                             p.rec = strRec;
 
                             // The mode is one decimal digit at index 3.
                             alarmStatus = Convert.ToInt16(strRec.Substring(3, 1));
-                            // The two alarm fields are parsed as decimal, not hex, with two
+                            // The two alarm fields are parsed as hex, with two
                             // characters each at index 4 and index 6. Example: "!0110000" gives 0
                             // and 0.
-                            shortCircuitAlarm = Convert.ToUInt32(strRec.Substring(4, 2));
-                            diAlarm = Convert.ToUInt32(strRec.Substring(6, 2));
+                            shortCircuitAlarm = Convert.ToUInt32(strRec.Substring(4, 2), 0x10);
+                            diAlarm = Convert.ToUInt32(strRec.Substring(6, 2), 0x10);
                             Protocol.toBinary(shortCircuitAlarm, io.module.diCh, shortBitArr);
                             Protocol.toBinary(diAlarm, io.module.diCh, diBitArr);
 
@@ -386,7 +384,8 @@ namespace LANNOTRA
                             }
                             ret = (short)Var.ErrorCode.Success;
                         }
-                        else if(strRec[0] != '!')
+                        else if ((strRec.Length > 0 && strRec[0] != '!')
+                            || (strRec.Length == 0 && ret == (short)Var.ErrorCode.Success))
                         {
                             ret = 12;
                         }
@@ -539,12 +538,13 @@ namespace LANNOTRA
                             ret = io.doDCONCmd(p, ref sRet, strSend, ref strRec, ref send);
                         }
                         // A non-'!' reply turns success into Error_Receive_Mismatch.
-                        if (ret == (short)Var.ErrorCode.Success && strRec[0] == '!')
+                        if (ret == (short)Var.ErrorCode.Success && strRec.Length > 0 && strRec[0] == '!')
                         {
                             p.responseTime = send;
                             p.rec = strRec;
                         }
-                        else if (strRec[0] != '!')
+                        else if ((strRec.Length > 0 && strRec[0] != '!')
+                            || (strRec.Length == 0 && ret == (short)Var.ErrorCode.Success))
                         {
                             ret = 12;
                         }
@@ -690,10 +690,13 @@ namespace LANNOTRA
                             ret = (short)0;
                         }
                     }
-                    // This runs even in offline mode, so the reply built from the list is replaced
-                    // whenever the call returns.
-                    ret = io.doDCONCmd(p, ref Tout, cmd, ref rec, ref Delay);
-                    if (ret == 0 && (int)rec[0] == 33)
+                    // Only an online module is asked. Offline, the reply built from the list is
+                    // parsed.
+                    if (!io.isOffline)
+                    {
+                        ret = io.doDCONCmd(p, ref Tout, cmd, ref rec, ref Delay);
+                    }
+                    if (ret == 0 && rec.Length > 0 && (int)rec[0] == 33)
                     {
                         p.responseTime = Delay;
                         p.rec = rec;
@@ -718,6 +721,8 @@ namespace LANNOTRA
                         if ((int)rec[0] != 33)
                             ret = (short)12;
                     }                   
+                    else if (ret == 0)
+                        ret = (short)12;
                     break;
                 case ((short)1):
                 case ((short)2):
@@ -740,11 +745,9 @@ namespace LANNOTRA
                         val = (uint)SrcIO[0];
                         Protocol.toBinary(val, io.module.diCh, bitArr);
                         ret = 0;
+                        descr = String.Concat(val.ToString("X2"), "h");
+                        io.UpdateDescr(ref io, p.cmdName, descr);
                     }
-                    // This runs even when the read failed. In that case val keeps its incoming
-                    // value.
-                    descr = String.Concat(val.ToString("X2"), "h");
-                    io.UpdateDescr(ref io, p.cmdName, descr);
                     break;
                 default:
                     ret = (short)13;//No supported communication protocol

@@ -82,8 +82,9 @@ namespace LANNOTRA
                 ModbusTable.GetModbus(io, ref p, ref funCode, ref address);
                 ushort data = 0;
                 retNetCode = ModFun.modReadInt(io, ref p, funCode, address, ref data);
+                if (retNetCode != 0) return retNetCode;
                 mode = data;
-                // mode and its text are set whether or not the read succeeded.
+                // mode and its text are set only when the read succeeded.
                 readStr = modeStr[mode];
                 io.UpdateDescr(ref io, p.cmdName, readStr);
                 if (io.hasFinishFirstUpdate == false)
@@ -181,8 +182,8 @@ namespace LANNOTRA
                     else
                     {
                         string cmdType = Convert.ToChar(Convert.ToByte(cmd.Substring(cmd.Length - 3, 2), 16)).ToString();
-                        string cmdData = cmd.Substring(5, 7);
-                        // Seven characters from index 5 of the stored entry become the reply data.
+                        string cmdData = cmd.Substring(cmd.IndexOf("RO") + 2, 7);
+                        // Seven characters after "RO" in the stored entry become the reply data.
                         readOffset = string.Format("{0}{1:X2}{2}", cmdType, io.netAddress, cmdData);
                         retNetCode = 0;
                     }
@@ -225,7 +226,8 @@ namespace LANNOTRA
                 ModbusTable.GetModbus(io, ref p, ref funCode, ref address);
                 ushort data = 0;
                 retNetCode = ModFun.modReadInt(io, ref p, funCode, address, ref data);
-                offset = data;
+                if (retNetCode != 0) return retNetCode;
+                offset = (short)data;
                 readStr = offset.ToString();
                 io.UpdateDescr(ref io, p.cmdName, readStr);
                 if (io.hasFinishFirstUpdate == false)
@@ -376,6 +378,7 @@ namespace LANNOTRA
                 ModbusTable.GetModbus(io, ref p, ref funCode, ref address);
                 ushort data = 0;
                 retNetCode = ModFun.modReadInt(io, ref p, funCode, address, ref data);
+                if (retNetCode != 0) return retNetCode;
                 period = data;
                 readStr = period.ToString() + "ms";
                 io.UpdateDescr(ref io, p.cmdName, readStr);
@@ -469,7 +472,7 @@ namespace LANNOTRA
                 p.cmd = getMode;
                 if (io.isOffline == false)
                     retNetCode = io.doDCONCmd(p, ref retNetCode1, p.cmd, ref readMode, ref elapseTime);
-                if (retNetCode == 0)
+                if (retNetCode == 0 && io.isOffline == false)
                 {
                     p.responseTime = elapseTime;
                     p.rec = readMode;
@@ -575,6 +578,7 @@ namespace LANNOTRA
                 ModbusTable.GetModbus(io, ref p, ref funCode, ref address);
                 ushort data = 0;
                 retNetCode = ModFun.modReadInt(io, ref p, funCode, address, ref data);
+                if (retNetCode != 0) return retNetCode;
                 time = data;
                 readStr = time.ToString() + "ms";
                 io.UpdateDescr(ref io, p.cmdName, readStr);
@@ -786,7 +790,7 @@ namespace LANNOTRA
                     p.responseTime = ResponseTime;
                     p.rec = rec;
 
-                    if (rec[0] == '!')
+                    if (rec.Length > 0 && rec[0] == '!')
                     {
                         // Each of the four characters after the address is one hex digit, so
                         // "!011234" gives left 1, top 2, right 3, bottom 4.
@@ -811,7 +815,7 @@ namespace LANNOTRA
                         // example above reads "ROI Coordinate (2,1,4,3)".
                         tempStr = "ROI Coordinate (" + top.ToString("X") + "," + left.ToString("X")
                             + "," + bottom.ToString("X") + "," + right.ToString("X") + ")";
-                        io.UpdateDescr(ref io, tempStr3, tempStr);
+                        io.UpdateDescr(ref io, p.cmdName, tempStr);
                         passResponse = (Int16)ErrorCode.NoError;
                     }
                     else
@@ -836,6 +840,8 @@ namespace LANNOTRA
                 if (passResponse != (Int16)ErrorCode.NoError)
                     return passResponse;
 
+                if (passResponse == (Int16)ErrorCode.NoError)
+                {
                     ushort rowColData = 0;
                     rowColData = ((ushort)((ushort)data & (ushort)0xFFFF));
                     byte dataRow = 0;
@@ -864,6 +870,7 @@ namespace LANNOTRA
                         SetROI(io,ref tempP, top, left, bottom, right);
                         p.needUpdateSetCmd = false;
                     }
+                }
             }
 
             return passResponse;

@@ -127,6 +127,27 @@ namespace DCON.Tests
             });
         }
 
+        /// <summary>The iSN-301's window opened offline: its settings come from the offline command list
+        /// (the distance offset from its "40DRO+10000." entry), with no exception.</summary>
+        [Fact]
+        public void iSN301_OpensOfflineWithTheStoredSettings()
+        {
+            Plugin.Run(() =>
+            {
+                string errors = string.Empty;
+                System.Threading.ThreadExceptionEventHandler onError = (s, e) => errors += e.Exception.Message;
+                Application.ThreadException += onError;
+                using (Plugin p = new Plugin(0x2A, offline: true))
+                {
+                    Application.ThreadException -= onError;
+                    Assert.Equal("frmiSN301", p.Window.GetType().Name);
+                    Assert.Equal("", errors);
+                    Assert.Equal("10000.", p.Get<TextBox>("txtDistanceOffset").Text);
+                    Assert.Empty(p.Messages);
+                }
+            });
+        }
+
         [Fact]
         public void GPS721_ShowsThePositionAndWritesTheMode()
         {

@@ -26,9 +26,10 @@ namespace DCON.Tests
 
         /// <summary>
         /// Finds the module at the address (over Modbus RTU when rtu is set; in a remote unit's
-        /// slot when slot is 0 or more) and opens its window (call on an STA thread).
+        /// slot when slot is 0 or more) and opens its window (call on an STA thread); offline, as the
+        /// main window opens a loaded project's module that it does not find.
         /// </summary>
-        public Plugin(short address, bool rtu = false, short slot = -1, short com = 7) : this(Find(address, rtu, slot, com))
+        public Plugin(short address, bool rtu = false, short slot = -1, short com = 7, bool offline = false) : this(Find(address, rtu, slot, com), offline)
         {
         }
 
@@ -73,9 +74,10 @@ namespace DCON.Tests
             return io;
         }
 
-        private Plugin(CIO found)
+        private Plugin(CIO found, bool offline = false)
         {
             IO = found;
+            IO.isOffline = offline;
             CIO io = IO;
             if (io.module.moduleType != 0 && io.operateMode == IOMode.RUN_ONLINE)
                 Utility.LoadIOBasicInfo(ref io);
@@ -100,7 +102,7 @@ namespace DCON.Tests
             foreach (Form f in Application.OpenForms) before.Add(f);
             IO.needShow = true;
             IO.doModel = false;
-            Assert.True(Utility.LoadIO(Platform.GetAppPath() + @"\system\ioLib\" + IO.module.moduleDLL + ".dll", IO, false), "LoadIO " + IO.module.moduleDLL);
+            Assert.True(Utility.LoadIO(Platform.GetAppPath() + @"\system\ioLib\" + IO.module.moduleDLL + ".dll", IO, offline), "LoadIO " + IO.module.moduleDLL);
             Pump(1000);
             foreach (Form f in Application.OpenForms)
             {

@@ -430,8 +430,8 @@ public static short SetPIR_OutputTrigOption(CIO io, ref CmdDebug p, short buzzer
 
                 }
                 p.cmd = cmd;
-                // When offline nothing is sent, cmdRet stays 0 and rec stays empty, so rec[0]
-                // below throws on an empty reply.
+                // When offline nothing is sent, cmdRet stays 0 and rec stays empty, so the
+                // reply is not parsed below.
                 if (!io.isOffline)
                 {
                     cmdRet = io.doDCONCmd(p, ref retFltConnection, p.cmd, ref rec, ref responseTime);
@@ -440,7 +440,7 @@ public static short SetPIR_OutputTrigOption(CIO io, ref CmdDebug p, short buzzer
                 #endregion
 
                 #region *** nPIRAC response ***
-                if (cmdRet == 0)
+                if (cmdRet == 0 && !io.isOffline)
                 {
                     p.responseTime = responseTime;
                     p.rec = rec;

@@ -281,10 +281,11 @@ namespace LANNOTRA
                     else if (decmalDot >= 10000 && decmalDot < 20000)
                         wDecimalPointIndex = (short)0;
                     // For rangeCode 255 the format comes from the decimal point stored when
-                    // GetSimpleAI_AlarmLimit last read this channel, and that value wins over the
-                    // magnitude-based one above. The limit must therefore have been read first,
-                    // because the alarmDotPoint entry is created there.
-                    wDecimalPointIndex = io.module.alarmDotPoint[(int)chIndex].wPoint;
+                    // GetSimpleAI_AlarmLimit last read this channel (module-wide limits in slot 0,
+                    // as the getter keeps them), and that value wins over the magnitude-based one
+                    // above. A channel never read keeps the magnitude-based one.
+                    if (io.module.alarmDotPoint[chIndex == -1 ? 0 : (int)chIndex] != null)
+                        wDecimalPointIndex = io.module.alarmDotPoint[chIndex == -1 ? 0 : (int)chIndex].wPoint;
                 }
                 else if (rangeCode == 254)
                 {
@@ -502,13 +503,19 @@ namespace LANNOTRA
                                 // sends a zero-padded six-digit integer. For example, 25 is sent
                                 // as "+000025".
                                 case -1:
-                                    cmd = string.Format("+{0:000000}", limit);
+                                    if (limit >= 0)
+                                        cmd = string.Format("+{0:000000}", limit);
+                                    else
+                                        cmd = string.Format("-{0:000000}", Math.Abs(limit));
                                     break;
                                 // In cases 0 to 4, the integer and fraction digit counts passed to
                                 // Float2Str always add up to 5. The index is the number of digits
                                 // after the point.
                                 case 0:
-                                    cmd = string.Format("+{0}", Utility.Float2Str(limit, 5, 0));
+                                    if (limit >= 0)
+                                        cmd = string.Format("+{0}", Utility.Float2Str(limit, 5, 0));
+                                    else
+                                        cmd = string.Format("-{0}", Utility.Float2Str(Math.Abs(limit), 5, 0));
                                     break;
                                 case 1:
                                     if (limit >= 0)
@@ -540,8 +547,8 @@ namespace LANNOTRA
                                     return 4;
                             }
                             // A chIndex of -1 sets the module-wide limit with no channel suffix.
-                            // Otherwise only the low four bits of the channel are sent as one hex
-                            // digit, so 17 goes out as "C1".
+                            // Otherwise modules with more than 16 AI channels get a two-digit hex
+                            // channel, and others get the low four bits as one hex digit.
                             if (chIndex == -1)
                             {
                                 if (HiLo == 0)
@@ -552,9 +559,9 @@ namespace LANNOTRA
                             else
                             {
                                 if (HiLo == 0)
-                                    cmd = string.Format("@{0:X2}LO{1}C{2:X}", io.netAddress, cmd, chIndex & (int)(0xf));
+                                    cmd = string.Format("@{0:X2}LO{1}C{2}", io.netAddress, cmd, io.module.aiCh > 16 ? chIndex.ToString("X2") : (chIndex & (int)(0xf)).ToString("X"));
                                 else
-                                    cmd = string.Format("@{0:X2}HI{1}C{2:X}", io.netAddress, cmd, chIndex & (int)(0xf));
+                                    cmd = string.Format("@{0:X2}HI{1}C{2}", io.netAddress, cmd, io.module.aiCh > 16 ? chIndex.ToString("X2") : (chIndex & (int)(0xf)).ToString("X"));
                             }
                         }
                         p.cmd = cmd;
@@ -767,8 +774,8 @@ namespace LANNOTRA
                                 io.module.alarmDotPoint[idx].wPoint = (short)(recstr.Length - dot);
 
                         // The stored set command is refreshed from the digits just read: "40" plus
-                        // LO or HI, the value, an optional "C" with the decimal channel, then
-                        // "21F".
+                        // LO or HI, the value, an optional "C" with the channel in hex as the
+                        // setter sends it, then "21F".
                         if (io.hasOfflineCmdList && !io.module.remote8K)
                         {
                             getcmdId = -1;
@@ -801,7 +808,7 @@ namespace LANNOTRA
                                     other1 = "CH" + chIndex.ToString() + "_LOW_ALARM_LIMIT";
                                     initcmd = io.GetCmd(other1, ref getcmdId);
                                     temcmd = recstr.Substring(3);
-                                    initcmd = "40LO" + temcmd + "C" + chIndex.ToString() + "21F";
+                                    initcmd = "40LO" + temcmd + "C" + (io.module.aiCh > 16 ? chIndex.ToString("X2") : chIndex.ToString("X")) + "21F";
                                     io.UpdateCmd(ref getcmdId, other1, initcmd);
                                 }
                                 else
@@ -809,7 +816,7 @@ namespace LANNOTRA
                                     other1 = "CH" + chIndex.ToString() + "_HIGH_ALARM_LIMIT";
                                     initcmd = io.GetCmd(other1, ref getcmdId);
                                     temcmd = recstr.Substring(3);
-                                    initcmd = "40HI" + temcmd + "C" + chIndex.ToString() + "21F";
+                                    initcmd = "40HI" + temcmd + "C" + (io.module.aiCh > 16 ? chIndex.ToString("X2") : chIndex.ToString("X")) + "21F";
                                     io.UpdateCmd(ref getcmdId, other1, initcmd);
                                 }
                             }
@@ -825,6 +832,7 @@ namespace LANNOTRA
             else // Modbus
             {
                 p.cmdType = 10;
+                bool moduleWide = (chIndex == -1);
                 if (chIndex == -1)
                 {
                     p.cmdName = Var.HiLoStr[HiLo] + "ALARM_LIMIT";
@@ -841,7 +849,7 @@ namespace LANNOTRA
                 if (ModbusTable.GetModbus(io, ref p, ref rw_address, ref Address) == false)
                 {
                     Document.TLog(io.module.ID, p.cmdName + " not supported");
-                    if (chIndex == -1)
+                    if (moduleWide)
                     {
                         if (HiLo == 0)
                             Address = (ushort)0xe0;
@@ -891,7 +899,7 @@ namespace LANNOTRA
                     // same scaled units that the Modbus clamp in SetSimpleAI_AlarmLimit compares
                     // against, so the stored set command mirrors the module. A fresh CmdDebug
                     // keeps the caller's p untouched.
-                    SetSimpleAI_AlarmLimit(io, ref P, chIndex, io.useAITypeCode[(int)chIndex], HiLo, limit);
+                    SetSimpleAI_AlarmLimit(io, ref P, moduleWide ? (short)-1 : chIndex, io.useAITypeCode[(int)chIndex], HiLo, limit);
                     P.needUpdateSetCmd = false;
                 }
             }

@@ -71,13 +71,10 @@ namespace LANNOTRA
                                         str6 = "!0120000";
                                     }
                                     // If the stored command holds none of the three letters, str6
-                                    // stays empty and str6[0] below throws when offline.
+                                    // stays empty and is reported as 12 below when offline.
                                     num3 = 0;
                                 }
                             }
-                            // This clears the 15 set above, so a missing SET_ALARM_STATUS entry
-                            // never shows up as an error.
-                            num3 = 0;
                         }
                         if (!io.isOffline)
                         {
@@ -89,7 +86,7 @@ namespace LANNOTRA
                         {
                             p.responseTime = num9;
                             p.rec = str6;
-                            if (str6[0] == '!')
+                            if (str6.Length > 0 && str6[0] == '!')
                             {
                                 // Reply layout "!AASDDII": two address digits, one alarm mode
                                 // digit, two hex digits of DO and two of DI. For "!0110000" the

@@ -190,6 +190,14 @@ namespace LANNOTRA
                         }
                         else
                         { }
+                        // Mode "D" sends the channel's disable command, as DisableAI_Alarm does.
+                        if (ModeStr == "D")
+                        {
+                            if (HiLo == 0)
+                                cmd = string.Format("@{0:X2}DLC{1:X1}", io.netAddress, AIChIndex);
+                            else
+                                cmd = string.Format("@{0:X2}DHC{1:X1}", io.netAddress, AIChIndex);
+                        }
 
                         p.cmd = cmd;
                         if (cmd == string.Empty) return (short)Var.ErrorCode.NotSupport;
@@ -312,6 +320,9 @@ namespace LANNOTRA
                             p.cmd = string.Format("{0:X2} {1:X2} 01 05 FF 00",
                                                  io.netAddress, offset);
                         }
+                        // Mode "D" writes the enable coil off (00 00).
+                        if (ModeStr == "D")
+                            p.cmd = p.cmd.Substring(0, p.cmd.Length - 5) + "00 00";
 
                         byte[] cmdByte = Protocol.ModbusStrToByte(p.cmd);
                         byte[] cmdAns = new byte[1024];
@@ -338,7 +349,7 @@ namespace LANNOTRA
                     {
                         byte[] cmdAns = new byte[1];
 
-                        returnCode = ModFun.modWriteSingleCoil(io, ref p, frame_id, true);
+                        returnCode = ModFun.modWriteSingleCoil(io, ref p, frame_id, ModeStr != "D");
 
                         if (returnCode == 0)
                         {
@@ -467,13 +478,13 @@ namespace LANNOTRA
                             if (HiLo == 0)//Low Limit
                             {
                                 frame_id = 0x260;
-                                // The limit is truncated to an unsigned 16-bit integer and split
-                                // into high and low bytes. For example, 1000.7 becomes 1000, sent
-                                // as "03 E8". Any fractional part is lost.
+                                // The limit is truncated to a 16-bit integer (two's complement when
+                                // negative) and split into high and low bytes. For example, 1000.7
+                                // becomes 1000, sent as "03 E8". Any fractional part is lost.
                                 p.cmd = string.Format("{0:X2} {1:X2} {2:X2} {3:X2} {4:X2} {5:X2}", io.netAddress, offset,
                                                                                              frame_id / 0x100,
                                                                                              (frame_id % 0x100) + (byte)AIChIndex,
-                                                                                             (ushort)limit / 0x100, (ushort)limit % 0x100);
+                                                                                             (ushort)(short)limit / 0x100, (ushort)(short)limit % 0x100);
                             }
                             else
                             {
@@ -481,7 +492,7 @@ namespace LANNOTRA
                                 p.cmd = string.Format("{0:X2} {1:X2} {2:X2} {3:X2} {4:X2} {5:X2}", io.netAddress, offset,
                                                                                              frame_id / 0x100,
                                                                                              (frame_id % 0x100) + (byte)AIChIndex,
-                                                                                             (ushort)limit / 0x100, (ushort)limit % 0x100);
+                                                                                             (ushort)(short)limit / 0x100, (ushort)(short)limit % 0x100);
                             }
                         }
                         else
@@ -492,7 +503,7 @@ namespace LANNOTRA
                                 p.cmd = string.Format("{0:X2} {1:X2} {2:X2} {3:X2} {4:X2} {5:X2}", io.netAddress, offset,
                                                                                              frame_id / 0x100,
                                                                                              (frame_id % 0x100) + (byte)AIChIndex,
-                                                                                             (ushort)limit / 0x100, (ushort)limit % 0x100);
+                                                                                             (ushort)(short)limit / 0x100, (ushort)(short)limit % 0x100);
                             }
                             else
                             {
@@ -500,7 +511,7 @@ namespace LANNOTRA
                                 p.cmd = string.Format("{0:X2} {1:X2} {2:X2} {3:X2} {4:X2} {5:X2}", io.netAddress, offset,
                                                                                              frame_id / 0x100,
                                                                                              (frame_id % 0x100) + (byte)AIChIndex,
-                                                                                             (ushort)limit / 0x100, (ushort)limit % 0x100);
+                                                                                             (ushort)(short)limit / 0x100, (ushort)(short)limit % 0x100);
                             }
                         }
 
@@ -525,8 +536,8 @@ namespace LANNOTRA
                     }
                     else
                     {
-                        // The ModFun path writes the limit as a truncated short, while the raw
-                        // frame path uses the ushort cast above.
+                        // The ModFun path writes the limit as a truncated short, as the raw
+                        // frame path above does.
                         returnCode = ModFun.modWriteInt(io, ref p, frame_id, (short)limit);
 
                         if (returnCode == 0)
@@ -668,11 +679,13 @@ namespace LANNOTRA
                                 // after its prefix: "LO"/"HI" at 2, a 7-character limit at 4..10,
                                 // 'C' at 11, a one-character channel at 12, the mode letter at 13,
                                 // 'O' at 14 and the DO channel at 15. M becomes mode 1 and L
-                                // becomes mode 2. Any other letter leaves cmd empty.
+                                // becomes mode 2. Any other letter becomes mode 0.
                                 if (bckCmd.Substring(13, 1) == "M")
                                     cmd = bckCmd.Substring(4, 7) + "1O" + bckCmd.Substring(15, 1);
                                 else if (bckCmd.Substring(13, 1) == "L")
                                     cmd = bckCmd.Substring(4, 7) + "2O" + bckCmd.Substring(15, 1);
+                                else
+                                    cmd = bckCmd.Substring(4, 7) + "0O" + bckCmd.Substring(15, 1);
                             }
                             // This rebuilds a reply in the device layout, with the current address
                             // inserted: ack at 0, address at 1..2, limit at 3..9, mode digit at
@@ -690,7 +703,7 @@ namespace LANNOTRA
                     if (err == 0) {
                         p.responseTime = rtn;
                         p.rec = str2;
-                        if (str2[0] == '!') {
+                        if (str2.Length > 0 && str2[0] == '!') {
                             limit = System.Convert.ToSingle(str2.Substring(3, 7), Var.provider);
                             alarmMode = System.Convert.ToInt16(str2.Substring(10, 1));
                             alarmDOCh = System.Convert.ToInt16(str2.Substring(12, 1));
@@ -748,6 +761,7 @@ namespace LANNOTRA
                     UInt16 startAddr = 0;
                     UInt16 offset = 1;
                     UInt16 reg = 0;
+                    short firstErr = 0;
 
                     p.cmdType = 10;
                     p.cmdName = Var.CHStr(chIndex) + Var.HiLoStr[HiLo] + "AI_ALARM_ENABLE_STATUS";
@@ -796,6 +810,7 @@ namespace LANNOTRA
                             err = 0;
                         }
                     }
+                    if (firstErr == 0) firstErr = err;
                     str1 = string.Format("{0}", Var.checksumStr[enableStatus]);
                     io.UpdateDescr(ref io, p.cmdName, str1);
 
@@ -847,6 +862,7 @@ namespace LANNOTRA
                             }
                         }
                     }
+                    if (firstErr == 0) firstErr = err;
                     // When disabled, the mode description is stored under a "GET_" name with the
                     // text NONE.
                     if (enableStatus == 0) {
@@ -897,6 +913,7 @@ namespace LANNOTRA
                             limit = (short)reg;
                         }
                     }
+                    if (firstErr == 0) firstErr = err;
                     // Only the description is scaled. If gMEnginSize were 100, a raw -200 would
                     // show as -2, while the limit passed back to the caller stays -200.
                     str1 = string.Format("{0}", (limit / Var.gMEnginSize[io.useAITypeCode[chIndex]]));
@@ -935,6 +952,7 @@ namespace LANNOTRA
                             alarmDOCh = (short)reg;
                         }
                     }
+                    if (firstErr != 0) err = firstErr;
                     str1 = string.Format("{0}", alarmDOCh);
                     io.UpdateDescr(ref io, p.cmdName, str1);
 
@@ -959,8 +977,8 @@ namespace LANNOTRA
                     }
                     break;
             }
-            // err is reassigned by each step, so in the Modbus branch the return value comes from
-            // the last step that ran.
+            // In the Modbus branch the return value is the first failure among the steps, or 0
+            // when all succeed.
             return err;
         }
 
@@ -1247,9 +1265,9 @@ namespace LANNOTRA
                         {
                             p.responseTime = num2;
                             p.rec = str2;
-                            // An empty str2 (offline and no offline command list) throws here,
-                            // because indexing [0] needs at least one character.
-                            if (str2[0] == '!')
+                            // An empty str2 (offline and no offline command list) is reported as
+                            // 12.
+                            if (str2.Length > 0 && str2[0] == '!')
                             {
                                 // The offline masks are parsed back out of the reply string, so
                                 // only the low byte of each mask survives the {0:X2} round trip.
@@ -1375,8 +1393,8 @@ namespace LANNOTRA
                         if (io.isOffline)
                         {
                             // Offline, a reply with all alarm output masks cleared is used, so
-                            // both masks read as 0.
-                            str4 = "!010000";
+                            // both masks read as 0. It is wide enough for 32 channels.
+                            str4 = "!01" + new string('0', 16);
                             num3 = 0;
                         }
                         else

@@ -171,7 +171,6 @@ namespace LANNOTRA
                                     buf = "!012";
                                 resultCode = 0;
                             }
-                            resultCode = 0;
                         }
                         if (!io.isOffline)
                             resultCode = io.doDCONCmd(p, ref read, BackName, ref buf, ref responseTime);
@@ -262,6 +261,8 @@ namespace LANNOTRA
                                 Document.TLog(io.module.ID, p.cmdName + " not supported");
                             }
                             resultCode = ModFun.modReadCoils(io, ref p, SubFun, Offset, 1, 1, Bkm);
+                            if (resultCode != 0)
+                                return resultCode;
                             // The mode coil is shifted up by one, so momentary (coil 0) becomes 1
                             // and latch (coil 1) becomes 2, matching AlarmModeStr. Disabled (0) is
                             // set only by the branch above.
@@ -351,12 +352,13 @@ namespace LANNOTRA
                         // 設定AI的Alarm  (1:Latch 0:Momentary)
                         p.cmdName = "AI_ALARM_MODE";
                         // This lookup starts from whatever the first lookup left in SubFun and
-                        // Offset.
+                        // Offset. If it fails, the mode write is skipped, since Offset is still the
+                        // enable coil, and the enable write's result is returned.
                         if (!ModbusTable.GetModbus(io, ref p, ref SubFun, ref Offset))
                         {
                             Document.TLog(io.module.ID, p.cmdName + " not supported");
                         }
-                        if (alarmType == "L")
+                        else if (alarmType == "L")
                             resultCode = ModFun.modWriteSingleCoil(io, ref p, Offset, true);
                         else  // "M"
                             resultCode = ModFun.modWriteSingleCoil(io, ref p, Offset, false);
@@ -419,7 +421,7 @@ namespace LANNOTRA
                             }
                         }
                         // Offline, only the command list changes. str2 is empty unless SetCmd
-                        // fills it, and str2[0] below needs at least one character.
+                        // fills it, and an empty reply is not checked offline.
                         if (!io.isOffline)
                         {
                             num3 = io.doDCONCmd(p, ref num, p.cmd, ref str2, ref num2);
@@ -428,7 +430,7 @@ namespace LANNOTRA
                         {
                             p.responseTime = num2;
                             p.rec = str2;
-                            if (str2[0] != '!')
+                            if (((str2.Length > 0) || !io.isOffline) && (str2[0] != '!'))
                             {
                                 num3 = 12;
                             }

@@ -62,8 +62,6 @@ namespace LANNOTRA
                                     resultCode = Var.noErrorCode;
                                 }
                             }
-
-                            resultCode = Var.noErrorCode;
                         }
 
                         if (!io.isOffline)

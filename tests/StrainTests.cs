@@ -63,6 +63,34 @@ namespace DCON.Tests
             });
         }
 
+        /// <summary>
+        /// The 7016 over Modbus RTU (0x34): the module-wide alarm limits set on the Alarm page (Momentary) read back into
+        /// their boxes, and the alarm's enable coil (105h) stays on.
+        /// </summary>
+        [Fact]
+        public void StrainGauge_OverModbusShowsTheAlarmLimitsItWrote()
+        {
+            Plugin.Run(() =>
+            {
+                using (Plugin p = new Plugin(0x34, rtu: true))
+                {
+                    UserControl alarm = p.Get<UserControl>("aiAlm");
+                    TextBox hi = p.Get<TextBox[]>("txtHLimit", alarm)[0], lo = p.Get<TextBox[]>("txtLLimit", alarm)[0];
+                    hi.Text = "30";
+                    lo.Text = "-20";
+                    p.Get<ComboBox[]>("cboAlarmMode", alarm)[0].SelectedIndex = 1;
+                    p.Click(p.Get<Button>("btnSetAlarm", alarm));
+                    Assert.Equal("30", hi.Text);
+                    Assert.Equal("-20", lo.Text);
+                    CmdDebug cmd = new CmdDebug("");
+                    byte[] enable = new byte[1];
+                    Assert.Equal(0, ModFun.modReadCoils(p.IO, ref cmd, 1, 0x105, 1, 1, enable));
+                    Assert.Equal(1, enable[0]);
+                    Assert.Empty(p.Messages);
+                }
+            });
+        }
+
         /// <summary>Closed while a poll runs (e.g. from the Application.DoEvents of its event handler), the window (here the 7016D's) can be shut down once the poll has ended.</summary>
         [Fact]
         public void StrainGauge_ClosedDuringAPollShutsDownWhenThePollEnds()

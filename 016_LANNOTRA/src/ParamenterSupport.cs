@@ -3769,7 +3769,7 @@ namespace LANNOTRA
                     }
                 }
                 else
-                    io.module.hasDIActive = true;
+                    io.module.hasDIActive = false;
 
                 if (io.batteryBackupVer >= 0)
                 {
@@ -4430,7 +4430,7 @@ namespace LANNOTRA
                 #region 87002 / tAD4P2C2
                 case "87002":
                 case "tAD4P2C2":
-                    io.totalSupportAITypeCode = 9;
+                    io.totalSupportAITypeCode = 8;
                     io.supportAITypeCode = new byte[io.totalSupportAITypeCode];
                     for (int x = 5; x <= 10; x++)
                     {
@@ -4486,7 +4486,7 @@ namespace LANNOTRA
                 case "XV306":
                 case "XV308":
                 case "XV310":
-                    io.totalSupportAITypeCode = 9;
+                    io.totalSupportAITypeCode = 8;
                     io.supportAITypeCode = new byte[io.totalSupportAITypeCode];
                     for (int x = 5; x <= 10; x++)
                     {

@@ -750,14 +750,16 @@ namespace LANNOTRA
                             if (rec[0] != '!')
                             {
                                 // A reply starting with '?' triggers one follow-up HE for the same
-                                // slot. That call's code becomes the return value, its reply is
-                                // not checked for '!', and p.rec and p.responseTime keep the first
-                                // reply.
+                                // slot. A send failure of that call returns its code; otherwise 12
+                                // is returned unless it was the HE asked for (flag 0) and its reply
+                                // starts with '!'. p.rec and p.responseTime keep the first reply.
                                 if (rec[0] == '?')
                                 {
                                     cmd = string.Format("~{0:X2}HE{1:X1}", io.netAddress, slotIndex);
                                     p.cmd = cmd;
                                     err = io.doDCONCmd(p, ref errChkState, cmd, ref rec, ref len);
+                                    if (err == 0 && (flag == 1 || rec[0] != '!'))
+                                        err = 12; // RU87有回應但命令本身有誤
                                 }
                             }
                         }

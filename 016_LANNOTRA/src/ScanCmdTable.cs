@@ -282,9 +282,8 @@ namespace LANNOTRA
             if (io.useProtocol < 1)
             {
                 string rec = service.rec;
-                // An empty rec throws IndexOutOfRangeException here, because rec[0] is read before
-                // any length check.
-                if (rec[0] == '!')
+                // An empty rec is treated like a reply without the '!' prefix.
+                if (rec.Length > 0 && rec[0] == '!')
                 {
                     service.errorCode = 0;
                     // Data format 2 is hex raw code. Any other format is parsed as a decimal
@@ -536,7 +535,7 @@ namespace LANNOTRA
                                                 break;
                                             case 2:
                                                 {
-                                                    index = string.Format("{0:X4}", lValue);
+                                                    index = string.Format("{0:X4}", lValue & 0xFFFF);
                                                 }
                                                 break;
                                         }
@@ -1048,7 +1047,7 @@ namespace LANNOTRA
             UInt16 ResultData = 0;
             // typeCode is not used. Example: 50 percent gives 0.5 * 65536 = 32768.
             float temp = (float)(rawData / 100f);
-            ResultData = (UInt16)(temp * 65536f);
+            ResultData = (UInt16)System.Math.Min(temp * 65536f, 65535f);
             return ResultData;
         }
         /// <summary>

@@ -382,21 +382,21 @@ namespace LANNOTRA
                                                             cnt = rtuArr_2[4] * 256 + rtuArr_2[5];
                                                             value = rtuArr[2];
                                                             // ch counts data bytes and steps by 2, so a 4-byte
-                                                            // reply fills rtuAO[addr] and rtuAO[addr+2] from
+                                                            // reply fills rtuAO[addr] and rtuAO[addr+1] from
                                                             // big-endian pairs.
                                                             for (ch = 0; ch < value; ch += 2)
-                                                                io.rtuAO[addr + ch] = (short)((rtuArr[3 + ch] << 8) + rtuArr[3 + ch + 1]);
+                                                                io.rtuAO[addr + ch / 2] = (short)((rtuArr[3 + ch] << 8) + rtuArr[3 + ch + 1]);
                                                             break;
                                                         case 4:
                                                             addr = rtuArr_2[2] * 256 + rtuArr_2[3];
                                                             cnt = rtuArr_2[4] * 256 + rtuArr_2[5];
 
                                                             value = rtuArr[2];
-                                                            // Here ch steps by 1 through the byte count, and
+                                                            // Here ch steps by 2 through the byte count, and
                                                             // each pair is read big-endian starting at byte
                                                             // 3+ch.
-                                                            for (ch = 0; ch < value; ch++)
-                                                                io.rtuAI[addr + ch] = (short)((rtuArr[3 + ch] << 8) + rtuArr[3 + ch + 1]);
+                                                            for (ch = 0; ch < value; ch += 2)
+                                                                io.rtuAI[addr + ch / 2] = (short)((rtuArr[3 + ch] << 8) + rtuArr[3 + ch + 1]);
                                                             break;
                                                         case 5:
                                                             break;
@@ -1116,19 +1116,22 @@ namespace LANNOTRA
                 retVal = Protocol.GetModuleName(io, ref resultID);
                 if (retVal == 0)
                 {
+                    string expectedID;
                     if ((tempIO.module.ID == "7017RMS") || (tempIO.module.ID == "87017RMS"))
                     {
-                        resultID = tempIO.module.ID.Substring(0, tempIO.module.ID.Length - 1);
+                        expectedID = tempIO.module.ID.Substring(0, tempIO.module.ID.Length - 1);
                     }
                     else
                     {
-                        resultID = tempIO.module.ID;
+                        expectedID = tempIO.module.ID;
                     }
-                    if (tempIO.module.ID != resultID)
+                    if (expectedID != resultID)
                     {
                         errCode = -4;
                         return false;
                     }
+                    // The caller compares the name found with the configured ID.
+                    resultID = tempIO.module.ID;
                     Protocol.GetFirmware(io, ref tempStr2);
                     tempIO.module.Firmware = tempStr2;
                     tempIO.module.hVersion = Utility.ToFirmware(tempStr2);
@@ -2209,7 +2212,7 @@ namespace LANNOTRA
         /// </summary>
         public static string GetValidAddress(string str)
         {
-            bool ifOk = true;
+            bool ifOk = str.Length > 0;
             char c;
             foreach (char temp in str)
             {

@@ -469,7 +469,7 @@ namespace LANNOTRA
                                                             // reply data, which starts at byte 3.
                                                             for (fArrayLength = 0; fArrayLength < byteCount; fArrayLength += 2)
                                                             {
-                                                                io.rtuAO[rtuDOStartAddr + fArrayLength] = (short)((tempRtuCmd[fArrayLength + 3] << 8) + tempRtuCmd[fArrayLength + 3 + 1]);
+                                                                io.rtuAO[rtuDOStartAddr + fArrayLength / 2] = (short)((tempRtuCmd[fArrayLength + 3] << 8) + tempRtuCmd[fArrayLength + 3 + 1]);
                                                             }
                                                             break;
                                                         }
@@ -481,9 +481,9 @@ namespace LANNOTRA
                                                             rtuDOStartAddr = rtuBit[2] * 256 + rtuBit[3];
                                                             int dataCount = rtuBit[4] * 256 + rtuBit[5]; ;
                                                             int byteCount = tempRtuCmd[2];
-                                                            for (fArrayLength = 0; fArrayLength < byteCount; fArrayLength++)
+                                                            for (fArrayLength = 0; fArrayLength < byteCount; fArrayLength += 2)
                                                             {
-                                                                io.rtuAI[rtuDOStartAddr + fArrayLength] = (short)((tempRtuCmd[fArrayLength + 3] << 8) + tempRtuCmd[fArrayLength + 3 + 1]);
+                                                                io.rtuAI[rtuDOStartAddr + fArrayLength / 2] = (short)((tempRtuCmd[fArrayLength + 3] << 8) + tempRtuCmd[fArrayLength + 3 + 1]);
                                                             }
                                                             break;
                                                         }
@@ -645,7 +645,15 @@ namespace LANNOTRA
                         // above and RemovePlugIn can already find it. alreadyConfig is set only
                         // after Execute returns.
                         objList.Add(subObj);
-                        subObj.Execute(io, io.isOffline, io.needShow);
+                        try
+                        {
+                            subObj.Execute(io, io.isOffline, io.needShow);
+                        }
+                        catch
+                        {
+                            objList.Remove(subObj);
+                            throw;
+                        }
                         io.alreadyConfig = true;
                     }
                     Var.lockUI = false;
@@ -1025,9 +1033,9 @@ namespace LANNOTRA
                             // Replies with 10 or fewer comma-separated fields are ignored.
                             if (delimiterStr.Length > 10)
                             {
-                                for (Lcv = 0; Lcv < delimiterStr.Length; Lcv++)
+                                for (int Idx = 0; Idx < delimiterStr.Length; Idx++)
                                 {
-                                    string[] result = delimiterStr[Lcv].Split('=');
+                                    string[] result = delimiterStr[Idx].Split('=');
                                     if (result.Length == 2)
                                     {
                                         switch (result[0])
@@ -1208,21 +1216,24 @@ namespace LANNOTRA
                 result = Protocol.GetModuleName(io, ref resultID);
                 if (result == 0)
                 {
+                    string expectedID;
                     if (tempIO.module.ID == "7017RMS" ||
                         tempIO.module.ID == "87017RMS")
                     {
-                        resultID = tempIO.module.ID.Substring(0, tempIO.module.ID.Length - 1);
+                        expectedID = tempIO.module.ID.Substring(0, tempIO.module.ID.Length - 1);
                     }
                     else
                     {
-                        resultID = tempIO.module.ID;
+                        expectedID = tempIO.module.ID;
                     }
 
-                    if (tempIO.module.ID != resultID)
+                    if (expectedID != resultID)
                     {
                         errCode = -4;
                         return false;
                     }
+                    // The caller compares the name found with the configured ID.
+                    resultID = tempIO.module.ID;
                     Protocol.GetFirmware(io, ref firmWare);
                     tempIO.module.Firmware = firmWare;
                     tempIO.module.hVersion = Utility.ToFirmware(firmWare);

@@ -1328,10 +1328,9 @@ namespace LANNOTRA
 
         public static String AscArr2Str(Byte[] b)
         {
-            // The count passed is b.Length, the ASCII byte count. The UTF-16 buffer is twice that
-            // long, so only the first half of the buffer is decoded. Each character becomes two
-            // bytes, so b.Length bytes hold b.Length/2 characters.
-            return System.Text.Encoding.Unicode.GetString(System.Text.Encoding.Convert(System.Text.Encoding.ASCII, System.Text.Encoding.Unicode, b), 0, b.Length);
+            // The count passed is b.Length * 2, because the UTF-16 buffer is twice as long as the
+            // ASCII bytes. Each character becomes two bytes, so the whole buffer is decoded.
+            return System.Text.Encoding.Unicode.GetString(System.Text.Encoding.Convert(System.Text.Encoding.ASCII, System.Text.Encoding.Unicode, b), 0, b.Length * 2);
         }
 
         /// <summary>

@@ -285,7 +285,7 @@ namespace LANNOTRA
             // The first register carries the password length in its high byte and the first
             // character in its low byte. For "abcde" (length 5) that is 0x0561, and "bc" and "de"
             // follow as 0x6263 and 0x6465, giving three registers.
-            Temp_P[0] = (ushort)(pwdLen << 8 | Tpwd[0]);
+            Temp_P[0] = (ushort)(pwdLen << 8 | (pwdLen > 0 ? Tpwd[0] : 0));
             short k = 1;
             // With an even length, one character is left over after the leading
             // length/first-character register, and it goes alone into the high byte of the last
@@ -299,7 +299,8 @@ namespace LANNOTRA
                     Temp_P[k] = (ushort)(Tpwd[i] << 8 | Tpwd[i + 1]);
                     k++;
                 }
-                Temp_P[k] = (ushort)(Tpwd[pwdLen - 1] << 8);
+                if (pwdLen > 0)
+                    Temp_P[k] = (ushort)(Tpwd[pwdLen - 1] << 8);
             }
             else
             {

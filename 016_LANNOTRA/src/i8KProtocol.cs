@@ -106,7 +106,7 @@ namespace LANNOTRA
                 if (responseStr[0] == '!')
                 {
                     // The value is the two characters right after '!'.
-                    data = Convert.ToInt16(responseStr.Substring(1, 2));
+                    data = Convert.ToInt16(responseStr.Substring(1, 2), 16);
                     rt = Data.RET_SUCCESS;
                 }
                 else rt = Data.RET_ICP_PACK;

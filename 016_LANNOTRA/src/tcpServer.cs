@@ -9,7 +9,7 @@ namespace LANNOTRA
     public class tcpServer
     {
         private System.Threading.Thread serverThread;
-        private bool ExistThread = false;
+        private volatile bool ExistThread = false;
         private TcpListener serverSocket;
         private int maxAcceptClient = 32;
         private List<HandleClientSet> TcpClientList = new List<HandleClientSet>();
@@ -71,16 +71,18 @@ namespace LANNOTRA
         } 
 
         /// <summary>
-        /// Clients are signalled before the loop flag is set and the listener stops. Each client
-        /// thread closes its own socket.
+        /// The loop flag is set and the server thread ends before clients are signalled and the
+        /// listener stops. Each client thread closes its own socket.
         /// </summary>
         public void Close()
         {
+            ExistThread = true;
+            if (serverThread != null && serverThread != Thread.CurrentThread)
+                serverThread.Join();
             foreach (HandleClientSet clientSet in TcpClientList)
             {
                 clientSet.Close();
             }
-            ExistThread = true;
             serverSocket.Stop();
             serverThread = null;
         }
@@ -173,6 +175,7 @@ namespace LANNOTRA
                 }
                 catch (Exception)
                 {
+                    hasExit = true;
                     networkStream.Close();
                     clientSocket.Close();
                     break;

@@ -868,9 +868,17 @@ namespace LANNOTRA
                         string serialNo = string.Empty;
                         chSensorCnt[selectedNode] = sensorMaxCnt;                       
                         
-                        // Only slots below the reported count are rewritten. Slots at or above it
-                        // keep whatever an earlier scan left, unlike the zero-count branch, which
-                        // clears all 20.
+                        // Slots at or above the reported count are cleared, as in the zero-count
+                        // branch. Slots below it are rewritten by the loop after this one.
+                        for (int j = sensorMaxCnt; j < 20; j++)
+                        {
+                            SensorPort sp = selectedNode == 0 ? p0Sensor : selectedNode == 1 ? p1Sensor : selectedNode == 2 ? p2Sensor : selectedNode == 3 ? p3Sensor : null;
+                            if (sp == null) break;
+                            sp.undefinedSensor[j].TempIndex = -1;
+                            sp.undefinedSensor[j].SerialNo = "";
+                            sp.undefinedSensor[j].hasSensor = false;
+                        }
+
                         for (short i = 0; i < sensorMaxCnt; i++)
                         {
                             cmdD = new CmdDebug("Get Undefined Sensor SerialNo");
@@ -1788,14 +1796,14 @@ namespace LANNOTRA
 			Var.waitFlag = true;
 			if (Var.waitReady())
 			{
-				// A nonzero result closes the form. Execution still continues to the remote step
-				// below.
+				// A nonzero result closes the form and skips the remote step below.
 				result = ioConfig.UpdateModuleConfig(ref gIO, (byte)UpdateConfigType.UPDATE_HOST);
 				if (result != 0)
 				{
 					Var.waitFlag = false;
 					runFlag = false;
 					Close();
+					return;
 				}
 
 				// iniCtrl exists only when Load took the isRemote branch for a module that isn't

@@ -125,7 +125,7 @@ namespace LANNOTRA
         private short[] hArray;
         private float[] fArray;
         private byte[] channelEnableBit;
-        private static uint channelStatus;
+        private uint channelStatus;
         private CheckBox[] chSelected;
         private Label[] lbAI;
         private Label[] lbCH;
@@ -1146,8 +1146,8 @@ namespace LANNOTRA
         /// <summary>
         /// Reads the enable mask into channelStatus and copies it bit by bit into channelEnableBit,
         /// which decides which channels UpdateAI reads. It also mirrors the mask on the checkboxes.
-        /// channelStatus is static, so UpdateUI in any instance starts from the last mask read by
-        /// any AICtrl.
+        /// channelStatus belongs to this instance, so UpdateUI starts from the last mask read by
+        /// this AICtrl.
         /// </summary>
         private short GetChannelStatus()
         {
@@ -1704,6 +1704,8 @@ namespace LANNOTRA
                     }
                     if ( ec == 0 )
                     {
+                        fArray[i] = fval;
+                        hArray[i] = hval;
                         if ( FF == 2 )
                         {
                             // Type codes 4, 5, 9, 10 and 29 use the ( 2, 4 ) Float2Str layout, all
@@ -1790,7 +1792,14 @@ namespace LANNOTRA
                                     }
                                     else
                                     {
-                                        lbAI[i].Text = string.Format( "{0:00000} [{1}]", fval, ( float )( fval / Var.gMEnginSize[TT] ) );
+                                        if ( gIO.module.ID.IndexOf( "2005" ) >= 0 )
+                                        {
+                                            lbAI[i].Text = string.Format( "{0:00000} [{1}]", fval, ( float )( fval / 100 ) );
+                                        }
+                                        else
+                                        {
+                                            lbAI[i].Text = string.Format( "{0:00000} [{1}]", fval, ( float )( fval / Var.gMEnginSize[TT] ) );
+                                        }
                                     }
                                 }
                                 else

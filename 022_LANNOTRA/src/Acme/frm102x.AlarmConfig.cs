@@ -422,10 +422,14 @@ namespace LANNOTRA
 			// The mask is sent even when it is 0, which clears the buzzer for every channel.
 			ret = AIProtocol.SetDLBuzzerEnStatus(gIO, ref cmd,lBuzzerStatus);
 			cmd = new CmdDebug("SetBuzzerInterval");
-			// Index 0 sends the interval typed by the user. Any other buzzer mode sends the fixed
-			// code 251 in its place.
+			// Index 0 sends the interval typed by the user when it is a valid 16-bit integer. Any
+			// other buzzer mode sends the fixed code 251 in its place.
 			if(cboBuzzerMode.SelectedIndex == 0)
-				ret = AIProtocol.SetDL30xBuzzer(gIO, ref cmd,Convert.ToInt16(txtBuzzerTime.Text));
+			{
+				Int16 lBuzzerTime;
+				if(Int16.TryParse(txtBuzzerTime.Text, out lBuzzerTime))
+					ret = AIProtocol.SetDL30xBuzzer(gIO, ref cmd,lBuzzerTime);
+			}
 			else
 				ret = AIProtocol.SetDL30xBuzzer(gIO, ref cmd,251);
 			

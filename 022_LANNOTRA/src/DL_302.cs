@@ -13,6 +13,7 @@ namespace LANNOTRA
 			{
                 // Every call builds a new window and replaces fio, and all other members act on
                 // the latest one, so Execute must run first.
+                if (fio != null) fio.Dispose();
                 fio = new frmDL302(io,ifOffline);
                 if (!show)
                 {

@@ -584,12 +584,15 @@ namespace LANNOTRA
 
             cmd = new CmdDebug("SetBuzzerInterval");
 
-            // Buzzer mode 0 sends the typed interval. Convert.ToInt16 throws on empty or
-            // non-numeric text, or on a value outside the short range. In that case GetAlarmConfig
-            // is not reached, even though the alarm settings above have already been sent. Any
+            // Buzzer mode 0 sends the typed interval. Empty or non-numeric text, or a value
+            // outside the short range, sends no interval, and GetAlarmConfig still runs. Any
             // other mode sends 251 instead of a typed interval.
+            short buzzerTime;
             if (cboBuzzerMode.SelectedIndex == 0)
-                AIProtocol.SetDL30xBuzzer(gIO, ref cmd, Convert.ToInt16(txtBuzzerTime.Text));
+            {
+                if (short.TryParse(txtBuzzerTime.Text, out buzzerTime))
+                    AIProtocol.SetDL30xBuzzer(gIO, ref cmd, buzzerTime);
+            }
             else
                 AIProtocol.SetDL30xBuzzer(gIO, ref cmd, 251);
             // Re-reads the configuration from the device after all writes, so the form reflects

@@ -69,16 +69,19 @@ namespace LANNOTRA
                     wdt.UpdateWDT();
 
                     step = 3;
-                    // The short sleep and DoEvents keep the form answering input while this loop
-                    // runs on its thread.
-                    System.Threading.Thread.Sleep(5);
-                    Application.DoEvents();
                 }
                 catch (Exception ex)
                 {
                     // The exception is shown and the loop goes on, so one failed read does not
                     // stop monitoring.
                     statusBar.Text = "RunMonitor Exception at step  " + step.ToString() + "  " + ex.Message;
+                }
+                finally
+                {
+                    // The short sleep and DoEvents keep the form answering input while this loop
+                    // runs on its thread.
+                    System.Threading.Thread.Sleep(5);
+                    Application.DoEvents();
                 }
             }
         }

@@ -406,17 +406,19 @@ namespace LANNOTRA
         private void SetAlarmColor(PictureBox pBox , bool onStatus){
             if (onStatus)
             {
-                SolidBrush MyBrush = new SolidBrush(Color.FromArgb(Var.alarmOnColor._R, Var.alarmOnColor._G, Var.alarmOnColor._B));
-                Graphics FormGraphics = pBox.CreateGraphics();
-
-                FormGraphics.FillEllipse(MyBrush, new Rectangle(0, 0, pBox.Width, pBox.Height));
+                using (SolidBrush MyBrush = new SolidBrush(Color.FromArgb(Var.alarmOnColor._R, Var.alarmOnColor._G, Var.alarmOnColor._B)))
+                using (Graphics FormGraphics = pBox.CreateGraphics())
+                {
+                    FormGraphics.FillEllipse(MyBrush, new Rectangle(0, 0, pBox.Width, pBox.Height));
+                }
             }
             else
             {
-                SolidBrush MyBrush = new SolidBrush(Color.FromArgb(Var.alarmOffColor._R, Var.alarmOffColor._G, Var.alarmOffColor._B));
-                Graphics FormGraphics = pBox.CreateGraphics();
-
-                FormGraphics.FillEllipse(MyBrush, new Rectangle(0, 0, pBox.Width, pBox.Height));
+                using (SolidBrush MyBrush = new SolidBrush(Color.FromArgb(Var.alarmOffColor._R, Var.alarmOffColor._G, Var.alarmOffColor._B)))
+                using (Graphics FormGraphics = pBox.CreateGraphics())
+                {
+                    FormGraphics.FillEllipse(MyBrush, new Rectangle(0, 0, pBox.Width, pBox.Height));
+                }
             }
         }
         /// <summary>

@@ -881,9 +881,14 @@ namespace LANNOTRA
             Var.waitFlag = true;
             if (Var.waitReady())
             {
-                // Text that does not parse as a number throws FormatException before anything is
-                // sent. Parsing follows the current culture's decimal separator.
-                Double chValue = Convert.ToDouble(txtHumidityOffset.Text);
+                // Text that does not parse as a number is ignored and nothing is sent. Parsing
+                // follows the current culture's decimal separator.
+                Double chValue = 0;
+                if (!Double.TryParse(txtHumidityOffset.Text, out chValue))
+                {
+                    Var.waitFlag = false;
+                    return;
+                }
                 // The step is 1 or 0.1. For example, an offset of 2.35 with the fine step sends
                 // about 2.45; binary rounding may add trailing digits that the read-back
                 // formatting hides.

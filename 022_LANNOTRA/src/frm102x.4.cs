@@ -13,6 +13,8 @@ namespace LANNOTRA
 			// Raised before waiting so tmrRefresh_Tick stops starting RunMonitor while this
 			// command is in flight.
 			Var.waitFlag = true;
+			try
+			{
 			if(Var.waitReady())
 			{
 				double offset = Convert.ToDouble(txtHumidityOffset.Text);
@@ -28,7 +30,11 @@ namespace LANNOTRA
 					GetHumidityOffset();
 				}
 			}
+			}
+			finally
+			{
 			Var.waitFlag = false;
+			}
         }
 
         private void btnTemperatureUp_Click(object sender, System.EventArgs e)

@@ -908,10 +908,16 @@ namespace LANNOTRA
       private void btnSetAlarm_Click(object sender, System.EventArgs e)
       {
           Var.waitFlag = true;
-          if (Var.waitReady()){
-              UpdateAlarmConfig();
+          try
+          {
+              if (Var.waitReady()){
+                  UpdateAlarmConfig();
+              }
           }
-          Var.waitFlag = false;
+          finally
+          {
+              Var.waitFlag = false;
+          }
       }
         
       /// <summary>
@@ -1880,6 +1886,8 @@ namespace LANNOTRA
         private void btnTemperatureUp_Click(object sender, EventArgs e)
         {
          Var.waitFlag = true;
+         try
+         {
          if ( Var.waitReady() )
          {
             double value = System.Convert.ToDouble(txtTemperatureOffset.Text);
@@ -1893,7 +1901,11 @@ namespace LANNOTRA
             AIProtocol.SetSensorOffset(gIO, ref cmdD, value, SensorType.Temperature);
             if (ret == (short)0) GetTemperatureOffset();
          }
-         Var.waitFlag = false;
+         }
+         finally
+         {
+             Var.waitFlag = false;
+         }
         }
         private void GetTemperatureOffset()
         {
@@ -3746,6 +3758,8 @@ namespace LANNOTRA
         private void SetHCHOOffset(object sender, EventArgs e)
         {
             Var.waitFlag = true;
+            try
+            {
             if (Var.waitReady())
             {
                 double value = System.Convert.ToDouble(txtHCHOOffset.Text);
@@ -3770,7 +3784,11 @@ namespace LANNOTRA
                 ret = AIProtocol.SetSensorOffset(gIO, ref cmdD, value, SensorType.HCHO);
                 if (ret == (short)0) this.GetHCHOOffset();
             }
-            Var.waitFlag = false;
+            }
+            finally
+            {
+                Var.waitFlag = false;
+            }
         }
 
         private void btnRefresh_Click(object sender, EventArgs e)

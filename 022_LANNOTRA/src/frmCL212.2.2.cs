@@ -16,6 +16,8 @@ namespace LANNOTRA
             // read-back commands are not interleaved with monitoring I/O. The flag is cleared
             // below whether or not waitReady succeeds.
             Var.waitFlag = true; //to stop other I/O command
+            try
+            {
             if (Var.waitReady())
             {
                 // The step applies to the value shown in the box, not to a fresh read from the
@@ -39,15 +41,19 @@ namespace LANNOTRA
                         value--;
                 }
                 short retVal = 0;
-                CmdDebug cmd = new CmdDebug("SetHumidityOffset");
-                retVal = AIProtocol.SetSensorOffset(gIO, ref cmd, value, SensorType.HUMIDITY);
+                CmdDebug cmd = new CmdDebug("SetPMOffset");
+                retVal = AIProtocol.SetSensorOffset(gIO, ref cmd, value, SensorType.PM);
                 // Reads the offset back only when the set returns 0, so the box shows what the
                 // module stored rather than the requested value. On failure the box keeps the old
                 // text.
                 if (retVal == 0)
-                    GetPMOffset(SensorType.HUMIDITY);
+                    GetPMOffset(SensorType.PM);
             }
-            Var.waitFlag = false;
+            }
+            finally
+            {
+                Var.waitFlag = false;
+            }
         }
 
         private void GetPMOffset(SensorType type)
@@ -60,6 +66,7 @@ namespace LANNOTRA
             {
                 switch(type)
                 {
+                    case SensorType.PM:
                     case SensorType.HUMIDITY:
                         txtPMOffset.Text = Utility.Double2Str(offset, 3, 0);
                         break;

@@ -251,9 +251,9 @@ namespace LANNOTRA
             // hidden. Values from 0 to 250 are shown as seconds.
             if (buzzerInterval > 250)
             {
-                txtBuzzer.Visible = false;
-                lbSec.Visible = false;
-                cboBuzzer.SelectedIndex = 1;
+                txtBuzzerTime.Visible = false;
+                lbTimeSec.Visible = false;
+                cboBuzzerMode.SelectedIndex = 1;
             }
             else
             {
@@ -709,7 +709,12 @@ namespace LANNOTRA
             Var.waitFlag = true;
             if (Var.waitReady())
             {
-                double Offset = Convert.ToDouble(txtHumidityOffset.Text);
+                double Offset;
+                if (!double.TryParse(txtHumidityOffset.Text, out Offset))
+                {
+                    Var.waitFlag = false;
+                    return;
+                }
 
                 // rdo1th selects a step of 1. Otherwise the step is 0.1.
                 if (rdo1th.Checked)

@@ -19,6 +19,7 @@ namespace LANNOTRA
             {
                 switch (type)
                 {
+                    case SensorType.PM25:
                     case SensorType.PM10:
                         this.txtPMOffset.Text = Utility.Double2Str(value, 3, 0);
                         break;
@@ -29,6 +30,8 @@ namespace LANNOTRA
         private void SetCO2Offset(object sender, EventArgs e)
         {
             Var.waitFlag = true;
+            try
+            {
             if (Var.waitReady())
             {
                 double offset = Convert.ToDouble(this.txtCO2Offset.Text);
@@ -61,8 +64,11 @@ namespace LANNOTRA
                     GetCO2Offset();
                 }
             }
-
+            }
+            finally
+            {
             Var.waitFlag = false;
+            }
         }
 
         private void GetCO2Offset()
@@ -80,6 +86,8 @@ namespace LANNOTRA
         private void SetCOOffset(object sender, System.EventArgs e)
         {
             Var.waitFlag = true;
+            try
+            {
             if (Var.waitReady())
             {
                 double offset = Convert.ToDouble(this.txtCOOffset.Text);
@@ -109,9 +117,13 @@ namespace LANNOTRA
                 }
             }
 
+            }
+            finally
+            {
             // Clearing waitFlag lets tmrRefresh_Tick resume polling, which it skips while an
             // offset write is in progress.
             Var.waitFlag = false;
+            }
         }
 
         private void GetCOOffset()

@@ -204,9 +204,9 @@ namespace LANNOTRA
             // field; 250 or less shows the seconds value itself.
             if (buzzerTime > 250)
             {
-                txtBuzzer.Visible = false;
-                lbSec.Visible = false;
-                cboBuzzer.SelectedIndex = 1;
+                txtBuzzerTime.Visible = false;
+                lbTimeSec.Visible = false;
+                cboBuzzerMode.SelectedIndex = 1;
             }
             else
             {

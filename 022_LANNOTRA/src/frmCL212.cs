@@ -475,10 +475,14 @@ namespace LANNOTRA
             info = new CmdDebug("EnableBuzzer");
             err = AIProtocol.SetDLBuzzerEnStatus(gIO, ref info, aTmp);
             info = new CmdDebug("SetBuzzerInterval");
-            // Buzzer mode 0 sends the typed time, which must parse as a short or Convert.ToInt16
-            // throws. Every other mode sends a fixed 251.
+            // Buzzer mode 0 sends the typed time, which must parse as a short or no interval is
+            // sent. Every other mode sends a fixed 251.
             if (cboBuzzerMode.SelectedIndex == 0)
-                err = AIProtocol.SetDL30xBuzzer(gIO, ref info, Convert.ToInt16(txtBuzzerTime.Text));
+            {
+                short buzzerTime;
+                if (short.TryParse(txtBuzzerTime.Text, out buzzerTime))
+                    err = AIProtocol.SetDL30xBuzzer(gIO, ref info, buzzerTime);
+            }
             else
                 err = AIProtocol.SetDL30xBuzzer(gIO, ref info, 251);
             // Runs only after every channel and buzzer setting has been sent.

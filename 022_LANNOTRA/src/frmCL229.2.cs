@@ -417,7 +417,7 @@ namespace LANNOTRA
                 try
                 {
                     
-                    if (gIO.useProtocol != EnumProtocol.Ethernet)
+                    if (uiCtrl.ID.IndexOf("CL") >= 0 && gIO.useProtocol != EnumProtocol.Ethernet)
                     {
                         step = 0;
                         dipSW.UpdateDipSwich(

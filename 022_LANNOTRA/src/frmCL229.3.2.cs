@@ -16,6 +16,12 @@ namespace LANNOTRA
         {
             float data = 0, data1 = 0;
             short index = 0;
+            short buzzerTime = 0;
+            if (cboBuzzerMode.SelectedIndex == 0 && !short.TryParse(txtBuzzerTime.Text, out buzzerTime))
+            {
+                MessageBox.Show("Buzzer time must be an integer.");
+                return;
+            }
             // modeDML[0] is never sent, because index 0 takes the disable branch instead; it only
             // keeps the positions aligned with the combo box indexes.
             string[] modeDML = { "D", "M", "L" };
@@ -26,8 +32,8 @@ namespace LANNOTRA
             // Each call builds a new CmdDebug named after the command and passes it by ref, so the
             // object seen after each call belongs to that command only.
             CmdDebug cmd = new CmdDebug("");
-            // Mode index 0 disables the channel's alarm. Indexes 1 to 3 pick "D", "M" or "L" from
-            // modeDML, so the combo box must hold exactly four items in this order. A fifth item,
+            // Mode index 0 disables the channel's alarm. Indexes 1 and 2 pick "M" or "L" from
+            // modeDML, so the combo box must hold exactly three items in this order. A fourth item,
             // or no selection (-1), would index outside modeDML.
             index = Convert.ToInt16(cboModeHCHO.SelectedIndex);
             if (index == 0)
@@ -354,11 +360,10 @@ namespace LANNOTRA
 
             cmd = new CmdDebug("SetBuzzerInterval");
             // Buzzer mode 0 sends the typed interval. Any other mode sends 251 instead of a typed
-            // time. Convert.ToInt16 throws if txtBuzzerTime is empty or not an integer, and in
-            // that case the buzzer interval and the re-read are skipped, even though every alarm
-            // setting above has already been written.
+            // time. A txtBuzzerTime that is empty or not an integer is rejected at the start,
+            // before any alarm setting is written.
             if (cboBuzzerMode.SelectedIndex == 0)
-                AIProtocol.SetDL30xBuzzer(gIO, ref cmd, Convert.ToInt16(txtBuzzerTime.Text));
+                AIProtocol.SetDL30xBuzzer(gIO, ref cmd, buzzerTime);
             else
                 AIProtocol.SetDL30xBuzzer(gIO, ref cmd, 251);
 

@@ -398,9 +398,13 @@ namespace LANNOTRA
             Ecode = AIProtocol.SetDLBuzzerEnStatus(gIO, ref Cmd, Ch);
 
             Cmd = new CmdDebug("SetBuzzerInterval");
-            // Index 0 sends the typed interval. Any other selection sends the fixed value 251.
+            // Index 0 sends the typed interval when it is a valid number. Any other selection sends the fixed value 251.
             if (cboBuzzerMode.SelectedIndex == 0)
-                Ecode = AIProtocol.SetDL30xBuzzer(gIO, ref Cmd, Convert.ToInt16(txtBuzzerTime.Text));
+            {
+                short sBuzzerTime;
+                if (short.TryParse(txtBuzzerTime.Text, out sBuzzerTime))
+                    Ecode = AIProtocol.SetDL30xBuzzer(gIO, ref Cmd, sBuzzerTime);
+            }
             else
                 Ecode = AIProtocol.SetDL30xBuzzer(gIO, ref Cmd, 251);
 

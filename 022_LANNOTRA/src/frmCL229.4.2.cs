@@ -363,8 +363,8 @@ namespace LANNOTRA
             if (interval > 250)
             {
                 txtBuzzerTime.Visible = false;
-                lbSec.Visible = false;
-                cboBuzzer.SelectedIndex = 1;
+                lbTimeSec.Visible = false;
+                cboBuzzerMode.SelectedIndex = 1;
             }
             else
             {
@@ -401,12 +401,16 @@ namespace LANNOTRA
                 SolidBrush brush = new SolidBrush(Color.FromArgb(Var.alarmOnColor._R, Var.alarmOnColor._G, Var.alarmOnColor._B));
                 Graphics graph = pBox.CreateGraphics();
                 graph.FillEllipse(brush, new Rectangle(0, 0, pBox.Width, pBox.Height));
+                graph.Dispose();
+                brush.Dispose();
             }
             else
             {
                 SolidBrush brush = new SolidBrush(Color.FromArgb(Var.alarmOffColor._R, Var.alarmOffColor._G, Var.alarmOffColor._B));
                 Graphics graph = pBox.CreateGraphics();
                 graph.FillEllipse(brush, new Rectangle(0, 0, pBox.Width, pBox.Height));
+                graph.Dispose();
+                brush.Dispose();
             }
         }
 
@@ -730,7 +734,12 @@ namespace LANNOTRA
             Var.waitFlag = true;
             if (Var.waitReady())
             {
-                double humidityUp = Convert.ToDouble(txtHumidityOffset.Text);
+                double humidityUp;
+                if (!double.TryParse(txtHumidityOffset.Text, out humidityUp))
+                {
+                    Var.waitFlag = false;
+                    return;
+                }
                 if (rdo1th.Checked)
                     humidityUp++;
                 else
@@ -775,7 +784,12 @@ namespace LANNOTRA
             Var.waitFlag = true;
             if (Var.waitReady())
             {
-                double humidityDn = Convert.ToDouble(txtHumidityOffset.Text);
+                double humidityDn;
+                if (!double.TryParse(txtHumidityOffset.Text, out humidityDn))
+                {
+                    Var.waitFlag = false;
+                    return;
+                }
                 if (rdo1th.Checked)
                     humidityDn--;
                 else

@@ -397,8 +397,8 @@ namespace LANNOTRA
             if (BuzzerTime > 250)
             {
                 txtBuzzerTime.Visible = false;
-                lbSec.Visible = false;
-                cboBuzzer.SelectedIndex = 1;
+                lbTimeSec.Visible = false;
+                cboBuzzerMode.SelectedIndex = 1;
             }
             else
             {
@@ -446,6 +446,8 @@ namespace LANNOTRA
                 drawer = pBox.CreateGraphics();
                 drawer.FillEllipse(myBrush, new System.Drawing.Rectangle(0, 0, pBox.Width, pBox.Height));
             }
+            myBrush.Dispose();
+            drawer.Dispose();
         }
 
         /// <summary>
@@ -826,6 +828,8 @@ namespace LANNOTRA
             CheckBox[] chkDO = new CheckBox[4] { this.cKDO0, this.cKDO1, this.cKDO2, this.cKDO3 };
             CmdDebug cmdID = new CmdDebug("GetPower_Safe_AI");
             err = AIProtocol.GetPower_Safe_AI(this.gIO, ref cmdID, ref powerON, ref safe);
+            if (err != 0)
+                return err;
             powerONValue = powerON;
             safeValue = safe;
             // Expands each word into the per-relay arrays that the click handlers pack again in

@@ -448,6 +448,8 @@ namespace LANNOTRA
                 graphics = pBox.CreateGraphics();
                 graphics.FillEllipse(penColor, new Rectangle(0, 0, pBox.Width, pBox.Height));
             }
+            penColor.Dispose();
+            graphics.Dispose();
         }
 
         /// <summary>
@@ -775,8 +777,10 @@ namespace LANNOTRA
             CmdDebug cmd = new CmdDebug("GetPower_Safe_AI");
 
             status = AIProtocol.GetPower_Safe_AI(gIO, ref cmd, ref powerONVal, ref safeVal);
+            if (status != (short)ErrorCode.NoError)
+                return status;
 
-            // These values are stored whether or not the read succeeded.
+            // These values are stored only when the read succeeded.
             powerONValue = powerONVal;
             safeValue = safeVal;
 

@@ -480,7 +480,12 @@ namespace LANNOTRA
             if (Var.waitReady())
             {
                 // The box text is parsed with the current culture before the step is applied.
-                double offset = Convert.ToDouble(txtTVOCOffset.Text);
+                double offset;
+                if (!double.TryParse(txtTVOCOffset.Text, out offset))
+                {
+                    Var.waitFlag = false;
+                    return;
+                }
                 string tag = ((Button)sender).Tag.ToString();
                 // Tag "0" raises the offset and any other tag lowers it. The step is 10 when rdo10
                 // is checked and 1 otherwise. For example, 25 with rdo10 and tag "1" writes 15.

@@ -411,8 +411,8 @@ namespace LANNOTRA
             if (data > 250)
             {
                 txtBuzzerTime.Visible = false;
-                lbSec.Visible = false;
-                cboBuzzer.SelectedIndex = 1;//OFF
+                lbTimeSec.Visible = false;
+                cboBuzzerMode.SelectedIndex = 1;//OFF
             }
             else
             {

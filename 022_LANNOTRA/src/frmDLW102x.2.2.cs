@@ -348,7 +348,8 @@ namespace LANNOTRA
             // read-back that shows the stored pressure to two decimals.
             short errorCode = 15;
             CmdDebug cmdDbg = new CmdDebug("");
-            double dblData = Convert.ToDouble(txtSeaLevelPressure.Text);
+            double dblData;
+            if (!double.TryParse(txtSeaLevelPressure.Text, out dblData)) return;
             errorCode = AIProtocol.SetSeaLevelPressure(gIO, ref cmdDbg, dblData); 
             if (errorCode == 0)
             {
@@ -379,8 +380,8 @@ namespace LANNOTRA
         // set CO2 offset
         private void Set_CO2Offset(object sender, System.EventArgs e)
         {
-            // There is no reset of Var.waitFlag at the end of this handler, unlike the up/down
-            // handlers that reset it.
+            // Var.waitFlag is reset at the end of this handler, like the up/down handlers that
+            // reset it.
             Var.waitFlag = true;
             if (Var.waitReady() == true)
             {
@@ -411,6 +412,7 @@ namespace LANNOTRA
                     GetCO2Offset();
                 }
             }
+            Var.waitFlag = false;
         }
         private void GetCO2Offset()
         {
@@ -456,6 +458,7 @@ namespace LANNOTRA
                     GetCOOffset();
                 }
             }
+            Var.waitFlag = false;
         }
         private void GetCOOffset()
         {
@@ -500,6 +503,7 @@ namespace LANNOTRA
                     GetAltitudeOffset();
                 }
             }
+            Var.waitFlag = false;
         }
         private void GetAltitudeOffset()
         {
@@ -544,6 +548,7 @@ namespace LANNOTRA
                     GetLuxOffset();
                 }
             }
+            Var.waitFlag = false;
         }
         private void GetLuxOffset()
         {
@@ -590,6 +595,7 @@ namespace LANNOTRA
                     GetATMOffset();
                 }
             }
+            Var.waitFlag = false;
         }
         private void GetATMOffset()
         {

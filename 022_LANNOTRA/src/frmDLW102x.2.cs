@@ -179,7 +179,8 @@ namespace LANNOTRA
                             ble = new bleCtrl(gIO, OfflineFlag);
                             this.tabAI.TabPages[0].Controls.Add(ble);
                             this.btnSetting.Visible = false;
-                            wifiCtrl.LoadConfig();
+                            if (wifiCtrl != null)
+                                wifiCtrl.LoadConfig();
                         }
                     }
                     else
@@ -453,6 +454,8 @@ namespace LANNOTRA
                     // The loop keeps running after an exception, and the failing stage is shown in
                     // the status bar.
                     statusBar.Text = "RunMonitor Exception at step  " + stage.ToString() + "  " + err.Message;
+                    Thread.Sleep(5);
+                    Application.DoEvents();
                 }
             }
         }

@@ -529,6 +529,8 @@ namespace LANNOTRA
                 graph = pBox.CreateGraphics();
                 graph.FillEllipse(brush, new Rectangle(0, 0, pBox.Width, pBox.Height));
             }
+            graph.Dispose();
+            brush.Dispose();
         }
 
         /// <summary>

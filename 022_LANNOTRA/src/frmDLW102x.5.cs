@@ -171,6 +171,13 @@ namespace LANNOTRA
                 gIO.hasFinishFirstUpdate = false;
                 System.Threading.Thread.Sleep(100);
 
+				EventCenter.ProtocolChangedEvent -=new  EventCenter.ProtocolChangedHandler(OnProtocolChanged);
+				if (gIO.doModel)
+				{
+					EventCenter.doConfigEvent -= new EventCenter.ConfigEventHandler(OnConfigEvent);
+					EventCenter.ExceptionEvent -= new EventCenter.ExceptionHandler(OnExceptionMessage);
+				}
+
 			waitTicks ++;
 			if (gIO.updateFinished==true)
 			{
@@ -197,8 +204,8 @@ namespace LANNOTRA
                     }
                 }
 
-				// Event handlers are detached only when the update has finished. If the form
-				// closes earlier, the subscriptions stay in place.
+				// Event handlers are detached on every close above; removing them again here is
+				// harmless.
 				if (gIO.updateFinished==true )
 				{
 					activated = false;
@@ -450,6 +457,7 @@ namespace LANNOTRA
                     GetCO2Offset();
                 }
             }
+            Var.waitFlag = false;
         }
 
         private void GetCO2Offset()
@@ -499,6 +507,7 @@ namespace LANNOTRA
                     GetCOOffset();
                 }
             }
+            Var.waitFlag = false;
         }
 
         private void GetCOOffset()
@@ -548,6 +557,7 @@ namespace LANNOTRA
                     GetAltitudeOffset();
                 }
             }
+            Var.waitFlag = false;
         }
 
         private void GetAltitudeOffset()
@@ -597,6 +607,7 @@ namespace LANNOTRA
                     GetLuxOffset();
                 }
             }
+            Var.waitFlag = false;
         }
 
         private void GetLuxOffset()
@@ -646,6 +657,7 @@ namespace LANNOTRA
                     GetATMOffset();
                 }
             }
+            Var.waitFlag = false;
         }
 
         private void GetATMOffset()

@@ -574,15 +574,19 @@ namespace LANNOTRA
             {
                 // The colour comes from separate R, G and B components, with alpha left fully
                 // opaque by Color.FromArgb's three-argument form.
-                SolidBrush brush = new SolidBrush( Color.FromArgb(Var.alarmOnColor._R, Var.alarmOnColor._G, Var.alarmOnColor._B) );
-                Graphics graphics = pBox.CreateGraphics();
-                graphics.FillEllipse(brush, new Rectangle(0, 0, pBox.Width, pBox.Height));
+                using (SolidBrush brush = new SolidBrush( Color.FromArgb(Var.alarmOnColor._R, Var.alarmOnColor._G, Var.alarmOnColor._B) ))
+                using (Graphics graphics = pBox.CreateGraphics())
+                {
+                    graphics.FillEllipse(brush, new Rectangle(0, 0, pBox.Width, pBox.Height));
+                }
             }
             else
             {
-                SolidBrush brush = new SolidBrush(Color.FromArgb(Var.alarmOffColor._R, Var.alarmOffColor._G, Var.alarmOffColor._B));
-                Graphics graphics = pBox.CreateGraphics();
-                graphics.FillEllipse(brush, new Rectangle(0, 0, pBox.Width, pBox.Height));
+                using (SolidBrush brush = new SolidBrush(Color.FromArgb(Var.alarmOffColor._R, Var.alarmOffColor._G, Var.alarmOffColor._B)))
+                using (Graphics graphics = pBox.CreateGraphics())
+                {
+                    graphics.FillEllipse(brush, new Rectangle(0, 0, pBox.Width, pBox.Height));
+                }
             }
         }
 

@@ -459,15 +459,19 @@ namespace LANNOTRA
 			
 			if(onStatus == true)
 			{
-				SolidBrush myBrush = new SolidBrush(Color.FromArgb(Var.alarmOnColor._R, Var.alarmOnColor._G, Var.alarmOnColor._B));
-				Graphics g = pBox.CreateGraphics(); 
-				g.FillEllipse(myBrush, new Rectangle(0, 0, pBox.Width,pBox.Height));
+				using (SolidBrush myBrush = new SolidBrush(Color.FromArgb(Var.alarmOnColor._R, Var.alarmOnColor._G, Var.alarmOnColor._B)))
+				using (Graphics g = pBox.CreateGraphics())
+				{
+					g.FillEllipse(myBrush, new Rectangle(0, 0, pBox.Width,pBox.Height));
+				}
 			}
 			else
 			{
-				SolidBrush myBrush = new SolidBrush(Color.FromArgb(Var.alarmOffColor._R, Var.alarmOffColor._G, Var.alarmOffColor._B));
-				Graphics g = pBox.CreateGraphics(); 
-				g.FillEllipse(myBrush, new Rectangle(0, 0, pBox.Width,pBox.Height));
+				using (SolidBrush myBrush = new SolidBrush(Color.FromArgb(Var.alarmOffColor._R, Var.alarmOffColor._G, Var.alarmOffColor._B)))
+				using (Graphics g = pBox.CreateGraphics())
+				{
+					g.FillEllipse(myBrush, new Rectangle(0, 0, pBox.Width,pBox.Height));
+				}
 			}
 		}
 

@@ -375,6 +375,7 @@ namespace LANNOTRA
                 if (ret == 0)
                     GetAccuRainOffset();
             }
+            Var.waitFlag = false;
         }
 
         private void GetAccuRainOffset()
@@ -415,6 +416,7 @@ namespace LANNOTRA
                 if (ret == 0)
                     GetRainIntensityOffset();
             }
+            Var.waitFlag = false;
         }
 
         private void GetRainIntensityOffset()
@@ -455,6 +457,7 @@ namespace LANNOTRA
                 if (ret == 0)
                     GetAltitudeOffset();
             }
+            Var.waitFlag = false;
         }
 
         private void GetAltitudeOffset()
@@ -495,6 +498,7 @@ namespace LANNOTRA
                 if (ret == 0)
                     GetLuxOffset();
             }
+            Var.waitFlag = false;
         }
 
         private void GetLuxOffset()
@@ -535,6 +539,7 @@ namespace LANNOTRA
                 if (ret == 0)
                     GetATMOffset();
             }
+            Var.waitFlag = false;
         }
 
         private void GetATMOffset()

@@ -550,6 +550,7 @@ namespace LANNOTRA
                 if (ret == 0)
                     GetAccuRainOffset();
             }
+            Var.waitFlag = false;
         }
         private void GetAccuRainOffset()
         {
@@ -594,6 +595,7 @@ namespace LANNOTRA
                 if (ret == 0)
                     GetRainIntensityOffset();
             }
+            Var.waitFlag = false;
         }
         private void GetRainIntensityOffset()
         {
@@ -638,6 +640,7 @@ namespace LANNOTRA
                 if (ret == 0)
                     GetAltitudeOffset();
             }
+            Var.waitFlag = false;
         }
         private void GetAltitudeOffset()
         {
@@ -682,6 +685,7 @@ namespace LANNOTRA
                 if (ret == 0)
                     GetLuxOffset();
             }
+            Var.waitFlag = false;
         }
         private void GetLuxOffset()
         {
@@ -726,6 +730,7 @@ namespace LANNOTRA
                 if (ret == 0)
                     GetATMOffset();
             }
+            Var.waitFlag = false;
         }
         private void GetATMOffset()
         {

@@ -560,7 +560,12 @@ namespace LANNOTRA
             Var.waitFlag = true;
             if (Var.waitReady() == true)
             {
-                double offVal = Convert.ToDouble(txtHumidityOffset.Text);
+                double offVal;
+                if (!double.TryParse(txtHumidityOffset.Text, out offVal))
+                {
+                    Var.waitFlag = false;
+                    return;
+                }
                 // The humidity and temperature steps are 1 when rdo1 is checked and 0.1 otherwise.
                 // For example, 2.35 plus 0.1 sends 2.45.
                 if (rdo1.Checked)

@@ -144,7 +144,12 @@ namespace LANNOTRA
 			Var.waitFlag = true;
 			if (Var.waitReady())
 			{
-				double value = System.Convert.ToDouble(txtHumidityOffset.Text);
+				double value;
+				if (!double.TryParse(txtHumidityOffset.Text, out value))
+				{
+					Var.waitFlag = false;
+					return;
+				}
 				// rdo1 selects a step of 1; otherwise the step is 0.1. For example, 2.35 becomes
 				// 2.45.
 				if (rdo1.Checked)

@@ -130,6 +130,8 @@ namespace LANNOTRA
 		private void SetFilterTime(object sender, System.EventArgs e)
 		{
 			Var.waitFlag = true;
+			try
+			{
 			if(Var.waitReady())
 			{
 				TextBox[] tmLst = new TextBox[8]{txtLPF0, txtLPF1, txtLPF2, txtLPF3, txtLPF4, txtLPF5, txtLPF6, txtLPF7};			
@@ -138,14 +140,18 @@ namespace LANNOTRA
 				CmdDebug cmdDebug = new CmdDebug("SetChFilterTime_" + cIndx.ToString());
 				int period = 0;
 				// Values above 65535 are capped to the 16-bit limit; text that is not a number
-				// throws a FormatException out of the handler, and waitFlag stays set.
+				// throws a FormatException out of the handler, and waitFlag is still cleared.
 				if(Convert.ToInt32(tmLst[cIndx].Text) > 65535) period = 65535; else period = Convert.ToInt32(tmLst[cIndx].Text);
 				res = CFProtocol.SetLowPassFilter_CF(gIO, ref cmdDebug, cIndx, period);
 				// Reading the time back shows the value the module actually kept, which may differ
 				// from the typed value after capping.
 				if(res == 0) GetFilterTime(cIndx);
 			}
-			Var.waitFlag = false;
+			}
+			finally
+			{
+				Var.waitFlag = false;
+			}
 		}
 
 		private void GetFilterTime(short chIndex)
@@ -166,6 +172,8 @@ namespace LANNOTRA
 		{
 			short res = 0;
 			Var.waitFlag = true;
+			try
+			{
 			if(Var.waitReady())
 			{
 				CmdDebug cmdDebug = new CmdDebug("SetFreqTimeout");
@@ -176,7 +184,11 @@ namespace LANNOTRA
 				res = CFProtocol.SetFreqTimeout_CF(gIO, ref cmdDebug, timeout);
 				if(res == 0) GetFreqTimeout();
 			}
-			Var.waitFlag = false;
+			}
+			finally
+			{
+				Var.waitFlag = false;
+			}
 		}
 
 		private void GetFreqTimeout()

@@ -299,10 +299,12 @@ namespace LANNOTRA
             if (gIO.useProtocol == 1)
             {
                 CmdDebug cmdDbg2 = new CmdDebug("SetWDTTimeoutStatus");
-                // Convert.ToUInt16 throws on non-numeric text or values above 65535. Values above
+                // Non-numeric text or values above 65535 are not sent. Values above
                 // 32767 wrap to negative in the short, and GetWDTConfig shows them correctly again
                 // by casting back to ushort.
-                wdtTimeout = (short)Convert.ToUInt16(txtWDTTime.Text);
+                ushort mbTimeout;
+                if (!ushort.TryParse(txtWDTTime.Text, out mbTimeout)) { GetWDTConfig(); return; }
+                wdtTimeout = (short)mbTimeout;
                 DIOProtocol.SetWDTTimer(gIO, ref cmdDbg2, wdtTimeout, (short)0);
             }
             else
@@ -311,7 +313,9 @@ namespace LANNOTRA
                 DIOProtocol.ResetWDT(gIO, ref cmdDbg);
                 if (gIO.module.ID == "WDT03")
                 {
-                    wdtTimeout = (short)Convert.ToUInt16(txtWDTTime.Text);
+                    ushort wdtCount;
+                    if (!ushort.TryParse(txtWDTTime.Text, out wdtCount)) { GetWDTConfig(); return; }
+                    wdtTimeout = (short)wdtCount;
                 }
                 else
                 {

@@ -2183,8 +2183,11 @@ namespace LANNOTRA
                         btnOhmUp11.Enabled = false;
                     }
                 }
+                if (ioConfig == null)
+                {
                 ioConfig = new ConfigCtrl.ConfigCtrl(gIO);
                 tabAIRTD.TabPages[0].Controls.Add(ioConfig);
+                }
                 // removeTab requires the tab to be present. If it is missing, RemoveAt gets an
                 // index equal to the tab count and throws.
                 removeTab(tbAiCalibrate);
@@ -2446,6 +2449,8 @@ namespace LANNOTRA
             Var.waitFlag = true;
             if (Var.waitReady())
             {
+                try
+                {
                 byte value;
                 // Channel 0's combo text supplies the code that is written to every channel of the
                 // module.
@@ -2458,6 +2463,11 @@ namespace LANNOTRA
                     {
                         GetChTypeCode(ch);
                     }
+                }
+                }
+                catch (Exception ex)
+                {
+                    EventCenter.Raise(ex.Message, "Exception at SetChTypeCode");
                 }
             }
             Var.waitFlag = false;
@@ -3122,6 +3132,7 @@ namespace LANNOTRA
         private void UI_8015_Closing(object sender, CancelEventArgs e)
         {
             runFlag = false;
+            tmrRefresh.Enabled = false;
             gIO.hasFinishFirstUpdate = false;
             // When OSPlatform is 0, the wait is handed to timer1 at 10 ms steps. Otherwise a
             // single 200 ms sleep is followed by one check.

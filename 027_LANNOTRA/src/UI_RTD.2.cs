@@ -315,6 +315,18 @@ namespace LANNOTRA
                             cboDataFormat.Items.Add(Var.formatString[i]);
                         }
                     }
+                    else
+                    {
+                        if (gIO.hasModbusEngineer == true)
+                        {
+                            cboDataFormat.Items.Add(Var.formatString[2]);
+                            cboDataFormat.Items.Add(Var.formatString[0]);
+                        }
+                        else
+                        {
+                            cboDataFormat.Items.Add(Var.formatString[2]);
+                        }
+                    }
                     //  Sample Rate
                     if (gIO.hasAISampleRate == true)
                     {
@@ -891,52 +903,58 @@ namespace LANNOTRA
             // waitFlag is raised before waiting, so tmrRefresh ticks stop polling. It is cleared
             // on every path out of this method.
             Var.waitFlag = true;
-            if (Var.waitReady() == true)
+            try
             {
-                if (gIO.isRemote == true)
+                if (Var.waitReady() == true)
                 {
-                    iniCtrl.ToRemote();
-                }
-                else
-                {
-                    // The sample rate is sent before the rest of the configuration, and then read
-                    // back so cboSample shows what the module accepted. The ID must be at least
-                    // four characters long for Substring(0, 4).
-                    if ((uiCtrl.ID.Substring(0, 4) == "7013") &&
-                        (uiCtrl.Firmware >= 45321) &&
-                        (gIO.useProtocol == 0))
+                    if (gIO.isRemote == true)
                     {
-                        SetSampleConfig((byte)cboSample.SelectedIndex);
-                        GetSampleConfig();
-                    }
-
-                    // When the module has per-channel type codes, TT stays 0 for
-                    // UpdateModuleConfig.
-                    if (gIO.hasChannelTypeCode == false)
-                    {
-                        // This needs a selected type code. With SelectedIndex -1 the Items indexer
-                        // throws.
-                        string tytext = (string)cboTypeCode.Items[cboTypeCode.SelectedIndex];
-                        TT = System.Convert.ToByte(tytext.Substring(1, 2), 16);
-                        gIO.useAITypeCode[0] = TT;
-                    }
-                    rv = ioConfig.UpdateModuleConfig(ref gIO,TT);
-                    // A nonzero result stops monitoring and closes the form. Waiting is released
-                    // first so the closing path is not blocked. On success, the combos are
-                    // reloaded from the written configuration.
-                    if (rv != 0)
-                    {
-                        Var.waitFlag = false;
-                        runFlag = false;
-                        this.Close();
+                        iniCtrl.ToRemote();
                     }
                     else
                     {
-                        LoadConfig(gIO);
+                        // The sample rate is sent before the rest of the configuration, and then read
+                        // back so cboSample shows what the module accepted. The ID must be at least
+                        // four characters long for Substring(0, 4).
+                        if ((uiCtrl.ID.Substring(0, 4) == "7013") &&
+                            (uiCtrl.Firmware >= 45321) &&
+                            (gIO.useProtocol == 0))
+                        {
+                            SetSampleConfig((byte)cboSample.SelectedIndex);
+                            GetSampleConfig();
+                        }
+
+                        // When the module has per-channel type codes, TT stays 0 for
+                        // UpdateModuleConfig.
+                        if (gIO.hasChannelTypeCode == false)
+                        {
+                            // This needs a selected type code. With SelectedIndex -1 the Items indexer
+                            // throws.
+                            string tytext = (string)cboTypeCode.Items[cboTypeCode.SelectedIndex];
+                            TT = System.Convert.ToByte(tytext.Substring(1, 2), 16);
+                            gIO.useAITypeCode[0] = TT;
+                        }
+                        rv = ioConfig.UpdateModuleConfig(ref gIO,TT);
+                        // A nonzero result stops monitoring and closes the form. Waiting is released
+                        // first so the closing path is not blocked. On success, the combos are
+                        // reloaded from the written configuration.
+                        if (rv != 0)
+                        {
+                            Var.waitFlag = false;
+                            runFlag = false;
+                            this.Close();
+                        }
+                        else
+                        {
+                            LoadConfig(gIO);
+                        }
                     }
                 }
             }
-            Var.waitFlag = false;
+            finally
+            {
+                Var.waitFlag = false;
+            }
         }
         public short GetSampleConfig()
         {
@@ -1593,6 +1611,7 @@ namespace LANNOTRA
         private void frmRTD_Closing(object sender, System.ComponentModel.CancelEventArgs e)
         {
             this.runFlag = false;
+            tmrRefresh.Enabled = false;
 
             gIO.hasFinishFirstUpdate = false;
             if (Utility.OSPlatform == EnumOS.Windows)

@@ -109,7 +109,7 @@ namespace LANNOTRA
 
         public static bool Is64bit()
         {
-            return IntPtr.Size == 4;
+            return IntPtr.Size == 8;
         }
 
         /// <summary>
@@ -386,10 +386,10 @@ namespace LANNOTRA
                                                                 InfoIdx = txBA[2] * 256 + txBA[3];
                                                                 infoLen = txBA[4] * 256 + txBA[5];
                                                                 valueType = rxBA[2];
-                                                                // Each value combines reply bytes 3+y and 4+y into
+                                                                // Each value combines reply bytes 3+2y and 4+2y into
                                                                 // one big-endian 16-bit register.
-                                                                for (int y = 0; y < valueType; y++)
-                                                                    io.rtuAI[InfoIdx + y] = (short)((rxBA[3 + y] << 8) + rxBA[3 + y + 1]);
+                                                                for (int y = 0; y < valueType / 2; y++)
+                                                                    io.rtuAI[InfoIdx + y] = (short)((rxBA[3 + 2 * y] << 8) + rxBA[3 + 2 * y + 1]);
                                                                 break;
                                                             case 0x05://SingleWrite DO
                                                                 break;
@@ -1094,7 +1094,7 @@ namespace LANNOTRA
                                                 io.netAddress = Convert.ToInt16(splitTemp[1]);
                                                 break;
                                         }
-                                        if (!valid)
+                                        if (!valid && splitTemp[0] == "NAME")
                                         {
                                             break;
                                         }
@@ -1218,15 +1218,16 @@ namespace LANNOTRA
                 {
                     // 7017RMS and 87017RMS have their last character dropped before the
                     // comparison.
+                    string expectedID = tempIO.module.ID;
                     if (tempIO.module.ID == "7017RMS" || tempIO.module.ID == "87017RMS")
                     {
-                        resultID = tempIO.module.ID.Substring(0, tempIO.module.ID.Length - 1);
+                        expectedID = tempIO.module.ID.Substring(0, tempIO.module.ID.Length - 1);
                     }
                     else
                     {
-                        resultID = tempIO.module.ID;
+                        expectedID = tempIO.module.ID;
                     }
-                    if (tempIO.module.ID != resultID)
+                    if (expectedID != resultID)
                     {
                         errCode = -4;
                         return false;

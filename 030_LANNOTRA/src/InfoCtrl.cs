@@ -72,7 +72,12 @@ namespace LANNOTRA
             //設定Path
             FileStream fs = new FileStream(this.bitmapFile, System.IO.FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
             // Create image.
-            Image loadedImage = new Bitmap(fs);
+            Image loadedImage;
+            using (Image srcImage = new Bitmap(fs))
+            {
+                // Copy the pixels so the image no longer depends on the stream.
+                loadedImage = new Bitmap(srcImage);
+            }
             int width = loadedImage.Width;
             int height = loadedImage.Height;
             // Set size picture box

@@ -452,7 +452,8 @@ public class frmRemote_8KCF:Form
         // While waitFlag is set, tmrRefresh_Tick skips polling, so the module is not read during
         // the write.
         Var.waitFlag = true;
-
+        try
+        {
         if (Var.waitReady())
 		{
             string typeCode = (string)cboTypeCode.Items[cboTypeCode.SelectedIndex];
@@ -469,7 +470,15 @@ public class frmRemote_8KCF:Form
             // Reloading shows what the module reports after the write, not what was selected.
             this.LoadConfig(gIO);
         }
-        Var.waitFlag = false;
+        }
+        catch (Exception ex)
+        {
+            EventCenter.Raise(ex.Message, "Set configuration failed ");
+        }
+        finally
+        {
+            Var.waitFlag = false;
+        }
     }
 
 

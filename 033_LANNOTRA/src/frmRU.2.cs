@@ -136,7 +136,7 @@ namespace LANNOTRA
                             offIO[slot].offlineRecList = new List<string>();
                             offIO[slot].offlineCmdStatus = new List<int>();
                         }
-                        else if (strArray[0].Substring(0, 1) == "C")
+                        else if (strArray[0].StartsWith("C", StringComparison.Ordinal))
                         {
                             // Each C line adds one entry to all four lists, keeping them equal in
                             // length so that one index describes the same command in each. The
@@ -183,7 +183,7 @@ namespace LANNOTRA
                             offIO[slot].offlineRecList = new List<string>();
                             offIO[slot].offlineCmdStatus = new List<int>();
                         }
-                        else if (strArray[0].Substring(0, 1) == "C")
+                        else if (strArray[0].StartsWith("C", StringComparison.Ordinal))
                         {
                             offIO[slot].offlineCmdList.Add(strArray[1].TrimStart(' '));
                             offIO[slot].cmdDescList.Add("");
@@ -225,7 +225,7 @@ namespace LANNOTRA
                             offIO[slot].offlineRecList = new List<string>();
                             offIO[slot].offlineCmdStatus = new List<int>();
                         }
-                        else if (strArray[0].Substring(0, 1) == "C")
+                        else if (strArray[0].StartsWith("C", StringComparison.Ordinal))
                         {
                             offIO[slot].offlineCmdList.Add(strArray[1].TrimStart(' '));
                             offIO[slot].cmdDescList.Add("");
@@ -268,7 +268,7 @@ namespace LANNOTRA
                             offIO[slot].offlineRecList = new List<string>();
                             offIO[slot].offlineCmdStatus = new List<int>();
                         }
-                        else if (strArray[0].Substring(0, 1) == "C")
+                        else if (strArray[0].StartsWith("C", StringComparison.Ordinal))
                         {
                             offIO[slot].offlineCmdList.Add(strArray[1].TrimStart(' '));
                             offIO[slot].cmdDescList.Add("");
@@ -311,7 +311,7 @@ namespace LANNOTRA
                             offIO[slot].offlineRecList = new List<string>();
                             offIO[slot].offlineCmdStatus = new List<int>();
                         }
-                        else if (strArray[0].Substring(0, 1) == "C")
+                        else if (strArray[0].StartsWith("C", StringComparison.Ordinal))
                         {
                             offIO[slot].offlineCmdList.Add(strArray[1].TrimStart(' '));
                             offIO[slot].cmdDescList.Add("");
@@ -354,7 +354,7 @@ namespace LANNOTRA
                             offIO[slot].offlineRecList = new List<string>();
                             offIO[slot].offlineCmdStatus = new List<int>();
                         }
-                        else if (strArray[0].Substring(0, 1) == "C")
+                        else if (strArray[0].StartsWith("C", StringComparison.Ordinal))
                         {
                             offIO[slot].offlineCmdList.Add(strArray[1].TrimStart(' '));
                             offIO[slot].cmdDescList.Add("");
@@ -397,7 +397,7 @@ namespace LANNOTRA
                             offIO[slot].offlineRecList = new List<string>();
                             offIO[slot].offlineCmdStatus = new List<int>();
                         }
-                        else if (strArray[0].Substring(0, 1) == "C")
+                        else if (strArray[0].StartsWith("C", StringComparison.Ordinal))
                         {
                             offIO[slot].offlineCmdList.Add(strArray[1].TrimStart(' '));
                             offIO[slot].cmdDescList.Add("");
@@ -440,7 +440,7 @@ namespace LANNOTRA
                             offIO[slot].offlineRecList = new List<string>();
                             offIO[slot].offlineCmdStatus = new List<int>();
                         }
-                        else if (strArray[0].Substring(0, 1) == "C")
+                        else if (strArray[0].StartsWith("C", StringComparison.Ordinal))
                         {
                             offIO[slot].offlineCmdList.Add(strArray[1].TrimStart(' '));
                             offIO[slot].cmdDescList.Add("");

@@ -267,6 +267,8 @@ namespace LANNOTRA
 		
 				List<string> strList=new List<string>();
 				frmDes fDes=new frmDes(clientP,null,false,"");
+				try
+				{
 				if(fDes.ShowDialog()==DialogResult.OK)
 				{
 					// Split on '\n', then trim '\r', handles CRLF line breaks in the description.
@@ -344,15 +346,19 @@ namespace LANNOTRA
 					}
 					#endregion
 				}
+				}
+				finally
+				{
 				fDes.Dispose();
 				// Event handling resumes.
 				activated=true;
+				}
 			
 				string appPath=FileUtil.GetAppPath()+"Auto_Config\\";
 				SaveFileDialog saveFileDialog1=new SaveFileDialog();
 				saveFileDialog1.Filter ="INI files (*.ini)|*.INI";
 				saveFileDialog1.InitialDirectory=appPath;
-				if(saveFileDialog1.ShowDialog()==DialogResult.OK)
+				if(strList.Count>0 && saveFileDialog1.ShowDialog()==DialogResult.OK)
 				{
 					string[] path=saveFileDialog1.FileName.Split('\\');
 					string fName=path[path.Length-1];

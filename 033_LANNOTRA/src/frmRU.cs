@@ -135,10 +135,9 @@ namespace LANNOTRA
                                     retVal = RU87Protocol.SetHotSwapSlotCmdFlag(gIO, ref prog, slot, 1);
                                     prog = new CmdDebug("SetHotSwapSlotCmdStopFlag_" + slot);
                                     retVal = RU87Protocol.SetHotSwapSlotCmdFlag(gIO, ref prog, slot, 0);
-                                    // This leaves WriteConfig itself, not just this slot. Later
-                                    // slots, the view refresh and the monitor restart below are
-                                    // not reached.
-                                    return;
+                                    // This skips the rest of this slot's command writing. The
+                                    // slot's result is still listed and later slots still run.
+                                    goto cmdDone;
                                 }
 
                                 // Flag 1 before the commands and flag 0 after them enclose the
@@ -165,7 +164,7 @@ namespace LANNOTRA
                                     // If all 3 attempts fail, the slot is blanked and its
                                     // remaining commands are dropped. The stop flag below is still
                                     // sent.
-                                    if (sendAckFail == 3) { ForceToEmpty(slot); break; }
+                                    if (sendAckFail == 3) { errSet += "Write command failed at slot " + slot + "\n"; ForceToEmpty(slot); break; }
 
                                     ++sendCnt;
                                     pbConfig.Value = sendCnt;
@@ -179,6 +178,7 @@ namespace LANNOTRA
 
                                 if (retVal != 0) errSet += "Stop command flag failed at slot " + slot + "\n";
                             }
+                        cmdDone: ;
 
                             #endregion
                         }

@@ -251,7 +251,8 @@ namespace LANNOTRA
                 }
                 // Selecting row 0 raises lstID_SelectedIndexChanged, which loads the first module
                 // into the edit fields.
-                lstID.SelectedIndex = 0;
+                if (lstID.Items.Count > 0)
+                    lstID.SelectedIndex = 0;
             }
         }
 
@@ -349,7 +350,7 @@ namespace LANNOTRA
 
         private void btnAdd_Click(object sender, System.EventArgs e)
         {
-            if (cboComport.SelectedIndex >= 0)
+            if (cboComport.SelectedIndex >= 0 && selectedIO != null)
             {
                 LogPattern pattern = new LogPattern();
                 // CIO is a reference type, so this command shares selectedIO with portIOList and
@@ -388,7 +389,9 @@ namespace LANNOTRA
                     CmdDebug cmdD = pattern.cmdPtn;
                     pattern.cmdPtn = new CmdDebug("Cmd" + i.ToString());
                     pattern.cmdPtn.cmd = cmdD.cmd;
+                    pattern.cmdPtn.originalCmd = cmdD.originalCmd;
                     lstCmd.Items.Add("[" + i.ToString() + "]" + pattern.cmdPtn.cmd + "==>" + pattern.comparedStr);
+                    loggerList[i] = pattern;
                 }
             }
         }
@@ -829,6 +832,7 @@ namespace LANNOTRA
                                     EventCenter.Raise("Command String Format Error", ee.Message);
                                     if (pattern.io.slotComportNumber <= 0 && tmpClient != null)
                                         tmpClient.Close();
+                                    updateFinished = true;
                                     return;
                                 }
 
@@ -1041,7 +1045,7 @@ namespace LANNOTRA
                                 LV.Items[cmdIndex].SubItems[8].Text = pattern.timeoutCnt.ToString();
                                 strLine = strLine + pattern.timeoutCnt.ToString() + ",";
                             }
-                            if (ckLogToFile.Checked)
+                            if (ckLogToFile.Checked && fPattern.fOpened)
                             {//if file name changed
                                 // The stamp carries the hour, so a new file starts at every hour
                                 // change. The finished name is added to cboReportList for View,
@@ -1309,8 +1313,7 @@ namespace LANNOTRA
   
         private void btnLoad_Click(object sender, System.EventArgs e)
         {
-            // The list is replaced before the dialog opens.
-            loggerList = new List<LogPattern>();
+            // The list is replaced only after a file with commands has been read.
             OpenFileDialog opDlg = new OpenFileDialog();
             opDlg.InitialDirectory = FileUtil.GetAppPath() + "cmd_config\\";
             string defaultPath = FileUtil.GetAppPath() + "cmd_config\\";
@@ -1334,6 +1337,7 @@ namespace LANNOTRA
                 if (tmpArr.Count > 1)
                 {
                     lstCmd.Items.Clear();
+                    loggerList = new List<LogPattern>();
                     foreach (string str in tmpArr)
                     {
                         // Row 0 is the header. A file holding only the header loads nothing,
@@ -2161,7 +2165,7 @@ namespace LANNOTRA
                     rets = io.doDCONCmd(currentDebugP, ref checksum, currentDebugP.cmd, ref currentDebugP.rec, ref rStringlen);
                 else
                 {
-                    byte[] cmd_Bytes = Modbus.ModbusStrToByte(currentDebugP.cmd);
+                    byte[] cmd_Bytes = (io.useProtocol == (int)Port.RTU) ? Modbus.ModbusStrToByte(currentDebugP.cmd) : Modbus.ModbusASCIIToByte(currentDebugP.cmd);
                     byte[] rec = new byte[256];
                     rets = io.doModbusCmd(
                         currentDebugP,
@@ -2325,7 +2329,7 @@ namespace LANNOTRA
         {
             if (cboClientPort.SelectedIndex == -1)
                 return;
-            port = Convert.ToInt16(cboClientPort.Text.Substring(3));
+            port = Convert.ToInt16(cboClientPort.Text.Split(':')[0].Substring(3));
             if (currentPort != null)
             {
                 if (currentPort.searchFlag == true)
@@ -2377,7 +2381,7 @@ namespace LANNOTRA
                 || (io.module.ID.IndexOf("9015") >= 0))
             {
                 lstID.Items.Add("S[" + io.slotLocate.ToString() + "]," + io.module.ID);
-                IOList.Add(io);
+                portIOList.Add(io);
             }
             else
             {
@@ -2390,7 +2394,7 @@ namespace LANNOTRA
                         lstID.Items.Add("AA[" + io.netAddress.ToString() + "]," + io.module.ID);
                     else
                         lstID.Items.Add("S[" + io.slotLocate.ToString() + "]," + io.module.ID);
-                    IOList.Add(io);
+                    portIOList.Add(io);
                 }
             }
         }

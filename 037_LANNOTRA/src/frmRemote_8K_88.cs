@@ -1630,6 +1630,8 @@ namespace LANNOTRA
             // tmrRefresh polling for the whole set-and-readback sequence. It is lowered even when
             // waitReady declines.
             Var.waitFlag = true;
+            try
+            {
             if (Var.waitReady())
             {
                 // Tag holds the channel number 0 to 7 as text. It indexes the arrays above, so
@@ -1643,7 +1645,15 @@ namespace LANNOTRA
                 // rather than what was typed. On failure the typed text stays.
                 if (status == 0) GetPulseCnt(index);
             }
-            Var.waitFlag = false;
+            }
+            catch (Exception ex)
+            {
+                statusBar.Text = ex.Message;
+            }
+            finally
+            {
+                Var.waitFlag = false;
+            }
         }
 
         /// <summary>
@@ -1671,6 +1681,8 @@ namespace LANNOTRA
             CmdDebug cmd = new CmdDebug("SetPWMDuty_" + index.ToString());
             short status = -1;
             Var.waitFlag = true;
+            try
+            {
             if (Var.waitReady())
             {
                 // Duty is set before frequency, and each is read back on its own. The frequency is
@@ -1682,7 +1694,15 @@ namespace LANNOTRA
                 status = DIOProtocol.SetPWMFrequency(gIO, ref cmd, index, Convert.ToUInt32(txtHz[index].Text));
                 if (status == 0) GetPWMFreq(index);
             }
-            Var.waitFlag = false;
+            }
+            catch (Exception ex)
+            {
+                statusBar.Text = ex.Message;
+            }
+            finally
+            {
+                Var.waitFlag = false;
+            }
 
         }
 
@@ -2126,6 +2146,7 @@ namespace LANNOTRA
                                 pwm[i].Text = "ON";
                                 pwm[i].BackColor = System.Drawing.Color.Red;
                                 pwm[i].ForeColor = System.Drawing.Color.White;
+                                pwmEnBit[i] = 1;
                                 btnStart[i].Text = "Stop";
                             }
                             else

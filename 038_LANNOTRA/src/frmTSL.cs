@@ -503,7 +503,8 @@ namespace LANNOTRA
             this.lstAbout.Items.Add(this.assemName + ".dll Version :" + this.assemVer);
             this.lstAbout.Items.Add(IOModule.assemName + ".dll Version :" + IOModule.assemVer);
             this.lstAbout.Items.Add(Utility.assemName + ".dll Version :" + Utility.assemVer);
-            this.lstAbout.Items.Add(ioConfig.assemName + ".dll Version :" + ioConfig.assemVer);
+            if (ioConfig != null)
+                this.lstAbout.Items.Add(ioConfig.assemName + ".dll Version :" + ioConfig.assemVer);
 
         }
 
@@ -558,7 +559,8 @@ namespace LANNOTRA
            
 
             // 1. load new config from ioConfig
-            ioConfig.GetConfig(ref this.gIO, ref comport, ref speed);
+            if (ioConfig != null)
+                ioConfig.GetConfig(ref this.gIO, ref comport, ref speed);
             //Load Summerize values
             summary.UpdateSummarize();
         }

@@ -1605,6 +1605,7 @@ namespace LANNOTRA
         private void frmTSLR6_Closing(object sender, System.ComponentModel.CancelEventArgs e)
         {
             this.runFlag = false;
+            this.tmrRefresh.Enabled = false;
             gIO.hasFinishFirstUpdate = false;
             Thread.Sleep(100);
             waitTicks+=1;

@@ -717,7 +717,7 @@ namespace LANNOTRA
                 {
                     // With alarms off, every output can be switched and the shared lamps are
                     // forced off.
-                    if (alarmDOCnt == 1 || ID.IndexOf("7016") >= 0 || ID.IndexOf("7011") >= 0 || ID.IndexOf("7012") >= 0 || ID.IndexOf("7014") >= 0)  // add on 11.30 for 7012
+                    if (alarmDOCnt == 1 || ID.IndexOf("7016") >= 0 || ID.IndexOf("7011") >= 0 || ID.IndexOf("7012") >= 0 || ID.IndexOf("7014") >= 0 || ID.IndexOf("7013P") >= 0)  // add on 11.30 for 7012
                     {
 
                         for (short i = 0; i < DOCh; i++)
@@ -867,10 +867,13 @@ namespace LANNOTRA
             ushort getSafeVal = 0;
             CmdDebug cmd = new CmdDebug("GetPower_Safe_AI");
             retCode = AIProtocol.GetPower_Safe_AI(gIO, ref cmd, ref getPowerOn, ref getSafeVal);
-            powerONValue = getPowerOn;
-            safeValue = getSafeVal;
-            Protocol.toBinary((uint)getPowerOn, gIO.module.doCh, powerOnBit);
-            Protocol.toBinary((uint)getSafeVal, gIO.module.doCh, safeBit);
+            if (retCode == 0)
+            {
+                powerONValue = getPowerOn;
+                safeValue = getSafeVal;
+                Protocol.toBinary((uint)getPowerOn, gIO.module.doCh, powerOnBit);
+                Protocol.toBinary((uint)getSafeVal, gIO.module.doCh, safeBit);
+            }
             // Every DO checkbox is disabled here, even in Read DO mode. They come back only when a
             // later UpdateAlarmDO poll runs in Read DO mode. In Read DO mode the check marks are
             // left as they are.

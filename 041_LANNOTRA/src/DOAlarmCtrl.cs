@@ -1034,7 +1034,7 @@ namespace LANNOTRA
 
         /// <summary>
         /// Reads both stored masks, unpacks them into powerOnBit and safeBit, and shows the
-        /// selected one on the checkboxes. The values are taken whatever ulRet is, starting from 0.
+        /// selected one on the checkboxes. The values are taken only when ulRet is 0.
         /// </summary>
         public Int16 GetPowerOnSafeConfig()
         {
@@ -1045,11 +1045,14 @@ namespace LANNOTRA
 
             ulRet = AIProtocol.GetPower_Safe_AI(gIO, ref errorMessage, ref wPower, ref wSafe);
 
-            powerONValue = wPower;
-            safeValue = wSafe;
+            if (ulRet == 0)
+            {
+                powerONValue = wPower;
+                safeValue = wSafe;
             
-            Protocol.toBinary(wPower, gIO.module.doCh, powerOnBit);
-            Protocol.toBinary(wSafe, gIO.module.doCh, safeBit);
+                Protocol.toBinary(wPower, gIO.module.doCh, powerOnBit);
+                Protocol.toBinary(wSafe, gIO.module.doCh, safeBit);
+            }
             for (short i = 0; i < DOCh; i++)
             {
                 // Every checkbox is disabled here, even in live view. After a set-button click

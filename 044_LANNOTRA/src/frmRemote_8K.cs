@@ -1205,7 +1205,10 @@ namespace LANNOTRA
             if (activated)
             {
                 Var.waitFlag = true;
-                if (Var.waitReady())
+                bool ready = Var.waitReady();
+                if (!ready)
+                    Var.waitFlag = false;
+                if (ready)
                 {
                     // Tag "0" (the default) means DI is normal 0 and active 1. Tag "1" means DI is
                     // normal 1 and active 0.

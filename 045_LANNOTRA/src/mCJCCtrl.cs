@@ -246,11 +246,11 @@ namespace LANNOTRA
             CmdDebug cmdDebug = new CmdDebug("SetModuleCJC");
 			short sCJCValue = 0;
 			// Positive values round to the nearest step, so a float product such as 12.9999 is
-			// sent as 13. Values of zero or below are cast directly, which truncates toward zero.
+			// sent as 13. Values of zero or below round to the nearest step the same way.
 			if(cjcOffset>0)
 				sCJCValue = (short) (cjcOffset + 0.5);
 			else 
-				sCJCValue = (short) cjcOffset;
+				sCJCValue = (short) (cjcOffset - 0.5);
 			// -1 addresses all channels, as in GetModuleCJC.
 			rc = AIProtocol.SetCJCOffset(gIO, ref cmdDebug, -1, sCJCValue);
 			if(rc == 0)

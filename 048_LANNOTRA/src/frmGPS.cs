@@ -1060,6 +1060,7 @@ namespace LANNOTRA
 			catch(Exception e)
 			{					
 				statusBar.Text = "RunMonitor Exception at step  " + step.ToString() + "  " + e.Message;
+				gIO.updateFinished = true;
 			}
 			// Set even when a step threw, so the first update counts as finished either way.
 			gIO.hasFinishFirstUpdate = true;
@@ -1159,9 +1160,11 @@ namespace LANNOTRA
 
 			CmdDebug cmd = new CmdDebug("");//Record Command
 			dioState = Protocol.Get_GPS_Mode(gIO,ref cmd,ref mode); 
-			// The mode is applied whatever dioState returns. 0 checks rdoComm and any other value
-			// checks rdoGPS.
+			// The mode is applied only when the read succeeds. 0 checks rdoComm, 2 checks rdo485
+			// and any other value checks rdoGPS.
+			if(dioState != 0) return;
 			if(mode == 0) rdoComm.Checked =true;
+			else if(mode == 2) rdo485.Checked = true;
 			else  rdoGPS.Checked=true;
 
 		}

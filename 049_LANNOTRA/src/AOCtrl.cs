@@ -930,10 +930,10 @@ namespace LANNOTRA
 
             // Cleared here and set again at the end, so UpdateAO leaves preTempDataFormat alone
             // while the conversion is running.
-            hasUpdateDataFormat = false;
-
             if (!gIO.isOffline && gIO.slotLocate < 0)
                 return;
+
+            hasUpdateDataFormat = false;
 
             // If the value of preFormat is -1, 
             // means the GetInitOuput has not been executed.
@@ -1485,7 +1485,7 @@ namespace LANNOTRA
                     {
                         if (OffLineFlag)
                         {
-                            if (gIO.useAOTypeCode[chIndex] % 48 == 1)
+                            if (typeCode % 48 == 1)
                                 WriteAO(chIndex, 4, 0);
                             else
                                 WriteAO(chIndex, 0, 0);
@@ -2134,9 +2134,9 @@ namespace LANNOTRA
                         aoFloatToHex(rawData, -10, 10, -16384, 16383, ref ResultData);
                     else if (ID == "87028C" || ID == "7021A")
                     {
+                        aoFloatToHex(rawData, -10, 10, -2048, 2047, ref ResultData);
                         if (ResultData < 0)
                             ResultData = (4096 + ResultData);
-                        aoFloatToHex(rawData, -10, 10, -2048, 2047, ref ResultData);
                     }
                     else
                         aoFloatToHex(rawData, -10, 10, -32768, 32767, ref ResultData);
@@ -2407,7 +2407,7 @@ namespace LANNOTRA
                     lbOVPFunction.Visible = true;
                 }
                 
-                if (ID.IndexOf("7028U") >= 0 || ID.IndexOf("7024U") >= 0 || ID.IndexOf("CI") >= 0)
+                if (ID.IndexOf("7028U") >= 0 || ID.IndexOf("7024U") >= 0 || ID == "97024" || ID.IndexOf("CI") >= 0)
                 {
                     if (gIO.hasBatteryBackpu)
                     {
@@ -2887,9 +2887,16 @@ namespace LANNOTRA
                 short retVal = 0;
                 CmdDebug dbg = new CmdDebug("SetAOOverValue_" + chIndex.ToString());
                 // Convert.ToSingle parses with the current culture's decimal separator.
-                retVal = AOProtocol.Set_AO_OverProtectValue(gIO, ref dbg, chIndex, Convert.ToSingle(txtOvp[chIndex].Text));
-                if (retVal == 0)
-                    GetOverProtecValue(chIndex);
+                try
+                {
+                    retVal = AOProtocol.Set_AO_OverProtectValue(gIO, ref dbg, chIndex, Convert.ToSingle(txtOvp[chIndex].Text));
+                    if (retVal == 0)
+                        GetOverProtecValue(chIndex);
+                }
+                catch (Exception ex)
+                {
+                    EventCenter.Raise(ex.Message, "Exception at SetAOOverValue");
+                }
             }
             Var.waitFlag = false;
         }

@@ -377,10 +377,10 @@ namespace LANNOTRA
                     {
                         this.supportDelay = false;
                     }
-                    if (uiCtrl.ID.Length >= 4)
+                    else if (uiCtrl.ID.Length >= 4)
                     {
                         // supportedProtocol -1 or 0 selects the per-model firmware table. Any
-                        // other value enables delay for every ID of four or more characters.
+                        // other value enables delay for every other ID of four or more characters.
                         if (gIO.supportedProtocol == -1 || gIO.supportedProtocol == 0)
                         {
                             if (uiCtrl.ID.Substring(0, 4) == "7041" && uiCtrl.Firmware >= 0xB200)
@@ -1338,10 +1338,10 @@ namespace LANNOTRA
 
             if (Var.waitReady())
             {
-                if (gIO.isRemote == true)
+                if (gIO.isRemote == true && gIO.module.ru87K != true)
                 {
-                    // Remote modules are written through the ini control that frmDIO_Load adds
-                    // only for remote, non-ru87K modules.
+                    // Remote, non-ru87K modules are written through the ini control that
+                    // frmDIO_Load adds only for them.
                     iniCtrl.ToRemote();
                 }
                 else
@@ -1443,6 +1443,7 @@ namespace LANNOTRA
             // Cleared first so that any RunMonitor call still queued skips its updates and only
             // marks itself finished.
             runFlag = false;
+            this.tmrRefresh.Enabled = false;
             gIO.hasFinishFirstUpdate = false;
             if (Utility.OSPlatform == 0)
             {

@@ -312,10 +312,11 @@ namespace LANNOTRA
                     
 
                     // This block runs after the checks above and overwrites their supportDelay
-                    // result for any ID of four or more characters, including "20" and 't' IDs.
+                    // result for any ID of four or more characters other than "20" and ZT IDs,
+                    // including 't' IDs.
                     // When supportedProtocol is neither 0 nor -1, every such ID gets delay
                     // support.
-                    if (uiCtrl.ID.Length >= 4)
+                    if (uiCtrl.ID.Length >= 4 && uiCtrl.ID.Substring(0, 2) != "20" && uiCtrl.ID.IndexOf("ZT") < 0)
                     {
                         if (gIO.supportedProtocol == 0 || gIO.supportedProtocol == -1)
                         {
@@ -1127,7 +1128,7 @@ namespace LANNOTRA
             Var.waitFlag = true;
             if (Var.waitReady() == true)
             {
-                if (gIO.isRemote == true)
+                if (gIO.isRemote == true && gIO.module.ru87K == false)
                     iniCtrl.ToRemote();
                 else
                 {
@@ -1198,6 +1199,7 @@ namespace LANNOTRA
 
         private void frmDIO_Closing(object sender, System.ComponentModel.CancelEventArgs e)
         {
+            tmrRefresh.Enabled = false;
             activated = false;
             // runFlag is cleared first, so any RunMonitor call that follows skips the device work.
             runFlag = false;

@@ -25,6 +25,7 @@ namespace LANNOTRA
         /// and btnOK_Click read it.
         /// </summary>
         static string configFile = string.Empty;
+        static string configPath = string.Empty;
 
         private static string[] SlotStatusStr = new string[20];
         private static string[] CmdStatusStr = new string[6];
@@ -636,7 +637,7 @@ namespace LANNOTRA
                 //find screen to open
                 foreach (ClientPort.pacCOM pc in ClientPool.pacPortList)
                 {
-                    if (pc != null)
+                    if (pc != null && !pc.isBackplaneCOM && !pc.xVBoard)
                     {
                         // clientP is reassigned for each port tried. After the loop it holds the
                         // activated port, or the last one tried. Setting SelectedIndex below
@@ -964,9 +965,10 @@ namespace LANNOTRA
                     string fName =opDlg.FileName;
 
                     string[] words = fName.Split('\\');
-                    // Only the file name is kept. OffLineIO and ShowComment look it up under
-                    // Document.remoteConfigPath, not under the folder the dialog was browsed to.
+                    // The file name and its folder are kept separately; OffLineIO and ShowComment
+                    // look the file up under the folder the dialog was browsed to.
                     configFile = words[words.Length-1];
+                    configPath = fName.Substring(0, fName.Length - configFile.Length);
 
                     short port = Convert.ToInt16(cboComport.Text.Substring(3));
 
@@ -975,7 +977,7 @@ namespace LANNOTRA
                     io.isOffline = true;
                     // GetOfflineIOFromFile returns the io used from here on; the one created above
                     // only supplies the port and offline flag.
-                    io = OffLineIO.GetOfflineIOFromFile(io, Document.remoteConfigPath, configFile, ref ioID);
+                    io = OffLineIO.GetOfflineIOFromFile(io, configPath, configFile, ref ioID);
 
                     this.io = io;
                     // The port is taken from the COM entry again, so a COM port must be selected
@@ -1017,7 +1019,7 @@ namespace LANNOTRA
                 // one.
                 OffLineIO.INIComment = new List<string>();
                 List<string> fileComments = new List<string>();
-                fileComments = OffLineIO.LoadRemoteComment(Document.remoteConfigPath, configFile);
+                fileComments = OffLineIO.LoadRemoteComment(configPath, configFile);
 
                 if (fileComments.Count > 0)
                 {
@@ -1074,7 +1076,7 @@ namespace LANNOTRA
             ShowComment(false);
             if (io == null)
             {
-                MessageBox.Show("Invalid Configuration file for " + io.module.ID, "Load File Error");
+                MessageBox.Show("Invalid Configuration file for " + configFile, "Load File Error");
             }
             else
             {
@@ -1083,9 +1085,9 @@ namespace LANNOTRA
                     // Recorded before LoadIO so the module screen can find the file it was opened
                     // from.
                     OffLineIO.oldFile = configFile;
-                    OffLineIO.oldPath = Document.remoteConfigPath;
+                    OffLineIO.oldPath = configPath;
 
-                    FileInfo configFileForm = new FileInfo(Document.remoteConfigPath + configFile);
+                    FileInfo configFileForm = new FileInfo(configPath + configFile);
 
                     io.isRemote = true;
 

@@ -93,6 +93,11 @@ namespace LANNOTRA
         private void btnOK_Click(object sender, EventArgs e)
         {            
             string pac = cboPAC.Items[cboPAC.SelectedIndex].ToString();            
+            if (cboRemoteCOM.SelectedIndex < 0)
+            {
+                DialogResult = DialogResult.None;
+                return;
+            }
             string con = cboRemoteCOM.Items[cboRemoteCOM.SelectedIndex].ToString();
             string[] conin = con.Split('[');
             // Drops the first three characters of the item and parses the rest, so "COM3" or

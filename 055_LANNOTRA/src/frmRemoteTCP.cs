@@ -122,6 +122,11 @@ namespace LANNOTRA
         private void btnOK_Click(object sender, EventArgs e)
         {
             string pac = (string)cboPAC.Items[cboPAC.SelectedIndex];
+            if (cboRemoteCOM.SelectedIndex < 0)
+            {
+                this.DialogResult = DialogResult.None;
+                return;
+            }
             string port = (string)cboRemoteCOM.Items[cboRemoteCOM.SelectedIndex];
             string[] comName = port.Split('[');
             // The part before "[" is the bare port name, so the "[Backplane]" suffix is dropped.
@@ -142,9 +147,9 @@ namespace LANNOTRA
             clientP.portNum =shPort;
             clientP.CommInterface = CommIF.TCP;
 
-            // The first entry in the port list is taken as the backplane port, whatever marker the
-            // entry carries.
-            if (cboRemoteCOM.SelectedIndex == 0)//first phycial remote COM is backplane
+            // The selected entry is taken as the backplane port when its bare name matches the
+            // model's backplane port.
+            if (remoteCOMList[cboRemoteCOM.SelectedIndex] == backplaneCOM)//selected remote COM is backplane
             {
                 clientP.backplaneCom = true;
             }
@@ -159,7 +164,7 @@ namespace LANNOTRA
             // succeeds.
             if (bRZ == true)
             {
-                if (clientP.backplaneCom == true)//first phycial remote COM is backplane
+                if (clientP.backplaneCom == true)//selected remote COM is backplane
                 {
                     clientP.AssignTCPBackplaneCOM(shPort);
                 }

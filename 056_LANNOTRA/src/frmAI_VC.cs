@@ -1101,7 +1101,7 @@ namespace LANNOTRA
                                         uiCtrl.ID == "7026" || uiCtrl.ID == "87002" || uiCtrl.ID == "tAD4P2C2" || uiCtrl.ID == "XV308" || uiCtrl.ID == "XV310")
                                     {
                                         Document.TLog("TYPE", string.Format("frmAO CH {0}, ", channel));
-                                        if(channel < gIO.module.doCh)
+                                        if(channel < gIO.module.doCh && aiAlarm != null)
                                             aiAlarm.UpdateUseTypeCode((short)channel);
                                     }
                                 }
@@ -1956,10 +1956,16 @@ namespace LANNOTRA
                     {
                         if (!(multiTypeCode && uiCtrl.ID != "7017R" && uiCtrl.ID.IndexOf("7017RM") < 0))
                         {
-                            // An entry must be selected, because SelectedIndex -1 throws here. The
-                            // code is parsed from characters 1–2, as in LoadConfig.
-                            string pm = (string)cboTypeCode.Items[cboTypeCode.SelectedIndex];
-                            typeCode = Convert.ToByte(pm.Substring(1, 2), 16);
+                            // With no entry selected (the module's type is not listed) the
+                            // module's own type code is written back. The code is parsed from
+                            // characters 1–2, as in LoadConfig.
+                            if (cboTypeCode.SelectedIndex < 0)
+                                typeCode = (byte)gIO.TT;
+                            else
+                            {
+                                string pm = (string)cboTypeCode.Items[cboTypeCode.SelectedIndex];
+                                typeCode = Convert.ToByte(pm.Substring(1, 2), 16);
+                            }
                         }
                     }
                     // typeCode stays 0 for 7H17 and for models whose type code combo is hidden.

@@ -242,8 +242,8 @@ namespace LANNOTRA
                                     {
                                         // i is the position in the file list, so the split is
                                         // applied when the first file entry is also present on the
-                                        // module side.
-                                        if (i == 0)//firmware version
+                                        // module side and both values are set.
+                                        if (i == 0 && newStr != "NONE" && gIO.cmdDescList[k] != string.Empty)//firmware version
                                         {
                                             if (newStr.Length > 0 && oldStr.Length > 0)
                                             {
@@ -371,7 +371,7 @@ namespace LANNOTRA
                                     {
                                         // Here the firmware row is the first module entry, since k
                                         // counts positions in offlineTitleList.
-                                        if (k == 0)//firmware version
+                                        if (k == 0 && oldStr != "NONE" && gIO.tempDescList[i] != string.Empty)//firmware version
                                         {
                                             if (newStr.Length > 0 && oldStr.Length > 0)
                                             {

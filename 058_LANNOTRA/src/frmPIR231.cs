@@ -871,7 +871,8 @@ namespace LANNOTRA
             }
 
 
-            ioConfig.GetConfig(ref gIO, ref useTT, ref useFF);
+            if (!(gIO.useProtocol == 2))
+                ioConfig.GetConfig(ref gIO, ref useTT, ref useFF);
             LoadConfig();
 
             GetAlarmConfig();
@@ -887,8 +888,15 @@ namespace LANNOTRA
 
             if (Var.waitReady() == true)
             {
-                UpdatePIRConfig();
-                GetPIROutputOnTime();
+                try
+                {
+                    UpdatePIRConfig();
+                    GetPIROutputOnTime();
+                }
+                catch (System.Exception ex)
+                {
+                    EventCenter.Raise(ex.Message, "Apply settings failed ");
+                }
             }
 
             Var.waitFlag = false;
@@ -1194,8 +1202,10 @@ namespace LANNOTRA
                 {
                     this.lbBase.Visible = false;
                     for (i = 0; i < labelCnt; i++)
-                        this.lbBit[i].Visible = false;
-                    dipSW.Visible = false;
+                        if (this.lbBit[i] != null)
+                            this.lbBit[i].Visible = false;
+                    if (dipSW != null)
+                        dipSW.Visible = false;
 
                     iniCtrl = new iniComment(gIO);
                     tabAI.TabPages[0].Controls.Add(iniCtrl);
@@ -1257,8 +1267,9 @@ namespace LANNOTRA
                     startLoopTime = gIO.GetTicks();
                     gIO.updateFinished = false;
 
-                    // The DIP view runs unless the module is both remote and offline.
-                    if (gIO.isRemote == false || gIO.isOffline == false)
+                    // The DIP view runs when the DIP switch control exists, unless the module is
+                    // both remote and offline.
+                    if ((gIO.isRemote == false || gIO.isOffline == false) && dipSW != null)
                     {
                         // index marks the step reported in the status bar if a step throws: 0 in
                         // the DIP view, 5 in the reads.

@@ -237,6 +237,8 @@ namespace LANNOTRA
             // While waitFlag is set, tmrRefresh_Tick skips RunMonitor, so a polling pass cannot
             // interleave with this write. The flag is cleared on every path out.
             Var.waitFlag = true;
+            try
+            {
             if (Var.waitReady())
             {
                 short outputTime = 0;
@@ -256,7 +258,11 @@ namespace LANNOTRA
                 this.SetONDelay(Convert.ToInt16(this.txtOnDelay.Text));
                 this.SetPIROffTime();
             }
-            Var.waitFlag = false;
+            }
+            finally
+            {
+                Var.waitFlag = false;
+            }
         }
 
         private void btnPowerOn_Click(object sender, EventArgs e)
@@ -356,6 +362,8 @@ namespace LANNOTRA
         private void btnTemperatureDown_Click(object sender, EventArgs e)
         {
             Var.waitFlag = true;
+            try
+            {
             if (Var.waitReady())
             {
                 double num = Convert.ToDouble(this.txtTemperatureOffset.Text);
@@ -379,12 +387,18 @@ namespace LANNOTRA
                     this.GetTemperatureOffset();
                 }
             }
-            Var.waitFlag = false;
+            }
+            finally
+            {
+                Var.waitFlag = false;
+            }
         }
 
         private void btnTemperatureUp_Click(object sender, EventArgs e)
         {
             Var.waitFlag = true;
+            try
+            {
             if (Var.waitReady())
             {
                 double num = Convert.ToDouble(this.txtTemperatureOffset.Text);
@@ -404,12 +418,18 @@ namespace LANNOTRA
                     this.GetTemperatureOffset();
                 }
             }
-            Var.waitFlag = false;
+            }
+            finally
+            {
+                Var.waitFlag = false;
+            }
         }
 
         private void btnHumidityUp_Click(object sender, EventArgs e)
         {
             Var.waitFlag = true;
+            try
+            {
             if (Var.waitReady())
             {
                 double num = Convert.ToDouble(this.txtHumidityOffset.Text);
@@ -429,12 +449,18 @@ namespace LANNOTRA
                     this.GetHumidityOffset();
                 }
             }
-            Var.waitFlag = false;
+            }
+            finally
+            {
+                Var.waitFlag = false;
+            }
         }
 
         private void btnHumidityDown_Click(object sender, EventArgs e)
         {
             Var.waitFlag = true;
+            try
+            {
             if (Var.waitReady())
             {
                 double num = Convert.ToDouble(this.txtHumidityOffset.Text);
@@ -454,7 +480,11 @@ namespace LANNOTRA
                     this.GetHumidityOffset();
                 }
             }
-            Var.waitFlag = false;
+            }
+            finally
+            {
+                Var.waitFlag = false;
+            }
         }
 
         private void btnHClearTemperature_Click(object sender, EventArgs e)
@@ -706,6 +736,7 @@ namespace LANNOTRA
                     }
                     for (int i = 0; i < this.uiCtrl.DOCh; i++)
                     {
+                        this.doBit[i] = (byte) ((((i == 0) ? this.ckPirRelay0 : this.ckPirRelay1).Checked) ? 1 : 0);
                         // Packs the relay bits into one mask, with bit i taken from doBit[i]. For
                         // example, doBit {1,1} gives 3 and doBit {0,1} gives 2.
                         num2 = (short) (num2 + ((short) (this.doBit[i] << (i & 0x1f))));
@@ -778,11 +809,14 @@ namespace LANNOTRA
                 if ((this.gIO.isRemote || (this.gIO.slotLocate >= 0)) && !this.gIO.module.ru87K)
                 {
                     this.lbBase.Visible = false;
-                    for (int index = 0; index < 11; index++)
+                    if (!this.gIO.isOffline)
                     {
-                        this.lbBit[index].Visible = false;
+                        for (int index = 0; index < 11; index++)
+                        {
+                            this.lbBit[index].Visible = false;
+                        }
+                        this.dipSW.Visible = false;
                     }
-                    this.dipSW.Visible = false;
                     this.iniCtrl = new iniComment(this.gIO);
                     this.tabAI.TabPages[0].Controls.Add(this.iniCtrl);
                     this.iniCtrl.Location = new Point(this.btnSetting.Left, (this.btnSetting.Top - this.btnSetting.Height) - 10);

@@ -2149,6 +2149,8 @@ namespace LANNOTRA
         private void btnPIROutput_Click(object sender, System.EventArgs e)
         {
             Var.waitFlag = true;
+            try
+            {
             if (Var.waitReady())
             {
                 short dly = 0;
@@ -2165,12 +2167,17 @@ namespace LANNOTRA
                 SetONDelay(Convert.ToInt16(txtOnDelay.Text));
                 SetPIROffTime();
             }
+            }
+            catch (System.Exception ex)
+            {
+                EventCenter.Raise(ex.Message, "Set PIR output failed");
+            }
             Var.waitFlag = false;
         }
         private void SetPIROffTime()
         {
             CmdDebug cmdDebug = new CmdDebug("");
-            // Convert.ToInt16 throws on blank or non-numeric text, and the caller has no handler.
+            // Convert.ToInt16 throws on blank or non-numeric text; the caller reports it.
             short err = DIOProtocol.SetPIR_InactiveOutputTime(gIO, ref cmdDebug, Convert.ToInt16(txtInaceiveTime.Text));
             if (err == 0) GetPIR_OFF_Time();
         }

@@ -1392,12 +1392,18 @@ namespace LANNOTRA
                     status = CFProtocol.GetFreqGateTime_CF(gIO, ref cfDebug, ref val1);
                     if (status == Var.OK)
                     {
-                        // Gate time 1 sets FF bit 2 (0x4). Otherwise the mask 0x0B keeps only bits
-                        // 0, 1 and 3; for example, 0x47 becomes 0x03.
+                        // Gate time 1 sets FF bit 2 (0x4). Otherwise the mask 0xFB clears only bit
+                        // 2; for example, 0x47 becomes 0x43. ffBit[2] follows the same bit.
                         if (val1 == 1)
+                        {
                             gIO.FF |= 0x4;
+                            ffBit[2] = 1;
+                        }
                         else
-                            gIO.FF &= 0x0B;
+                        {
+                            gIO.FF &= 0xFB;
+                            ffBit[2] = 0;
+                        }
                     }
                 }
 
@@ -1742,11 +1748,12 @@ namespace LANNOTRA
             if (cboProtocol.SelectedIndex != protocolIndex)
                 ProtocolAssignForcedFlag = true;
 
-            // The delay and DI filter are written before the try block. The delay text must parse
-            // as a short, or a FormatException leaves this method.
-            if (SupportDelayTime)
+            // The delay and DI filter are written before the try block. Delay text that does not
+            // parse as a short is not written.
+            short delayT;
+            if (SupportDelayTime && short.TryParse(txtDelayTime.Text, out delayT))
             {
-                SetDelayTime(Convert.ToInt16(txtDelayTime.Text));
+                SetDelayTime(delayT);
             }
 
             if (gIO.module.hasDIFilter)
@@ -2930,6 +2937,7 @@ namespace LANNOTRA
         public void Dispose()
         {
             DeleteObject(hBitmap);
+            base.Dispose();
         }
 
         private void ckRevDO_CheckStateChanged(object sender, EventArgs e)

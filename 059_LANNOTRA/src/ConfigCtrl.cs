@@ -1299,10 +1299,11 @@ namespace LANNOTRA
             if (gIO.useProtocol != gIO.wantSetProtocol)
                 changedProtocol = true;
 
-            // txtDelayTime must hold an integer that fits a short. Otherwise Convert throws before
-            // the try below and the exception reaches the caller.
-            if (SupportDelayTime == true)
-			    SetDelayTime((short)(Convert.ToInt16(txtDelayTime.Text)));
+            // The delay time is written only when txtDelayTime holds an integer that fits a short;
+            // other text is not sent to the module.
+            short delayValue;
+            if (SupportDelayTime == true && short.TryParse(txtDelayTime.Text, out delayValue))
+			    SetDelayTime(delayValue);
 
             byte protocol = 0;
             short parityBit;
@@ -2387,12 +2388,13 @@ namespace LANNOTRA
 
 
         /// <summary>
-        /// This parameterless Dispose hides the inherited one and only frees hBitmap through
-        /// DeleteObject.
+        /// This parameterless Dispose hides the inherited one, frees hBitmap through DeleteObject
+        /// and then runs the inherited Dispose.
         /// </summary>
         public void Dispose()
         {
             DeleteObject(hBitmap);
+            base.Dispose();
         }
 
         private IntPtr hBitmap;

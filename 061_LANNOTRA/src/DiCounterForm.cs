@@ -551,7 +551,12 @@ namespace LANNOTRA
             if (IoHandle.useProtocol < 1)
             {
                 cmdDebug = new CmdDebug("GetModuleConfig");
-                Protocol.GetModuleConfig(IoHandle, ref cmdDebug, ref tt, ref cc, ref wwdt);
+                // On a failed read the stored values and the combos are left as they were.
+                if (Protocol.GetModuleConfig(IoHandle, ref cmdDebug, ref tt, ref cc, ref wwdt) != 0)
+                {
+                    activated = true;
+                    return;
+                }
 
                 IoHandle.FF = wwdt;
                 IoHandle.TT = tt;
@@ -800,6 +805,13 @@ namespace LANNOTRA
             // The three settings are written in a fixed order: inverse, filter, then timeout.
             CmdDebug cmdDebug;
 
+            UInt16 parsedValue;
+            if (!UInt16.TryParse(txtDIFilter.Text, out parsedValue) || !UInt16.TryParse(txtPeriodTimeout.Text, out parsedValue))
+            {
+                statusBar.Text = "DI filter and period timeout must be numbers from 0 to 65535";
+                return;
+            }
+
             #region SetDIInverse
             Int16 ret = 0;
             cmdDebug = new CmdDebug("SetDIInverse");
@@ -810,9 +822,7 @@ namespace LANNOTRA
             #endregion
 
             #region SetDIFilterTimeout
-            // Convert.ToUInt16 throws on empty, non-numeric or out-of-range (above 65535) text.
-            // Nothing here catches it, so the inverse flag is already written and the later writes
-            // and the reload are skipped.
+            // Both texts were checked before any write, so Convert.ToUInt16 does not throw here.
             UInt16 filterTime = Convert.ToUInt16(txtDIFilter.Text);
             cmdDebug = new CmdDebug("SetDIFilter");
             ret = DIOProtocol.SetDIFIlterTime(IoHandle, ref cmdDebug, filterTime);
@@ -848,6 +858,8 @@ namespace LANNOTRA
                 solidBrush = new SolidBrush(System.Drawing.Color.FromArgb(Var.diOnColor._R, Var.diOnColor._G, Var.diOnColor._B));
                 g = pBox.CreateGraphics();
                 g.FillEllipse(solidBrush, new System.Drawing.Rectangle(0, 0, pBox.Width, pBox.Height));
+                g.Dispose();
+                solidBrush.Dispose();
             }
             else
             {
@@ -856,6 +868,8 @@ namespace LANNOTRA
                     solidBrush = new SolidBrush(System.Drawing.Color.FromArgb(Var.diOffColor._R, Var.diOffColor._G, Var.diOffColor._B));
                     g = pBox.CreateGraphics();
                     g.FillEllipse(solidBrush, new System.Drawing.Rectangle(0, 0, pBox.Width, pBox.Height));
+                    g.Dispose();
+                    solidBrush.Dispose();
                 }
             }
         }
@@ -1019,9 +1033,8 @@ namespace LANNOTRA
                     // startLoopTime is a field, so the elapsed time can be computed after the
                     // pass.
                     startLoopTime = IoHandle.GetTicks();
-                    // Closing and timer1_Tick only complete shutdown once this flag is true again.
-                    // If an exception leaves the pass early, the flag stays false until a later
-                    // pass completes.
+                    // Closing and timer1_Tick only complete shutdown once this flag is true again,
+                    // which the end of the pass or its catch sets.
                     IoHandle.updateFinished = false;
                     //read di
                     ret = DIOProtocol.ReadDI(IoHandle, ref cmdDebug, ref uintValue, diBit);
@@ -1137,6 +1150,7 @@ namespace LANNOTRA
             catch (Exception exp)
             {
                 statusBar.Text = "RunMonitor Exception at step  " + step.ToString() + "  " + exp.Message;
+                IoHandle.updateFinished = true;
             }
 
 
@@ -1358,6 +1372,7 @@ namespace LANNOTRA
         {
             // Clearing runFlag first makes any further RunMonitor call skip the module reads.
             runFlag = false;
+            tmrRefresh.Enabled = false;
             // Resetting this lets a reopened form wait for its own first pass.
             IoHandle.hasFinishFirstUpdate = false;
             Thread.Sleep(100);

@@ -123,6 +123,8 @@ namespace LANNOTRA
             if (activated)
             {
                 Var.waitFlag = true;
+                try
+                {
                 if (Var.waitReady())
                 {
                     short ch = 0;
@@ -162,7 +164,11 @@ namespace LANNOTRA
                         GetPWMConfig(ch);
                     }
                 }
-                Var.waitFlag = false;
+                }
+                finally
+                {
+                    Var.waitFlag = false;
+                }
             }
         }
         private void GetPWMConfig(short chIndex)

@@ -17,6 +17,8 @@ namespace LANNOTRA
                 // Raising waitFlag and then waiting on waitReady brackets the device exchange; the
                 // flag is cleared whether or not the wait succeeded.
                 Var.waitFlag = true;
+                try
+                {
                 if (Var.waitReady())
                 {
                     // Applies the channel 0 text boxes, combo and check boxes to every channel
@@ -27,8 +29,8 @@ namespace LANNOTRA
                         short errCode = 0;
                         CmdDebug d1 = new CmdDebug("SetPWMFrequency_" + i.ToString());
                         // Convert.ToUInt32 throws on empty or non-numeric text and on negative
-                        // values, and no exception is caught here, so Var.waitFlag would stay true
-                        // after such input.
+                        // values, and no exception is caught here; the finally below still clears
+                        // Var.waitFlag after such input.
                         errCode = DIOProtocol.SetPWMFrequency(DeviceIO, ref d1, i, System.Convert.ToUInt32(txtHz0.Text));
 
                         // Only the frequency result gates the remaining writes; the error codes of
@@ -64,7 +66,11 @@ namespace LANNOTRA
                         }
                     }
                 }
+                }
+                finally
+                {
                 Var.waitFlag = false;
+                }
             }//if (activated)
 		}
 
@@ -88,6 +94,8 @@ namespace LANNOTRA
 			if (activated==true)
 			{
                 Var.waitFlag = true;
+                try
+                {
                 if (Var.waitReady())
                 {
                     i = 0;
@@ -126,7 +134,11 @@ namespace LANNOTRA
                         GetPWMConfig(i);
                     }
                 }
+                }
+                finally
+                {
                 Var.waitFlag = false;
+                }
 			}//if (activated)
         }
        

@@ -809,6 +809,8 @@ namespace LANNOTRA
                         {
                             foreach (string title in DeviceIO.modGETTitleList)
                             {
+                                if (index >= DeviceIO.tempDescList.Count)
+                                    break;
                                 string lstFileString = String.Format("{0} = {1}", title, DeviceIO.tempDescList[index]);  // Read lst file
 
                                 if (!DeviceIO.isOffline)

@@ -191,6 +191,8 @@ namespace LANNOTRA
                 // waitFlag is raised before waitReady and lowered afterwards, whether or not
                 // waitReady succeeded.
                 Var.waitFlag = true;
+                try
+                {
                 if (Var.waitReady())
                 {
                     short chIndex = 0;
@@ -225,7 +227,11 @@ namespace LANNOTRA
                         GetPWMConfig(chIndex);
                     }
                 }
-                Var.waitFlag = false;
+                }
+                finally
+                {
+                    Var.waitFlag = false;
+                }
             }
         }
 
@@ -238,6 +244,8 @@ namespace LANNOTRA
             if (activated)
             {
                 Var.waitFlag = true;
+                try
+                {
                 if (Var.waitReady())
                 {
                     for (short chIndex = 0; chIndex < uiCtrl.PWMCh; chIndex++)
@@ -267,7 +275,11 @@ namespace LANNOTRA
                         }
                     }
                 }
-                Var.waitFlag = false;
+                }
+                finally
+                {
+                    Var.waitFlag = false;
+                }
             }
         }//end btnAsCh0_Click
     }

@@ -307,6 +307,8 @@ namespace LANNOTRA
                 catch (Exception ex)
                 {
                     statusBar.Text = "RunMonitor Exception at step  " + step.ToString() + "  " + ex.Message;
+                    System.Threading.Thread.Sleep(5);
+                    Application.DoEvents();
                 }
 
             }

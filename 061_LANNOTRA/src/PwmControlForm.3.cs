@@ -27,6 +27,8 @@ namespace LANNOTRA
             Var.waitFlag = true;
             if (Var.waitReady() == false) { Var.waitFlag = false; return; } // wait for a dio monitor instruction 
 
+            try
+            {
             short pwmCh = 0;
             // The button Tag must hold a channel number from 0 to 31 as text, because it indexes
             // the 32-entry arrays above. Any other text makes Parse throw.
@@ -56,8 +58,11 @@ namespace LANNOTRA
                 //@ GetPWMConfig
                 GetPWMConfig(pwmCh);
             }
-
+            }
+            finally
+            {
             Var.waitFlag = false;
+            }
         }
 
         private void btnAsCh0_Click(object sender, System.EventArgs e)
@@ -72,6 +77,8 @@ namespace LANNOTRA
             // Channel 0 is written first and its readback rewrites txtPeriod0, txtDuty0 and the
             // other channel-0 fields, so when the period write succeeds, later channels get the
             // module's formatted values for channel 0 rather than the raw typed text.
+            try
+            {
             for (pwmCh = 0; pwmCh < PWMCh; pwmCh++)
             {
                 short iStatus = 0;
@@ -97,7 +104,11 @@ namespace LANNOTRA
                     GetPWMConfig(pwmCh);
                 }
             }
+            }
+            finally
+            {
             Var.waitFlag = false;
+            }
         }
 
         private void cboPWMLevel_SelectedIndexChanged(object sender, System.EventArgs e)

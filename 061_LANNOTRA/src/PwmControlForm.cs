@@ -361,6 +361,7 @@ namespace LANNOTRA
                     // A failed read is reported in the status bar and not rethrown, so the timer
                     // keeps polling.
                     statusBar.Text = "RunMonitor Exception at step  " + step.ToString() + "  " + ex.Message;
+                    Device.updateFinished = true;
                 }
 
     			// This is set even when runFlag is false or the read threw.
@@ -786,6 +787,8 @@ namespace LANNOTRA
                     return;
                 
                 Var.waitFlag = true;
+                try
+                {
                 if(Var.waitReady())
                 {
                     short index = 0;
@@ -838,7 +841,11 @@ namespace LANNOTRA
                         ++index;
                     }
                 }
-                Var.waitFlag = false;
+                }
+                finally
+                {
+                    Var.waitFlag = false;
+                }
             }
             
     		private void ConfigPWMSettings(object sender, System.EventArgs e)
@@ -874,6 +881,8 @@ namespace LANNOTRA
                 // waitFlag is raised before waitReady so that tmrRefresh_Tick skips its poll while
                 // this command sequence runs. It is lowered again at the end.
                 Var.waitFlag = true;
+                try
+                {
     			if(Var.waitReady())
     			{
     				short chIndex;
@@ -930,8 +939,11 @@ namespace LANNOTRA
     						GetPWMConfig( chIndex);
     					}
     			}
-    			
-                Var.waitFlag = false;
+                }
+                finally
+                {
+                    Var.waitFlag = false;
+                }
                 
     		}
     

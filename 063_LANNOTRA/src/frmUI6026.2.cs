@@ -169,6 +169,8 @@ namespace LANNOTRA
 						else if (uiCtrl.ID == "87028C" || uiCtrl.ID == "7021A")
 						{
 							aoFloatToHex(rawData, -10, 10, -2048, 2047, ref result);
+							if (result < 0)
+								result = (int)(4096 + result);
 						}
 						else
 							aoFloatToHex(rawData, -10, 10, -32768, 32767, ref result);
@@ -613,6 +615,10 @@ namespace LANNOTRA
 								break;
 							case 2: //COMMFORMAT_HEXADECIMAL
 								ioConfig.SetFFBit(0, 0x00);
+								ioConfig.SetFFBit(1, 0x01);
+								break;
+							case 3: //COMMFORMAT_2SCOMPLEMENT:
+								ioConfig.SetFFBit(0, 0x01);
 								ioConfig.SetFFBit(1, 0x01);
 								break;
 						}

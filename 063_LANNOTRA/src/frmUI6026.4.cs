@@ -343,7 +343,7 @@ namespace LANNOTRA
                         LAO[chIndex].Text = (Utility.Float2Str(fVal, 2, 3));
                     else if (ckAsEngineer.Checked == true)
                     {
-                        LAO[chIndex].Text = (Utility.Float2Str(PercentToAO(tt, fVal), 2, 3));
+                        LAO[chIndex].Text = (Utility.Float2Str(EngineeringToAOFloat(tt, fVal), 2, 3));
                     }
                     else
                     {

@@ -201,7 +201,7 @@ namespace LANNOTRA
           else {
             if (ckAsEngineer.Checked)
             {                            
-                txtLAO[chIndex].Text = Utility.Float2Str(PercentToAO(tt, aoFVal), 2, 3);
+                txtLAO[chIndex].Text = Utility.Float2Str(EngineeringToAOFloat(tt, aoFVal), 2, 3);
             }
             else
             {
@@ -322,7 +322,7 @@ namespace LANNOTRA
         // over the previous channel's value.
         float powerFVal = 0; int powerLval = 0;
         byte tt = 0;
-        tt = 2;
+        tt = (byte)useChAOTypeCode[i];
         if (action == 0)//Normal
         {
           // Modules with moduleType -1 use the last-AO read, which also refreshes realAO and

@@ -705,10 +705,10 @@ namespace LANNOTRA
                     }
                 }
                 Var.waitFlag = false;
-                // A second pass runs only when ckTwice is both enabled and checked, which
-                // CheckDALICmd allows only for codes 224 to 254. The loop never makes more than
-                // two passes.
-                if (!((this.ckTwice.Enabled) && (this.ckTwice.Checked))) break;
+                // A second pass runs only when ckTwice is checked, which CheckDALICmd does for
+                // codes 32 to 129 and lets the user do for codes 224 to 254. The loop never makes
+                // more than two passes.
+                if (!this.ckTwice.Checked) break;
                 if (send1st) break;
                 send1st = true;
             }
@@ -740,15 +740,19 @@ namespace LANNOTRA
 
         private void cboDALICmdList_SelectedIndexChanged(object sender, EventArgs e)
         {
-            if (cboGroup.SelectedIndex > 40)
+            // These two commands take their group from cboGroup. Broadcast hides it, so it is
+            // shown then with groups 0 to 15; shown already (group or address), it is kept.
+            if (((cboDALICmdList.SelectedIndex == 41) || (cboDALICmdList.SelectedIndex == 42)) && !cboGroup.Visible)
             {
                 lbGroup.Visible = true;
+                lbGroup.Text = "Group";
                 cboGroup.Visible = true;
                 cboGroup.Items.Clear();
                 for (int i = 0; i < 16; i++)
                 {
                     cboGroup.Items.Add(i.ToString());
                 }
+                cboGroup.SelectedIndex = 0;
             }
             short cmd = 0;
             // Changing the scene index can raise cboCmdSecene_SelectedIndexChanged, which writes
@@ -1456,6 +1460,14 @@ namespace LANNOTRA
             runFlag = false;
             timerUpdate.Enabled = false;
             gIO.hasFinishFirstUpdate = false;
+            // A new delegate over the same method and instance compares equal to the one
+            // added in the constructor, so -= removes that one.
+            EventCenter.ProtocolChangedEvent -= new EventCenter.ProtocolChangedHandler(OnProtocolChanged);
+            if (gIO.doModel)
+            {
+                EventCenter.doConfigEvent -= new EventCenter.ConfigEventHandler(OnConfigEvent);
+                EventCenter.ExceptionEvent -= new EventCenter.ExceptionHandler(OnExceptionMessage);
+            }
             if (Utility.OSPlatform == 0)
             {
                 timer1.Interval = 10;
@@ -1472,16 +1484,6 @@ namespace LANNOTRA
                     activated = false;
                     updateFinished = true;
                     canShutdown = true;
-
-                    // A new delegate over the same method and instance compares equal to the one
-                    // added in the constructor, so -= removes that one.
-                    EventCenter.ProtocolChangedEvent -= new EventCenter.ProtocolChangedHandler(OnProtocolChanged);
-                    if (gIO.doModel)
-                    {
-                        EventCenter.doConfigEvent -= new EventCenter.ConfigEventHandler(OnConfigEvent);
-                        EventCenter.ExceptionEvent -= new EventCenter.ExceptionHandler(OnExceptionMessage);
-                    }
-
                 }
             }
         }
@@ -1729,9 +1731,10 @@ namespace LANNOTRA
                     UpdateScene(DALIADDR);
                     System.Threading.Thread.Sleep(3000);
                     // After storing, re-reading and a three-second wait, the scene is recalled
-                    // through gotoScene, which takes its address from cboLampOption and
-                    // cboLampGroup.
-                    gotoScene(sceneIndex);
+                    // at the same address it was stored at.
+                    CmdDebug c = new CmdDebug("Go To Secene " + sceneIndex);
+                    ret = DALIProtocol.DALI_GoToSecene(gIO, ref c, DALIADDR, sceneIndex);
+                    UpdateCurrentLevel(DALIADDR);
                 }
             }
             Var.waitFlag = false;

@@ -121,7 +121,7 @@ namespace DCON_Utility
                 foreach (TreeNode t in treeV.Nodes)
                 {
                     String[] infoCol = t.Text.Split(':');
-                    if (Convert.ToInt16(infoCol[0].Substring(3)) == addedClient.portNum)
+                    if (infoCol[0].IndexOf("COM") >= 0 && Convert.ToInt16(infoCol[0].Substring(3)) == addedClient.portNum)
                     {
                         exist = true;
                         break;
@@ -133,7 +133,7 @@ namespace DCON_Utility
                 foreach (TreeNode t in treeV.Nodes)
                 {
                     String[] infoCol = t.Text.Split(':');
-                    if (infoCol[1] == addedClient.IP && Convert.ToInt16(infoCol[2].Substring(3)) + 10000 == addedClient.tcpPort)
+                    if (infoCol[0] == "IP" && infoCol[1] == addedClient.IP && Convert.ToInt16(infoCol[2].Substring(3)) + 10000 == addedClient.tcpPort)
                     {
                         if ((infoCol.Length == 4 && addedClient.backplaneCom == true) ||//new version included remote pac
                             (infoCol.Length == 3 && addedClient.backplaneCom == false))
@@ -223,7 +223,7 @@ namespace DCON_Utility
                 infoCol = t.Text.Split(':');
                 if (io.useInterface == 0)
                 {
-                    if (Convert.ToInt16(infoCol[0].Substring(3)) == io.usePort)
+                    if (infoCol[0].IndexOf("COM") >= 0 && Convert.ToInt16(infoCol[0].Substring(3)) == io.usePort)
                     {
                         int cnt = 0;
                         rootNode = t;

@@ -102,7 +102,7 @@ namespace DCON_Utility
                         break;
                     i++;
                 }
-                selectedIO = (LANNOTRA.CIO)currentClient.searchIOList[i];
+                selectedIO = i < currentClient.searchIOList.Count ? (LANNOTRA.CIO)currentClient.searchIOList[i] : new LANNOTRA.CIO(currentClient);
             }
             else
                 selectedIO = new LANNOTRA.CIO(currentClient);
@@ -216,11 +216,11 @@ namespace DCON_Utility
                 return;
             }
             // The status starts nonzero, so the send below runs only after an open that returns 0,
-            // or on an interface other than COM.
+            // on a client port that is already open, or on an interface other than COM.
             status = -1;
-            // Index i of cboBaudrate maps to BaudRateSelection[10 - i]. Index 0 gives entry 10,
-            // and index 7 gives entry 3.
-            n = LANNOTRA.Var.BaudRateSelection[10 - cboBaudrate.SelectedIndex];           
+            // Index i of cboBaudrate maps to BaudRateSelection[10 - i], or to [16 - i] for a
+            // module with a slot COM port. Index 0 gives entry 10, and index 7 gives entry 3.
+            n = LANNOTRA.Var.BaudRateSelection[(selectedIO.slotComportNumber > 0 ? 16 : 10) - cboBaudrate.SelectedIndex];
             // The format combo always uses 8 data bits. Index 0 and index 1 both use parity 0,
             // with 1 and 2 stop bits. Index 2 uses parity 2 and index 3 uses parity 1. The same
             // mapping is repeated below, and the two blocks must stay in step.
@@ -268,6 +268,8 @@ namespace DCON_Utility
                             msg = string.Format(msg, currentClient.portNum, n, (byte)b, (byte)parity, (byte)st);                            
                             status = currentClient.Open(n, (byte)b, (byte)parity, (byte)st);
                         }
+                        else
+                            status = (short)LANNOTRA.Var.ErrorCode.NoError;
                     }
                 }
                 else
@@ -302,9 +304,9 @@ namespace DCON_Utility
                             selectedIO.useProtocol = (short)LANNOTRA.Var.Protocol.ASCII;
                         }
                         selectedIO.useChecksum = (short)cboChecksum.SelectedIndex;
-                        // This uses the same 10 - index mapping as the open above, so the module
+                        // This uses the same index mapping as the open above, so the module
                         // and the port agree on the rate.
-                        selectedIO.useBaudrate = 10 - cboBaudrate.SelectedIndex;
+                        selectedIO.useBaudrate = (selectedIO.slotComportNumber > 0 ? 16 : 10) - cboBaudrate.SelectedIndex;
                         if (cboParity.SelectedIndex == 0)
                         {
                             selectedIO.useDataBit = 8;
@@ -343,15 +345,15 @@ namespace DCON_Utility
                             else
                             {
                                 selectedIO.slotLocate = -1;
-                                // This reads the two hex characters after the lead character. For
-                                // "$01M" it reads "01", which is address 1.
-                                selectedIO.netAddress = (byte)Convert.ToByte(txtCmd.Text.Substring(1, 2), 16);
+                                // This reads the two address hex characters, after the lead character
+                                // except for RTU. For "$01M" it reads "01", which is address 1.
+                                selectedIO.netAddress = (byte)Convert.ToByte(txtCmd.Text.Substring(cboProtocol.SelectedIndex == 1 ? 0 : 1, 2), 16);
                             }   
                         }
                         else
                         {
                             selectedIO.slotLocate = -1;
-                            selectedIO.netAddress = (byte)Convert.ToByte(txtCmd.Text.Substring(1, 2), 16);
+                            selectedIO.netAddress = (byte)Convert.ToByte(txtCmd.Text.Substring(cboProtocol.SelectedIndex == 1 ? 0 : 1, 2), 16);
                         }
                     }                    
                     if (cboProtocol.SelectedIndex == 0)
@@ -419,7 +421,7 @@ namespace DCON_Utility
                 // closed port.
                 if (currentClient.CommInterface == (short)LANNOTRA.ClientPort.Interface.COM)
                 {                    
-                    if (selectedIO.slotComportNumber < 0)                        
+                    if (selectedIO.slotComportNumber <= 0)
                         currentClient.Close();
                     else
                         selectedIO.CloseSlotComport();
@@ -430,6 +432,16 @@ namespace DCON_Utility
                 // Any exception in the send path is reported here as a failed COM open. The
                 // message includes the platform's last error code.
                 MessageBox.Show("Open COM" + selectedIO.usePort.ToString() + " failed, error code " + LANNOTRA.winPlatform.GetLastError().ToString(), ex.Message);
+                if (currentClient.CommInterface == (short)LANNOTRA.ClientPort.Interface.COM)
+                {
+                    if (selectedIO.slotComportNumber <= 0)
+                    {
+                        if (currentClient.opened)
+                            currentClient.Close();
+                    }
+                    else if (selectedIO.slotUart.IsOpen)
+                        selectedIO.CloseSlotComport();
+                }
             }
         }
 
@@ -680,7 +692,7 @@ namespace DCON_Utility
                     else
                     {
                         _port = Convert.ToInt16(temp[0].Substring(3));
-                        _IP = temp[1].Substring(0, temp[1].Length - 1);
+                        _IP = temp[1].Trim();
                         _PAC = temp[2].Trim();
                         // Networked clients are looked up by 10000 plus the port number. COM3
                         // gives 10003.

@@ -220,14 +220,20 @@ namespace LANNOTRA
     }
 
     /// <summary>
-    /// Writes run in a fixed order: limit, threshold, delay. Text that is empty or not a number
-    /// makes Convert throw, which stops the writes still to come. Any write already sent stays on
-    /// the device. Convert.ToInt16 also throws for values outside -32768..32767.
+    /// Writes run in a fixed order: limit, threshold, delay. All three boxes are parsed first; if
+    /// any is empty, not a number, or (for the delay) outside -32768..32767, nothing is written.
     /// </summary>
     private void btnTempAlarm_Click(object sender, System.EventArgs e)
     {
       //(18)Set Temperature value for Alarm limit
-      float Limit = Convert.ToSingle(txtAlarmLimit.Text);
+      float Limit, Range;
+      Int16 time;
+      if (!float.TryParse(txtAlarmLimit.Text, out Limit) ||
+          !float.TryParse(txtAlarmRange.Text, out Range) ||
+          !Int16.TryParse(txtDelayTime.Text, out time))
+      {
+        return;
+      }
       CmdDebug cmdDebug = new CmdDebug("SetTemperatureAlarmLimit");
       short errorCode = AIProtocol.Set_SC_TemperatureAlarmLimit(gIO, ref  cmdDebug, 1, Limit);
       // The value is re-read only after an accepted write, so the box then shows what the device
@@ -235,13 +241,11 @@ namespace LANNOTRA
       if (errorCode == 0) GetTemperatureAlarmLimit();
 
       //(19)AlarmLimit Range
-      float Range = Convert.ToSingle(txtAlarmRange.Text);
       cmdDebug = new CmdDebug("GetTemperatureRange");
       errorCode = AIProtocol.Set_SC_TemperatureAlarmRange(gIO, ref  cmdDebug, Range);
       if (errorCode == 0) GetTemperatureRange();
 
       //(20)Set Delay Protect Time
-      Int16 time = Convert.ToInt16(txtDelayTime.Text);
       cmdDebug = new CmdDebug("GetDelayProtectTime");
       errorCode = AIProtocol.Set_SC_Relay_DelayProtect(gIO, ref  cmdDebug, time);
       if (errorCode == 0) GetDelayProtectTime();

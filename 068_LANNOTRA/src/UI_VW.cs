@@ -741,6 +741,7 @@ namespace LANNOTRA
             catch(Exception exx)
             {
                 statusBar.Text = "RunMonitor Exception at step  " + WhereAmI.ToString() + exx.Message;
+                gIO.updateFinished = true;
             }
             gIO.hasFinishFirstUpdate = true;
             return (uint)(gIO.GetTicks() - startLoopTime);
@@ -757,19 +758,22 @@ namespace LANNOTRA
 
 		private void btnSetting_Click(object sender, System.EventArgs e)
 		{
-            // txtTimeout must hold a whole number no larger than 32767, or Convert.ToInt16 throws
-            // before any try in this handler. The value sets the timer1 period and is added into
-            // gIO.oneLoopTime.
-            timerInterval = System.Convert.ToInt16(txtTimeout.Text);
-            timer1.Interval = timerInterval;
+            // A positive whole number in txtTimeout no larger than 32767 sets the timer1 period
+            // and is added into gIO.oneLoopTime; other text keeps the current period.
+            short newInterval;
+            if (short.TryParse(txtTimeout.Text, out newInterval) && newInterval > 0)
+            {
+                timerInterval = newInterval;
+                timer1.Interval = timerInterval;
+            }
             Var.waitFlag = true;
             if (Var.waitReady())
             {
-                // The frequency range and trigger time are written before the general module
-                // configuration.
-                SetVWConfig();
                 try
                 {
+                    // The frequency range and trigger time are written before the general module
+                    // configuration.
+                    SetVWConfig();
                     byte type = 64;
                     short ret = 0;
                     ret = ioConfig.UpdateModuleConfig(ref gIO, type);

@@ -157,6 +157,8 @@ namespace LANNOTRA
 
             bool bRC = false;
 
+            string pending = null;
+
             char[] seperator = { '=' };
 
             //检查文件是否存在
@@ -171,12 +173,13 @@ namespace LANNOTRA
             // file read and saved on one machine keeps its bytes.
             objReader = new StreamReader(iniFile, Encoding.Default);
 
-            while (objReader.EndOfStream == false)
+            while (pending != null || objReader.EndOfStream == false)
             {
                 //1，读取一行
                 //2，是不是段名称，是就存储之
                 //3，是不是给变量赋值，是就存储之。
-                strLine = objReader.ReadLine().Trim();
+                strLine = (pending ?? objReader.ReadLine()).Trim();
+                pending = null;
 
                 //去除注释和空白行
                 strLine = Regex.Replace(strLine, @"^[ 	]+|[ 	]+$", string.Empty);
@@ -205,8 +208,8 @@ namespace LANNOTRA
                             strKey = Regex.Replace(items[0], @"^[ 	]+|[ 	]+$", string.Empty);
                             strVal = Regex.Replace(items[1], @"^[ 	]+|[ 	]+$", string.Empty);
                             // An empty value after '=' pulls in the following non-empty lines,
-                            // concatenated with no separator, until a blank line or end of file;
-                            // those lines are not checked for headers or comments.
+                            // concatenated with no separator, until a blank line, a header, a key
+                            // line or end of file; those lines are not checked for comments.
                             if (strVal == "")
                             {
                                 while (objReader.EndOfStream == false)
@@ -214,6 +217,11 @@ namespace LANNOTRA
                                     cp = objReader.ReadLine().Trim();
                                     if (cp.Length <= 0)
                                         break;
+                                    if (cp.IndexOf("=") >= 0 || Regex.IsMatch(cp, @"\[[^\]]*\]"))
+                                    {
+                                        pending = cp;
+                                        break;
+                                    }
                                     strVal += cp;
                                 }
                             }
@@ -221,9 +229,10 @@ namespace LANNOTRA
 
                             pR.key = strKey;
                             pR.val = strVal;
-                            // Each pair goes into the most recently added section, so a key=value
-                            // line before any [section] header makes the index -1 and throws; the
-                            // constructor catches that and loading stops there.
+                            // Each pair goes into the most recently added section; a key=value
+                            // line before any [section] header is skipped.
+                            if (Count == 0)
+                                continue;
                             Property p = this[(short)(Count - 1)].pairList;
 
                             p.Add(pR);

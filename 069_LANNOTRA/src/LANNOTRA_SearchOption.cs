@@ -102,6 +102,10 @@ namespace LANNOTRA
             //  gOptions 已經在前面 初始化了。
 
             gOptions.COM = new List<SearchPort>();
+            if (File.Exists(filePathName))
+            {
+                LoadOptions();
+            }
         }
 
         /// <summary>
@@ -141,9 +145,10 @@ namespace LANNOTRA
 
             if (comObj != null)
             {
-                // Ports are appended without replacing existing entries, so saving the same port
-                // twice stores it twice. GetSearchOptions returns the first match.
-                gOptions.COM.Add(comObj);
+                // An existing entry for the same port is replaced; otherwise the port is appended.
+                int idx = gOptions.COM.FindIndex(p => p.Port == comObj.Port);
+                if (idx >= 0) gOptions.COM[idx] = comObj;
+                else gOptions.COM.Add(comObj);
             }
             else return false;
 
@@ -177,9 +182,9 @@ namespace LANNOTRA
             
             FileStream fs = new FileStream(filePathName, FileMode.Open);
 
-            // The file stream is never closed here, and a missing file throws
-            // FileNotFoundException.
+            // A missing file throws FileNotFoundException.
             gOptions = (SearchOptions)xs.Deserialize(fs);
+            fs.Close();
 
             if (gOptions.COM.Count > 0)
             {

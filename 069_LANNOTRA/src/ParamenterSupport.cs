@@ -1006,9 +1006,9 @@ namespace LANNOTRA
                     io.diReverseVer = -1;
                     io.WDTVer = -1;
                     io.modbusFormatVer = -1;
-                    // This sets the flag directly, but the DI-filter check at the end of the
-                    // method assigns hasDIFilter again from diFilterVer. That later check decides
-                    // the final value.
+                    // This sets the flag directly. The DI-filter check at the end of the method
+                    // assigns hasDIFilter again from diFilterVer when that threshold is positive,
+                    // and otherwise keeps the flag set for this ID.
                     io.module.hasDIFilter = true;
                     break;
 
@@ -2329,7 +2329,7 @@ namespace LANNOTRA
             }
             else
             {
-                io.module.hasDIFilter = false;
+                io.module.hasDIFilter = io.module.ID == "608532";
             }
         }
     }

@@ -26,9 +26,9 @@ namespace LANNOTRA
 
         public bool Load(String path)
         {
-            // Each Load replaces the parsed list, but ioInfoList keeps growing, so loading twice
-            // makes Save write every line twice.
+            // Each Load replaces both the parsed list and the raw lines kept for Save.
             fileIOList = new List<CIO>();
+            ioInfoList.Clear();
 
             if (FileUtil.IsFileExist(path))
             {
@@ -48,10 +48,9 @@ namespace LANNOTRA
                     // The first field is expected as "COMn": "COM12" gives port 12.
                     io.usePort = Convert.ToInt16(split[0].Substring(3));
 
-                    // Substring(0) is the whole field, so this branch runs only when the field is
-                    // exactly "-", and then it cannot contain "(87K)" or "(8K)". The else branch's
-                    // Split('(') then yields one piece, and tmp[1] throws.
-                    if (split[1].Substring(0) == "-")
+                    // This branch runs when the field starts with "-" and carries a suffix in
+                    // parentheses; a lone dash takes the plain-name branch below.
+                    if (split[1].StartsWith("-") && split[1].IndexOf('(') >= 0)
                     {
                         if (split[1].IndexOf("(87K)") >= 0)
                         {

@@ -232,7 +232,7 @@ namespace LANNOTRA
                         {
                             p.responseTime = tresTime;
                             p.rec = retHR;
-                            if (!(retHR[0] == '!'))
+                            if (retHR.Length == 0 || retHR[0] != '!')
                             {
                                 retVal = ERR_INCORRECT_RESPONSE;
                             }
@@ -1023,9 +1023,9 @@ namespace LANNOTRA
                     // The formaldehyde register is fixed at 448 and is not looked up in the Modbus
                     // map.
                     modeBus_CH = 448;
-                    // The product is truncated, not rounded, so any part below 0.01 is lost. For
-                    // example, 0.259 is written as 25.
-                    retVal = ModFun.modWriteInt(io, ref p, modeBus_CH, (short)(offset * 100));
+                    // The product is rounded to the nearest hundredth. For
+                    // example, 0.259 is written as 26.
+                    retVal = ModFun.modWriteInt(io, ref p, modeBus_CH, (short)Math.Round(offset * 100));
 
                     if (retVal == 0)
                     {
@@ -1206,9 +1206,9 @@ namespace LANNOTRA
                     ushort mode_elmentNum = (ushort)RegisterLen.m_FLAOT;
                     string val_TemperatureC = string.Empty;
                     modeBus_CH = 448;
-                    // This is truncated to hundredths, so 1.239 is written as 123. The value must
+                    // This is rounded to hundredths, so 1.239 is written as 124. The value must
                     // stay within about ±327.67.
-                    retVal = ModFun.modWriteInt(io, ref p, modeBus_CH, (short)(offset * 100));
+                    retVal = ModFun.modWriteInt(io, ref p, modeBus_CH, (short)Math.Round(offset * 100));
 
                     if (retVal == 0)
                     {

@@ -530,6 +530,10 @@ namespace LANNOTRA
 						{
 							rtnState = io.doDCONCmd(p, ref bytes_returned, p.cmd, ref receiveStr, ref time);
 						}
+						else if (receiveStr == string.Empty)
+						{
+							rtnState = (int)eReturnValue.ERR_RECFILE;
+						}
 
 						if (rtnState == 0)
 						{
@@ -1016,9 +1020,11 @@ namespace LANNOTRA
 
 							rtnState = (int)eReturnValue.RETURN_PASS;
 						}
-						// Offline reads of the alarm mode always count as passed, even when no
-						// stored entry was found.
+						// Offline reads of the alarm mode count as passed only when a reply could
+						// be rebuilt from the stored entry.
 						rtnState = (int)eReturnValue.RETURN_PASS;
+						if (receiveStr == string.Empty)
+							rtnState = (int)eReturnValue.ERR_RECFILE;
 					}
 
 					if (!io.isOffline)
@@ -1411,6 +1417,8 @@ namespace LANNOTRA
 					if (!ModbusTool.GetModbusCmd(io, ref p, chIndex, 1, ref quantity, ref startAddress))
 					{
 						Document.TLog(io.module.ID, p.cmdName + " not supported");
+						rtnState = (int)eReturnValue.ERR_RECFILE;
+						break;
 					}
 
 					// The latch is cleared by writing the coil on. The coil address comes only

@@ -101,13 +101,13 @@ namespace LANNOTRA
                     status = ModFun.modReadCoils(io, ref p, chRegister, coilStatus, aiCh, 1, LeakBitFlag);
                     if (status == 0) 
                     { 
-                        // The return status of this method reflects the wire read whenever that
-                        // read is attempted. A failed leak read can therefore be hidden by a
-                        // successful wire read.
+                        // The return status of this method reports a failed leak read even when
+                        // the wire read that follows succeeds.
                         LeakCh = LeakBitFlag[0];
                         Protocol.toBinary(LeakCh, io.module.aiCh, LeakBitArr);
                     }
 
+                    Int16 leakStatus = status;
                     //WIRE
                     p = new CmdDebug("");
                     p.cmdType = Protocol.Rao;
@@ -126,6 +126,7 @@ namespace LANNOTRA
                             Protocol.toBinary(WireCh, io.module.aiCh, WireBitArr);
                         }
                     }
+                    if (leakStatus != 0) status = leakStatus;
                     break;
             }
             return status;
@@ -554,8 +555,7 @@ namespace LANNOTRA
                 p.cmd = cmd;
 
                 // When there is an offline command list, status is already set to success. A
-                // module that is offline then goes on to parse rec, which is still empty, so
-                // rec[0] throws.
+                // module that is offline then has an empty rec, which is reported as a bad reply.
                 if (io.hasOfflineCmdList && !io.module.remote8K)
                 {
                     status = Protocol.Success;
@@ -571,7 +571,7 @@ namespace LANNOTRA
                     p.responseTime = resTime;
                     p.rec = rec;
 
-                    if (rec[0] == '!')
+                    if (rec.Length > 0 && rec[0] == '!')
                     {
                         // The count is the two hex digits that follow "!" and the address, so
                         // "!010C" gives 12.

@@ -1773,7 +1773,7 @@ namespace LANNOTRA
             if (index != System.Windows.Forms.ListBox.NoMatches)
             {
                 LogPattern pattern = loggerList[index];
-                pattern.io.usePort = Convert.ToInt16(cboComport.Text.Substring(3));
+                pattern.io.usePort = Convert.ToInt16(cboComport.Text.Split(':')[0].Substring(3));
                 // Inverse of the row mapping used when the baud list was filled.
                 if (pattern.io.slotComportNumber > 0)
                     pattern.io.useBaudrate = BaudIndex.b921k - cboBaudrate.SelectedIndex;

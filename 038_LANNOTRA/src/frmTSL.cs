@@ -1764,6 +1764,7 @@ namespace LANNOTRA
         private void frmTSL_Closing(object sender, System.ComponentModel.CancelEventArgs e)
         {
             this.runFlag = false;
+            this.tmrRefresh.Enabled = false;
             this.gIO.hasFinishFirstUpdate = false;
             System.Threading.Thread.Sleep(100);
             waitTicks++;

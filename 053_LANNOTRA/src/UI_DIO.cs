@@ -311,12 +311,12 @@ namespace LANNOTRA
                     }
                     
 
-                    // This block runs after the checks above and overwrites their supportDelay
-                    // result for any ID of four or more characters other than "20" and ZT IDs,
-                    // including 't' IDs.
+                    // This block runs after the checks above and sets supportDelay for any ID of
+                    // four or more characters other than 't', "20" and ZT IDs, which keep the
+                    // result set above.
                     // When supportedProtocol is neither 0 nor -1, every such ID gets delay
                     // support.
-                    if (uiCtrl.ID.Length >= 4 && uiCtrl.ID.Substring(0, 2) != "20" && uiCtrl.ID.IndexOf("ZT") < 0)
+                    if (uiCtrl.ID.Length >= 4 && uiCtrl.ID.IndexOf("t") < 0 && uiCtrl.ID.Substring(0, 2) != "20" && uiCtrl.ID.IndexOf("ZT") < 0)
                     {
                         if (gIO.supportedProtocol == 0 || gIO.supportedProtocol == -1)
                         {

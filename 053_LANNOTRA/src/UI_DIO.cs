@@ -1173,7 +1173,7 @@ namespace LANNOTRA
             if (hasDipSW)
                 lstAbout.Items.Add(dipSW.assemName + ".dll Version :" + dipSW.assemVer);
 
-            if (gIO.isRemote)
+            if (gIO.isRemote && gIO.module.ru87K == false)
                 lstAbout.Items.Add(iniCtrl.assemName + ".dll Version :" + iniCtrl.assemVer);
 
         }

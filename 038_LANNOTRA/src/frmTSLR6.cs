@@ -1407,7 +1407,8 @@ namespace LANNOTRA
             {
                 this.Text = uiCtrl.ID + " Firmware[" + String.Format("{0:X4}", uiCtrl.Firmware) + "] [Offline Configuration]";
             }
-            ioConfig.GetConfig(ref gIO,ref slot,ref bAIHwType);
+            if (ioConfig != null)
+                ioConfig.GetConfig(ref gIO,ref slot,ref bAIHwType);
             summary.UpdateSummarize();
         }
 

@@ -84,6 +84,27 @@ namespace DCON.Tests
             });
         }
 
+        /// <summary>A CJC offset of -1.05 in the module, one step down: the module holds -1.10.</summary>
+        [Fact]
+        public void UI_Thermo_StepsANegativeCJCOffsetDown()
+        {
+            Plugin.Run(() =>
+            {
+                CmdDebug cmd = new CmdDebug("");
+                using (Plugin p = new Plugin(8))
+                    Assert.Equal(0, AIProtocol.SetCJCOffset(p.IO, ref cmd, -1, -105));
+                using (Plugin p = new Plugin(8))
+                {
+                    p.Click(p.Get<Button>("btnDown", p.Get<mCJCCtrl>("moduleCJC")));
+                    float offset = 0;
+                    Assert.Equal(0, AIProtocol.GetCJCOffset(p.IO, ref cmd, -1, ref offset));
+                    Assert.Equal(0, AIProtocol.SetCJCOffset(p.IO, ref cmd, -1, 0));
+                    Assert.Equal(-1.1f, offset);
+                    Assert.Empty(p.Messages);
+                }
+            });
+        }
+
         [Fact]
         public void frmAI_VC_ShowsTheInputsAndWritesTheTypeCode()
         {

@@ -166,6 +166,12 @@ namespace DCON.Tests
                     Assert.Equal(0, Protocol.Get_GPS_Mode(p.IO, ref cmd, ref mode));
                     Assert.Equal(1, mode);
                     Assert.Equal(new[] { "Change Transmission Mode OK: Transmission Mode has changed to GPS Mode" }, p.Messages.ConvertAll(m => m.Split('\n')[0]));
+                    // The RS-232 and RS-485 mode, read back after the write, stays selected.
+                    p.Get<RadioButton>("rdo485").Checked = true;
+                    p.Click(p.Get<Button>("btnSetMode"));
+                    Assert.Equal(0, Protocol.Get_GPS_Mode(p.IO, ref cmd, ref mode));
+                    Assert.Equal(2, mode);
+                    Assert.True(p.Get<RadioButton>("rdo485").Checked);
                 }
             });
         }

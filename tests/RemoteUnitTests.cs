@@ -142,6 +142,14 @@ namespace DCON.Tests
                     p.Update(1);
                     Assert.Equal("OFF", p.Get<Label>("pwm0").Text);
                     Assert.Equal("Start", start.Text);
+                    // Started elsewhere (a synchronous start, a trigger): the poll shows it running, and Stop stops it.
+                    CmdDebug cmd = new CmdDebug("");
+                    Assert.Equal(0, DIOProtocol.SetPWMStart(p.IO, ref cmd, 1));
+                    p.Update(1);
+                    Assert.Equal("Stop", start.Text);
+                    p.Click(start);
+                    p.Update(1);
+                    Assert.Equal("OFF", p.Get<Label>("pwm0").Text);
                     Assert.Empty(p.Messages);
                 }
             });

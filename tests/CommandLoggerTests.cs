@@ -36,9 +36,17 @@ namespace DCON.Tests
                     if (logger == null || !(bool)logger.GetType().GetField("activated", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null)) { start.Start(); return; }
                     ((TextBox)Field(logger, "txtCmpResponse")).Text = "!017017";
                     Click((Control)Field(logger, "btnAdd"));
+                    // Load, its file dialog cancelled, keeps the command added.
+                    Form main = logger;
+                    Timer cancel = new Timer { Interval = 300 };
+                    cancel.Tick += (s2, e2) => { foreach (Form f in Application.OpenForms) if (f != main && f.Modal && f.Visible) { cancel.Stop(); f.DialogResult = DialogResult.Cancel; return; } };
+                    cancel.Start();
+                    Click((Control)Field(logger, "btnLoad"));
+                    cancel.Stop();
                     stop.Start();
                     Click((Control)Field(logger, "btnStart"));
-                    row = ((ListView)Field(logger, "LV")).Items[0];
+                    ListView lv = (ListView)Field(logger, "LV");
+                    if (lv.Items.Count > 0) row = lv.Items[0];
                     logger.Close();
                 };
                 start.Start();

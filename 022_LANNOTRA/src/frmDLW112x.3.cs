@@ -367,6 +367,7 @@ namespace LANNOTRA
                     GetAccuRainOffset();
                 }
             }
+            Var.waitFlag = false;
         }
         private void GetAccuRainOffset()
         {
@@ -408,6 +409,7 @@ namespace LANNOTRA
                     GetRainIntensityOffset();
                 }
             }
+            Var.waitFlag = false;
         }
         private void GetRainIntensityOffset()
         {
@@ -449,6 +451,7 @@ namespace LANNOTRA
                     GetAltitudeOffset();
                 }
             }
+            Var.waitFlag = false;
         }
         private void GetAltitudeOffset()
         {
@@ -490,6 +493,7 @@ namespace LANNOTRA
                     GetLuxOffset();
                 }
             }
+            Var.waitFlag = false;
         }
         private void GetLuxOffset()
         {
@@ -532,6 +536,7 @@ namespace LANNOTRA
                     GetATMOffset();
                 }
             }
+            Var.waitFlag = false;
         }
         private void GetATMOffset()
         {

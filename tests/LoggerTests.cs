@@ -56,6 +56,10 @@ namespace DCON.Tests
                     Assert.Equal(30.5f, HighLimit(p, 5));
                     Assert.Equal("030.50", p.Get<TextBox>("txtHLimitTempC").Text);
                     Assert.Equal(1, p.Get<ComboBox>("cboModeTempC").SelectedIndex);
+                    // An offset step with the box cleared sends nothing and lets the monitor poll again.
+                    p.Get<TextBox>("txtTVOCOffset").Text = "";
+                    p.Click(p.Get<Button>("btn_TVOC_up_offset"));
+                    Assert.False(Var.waitFlag);
                     Assert.Empty(p.Messages);
                 }
             });

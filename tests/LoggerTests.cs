@@ -218,6 +218,9 @@ namespace DCON.Tests
                     Assert.Equal("1013.25", p.Get<TextBox>("txtSeaLevelPressure").Text);
                     WriteTemperatureAlarm(p, "27.5");
                     Assert.Equal(27.5f, HighLimit(p, 7));
+                    // A CO2 offset step lets the monitor poll again.
+                    p.Click(p.Get<Button>("btnCO2Up"));
+                    Assert.False(Var.waitFlag);
                     Assert.Empty(p.Messages);
                 }
             });

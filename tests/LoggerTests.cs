@@ -266,6 +266,9 @@ namespace DCON.Tests
                     Assert.Equal("450", p.Get<TextBox>("txtAIAmbient").Text);
                     WriteTemperatureAlarm(p, "27.5");
                     Assert.Equal(27.5f, HighLimit(p, 7));
+                    // An altitude offset step lets the monitor poll again.
+                    p.Click(p.Get<Button>("btnAlti_UP"));
+                    Assert.False(Var.waitFlag);
                     Assert.Empty(p.Messages);
                 }
             });

@@ -548,15 +548,15 @@ namespace LANNOTRA
         {
             if (onStatus)
             {
-                SolidBrush sb = new SolidBrush(Color.FromArgb(Var.alarmOnColor._R, Var.alarmOnColor._G, Var.alarmOnColor._B));
-                Graphics g = pBox.CreateGraphics();
-                g.FillEllipse(sb, new Rectangle(0, 0, pBox.Width, pBox.Height));
+                using (SolidBrush sb = new SolidBrush(Color.FromArgb(Var.alarmOnColor._R, Var.alarmOnColor._G, Var.alarmOnColor._B)))
+                using (Graphics g = pBox.CreateGraphics())
+                    g.FillEllipse(sb, new Rectangle(0, 0, pBox.Width, pBox.Height));
             }
             else
             {
-                SolidBrush sb = new SolidBrush(Color.FromArgb(Var.alarmOffColor._R, Var.alarmOffColor._G, Var.alarmOffColor._B));
-                Graphics g = pBox.CreateGraphics();
-                g.FillEllipse(sb, new Rectangle(0, 0, pBox.Width, pBox.Height));
+                using (SolidBrush sb = new SolidBrush(Color.FromArgb(Var.alarmOffColor._R, Var.alarmOffColor._G, Var.alarmOffColor._B)))
+                using (Graphics g = pBox.CreateGraphics())
+                    g.FillEllipse(sb, new Rectangle(0, 0, pBox.Width, pBox.Height));
             }
         }
 

@@ -614,6 +614,8 @@ namespace LANNOTRA
 		    	g = pBox.CreateGraphics();				
 		    	g.FillEllipse(myBrush, new Rectangle(0, 0, pBox.Width, pBox.Height));
 			}
+			myBrush.Dispose();
+			g.Dispose();
 			
 	    }
     }

@@ -435,13 +435,13 @@
             // The ellipse is painted straight onto the control's surface and is not stored. It
             // stays visible until the control next repaints, and then it has to be drawn again.
             if(onStatus) {
-              SolidBrush solidBrush = new SolidBrush(Color.FromArgb(Var.alarmOnColor._R,Var.alarmOnColor._G,Var.alarmOnColor._B));
-              Graphics surface = pBox.CreateGraphics();
-              surface.FillEllipse(solidBrush,new Rectangle(0,0,pBox.Width,pBox.Height));
+              using(SolidBrush solidBrush = new SolidBrush(Color.FromArgb(Var.alarmOnColor._R,Var.alarmOnColor._G,Var.alarmOnColor._B)))
+              using(Graphics surface = pBox.CreateGraphics())
+                surface.FillEllipse(solidBrush,new Rectangle(0,0,pBox.Width,pBox.Height));
             } else {
-              SolidBrush solidBrush = new SolidBrush(Color.FromArgb(Var.alarmOffColor._R,Var.alarmOffColor._G,Var.alarmOffColor._B));
-              Graphics surface = pBox.CreateGraphics();
-              surface.FillEllipse(solidBrush,new Rectangle(0,0,pBox.Width,pBox.Height));
+              using(SolidBrush solidBrush = new SolidBrush(Color.FromArgb(Var.alarmOffColor._R,Var.alarmOffColor._G,Var.alarmOffColor._B)))
+              using(Graphics surface = pBox.CreateGraphics())
+                surface.FillEllipse(solidBrush,new Rectangle(0,0,pBox.Width,pBox.Height));
             }
         }
         /// <summary>

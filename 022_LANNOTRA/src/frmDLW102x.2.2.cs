@@ -1066,10 +1066,10 @@ namespace LANNOTRA
             UInt16 safeValue = 0;
 
             CmdDebug cmdDbg = new CmdDebug("GetPower_Safe_AI");
-            // The cached words and bit arrays are overwritten whatever the error code is. On
-            // failure they take the values that GetPower_Safe_AI leaves in its ref arguments, and
-            // those start at 0.
+            // The cached words and bit arrays are overwritten only when the read succeeded.
             errorCode = AIProtocol.GetPower_Safe_AI(gIO, ref cmdDbg, ref powerONValue, ref safeValue);
+            if (errorCode != 0)
+                return errorCode;
             this.powerONValue = powerONValue;
             this.safeValue = safeValue;
 

@@ -955,8 +955,10 @@ namespace LANNOTRA
             UInt16 powerOnValue = 0, safeValue1 = 0;
             CmdDebug cmdDebug = new CmdDebug("GetPower_Safe_AI");
             result = AIProtocol.GetPower_Safe_AI(gIO, ref cmdDebug, ref powerOnValue, ref safeValue1);
-            // These fields and the bit arrays are assigned whatever result is. The checkboxes
-            // below are then redrawn from these values.
+            if (result != 0)
+                return result;
+            // These fields and the bit arrays are assigned only when the read succeeded. The
+            // checkboxes below are then redrawn from these values.
             this.powerONValue = powerOnValue;
             this.safeValue = safeValue1;
             // Unpacks each word into the per-channel arrays the loop below reads. This uses the

@@ -207,6 +207,8 @@ namespace LANNOTRA
             CmdDebug debug = new CmdDebug("GetPower_Safe_AI");
 
             ret = AIProtocol.GetPower_Safe_AI(gIO, ref debug, ref powerOn, ref safeV);
+            if (ret != 0)
+                return ret;
             powerONValue = powerOn;
             safeValue = safeV;
 

@@ -830,6 +830,8 @@ namespace LANNOTRA
 
 			CmdDebug cmdDebug = new CmdDebug("GetPower_Safe_AI");
 			iError = AIProtocol.GetPower_Safe_AI(gIO, ref cmdDebug, ref PowerOnValue, ref SafeValue);
+			if (iError != 0)
+				return iError;
 			powerONValue = PowerOnValue;
 			safeValue = SafeValue;
 			Protocol.toBinary((UInt32)PowerOnValue, gIO.module.doCh, powerOnBit);

@@ -523,7 +523,8 @@ namespace LANNOTRA
             Var.waitFlag = true;
             if (Var.waitReady())
             {
-                double offset = Convert.ToDouble(txtNH3Offset.Text);
+                double offset;
+                if (!double.TryParse(txtNH3Offset.Text, out offset)) { Var.waitFlag = false; return; }
                 string tag = ((Button)sender).Tag.ToString();
                 if (tag == "0")
                 {
@@ -583,7 +584,8 @@ namespace LANNOTRA
             Var.waitFlag = true;
             if (Var.waitReady())
             {
-                double offset = Convert.ToDouble(txtHCHOOffset.Text);
+                double offset;
+                if (!double.TryParse(txtHCHOOffset.Text, out offset)) { Var.waitFlag = false; return; }
                 string tag = ((Button)sender).Tag.ToString();
                 if (tag == "0")
                 {
@@ -663,7 +665,8 @@ namespace LANNOTRA
         /// </summary>
         private void btnPM_Up_Offset_Click(object sender, EventArgs e)
         {
-            double offset = Convert.ToDouble(txtPMOffset.Text);
+            double offset;
+            if (!double.TryParse(txtPMOffset.Text, out offset)) return;
             if (rdo10.Checked) offset += 10;
             else offset += 1;
 
@@ -672,7 +675,8 @@ namespace LANNOTRA
 
         private void btnPM_Down_Offset_Click(object sender, EventArgs e)
         {
-            double offset = Convert.ToDouble(txtPMOffset.Text);
+            double offset;
+            if (!double.TryParse(txtPMOffset.Text, out offset)) return;
             if (rdo10.Checked) offset -= 10;
             else offset -= 1;
 
@@ -681,7 +685,8 @@ namespace LANNOTRA
 
         private void btnPM1_Up_Offset_Click(object sender, EventArgs e)
         {
-            double offset = Convert.ToDouble(txtPM1Offset.Text);
+            double offset;
+            if (!double.TryParse(txtPM1Offset.Text, out offset)) return;
             if (rdo10.Checked) offset += 10;
             else offset += 1;
 
@@ -690,7 +695,8 @@ namespace LANNOTRA
 
         private void btnPM1_Down_Offset_Click(object sender, EventArgs e)
         {
-            double offset = Convert.ToDouble(txtPM1Offset.Text);
+            double offset;
+            if (!double.TryParse(txtPM1Offset.Text, out offset)) return;
             if (rdo10.Checked) offset -= 10;
             else offset -= 1;
 
@@ -699,7 +705,8 @@ namespace LANNOTRA
 
         private void btnPM10_Up_Offset_Click(object sender, EventArgs e)
         {
-            double offset = Convert.ToDouble(txtPM10Offset.Text);
+            double offset;
+            if (!double.TryParse(txtPM10Offset.Text, out offset)) return;
             if (rdo10.Checked) offset += 10;
             else offset += 1;
 
@@ -708,7 +715,8 @@ namespace LANNOTRA
 
         private void btnPM10_Down_Offset_Click(object sender, EventArgs e)
         {
-            double offset = Convert.ToDouble(txtPM10Offset.Text);
+            double offset;
+            if (!double.TryParse(txtPM10Offset.Text, out offset)) return;
             if (rdo10.Checked) offset -= 10;
             else offset -= 1;
 
@@ -720,7 +728,8 @@ namespace LANNOTRA
             Var.waitFlag = true;
             if (Var.waitReady())
             {
-                double offset = Convert.ToDouble(txtCO2Offset.Text);
+                double offset;
+                if (!double.TryParse(txtCO2Offset.Text, out offset)) { Var.waitFlag = false; return; }
                 string tag = ((Button)sender).Tag.ToString();
                 if (tag == "0")
                 {
@@ -768,7 +777,8 @@ namespace LANNOTRA
             Var.waitFlag = true;
             if (Var.waitReady())
             {
-                double offset = Convert.ToDouble(txtCOOffset.Text);
+                double offset;
+                if (!double.TryParse(txtCOOffset.Text, out offset)) { Var.waitFlag = false; return; }
                 string tag = ((Button)sender).Tag.ToString();
                 if (tag == "0")
                 {
@@ -815,7 +825,8 @@ namespace LANNOTRA
             Var.waitFlag = true;
             if (Var.waitReady())
             {
-                double offset = Convert.ToDouble(txtHumidityOffset.Text);
+                double offset;
+                if (!double.TryParse(txtHumidityOffset.Text, out offset)) { Var.waitFlag = false; return; }
                 // The step is 1.0 with rdo1th and 0.1 with rdo01th. If neither is checked the
                 // unchanged value is written. For example, 2.35 with rdo01th becomes 2.45.
                 if (rdo1th.Checked)
@@ -853,7 +864,8 @@ namespace LANNOTRA
             Var.waitFlag = true;
             if (Var.waitReady())
             {
-                double offset = Convert.ToDouble(txtHumidityOffset.Text);
+                double offset;
+                if (!double.TryParse(txtHumidityOffset.Text, out offset)) { Var.waitFlag = false; return; }
                 if (rdo1th.Checked)
                     offset -= 1.0;
                 else if (rdo01th.Checked)
@@ -876,7 +888,8 @@ namespace LANNOTRA
             Var.waitFlag = true;
             if (Var.waitReady())
             {
-                double offset = Convert.ToDouble(txtTemperatureOffset.Text);
+                double offset;
+                if (!double.TryParse(txtTemperatureOffset.Text, out offset)) { Var.waitFlag = false; return; }
                 // Any state other than rdo1th checked gives a step of 0.1. For example, -0.5
                 // becomes -0.4.
                 if (rdo1th.Checked)
@@ -914,7 +927,8 @@ namespace LANNOTRA
             Var.waitFlag = true;
             if (Var.waitReady())
             {
-                double offset = Convert.ToDouble(txtTemperatureOffset.Text);
+                double offset;
+                if (!double.TryParse(txtTemperatureOffset.Text, out offset)) { Var.waitFlag = false; return; }
                 if (rdo1th.Checked)
                     offset -= 1.0;
                 else

@@ -226,7 +226,8 @@ namespace LANNOTRA
                 // The step is 1 when rdo1 is checked and 0.1 otherwise. The new value is sent,
                 // then read back, so the text box shows the module's stored value rather than the
                 // computed one.
-                double dblData = Convert.ToDouble(txtHumidityOffset.Text);
+                double dblData;
+                if (!double.TryParse(txtHumidityOffset.Text, out dblData)) { Var.waitFlag = false; return; }
                 if (rdo1.Checked == true)
                     dblData += 1;
                 else
@@ -263,7 +264,8 @@ namespace LANNOTRA
             Var.waitFlag = true;
             if (Var.waitReady() == true)
             {
-                double dblData = Convert.ToDouble(txtHumidityOffset.Text);
+                double dblData;
+                if (!double.TryParse(txtHumidityOffset.Text, out dblData)) { Var.waitFlag = false; return; }
                 if (rdo1.Checked == true)
                     dblData -= 1;
                 else
@@ -286,7 +288,8 @@ namespace LANNOTRA
             Var.waitFlag = true;
             if (Var.waitReady() == true)
             {
-                double dblData = Convert.ToDouble(txtTemperatureOffset.Text);
+                double dblData;
+                if (!double.TryParse(txtTemperatureOffset.Text, out dblData)) { Var.waitFlag = false; return; }
                 if (rdo1.Checked == true)
                     dblData += 1;
                 else
@@ -324,7 +327,8 @@ namespace LANNOTRA
             Var.waitFlag = true;
             if (Var.waitReady() == true)
             {
-                double dblData = Convert.ToDouble(txtTemperatureOffset.Text);
+                double dblData;
+                if (!double.TryParse(txtTemperatureOffset.Text, out dblData)) { Var.waitFlag = false; return; }
                 if (rdo1.Checked == true)
                     dblData -= 1;
                 else
@@ -385,7 +389,8 @@ namespace LANNOTRA
             Var.waitFlag = true;
             if (Var.waitReady() == true)
             {
-                double dblData = Convert.ToDouble(txtCO2Offset.Text);
+                double dblData;
+                if (!double.TryParse(txtCO2Offset.Text, out dblData)) { Var.waitFlag = false; return; }
                 // The sender must be a Button with a non-null Tag, or the cast or the ToString
                 // call throws.
                 string tagORG = ((Button)sender).Tag.ToString();
@@ -433,7 +438,8 @@ namespace LANNOTRA
             Var.waitFlag = true;
             if (Var.waitReady() == true)
             {
-                double dblData = Convert.ToDouble(txtCOOffset.Text);
+                double dblData;
+                if (!double.TryParse(txtCOOffset.Text, out dblData)) { Var.waitFlag = false; return; }
                 string tagORG = ((Button)sender).Tag.ToString();
 
                 if (tagORG == "0")
@@ -478,7 +484,8 @@ namespace LANNOTRA
             Var.waitFlag = true;
             if (Var.waitReady() == true)
             {
-                double dblData = Convert.ToDouble(txtAltiOffset.Text);
+                double dblData;
+                if (!double.TryParse(txtAltiOffset.Text, out dblData)) { Var.waitFlag = false; return; }
                 string tagORG = ((Button)sender).Tag.ToString();
 
                 if (tagORG == "0")
@@ -523,7 +530,8 @@ namespace LANNOTRA
             Var.waitFlag = true;
             if (Var.waitReady() == true)
             {
-                double dblData = Convert.ToDouble(txtLuxOffset.Text);
+                double dblData;
+                if (!double.TryParse(txtLuxOffset.Text, out dblData)) { Var.waitFlag = false; return; }
                 string tagORG = ((Button)sender).Tag.ToString();
 
                 if (tagORG == "0")
@@ -570,7 +578,8 @@ namespace LANNOTRA
             Var.waitFlag = true;
             if (Var.waitReady() == true)
             {
-                double dblData = Convert.ToDouble(txtATMOffset.Text);
+                double dblData;
+                if (!double.TryParse(txtATMOffset.Text, out dblData)) { Var.waitFlag = false; return; }
                 string tagORG = ((Button)sender).Tag.ToString();
 
                 if (tagORG == "0")
@@ -618,7 +627,8 @@ namespace LANNOTRA
                 // The NH3 value is read from and written back to txtCO2Offset. The set call is
                 // sent only when the module ID contains "DLW1243". For any other module, this
                 // handler does nothing on the module side.
-                double dblData = Convert.ToDouble(txtCO2Offset.Text);
+                double dblData;
+                if (!double.TryParse(txtCO2Offset.Text, out dblData)) { Var.waitFlag = false; return; }
                
                 if (rdo1.Checked == true) dblData += 1;
                 else dblData += 10;
@@ -643,7 +653,8 @@ namespace LANNOTRA
             Var.waitFlag = true;
             if (Var.waitReady() == true)
             {
-                double dblData = Convert.ToDouble(txtCO2Offset.Text);
+                double dblData;
+                if (!double.TryParse(txtCO2Offset.Text, out dblData)) { Var.waitFlag = false; return; }
 
                 if (rdo1.Checked == true) dblData -= 1;
                 else dblData -= 10;
@@ -673,7 +684,8 @@ namespace LANNOTRA
             Var.waitFlag = true;
             if (Var.waitReady() == true)
             {
-                double dblData = Convert.ToDouble(txtCOOffset.Text);
+                double dblData;
+                if (!double.TryParse(txtCOOffset.Text, out dblData)) { Var.waitFlag = false; return; }
                 string tagORG = ((Button)sender).Tag.ToString();
 
                 // The button Tag "0" means up. Any other Tag value means down.
@@ -707,7 +719,8 @@ namespace LANNOTRA
             Var.waitFlag = true;
             if (Var.waitReady() == true)
             {
-                double dblData = Convert.ToDouble(txtCO2Offset.Text);
+                double dblData;
+                if (!double.TryParse(txtCO2Offset.Text, out dblData)) { Var.waitFlag = false; return; }
                 string tagORG = ((Button)sender).Tag.ToString();
 
                 if (tagORG == "0")
@@ -741,7 +754,8 @@ namespace LANNOTRA
             Var.waitFlag = true;
             if (Var.waitReady() == true)
             {
-                double dblData = Convert.ToDouble(txtWindSpOffset.Text);
+                double dblData;
+                if (!double.TryParse(txtWindSpOffset.Text, out dblData)) { Var.waitFlag = false; return; }
                 string tagORG = ((Button)sender).Tag.ToString();
 
                 if (tagORG == "0")
@@ -787,7 +801,8 @@ namespace LANNOTRA
             Var.waitFlag = true;
             if (Var.waitReady() == true)
             {
-                double dblData = Convert.ToDouble(txtWindDirOffset.Text);
+                double dblData;
+                if (!double.TryParse(txtWindDirOffset.Text, out dblData)) { Var.waitFlag = false; return; }
                 string tagORG = ((Button)sender).Tag.ToString();
 
                 if (tagORG == "0")

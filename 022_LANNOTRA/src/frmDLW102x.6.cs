@@ -308,7 +308,8 @@ namespace LANNOTRA
         }
         private void btnPM_Up_Offset_Click(object sender, System.EventArgs e)
         {
-            double val = Convert.ToDouble(this.txtPMOffset.Text);
+            double val;
+            if (!double.TryParse(this.txtPMOffset.Text, out val)) return;
             if(rdo10.Checked) val +=10;
             else val ++;
             
@@ -320,14 +321,16 @@ namespace LANNOTRA
         /// </summary>
         private void btnPM_Down_Offset_Click(object sender, System.EventArgs e)
         {
-            double val = Convert.ToDouble(this.txtPMOffset.Text);
+            double val;
+            if (!double.TryParse(this.txtPMOffset.Text, out val)) return;
             if(rdo10.Checked) val -=10;
             else val --;
             SetPMOffset(SensorType.PM25, val);
         }
         private void btnPM1_Up_Offset_Click(object sender, System.EventArgs e)
         {
-            double val = Convert.ToDouble(this.txtPM1Offset.Text);
+            double val;
+            if (!double.TryParse(this.txtPM1Offset.Text, out val)) return;
             if(rdo10.Checked) val +=10;
             else val ++;
             SetPMOffset(SensorType.PM1, val);
@@ -335,14 +338,16 @@ namespace LANNOTRA
 
         private void btnPM1_Down_Offset_Click(object sender, System.EventArgs e)
         {
-            double val = Convert.ToDouble(this.txtPM1Offset.Text);
+            double val;
+            if (!double.TryParse(this.txtPM1Offset.Text, out val)) return;
             if(rdo10.Checked) val -=10;
             else val --;
             SetPMOffset(SensorType.PM1, val);
         }
         private void btnPM10_Up_Offset_Click(object sender, System.EventArgs e)
         {
-            double val = Convert.ToDouble(this.txtPM10Offset.Text);
+            double val;
+            if (!double.TryParse(this.txtPM10Offset.Text, out val)) return;
             if(rdo10.Checked) val +=10;
             else val ++;
             SetPMOffset(SensorType.PM10, val);
@@ -350,7 +355,8 @@ namespace LANNOTRA
 
         private void btnPM10_Down_Offset_Click(object sender, System.EventArgs e)
         {
-            double val = Convert.ToDouble(this.txtPM10Offset.Text);
+            double val;
+            if (!double.TryParse(this.txtPM10Offset.Text, out val)) return;
             if(rdo10.Checked) val -=10;
             else val --;
             SetPMOffset(SensorType.PM10, val);

@@ -206,7 +206,8 @@ namespace LANNOTRA
             Var.waitFlag = true;
             if (Var.waitReady() == true)
             {
-                double value = Convert.ToDouble(txtHumidityOffset.Text);
+                double value;
+                if (!double.TryParse(txtHumidityOffset.Text, out value)) { Var.waitFlag = false; return; }
                 // rdo1 picks a step of 1, otherwise 0.1. For example, 2.35 becomes 2.45.
                 if (rdo1.Checked == true)
                     value++;
@@ -241,7 +242,8 @@ namespace LANNOTRA
             Var.waitFlag = true;
             if (Var.waitReady() == true)
             {
-                double value = Convert.ToDouble(txtHumidityOffset.Text);
+                double value;
+                if (!double.TryParse(txtHumidityOffset.Text, out value)) { Var.waitFlag = false; return; }
                 if (rdo1.Checked == true)
                     value--;
                 else
@@ -262,7 +264,8 @@ namespace LANNOTRA
             Var.waitFlag = true;
             if (Var.waitReady() == true)
             {
-                double value = Convert.ToDouble(txtTemperatureOffset.Text);
+                double value;
+                if (!double.TryParse(txtTemperatureOffset.Text, out value)) { Var.waitFlag = false; return; }
                 if (rdo1.Checked == true)
                     value++;
                 else
@@ -293,7 +296,8 @@ namespace LANNOTRA
             Var.waitFlag = true;
             if (Var.waitReady() == true)
             {
-                double value = Convert.ToDouble(txtTemperatureOffset.Text);
+                double value;
+                if (!double.TryParse(txtTemperatureOffset.Text, out value)) { Var.waitFlag = false; return; }
                 if (rdo1.Checked == true)
                     value--;
                 else
@@ -312,7 +316,8 @@ namespace LANNOTRA
         {
             short result = 15;
             CmdDebug cmdDebug = new CmdDebug("");
-            double  value = Convert.ToDouble(txtSeaLevelPressure.Text);
+            double  value;
+            if (!double.TryParse(txtSeaLevelPressure.Text, out value)) return;
             result = AIProtocol.SetSeaLevelPressure(gIO, ref cmdDebug, value);
             // Reads the value back only when the write returns 0. There is no waitFlag or
             // waitReady step here.
@@ -341,7 +346,8 @@ namespace LANNOTRA
             Var.waitFlag = true;
             if (Var.waitReady() == true)
             {
-                double value = Convert.ToDouble(txtAccuRainOffset.Text);
+                double value;
+                if (!double.TryParse(txtAccuRainOffset.Text, out value)) { Var.waitFlag = false; return; }
                 String p = ((System.Windows.Forms.Button)sender).Tag.ToString();
                 // Tag "0" means up; any other Tag means down. rdo1 picks a step of 1, otherwise
                 // 10.
@@ -385,7 +391,8 @@ namespace LANNOTRA
             Var.waitFlag = true;
             if (Var.waitReady() == true)
             {
-                double value = Convert.ToDouble(txtRainOffset.Text);
+                double value;
+                if (!double.TryParse(txtRainOffset.Text, out value)) { Var.waitFlag = false; return; }
                 String p = ((System.Windows.Forms.Button)sender).Tag.ToString();
                 if (p == "0")
                 {
@@ -427,7 +434,8 @@ namespace LANNOTRA
             Var.waitFlag = true;
             if (Var.waitReady() == true)
             {
-                double value = Convert.ToDouble(txtAltiOffset.Text);
+                double value;
+                if (!double.TryParse(txtAltiOffset.Text, out value)) { Var.waitFlag = false; return; }
                 String p = ((System.Windows.Forms.Button)sender).Tag.ToString();
                 if (p == "0")
                 {
@@ -469,7 +477,8 @@ namespace LANNOTRA
             Var.waitFlag = true;
             if (Var.waitReady() == true)
             {
-                double value = Convert.ToDouble(txtLuxOffset.Text);
+                double value;
+                if (!double.TryParse(txtLuxOffset.Text, out value)) { Var.waitFlag = false; return; }
                 String p = ((System.Windows.Forms.Button)sender).Tag.ToString();
                 if (p == "0")
                 {
@@ -512,7 +521,8 @@ namespace LANNOTRA
             Var.waitFlag = true;
             if (Var.waitReady() == true)
             {
-                double value = Convert.ToDouble(txtATMOffset.Text);
+                double value;
+                if (!double.TryParse(txtATMOffset.Text, out value)) { Var.waitFlag = false; return; }
                 String p = ((System.Windows.Forms.Button)sender).Tag.ToString();
                 if (p == "0")
                 {
@@ -555,7 +565,8 @@ namespace LANNOTRA
             Var.waitFlag = true;
             if (Var.waitReady() == true)
             {
-                double value = Convert.ToDouble(txtAccuRainOffset.Text);
+                double value;
+                if (!double.TryParse(txtAccuRainOffset.Text, out value)) { Var.waitFlag = false; return; }
                 if (rdo1.Checked == true)
                     value++;
                 else
@@ -580,7 +591,8 @@ namespace LANNOTRA
             Var.waitFlag = true;
             if (Var.waitReady() == true)
             {
-                double value = Convert.ToDouble(txtAccuRainOffset.Text);
+                double value;
+                if (!double.TryParse(txtAccuRainOffset.Text, out value)) { Var.waitFlag = false; return; }
                 if (rdo1.Checked == true)
                     value--;
                 else
@@ -603,7 +615,8 @@ namespace LANNOTRA
             Var.waitFlag = true;
             if (Var.waitReady() == true)
             {
-                double value = Convert.ToDouble(txtATMOffset.Text);
+                double value;
+                if (!double.TryParse(txtATMOffset.Text, out value)) { Var.waitFlag = false; return; }
                 String p = ((System.Windows.Forms.Button)sender).Tag.ToString();
                 if (p == "0")
                 {
@@ -636,7 +649,8 @@ namespace LANNOTRA
             Var.waitFlag = true;
             if (Var.waitReady() == true)
             {
-                double value = Convert.ToDouble(txtRainOffset.Text);
+                double value;
+                if (!double.TryParse(txtRainOffset.Text, out value)) { Var.waitFlag = false; return; }
                 String p = ((System.Windows.Forms.Button)sender).Tag.ToString();
                 if (p == "0")
                 {
@@ -668,7 +682,8 @@ namespace LANNOTRA
             Var.waitFlag = true;
             if (Var.waitReady() == true)
             {
-                double value = Convert.ToDouble(txtWindSpOffset.Text);
+                double value;
+                if (!double.TryParse(txtWindSpOffset.Text, out value)) { Var.waitFlag = false; return; }
                 String p = ((System.Windows.Forms.Button)sender).Tag.ToString();
                 if (p == "0")
                 {
@@ -711,7 +726,8 @@ namespace LANNOTRA
             Var.waitFlag = true;
             if (Var.waitReady() == true)
             {
-                double value = Convert.ToDouble(txtWindDirOffset.Text);
+                double value;
+                if (!double.TryParse(txtWindDirOffset.Text, out value)) { Var.waitFlag = false; return; }
                 String p = ((System.Windows.Forms.Button)sender).Tag.ToString();
                 if (p == "0")
                 {

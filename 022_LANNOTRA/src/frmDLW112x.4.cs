@@ -352,9 +352,10 @@ namespace LANNOTRA
 
         private void btnPM_Up_Offset_Click(object sender, EventArgs e)
         {
-            // The step comes from the text box, not the device. Non-numeric text throws
-            // FormatException here, before anything is sent. The parse uses the current culture.
-            double result = Convert.ToDouble(this.txtPMOffset.Text);
+            // The step comes from the text box, not the device. Non-numeric text sends nothing.
+            // The parse uses the current culture.
+            double result;
+            if (!double.TryParse(this.txtPMOffset.Text, out result)) return;
             // The step is 10 when rdo10 is checked, else 1. For example, "12.5" becomes 22.5 or
             // 13.5.
             if (this.rdo10.Checked)
@@ -372,7 +373,8 @@ namespace LANNOTRA
         {
             // Mirror of the up handler: "12.5" becomes 2.5 with rdo10 checked or 11.5 otherwise.
             // Nothing stops the value going negative here.
-            double result = Convert.ToDouble(this.txtPMOffset.Text);
+            double result;
+            if (!double.TryParse(this.txtPMOffset.Text, out result)) return;
             if (this.rdo10.Checked)
             {
                 result -= 10.0;
@@ -386,7 +388,8 @@ namespace LANNOTRA
 
         private void btnPM1_Up_Offset_Click(object sender, EventArgs e)
         {
-            double result = Convert.ToDouble(this.txtPM1Offset.Text);
+            double result;
+            if (!double.TryParse(this.txtPM1Offset.Text, out result)) return;
             if (this.rdo10.Checked)
             {
                 result += 10.0;
@@ -400,7 +403,8 @@ namespace LANNOTRA
 
         private void btnPM1_Down_Offset_Click(object sender, EventArgs e)
         {
-            double result = Convert.ToDouble(this.txtPM1Offset.Text);
+            double result;
+            if (!double.TryParse(this.txtPM1Offset.Text, out result)) return;
             if (this.rdo10.Checked)
             {
                 result -= 10.0;
@@ -414,7 +418,8 @@ namespace LANNOTRA
 
         private void btnPM10_Up_Offset_Click(object sender, EventArgs e)
         {
-            double result = Convert.ToDouble(this.txtPM10Offset.Text);
+            double result;
+            if (!double.TryParse(this.txtPM10Offset.Text, out result)) return;
             if (this.rdo10.Checked)
             {
                 result += 10.0;
@@ -428,7 +433,8 @@ namespace LANNOTRA
 
         private void btnPM10_Down_Offset_Click(object sender, EventArgs e)
         {
-            double result = Convert.ToDouble(this.txtPM10Offset.Text);
+            double result;
+            if (!double.TryParse(this.txtPM10Offset.Text, out result)) return;
             if (this.rdo10.Checked)
             {
                 result -= 10.0;

@@ -602,7 +602,8 @@ namespace LANNOTRA
             Var.waitFlag = true;
             if (Var.waitReady() == true)
             {
-                double offVal = Convert.ToDouble(txtHumidityOffset.Text);
+                double offVal;
+                if (!double.TryParse(txtHumidityOffset.Text, out offVal)) { Var.waitFlag = false; return; }
                 if (rdo1.Checked)
                     offVal -= 1;
                 else
@@ -623,7 +624,8 @@ namespace LANNOTRA
             Var.waitFlag = true;
             if (Var.waitReady() == true)
             {
-                double offVal = Convert.ToDouble(txtTemperatureOffset.Text);
+                double offVal;
+                if (!double.TryParse(txtTemperatureOffset.Text, out offVal)) { Var.waitFlag = false; return; }
                 if (rdo1.Checked)
                     offVal += 1;
                 else
@@ -656,7 +658,8 @@ namespace LANNOTRA
             Var.waitFlag = true;
             if (Var.waitReady() == true)
             {
-                double offVal = Convert.ToDouble(txtTemperatureOffset.Text);
+                double offVal;
+                if (!double.TryParse(txtTemperatureOffset.Text, out offVal)) { Var.waitFlag = false; return; }
                 if (rdo1.Checked) offVal -= 1;
                 else offVal -= 0.1;
                 short retVal = 0;
@@ -677,7 +680,8 @@ namespace LANNOTRA
             CmdDebug cmdDebug = new CmdDebug("");
             // This handler does not take Var.waitFlag. The box is read back only when the module
             // accepts the value.
-            double value = Convert.ToDouble(txtSeaLevelPressure.Text);
+            double value;
+            if (!double.TryParse(txtSeaLevelPressure.Text, out value)) return;
             retVal = AIProtocol.SetSeaLevelPressure(gIO, ref cmdDebug, value);
             if (retVal == 0)
                 GetSeaLevelPressure();
@@ -706,7 +710,8 @@ namespace LANNOTRA
             Var.waitFlag = true;
             if (Var.waitReady() == true)
             {
-                double offVal = Convert.ToDouble(txtLuxOffset.Text);
+                double offVal;
+                if (!double.TryParse(txtLuxOffset.Text, out offVal)) { Var.waitFlag = false; return; }
                 // One handler serves both buttons. A Tag of "0" raises the offset and any other
                 // Tag lowers it. The sender must be a Button with a non-null Tag, or the cast or
                 // ToString throws.
@@ -755,7 +760,8 @@ namespace LANNOTRA
             Var.waitFlag = true;
             if (Var.waitReady() == true)
             {
-                double offVal = Convert.ToDouble(txtAccuRainOffset.Text);
+                double offVal;
+                if (!double.TryParse(txtAccuRainOffset.Text, out offVal)) { Var.waitFlag = false; return; }
                 string key = ((Button)sender).Tag.ToString();
                 if (key == "0")
                 {
@@ -801,7 +807,8 @@ namespace LANNOTRA
             Var.waitFlag = true;
             if (Var.waitReady() == true)
             {
-                double offVal = Convert.ToDouble(txtRainOffset.Text);
+                double offVal;
+                if (!double.TryParse(txtRainOffset.Text, out offVal)) { Var.waitFlag = false; return; }
                 string key = ((Button)sender).Tag.ToString();
                 if (key == "0")
                 {
@@ -847,7 +854,8 @@ namespace LANNOTRA
             Var.waitFlag = true;
             if (Var.waitReady() == true)
             {
-                double offVal = Convert.ToDouble(txtAltiOffset.Text);
+                double offVal;
+                if (!double.TryParse(txtAltiOffset.Text, out offVal)) { Var.waitFlag = false; return; }
                 string key = ((Button)sender).Tag.ToString();
                 if (key == "0")
                 {
@@ -894,7 +902,8 @@ namespace LANNOTRA
             Var.waitFlag = true;
             if (Var.waitReady() == true)
             {
-                double offVal = Convert.ToDouble(txtATMOffset.Text);
+                double offVal;
+                if (!double.TryParse(txtATMOffset.Text, out offVal)) { Var.waitFlag = false; return; }
                 string key = ((Button)sender).Tag.ToString();
                 if (key == "0")
                 {
@@ -940,7 +949,8 @@ namespace LANNOTRA
             if (Var.waitReady() == true)
             {
                 // The NH3 offset uses txtAccuRainOffset, and GetNH3Offset writes to that same box.
-                double offVal = Convert.ToDouble(txtAccuRainOffset.Text);
+                double offVal;
+                if (!double.TryParse(txtAccuRainOffset.Text, out offVal)) { Var.waitFlag = false; return; }
                 if (rdo1.Checked)
                     offVal += 1;
                 else
@@ -966,7 +976,8 @@ namespace LANNOTRA
             Var.waitFlag = true;
             if (Var.waitReady() == true)
             {
-                double offVal = Convert.ToDouble(txtAccuRainOffset.Text);
+                double offVal;
+                if (!double.TryParse(txtAccuRainOffset.Text, out offVal)) { Var.waitFlag = false; return; }
                 if (rdo1.Checked)
                     offVal -= 1;
                 else
@@ -992,7 +1003,8 @@ namespace LANNOTRA
             {
                 // On this model the CO offset uses txtATMOffset: its value is read here and
                 // GetCOOffset writes the result back with no decimals.
-                double offVal = Convert.ToDouble(txtATMOffset.Text);
+                double offVal;
+                if (!double.TryParse(txtATMOffset.Text, out offVal)) { Var.waitFlag = false; return; }
                 string key = ((Button)sender).Tag.ToString();
                 if (key == "0")
                 {
@@ -1029,7 +1041,8 @@ namespace LANNOTRA
             {
                 // The CO2 offset uses txtRainOffset, and GetCO2Offset writes the result back to
                 // that box with no decimals.
-                double offVal = Convert.ToDouble(txtRainOffset.Text);
+                double offVal;
+                if (!double.TryParse(txtRainOffset.Text, out offVal)) { Var.waitFlag = false; return; }
                 string key = ((Button)sender).Tag.ToString();
                 if (key == "0")
                 {
@@ -1061,7 +1074,8 @@ namespace LANNOTRA
             Var.waitFlag = true;
             if (Var.waitReady() == true)
             {
-                double offVal = Convert.ToDouble(txtWindSpOffset.Text);
+                double offVal;
+                if (!double.TryParse(txtWindSpOffset.Text, out offVal)) { Var.waitFlag = false; return; }
                 string key = ((Button)sender).Tag.ToString();
                 if (key == "0")
                 {
@@ -1106,7 +1120,8 @@ namespace LANNOTRA
             Var.waitFlag = true;
             if (Var.waitReady() == true)
             {
-                double offVal = Convert.ToDouble(txtWindDirOffset.Text);
+                double offVal;
+                if (!double.TryParse(txtWindDirOffset.Text, out offVal)) { Var.waitFlag = false; return; }
                 string key = ((Button)sender).Tag.ToString();
                 if (key == "0")
                 {

@@ -188,7 +188,8 @@ namespace LANNOTRA
 			Var.waitFlag = true;
 			if (Var.waitReady())
 			{
-				double value = System.Convert.ToDouble(txtHumidityOffset.Text);
+				double value;
+				if (!double.TryParse(txtHumidityOffset.Text, out value)) { Var.waitFlag = false; return; }
 				if (rdo1.Checked)
 					value = value - 1;
 				else
@@ -210,7 +211,8 @@ namespace LANNOTRA
 			Var.waitFlag = true;
 			if (Var.waitReady())
 			{
-				double value = System.Convert.ToDouble(txtTemperatureOffset.Text);
+				double value;
+				if (!double.TryParse(txtTemperatureOffset.Text, out value)) { Var.waitFlag = false; return; }
 				if (rdo1.Checked)
 					value = value + 1;
 				else
@@ -245,7 +247,8 @@ namespace LANNOTRA
 			Var.waitFlag = true;
 			if (Var.waitReady())
 			{
-				double value = System.Convert.ToDouble(txtTemperatureOffset.Text);
+				double value;
+				if (!double.TryParse(txtTemperatureOffset.Text, out value)) { Var.waitFlag = false; return; }
 				if (rdo1.Checked)
 					value = value - 1;
 				else
@@ -388,7 +391,8 @@ namespace LANNOTRA
 			Var.waitFlag = true;
 			if (Var.waitReady())
 			{
-				double value = System.Convert.ToDouble(txtNH3Offset.Text);
+				double value;
+				if (!double.TryParse(txtNH3Offset.Text, out value)) { Var.waitFlag = false; return; }
 				// NH3 uses a step of 1 or 10, not 1 or 0.1 like humidity and temperature.
 				if (rdo1.Checked)
 					value = value + 1;
@@ -416,7 +420,8 @@ namespace LANNOTRA
 			Var.waitFlag = true;
 			if (Var.waitReady())
 			{
-				double value = System.Convert.ToDouble(txtNH3Offset.Text);
+				double value;
+				if (!double.TryParse(txtNH3Offset.Text, out value)) { Var.waitFlag = false; return; }
 				if (rdo1.Checked)
 					value = value - 1;
 				else
@@ -441,7 +446,8 @@ namespace LANNOTRA
 			Var.waitFlag = true;
 			if (Var.waitReady())
 			{
-				double value = System.Convert.ToDouble(txtCOOffset.Text);
+				double value;
+				if (!double.TryParse(txtCOOffset.Text, out value)) { Var.waitFlag = false; return; }
 
 				// A Tag of "0" means up; any other tag means down. rdo10 selects a step of 10,
 				// otherwise 1. For example, 25 becomes 15 when going down with rdo10.
@@ -477,7 +483,8 @@ namespace LANNOTRA
 			Var.waitFlag = true;
 			if (Var.waitReady())
 			{
-				double value = System.Convert.ToDouble(txtCO2Offset.Text);
+				double value;
+				if (!double.TryParse(txtCO2Offset.Text, out value)) { Var.waitFlag = false; return; }
 
 				string button = ((Button)sender).Tag.ToString();
 				if (button == "0")
@@ -511,7 +518,8 @@ namespace LANNOTRA
 			Var.waitFlag = true;
 			if (Var.waitReady())
 			{
-				double value = System.Convert.ToDouble(txtWindSpOffset.Text);
+				double value;
+				if (!double.TryParse(txtWindSpOffset.Text, out value)) { Var.waitFlag = false; return; }
 
 				string button = ((Button)sender).Tag.ToString();
 				if (button == "0")
@@ -558,7 +566,8 @@ namespace LANNOTRA
 			Var.waitFlag = true;
 			if (Var.waitReady())
 			{
-				double value = System.Convert.ToDouble(txtWindDirOffset.Text);
+				double value;
+				if (!double.TryParse(txtWindDirOffset.Text, out value)) { Var.waitFlag = false; return; }
 
 				string button = ((Button)sender).Tag.ToString();
 				if (button == "0")

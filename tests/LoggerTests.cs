@@ -56,6 +56,11 @@ namespace DCON.Tests
                     Assert.Equal(30.5f, HighLimit(p, 5));
                     Assert.Equal("030.50", p.Get<TextBox>("txtHLimitTempC").Text);
                     Assert.Equal(1, p.Get<ComboBox>("cboModeTempC").SelectedIndex);
+                    // The buzzer time read back into the Alarm tab (5 s) is sent again, not "continuously" (251).
+                    CmdDebug cmd = new CmdDebug("");
+                    short buzzer = 0;
+                    Assert.Equal(0, AIProtocol.GetDL30xBuzzer(p.IO, ref cmd, ref buzzer));
+                    Assert.Equal(5, buzzer);
                     // An offset step with the box cleared sends nothing and lets the monitor poll again.
                     p.Get<TextBox>("txtTVOCOffset").Text = "";
                     p.Click(p.Get<Button>("btn_TVOC_up_offset"));

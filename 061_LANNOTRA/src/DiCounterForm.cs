@@ -1003,6 +1003,8 @@ namespace LANNOTRA
                 catch (Exception exp)
                 {
                     statusBar.Text = "RunMonitor Exception at step  " + step.ToString() + "  " + exp.Message;
+                    Thread.Sleep(1);
+                    Application.DoEvents();
                 }
             }
 

@@ -326,8 +326,8 @@ namespace LANNOTRA
                 if (runFlag)
                 {
                     startLoopTime = IoDevice.GetTicks();
-                    // updateFinished is false for the length of the pass. If a read throws, it
-                    // stays false, while hasFinishFirstUpdate is still set.
+                    // updateFinished is false for the length of the pass. If a read throws, the
+                    // catch sets it again, and hasFinishFirstUpdate is still set.
                     IoDevice.updateFinished = false;
                     ReadPWMStatus();
                     if (hasWDT)
@@ -353,6 +353,7 @@ namespace LANNOTRA
             catch (Exception ex)
             {
                 statusBar.Text = "RunMonitor Exception at step  " + step.ToString() + "  " + ex.Message;
+                IoDevice.updateFinished = true;
             }
             IoDevice.hasFinishFirstUpdate = true;
             return (uint)(IoDevice.GetTicks() - startLoopTime);

@@ -383,6 +383,7 @@ namespace LANNOTRA
             catch (Exception e)
             {
                 statusBar.Text = "RunMonitor Exception at step  " + step.ToString() + "  " + e.Message;
+                gIO.updateFinished = true;
             }
 
             // This is set even when the cycle threw or runFlag was false, so waiters are not

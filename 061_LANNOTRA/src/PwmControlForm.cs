@@ -1190,6 +1190,7 @@ namespace LANNOTRA
             private void PwmControlForm_Closing(object sender, System.ComponentModel.CancelEventArgs e)
     		{
     			runFlag = false;
+    			tmrRefresh.Enabled = false;
         		// Cleared so the next open waits for a fresh first update.
         		Device.hasFinishFirstUpdate = false;
         		System.Threading.Thread.Sleep(100);

@@ -234,6 +234,7 @@ namespace LANNOTRA
         private void frm608832_Closing(object sender, System.ComponentModel.CancelEventArgs e)
         {
             runFlag = false;
+            tmrRefresh.Enabled = false;
             IoDevice.hasFinishFirstUpdate = false;
             // This blocks the UI thread for 100 ms before updateFinished is checked.
             Thread.Sleep(100);

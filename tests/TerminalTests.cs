@@ -19,9 +19,9 @@ namespace DCON.Tests
             return (T)form.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
         }
 
-        private static string Send(frmTerminal terminal, string cmd)
+        private static string Send(frmTerminal terminal, string cmd, int protocol = 0)
         {
-            Field<ComboBox>(terminal, "cboProtocol").SelectedIndex = 0;
+            Field<ComboBox>(terminal, "cboProtocol").SelectedIndex = protocol;
             Field<ComboBox>(terminal, "cboBaudrate").SelectedIndex = 0;
             Field<ComboBox>(terminal, "cboParity").SelectedIndex = 0;
             Field<TextBox>(terminal, "txtRec").Text = string.Empty;
@@ -33,18 +33,24 @@ namespace DCON.Tests
         [Fact]
         public void Terminal_SendsTheTypedCommandAndShowsTheReply()
         {
-            string reply = null, empty = null;
+            string reply = null, empty = null, rtu = null, onOpenPort = null;
             Exception failure = null;
             Thread ui = new Thread(() =>
             {
                 try
                 {
                     Utility.Init();
-                    frmTerminal terminal = new frmTerminal(new ClientPort((short)7));
+                    ClientPort port = new ClientPort((short)7);
+                    frmTerminal terminal = new frmTerminal(port);
                     terminal.Show();
                     Application.DoEvents();
                     reply = Send(terminal, "$01M");
                     empty = Send(terminal, string.Empty);
+                    // Modbus RTU, typed as space-separated hex: the 7060 at 11 answers its name (70 60).
+                    rtu = Send(terminal, "11 46 00", 1);
+                    // A port left open (as the main window's search leaves it) is sent on too.
+                    port.Open(Var.BaudRateSelection[10], 8, 0, 1);
+                    onOpenPort = Send(terminal, "$01M");
                     terminal.Close();
                 }
                 catch (Exception e)
@@ -59,6 +65,8 @@ namespace DCON.Tests
             Assert.Null(failure);
             Assert.Contains("!017017", reply);
             Assert.Equal(string.Empty, empty);
+            Assert.StartsWith("11 46 00 00 70 60", rtu);
+            Assert.Contains("!017017", onOpenPort);
         }
     }
 }

@@ -151,6 +151,19 @@ namespace DCON.Tests
                     p.Pump(300);
                     Assert.Equal("200", p.Get<TextBox>("txtMaxLevel").Text);
                     Assert.Equal("9", p.Get<TextBox>("txtFadeRate").Text);
+                    // A broadcast "Add to group" shows the group list (group 0 chosen, not code 95, "remove
+                    // from scene 15"); a group chosen there stays for "Remove from group" (112 + 3).
+                    p.Get<TabControl>("tabDALI").SelectedTab = p.Get<TabPage>("tbAI");
+                    p.Get<TabControl>("tbDali").SelectedTab = p.Get<TabPage>("tab_Dali_Cmd");
+                    p.Get<ComboBox>("cboDALICmdOption").SelectedIndex = 1;
+                    p.Get<ComboBox>("cboDALICmdOption").SelectedIndex = 0;
+                    p.Pump(300);
+                    p.Get<ComboBox>("cboDALICmdList").SelectedIndex = 41;
+                    Assert.True(p.Get<ComboBox>("cboGroup").Visible);
+                    Assert.Equal("96", p.Get<TextBox>("txtDALICmd").Text);
+                    p.Get<ComboBox>("cboGroup").SelectedIndex = 3;
+                    p.Get<ComboBox>("cboDALICmdList").SelectedIndex = 42;
+                    Assert.Equal("115", p.Get<TextBox>("txtDALICmd").Text);
                     Assert.Empty(p.Messages);
                 }
             });

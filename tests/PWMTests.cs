@@ -148,6 +148,12 @@ namespace DCON.Tests
                     Assert.Equal(0, DIOProtocol.GetDIReverseFlag(p.IO, ref cmd, ref inverse));
                     Assert.Equal(1, inverse);
                     Assert.Equal(1, p.Get<ComboBox>("cboInverse").SelectedIndex);
+                    // An emptied filter box writes none of the three (the inverse stays 1).
+                    filter.Text = "";
+                    p.Get<ComboBox>("cboInverse").SelectedIndex = 0;
+                    p.Click(p.Get<Button>("btnPeriodTimeout"));
+                    Assert.Equal(0, DIOProtocol.GetDIReverseFlag(p.IO, ref cmd, ref inverse));
+                    Assert.Equal(1, inverse);
                     Assert.Empty(p.Messages);
                 }
             });

@@ -35,6 +35,13 @@ namespace DCON.Tests
                     VWProtocol.GetVW_TriggerTime(p.IO, ref cmd, ref trigger);
                     Assert.Equal(3, freq);
                     Assert.Equal(7, trigger);
+                    // With the timeout box emptied the settings are still written (the period is kept).
+                    p.Get<TextBox>("txtTimeout").Text = "";
+                    p.Get<ComboBox>("cboVWFreq").SelectedIndex = 1;
+                    p.Click(p.Get<Button>("btnSetting"));
+                    VWProtocol.GetVW_FreqIndex(p.IO, ref cmd, ref freq);
+                    Assert.Equal(1, freq);
+                    Assert.Empty(p.Messages);
                 }
             });
         }

@@ -26,8 +26,9 @@ namespace LANNOTRA
             string[] WifiMode = new string[3]{"Station", "", "AP"};
             ushort data = 0;
             modreply = ModFun.modReadInt(io, ref p, fn, reg, ref data);
-            if (modreply == 0)                      //若读取数据出现错误，则可忽略此次数据更新
-                mode = (short)data;                 //一切返回值都必须存放在引用过来的变量
+            if (modreply != 0)                      //若读取数据出现错误，则可忽略此次数据更新
+                return modreply;
+            mode = (short)data;                     //一切返回值都必须存放在引用过来的变量
             string meaningful = WifiMode[mode];
             io.UpdateDescr(ref io, p.cmdName, meaningful);
             if (!io.hasFinishFirstUpdate)           //Mac 读写特点：第一次读设备的信息
@@ -225,9 +226,9 @@ namespace LANNOTRA
             }
 
             // The first register holds the length in its high byte and the first character in its
-            // low byte, so the device sees one length byte followed by the text. pwd must hold at
-            // least one character, because pwdByte[0] is always read.
-            data[0] = (ushort)((pwdLength << 8) | pwdByte[0]);       //Save pwd length
+            // low byte, so the device sees one length byte followed by the text. An empty pwd
+            // leaves the low byte zero.
+            data[0] = (ushort)((pwdLength << 8) | (pwdLength > 0 ? pwdByte[0] : 0));       //Save pwd length
 
             short j = 1;
 
@@ -245,7 +246,8 @@ namespace LANNOTRA
                 }
                 // With an even length the last character sits alone in the high byte of the final
                 // register, and the low byte stays zero.
-                data[j] = (ushort)((pwdByte[pwdLength - 1]) << 8);
+                if (pwdLength > 0)
+                    data[j] = (ushort)((pwdByte[pwdLength - 1]) << 8);
             }
             else
             {

@@ -38,6 +38,7 @@ namespace LANNOTRA
             {
                 mode = (short)data;
             }
+            else return Result;
 
             string str = mode2str[mode];
             

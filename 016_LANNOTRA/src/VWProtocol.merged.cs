@@ -65,7 +65,7 @@ namespace LANNOTRA
                 {
                     p.responseTime = rt;			    // 命令詢問往返時間
                     p.rec = rec;				        // DCON module回傳的字串參數
-                    if (rec.Substring(0, 1) == "!")
+                    if (rec.Length > 0 && rec[0] == '!')
                         return 0;
                     return 12;
                 }
@@ -137,7 +137,7 @@ namespace LANNOTRA
                     p.responseTime = rt;				// 命令詢問往返時間
                     p.rec = rec;				        // DCON module回傳的字串參數
 
-                    if (rec.Substring(0, 1) == "!")
+                    if (rec.Length > 0 && rec[0] == '!')
                     {
                         // The reply is "!AAn". The single character at index 3 is parsed as
                         // decimal, so only 0–9 convert.
@@ -223,7 +223,7 @@ namespace LANNOTRA
                 {
                     p.responseTime = rt;			    // 命令詢問往返時間
                     p.rec = rec;				        // DCON module回傳的字串參數
-                    if (rec.Substring(0, 1) == "!")
+                    if (rec.Length > 0 && rec[0] == '!')
                         return 0;
                     return 12;
                 }
@@ -291,7 +291,7 @@ namespace LANNOTRA
                     p.responseTime = rt;				// 命令詢問往返時間
                     p.rec = rec;				        // DCON module回傳的字串參數
 
-                    if (rec.Substring(0, 1) == "!")
+                    if (rec.Length > 0 && rec[0] == '!')
                     {
                         // The two decimal digits after "!AA", so "04" gives 4.
                         trigT = Convert.ToInt16(rec.Substring(3, 2));

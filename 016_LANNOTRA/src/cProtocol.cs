@@ -82,9 +82,8 @@ namespace LANNOTRA
                     p.responseTime = responseTime;
                     p.rec = res;
                     // A reply starting with '!' is accepted; any other reply, even with a good
-                    // transport code, is a protocol error. An empty reply would throw from
-                    // Substring.
-                    if (res.Substring(0, 1) == "!") return (short)com.ERR_NO_ERROR;
+                    // transport code, is a protocol error, an empty reply included.
+                    if (res.Length > 0 && res[0] == '!') return (short)com.ERR_NO_ERROR;
                     else return (short)com.ERR_PROTOCOL_UNKNOWN_RESPONSE;
                 }
                 else return rc;
@@ -148,7 +147,7 @@ namespace LANNOTRA
                 {
                     p.responseTime = responseTime;
                     p.rec = subRes;
-                    if (subRes.Substring(0, 1) == "!")
+                    if (subRes.Length > 0 && subRes[0] == '!')
                     {
                         // Reply layout is "!AA" then the index digit, so position 3 holds the
                         // index; a non-digit there throws from Convert.ToInt16.
@@ -223,7 +222,7 @@ namespace LANNOTRA
                 {
                     p.responseTime = responseTime;
                     p.rec = res;
-                    if (res.Substring(0, 1) == "!") return (short)com.ERR_NO_ERROR;
+                    if (res.Length > 0 && res[0] == '!') return (short)com.ERR_NO_ERROR;
                     else return (short)com.ERR_PROTOCOL_UNKNOWN_RESPONSE;
                 }
                 else return rc;
@@ -280,7 +279,7 @@ namespace LANNOTRA
                 {
                     p.responseTime = responseTime;
                     p.rec = subRes;
-                    if (subRes.Substring(0, 1) == "!")
+                    if (subRes.Length > 0 && subRes[0] == '!')
                     {
                         // Reply layout is "!AA" then two decimal digits, so "!0112" yields 12.
                         trigT = Convert.ToInt16(subRes.Substring(3, 2));

@@ -40,8 +40,8 @@ namespace LANNOTRA
             cmd = (Int16)(16 + seceneIndex);
             daliAddr = address;
             returnCode = -1;
-            // An index outside 0–16 is still sent, as command 16, the same as index 0.
-            if ((int)seceneIndex > 16 || (int)seceneIndex < 0)
+            // An index outside 0–15 is still sent, as command 16, the same as index 0.
+            if ((int)seceneIndex > 15 || (int)seceneIndex < 0)
             {
                 cmd = 16;
             }

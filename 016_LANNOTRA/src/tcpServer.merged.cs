@@ -13,7 +13,7 @@ namespace LANNOTRA
     {
         private Thread serverThread = null;
 
-        private bool ExistThread = false;
+        private volatile bool ExistThread = false;
 
         private int maxAcceptClient = 32;
 
@@ -83,16 +83,17 @@ namespace LANNOTRA
         }
 
         /// <summary>
-        /// Clients are only told to stop; their threads close their own sockets. Stopping the
-        /// listener while the loop is inside Pending or AcceptTcpClient can throw on the server
-        /// thread.
+        /// The server thread is stopped and waited for before the clients are told to stop and
+        /// the listener stops; the client threads close their own sockets.
         /// </summary>
         public void Close()
         {
+            ExistThread = true;    // stop Server thread;
+            if (serverThread != null && serverThread != Thread.CurrentThread)
+                serverThread.Join();
             foreach (HandleClientSet item in TcpClientList) {
                 item.Close();
             }
-            ExistThread = true;    // stop Server thread;
             serverSocket.Stop();
             serverThread = null;  // make GC run and free thread
         }

@@ -98,6 +98,7 @@ namespace LANNOTRA
                 }
                 catch (Exception) {
                     // The stream and socket close here and again after the loop.
+                    hasExit = true;
                     networkStream.Close();
                     clientSocket.Close();
                     break;

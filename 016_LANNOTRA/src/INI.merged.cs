@@ -49,6 +49,7 @@ namespace LANNOTRA
             string keyStr = string.Empty;
             string valtStr = string.Empty;
             string tempStr = string.Empty;
+            string pending = null;
             bool hasLoad = false;
             char[] sp = new char[] { (char)'=' };
             // state and keyCount are set but never read; hasLoad is always returned as false.
@@ -62,8 +63,9 @@ namespace LANNOTRA
             tempStr = string.Empty;
             System.IO.StreamReader reader = new System.IO.StreamReader(iniFile, System.Text.Encoding.Default);
             try {
-            while (!reader.EndOfStream) {
-                lineTxt = reader.ReadLine().Trim();
+            while (pending != null || !reader.EndOfStream) {
+                lineTxt = (pending ?? reader.ReadLine()).Trim();
+                pending = null;
                 //------------------------------------------------------------
                 //  C# regex --->  trim space "tab"
                 lineTxt = System.Text.RegularExpressions.Regex.Replace(
@@ -97,9 +99,14 @@ namespace LANNOTRA
                             valtStr = System.Text.RegularExpressions.Regex.Replace(tmpStrArr[1], @"^[ \t]+|[ \t]+$", "");
                             if (valtStr == "") {
                                 // An empty value continues onto the next lines, joined with no
-                                // separator, until a blank line or end of file.
+                                // separator, until a blank line, a header, a key line or end of
+                                // file.
                                 while (!reader.EndOfStream) {
                                     tempStr = reader.ReadLine().Trim();
+                                    if (tempStr.IndexOf("=") >= 0 || System.Text.RegularExpressions.Regex.IsMatch(tempStr, @"\[[^\]]*\]")) {
+                                        pending = tempStr;
+                                        break;
+                                    }
                                     if (tempStr.Length > 0)
                                         valtStr += tempStr;
                                     else {
@@ -111,8 +118,9 @@ namespace LANNOTRA
                             newPair.key = keyStr;
                             newPair.val = valtStr;
                             // The pair goes into the last section added. A key line before any
-                            // section gives Count - 1 = -1, the indexer throws, and loading stops
-                            // there.
+                            // section is skipped.
+                            if (Count == 0)
+                                continue;
                             Property keyList = this[(short)(Count - 1)].pairList;
                             keyList.Add(newPair);
                             state = 3;

@@ -4854,6 +4854,7 @@ namespace LANNOTRA
 						LeakCh = m_Buf[0];
 						Protocol.toBinary(LeakCh, io.module.aiCh, LeakBitArr);
 					}
+					short leakErr = err;
 					p.cmdType = -1;
 					p.cmdName = "WIRE_ALARM_STATUS";
 					if (!ModbusTable.GetModbus(io, ref p, ref avv, ref cmd))
@@ -4869,6 +4870,9 @@ namespace LANNOTRA
 						WireCh = m_Buf[0];
 						Protocol.toBinary(WireCh, io.module.aiCh, WireBitArr);
 					}
+					// A failed leak read is reported even when the wire read succeeds.
+					if (leakErr != 0)
+						err = leakErr;
 				}
 				break;
 			}

@@ -423,6 +423,9 @@ namespace LANNOTRA
 				if (!ModbusTable.GetModbus(io, ref p, ref avv, ref cmd))
 				{
 					Document.TLog(io.module.ID, p.cmdName + " not supported");
+					// Without a table entry there is no coil to write; coil 0 is left alone.
+					err = 15;
+					break;
 				}
 				err = ModFun.modWriteSingleCoil(io, ref p, cmd, true);
 				break;

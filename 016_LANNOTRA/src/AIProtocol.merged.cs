@@ -3933,9 +3933,9 @@ namespace LANNOTRA
                         offStr = string.Format("{0}", Utility.Double2Str(offset, 3, 2));
                     }
                     // Modbus takes the offset as a scaled integer. With two decimal places it is
-                    // sent in hundredths, so -1.25 goes out as -125. The cast truncates toward
-                    // zero, so 0.999 becomes 99, not 100.
-                    address = (Int32)(offset * 100);
+                    // sent in hundredths, so -1.25 goes out as -125. The product is rounded, so
+                    // 0.29 (28.999... in binary) goes out as 29.
+                    address = (Int32)Math.Round(offset * 100);
                     break;
                 case SensorType.ATM:
                 case SensorType.Altitude:
@@ -3949,7 +3949,7 @@ namespace LANNOTRA
                         offStr = string.Format("{0}", Utility.Double2Str(offset, 4, 1));
                     }
                     // One decimal place, sent in tenths: 12.3 becomes 123.
-                    address = (Int32)(offset * 10);
+                    address = (Int32)Math.Round(offset * 10);
                     break;
                 case SensorType.CO:
                 case SensorType.CO2:

@@ -115,7 +115,7 @@ namespace LANNOTRA
                             // Only a reply that starts with '!' counts as accepted. Any other lead
                             // character is reported as ERR_INCORRECT_RESPONSE even if the exchange
                             // itself succeeded.
-                            if (!(strRcv[0] == '!'))
+                            if (strRcv.Length == 0 || strRcv[0] != '!')
                             {
                                 retVal = ERR_INCORRECT_RESPONSE;
                             }
@@ -347,7 +347,7 @@ namespace LANNOTRA
                         {
                             p.responseTime = tresTime;
                             p.rec = strRcv;
-                            if (!(strRcv[0] == '!'))
+                            if (strRcv.Length == 0 || strRcv[0] != '!')
                             {
                                 retVal = ERR_INCORRECT_RESPONSE;
                             }
@@ -437,7 +437,7 @@ namespace LANNOTRA
                         {
                             p.responseTime = tresTime;
                             p.rec = retHR;
-                            if (!(retHR[0] == '!'))
+                            if (retHR.Length == 0 || retHR[0] != '!')
                             {
                                 retVal = ERR_INCORRECT_RESPONSE;
                             }
@@ -541,7 +541,7 @@ namespace LANNOTRA
                         {
                             p.responseTime = tresTime;
                             p.rec = strRcv;
-                            if (!(strRcv[0] == '!'))
+                            if (strRcv.Length == 0 || strRcv[0] != '!')
                             {
                                 retVal = ERR_INCORRECT_RESPONSE;
                             }
@@ -628,7 +628,7 @@ namespace LANNOTRA
                         {
                             p.responseTime = tresTime;
                             p.rec = retHR;
-                            if (!(retHR[0] == '!'))
+                            if (retHR.Length == 0 || retHR[0] != '!')
                             {
                                 retVal = ERR_INCORRECT_RESPONSE;
                             }
@@ -729,7 +729,7 @@ namespace LANNOTRA
                         {
                             p.responseTime = tresTime;
                             p.rec = strRcv;
-                            if (!(strRcv[0] == '!'))
+                            if (strRcv.Length == 0 || strRcv[0] != '!')
                             {
                                 retVal = ERR_INCORRECT_RESPONSE;
                             }
@@ -817,7 +817,7 @@ namespace LANNOTRA
                         {
                             p.responseTime = tresTime;
                             p.rec = retHR;
-                            if (!(retHR[0] == '!'))
+                            if (retHR.Length == 0 || retHR[0] != '!')
                             {
                                 retVal = ERR_INCORRECT_RESPONSE;
                             }
@@ -921,7 +921,7 @@ namespace LANNOTRA
                         {
                             p.responseTime = tresTime;
                             p.rec = strRcv;
-                            if (!(strRcv[0] == '!'))
+                            if (strRcv.Length == 0 || strRcv[0] != '!')
                             {
                                 retVal = ERR_INCORRECT_RESPONSE;
                             }
@@ -1007,7 +1007,7 @@ namespace LANNOTRA
                         {
                             p.responseTime = tresTime;
                             p.rec = strRcv;
-                            if (!(strRcv[0] == '!'))
+                            if (strRcv.Length == 0 || strRcv[0] != '!')
                             {
                                 retVal = ERR_INCORRECT_RESPONSE;
                             }
@@ -1092,7 +1092,7 @@ namespace LANNOTRA
                         {
                             p.responseTime = tresTime;
                             p.rec = retHR;
-                            if (!(retHR[0] == '!'))
+                            if (retHR.Length == 0 || retHR[0] != '!')
                             {
                                 retVal = ERR_INCORRECT_RESPONSE;
                             }
@@ -1192,7 +1192,7 @@ namespace LANNOTRA
                         {
                             p.responseTime = tresTime;
                             p.rec = strRcv;
-                            if (!(strRcv[0] == '!'))
+                            if (strRcv.Length == 0 || strRcv[0] != '!')
                             {
                                 retVal = ERR_INCORRECT_RESPONSE;
                             }
@@ -1275,7 +1275,7 @@ namespace LANNOTRA
                         {
                             p.responseTime = tresTime;
                             p.rec = retHR;
-                            if (!(retHR[0] == '!'))
+                            if (retHR.Length == 0 || retHR[0] != '!')
                             {
                                 retVal = ERR_INCORRECT_RESPONSE;
                             }

@@ -98,7 +98,7 @@ namespace LANNOTRA
 					startAddress = 448;
 					// Modbus carries the offset as a signed hundredths value. For example, 1.25 is
 					// sent as 125. Offsets outside -327.68..327.67 do not fit in a short.
-					rtnState = ModFun.modWriteInt(io, ref p, startAddress, (short)(offset * 100));
+					rtnState = ModFun.modWriteInt(io, ref p, startAddress, (short)Math.Round(offset * 100));
 
 					if (rtnState == 0)
 					{
@@ -441,8 +441,8 @@ namespace LANNOTRA
 					string comment = string.Empty;
 
 					startAddress = 449;
-					// Scaled by 100 and truncated to short. For example, 0.5 is written as 50.
-					rtnState = ModFun.modWriteInt(io, ref p, startAddress, (short)(offset * 100));
+					// Scaled by 100 and rounded to short. For example, 0.5 is written as 50.
+					rtnState = ModFun.modWriteInt(io, ref p, startAddress, (short)Math.Round(offset * 100));
 
 					if (rtnState == 0)
 					{

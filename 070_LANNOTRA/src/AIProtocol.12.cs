@@ -641,7 +641,7 @@ namespace LANNOTRA
                     p.responseTime = resTime;
                     p.rec = rec;
 
-                    if (rec[0] == '!')
+                    if (rec.Length > 0 && rec[0] == '!')
                     {
                         if (io.hasOfflineCmdList && !io.module.remote8K)
                         {
@@ -704,7 +704,7 @@ namespace LANNOTRA
                     p.responseTime = resTime;
                     p.rec = rec;
 
-                    if (rec[0] == '!')
+                    if (rec.Length > 0 && rec[0] == '!')
                     {
                         // The serial is the 16 characters after "!" and the two address digits.
                         // The reply must be at least 19 characters long.
@@ -867,7 +867,7 @@ namespace LANNOTRA
                     p.responseTime = resTime;
                     p.rec = rec;
 
-                    if (rec[0] == '!')
+                    if (rec.Length > 0 && rec[0] == '!')
                     {
                         cnt = Convert.ToUInt16(rec.Substring(3, 2), 16);
 
@@ -937,7 +937,7 @@ namespace LANNOTRA
                     p.responseTime = resTime;
                     p.rec = rec;
 
-                    if (rec[0] == '!')
+                    if (rec.Length > 0 && rec[0] == '!')
                     {
                         serialNo = rec.Substring(3, 16);
                         if (io.hasOfflineCmdList && !io.module.remote8K)
@@ -1007,7 +1007,7 @@ namespace LANNOTRA
                     p.responseTime = resTime;
                     p.rec = rec;
 
-                    if (rec[0] == '!')
+                    if (rec.Length > 0 && rec[0] == '!')
                     {
                         if (io.hasOfflineCmdList && !io.module.remote8K)
                         {
@@ -1068,7 +1068,7 @@ namespace LANNOTRA
                     p.responseTime = resTime;
                     p.rec = rec;
 
-                    if (rec[0] == '!')
+                    if (rec.Length > 0 && rec[0] == '!')
                     {
                         cnt = Convert.ToUInt16(rec.Substring(3, 2), 16);
 

@@ -125,6 +125,12 @@ namespace DCON.Tests
                     Assert.Equal("192.168.1.20", p.Get<TextBox>("txtIP", again).Text);
                     Assert.Equal(6, p.Get<NumericUpDown>("nudChannel", again).Value);
                     Assert.Equal("502", p.Get<TextBox>("txtPort", again).Text);
+                    // A cleared password is written as length 0 and read back empty.
+                    p.Get<TextBox>("txtPassword", again).Text = "";
+                    Assert.Equal(0, again.UpdateWiFiConfig());
+                    wifiConfig cleared = new wifiConfig(p.IO, false);
+                    cleared.LoadConfig();
+                    Assert.Equal("", p.Get<TextBox>("txtPassword", cleared).Text);
                 }
             });
         }

@@ -135,7 +135,7 @@ namespace DCON.Tests
             });
         }
 
-        /// <summary>The DL10 over Modbus RTU keeps its limits in 0.01 units: a limit with a fraction is read back whole.</summary>
+        /// <summary>The DL10 over Modbus RTU keeps its limits and offsets in 0.01 units: a limit with a fraction is read back whole.</summary>
         [Fact]
         public void DL110_ShowsTheFractionalAlarmLimitOfTheDL10()
         {
@@ -147,6 +147,11 @@ namespace DCON.Tests
                     p.Get<TextBox>("txtHLimitTempC").Text = "30.5";
                     p.Click(p.Get<Button>("btnSetAlarm"));
                     Assert.Equal("030.50", p.Get<TextBox>("txtHLimitTempC").Text);
+                    // So is the humidity offset: 1.20 stepped down by 0.1 is written and read back as 1.10.
+                    p.Get<RadioButton>("rdo01th").Checked = true;
+                    p.Get<TextBox>("txtHumidityOffset").Text = "001.20";
+                    p.Click(p.Get<Button>("btnHumidityDown"));
+                    Assert.Equal("001.10", p.Get<TextBox>("txtHumidityOffset").Text);
                     Assert.Empty(p.Messages);
                 }
             });

@@ -245,7 +245,7 @@ namespace LANNOTRA
                                                             // reply data, which starts at byte 3.
                                                             for (fArrayLength = 0; fArrayLength < byteCount; fArrayLength += 2)
                                                             {
-                                                                io.rtuAO[rtuDOStartAddr + fArrayLength] = (short)((tempRtuCmd[fArrayLength + 3] << 8) + tempRtuCmd[fArrayLength + 3 + 1]);
+                                                                io.rtuAO[rtuDOStartAddr + fArrayLength / 2] = (short)((tempRtuCmd[fArrayLength + 3] << 8) + tempRtuCmd[fArrayLength + 3 + 1]);
                                                             }
                                                             break;
                                                         }
@@ -257,9 +257,9 @@ namespace LANNOTRA
                                                             rtuDOStartAddr = rtuBit[2] * 256 + rtuBit[3];
                                                             int dataCount = rtuBit[4] * 256 + rtuBit[5]; ;
                                                             int byteCount = tempRtuCmd[2];
-                                                            for (fArrayLength = 0; fArrayLength < byteCount; fArrayLength++)
+                                                            for (fArrayLength = 0; fArrayLength < byteCount; fArrayLength += 2)
                                                             {
-                                                                io.rtuAI[rtuDOStartAddr + fArrayLength] = (short)((tempRtuCmd[fArrayLength + 3] << 8) + tempRtuCmd[fArrayLength + 3 + 1]);
+                                                                io.rtuAI[rtuDOStartAddr + fArrayLength / 2] = (short)((tempRtuCmd[fArrayLength + 3] << 8) + tempRtuCmd[fArrayLength + 3 + 1]);
                                                             }
                                                             break;
                                                         }

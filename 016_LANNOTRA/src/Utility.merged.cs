@@ -421,7 +421,15 @@ namespace LANNOTRA
                         // above and RemovePlugIn can already find it. alreadyConfig is set only
                         // after Execute returns.
                         objList.Add(subObj);
-                        subObj.Execute(io, io.isOffline, io.needShow);
+                        try
+                        {
+                            subObj.Execute(io, io.isOffline, io.needShow);
+                        }
+                        catch
+                        {
+                            objList.Remove(subObj);
+                            throw;
+                        }
                         io.alreadyConfig = true;
                     }
                     Var.lockUI = false;

@@ -522,21 +522,24 @@ namespace LANNOTRA
                 result = Protocol.GetModuleName(io, ref resultID);
                 if (result == 0)
                 {
+                    string expectedID;
                     if (tempIO.module.ID == "7017RMS" ||
                         tempIO.module.ID == "87017RMS")
                     {
-                        resultID = tempIO.module.ID.Substring(0, tempIO.module.ID.Length - 1);
+                        expectedID = tempIO.module.ID.Substring(0, tempIO.module.ID.Length - 1);
                     }
                     else
                     {
-                        resultID = tempIO.module.ID;
+                        expectedID = tempIO.module.ID;
                     }
 
-                    if (tempIO.module.ID != resultID)
+                    if (expectedID != resultID)
                     {
                         errCode = -4;
                         return false;
                     }
+                    // The caller compares the name found with the configured ID.
+                    resultID = tempIO.module.ID;
                     Protocol.GetFirmware(io, ref firmWare);
                     tempIO.module.Firmware = firmWare;
                     tempIO.module.hVersion = Utility.ToFirmware(firmWare);
@@ -1906,19 +1909,21 @@ namespace LANNOTRA
                 {
                     // 7017RMS and 87017RMS have their last character dropped before the
                     // comparison.
+                    string expectedID;
                     if (tempIO.module.ID == "7017RMS" || tempIO.module.ID == "87017RMS")
                     {
-                        resultID = tempIO.module.ID.Substring(0, tempIO.module.ID.Length - 1);
+                        expectedID = tempIO.module.ID.Substring(0, tempIO.module.ID.Length - 1);
                     }
                     else
                     {
-                        resultID = tempIO.module.ID;
+                        expectedID = tempIO.module.ID;
                     }
-                    if (tempIO.module.ID != resultID)
+                    if (expectedID != resultID)
                     {
                         errCode = -4;
                         return false;
                     }
+                    resultID = tempIO.module.ID;
                     Protocol.GetFirmware(io, ref firmwareVersion);
                     tempIO.module.Firmware = firmwareVersion;
                     tempIO.module.hVersion = Utility.ToFirmware(firmwareVersion);

@@ -2715,7 +2715,7 @@ namespace LANNOTRA
         /// </summary>
         public static string GetValidAddress(string str)
         {
-            bool isValid = true;
+            bool isValid = str.Length > 0;
             foreach (char tempChar in str)
             {
                 if (tempChar < 0x30 || tempChar > 0x39)

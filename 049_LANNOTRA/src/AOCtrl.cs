@@ -2208,7 +2208,7 @@ namespace LANNOTRA
             tempFloat = (float)(rawData / 100.0);
             // Percent becomes a fraction of 65536 and the type code is not used: 25 % gives 0.25 *
             // 65536 = 16384.
-            ResultData = (ushort)(tempFloat * 65536);
+            ResultData = (ushort)System.Math.Min(tempFloat * 65536, 65535f);
 
             return ResultData;
         }

@@ -234,19 +234,19 @@ namespace DCON.Tests
             }
         }
 
-        /// <summary>The type, baud and format codes ($002) of the module at address 00, at 9600 baud, through the dialog's TCP port.</summary>
-        private static string Config00(Form dialog)
+        /// <summary>The type, baud and format codes ($002) of the module at address 00, at 9600 baud (baud code 6; 10 is 115200), through the dialog's TCP port.</summary>
+        private static string Config00(Form dialog, int baud = 6)
         {
             string config = null;
             short n = 0, t = 0;
-            new CIO(Field<ClientPort>(dialog, "clientP")) { useBaudrate = 6, useTimeout = 300, slotLocate = -1 }.doDCONCmd(new CmdDebug("MODULE_CONFIG"), ref n, "$002", ref config, ref t);
+            new CIO(Field<ClientPort>(dialog, "clientP")) { useBaudrate = baud, useTimeout = 300, slotLocate = -1 }.doDCONCmd(new CmdDebug("MODULE_CONFIG"), ref n, "$002", ref config, ref t);
             return config;
         }
 
         /// <summary>
-        /// "Write Configurations to I/O Module" in the 7017R's offline window writes its settings to the module wired in
-        /// INIT* state at address 00 (the stand-in's 7005, at 9600): the window reports the configuration OK and the
-        /// module then reads back the 7017R's type 07, baud code 06 and format 00.
+        /// "Write Configurations to I/O Module" in the 87018Z's offline window writes its settings to the module wired in
+        /// INIT* state at address 00 (the stand-in's 87018Z, at 115200, type 01): the window reports the configuration OK
+        /// and the module then reads back the window's type 00, baud code 0A and format 00.
         /// </summary>
         [Fact]
         public void RemoteConfig_WriteConfiguresTheModuleAtAddress00()
@@ -257,23 +257,23 @@ namespace DCON.Tests
             ClientPort remote = Remote((f, ids) =>
             {
                 Answer(boxes, null);
-                Form w = Window("frmAI_VC");
+                Form w = Window("UI_Thermo");
                 if (!picked)
                 {
                     picked = true;
-                    f.BeginInvoke(new Action(() => { Field<RadioButton>(f, "rdo7K").Checked = true; ids.SelectedItem = "7017R"; }));
+                    f.BeginInvoke(new Action(() => { Field<RadioButton>(f, "rdo87K").Checked = true; ids.SelectedItem = "87018Z"; }));
                 }
                 else if (w != null && !Var.waitFlag && !written)
                 {
                     written = true;
                     w.BeginInvoke(new Action(() => Field<Button>(w, "btnSetting").PerformClick()));
                 }
-                else if (boxes.Contains("Configure 7017R OK"))
-                    config = Config00(f);
+                else if (boxes.Contains("Configure 87018Z OK"))
+                    config = Config00(f, 10);
                 return config != null;
             }, out errors);
-            Assert.True(boxes.Contains("Configure 7017R OK"), "boxes: " + string.Join(" | ", boxes) + "; " + errors);
-            Assert.Equal("!00070600", config);
+            Assert.True(boxes.Contains("Configure 87018Z OK"), "boxes: " + string.Join(" | ", boxes) + "; " + errors);
+            Assert.Equal("!00000A00", config);
             remote.Close();
         }
 
@@ -321,15 +321,15 @@ namespace DCON.Tests
 
         /// <summary>
         /// "Configure I/O by File" over TCP with the file that the 7017R window's "Save configurations to the file" wrote
-        /// (type 08 picked): its comments show, Next opens the 7017R's window with type 08, and its Write configures the
-        /// module at 00 with type 08.
+        /// (type 08 picked): its comments show, Next opens the 7017R's window with type 08, and its Write, with the 7005
+        /// wired at 00 (its reply to $00M names another model), is refused: no "Configure 7017R OK", the 7005 keeps its 60 06 00.
         /// </summary>
         [Fact]
         public void RemoteConfig_ConfigureByFileOverTcp()
         {
             string file = "R0_7017R.ini", type = null, config = null, errors;
             System.IO.File.Delete(Document.remoteConfigPath + file);
-            int stage = 0;
+            int stage = 0, shown = 0;
             bool commentsShown = false;
             List<string> boxes = new List<string>();
             ClientPort remote = Remote((f, ids) =>
@@ -359,17 +359,18 @@ namespace DCON.Tests
                 else if (stage == 5 && w != null && !Var.waitFlag)
                 {
                     type = Field<ComboBox>(w, "cboTypeCode").Text;
+                    shown = boxes.Count;
                     w.BeginInvoke(new Action(() => Field<Button>(w, "btnSetting").PerformClick()));
                 }
                 else
-                    return boxes.Contains("Configure 7017R OK") && (config = Config00(f)) != null;
+                    return boxes.Count > shown && !Var.waitFlag && (config = Config00(f)) != null;
                 stage++;
                 return false;
             }, out errors);
             Assert.True(commentsShown, "stage " + stage + ", no comments shown; " + errors);
             Assert.StartsWith("[08]", type);
-            Assert.True(boxes.Contains("Configure 7017R OK"), "boxes: " + string.Join(" | ", boxes) + "; " + errors);
-            Assert.Equal("!00080600", config);
+            Assert.False(boxes.Contains("Configure 7017R OK"), "boxes: " + string.Join(" | ", boxes) + "; " + errors);
+            Assert.Equal("!00600600", config);
             remote.Close();
         }
 

@@ -456,12 +456,16 @@ namespace LANNOTRA
                 SolidBrush RGBColor = new SolidBrush(Color.FromArgb(Var.alarmOnColor._R, Var.alarmOnColor._G, Var.alarmOnColor._B));
                 Graphics g = pBox.CreateGraphics();
                 g.FillEllipse(RGBColor, new Rectangle(0, 0, pBox.Width, pBox.Height));
+                g.Dispose();
+                RGBColor.Dispose();
             }
             else
             {
                 SolidBrush RGBColor = new SolidBrush(Color.FromArgb(Var.alarmOffColor._R, Var.alarmOffColor._G, Var.alarmOffColor._B));
                 Graphics g = pBox.CreateGraphics();
                 g.FillEllipse(RGBColor, new Rectangle(0, 0, pBox.Width, pBox.Height));
+                g.Dispose();
+                RGBColor.Dispose();
             }
         }
         /// <summary>

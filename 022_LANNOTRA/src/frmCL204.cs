@@ -1506,6 +1506,8 @@ namespace LANNOTRA
                 g = pBox.CreateGraphics();
                 g.FillEllipse(mySolidBrush, new Rectangle(0, 0, pBox.Width, pBox.Height));
             }
+            mySolidBrush.Dispose();
+            g.Dispose();
         }
         /// <summary>
         /// Reads the high and low alarm state of every channel and repaints the indicators. If the

@@ -331,6 +331,8 @@ namespace LANNOTRA
                 gpt = pBox.CreateGraphics();
                 gpt.FillEllipse(Paint, new Rectangle(0, 0, pBox.Width, pBox.Height));
             }
+            Paint.Dispose();
+            gpt.Dispose();
         }
         private void getDOAlarmON()
         {

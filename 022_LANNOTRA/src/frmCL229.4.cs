@@ -868,7 +868,12 @@ namespace LANNOTRA
             Var.waitFlag = true;
             if (Var.waitReady())
             {
-                double go = Convert.ToDouble(txtHumidityOffset.Text);
+                double go;
+                if (!double.TryParse(txtHumidityOffset.Text, out go))
+                {
+                    Var.waitFlag = false;
+                    return;
+                }
                 if (rdo1th.Checked)
                     go = go + 1;
                 else
@@ -908,7 +913,12 @@ namespace LANNOTRA
             {
                 // Same stepping as the up button, in the other direction. For example, 2.5 becomes
                 // 1.5 or 2.4.
-                double go = Convert.ToDouble(txtHumidityOffset.Text);
+                double go;
+                if (!double.TryParse(txtHumidityOffset.Text, out go))
+                {
+                    Var.waitFlag = false;
+                    return;
+                }
                 if (rdo1th.Checked)
                     go = go - 1;
                 else
@@ -930,7 +940,12 @@ namespace LANNOTRA
             if (Var.waitReady())
             {
                 // Uses the same step size choice, rdo1th, as the humidity buttons.
-                double go = Convert.ToDouble(txtTemperatureOffset.Text);
+                double go;
+                if (!double.TryParse(txtTemperatureOffset.Text, out go))
+                {
+                    Var.waitFlag = false;
+                    return;
+                }
                 if (rdo1th.Checked)
                     go = go + 1;
                 else

@@ -950,7 +950,12 @@ namespace LANNOTRA
             Var.waitFlag = true;
             if (Var.waitReady())
             {
-                double Offset = Convert.ToDouble(txtPMOffset.Text);
+                double Offset;
+                if (!double.TryParse(txtPMOffset.Text, out Offset))
+                {
+                    Var.waitFlag = false;
+                    return;
+                }
                 string tag = ((Button)sender).Tag.ToString();
 
                 // Tag "0" steps up, and any other tag steps down. rdo10 selects a step of 10,

@@ -756,7 +756,12 @@ namespace LANNOTRA
             Var.waitFlag = true;
             if (Var.waitReady())
             {
-                double Offset = Convert.ToDouble(txtHumidityOffset.Text);
+                double Offset;
+                if (!double.TryParse(txtHumidityOffset.Text, out Offset))
+                {
+                    Var.waitFlag = false;
+                    return;
+                }
 
                 if (rdo1th.Checked)
                     Offset -= 1;
@@ -779,7 +784,12 @@ namespace LANNOTRA
             Var.waitFlag = true;
             if (Var.waitReady())
             {
-                double Offset = Convert.ToDouble(txtTemperatureOffset.Text);
+                double Offset;
+                if (!double.TryParse(txtTemperatureOffset.Text, out Offset))
+                {
+                    Var.waitFlag = false;
+                    return;
+                }
 
                 if (rdo1th.Checked)
                     Offset += 1;
@@ -815,7 +825,12 @@ namespace LANNOTRA
             Var.waitFlag = true;
             if (Var.waitReady())
             {
-                double Offset = Convert.ToDouble(txtTemperatureOffset.Text);
+                double Offset;
+                if (!double.TryParse(txtTemperatureOffset.Text, out Offset))
+                {
+                    Var.waitFlag = false;
+                    return;
+                }
 
                 if (rdo1th.Checked)
                     Offset -= 1;

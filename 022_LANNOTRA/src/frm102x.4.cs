@@ -40,6 +40,8 @@ namespace LANNOTRA
         private void btnTemperatureUp_Click(object sender, System.EventArgs e)
         {
 			Var.waitFlag = true;
+			try
+			{
 			if(Var.waitReady())
 			{
 				double offset = Convert.ToDouble(txtTemperatureOffset.Text);
@@ -53,7 +55,11 @@ namespace LANNOTRA
 					GetTemperatureOffset();
 				}
 			}
+			}
+			finally
+			{
 			Var.waitFlag = false;
+			}
         }
 
         /// <summary>
@@ -74,6 +80,8 @@ namespace LANNOTRA
         private void btnTemperatureDown_Click(object sender, System.EventArgs e)
         {
 			Var.waitFlag = true;
+			try
+			{
 			if(Var.waitReady())
 			{
 				double offset = Convert.ToDouble(txtTemperatureOffset.Text);
@@ -88,7 +96,11 @@ namespace LANNOTRA
 					GetTemperatureOffset();
 				}
 			}
+			}
+			finally
+			{
 			Var.waitFlag = false;
+			}
         }
 
         /// <summary>
@@ -314,6 +326,8 @@ namespace LANNOTRA
 		private void SetCO2Offset(object sender, System.EventArgs e)
 		{
 			Var.waitFlag = true;
+			try
+			{
 			if(Var.waitReady())
 			{
 				double offset = Convert.ToDouble(txtCO2Offset.Text);
@@ -333,7 +347,11 @@ namespace LANNOTRA
 					GetCO2Offset();
 				}
 			}
+			}
+			finally
+			{
 			Var.waitFlag = false;
+			}
 		}
 
 		private void GetCO2Offset()
@@ -354,6 +372,8 @@ namespace LANNOTRA
 		private void SetCOOffset(object sender, System.EventArgs e)
 		{
 			Var.waitFlag = true;
+			try
+			{
 			if(Var.waitReady())
 			{
 				double offset = Convert.ToDouble(txtCOOffset.Text);
@@ -373,7 +393,11 @@ namespace LANNOTRA
 					GetCOOffset();
 				}
 			}
+			}
+			finally
+			{
 			Var.waitFlag = false;
+			}
 		}
 
 		private void GetCOOffset()

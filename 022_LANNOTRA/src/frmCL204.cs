@@ -1869,6 +1869,8 @@ namespace LANNOTRA
         private void btnHumidityDown_Click(object sender, EventArgs e)
         {
             Var.waitFlag = true;
+            try
+            {
             if (Var.waitReady())
             {
                 double value = System.Convert.ToDouble(txtHumidityOffset.Text);
@@ -1882,7 +1884,11 @@ namespace LANNOTRA
                 ret = AIProtocol.SetSensorOffset(gIO, ref cmdD, value, SensorType.Humidity);
                 if (ret == (short)0) GetHumidityOffset();
             }
-          Var.waitFlag = false;
+            }
+            finally
+            {
+                Var.waitFlag = false;
+            }
         }
 
         private void btnTemperatureUp_Click(object sender, EventArgs e)
@@ -1924,6 +1930,8 @@ namespace LANNOTRA
         private void btnTemperatureDown_Click(object sender, EventArgs e)
         {
          Var.waitFlag = true;
+         try
+         {
          if ( Var.waitReady() )
          {
             double value = System.Convert.ToDouble(txtTemperatureOffset.Text);
@@ -1937,7 +1945,11 @@ namespace LANNOTRA
             AIProtocol.SetSensorOffset(gIO, ref cmdD, value, SensorType.Temperature);
             if (ret == (short)0) this.GetTemperatureOffset();
          }
-         Var.waitFlag = false;
+         }
+         finally
+         {
+             Var.waitFlag = false;
+         }
         }
       
        /// <summary>
@@ -2067,6 +2079,8 @@ namespace LANNOTRA
       private void SetTVOCOffset(object sender, EventArgs e)
       {
           Var.waitFlag = true;
+          try
+          {
           if (Var.waitReady())
           {
               double value = System.Convert.ToDouble(txtTVOCOffset.Text);
@@ -2092,7 +2106,11 @@ namespace LANNOTRA
               // Read back after writing. The TVOC offset is shown with no decimals.
               if (ret == (short)0) this.GetTVOCOffset();
           }
-          Var.waitFlag = false;
+          }
+          finally
+          {
+              Var.waitFlag = false;
+          }
       }
       private void GetTVOCOffset()
       {

@@ -844,8 +844,10 @@ namespace LANNOTRA
             CheckBox[] ckArray = { cKDO0, cKDO1, cKDO2, cKDO3 };
 
             CmdDebug dbg = new CmdDebug("GetPower_Safe_AI");
-            // powerONValue and safeValue are overwritten whatever the status.
+            // A failed read leaves powerONValue, safeValue and the checkboxes as they were.
             st = AIProtocol.GetPower_Safe_AI(gIO, ref dbg, ref pOn, ref sat);
+            if (st != 0)
+                return st;
             powerONValue = pOn;
             safeValue = sat;
 

@@ -1737,6 +1737,8 @@ namespace LANNOTRA
             CmdDebug cmdD = new CmdDebug("GetPower_Safe_AI");
 
             ret = AIProtocol.GetPower_Safe_AI(this.gIO, ref cmdD, ref powerOnMask, ref safeMask);
+            if (ret != (short)0)
+                return ret;
             this.powerONValue = powerOnMask;
             this.safeValue = safeMask;
 

@@ -602,8 +602,9 @@ namespace LANNOTRA
             CmdDebug dc = new CmdDebug("GetPower_Safe_AI");
 
             retVal = AIProtocol.GetPower_Safe_AI(gIO, ref dc, ref powerOnVal, ref safeOnVal);
-            // Stored even when the read failed, so these fields then hold whatever the call
-            // returned in its out parameters.
+            // A failed read leaves these fields and cKDO as they were.
+            if (retVal != 0)
+                return retVal;
             powerONValue = powerOnVal;
             safeValue = safeOnVal;
 

@@ -541,6 +541,8 @@ namespace LANNOTRA
                   // The exception is reported and the loop continues, so a failing read does not
                   // stop monitoring.
                   this.statusBar.Text = "RunMonitor Exception at step  " + step + "  " + excp.Message;
+                  System.Threading.Thread.Sleep(5);
+                  System.Windows.Forms.Application.DoEvents();
               }
           }
       }

@@ -484,6 +484,8 @@ namespace LANNOTRA
                     // An exception ends only the current pass. The loop keeps running and the
                     // status bar names the stage reached.
                     statusBar.Text = "RunMonitor Exception at step  " + step.ToString() +"  "+ e.Message;
+                    Thread.Sleep(5);
+                    Application.DoEvents();
                 }
             }
         }

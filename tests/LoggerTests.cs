@@ -40,6 +40,15 @@ namespace DCON.Tests
             return limit;
         }
 
+        /// <summary>The buzzer time the module holds (above 250: continuously).</summary>
+        static short Buzzer(Plugin p)
+        {
+            CmdDebug cmd = new CmdDebug("");
+            short buzzer = 0;
+            Assert.Equal(0, AIProtocol.GetDL30xBuzzer(p.IO, ref cmd, ref buzzer));
+            return buzzer;
+        }
+
         [Fact]
         public void DL103x_ShowsTheReadingsAndWritesAnAlarmLimit()
         {
@@ -94,20 +103,24 @@ namespace DCON.Tests
             });
         }
 
-        [Fact]
-        public void DL102x_ShowsAContinuousBuzzerAfterReopening()
+        /// <summary>frm102x (DL-1020), frmCL212 (CL-212) and frmCL229 (CL-229) read a continuous buzzer back into the Alarm tab's cboBuzzerMode.</summary>
+        [Theory]
+        [InlineData(0x57)]
+        [InlineData(0x5B)]
+        [InlineData(0x2E)]
+        public void Loggers_ShowAContinuousBuzzerAfterReopening(int address)
         {
             Plugin.Run(() =>
             {
-                using (Plugin p = new Plugin(0x57))
+                using (Plugin p = new Plugin((short)address))
                 {
                     p.Get<ComboBox>("cboBuzzerMode").SelectedIndex = 1;
                     p.Click(p.Get<Button>("btnSetAlarm"));
                 }
-                using (Plugin p = new Plugin(0x57))
+                using (Plugin p = new Plugin((short)address))
                 {
                     Assert.Equal("Continuously", p.Get<ComboBox>("cboBuzzerMode").Text);
-                    // Back to the 5 s the other DL-1020 test reads.
+                    // Back to the 5 s the other tests read.
                     p.Get<ComboBox>("cboBuzzerMode").SelectedIndex = 0;
                     p.Get<TextBox>("txtBuzzerTime").Text = "5";
                     p.Click(p.Get<Button>("btnSetAlarm"));
@@ -373,6 +386,7 @@ namespace DCON.Tests
                     Assert.Equal("800", p.Get<TextBox>("txtAICO2").Text);
                     WriteTemperatureAlarm(p, "26.5");
                     Assert.Equal(26.5f, HighLimit(p, 3));
+                    Assert.Equal(5, Buzzer(p));
                     Assert.Empty(p.Messages);
                 }
             });
@@ -394,6 +408,8 @@ namespace DCON.Tests
                     WriteTemperatureAlarm(p, "27");
                     Assert.Equal(27f, HighLimit(p, 6));
                     Assert.Equal("027.00", p.Get<TextBox>("txtHLimitTempC").Text);
+                    Assert.Equal(1, p.Get<ComboBox>("cboModeTempC").SelectedIndex);
+                    Assert.Equal(5, Buzzer(p));
                     Assert.Empty(p.Messages);
                 }
             });

@@ -493,6 +493,38 @@ namespace DCON.Tests
             });
         }
 
+        /// <summary>
+        /// Text that is not a number in an offset box, or in the buzzer time (the module's 5 s read
+        /// back selects it), leaves Var.waitFlag clear after the button, so the refresh timers of
+        /// the windows poll again (a handler that still throws shows 066's exception dialog).
+        /// </summary>
+        [Theory]
+        [InlineData(0x57, "txtHumidityOffset", "btnHumidityDown")]
+        [InlineData(0x57, "txtHumidityOffset", "btnHumidityUp")]
+        [InlineData(0x57, "txtBuzzerTime", "btnSetAlarm")]
+        [InlineData(0x5A, "txtTemperatureOffset", "btnTemperatureUp")]
+        [InlineData(0x5A, "txtBuzzer", "btnSetAlarm")]
+        [InlineData(0x5B, "txtHumidityOffset", "btnHumidityUp")]
+        [InlineData(0x5B, "txtCO2Offset", "btnCO2_Up_Offset")]
+        [InlineData(0x5B, "txtBuzzerTime", "btnSetAlarm")]
+        [InlineData(0x2E, "txtHumidityOffset", "btnHumidityUp")]
+        [InlineData(0x2E, "txtBuzzerTime", "btnSetAlarm")]
+        public void Loggers_TextThatIsNotANumberLeavesPollingOn(int address, string box, string button)
+        {
+            Plugin.Run(() =>
+            {
+                using (Plugin p = new Plugin((short)address))
+                {
+                    p.Get<TextBox>(box).Text = "x";
+                    try { p.Click(p.Get<Button>(button)); }
+                    catch (TargetInvocationException) { }
+                    bool stuck = Var.waitFlag;
+                    Var.waitFlag = false;
+                    Assert.False(stuck);
+                }
+            });
+        }
+
         /// <summary>Closed while a poll runs (e.g. from the Application.DoEvents of its event handler), frmDL110 (DL-110), frmCL204 (CL-204), frm102x (DL-1020), frmCL229 (CL-229),
         /// frmDLW12xx (DLW-1243), frmDLW102x (DLW-1023), frmDLW112x (DLW-1120) and frmDLW11xx (DLW-1100) can be shut down once the poll has ended.</summary>
         [Theory]

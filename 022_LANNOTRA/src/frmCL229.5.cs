@@ -677,7 +677,12 @@ namespace LANNOTRA
             Var.waitFlag = true;
             if (Var.waitReady())
             {
-                double offset = Convert.ToDouble(txtCO2Offset.Text);
+                double offset;
+                if (!double.TryParse(txtCO2Offset.Text, out offset))
+                {
+                    Var.waitFlag = false;
+                    return;
+                }
                 string tag = ((object)((Button)sender).Tag).ToString();
                 // Tag "0" means step up, and any other tag means step down. For example, 400
                 // stepped down with rdo10 checked gives 390.
@@ -717,7 +722,12 @@ namespace LANNOTRA
             Var.waitFlag = true;
             if (Var.waitReady())
             {
-                double offset = Convert.ToDouble(txtCOOffset.Text);
+                double offset;
+                if (!double.TryParse(txtCOOffset.Text, out offset))
+                {
+                    Var.waitFlag = false;
+                    return;
+                }
                 string tag = ((object)((Button)sender).Tag).ToString();
                 if (tag == "0")
                 {
@@ -756,7 +766,12 @@ namespace LANNOTRA
             Var.waitFlag = true;
             if (Var.waitReady())
             {
-                double offset = Convert.ToDouble(txtTemperatureOffset.Text);
+                double offset;
+                if (!double.TryParse(txtTemperatureOffset.Text, out offset))
+                {
+                    Var.waitFlag = false;
+                    return;
+                }
                 if (rdo1th.Checked) offset -= 1; else offset -= 0.1;
                 short ret = 0;
                 CmdDebug cmd = new CmdDebug("SetHumidityOffset");
@@ -787,7 +802,12 @@ namespace LANNOTRA
             if (Var.waitReady())
             {
 
-                double offset = Convert.ToDouble(txtHCHOOffset.Text);
+                double offset;
+                if (!double.TryParse(txtHCHOOffset.Text, out offset))
+                {
+                    Var.waitFlag = false;
+                    return;
+                }
                 string tag = ((object)((Button)sender).Tag).ToString();
                 if (tag == "0")
                 {
@@ -815,7 +835,12 @@ namespace LANNOTRA
             if (Var.waitReady())
             {
 
-                double offset = Convert.ToDouble(txtTVOCOffset.Text);
+                double offset;
+                if (!double.TryParse(txtTVOCOffset.Text, out offset))
+                {
+                    Var.waitFlag = false;
+                    return;
+                }
                 string tag = ((object)((Button)sender).Tag).ToString();
                 if (tag == "0")
                 {

@@ -360,15 +360,15 @@ namespace LANNOTRA
         {
             // Buzzer mode index 1 needs no duration, so the seconds field and its label are
             // hidden. Every other mode shows them.
-            if (cboBuzzer.SelectedIndex == 1)
+            if (cboBuzzerMode.SelectedIndex == 1)
             {
                 txtBuzzerTime.Visible = false;
-                lbSec.Visible = false;
+                lbTimeSec.Visible = false;
             }
             else
             {
                 txtBuzzerTime.Visible = true;
-                lbSec.Visible = true;
+                lbTimeSec.Visible = true;
             }
         }
 

@@ -2302,9 +2302,13 @@ namespace LANNOTRA
 			cmd = new CmdDebug("SetBuzzerInterval");
 			// Index 0 sends the seconds typed into the box. Index 1 ("Continuously") sends 251,
 			// one past the 0..250 range, and GetAlarmConfig reads any value above 250 back as that
-			// mode. The text must parse as a 16-bit integer, or Convert.ToInt16 throws.
+			// mode. Text that is not a 16-bit integer sends nothing.
 			if (cboBuzzer.SelectedIndex == 0)
-				status = AIProtocol.SetDL30xBuzzer(gIO, ref cmd, System.Convert.ToInt16(txtBuzzer.Text));
+			{
+				Int16 buzzerTime;
+				if (Int16.TryParse(txtBuzzer.Text, out buzzerTime))
+					status = AIProtocol.SetDL30xBuzzer(gIO, ref cmd, buzzerTime);
+			}
 			else
 				status = AIProtocol.SetDL30xBuzzer(gIO, ref cmd, 251);
 

@@ -505,11 +505,14 @@ namespace LANNOTRA
        		// This one command label covers both buzzer branches below.
        		cmd = new CmdDebug("SetBuzzerInterval");	                                             			
 
-			// Selection 0 sends the typed buzzer time. Convert.ToInt16 throws on text that is not
-			// a whole number or lies outside -32768..32767. Any other selection sends the fixed
-			// value 251 and ignores the text box.
+			// Selection 0 sends the typed buzzer time, when it is a whole number within
+			// -32768..32767. Any other selection sends the fixed value 251 and ignores the text box.
 			if( cboBuzzerMode.SelectedIndex == 0 )
-				ret = AIProtocol.SetDL30xBuzzer(gIO, ref cmd, Convert.ToInt16(txtBuzzerTime.Text));
+			{
+				Int16 lBuzzerTime;
+				if( Int16.TryParse(txtBuzzerTime.Text, out lBuzzerTime) )
+					ret = AIProtocol.SetDL30xBuzzer(gIO, ref cmd, lBuzzerTime);
+			}
 			else
 				ret = AIProtocol.SetDL30xBuzzer(gIO, ref cmd, (short)251);
 

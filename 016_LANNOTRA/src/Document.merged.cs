@@ -269,6 +269,7 @@ namespace LANNOTRA
                                 }
                                 catch (IOException)
                                 {
+                                    configStr.SlotStatus = AutoConfig.SLOTLOSTIO;
                                     Console.WriteLine("Exception ccxxffgg");
                                 }
                             }
@@ -1213,9 +1214,9 @@ namespace LANNOTRA
                 ini.WriteINI(id, "COUNT_FREQ_CHANNEL_COUNT", io.module.cfCh.ToString());
                 ini.WriteINI(id, "PWM_CHANNEL_COUNT", io.module.pwmCh.ToString());
                 ini.WriteINI(id, "DESCRIPTION", io.module.ioDescr);
-                ini.WriteINI(id, "FORMDLL", io.module.moduleDLL);
+                ini.WriteINI(id, io.module.remote8K ? "REMOTE8KDLL" : "FORMDLL", io.module.moduleDLL);
                 ini.WriteINI(id, "NAMESPACE", io.module.moduleNameSpace);
-                ini.WriteINI(id, "CLASS", io.module.moduleClass);
+                ini.WriteINI(id, io.module.remote8K ? "REMOTE8KCLASS" : "CLASS", io.module.moduleClass);
                 return true;
             }
             EventCenter.Raise("Can not save " + id + ".ini at path" + modulePath, "Save module ini file failed");
@@ -1799,12 +1800,11 @@ namespace LANNOTRA
                 {
                     ID = ret;
                     ini.ReadINI("Slot" + slot.ToString(), "TOTAL", "0", ref ret);
-                    num = Convert.ToInt16(ret);
+                    num = Convert.ToInt16(ret, 0x10);
                     for (int i = 0; i < num; i++)
                     {
-                        // TOTAL is parsed as decimal here, while LoadAutoConfigCmd and
-                        // SaveSlotAutoConfigCmd treat it as hex, so counts above 9 are read
-                        // differently. configCmd must hold at least TOTAL entries.
+                        // TOTAL is parsed as hex here, as in LoadAutoConfigCmd and
+                        // SaveSlotAutoConfigCmd. configCmd must hold at least TOTAL entries.
                         ini.ReadINI("Slot" + slot.ToString(), "C" + string.Format("{0:X2}", i), "0", ref ret);
                         configCmd[i] = ret;
                     }
@@ -1881,7 +1881,7 @@ namespace LANNOTRA
                         }
                     }
                 }
-                ini.Save(file);
+                ini.Save(autoConfigPath + file);
             }
             catch (Exception exception)
             {

@@ -1178,7 +1178,7 @@ namespace LANNOTRA
 
         public static bool Is64bit()
         {
-            return IntPtr.Size == 4;
+            return IntPtr.Size == 8;
         }
 
 
@@ -1783,7 +1783,7 @@ namespace LANNOTRA
                                                 io.netAddress = Convert.ToInt16(splitTemp[1]);
                                                 break;
                                         }
-                                        if (!valid)
+                                        if (!valid && splitTemp[0] == "NAME")
                                         {
                                             break;
                                         }

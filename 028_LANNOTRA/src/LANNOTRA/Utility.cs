@@ -377,10 +377,10 @@ namespace LANNOTRA
                                                                 infoLen = txBA[4] * 256 + txBA[5];
                                                                 valueType = rxBA[2];
                                                                 // The loop advances two reply bytes per register,
-                                                                // and each register is stored at InfoIdx plus that
-                                                                // byte offset.
+                                                                // and each register is stored at InfoIdx plus its
+                                                                // register offset.
                                                                 for (int y = 0; y < valueType; y += 2)
-                                                                    io.rtuAO[InfoIdx + y] = (short)((rxBA[3 + y] << 8) + rxBA[3 + y + 1]);
+                                                                    io.rtuAO[InfoIdx + y / 2] = (short)((rxBA[3 + y] << 8) + rxBA[3 + y + 1]);
                                                                 break;
                                                             case 0x04://AI
                                                                 InfoIdx = txBA[2] * 256 + txBA[3];

@@ -384,8 +384,11 @@ namespace LANNOTRA
                     }
                 }
 
+                if (ioConfig == null)
+                {
                 ioConfig = new ConfigCtrl(gIO, OfflineFlag, supportParity, supportDelay, supportModbusEngineer, supportModuleTypeCode);
                 tabAIRTD.TabPages[0].Controls.Add(ioConfig);
+                }
                 // The calibration tab is removed for every module.
                 removeTab(tbAiCalibrate);
 
@@ -645,6 +648,8 @@ namespace LANNOTRA
             Var.waitFlag = true;
             if (Var.waitReady())
             {
+                try
+                {
                 // Channel 0's selection is written to every channel in turn. A failed write skips
                 // that channel's read-back, so its combo keeps the old type.
                 byte typeCode = Convert.ToByte(cboType[0].Text.Substring(1, 2), 16);
@@ -656,6 +661,11 @@ namespace LANNOTRA
                     {
                         GetChTypeCode(idx);
                     }
+                }
+                }
+                catch (Exception ex)
+                {
+                    EventCenter.Raise(ex.Message, "Exception at SetChTypeCode");
                 }
             }
             Var.waitFlag = false;
@@ -3077,6 +3087,7 @@ namespace LANNOTRA
             // checked. The event unsubscriptions below happen only when it reads true at that
             // moment; otherwise timer1 finishes the shutdown when the pass ends.
             runFlag = false;
+            tmrRefresh.Enabled = false;
             gIO.hasFinishFirstUpdate = false;
             System.Threading.Thread.Sleep(100);
             waitTicks++;

@@ -333,6 +333,10 @@ namespace LANNOTRA
 							cboDataFormat.Items.Add(Var.formatString[i]);
 						}
 					}
+					else
+					{
+						cboDataFormat.Items.Add(Var.formatString[2]);
+					}
 					supportModbusEngineer = false;
 					if((gIO.isOffline) || (uiCtrl.Firmware >= 45321))
 					{
@@ -856,6 +860,8 @@ namespace LANNOTRA
 			// Held for the whole write so tmrRefresh skips its passes, and cleared on every exit
 			// path below.
 			Var.waitFlag = true;
+			try
+			{
 			if (Var.waitReady())
 			{
 				if (gIO.isRemote)
@@ -892,7 +898,11 @@ namespace LANNOTRA
 						LoadConfig(gIO);
 				}
 			}
+			}
+			finally
+			{
 			Var.waitFlag = false;
+			}
 		}
 
 		public Int16 GetSampleConfig()
@@ -1275,6 +1285,7 @@ namespace LANNOTRA
 		{
 			// With runFlag cleared, any later RunMonitor call only marks the update finished.
 			runFlag = false;
+			tmrRefresh.Enabled = false;
             gIO.hasFinishFirstUpdate = false;
 			Thread.Sleep(100);
 			waitTicks++;

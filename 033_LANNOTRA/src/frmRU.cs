@@ -290,7 +290,14 @@ namespace LANNOTRA
 
         private void btnLoad_Click(object sender, EventArgs e)
         {
-            LoadHotSwapConfig();
+            try
+            {
+                LoadHotSwapConfig();
+            }
+            finally
+            {
+                activated = true;
+            }
         }
 
         #endregion

@@ -111,8 +111,14 @@ namespace LANNOTRA
 
         private void btnLoadConfig_Click(object sender, EventArgs e)
         {
-            LoadHotSwapConfig();
-            activated = true;
+            try
+            {
+                LoadHotSwapConfig();
+            }
+            finally
+            {
+                activated = true;
+            }
         }
 
         private void btnSetScanned_Click(object sender, EventArgs e)

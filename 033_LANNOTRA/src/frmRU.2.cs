@@ -577,6 +577,8 @@ namespace LANNOTRA
 
             // Modify user defined tab
             frmDes fDes = new frmDes(this.clientP, lstDesc, true, openFDlg.FileName);
+            try
+            {
             // Nothing from the file reaches the slot combos or lstConfigResult unless this dialog
             // returns OK.
             if (fDes.ShowDialog() == DialogResult.OK)
@@ -634,8 +636,11 @@ namespace LANNOTRA
             {
                 return false;
             }
-
+            }
+            finally
+            {
             fDes.Dispose();
+            }
             return true;
         }
 

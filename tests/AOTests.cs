@@ -81,6 +81,11 @@ namespace DCON.Tests
                     CmdDebug cmd = new CmdDebug("");
                     Assert.Equal(0, DIOProtocol.GetWDTTimer(p.IO, ref cmd, ref t, ref en));
                     Assert.Equal(200, t);
+                    // A count with decimals is not sent: the box shows the module's 200 again and the polls go on.
+                    time.Text = "2.5";
+                    p.Click(p.Get<Button>("btnSetTimer", wdt));
+                    Assert.Equal("200", time.Text);
+                    Assert.False(Var.waitFlag);
                     // An output written with #AA00DD reads back with $AA6.
                     p.Click(p.Get<CheckBox[]>("btnDO", p.Get<DOCtrl>("dotrl"))[1]);
                     uint d = 0;

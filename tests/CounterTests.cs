@@ -94,6 +94,12 @@ namespace DCON.Tests
                     int period = 0;
                     Assert.Equal(0, CFProtocol.GetLowPassFilter_CF(p.IO, ref cmd, 2, ref period));
                     Assert.Equal(250, period);
+                    // An empty box writes nothing, and the polls go on.
+                    p.Get<TextBox>("txtLPF2").Text = "";
+                    Record.Exception(() => p.Click((Button)p.Get<TextBox>("txtLPF2").Parent.Controls["btnLPF2"]));
+                    Assert.False(Var.waitFlag);
+                    Assert.Equal(0, CFProtocol.GetLowPassFilter_CF(p.IO, ref cmd, 2, ref period));
+                    Assert.Equal(250, period);
                     Assert.Empty(p.Messages);
                 }
             });

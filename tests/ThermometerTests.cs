@@ -35,6 +35,11 @@ namespace DCON.Tests
                     Assert.Equal(0, AIProtocol.GetCH_DefinedSensorSerialNo(p.IO, ref cmd, 0, 1, ref serial));
                     Assert.Equal("28FF7C2D03160411", serial);
                     Assert.Equal(2, p.Get<TreeView>("tViewDefine").Nodes[0].Nodes.Count);
+                    // The rescan after it finds one undefined sensor: the second undefined slot no longer holds one.
+                    Assert.Single(undefined.Nodes[0].Nodes);
+                    object port0 = p.Get<object>("p0Sensor");
+                    object slot1 = ((System.Array)port0.GetType().GetField("undefinedSensor").GetValue(port0)).GetValue(1);
+                    Assert.False((bool)slot1.GetType().GetField("hasSensor").GetValue(slot1));
                     Assert.Empty(p.Messages);
                 }
             });

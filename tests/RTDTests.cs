@@ -71,6 +71,7 @@ namespace DCON.Tests
                 {
                     Assert.Equal("UI_8015", p.Window.GetType().Name);
                     Assert.StartsWith("8015 Firmware", p.Window.Text);
+                    Assert.Single(System.Linq.Enumerable.OfType<ConfigCtrl>(p.Get<TabControl>("tabAIRTD").TabPages[0].Controls));
                     p.Update(1);
                     Label[] values = p.Get<Label[]>("lbAI");
                     Assert.Equal("+020.500", values[0].Text);

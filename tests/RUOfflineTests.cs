@@ -30,8 +30,8 @@ namespace DCON.Tests
             }
         }
 
-        /// <summary>Answers the dialogs that Save and Load show: the comments (frmDes) and the file dialog.</summary>
-        static Timer Answer(string file)
+        /// <summary>Answers the dialogs that Save and Load show: the comments (frmDes, closed with the result given) and the file dialog.</summary>
+        static Timer Answer(string file, DialogResult description = DialogResult.OK)
         {
             Timer t = new Timer { Interval = 300 };
             List<Form> seen = new List<Form>();
@@ -45,7 +45,7 @@ namespace DCON.Tests
                     if (f.GetType().Name == "frmDes")
                     {
                         f.GetType().GetField("Description").SetValue(null, ((TextBox)Field(f, "txtDes")).Text);
-                        f.DialogResult = DialogResult.OK;
+                        f.DialogResult = description;
                         return;
                     }
                     foreach (Control c in All(f))
@@ -142,7 +142,9 @@ namespace DCON.Tests
             Plugin.Run(() =>
             {
                 string file = Path.Combine(Path.GetTempPath(), "ru87p4_test.ini");
+                string cancelled = Path.Combine(Path.GetTempPath(), "ru87p4_cancelled.ini");
                 File.Delete(file);
+                File.Delete(cancelled);
                 string type = null;
                 Open(ru =>
                 {
@@ -161,8 +163,13 @@ namespace DCON.Tests
                     Timer t = Answer(file);
                     Click((Control)Field(ru, "btnSaveConfig"));
                     t.Stop();
+                    // Saved again with the comments dialog cancelled: no file is written.
+                    t = Answer(cancelled, DialogResult.Cancel);
+                    Click((Control)Field(ru, "btnSaveConfig"));
+                    t.Stop();
                 }, messages);
                 Assert.True(File.Exists(file), "no file saved; " + string.Join(" | ", messages));
+                Assert.False(File.Exists(cancelled), "a file saved after Cancel");
                 string saved = File.ReadAllText(file);
                 Assert.Contains("[Slot1]", saved);
                 Assert.Contains("ID=87024", saved);

@@ -610,12 +610,13 @@ namespace LANNOTRA
                 }
                 cboComport.Items.Add("TCP");
 
-                // j counts every non-null pool entry, including ones whose client port is null.
-                // The first entry whose client is activated gives selectIndex, which is used
+                // j counts the pool entries listed above, including ones whose client port is
+                // null. The first entry whose client is activated gives selectIndex, which is used
                 // directly as the combo index.
                 foreach (pacCOM pacPort in ClientPool.pacPortList)
                 {
                     if (pacPort == null) continue;
+                    if (pacPort.isBackplaneCOM || pacPort.xVBoard) continue;
                     clientP = ClientPool.GetClientPort(pacPort.portNum);
                     if (clientP == null) { j++; continue; }
                     if (clientP.sOption.activated)

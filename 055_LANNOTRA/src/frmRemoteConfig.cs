@@ -547,6 +547,7 @@ namespace LANNOTRA
         /// Static, so the last chosen file name is shared by every instance of this form.
         /// </summary>
         private static string configFile = string.Empty;
+        private static string configPath = string.Empty;
         private static string[] SlotStatusStr = new string[20];
         private static string[] CmdStatusStr = new string[6];
 
@@ -886,17 +887,17 @@ namespace LANNOTRA
 
                 if (opDlg.ShowDialog() == DialogResult.OK)
                 {
-                    // Only the file name is kept; the file is always read from
-                    // Document.remoteConfigPath. A file picked in another folder is looked up
-                    // there under the same name.
+                    // The file name and its folder are kept apart; the file is read from the
+                    // folder it was picked in.
                     string[] s = opDlg.FileName.Split('\\');
                     configFile = s[s.Length - 1];
+                    configPath = opDlg.FileName.Substring(0, opDlg.FileName.Length - configFile.Length);
                     string status = string.Empty;
                     CIO tempio = new CIO(clientP);
                     tempio.isOffline = true;
                     // The returned CIO replaces tempio. If it is null, the next line throws inside
                     // the try and io is left null, which btnOK_Click checks before loading.
-                    tempio = OffLineIO.GetOfflineIOFromFile(tempio, Document.remoteConfigPath, configFile, ref status);
+                    tempio = OffLineIO.GetOfflineIOFromFile(tempio, configPath, configFile, ref status);
                     io = tempio;
                     io.operateMode = 1;
                     io.usePort = clientP.portNum;
@@ -930,7 +931,7 @@ namespace LANNOTRA
                 // The shared comment list is cleared before each reload.
                 OffLineIO.INIComment = new List<string>();
                 List<string> tlist = new List<string>();
-                tlist = OffLineIO.LoadRemoteComment(Document.remoteConfigPath, configFile);
+                tlist = OffLineIO.LoadRemoteComment(configPath, configFile);
                 if (tlist.Count > 0)
                 {
 
@@ -990,8 +991,8 @@ namespace LANNOTRA
                          // Remembers the file and folder in OffLineIO's static fields before the
                          // module UI is opened.
                          OffLineIO.oldFile = configFile;
-                         OffLineIO.oldPath = Document.remoteConfigPath;
-                         FileInfo aa = new FileInfo(Document.remoteConfigPath + configFile);
+                         OffLineIO.oldPath = configPath;
+                         FileInfo aa = new FileInfo(configPath + configFile);
                          io.isRemote = true;
                          io.doModel = false;
                          io.needShow = true;

@@ -111,9 +111,9 @@ namespace LANNOTRA
             clientP.remotePAC = pac;
             clientP.portNum = port;
             clientP.CommInterface = 1;
-            // Decides backplane by list position, not by the "[Backplane]" marker that
-            // LoadPacDetail puts on the item.
-            if (cboRemoteCOM.SelectedIndex == 0) // in the PAC model, the first remote com is backplane com
+            // The selected port is the backplane when its bare name is the model's BackPlane port,
+            // the port LoadPacDetail marks "[Backplane]".
+            if (remoteCOMList[cboRemoteCOM.SelectedIndex] == backplaneCOM)
                 clientP.backplaneCom = true;
             else
                 clientP.backplaneCom = false;

@@ -1074,7 +1074,7 @@ namespace LANNOTRA
                                         uiCtrl.ID == "7026" || uiCtrl.ID == "87002" || uiCtrl.ID == "tAD4P2C2" || uiCtrl.ID == "XV308" || uiCtrl.ID == "XV310")
                                     {
                                         // Only channels below doCh have an alarm output to reset.
-                                        if(channel < gIO.module.doCh)
+                                        if(channel < gIO.module.doCh && aiAlarm != null)
                                             aiAlarm.SetDefaultAlarmConfig((short)channel);
                                     }
                                 }

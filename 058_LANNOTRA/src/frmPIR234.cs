@@ -1890,6 +1890,8 @@ namespace LANNOTRA
         private void btnTemperatureUp_Click(object sender, System.EventArgs e)
         {
             Var.waitFlag = true;
+            try
+            {
             if (Var.waitReady())
             {
                 double val = Convert.ToDouble(txtTemperatureOffset.Text);
@@ -1901,6 +1903,11 @@ namespace LANNOTRA
                 {
                     GetTemperatureOffset();
                 }
+            }
+            }
+            catch (System.Exception ex)
+            {
+                EventCenter.Raise(ex.Message, "Set offset failed");
             }
             Var.waitFlag = false;
         }
@@ -1918,6 +1925,8 @@ namespace LANNOTRA
         private void btnTemperatureDown_Click(object sender, System.EventArgs e)
         {
             Var.waitFlag = true;
+            try
+            {
             if (Var.waitReady())
             {
                 double val = Convert.ToDouble(txtTemperatureOffset.Text);
@@ -1929,6 +1938,11 @@ namespace LANNOTRA
                 {
                     GetTemperatureOffset();
                 }
+            }
+            }
+            catch (System.Exception ex)
+            {
+                EventCenter.Raise(ex.Message, "Set offset failed");
             }
             Var.waitFlag = false;
         }
@@ -2543,6 +2557,8 @@ namespace LANNOTRA
         private void btnHumidityUp_Click(object sender, EventArgs e)
         {
             Var.waitFlag = true;
+            try
+            {
             if (Var.waitReady())
             {
                 // Same stepping as the temperature offset, here applied to the humidity offset.
@@ -2555,6 +2571,11 @@ namespace LANNOTRA
                 {
                     GetHumidityOffset();
                 }
+            }
+            }
+            catch (System.Exception ex)
+            {
+                EventCenter.Raise(ex.Message, "Set offset failed");
             }
             Var.waitFlag = false;
         }
@@ -2572,6 +2593,8 @@ namespace LANNOTRA
         private void btnHumidityDown_Click(object sender, EventArgs e)
         {
             Var.waitFlag = true;
+            try
+            {
             if (Var.waitReady())
             {
                 double val = Convert.ToDouble(txtHumidityOffset.Text);
@@ -2583,6 +2606,11 @@ namespace LANNOTRA
                 {
                     GetHumidityOffset();
                 }
+            }
+            }
+            catch (System.Exception ex)
+            {
+                EventCenter.Raise(ex.Message, "Set offset failed");
             }
             Var.waitFlag = false;
         }

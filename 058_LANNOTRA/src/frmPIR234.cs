@@ -1865,11 +1865,15 @@ namespace LANNOTRA
                             CmdDebug cmdDebug = new CmdDebug("");
                             cmdDebug = new CmdDebug("AI_DOOutput");
                             short totalBit = 0;
-                            // doBit holds the last commanded relay state. It is the only source
+                            // doBit takes the relay state that the check boxes show (as read
+                            // from the module, the clicked one as clicked). It is the only source
                             // that btnPowerOn_Click and btnSafeValue_Click copy from.
-                            if (ck.Checked) doBit[ch] = 1; else doBit[ch] = 0;
+                            CheckBox[] ckRelay = { ckPirRelay0, ckPirRelay1 };
                             for (i = 0; i < uiCtrl.DOCh; i++)
+                            {
+                                doBit[i] = (byte)(ckRelay[i].Checked ? 1 : 0);
                                 totalBit = (short)(totalBit + (doBit[i] << i));
+                            }
                             // Under Modbus (useProtocol > 0) only the clicked channel and its bit
                             // are written. Under DCON the whole mask is written with channel -1.
                             // For example, relay 1 on and relay 0 off gives totalBit 2.

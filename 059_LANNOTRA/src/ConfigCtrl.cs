@@ -864,12 +864,12 @@ namespace LANNOTRA
                     status = CFProtocol.GetFreqGateTime_CF(gIO, ref cDebug1, ref data);
                     if (status == 0)
                     {
-                        // A gate time of 1 sets bit 2. Any other value masks FF with 0x0B, which
-                        // clears bit 2 and also bits 4-7: 0x46 becomes 0x02.
+                        // A gate time of 1 sets bit 2. Any other value clears bit 2 only: 0x46
+                        // becomes 0x42.
                         if (data == (short)1)
                             gIO.FF = (byte)(gIO.FF | 4);
                         else
-                            gIO.FF = (byte)(gIO.FF & 0xb);
+                            gIO.FF = (byte)(gIO.FF & 0xfb);
                     }
                 }
 

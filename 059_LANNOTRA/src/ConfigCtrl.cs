@@ -865,11 +865,17 @@ namespace LANNOTRA
                     if (status == 0)
                     {
                         // A gate time of 1 sets bit 2. Any other value clears bit 2 only: 0x46
-                        // becomes 0x42.
+                        // becomes 0x42. ffBit[2] follows the same bit.
                         if (data == (short)1)
+                        {
                             gIO.FF = (byte)(gIO.FF | 4);
+                            ffBit[2] = 1;
+                        }
                         else
+                        {
                             gIO.FF = (byte)(gIO.FF & 0xfb);
+                            ffBit[2] = 0;
+                        }
                     }
                 }
 

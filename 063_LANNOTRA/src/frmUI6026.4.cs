@@ -422,9 +422,7 @@ namespace LANNOTRA
                 float fAo = 0F;
                 int iAo = 0;
                 Byte TypeVal = 0;
-                // The type is fixed at 2 for every channel here rather than taken from
-                // useChAOTypeCode.
-                TypeVal = 2;
+                TypeVal = (byte)useChAOTypeCode[ch];
                 if (action == 0)
                 {
                     // A moduleType of -1 reads the last value instead of the current one.

@@ -68,6 +68,11 @@ namespace DCON.Tests
                     p.Update(1);
                     Assert.Equal("024.50", p.Get<TextBox>("txtAITempC").Text);
                     Assert.Equal("5", p.Get<TextBox>("txtOnDelay").Text);
+                    // Applied with the delay box empty, the settings are not written, and the monitor goes on.
+                    p.Get<TextBox>("txtOnDelay").Text = "";
+                    p.Click(p.Get<Button>("btnPIROutput"));
+                    Assert.False(Var.waitFlag);
+                    p.Messages.Clear();
                     p.Get<TextBox>("txtOnDelay").Text = "7";
                     p.Click(p.Get<Button>("btnPIROutput"));
                     CmdDebug cmd = new CmdDebug("");

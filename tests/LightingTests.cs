@@ -105,6 +105,14 @@ namespace DCON.Tests
                     Assert.Equal(0, AIProtocol.GetPIR_SensorEnabled(p.IO, ref cmd, ref enabled));
                     Assert.Equal(0x0B, enabled);
                     Assert.False(pir2.Checked);
+                    // Relay 0 on at the module, relay 1 clicked (DCON writes both relays at once): both are on.
+                    Assert.Equal(0, AIProtocol.SetAI_DOOutput(p.IO, ref cmd, -1, 1));
+                    p.Update(1);
+                    p.Click(p.Get<CheckBox>("ckPirRelay1"));
+                    short alarm = 0, relays = 0, pirs = 0;
+                    Assert.Equal(0, AIProtocol.GetSimpleAI_AlarmStatus_DIO(p.IO, ref cmd, ref alarm, ref relays, ref pirs));
+                    Assert.Equal(3, relays);
+                    AIProtocol.SetAI_DOOutput(p.IO, ref cmd, -1, 0);
                     Assert.Empty(p.Messages);
                 }
             });

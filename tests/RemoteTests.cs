@@ -37,6 +37,7 @@ namespace DCON.Tests
                 EventCenter.ExceptionEvent += onError;
                 List<Form> before = new List<Form>(System.Linq.Enumerable.Cast<Form>(Application.OpenForms));
                 int ticks = 0;
+                bool okTried = false;
                 Timer driver = new Timer { Interval = 300 };
                 driver.Tick += (s, e) =>
                 {
@@ -44,6 +45,14 @@ namespace DCON.Tests
                     {
                         if (f.GetType().Name == "frmRemoteTCP" && f.Visible)
                         {
+                            if (!okTried)
+                            {
+                                // OK pressed before a remote port is picked leaves the dialog open.
+                                okTried = true;
+                                try { Field<Button>(f, "btnOK").PerformClick(); }
+                                catch (Exception ex) { log += "frmRemoteTCP: OK without a port: " + ex.Message + " | "; }
+                                return;
+                            }
                             Field<ComboBox>(f, "cboRemoteCOM").SelectedItem = "COM7";
                             Field<TextBox>(f, "txtIP").Text = "127.0.0.1";
                             Field<Button>(f, "btnOK").PerformClick();
@@ -120,6 +129,7 @@ namespace DCON.Tests
                 return opened;
             }, out errors);
             Assert.True(remote != null, errors);
+            Assert.DoesNotContain("OK without a port", errors);
             Assert.Equal(10007, remote.tcpPort);
             Assert.Equal("127.0.0.1", remote.IP);
             Assert.True(remote.opened);

@@ -138,6 +138,47 @@ namespace DCON.Tests
             remote.Close();
         }
 
+        /// <summary>
+        /// Opened with COM7 the activated port, the dialog selects COM7 in its port list, which leaves out the
+        /// controller's backplane port COM0 (listed before COM7 in the pool), and opens no TCP dialog.
+        /// </summary>
+        [Fact]
+        public void RemoteConfig_OpensOnTheActivatedPort()
+        {
+            string shown = null;
+            bool tcp = false;
+            Plugin.Run(() =>
+            {
+                ClientPort port;
+                using (Search.SearchRun run = new Search.SearchRun(1, 1)) { run.WaitForEnd(); port = run.Port; }
+                Timer driver = new Timer { Interval = 300 };
+                driver.Tick += (s, e) =>
+                {
+                    foreach (Form f in Application.OpenForms)
+                        if (f.GetType().Name == "frmRemoteTCP" && f.Visible) { tcp = true; f.Close(); return; }
+                    foreach (Form f in Application.OpenForms)
+                        if (f.GetType().Name == "frmRemoteConfig" && f.Visible)
+                        {
+                            shown = (string)Field<ComboBox>(f, "cboComport").SelectedItem;
+                            driver.Stop();
+                            f.Close();
+                            return;
+                        }
+                };
+                using (DCON_Utility.frmMain main = new DCON_Utility.frmMain())
+                {
+                    ClientPool.ResetClientPortActiveFlag();
+                    port.sOption.activated = true;
+                    driver.Start();
+                    typeof(DCON_Utility.frmMain).GetMethod("ShowRemoteConfig", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(main, null);
+                    driver.Stop();
+                }
+                Application.DoEvents();
+            });
+            Assert.False(tcp, "a TCP dialog opened");
+            Assert.Equal("COM7", shown);
+        }
+
         [Fact]
         public void RemoteConfig_OfflineWindowOpensAgainAfterExit()
         {

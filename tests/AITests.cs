@@ -127,5 +127,36 @@ namespace DCON.Tests
                 }
             });
         }
+
+        /// <summary>
+        /// Opened on the 7017 holding a type code that its list lacks (none selected), Set writes the module's own
+        /// code back and clears the wait flag (the monitor goes on).
+        /// </summary>
+        [Fact]
+        public void frmAI_VC_SetKeepsATypeCodeThatIsNotListed()
+        {
+            Plugin.Run(() =>
+            {
+                CmdDebug cmd = new CmdDebug("");
+                byte tt = 0, cc = 0, ff = 0;
+                using (Plugin p = new Plugin(1))
+                    Assert.Equal(0, Protocol.SetModuleConfig(p.IO, ref cmd, 1, 0x30, (byte)p.IO.CC, (byte)p.IO.FF));
+                using (Plugin p = new Plugin(1))
+                {
+                    try
+                    {
+                        Assert.Equal(-1, p.Get<ComboBox>("cboTypeCode").SelectedIndex);
+                        p.Click(p.Get<Button>("btnSetting"));
+                        Assert.False(Var.waitFlag);
+                        Assert.Equal(0, Protocol.GetModuleConfig(p.IO, ref cmd, ref tt, ref cc, ref ff));
+                        Assert.Equal(0x30, tt);
+                    }
+                    finally
+                    {
+                        Protocol.SetModuleConfig(p.IO, ref cmd, 1, 0x08, (byte)p.IO.CC, (byte)p.IO.FF);
+                    }
+                }
+            });
+        }
     }
 }

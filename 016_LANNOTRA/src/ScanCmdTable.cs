@@ -955,8 +955,8 @@ namespace LANNOTRA
                     }
                     else if (ID == "87028C" || ID == "7021A")
                     {
-                        if (ResultData < 0) ResultData = 4096 + ResultData;
                         aoFloatToHex(rawData, -10, 10, -2048, 2047, ref ResultData);
+                        if (ResultData < 0) ResultData = 4096 + ResultData;
                     }
                     else
                         aoFloatToHex(rawData, -10, 10, -32768, 32767, ref ResultData);

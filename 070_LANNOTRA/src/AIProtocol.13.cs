@@ -55,15 +55,14 @@ namespace LANNOTRA
                     ret = io.doDCONCmd(p, ref cb, p.cmd, ref receiveText, ref responseTime);
                 }
                 // When the module is offline, ret stays 0 and receiveText stays empty, so the
-                // index check below throws on an empty string. The same order of checks appears in
-                // every ASCII branch in this file.
+                // check below reports an empty reply as an unsupported command.
                 if (ret == 0)
                 {
                     p.responseTime = responseTime;
                     p.rec = receiveText;
 
                     //判斷command是否有正確回應
-                    if (receiveText[0] == '!')
+                    if (receiveText.Length > 0 && receiveText[0] == '!')
                     {
                         // The reply is '!', two address characters, then 16 serial characters, so
                         // the serial starts at offset 3. A reply shorter than 19 characters throws
@@ -494,9 +493,9 @@ namespace LANNOTRA
                         // When the Modbus table has no entry, a raw frame is built by hand
                         // instead. Register 0xE0 holds the low limit and 0xE1 the high limit.
                         if (HiLo == (short)HiLoType.Lo)
-                            p.cmd = string.Format("{0:X2} {1:X2} 00 E0 {2:X2} {3:X2}", io.netAddress, offset, (ushort)limit / 256, (ushort)limit % 256);
+                            p.cmd = string.Format("{0:X2} {1:X2} 00 E0 {2:X2} {3:X2}", io.netAddress, offset, (ushort)(short)(limit * 100) / 256, (ushort)(short)(limit * 100) % 256);
                         else
-                            p.cmd = string.Format("{0:X2} {1:X2} 00 E1 {2:X2} {3:X2}", io.netAddress, offset, (ushort)limit / 256, (ushort)limit % 256);
+                            p.cmd = string.Format("{0:X2} {1:X2} 00 E1 {2:X2} {3:X2}", io.netAddress, offset, (ushort)(short)(limit * 100) / 256, (ushort)(short)(limit * 100) % 256);
 
                         byte[] str_1;
                         byte[] buffer;

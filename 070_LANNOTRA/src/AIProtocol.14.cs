@@ -679,18 +679,22 @@ namespace LANNOTRA
                         p.rec = recBuf;
                         if (recBuf[0] != '!')
                         {
-                            // The length rule is only applied to a reply that does not start with
-                            // '!'.
-                            if ((io.module.ID.IndexOf("DL30") >= 0 || io.module.ID.IndexOf("DL102") >= 0 || io.module.ID.IndexOf("DL103") >= 0 || io.module.ID.IndexOf("DL1050") >= 0) && recBuf.Length != 15)
+                            wErrCode = (Int16)Error.DCON_FORMAT_ERROR;
+                            break;
+                        }
+                        // The length rule follows the module's year width.
+                        if (io.module.ID.IndexOf("DL30") >= 0 || io.module.ID.IndexOf("DL102") >= 0 || io.module.ID.IndexOf("DL103") >= 0 || io.module.ID.IndexOf("DL1050") >= 0)
+                        {
+                            if (recBuf.Length != 15)
                             {
                                 wErrCode = (Int16)Error.DCON_FORMAT_ERROR;
                                 break;
                             }
-                            else if (recBuf.Length != 17)
-                            {
-                                wErrCode = (Int16)Error.DCON_FORMAT_ERROR;
-                                break;
-                            }
+                        }
+                        else if (recBuf.Length != 17)
+                        {
+                            wErrCode = (Int16)Error.DCON_FORMAT_ERROR;
+                            break;
                         }
                         // This ID test must match the one used when the command was written, or
                         // the year width and every later offset are misread.

@@ -474,14 +474,18 @@ namespace LANNOTRA
 
 						if (err == (short)0x00)
 						{
-							// Parses two decimal digits at index 3 before checking '!'. A short or
-							// non-numeric reply throws instead of returning an error code.
-							EnStatus =  Convert.ToInt16(cmdResult.Substring(3, 2));
+							// Parses two decimal digits at index 3 after checking '!'. A short or
+							// non-numeric reply returns an invalid-response error code.
 							p.responseTime = ret;
 							p.rec = cmdResult;
-							if (cmdResult[0] != '!')
+							short swdtStatus;
+							if (cmdResult.Length < 5 || cmdResult[0] != '!' || !short.TryParse(cmdResult.Substring(3, 2), out swdtStatus))
 							{
 								err = (short)SubmitReturn.ErrCommandInvalidResponse;
+							}
+							else
+							{
+								EnStatus = swdtStatus;
 							}
 						}
 

@@ -585,10 +585,9 @@ namespace LANNOTRA
 
                             string data = recStr.Substring(3);
 
-                            // The channel number here is written in decimal, whereas the live
-                            // command writes it in hex. The two forms differ for channels 10 and
-                            // above.
-                            db_cmd = "40A2C" + chIndex + "T" + data + "21F";
+                            // The channel number here is written in hex, matching the live
+                            // command.
+                            db_cmd = "40A2C" + chIndex.ToString("X") + "T" + data + "21F";
 
                             string old_data = io.UpdateCmd(ref CmdIndex, chNameId, db_cmd);
                             io.UpdateDescr(ref io, chNameId, Offset.ToString());

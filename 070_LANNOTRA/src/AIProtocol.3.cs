@@ -718,8 +718,9 @@ namespace LANNOTRA
                             }
                         }
                         // The pause separates the source command from the target command; the
-                        // target command is still sent even if the source command failed, and its
-                        // result overwrites ret.
+                        // target command is still sent even if the source command failed, and a
+                        // source failure is kept as the result.
+                        short srcRet = ret;
                         System.Threading.Thread.Sleep(100);
 
                         if (io.module.moduleType == (short)ModuleType.Generic7000)
@@ -799,6 +800,8 @@ namespace LANNOTRA
                                 ret = (short)RET.RESPONSE_STR_IS_INVALID;
                             }
                         }
+                        if (srcRet != (short)RET.NO_ERR)
+                            ret = srcRet;
                     }
                     break;
 
@@ -821,20 +824,20 @@ namespace LANNOTRA
                         count = 4;
                         // The casts to ushort drop the fraction, so a source low of 12.7 is
                         // written as 12.
-                        value[0] = (ushort)fSourceLow;
-                        value[1] = (ushort)fSourceHigh;
-                        value[2] = (ushort)fTargetLow;
-                        value[3] = (ushort)fTargetHigh;
+                        value[0] = (ushort)(int)fSourceLow;
+                        value[1] = (ushort)(int)fSourceHigh;
+                        value[2] = (ushort)(int)fTargetLow;
+                        value[3] = (ushort)(int)fTargetHigh;
                         ret = ModFun.modWriteRegisters(io, ref p, decValue, count, value);
                     }
                     else
                     {
                         value = new ushort[4];
                         count = 4;
-                        value[0] = (ushort)fSourceLow;
-                        value[1] = (ushort)fSourceHigh;
-                        value[2] = (ushort)fTargetLow;
-                        value[3] = (ushort)fTargetHigh;
+                        value[0] = (ushort)(int)fSourceLow;
+                        value[1] = (ushort)(int)fSourceHigh;
+                        value[2] = (ushort)(int)fTargetLow;
+                        value[3] = (ushort)(int)fTargetHigh;
                         ret = ModFun.modWriteRegisters(io, ref p, decValue, count, value);
                     }
                     break;

@@ -663,13 +663,14 @@ namespace LANNOTRA {
                                 }
                             }
                             else {
+                                string chStr = (io.module.aiCh > 16) ? chIndex.ToString("X2") : chIndex.ToString("X");
                                 if (HiLo == 0) {
-                                    // Only the low hex digit of the channel is sent, so channels
-                                    // 16 and above wrap onto 0 to 15.
-                                    cmd = String.Format("@{0:X2}LO{1}C{2:X}", io.netAddress, valStr, chIndex & 0x0f);
+                                    // The channel digit width follows the read commands: two hex
+                                    // digits above 16 channels, one otherwise.
+                                    cmd = String.Format("@{0:X2}LO{1}C{2}", io.netAddress, valStr, chStr);
                                 }
                                 else {
-                                    cmd = String.Format("@{0:X2}HI{1}C{2:X}", io.netAddress, valStr, chIndex & 0x0f);
+                                    cmd = String.Format("@{0:X2}HI{1}C{2}", io.netAddress, valStr, chStr);
                                 }
                             }
                         }

@@ -105,8 +105,8 @@ namespace LANNOTRA
                         }
 
                     length = (short)ans.Length;
-                    // With an empty ans (offline with an offline command list) ans[0] throws
-                    // IndexOutOfRangeException, so this path relies on ans having been filled in.
+                    // With an empty ans (offline with an offline command list) nothing is parsed
+                    // and DCON_SYSTEM_ERROR is returned, as for a reply without '!'.
                     if (ret == 0)
                     {
                         p.responseTime = wait_time;
@@ -115,7 +115,7 @@ namespace LANNOTRA
                         // Reply layout "!" + two address characters, then one hex digit of alarm
                         // mode, two hex digits of DO and two of DI; for "!0110000" that gives
                         // AlarmStatus 1, doVal 0 and diVal 0.
-                        if (ans[0] == '!')
+                        if (ans.Length > 0 && ans[0] == '!')
                         {
                             AlarmStatus = (short)System.Convert.ToInt16(ans.Substring(3, 1), 16);
                             doVal = (short)System.Convert.ToInt16(ans.Substring(4, 2), 16);
@@ -447,7 +447,7 @@ namespace LANNOTRA
 
                         // Same layout as in the first method: "!0120000" gives AlarmStatus 2,
                         // doVal 0 and diVal 0.
-                        if (ans[0] == '!')
+                        if (ans.Length > 0 && ans[0] == '!')
                         {
                             AlarmStatus = (short)System.Convert.ToInt16(ans.Substring(3, 1), 16);
                             doVal = (short)System.Convert.ToInt16(ans.Substring(4, 2), 16);

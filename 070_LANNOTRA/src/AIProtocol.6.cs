@@ -730,11 +730,13 @@ namespace LANNOTRA
                     if (!ModbusTool.GetModbusCmd(io, ref p, chIndex, 1, ref hi1, ref lo1))
                     {
                         Document.TLog(io.module.ID, p.cmdName + " not supported");
-                        // Both writes run in turn. Only the code of the second write, which sets
-                        // the mode, is returned.
+                        // The mode write runs only after the enable write succeeds, and its code
+                        // is then returned.
                         lo1 = (UInt16)(0x0140 + chIndex);
                     }
                     ec = ModFun.modWriteSingleCoil(io, ref p, lo1, true);
+                    if (ec != 0)
+                        break;
 
                     p = new CmdDebug("");
                     p.cmdType = 11;
@@ -824,9 +826,10 @@ namespace LANNOTRA
                                     res = "!012";
                             }
 
-                            // This sets 0 even after the 0x0f above, so a missing entry is not
-                            // reported. If no branch matched, res stays empty.
-                            ec = 0;
+                            // This sets 0 only when the entry was found, so a missing entry keeps
+                            // 0x0f. If no branch matched, res stays empty.
+                            if (ec != 0x0f)
+                                ec = 0;
                             #endregion
 
                         }
@@ -860,11 +863,11 @@ namespace LANNOTRA
                                     // reproduces the mode just read, so a later offline read or
                                     // write gets the same result.
                                     if (AlarmMode == 0)
-                                        offlineMsg = "40DAC" + chIndex.ToString() + "21F";
+                                        offlineMsg = "40DAC" + chIndex.ToString(io.module.aiCh > 16 ? "X2" : "X") + "21F";
                                     else if (AlarmMode == 1)
-                                        offlineMsg = "40EAMC" + chIndex.ToString() + "21F";
+                                        offlineMsg = "40EAMC" + chIndex.ToString(io.module.aiCh > 16 ? "X2" : "X") + "21F";
                                     else
-                                        offlineMsg = "40EALC" + chIndex.ToString() + "21F";
+                                        offlineMsg = "40EALC" + chIndex.ToString(io.module.aiCh > 16 ? "X2" : "X") + "21F";
 
                                     string back1 = io.UpdateCmd(ref idx, apiCode, offlineMsg);
                                     info = m[AlarmMode];
@@ -926,12 +929,15 @@ namespace LANNOTRA
                             Document.TLog(io.module.ID, p.cmdName + " not supported");
                         }
                         ec = ModFun.modReadCoils(io, ref p, hi, lo, 1, 1, coil);
-                        // A mode coil of 0 maps to 1 (Momentary) and 1 maps to 2 (Latch), which
-                        // matches the "L" = true write.
-                        AlarmMode = (short)(coil[0] + 1);
-                        info = m[AlarmMode];
-                        io.UpdateDescr(ref io, p.cmdName, info);
-                        ec = 0;
+                        if (ec == 0)
+                        {
+                            // A mode coil of 0 maps to 1 (Momentary) and 1 maps to 2 (Latch), which
+                            // matches the "L" = true write.
+                            AlarmMode = (short)(coil[0] + 1);
+                            info = m[AlarmMode];
+                            io.UpdateDescr(ref io, p.cmdName, info);
+                            ec = 0;
+                        }
                     }
                     break;
                 #endregion

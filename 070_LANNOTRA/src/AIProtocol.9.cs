@@ -6,8 +6,9 @@ namespace LANNOTRA
     {
         /// <summary>
         /// Writes the three user-defined type code values (A, B, C) for type code tt, in order A,
-        /// B, C. Only the error code of the last step, C, is returned, so a failure on A or B is
-        /// overwritten by a later success.
+        /// B, C. On the ASCII path the error code of the first failing step is returned. On the
+        /// Modbus path only the error code of the last step, C, is returned, so a failure on A or
+        /// B is overwritten by a later success.
         /// </summary>
         public static short SetUserDefineTypeCode(CIO io, ref CmdDebug p,
             byte tt, string hexA, string hexB, string hexC)
@@ -75,6 +76,7 @@ namespace LANNOTRA
                         }
                     }
 
+                    short errA = errcode;
                     // Step B uses the same layout as A, with "SBT" and hexB.
                     if (io.module.moduleType == (int)ICPModuleType.DCON)
                         cmdstr = string.Format("@{0:X2}SBT{1:X2}C{2}", io.netAddress, tt, hexB);
@@ -111,6 +113,7 @@ namespace LANNOTRA
                         }
                     }
 
+                    short errB = errcode;
                     // Step C uses the same layout again, with "SCT" and hexC.
                     p.cmdName = "USER_DEFINE_TYPE_C";
                     if (io.module.moduleType == (int)ICPModuleType.DCON)
@@ -144,6 +147,10 @@ namespace LANNOTRA
                             errcode = (short)Document.ErrorCode.ERROR_RESPONSE;
                         }
                     }
+                    if (errA != (short)Document.ErrorCode.NO_ERROR)
+                        errcode = errA;
+                    else if (errB != (short)Document.ErrorCode.NO_ERROR)
+                        errcode = errB;
                     break;
                 // On the Modbus path, each of A, B and C is written as one 32-bit value across two
                 // registers. The register offset is (tt - 0x70) * 2, so tt is expected to be 0x70

@@ -286,18 +286,16 @@ namespace LANNOTRA
                         if (format == 0) //Define.PHY = 0(Physical value), 1 (percentage value)
                         {
                             fValue = hValue;
-                            handle = Err.NoError;
                         }
                         else
                         {
 
                             fValue = Protocol.ScaleHexToFloat(io, Define.MODBUS_RTU, typeCode, hValue);
-                            handle = Err.NoError;
                         }
 
                         p.responseTime = responseTime;
                         p.rec = Protocol.ModbusByteToStr(inBuff, len);
-                        return Err.NoError;
+                        return handle;
                     }
                     else
                     {
@@ -662,7 +660,7 @@ namespace LANNOTRA
                             err = io.doDCONCmd(p, ref length, index, ref rec, ref responseTime);
                         }
 
-                        if (err == Err.NoError)
+                        if (err == Err.NoError && (!io.isOffline || rec.Length > 0))
                         {
                             p.responseTime = responseTime;
                             p.rec = rec;
@@ -672,7 +670,7 @@ namespace LANNOTRA
                                 err = Err.ReceiveDenied;
                             }
                         }
-                        else
+                        else if (err != Err.NoError)
                             System.Threading.Thread.Sleep(300);
                     }
 
@@ -808,7 +806,7 @@ namespace LANNOTRA
                 {
                     p.responseTime = responseTime;
                     p.rec = rec;
-                    if (rec[0] == '!')
+                    if (rec.Length > 0 && rec[0] == '!')
                     {
                         //update io.module.status and io.[cmdList, offlineCmdList   
                         ifSingleEnded = Convert.ToByte(rec.Substring(3, 1), 16);                        
@@ -939,7 +937,7 @@ namespace LANNOTRA
                         err = io.doDCONCmd(p, ref len, p.cmd, ref rec, ref responseTime);
                     }
 
-                    if (err == Err.NoError)
+                    if (err == Err.NoError && (!io.isOffline || rec.Length > 0))
                     {
                         p.responseTime = responseTime;
                         p.rec = rec;
@@ -1047,7 +1045,7 @@ namespace LANNOTRA
                 {
                     p.responseTime = responseTime;
                     p.rec = rec;
-                    if (rec[0] == '!')
+                    if (rec.Length > 0 && rec[0] == '!')
                     {
                         //update io.module.status and io.[cmdList, offlineCmdList
                         CJCStatus = Convert.ToInt16(rec.Substring(3, 1));                        
@@ -1223,7 +1221,7 @@ namespace LANNOTRA
                         err = io.doDCONCmd(p, ref len, p.cmd, ref rec, ref responseTime);
                     }
 
-                    if (err == Err.NoError)
+                    if (err == Err.NoError && (!io.isOffline || rec.Length > 0))
                     {
                         p.responseTime = responseTime;
                         p.rec = rec;

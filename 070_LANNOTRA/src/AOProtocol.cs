@@ -732,7 +732,9 @@ namespace LANNOTRA {
                 if (io.module.moduleType == -1) {
                     cmd = string.Format("${0:X2}B", io.netAddress);
                 } else
-                    p.cmd = cmd;
+                    cmd = string.Format("${0:X2}S{1:X1}B",
+                                                io.netAddress, io.slotLocate);
+                p.cmd = cmd;
                 result = io.doDCONCmd(p, ref offset, cmd, ref rec, ref
                                     responseTime);
                 if (result == 0) {
@@ -1177,9 +1179,9 @@ namespace LANNOTRA {
                             case 2:
                                 if (rec.Length > 8)
                                     return 4;
-                                // 7022 modules return three hex digits and the others return four.
-                                // Replies longer than eight characters are rejected first.
-                                if(io.module.ID.IndexOf("7022")>=0)
+                                // 7022 and 87028C modules return three hex digits and the others
+                                // return four. Replies longer than eight characters are rejected first.
+                                if(io.module.ID.IndexOf("7022")>=0 || io.module.ID == "87028C")
                                     lValue = Convert.ToInt16(rec.Substring(3, 3), 16);
                                 else
                                     lValue = Convert.ToInt16(rec.Substring(3, 4), 16);
@@ -1319,6 +1321,8 @@ namespace LANNOTRA {
                 }
                 // The pattern and description are updated even after a failed Modbus read, which
                 // stores whatever value the outputs already held.
+                if (chIndex < 0)
+                    chIndex = 0;
                 string sDescr = string.Empty;
                 switch (fmt) {
                     case 0:

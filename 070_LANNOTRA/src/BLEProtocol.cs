@@ -57,12 +57,15 @@ namespace LANNOTRA
             pwd = string.Empty;
             for (int i = 0; i < 6; i++)
             {
+                if ((i % 2) == 0)
+                {
+                    str = string.Empty;
+                }
                 if (buffer2[i] != 0)
                 {
                     // At the odd index the pair is emitted as high byte then low byte. For
                     // register 0x4142 the buffer holds 42,41 and "AB" is produced. If a pair's odd
-                    // byte is zero, its character is dropped, and a stale even character may be
-                    // reused by the next pair.
+                    // byte is zero, its character is dropped.
                     if ((i % 2) == 1)
                     {
                         str2 = Convert.ToChar(buffer2[i]).ToString();

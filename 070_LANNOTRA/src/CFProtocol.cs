@@ -72,7 +72,7 @@ namespace LANNOTRA
                             // gives 300.
                             if (recStr.Length == 12)
                             {
-                                CFVal = Convert.ToInt32(recStr.Substring(1, 11));
+                                CFVal = unchecked((int)Convert.ToInt64(recStr.Substring(1, 11)));
                                 // The detected reply format is recorded per channel so that later
                                 // display matches what the module sent.
                                 io.module.piPattern[chIndex].UseHexFormat = false;
@@ -2027,12 +2027,12 @@ namespace LANNOTRA
                         else
                         {
                             // Momentary maps to bit pattern 01, latch to 11 and disable to 00.
-                            // Status 76 ('L') is tested here, unlike the DCON branch.
+                            // Any status other than 0 and 77 selects latch, as in the DCON branch.
                             if (status == 0)
                                 p.cmd = String.Format("{0:X2} {1:X2} 00 88 00 02 01 00", io.netAddress, addr);
                             else if (status == 77)
                                 p.cmd = String.Format("{0:X2} {1:X2} 00 88 00 02 01 01", io.netAddress, addr);
-                            else if (status == 76)
+                            else
                                 p.cmd = String.Format("{0:X2} {1:X2} 00 88 00 02 01 03", io.netAddress, addr);
                         }
 
@@ -2071,7 +2071,7 @@ namespace LANNOTRA
                             {
                                 if (status == 77)
                                     DATA[0] = 1;
-                                else if (status == 76)
+                                else
                                     DATA[0] = 3;
                             }
                         }
@@ -3632,16 +3632,16 @@ namespace LANNOTRA
                             {
                                 chX = "LOW_LEVEL_MIN_WIDTH";
                                 trecStr = io.GetCmd(chX, ref index);
-                                // The stored body "1L"/"1H" is kept as shown. It is what this list
-                                // entry is rebuilt from.
-                                trecStr = "241L" + recBuff3 + "21F";
+                                // The stored body "0L"/"0H" matches the set command, so replaying
+                                // this list entry restores the width.
+                                trecStr = "240L" + recBuff3 + "21F";
                                 last = io.UpdateCmd(ref index, chX, trecStr);
                             }
                             else
                             {
                                 chX = "HIGH_LEVEL_MAX_WIDTH";
                                 trecStr = io.GetCmd(chX, ref index);
-                                trecStr = "241H" + recBuff3 + "21F";
+                                trecStr = "240H" + recBuff3 + "21F";
                                 last = io.UpdateCmd(ref index, chX, trecStr);
                             }
                             io.UpdateDescr(ref io, chX, width.ToString() + "ms");
@@ -4871,7 +4871,7 @@ namespace LANNOTRA
                     }
                     else
                     {
-                        cmdStr = String.Format("${0:X2}S{1:X1}H{2:X2}", io.netAddress,io.slotLocate, freqTimeout);
+                        cmdStr = String.Format("${0:X2}S{1:X1}FT{2:X2}", io.netAddress,io.slotLocate, freqTimeout);
                     }
                     p.cmd = cmdStr;
                     if (io.hasOfflineCmdList && !io.module.remote8K)
@@ -6102,7 +6102,7 @@ namespace LANNOTRA
                             trecStr = "!0100";
                             ret = 0;
                         }
-                        ret = 0;
+                        if (ret != 15) ret = 0;
                     }
                     if (!io.isOffline)
                     {
@@ -6182,8 +6182,12 @@ namespace LANNOTRA
                     if (io.hasOfflineCmdList && !io.module.remote8K)
                     {
                         ret = 0;
-                        // An offline list gives an all-zero reply. Without one, ret stays 0 and
-                        // recStr stays empty.
+                        // An offline list gives an all-zero reply. Without one, the same
+                        // all-zero reply is used.
+                        recStr = "!010000";
+                    }
+                    else
+                    {
                         recStr = "!010000";
                     }
                 }
@@ -6259,6 +6263,7 @@ namespace LANNOTRA
 
 
                 // ICF_DI_LOW_PASS_FILTER 
+                short xorRet = ret;
                 funcAddr = 0x01;
                 // Reset before the second lookup so the first read's mapping does not carry over.
                 xtype=40; // default ,for 7084
@@ -6305,7 +6310,7 @@ namespace LANNOTRA
                 }
                 Protocol.toBinary(diXOR, io.module.cfCh, diXORBit);
                 Protocol.toBinary(diLPF, io.module.cfCh, diLPFBit);
-                return 13; // CF functions 未正確執行
+                return xorRet != 0 ? xorRet : ret;
             }
         }
 
@@ -6513,8 +6518,8 @@ namespace LANNOTRA
         }
 
         /// <summary>
-        /// Reads a synchronized encoder value. Modules whose ID starts with "87" are not queried,
-        /// so recStr stays empty for them.
+        /// Reads a synchronized encoder value. Modules whose ID starts with "87" are not queried
+        /// and get 13.
         /// </summary>
         public static short GetSync_Encode(CIO io, ref CmdDebug p, short chIndex, ref int EncoderVal)  
         {
@@ -6538,6 +6543,8 @@ namespace LANNOTRA
                     {
                         ret = io.doDCONCmd(p, ref size, p.cmd, ref recStr, ref respTime);
                     }
+                    else
+                        ret = 13;
                     if (ret == 0)
                     {
 

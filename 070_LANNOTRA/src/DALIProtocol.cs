@@ -30,7 +30,7 @@ namespace LANNOTRA
 
         public static short DALI_GoToSecene(CIO io, ref CmdDebug p, short address, short seceneIndex)
         {
-            // Scene commands start at 16 plus the index. An index outside 0 to 16 falls back to
+            // Scene commands start at 16 plus the index. An index outside 0 to 15 falls back to
             // command 16.
             short cmdByte = (short)(16 + seceneIndex);
             short devAddr = address;
@@ -41,7 +41,7 @@ namespace LANNOTRA
             string respStatusDesc = String.Empty;
 
 
-            if (seceneIndex > 16 || seceneIndex < 0) cmdByte = 16;
+            if (seceneIndex > 15 || seceneIndex < 0) cmdByte = 16;
 
             p.cmdType = 11;
             returnStatus = DALI_SendRec(io, ref p, devAddr, cmdByte, ref daliResp, ref respStatus, ref longTime, ref respStatusDesc);
@@ -595,6 +595,7 @@ namespace LANNOTRA
 
                     }
                 }
+                if (returnStatus == 0 && respStatus < 3) returnStatus = -1;
             }
             // The return packs two results: the send status in the high byte and the last poll
             // status in the low byte, so 0 means both succeeded. If the send fails the low byte

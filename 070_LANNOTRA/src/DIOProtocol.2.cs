@@ -567,7 +567,7 @@ namespace LANNOTRA
                     {
                         Document.TLog(io.module.ID, p.cmdName + " not supported");
                         if (wdtEnable > 0)
-                            p.cmd = string.Format("{0:X2}", io.netAddress) + " 0F 01 03 00 01 01 02";
+                            p.cmd = string.Format("{0:X2}", io.netAddress) + " 0F 01 03 00 01 01 01";
                         else
                             p.cmd = string.Format("{0:X2}", io.netAddress) + " 0F 01 03 00 01 01 00";
                         byte[] cmdArr = Protocol.ModbusStrToByte(p.cmd);

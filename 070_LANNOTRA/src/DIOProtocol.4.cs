@@ -387,9 +387,9 @@ namespace LANNOTRA {
 
                     if (res[0] == '!') {
 
-                        // This parses with the current culture, unlike duty, which uses
-                        // Var.provider.
-                        period = System.Convert.ToSingle(res.Substring(3, 6));
+                        // This parses with Var.provider, the same as duty.
+                        period = System.Convert.ToSingle(res.Substring(3, 6),
+                                           Var.provider);
 
                         if (io.hasOfflineCmdList && !io.module.remote8K) {
 

@@ -340,7 +340,7 @@ namespace LANNOTRA {
                 byte[] poweronByte = new byte[numOfByte];
                 for (int idx = 0; idx < numOfByte; idx++)
                     poweronByte[idx] = (byte) ((safe >> (8 * idx)) & 0xFF);
-                return ModFun.modWriteCoils(io, ref p, func, io.module.doCh, numOfByte, poweronByte);
+                return ModFun.modWriteCoils(io, ref p, func, io.module.pwmCh, numOfByte, poweronByte);
             } //else
 
         }//SetPWMSafeValue
@@ -645,9 +645,8 @@ namespace LANNOTRA {
                 if (tempError == 0) {
                     p.responseTime = j; p.rec = sTemp;
                     if (sTemp[0] == '!') {
-                        // The two characters after the header are parsed as decimal, since no base
-                        // is given.
-                        ChStatus = Convert.ToUInt32(sTemp.Substring(3, 2));
+                        // The two characters after the header are parsed as hex.
+                        ChStatus = Convert.ToUInt32(sTemp.Substring(3, 2), 16);
                         Protocol.toBinary(ChStatus, io.module.diCh, ChBitArr);
                         tempError = 0;
                     } else tempError = (short)ErrMessage.ERR_RESPONSE;
@@ -656,7 +655,7 @@ namespace LANNOTRA {
             } else {                    // Modbus Mode
             }//else
 
-            return (short)ErrMessage.ERR_FUNCTION_NOTSUP;
+            return (io.useProtocol < 1) ? tempError : (short)ErrMessage.ERR_FUNCTION_NOTSUP;
         }
 
         /// <summary>
@@ -698,9 +697,9 @@ namespace LANNOTRA {
                     if (!io.isOffline) {
                         tempError = io.doDCONCmd(p, ref i, respTemp, ref sTemp, ref j);
                     }
-                    // The reply fields are recorded only on success with a '!' reply. Otherwise
-                    // tempError stays as the transport or offline lookup set it.
-                    if (tempError == 0 && sTemp[0] == '!') {
+                    // The reply fields are recorded when the transport or offline lookup succeeded.
+                    // Otherwise tempError stays as the transport or offline lookup set it.
+                    if (tempError == 0) {
                         p.responseTime = j;
                         p.rec = sTemp;
                         if (sTemp[0] == '!') {
@@ -774,9 +773,6 @@ namespace LANNOTRA {
                             respTemp = string.Format("{0}{1:X2}{2}", addressTemp, io.netAddress, tStr);
                         tempError = 0;
                         }
-                // This reset clears the ERR_OFFLINE_NOTFOUND set just above, so a missing entry
-                // does not stop the function here.
-                tempError = 0;
                     }
                 if (!io.isOffline) {
                         tempError = io.doDCONCmd(p, ref i, reqTemp, ref respTemp, ref j);
@@ -784,6 +780,11 @@ namespace LANNOTRA {
 
                 // enableFlag is parsed as hex from everything after the header, so the reply must
                 // hold only digits there.
+                if (tempError == 0 && respTemp[0] != '!') {
+                    p.responseTime = j;
+                    p.rec = respTemp;
+                    tempError = (short)ErrMessage.ERR_RESPONSE;
+                }
                 if (tempError == 0 && respTemp[0] == '!') {
                     p.responseTime = j;
                     p.rec = respTemp;
@@ -916,7 +917,7 @@ namespace LANNOTRA {
                         tempError = io.doDCONCmd(p, ref i, p.cmd, ref response, ref j);
                 }
             
-                if (tempError == 0 && response[0] == '!') {
+                if (tempError == 0) {
                     p.responseTime = j;
                     p.rec = response;
                     if (response[0] == '!') {

@@ -61,8 +61,6 @@ namespace LANNOTRA
                             dll_ret = (short)0;
    
                         }
-
-                        dll_ret = (short)0;
                     }
                     // When online, the live reply replaces any reply built from the offline list.
                     if (!io.isOffline)
@@ -98,6 +96,8 @@ namespace LANNOTRA
                         if ((int)rec[0] != 33)
                             dll_ret = (short)12;
                     }
+                    else if ((int)dll_ret == 0)
+                        dll_ret = (short)12;
                     break;
                 case ((short)1):
                 case ((short)2):
@@ -251,7 +251,6 @@ namespace LANNOTRA
                             rec = (string.Format("{0}{1:X2}{2}", (object)pfix, (object)io.netAddress, (object)size));
                             dll_ret = (short)0;
                         }
-                        dll_ret = (short)0;
                     }
                     if (!io.isOffline)
                     {
@@ -417,7 +416,6 @@ namespace LANNOTRA
 
                             dll_ret = (short)0;
                         }
-                        dll_ret = (short)0;
                     }
                     if (!io.isOffline)
                     {
@@ -596,8 +594,8 @@ namespace LANNOTRA
                             string pfix = Convert.ToChar(Convert.ToByte(cmdStr.Substring(cmdStr.Length - 3, 2), 16)).ToString();
                             string size = cmdStr.Substring(7, 2);
                             rec = (string.Format("{0}{1:X2}{2}", (object)pfix, (object)io.netAddress, (object)size));
+                            dll_ret = (short)0;
                         }
-                        dll_ret = (short)0;
                     }
                     if (!io.isOffline)
                     {
@@ -838,7 +836,6 @@ namespace LANNOTRA
                             rec = (string.Format("{0}{1:X2}{2}", (object)pfix, (object)io.netAddress, (object)size));
                             dll_ret = (short)0;
                         }
-                        dll_ret = (short)0;
                     }
                     if (!io.isOffline)
                     {
@@ -1158,8 +1155,8 @@ namespace LANNOTRA
                     byte[] SrcIO = new byte[1]; SrcIO[0] = (byte)status;
                     UInt16 fg = 0;
                     string descr = string.Empty;
-                    // fg only collects the function code from GetModbusCmd. The write below always
-                    // passes 3 as its count.
+                    // fg only collects the function code from GetModbusCmd. The write below passes
+                    // diCh as its count.
                     if (!ModbusTool.GetModbusCmd(io, ref p, -1, 1, ref fg, ref offset))
                     {
                         Document.TLog(io.module.ID, p.cmdName + " not supported");
@@ -1167,7 +1164,7 @@ namespace LANNOTRA
                     }
                     // Writes the status byte as packed coils starting at offset. SrcIO has one
                     // byte, so only 8 coil bits are available.
-                    ret = ModFun.modWriteCoils(io, ref p, offset, 3, 1, SrcIO);
+                    ret = ModFun.modWriteCoils(io, ref p, offset, io.module.diCh, 1, SrcIO);
                     break;
                 default:
                     ret = 13;//No supported communication protocol

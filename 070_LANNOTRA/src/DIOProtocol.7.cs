@@ -77,7 +77,7 @@ namespace LANNOTRA
                             }
                             r = (int)Enum.Err.NoErr;
                         }
-                        else if (!(rec[0] == '!')) {
+                        else if (!string.IsNullOrEmpty(rec) && !(rec[0] == '!')) {
                             r = (int)Enum.Err.ErrRec;
                         }
                         break;
@@ -157,7 +157,7 @@ namespace LANNOTRA
                             p.responseTime = rs;
                             p.rec = rec;
                         }
-                        else if (!(rec[0] == '!')) {
+                        else if (!string.IsNullOrEmpty(rec) && !(rec[0] == '!')) {
                             r = (int)Enum.Err.ErrRec;
                         }
                         break;
@@ -236,9 +236,6 @@ namespace LANNOTRA
                                     rec = "!0120000";
                                 r = (short)Enum.Err.NoErr;
                             }
-                            // This overrides the WriteFil result set above, so a missing offline
-                            // entry with an empty rec only fails later, at the rec[0] check.
-                            r = (short)Enum.Err.NoErr;
                         }
                         if (!io.isOffline) {
                             r = io.doDCONCmd(p, ref rl, request, ref rec, ref rs);
@@ -275,7 +272,7 @@ namespace LANNOTRA
                             }
                             r = (short)Enum.Err.NoErr;
                         }
-                        else if (!(rec[0] == '!')) {
+                        else if (!string.IsNullOrEmpty(rec) && !(rec[0] == '!')) {
                             r = (int)Enum.Err.ErrRec;
                         }
                         break;
@@ -617,7 +614,7 @@ namespace LANNOTRA
                                 int iIndex = -1;
                                 string strVal = request.Substring(3);
                                 string strChar = string.Format("{0:X2}", Convert.ToByte(request[0]));
-                                string strCmdName = "DO_PWM_MODE";
+                                string strCmdName = "DOPWM_MODE";
                                 io.SetCmd(ref iIndex, strChar, strCmdName, strVal, ref rec);
                                 if (iIndex < 0)
                                     r = (short)Enum.Err.WriteFil;
@@ -664,8 +661,7 @@ namespace LANNOTRA
         #region "讀 DO PWM 模式" DO_PWM_MODE
         /// <summary>
         /// Reads DO PWM mode back as g1 (high byte) and g0 (low byte), the inverse of SetDOPWMMode.
-        /// The offline list key is "DOPWM_MODE". SetDOPWMMode stores under "DO_PWM_MODE", so the
-        /// two may not refer to the same entry.
+        /// The offline list key is "DOPWM_MODE", the same key SetDOPWMMode stores under.
         /// </summary>
         public static short GetDOPWMMode(CIO io, ref CmdDebug p, ref byte g0, ref byte g1) {
             short r = 0, rl = 0, rs = 0;
@@ -791,7 +787,7 @@ namespace LANNOTRA
                             int iIndex = -1;
                             string strVal = request.Substring(3);
                             string strChar = string.Format("{0:X2}", Convert.ToByte(request[0]));
-                            string strCmdName = "SET_FILTER_WIDTH";
+                            string strCmdName = "FILTER_WIDTH";
                             io.SetCmd(ref iIndex, strChar, strCmdName, strVal, ref rec);
                             if (iIndex < 0)
                                 r = (short)Enum.Err.WriteFil;
@@ -801,7 +797,7 @@ namespace LANNOTRA
 						if (!io.isOffline) {
                             r = io.doDCONCmd(p, ref rl, request, ref rec, ref rs);
                         }
-                        if ((r == (int)Enum.Err.NoErr) && (rec[0] == '!')) {
+                        if (r == (int)Enum.Err.NoErr) {
                             p.responseTime = rs;
                             p.rec = rec;
                             if (!(rec[0] == '!')) {
@@ -875,9 +871,6 @@ namespace LANNOTRA
                                 rec = string.Format("{0}{1:X2}{2}", szChar, io.netAddress, strVal);
                                 r = (short)Enum.Err.NoErr;
                             }
-                            // This overrides WriteFil, as in ReadDIAlarmStatus, so a missing entry
-                            // shows up only at the rec[0] check.
-                            r = (short)Enum.Err.NoErr;
                         }
 						if (!io.isOffline) {
                             r = io.doDCONCmd(p, ref rl, request, ref rec, ref rs);
@@ -975,7 +968,7 @@ namespace LANNOTRA
 						if (!io.isOffline) {
                             r = io.doDCONCmd(p, ref rl, request, ref rec, ref rs);
                         }
-                        if ((r == (int)Enum.Err.NoErr) && (rec[0] == '!')) {
+                        if (r == (int)Enum.Err.NoErr) {
                             p.responseTime = rs;
                             p.rec = rec;
                             if (!(rec[0] == '!')) {

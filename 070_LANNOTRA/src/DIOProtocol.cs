@@ -131,7 +131,7 @@ namespace LANNOTRA
 					
 					// Any reply that does not start with "!" means the module rejected the
 					// command.
-					if(retStr.Substring(0,1) == "!")
+					if(retStr.StartsWith("!", StringComparison.Ordinal))
 						return (short)IOError.NoError;
 						else
 							return (short)IOError.ERR_Locate;
@@ -284,7 +284,7 @@ namespace LANNOTRA
 					p.rec = retValue;
 					// This check also runs for offline modules, and only the offline list fills
 					// retValue in that case.
-					if(retValue.Substring(0,1) == "!")
+					if(retValue.StartsWith("!", StringComparison.Ordinal))
 					{
 						if(io.module.ID == "87211" || io.module.ID == "GPS721")
 						{
@@ -303,7 +303,7 @@ namespace LANNOTRA
 									string[] ver = firmware.Split(new char[]{'.'});
 									idx = 0;
 									if(ver.Length == 2)
-										idx = Convert.ToUInt32(ver[0],16) + Convert.ToUInt32(ver[1],16);
+										idx = (Convert.ToUInt32(ver[0],16) << 8) + Convert.ToUInt32(ver[1],16);
 									else if(ver.Length ==1 )
 										idx = Convert.ToUInt32(firmware);
 								}

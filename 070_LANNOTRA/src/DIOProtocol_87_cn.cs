@@ -358,13 +358,18 @@ namespace LANNOTRA {
                         ret = 15;
                     else {
                         // The stored entry ends with a two-digit hex character code and one more
-                        // character. Its first two characters are a prefix. The code is turned
-                        // back into the reply's leading character, and the middle part becomes the
-                        // data.
+                        // character. Its first two characters are a prefix. The middle part
+                        // becomes the data of a reply in the form the module itself would send.
                         string sGetType = Convert.ToChar(Convert.ToByte(descr.Substring(descr.Length - 3, 2), 16)).ToString();
                         string DI_Value = descr.Substring(2, descr.Length - 5);
+                        string sData = Convert.ToUInt32(DI_Value, 16).ToString("X" + (byte_number * 2));
 
-                        rec = String.Format("{0}{1:X2}{2}", sGetType, io.netAddress, DI_Value);
+                        if (io.module.moduleType != -1)
+                            rec = String.Format("!{0:X2}{1}", io.netAddress, sData);
+                        else if (io.module.ID == "WDT03")
+                            rec = "!" + sData;
+                        else
+                            rec = ">" + sData;
                         ret = 0;
                     }
                 }
@@ -538,8 +543,8 @@ namespace LANNOTRA {
                     // must be at least two characters long for Substring(0, 2).
                     if (io.module.ID.Substring(0, 2) == "87") {
                         // The command prefix is stored as the two-digit hex code of its leading
-                        // character. ReadDO and GetDOPowerON turn the stored code back into that
-                        // character.
+                        // character. ReadDO and GetDOPowerON build their replies from the stored
+                        // value, not from that code.
                         io.SetCmd(ref CmdFlag, String.Format("{0:X2}", Convert.ToByte('@')), "COMPARE_DO_POWER", rec2, ref rec);
                     }
 
@@ -727,7 +732,7 @@ namespace LANNOTRA {
                     CmdFlag = -1;
                     // For an offline module the stored value is rewritten into a "!AA" reply,
                     // padded to the width a device would send. For 8 or fewer channels it is two
-                    // digits plus "00".
+                    // digits plus "00", except on 87211 and GPS721, which get one digit.
                     rec = io.GetCmd("DO_POWER_ON_VALUE", ref CmdFlag);
                     if (rec == String.Empty || CmdFlag < 0)
                         ret = 15;
@@ -735,8 +740,12 @@ namespace LANNOTRA {
                         string sGetType = Convert.ToChar(Convert.ToByte(rec.Substring(rec.Length - 3, 2), 16)).ToString();
                         string mydescreption = rec.Substring(2, rec.Length - 5);
 
-                        if (io.module.doCh <= 8)
+                        if (io.module.ID == "87211" || io.module.ID == "GPS721")
+                            rec_read = '!' + String.Format("{0:X2}{1:X1}", io.netAddress, Convert.ToUInt32(mydescreption, 16));
+                        else if (io.module.doCh <= 8)
                             rec_read = '!' + String.Format("{0:X2}{1:X2}00", io.netAddress, Convert.ToUInt32(mydescreption, 16));
+                        else if (io.module.doCh > 8 && io.module.doCh <= 16 && (io.module.ID == "87057" || io.module.ID == "87061" || io.module.ID == "87037"))
+                            rec_read = '!' + String.Format("{0:X2}{1:X2}{2:X2}", io.netAddress, Convert.ToUInt32(mydescreption, 16) & 0xff, (Convert.ToUInt32(mydescreption, 16) >> 8) & 0xff);
                         else if (io.module.doCh > 8 && io.module.doCh <= 16)
                             rec_read = '!' + String.Format("{0:X2}{1:X4}", io.netAddress, Convert.ToUInt32(mydescreption, 16));
                         else

@@ -38,8 +38,8 @@ namespace LANNOTRA
 
                 p.cmd = cmd;
 
-                // When offline nothing is sent, status stays 0 and rec stays empty, so the rec[0]
-                // check below throws IndexOutOfRangeException.
+                // When offline nothing is sent, status stays 0 and rec stays empty, so the reply
+                // check below reports a data format error.
                 if (io.isOffline == false)
                 {
                     status = io.doDCONCmd(p, ref recLen, p.cmd, ref rec, ref t);
@@ -50,7 +50,7 @@ namespace LANNOTRA
                     p.responseTime = t;
                     p.rec = rec;
 
-                    if (rec[0] == '!')
+                    if (rec.Length > 0 && rec[0] == '!')
                     {
                         // Reply layout is '!' then two address hex digits, so the count is the
                         // four hex digits from index 3. For example "!0100FF" gives 0x00FF = 255.
@@ -341,7 +341,7 @@ namespace LANNOTRA
                     p.responseTime = t;
                     p.rec = rec;
 
-                    if (rec[0] == '!')
+                    if (rec.Length > 0 && rec[0] == '!')
                     {
                         // The config digit sits just after the '!' and two address digits. For
                         // example "!013" gives config 3, which then overflows cfgItems.
@@ -851,7 +851,7 @@ namespace LANNOTRA
                     p.responseTime = t;
                     p.rec = rec;
 
-                    if (rec[0] == '!')
+                    if (rec.Length > 0 && rec[0] == '!')
                     {
                         // At 16 channels or more the reply carries start and stop digits at 3 and
                         // 4. Otherwise only the start digit is there.
@@ -1132,13 +1132,13 @@ namespace LANNOTRA
                     if (io.module.moduleType == -1)
                     {
                         // Only the non-slot form exists. For slot modules the command is empty,
-                        // and Substring(3) below throws when the offline list is in use.
+                        // and no offline list entry is stored for it.
                         cmd = string.Format("${0:X2}W", io.netAddress);
                     }
 
                     p.cmd = cmd;
 
-                    if (io.hasOfflineCmdList &&
+                    if (io.hasOfflineCmdList && cmd.Length > 3 &&
                         io.module.remote8K == false)
                     {
                         int ix = -1;
@@ -1165,7 +1165,7 @@ namespace LANNOTRA
                         p.responseTime = t;
                         p.rec = rec;
 
-                        if (rec[0] != '!')
+                        if (rec.Length == 0 || rec[0] != '!')
                         {
                             status = MR.RES_ERR_DATA_FORMAT;
                         }

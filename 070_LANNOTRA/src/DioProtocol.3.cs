@@ -823,8 +823,8 @@ namespace LANNOTRA
                     Document.TLog(io.module.ID, p.cmdName + " not supported");
                     adr = 1;
                     // The read frames use the same coils as SetDIReverseFlag, with function 1 and
-                    // a count of 1. The reply's first data byte at index 3 is used whole, so any
-                    // stray bits in it reach DesStr.
+                    // a count of 1. Only bit 0 of the reply's first data byte at index 3 is kept,
+                    // so the value stays inside DesStr.
                     if (io.module.ID == "7088" || io.module.ID.IndexOf("2026") >= 0)
                         {
                             adr = 1;
@@ -854,7 +854,7 @@ namespace LANNOTRA
                         errorCode = io.doModbusCmd(p, (short)aByte.Length, aByte, ref getSize, receByte, ref status);
                         if (errorCode == 0)
                         {
-                                DIFlag = receByte[3] ;
+                                DIFlag = (short)(receByte[3] & 0x01);
                                 p.responseTime = status;
                                 p.rec = Protocol.ModbusByteToStr(receByte, getSize);
                                 errorCode = 0;

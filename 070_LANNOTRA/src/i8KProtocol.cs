@@ -119,9 +119,9 @@ namespace LANNOTRA
             {
                 if (rspStr[0] == '!')
                 {
-                    // The data field is read as decimal even though it is written in hex. Values
-                    // from 0x0A upward do not round-trip through WriteWDTEEP.
-                    data = System.Convert.ToInt16(rspStr.Substring(1, 2));
+                    // The data field is read as hex, matching how WriteWDTEEP writes it, so every
+                    // byte value round-trips.
+                    data = System.Convert.ToInt16(rspStr.Substring(1, 2), 16);
                     ret = 0;
                 }
                 else ret = (short)ERR.rsp_err;

@@ -209,6 +209,7 @@ namespace LANNOTRA
             this.btnSaveEvent.Size = new System.Drawing.Size(177, 25);
             this.btnSaveEvent.TabIndex = 113;
             this.btnSaveEvent.Text = "Save to path\\log_report\\";
+            this.btnSaveEvent.Click += new System.EventHandler(this.btnSaveEvent_Click);
             // 
             // lstEvent
             // 
@@ -224,6 +225,7 @@ namespace LANNOTRA
             this.btnClear.Size = new System.Drawing.Size(102, 25);
             this.btnClear.TabIndex = 107;
             this.btnClear.Text = "Clear";
+            this.btnClear.Click += new System.EventHandler(this.btnClear_Click);
             // 
             // tabPage1
             // 

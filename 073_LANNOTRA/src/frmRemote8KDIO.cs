@@ -336,6 +336,7 @@ namespace LANNOTRA
             try
             {
                 gIO = io;
+                OfflineFlag = ifOffline;
                 activated = false;
                 frmActivated = false;
 

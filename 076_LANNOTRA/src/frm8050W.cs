@@ -18,7 +18,7 @@ namespace LANNOTRA
 		private	double startLoopTime = 0.0;
 		public bool canShutdown = false;
 		public bool gotFocus = false;
-		private static byte slotIndex = 0;
+		private byte slotIndex = 0;
 
 		private FormUICtrl uiCtrl;
 		private System.Windows.Forms.Label lbDI12;
@@ -109,8 +109,8 @@ namespace LANNOTRA
 		private System.ComponentModel.IContainer components = null;
 
 		/// <summary>
-		/// The card slot is read from io here and kept in a static field, so every instance of this
-		/// form addresses the slot of the most recently constructed one.
+		/// The card slot is read from io here and kept in a field of this instance, so each form
+		/// addresses its own card.
 		/// </summary>
 		public frm8050W(CIO io)
 		{

@@ -77,10 +77,12 @@ namespace DCON_Utility_PC
 
         private void frmBMP_Load(object sender, EventArgs e)
         {
-            // Blocks the UI thread for 2000 ms before closing, so the form handles no messages
-            // meanwhile.
-            System.Threading.Thread.Sleep(2000);
-            Close();
+            // Closes after 2000 ms without blocking the UI thread, so the form keeps handling
+            // messages meanwhile.
+            System.Windows.Forms.Timer closeTimer = new System.Windows.Forms.Timer();
+            closeTimer.Interval = 2000;
+            closeTimer.Tick += (s, args) => { closeTimer.Stop(); closeTimer.Dispose(); Close(); };
+            closeTimer.Start();
         }
 
         private void Startup_Deactivate(object sender, EventArgs e)

@@ -189,7 +189,7 @@ namespace DCON_Utility_PC
             ckBaud[i].Checked = false;
             ckBaud[i].Enabled = isNormalMode;
           }
-          ckBaud[10].Checked = false;
+          ckBaud[10].Checked = true;
 
           check0.Checked = clientP.sOption.noChecksum;
           check0.Enabled = isNormalMode;

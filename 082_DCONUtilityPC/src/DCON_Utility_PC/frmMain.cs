@@ -930,8 +930,13 @@ namespace DCON_Utility_PC
             this.lstV.Items[configIndex].SubItems[1].Text = io.netAddress.ToString() + String.Format("[{0:X2}h]", io.netAddress);
             // useBaudrate, useChecksum and parityIndex index Var tables and must be in range.
             this.lstV.Items[configIndex].SubItems[2].Text = Var.BaudRateSelection[io.useBaudrate].ToString();
-            this.lstV.Items[configIndex].SubItems[3].Text = Var.checksumStr[io.useChecksum];
-            this.lstV.Items[configIndex].SubItems[4].Text = Var.parityS[io.parityIndex];
+            if (io.usePort == backplanePort)
+            {
+                this.lstV.Items[configIndex].SubItems[3].Text = Var.checksumStr[io.useChecksum];
+                this.lstV.Items[configIndex].SubItems[4].Text = Var.parityS[io.parityIndex];
+            }
+            else
+                this.lstV.Items[configIndex].SubItems[3].Text = Var.parityS[io.parityIndex];
             UpdateSearchNode(io);
         }
 
@@ -1803,7 +1808,7 @@ namespace DCON_Utility_PC
                             {
                                 if (Utility.objList.Count > 0)
                                 {
-                                    foreach (IPlugin own in Utility.objList)
+                                    foreach (IPlugin own in Utility.objList.ToArray())
                                     {
                                         CIO io = own.GetIO();
                                         if (io.usePort == removePort.portNum)
@@ -1835,7 +1840,7 @@ namespace DCON_Utility_PC
                                 if (removeExistPort)
                                 {
                                     treeV.Nodes.RemoveAt(chidx);
-                                    removeList.Add(chidx);
+                                    removeList.Add(realUsbList.IndexOf(usb));
                                     
                                 }
                             }
@@ -1844,8 +1849,9 @@ namespace DCON_Utility_PC
 
                     if (removeList.Count > 0)
                     {
-                        foreach (int removeIdx in removeList)
+                        for (int r = removeList.Count - 1; r >= 0; r--)
                         {
+                            int removeIdx = removeList[r];
                             realUsbList.RemoveAt(removeIdx);
                         }
                     }

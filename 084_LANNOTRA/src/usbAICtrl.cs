@@ -178,13 +178,15 @@ namespace LANNOTRA
         }
 
         /// <summary>
-        /// Sends the moving-average window typed by the user. Convert.ToInt16 throws on text that
-        /// is not a number or does not fit in a short. On success the value is read back, so the
+        /// Sends the moving-average window typed by the user. Text that is not a number or does
+        /// not fit in a short is ignored. On success the value is read back, so the
         /// box shows what the module stored.
         /// </summary>
         private void btnAvg_Click(object sender, EventArgs e)
         {
-            short AvgValue = Convert.ToInt16(txtAvg.Text);
+            short AvgValue;
+            if (!Int16.TryParse(txtAvg.Text, out AvgValue))
+                return;
 
             CmdDebug cmdDebug = new CmdDebug("");
             short ret = -1;
@@ -640,8 +642,19 @@ namespace LANNOTRA
                 ret = 0;
 
                 // Parsed from the "[XX] name" text of channel 0's box. An empty selection throws
-                // here, and there is no catch in this method.
-                byte typeCode = Convert.ToByte(this.cboType00.Text.Substring(1, 2), 16);
+                // here, and the catch below reports it, clears the flags and returns.
+                byte typeCode;
+                try
+                {
+                    typeCode = Convert.ToByte(this.cboType00.Text.Substring(1, 2), 16);
+                }
+                catch (Exception ex)
+                {
+                    EventCenter.Raise(ex.Message, "Exception at SetAllChTypeCode");
+                    Var.waitFlag = false;
+                    this.setAsCh0 = false;
+                    return;
+                }
 
                 for (ch = 0; ch < this.gIO.module.aiCh; ch++)
                 {
@@ -1280,6 +1293,7 @@ namespace LANNOTRA
             this.cboType10.Size = new System.Drawing.Size(139, 23);
             this.cboType10.TabIndex = 77;
             this.cboType10.Tag = "10";
+            this.cboType10.SelectedIndexChanged += new System.EventHandler(this.SetChannelTypeCode);
             // 
             // ckCh15
             // 
@@ -1310,6 +1324,7 @@ namespace LANNOTRA
             this.cboType15.Size = new System.Drawing.Size(139, 23);
             this.cboType15.TabIndex = 75;
             this.cboType15.Tag = "15";
+            this.cboType15.SelectedIndexChanged += new System.EventHandler(this.SetChannelTypeCode);
             // 
             // ckCh14
             // 
@@ -1340,6 +1355,7 @@ namespace LANNOTRA
             this.cboType14.Size = new System.Drawing.Size(139, 23);
             this.cboType14.TabIndex = 73;
             this.cboType14.Tag = "14";
+            this.cboType14.SelectedIndexChanged += new System.EventHandler(this.SetChannelTypeCode);
             // 
             // ckCh13
             // 
@@ -1370,6 +1386,7 @@ namespace LANNOTRA
             this.cboType13.Size = new System.Drawing.Size(139, 23);
             this.cboType13.TabIndex = 71;
             this.cboType13.Tag = "13";
+            this.cboType13.SelectedIndexChanged += new System.EventHandler(this.SetChannelTypeCode);
             // 
             // ckCh12
             // 
@@ -1400,6 +1417,7 @@ namespace LANNOTRA
             this.cboType12.Size = new System.Drawing.Size(139, 23);
             this.cboType12.TabIndex = 69;
             this.cboType12.Tag = "12";
+            this.cboType12.SelectedIndexChanged += new System.EventHandler(this.SetChannelTypeCode);
             // 
             // ckCh11
             // 
@@ -1430,6 +1448,7 @@ namespace LANNOTRA
             this.cboType11.Size = new System.Drawing.Size(139, 23);
             this.cboType11.TabIndex = 67;
             this.cboType11.Tag = "11";
+            this.cboType11.SelectedIndexChanged += new System.EventHandler(this.SetChannelTypeCode);
             // 
             // ckCh10
             // 
@@ -1460,6 +1479,7 @@ namespace LANNOTRA
             this.cboType09.Size = new System.Drawing.Size(139, 23);
             this.cboType09.TabIndex = 65;
             this.cboType09.Tag = "9";
+            this.cboType09.SelectedIndexChanged += new System.EventHandler(this.SetChannelTypeCode);
             // 
             // ckCh09
             // 
@@ -1490,6 +1510,7 @@ namespace LANNOTRA
             this.cboType08.Size = new System.Drawing.Size(139, 23);
             this.cboType08.TabIndex = 63;
             this.cboType08.Tag = "8";
+            this.cboType08.SelectedIndexChanged += new System.EventHandler(this.SetChannelTypeCode);
             // 
             // ckCh08
             // 

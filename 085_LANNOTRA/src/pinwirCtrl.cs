@@ -263,7 +263,7 @@ namespace LANNOTRA
                 }
 
                 gIO.internFile = path + gIO.module.ID + "_intern.png";
-                if (gIO.internFile != String.Empty)
+                if (FileUtil.IsFileExist(gIO.internFile))
                 {
                     LoadImage(gIO.internFile, picIntern);
                 }
@@ -298,23 +298,23 @@ namespace LANNOTRA
                 if (gIO.module.cfCh > 0) gIO.cfFile = path + gIO.module.ID + "_cf.png";
                 if (gIO.module.pwmCh > 0) gIO.pwmFile = path + gIO.module.ID + "_pwm.png";
 
-                if (gIO.dioFile != String.Empty)
+                if (gIO.dioFile != String.Empty && FileUtil.IsFileExist(gIO.dioFile))
                 {
                     LoadImage(gIO.dioFile, picDIO);
                 }
-                if (gIO.aiFile != String.Empty)
+                if (gIO.aiFile != String.Empty && FileUtil.IsFileExist(gIO.aiFile))
                 {
                     LoadImage(gIO.aiFile, picAI);
                 }
-                if (gIO.aoFile != String.Empty)
+                if (gIO.aoFile != String.Empty && FileUtil.IsFileExist(gIO.aoFile))
                 {
                     LoadImage(gIO.aoFile, picAO);
                 }
-                if (gIO.cfFile != String.Empty)
+                if (gIO.cfFile != String.Empty && FileUtil.IsFileExist(gIO.cfFile))
                 {
                     LoadImage(gIO.cfFile, picCF);
                 }
-                if (gIO.pwmFile != String.Empty)
+                if (gIO.pwmFile != String.Empty && FileUtil.IsFileExist(gIO.pwmFile))
                 {
                     LoadImage(gIO.pwmFile, picPWM);
                 }

@@ -476,12 +476,12 @@ namespace LANNOTRA
                         Document.TLog(io.module.ID, p.cmdName + " not supported");
                         // With no table entry, a raw frame is built instead: address, function
                         // code from addr, register 0x00E0 for low or 0x00E1 for high, then the
-                        // value as high and low bytes. The value here is limit cut to a whole
-                        // number, without the x100 used below, so 300 gives 01 2C.
+                        // value as high and low bytes, in hundredths as below, so 25.5 gives
+                        // 09 F6.
                         if (HiLo == 0)
-                            p.cmd = string.Format("{0:X2} {1:X2} 00 E0 {2:X2} {3:X2}", io.netAddress, addr, (ushort)limit / 256, (ushort)limit % 256);
+                            p.cmd = string.Format("{0:X2} {1:X2} 00 E0 {2:X2} {3:X2}", io.netAddress, addr, (ushort)(short)(limit * 100) / 256, (ushort)(short)(limit * 100) % 256);
                         else
-                            p.cmd = string.Format("{0:X2} {1:X2} 00 E1 {2:X2} {3:X2}", io.netAddress, addr, (ushort)limit / 256, (ushort)limit % 256);
+                            p.cmd = string.Format("{0:X2} {1:X2} 00 E1 {2:X2} {3:X2}", io.netAddress, addr, (ushort)(short)(limit * 100) / 256, (ushort)(short)(limit * 100) % 256);
                         byte[] send = Protocol.ModbusStrToByte(p.cmd);
                         byte[] receive = new byte[1024];
                         ex = io.doModbusCmd(p, (short)send.Length, send, ref length, receive, ref rlength);

@@ -386,8 +386,8 @@ namespace LANNOTRA
                     {
                         tempTxt = Convert.ToChar(Convert.ToByte(cmdLine.Substring(cmdLine.Length - 3, 2), 16)).ToString();    /* get this command checksum */
                         // This relies on the stored line having the layout written below,
-                        // "40A2C0T3F21F", where indexes 7 and 8 hold "3F". That holds only for a
-                        // one-character channel number, because the channel is written in decimal.
+                        // "40A2C0T3F21F", where indexes 7 and 8 hold "3F". The channel is written
+                        // as one hex digit, as in the live command.
                         cmdThis = cmdLine.Substring(7, 2);
                         _rec = string.Format("{0}{1:X2}{2}", tempTxt, io.netAddress, cmdThis);
                         rspNum = 0;
@@ -415,7 +415,7 @@ namespace LANNOTRA
                             var cmd = _rec.Substring(3);
 
                             /* 40A2C0T3F21F */
-                            cmdLine = string.Format("40A2C{0}T{1}21F", chIndex, cmd);
+                            cmdLine = string.Format("40A2C{0:X}T{1}21F", chIndex, cmd);
                             io.UpdateCmd(ref findIndex, sTemp, cmdLine);
 
                             string s1 = Offset.ToString();

@@ -496,20 +496,20 @@ namespace LANNOTRA
 					ushort[] array = new ushort[4];
 					short data = 4;
 					// The cast drops the fraction, so 12.7 is written as 12.
-					array[0] = (ushort)fSourceLow;
-					array[1] = (ushort)fSourceHigh;
-					array[2] = (ushort)fTargetLow;
-					array[3] = (ushort)fTargetHigh;
+					array[0] = (ushort)(int)fSourceLow;
+					array[1] = (ushort)(int)fSourceHigh;
+					array[2] = (ushort)(int)fTargetLow;
+					array[3] = (ushort)(int)fTargetHigh;
 					Result2 = ModFun.modWriteRegisters(io, ref p, startAddr, data, array);
 				}
 				else
 				{
 					ushort[] array2 = new ushort[4];
 					short data2 = 4;
-					array2[0] = (ushort)fSourceLow;
-					array2[1] = (ushort)fSourceHigh;
-					array2[2] = (ushort)fTargetLow;
-					array2[3] = (ushort)fTargetHigh;
+					array2[0] = (ushort)(int)fSourceLow;
+					array2[1] = (ushort)(int)fSourceHigh;
+					array2[2] = (ushort)(int)fTargetLow;
+					array2[3] = (ushort)(int)fTargetHigh;
 					Result2 = ModFun.modWriteRegisters(io, ref p, startAddr, data2, array2);
 				}
 				break;

@@ -65,7 +65,7 @@ namespace DCON.Tests
 
         /// <summary>
         /// The 7016 over Modbus RTU (0x34): the module-wide alarm limits set on the Alarm page (Momentary) read back into
-        /// their boxes, and the alarm's enable coil (105h) stays on.
+        /// their boxes, and the alarm's enable coil (105h) stays on; a negative source low set on the Linear Mapping page reads back.
         /// </summary>
         [Fact]
         public void StrainGauge_OverModbusShowsTheAlarmLimitsItWrote()
@@ -86,6 +86,10 @@ namespace DCON.Tests
                     byte[] enable = new byte[1];
                     Assert.Equal(0, ModFun.modReadCoils(p.IO, ref cmd, 1, 0x105, 1, 1, enable));
                     Assert.Equal(1, enable[0]);
+                    UserControl lin = p.Get<UserControl>("linCtrl");
+                    p.Get<TextBox[,]>("txtMap", lin)[0, 0].Text = "-10";
+                    p.Click(p.Get<Button>("btnSet", lin));
+                    Assert.Equal("-10", p.Get<TextBox[,]>("txtMap", lin)[0, 0].Text);
                     Assert.Empty(p.Messages);
                 }
             });

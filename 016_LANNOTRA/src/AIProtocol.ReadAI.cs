@@ -277,16 +277,14 @@ namespace LANNOTRA
                             if (format == 0)
                             {
                                 fValue = hValue;
-                                iRet = 0;
                             }
                             else
                             {
                                 fValue = Protocol.ScaleHexToFloat(io, 1, typeCode, hValue);
-                                iRet = 0;
                             }
                             p.responseTime = responseTime;
                             p.rec = Protocol.ModbusByteToStr(rBuff, internalRet);
-                            return 0;
+                            return iRet;
                         }
                         else
                         {

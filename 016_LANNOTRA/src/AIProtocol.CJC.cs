@@ -75,7 +75,7 @@ namespace LANNOTRA
                 {
                     p.responseTime = responseTime;
                     p.rec = _rec;
-                    if (_rec[0] == '!')
+                    if (_rec.Length > 0 && _rec[0] == '!')
                     {
                         // The status is the single decimal digit after "!" and the address. A
                         // non-digit there makes Convert.ToInt16 throw FormatException.
@@ -232,7 +232,7 @@ namespace LANNOTRA
                     {
                         rspNum = io.doDCONCmd(p, ref statusCode, p.cmd, ref _rec, ref responseTime);
                     }
-                    if (rspNum == (short)Var.ErrorCode.NoError)
+                    if (rspNum == (short)Var.ErrorCode.NoError && (!io.isOffline || _rec.Length > 0))
                     {
                         p.responseTime = responseTime;
                         p.rec = _rec;
@@ -414,7 +414,7 @@ namespace LANNOTRA
                     {
                         rspNum = io.doDCONCmd(p, ref statusCode, p.cmd, ref _rec, ref responseTime);
                     }
-                    if (rspNum == (short)Var.ErrorCode.NoError)
+                    if (rspNum == (short)Var.ErrorCode.NoError && (!io.isOffline || _rec.Length > 0))
                     {
                         p.responseTime = responseTime;
                         p.rec = _rec;

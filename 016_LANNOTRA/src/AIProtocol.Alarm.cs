@@ -91,6 +91,8 @@ namespace LANNOTRA
                             Offset = (UInt16)(320 + chIndex);
                         }
                         resultCode = ModFun.modWriteSingleCoil(io, ref p, Offset, true);
+                        if (resultCode != 0)
+                            return resultCode;
                         // 設定AI的Alarm  (1:Latch 0:Momentary)
                         p.cmdType = 11;
                         p.cmdName = Var.CHStr(chIndex) + "AI_ALARM_MODE";
@@ -102,8 +104,8 @@ namespace LANNOTRA
                             Document.TLog(io.module.ID, p.cmdName + " not supported");
                             Offset = (UInt16)(336 + chIndex);
                         }
-                        // Any alarmType other than "L" writes momentary. Only this write's result
-                        // is returned.
+                        // Any alarmType other than "L" writes momentary. This write runs only
+                        // after the enable write succeeded, and its result is returned.
                         if (alarmType == "L")
                             resultCode = ModFun.modWriteSingleCoil(io, ref p, Offset, true);
                         else  // "M"

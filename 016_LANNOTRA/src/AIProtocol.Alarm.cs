@@ -201,11 +201,11 @@ namespace LANNOTRA
                                     // because 'M' is tested first. Channel 3 in mode 1 stores
                                     // "40EAMC321F".
                                     if (AlarmMode == 0)
-                                        PseudoCmd = "40DAC" + chIndex.ToString() + "21F";
+                                        PseudoCmd = "40DAC" + chIndex.ToString(io.module.aiCh > 16 ? "X2" : "X") + "21F";
                                     else if (AlarmMode == 1)
-                                        PseudoCmd = "40EAMC" + chIndex.ToString() + "21F";
+                                        PseudoCmd = "40EAMC" + chIndex.ToString(io.module.aiCh > 16 ? "X2" : "X") + "21F";
                                     else
-                                        PseudoCmd = "40EALC" + chIndex.ToString() + "21F";
+                                        PseudoCmd = "40EALC" + chIndex.ToString(io.module.aiCh > 16 ? "X2" : "X") + "21F";
                                     io.UpdateCmd(ref ID, CmdStr, PseudoCmd);
 
                                     Msg = AlarmModeStr[AlarmMode];

@@ -84,7 +84,7 @@ namespace DCON.Tests
             });
         }
 
-        /// <summary>A CJC offset of -1.05 in the module, one step down: the module holds -1.10.</summary>
+        /// <summary>A CJC offset of -1.05 in the module, one step down: the module holds -1.10. Offline without an offline command list, the CJC calls send nothing and do not throw.</summary>
         [Fact]
         public void UI_Thermo_StepsANegativeCJCOffsetDown()
         {
@@ -101,6 +101,12 @@ namespace DCON.Tests
                     Assert.Equal(0, AIProtocol.SetCJCOffset(p.IO, ref cmd, -1, 0));
                     Assert.Equal(-1.1f, offset);
                     Assert.Empty(p.Messages);
+                    p.IO.isOffline = true;
+                    p.IO.hasOfflineCmdList = false;
+                    short cjc = 0;
+                    Assert.Equal(12, AIProtocol.GetCJCStatus(p.IO, ref cmd, ref cjc));
+                    Assert.Equal(0, AIProtocol.SetCJCStatus(p.IO, ref cmd, 1));
+                    Assert.Equal(0, AIProtocol.SetCJCOffset(p.IO, ref cmd, -1, 0));
                 }
             });
         }

@@ -98,6 +98,10 @@ namespace DCON.Tests
                     short buzzer = 0;
                     Assert.Equal(0, AIProtocol.GetDL30xBuzzer(p.IO, ref cmd, ref buzzer));
                     Assert.Equal(5, buzzer);
+                    // A channel's alarm mode read back keeps the offline list's hex channel (CH10: "CA").
+                    int idx = -1;
+                    Assert.Equal(0, AIProtocol.GetAI_ChAlarmMode(p.IO, ref cmd, 10, ref buzzer));
+                    Assert.EndsWith("CA21F", p.IO.GetCmd("CH10_ALARM_MODE", ref idx));
                     Assert.Empty(p.Messages);
                 }
             });

@@ -661,6 +661,7 @@ namespace LANNOTRA
 
                     }
                 }
+                if (returnStatus == 0 && respStatus < 3) returnStatus = -1;
             }
             short returnValue = (short)((sndReturnStatus << 8) | returnStatus);
             return returnValue;

@@ -629,12 +629,13 @@ namespace LANNOTRA
                         }
                     }
                 }
+                if (statusCode == 0 && respStatus < 3) statusCode = -1;
             }
 
             // Puts the send code in the high byte and the last poll code in the low byte. Both
-            // zero gives 0, and a send of 0 with a last poll of 12 gives 12. A failed send, or a
-            // loop that never ran, leaves statusCode at -1; its all-ones bits make the whole
-            // result -1. A result of 0 does not by itself mean respStatus reached 3.
+            // zero gives 0, and a send of 0 with a last poll of 12 gives 12. A failed send, a
+            // loop that never ran, or a timeout before respStatus reached 3 leaves statusCode at
+            // -1; its all-ones bits make the whole result -1.
             returnCode = (Int16)((returnCode << 8) | statusCode);
             return returnCode;
         }
@@ -1425,6 +1426,7 @@ namespace LANNOTRA
 
                     }
                 }
+                if (returnStatus == 0 && respStatus < 3) returnStatus = -1;
             }
             short returnValue = (short)((sndReturnStatus << 8) | returnStatus);
             return returnValue;

@@ -57,7 +57,9 @@ namespace LANNOTRA
                 if (io.module.moduleType == -1) {
                     cmd = string.Format("${0:X2}B", io.netAddress);
                 } else
-                    p.cmd = cmd;
+                    cmd = string.Format("${0:X2}S{1:X1}B",
+                                                io.netAddress, io.slotLocate);
+                p.cmd = cmd;
                 result = io.doDCONCmd(p, ref offset, cmd, ref rec, ref
                                     responseTime);
                 if (result == 0) {

@@ -1250,9 +1250,9 @@ namespace LANNOTRA
                             case 2:
                                 if (rec.Length > 8)
                                     return 4;
-                                // 7022 modules return three hex digits and the others return four.
-                                // Replies longer than eight characters are rejected first.
-                                if(io.module.ID.IndexOf("7022")>=0)
+                                // 7022 and 87028C modules return three hex digits and the others
+                                // return four. Replies longer than eight characters are rejected first.
+                                if(io.module.ID.IndexOf("7022")>=0 || io.module.ID == "87028C")
                                     lValue = Convert.ToInt16(rec.Substring(3, 3), 16);
                                 else
                                     lValue = Convert.ToInt16(rec.Substring(3, 4), 16);

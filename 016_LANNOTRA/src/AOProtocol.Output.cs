@@ -1391,6 +1391,8 @@ namespace LANNOTRA
                 }
                 // The pattern and description are updated even after a failed Modbus read, which
                 // stores whatever value the outputs already held.
+                if (chIndex < 0)
+                    chIndex = 0;
                 string sDescr = string.Empty;
                 switch (fmt) {
                     case 0:

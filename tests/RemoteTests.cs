@@ -370,6 +370,37 @@ namespace DCON.Tests
             remote.Close();
         }
 
+        /// <summary>In the 87028C's offline window, a power-on value set in hex (three digits there) reads back.</summary>
+        [Fact]
+        public void RemoteConfig_87028CHexPowerOnValueReadsBackOffline()
+        {
+            bool picked = false;
+            short read = -1;
+            int hex = 0;
+            string errors;
+            ClientPort remote = Remote((f, ids) =>
+            {
+                if (!picked)
+                {
+                    picked = true;
+                    f.BeginInvoke(new Action(() => { Field<RadioButton>(f, "rdo87K").Checked = true; ids.SelectedItem = "87028C"; }));
+                }
+                else if (Window("UI_AO") != null && !Var.waitFlag && read == -1)
+                {
+                    CIO io = Utility.objList[0].GetIO();
+                    CmdDebug cmd = new CmdDebug("");
+                    float value = 0;
+                    AOProtocol.SetPowerOn_AO(io, ref cmd, 2, 0, 0x3FF, 0);
+                    try { read = AOProtocol.GetPowerOn_AO(io, ref cmd, 2, 0, ref value, ref hex); }
+                    catch (ArgumentOutOfRangeException) { read = -2; }
+                }
+                return read != -1;
+            }, out errors);
+            Assert.Equal(0, read);
+            Assert.Equal(0x3FF, hex);
+            remote.Close();
+        }
+
         /// <summary>
         /// "Configure I/O by File" over TCP with the file that the 7017R window's "Save configurations to the file" wrote
         /// (type 08 picked): its comments show, Next opens the 7017R's window with type 08, and its Write, with the 7005

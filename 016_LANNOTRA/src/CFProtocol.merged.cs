@@ -54,7 +54,7 @@ namespace LANNOTRA
                     // which form arrived so the value is shown the same way.
                     if (rec.Length == 12)
                     {
-                        CFVal = Convert.ToInt32(rec.Substring(1, 11));
+                        CFVal = unchecked((int)Convert.ToInt64(rec.Substring(1, 11)));
                         io.module.piPattern[chIndex].UseHexFormat = false;
                     }
                     else

@@ -1554,8 +1554,8 @@ namespace LANNOTRA
                             else
                             {
                                 // In modes other than 0, status 0 writes 00, 0x4d writes 01 and
-                                // 0x4c writes 03. GetOutputAlarmState_CF reads 01 back as 1 and 03
-                                // as 2.
+                                // any other status (0x4c) writes 03, as in the DCON branch.
+                                // GetOutputAlarmState_CF reads 01 back as 1 and 03 as 2.
                                 if (status == 0)
                                 {
                                     p.cmd = string.Format("{0:X2} {1:X2} 00 88 00 02 01 00", io.netAddress, commandAddr);
@@ -1564,7 +1564,7 @@ namespace LANNOTRA
                                 {
                                     p.cmd = string.Format("{0:X2} {1:X2} 00 88 00 02 01 01", io.netAddress, commandAddr);
                                 }
-                                else if (status == 0x4c)
+                                else
                                 {
                                     p.cmd = string.Format("{0:X2} {1:X2} 00 88 00 02 01 03", io.netAddress, commandAddr);
                                 }
@@ -1598,7 +1598,7 @@ namespace LANNOTRA
                         {
                             outBits[0] = 1;
                         }
-                        else if (status == 0x4c)
+                        else
                         {
                             outBits[0] = 3;
                         }

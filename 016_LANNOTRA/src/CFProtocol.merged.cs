@@ -4217,7 +4217,7 @@ namespace LANNOTRA
                     }
                     else
                     {
-                        str = string.Format("${0:X2}S{1:X1}H{2:X2}", new object[] { io.netAddress, io.slotLocate, freqTimeout });
+                        str = string.Format("${0:X2}S{1:X1}FT{2:X2}", new object[] { io.netAddress, io.slotLocate, freqTimeout });
                     }
                     p.cmd = str;
                     if (io.hasOfflineCmdList && (!io.module.remote8K))

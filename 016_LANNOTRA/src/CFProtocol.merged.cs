@@ -5241,6 +5241,7 @@ namespace LANNOTRA
                     }
                 }
             }
+            short xorRet = num2;
             commandAddr = 1;
             startAddrt = 40;
             outputBits = 1;
@@ -5292,7 +5293,7 @@ namespace LANNOTRA
                     }
                 }
             }
-            return num2;
+            return xorRet != 0 ? xorRet : num2;
         }
 
 

@@ -25,6 +25,11 @@ namespace DCON.Tests
                     Assert.Equal(0, i8KProtocol.Get8KConfig(p.IO, ref cmd, -1, ref tt, ref ff));
                     Assert.Equal(0x50, tt);
                     Assert.Equal(4, ff);
+                    // The slot module's frequency timeout is written with FT and read back.
+                    short timeout = 0;
+                    Assert.Equal(0, CFProtocol.SetFreqTimeout_CF(p.IO, ref cmd, 0x14));
+                    Assert.Equal(0, CFProtocol.GetFreqTimeout_CF(p.IO, ref cmd, ref timeout));
+                    Assert.Equal(0x14, timeout);
                     Assert.Empty(p.Messages);
                 }
             });

@@ -805,9 +805,8 @@ namespace LANNOTRA
                 {
                     p.responseTime = tlr;
                     p.rec = res;
-                    // The reply must hold at least one character here, because Substring(0, 1)
-                    // throws on an empty reply.
-                    if (res.Substring(0, 1) == "!")
+                    // An empty reply (offline without an offline list) does not start with "!".
+                    if (res.StartsWith("!", StringComparison.Ordinal))
                     {
                         return 0;
                     }
@@ -998,7 +997,7 @@ namespace LANNOTRA
                     p.rec = str1;
                     // The reply layout is "!", then two address characters, then the value from
                     // index 3.
-                    if (str1.Substring(0, 1) == "!")
+                    if (str1.StartsWith("!", StringComparison.Ordinal))
                     {
                         if (io.module.ID == "87211" ||
                             io.module.ID == "GPS721")

@@ -2413,7 +2413,7 @@ namespace LANNOTRA
                         {
                             ret = io.doDCONCmd(p, ref sRet, strSend, ref strRec, ref send);
                         }
-                        if (ret == (short)ValueManager.enumError.Error_Success && strRec[0] == '!')
+                        if (ret == (short)ValueManager.enumError.Error_Success)
                         {
                             p.responseTime = send;
                             p.rec = strRec;

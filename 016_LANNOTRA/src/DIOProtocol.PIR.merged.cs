@@ -114,6 +114,10 @@ namespace LANNOTRA
                             code = 12;
                         }
                     }
+                    else if (code == (Int16)0x0)
+                    {
+                        code = 12;
+                    }
                     #endregion
 
                     break;

@@ -806,8 +806,8 @@ namespace LANNOTRA
                     byte[] SrcIO = new byte[1]; SrcIO[0] = (byte)status;
                     UInt16 fg = 0;
                     string descr = string.Empty;
-                    // fg only collects the function code from GetModbus. The write below always
-                    // passes 3 as its count.
+                    // fg only collects the function code from GetModbus. The write below passes
+                    // diCh as its count.
                     if (!ModbusTable.GetModbus(io, ref p, ref fg, ref offset))
                     {
                         Document.TLog(io.module.ID, p.cmdName + " not supported");
@@ -815,7 +815,7 @@ namespace LANNOTRA
                     }
                     // Writes the status byte as packed coils starting at offset. SrcIO has one
                     // byte, so only 8 coil bits are available.
-                    ret = ModFun.modWriteCoils(io, ref p, offset, 3, 1, SrcIO);
+                    ret = ModFun.modWriteCoils(io, ref p, offset, io.module.diCh, 1, SrcIO);
                     break;
                 default:
                     ret = 13;//No supported communication protocol

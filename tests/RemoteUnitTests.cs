@@ -68,6 +68,10 @@ namespace DCON.Tests
                     Assert.Equal(0, DIOProtocol.ReadDO(p.IO, ref cmd, ref d, new byte[32]));
                     Assert.Equal(4u, d);
                     Assert.Empty(p.Messages);
+                    // Offline (a loaded project's module not found) a slot module keeps no offline list: its safe value gives 12.
+                    p.IO.isOffline = true;
+                    Assert.Equal(12, DIOProtocol.SetSafeValue(p.IO, ref cmd, 1));
+                    Assert.Equal(12, DIOProtocol.GetDOSafeValue(p.IO, ref cmd, ref d, new byte[32]));
                 }
             });
         }

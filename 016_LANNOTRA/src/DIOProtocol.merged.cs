@@ -158,15 +158,18 @@ namespace LANNOTRA
                     }
                     else
                     {
-                        // The stored entry is sliced by position. The two hex digits starting
-                        // three from the end give a character, the text from index 2 up to five
-                        // from the end is the body, and the last character is dropped. For a
-                        // 10-character entry, the body is characters 2 to 6 and the character
-                        // comes from characters 7 and 8.
-                        string startChar = Convert.ToChar(Convert.ToByte(para.Substring(para.Length - 3, 2), 16)).ToString();
+                        // The stored entry is sliced by position: the text from index 2 up to
+                        // five from the end is the body. It becomes the data of a reply in the
+                        // form the module itself would send.
                         string buff1 = para.Substring(2, para.Length - 5);
+                        string sData = Convert.ToUInt32(buff1, 16).ToString("X" + (noBytes * 2));
 
-                        rec = String.Format("{0}{1:X2}{2}", startChar, io.netAddress, buff1);
+                        if (io.module.moduleType != -1)
+                            rec = String.Format("!{0:X2}{1}", io.netAddress, sData);
+                        else if (io.module.ID == "WDT03")
+                            rec = "!" + sData;
+                        else
+                            rec = ">" + sData;
                         ret = 0;
                     }
                 }

@@ -411,8 +411,12 @@ namespace LANNOTRA
                         string preFix=Convert.ToChar(Convert.ToByte(dioOut.Substring(dioOut.Length-3,2),16)).ToString();
                         string postFix=dioOut.Substring(2,dioOut.Length-5);
                         //因为DO的关系，这里是直接解析的值
-                        if(io.module.doCh<=8)
+                        if (io.module.ID == "87211" || io.module.ID == "GPS721")
+                            rec = string.Format("{0}{1:X2}{2:X1}", "!", io.netAddress, Convert.ToUInt32(postFix, 16));
+                        else if(io.module.doCh<=8)
                             rec = string.Format("{0}{1:X2}{2:X2}00", "!", io.netAddress,Convert.ToUInt32(postFix,16));
+                        else if (io.module.doCh > 8 && io.module.doCh <= 16 && (io.module.ID == "87057" || io.module.ID == "87061" || io.module.ID == "87037"))
+                            rec = string.Format("{0}{1:X2}{2:X2}{3:X2}", "!", io.netAddress, Convert.ToUInt32(postFix, 16) & 0xFF, (Convert.ToUInt32(postFix, 16) >> 8) & 0xFF);
                         else if (io.module.doCh > 8&&io.module.doCh<=16)
                             rec = string.Format("{0}{1:X2}{2:X4}", "!", io.netAddress,Convert.ToUInt32(postFix,16));
                         else

@@ -194,14 +194,16 @@ namespace DCON.Tests
             EventCenter.ExceptionEvent -= onException;
         }
 
-        /// <summary>An 87057 (16 DO) in a slot: its window's Safe Value with DO1 and DO8 on stores 0102h and shows it back.</summary>
+        /// <summary>An 87057 (16 DO) in a slot: its window's Safe Value with DO1 and DO8 on stores 0102h and shows it back; so does Power On Value, which the outputs then read.</summary>
         [Fact]
         public void RUOffline_87057ShowsTheSafeValueItStored()
         {
             List<string> messages = new List<string>();
             EventCenter.ExceptionHandler onException = (source, msg) => messages.Add(source + ": " + msg);
             EventCenter.ExceptionEvent += onException;
-            string shown = null;
+            string shown = null, powerOn = null;
+            uint doValue = 0;
+            short read = -1;
             Plugin.Run(() => Open(ru =>
             {
                 ((ComboBox[])Field(ru, "cboConfigID"))[2].SelectedItem = "87057";
@@ -215,11 +217,18 @@ namespace DCON.Tests
                     bits[8] = 1;
                     ((Button)Field(outputs, "btnSafeValue")).PerformClick();
                     shown = ((Label)Field(outputs, "lbDOHex")).Text;
+                    ((Button)Field(outputs, "btnPowerOn")).PerformClick();
+                    powerOn = ((Label)Field(outputs, "lbDOHex")).Text;
+                    CmdDebug cmd = new CmdDebug("");
+                    read = DIOProtocol.ReadDO((CIO)Field(w, "gIO"), ref cmd, ref doValue, new byte[16]);
                 }, messages);
             }, messages));
             EventCenter.ExceptionEvent -= onException;
             Assert.Empty(messages);
             Assert.Equal("0102h", shown);
+            Assert.Equal("0102h", powerOn);
+            Assert.Equal(0, read);
+            Assert.Equal(0x0102u, doValue);
         }
     }
 }

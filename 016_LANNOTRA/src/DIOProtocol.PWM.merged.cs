@@ -1061,7 +1061,7 @@ namespace LANNOTRA
                 {
                     p.responseTime = responseTime;
                     p.rec = rec;
-                    if (rec[0] == '!')
+                    if (rec.Length > 0 && rec[0] == '!')
                     {
                         // With pwmCh of 16 or more, the reply carries the start digit at index 3
                         // and the stop digit at index 4.
@@ -1318,7 +1318,7 @@ namespace LANNOTRA
                         cmd = string.Format("${0:X2}W", io.netAddress);
                     }
                     p.cmd = cmd;
-                    if (io.hasOfflineCmdList && !io.module.remote8K)
+                    if (io.hasOfflineCmdList && cmd.Length > 3 && !io.module.remote8K)
                     {
                         int cmdIndex = -1;
                         string cc_value = cmd.Substring(3);
@@ -1343,7 +1343,7 @@ namespace LANNOTRA
                     {
                         p.responseTime = responseTime;
                         p.rec = rec;
-                        if (rec[0] != '!')
+                        if (rec.Length == 0 || rec[0] != '!')
                         {
                             err = (short)ErrorCode.E_InvalidModuleResponse;
                         }
@@ -2811,7 +2811,7 @@ namespace LANNOTRA
                 {
                     p.responseTime = responseTime;
                     p.rec = rec;
-                    if (rec[0] == '!')
+                    if (rec.Length > 0 && rec[0] == '!')
                     {
                         // The config is the single digit that follows '!' and the two address
                         // characters.

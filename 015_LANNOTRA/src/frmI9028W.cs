@@ -18,7 +18,7 @@ namespace LANNOTRA
 		public bool gotFocus = false;
 		private double startLoopTime = 0;
 		private int updateCount = 0;
-		private static short slotIndex = 0;
+		private short slotIndex = 0;
 		private IntPtr hPort;
 		private FormUICtrl uiCtrl;
 

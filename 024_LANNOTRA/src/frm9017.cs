@@ -16,7 +16,7 @@ namespace LANNOTRA
 		public bool gotFocus = false;
 		private double startLoopTime = 0;
 		private int updateCount = 0;
-		private static short slotIndex = 0;
+		private short slotIndex = 0;
 		private FormUICtrl uiCtrl;
 		private static readonly string[] ranges = { "+/-10V", "+/-5V", "+/-2.5V", "+/-1.25V", "+/-20mA" };
 		private static readonly double[] fullScale = { 10, 5, 2.5, 1.25, 20 };

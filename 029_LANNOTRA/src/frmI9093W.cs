@@ -969,7 +969,7 @@ namespace LANNOTRA
 		/// <summary>
 		/// Init 9093W form Value
 		/// </summary>			
-		static short slotIndex=-1;	
+		short slotIndex=-1;	
 		/// <summary>
 		/// Init 9093W Connection Setting and Device config
 		/// </summary>
@@ -989,9 +989,8 @@ namespace LANNOTRA
 			{				
 				try 
 				{
-					// slotIndex is static, so every open instance of this form shares it. Only a
-					// successful Init assigns it, and all later driver calls use whatever value it
-					// holds.
+					// Only a successful Init assigns slotIndex, and all later driver calls use
+					// whatever value it holds.
 					slotIndex = slot;
 					version = LANNOTRA.pac8093WNet.pac8093W.FirmwareVersion(slotIndex);
 					this.Text = gIO.module.ID+"  firmware ["+LANNOTRA.pac8093WNet.pac8093W.FirmwareVersion(slot)+"] at slot  "+ slotIndex;

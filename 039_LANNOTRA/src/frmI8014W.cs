@@ -18,7 +18,7 @@ namespace LANNOTRA
 		public bool gotFocus = false;
 		private double startLoopTime = 0;
 		private int updateCount = 0;
-		private static byte slotIndex = 0;
+		private byte slotIndex = 0;
 		private FormUICtrl uiCtrl;
 		private string[] ranges = { "+/-10 V", "+/-5 V", "+/-2.5 V", "+/-1.25 V", "+/-20 mA" };
 

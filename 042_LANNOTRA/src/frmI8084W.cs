@@ -10,10 +10,10 @@ namespace LANNOTRA
     public partial class frmI8084W : Form
     {
         /// <summary>
-        /// The fields below are static, so every open instance of this form shares them. Each array
-        /// holds eight entries, one per input channel, indexed 0 to 7.
+        /// slotIndex is this form's own. The fields after it are static, so every open instance of
+        /// this form shares them. Each array holds eight entries, one per input channel, indexed 0 to 7.
         /// </summary>
-        static short slotIndex = (-1);
+        short slotIndex = (-1);
         /// <summary>
         /// Every channel starts flagged for reset, so the first reading on each channel is treated
         /// as a fresh start.

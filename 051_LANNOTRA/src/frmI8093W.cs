@@ -17,7 +17,7 @@ namespace LANNOTRA
 		public bool gotFocus = false;
 		private double startLoopTime = 0;
 		private int updateCount = 0;
-		static short slotIndex = -1;
+		short slotIndex = -1;
 		private FormUICtrl uiCtrl;
 		private string[] mode = { "Stop", "CW/CCW", "Dir/Pulse", "A/B Phase" };
 

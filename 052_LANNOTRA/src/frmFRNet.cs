@@ -19,7 +19,7 @@ namespace LANNOTRA
 		public bool gotFocus = false;
 		private double startLoopTime = 0.0;
 		private int updateCount = 0;
-		private static byte slotIndex = 0;
+		private byte slotIndex = 0;
 		private FormUICtrl uiCtrl;
 
 		private Label lbPort;

@@ -80,11 +80,10 @@ namespace LANNOTRA
 		private byte[]  doBit;
 		private System.ComponentModel.IContainer components = null;
 		/// <summary>
-		/// Static, so every open instance of this form shares the slot most recently constructed;
-		/// the DllImport calls and DI filter calls use it, while some writes use gIO.slotLocate
-		/// instead.
+		/// This form's own slot, set in the constructor; the DllImport calls and DI filter calls use
+		/// it, while some writes use gIO.slotLocate instead.
 		/// </summary>
-		private static short slotIndex=0;
+		private short slotIndex=0;
 		private IntPtr hPort;
 		[DllImport("PACSDK.dll")]
 		public static extern bool pac_SetModulePowerOnEnStatus(int slot, short enStatus);

@@ -32,6 +32,11 @@ namespace DCON.Tests
                     output.Checked = false;
                     p.Update(1);
                     Assert.True(output.Checked);
+                    // A second panel, for a card in slot 3, leaves this one on its own card.
+                    CIO other = (CIO)typeof(object).GetMethod("MemberwiseClone", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(p.IO, null);
+                    other.slotLocate = 3;
+                    using (Form second = (Form)Activator.CreateInstance(p.Window.GetType(), other)) p.Update(1);
+                    Assert.Equal("ON", p.Get<Label>("lbDI0").Text);
                     Assert.Empty(p.Messages);
                 }
             });

@@ -176,6 +176,10 @@ namespace DCON.Tests
                     int hex = 0;
                     Assert.Equal(0, AOProtocol.Read_AO(p.IO, ref cmd, 1, 0, ref v, ref hex));
                     Assert.Equal(3.75f, v);
+                    // The commands log tab's Clear empties the log.
+                    p.Get<ListBox>("lstEvent").Items.Add("x");
+                    p.Click(p.Get<Button>("btnClear"));
+                    Assert.Empty(p.Get<ListBox>("lstEvent").Items);
                     Assert.Empty(p.Messages);
                 }
             });

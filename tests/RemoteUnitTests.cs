@@ -75,6 +75,22 @@ namespace DCON.Tests
                 }
             });
         }
+
+        /// <summary>Opened offline, as the main window opens a loaded project's module: the output clicked shows, kept in the window.</summary>
+        [Fact]
+        public void frmRemote8KDIO_OpenedOfflineShowsTheOutputClicked()
+        {
+            Plugin.Run(() =>
+            {
+                using (Plugin p = new Plugin(0x7B, slot: 0, offline: true))
+                {
+                    DOCtrl outputs = p.Get<DOCtrl>("dotrl");
+                    p.Click(p.Get<CheckBox[]>("btnDO", outputs)[2]);
+                    p.Update(1);
+                    Assert.Equal("04h", p.Get<Label>("lbDOHex", outputs).Text);
+                }
+            });
+        }
             [Fact]
         public void frmRemote8KAI_ShowsTheSlot1InputsAndWritesItsFormat()
         {

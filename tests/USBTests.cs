@@ -61,6 +61,14 @@ namespace DCON.Tests
                 for (DateTime end = DateTime.Now.AddSeconds(1); DateTime.Now < end; System.Threading.Thread.Sleep(20)) Application.DoEvents();
                 Assert.Equal("1.4", cjc0.Text);
                 Assert.Equal(0, boxes);
+                // A plug-in's update of the module's parameters rewrites its row by the columns left: Format, not Status.
+                ListViewItem row = ((ListView)Field(main, "lstV")).Items[0];
+                main.GetType().GetMethod("OnUpdateIOParameter", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(main, new object[] { ClientPool.GetClientPort(9).searchIOList[0] });
+                Assert.Equal("N,8,1|USB Modubs I/O", row.SubItems[3].Text + "|" + row.SubItems[4].Text);
+                // Set All with channel 0's type box cleared is reported (a box) and lowers the wait flag again.
+                ((ComboBox)Field(usbai, "cboType00")).Text = "";
+                typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(Field(usbai, "btnSetAll"), new object[] { EventArgs.Empty });
+                Assert.False(Var.waitFlag);
                 window.Close();
                 closer.Stop();
                 main.Hide();

@@ -1326,7 +1326,19 @@ namespace LANNOTRA
             Var.waitFlag = true;
             if ( Var.waitReady() )
             {
-                byte type = System.Convert.ToByte( cboChType[0].Text.Substring( 1, 2 ), 16 );
+                byte type;
+                try
+                {
+                    type = System.Convert.ToByte( cboChType[0].Text.Substring( 1, 2 ), 16 );
+                }
+                catch ( System.Exception err )
+                {
+                    // Channel 0's box has no selection: reported, and the flags are cleared.
+                    EventCenter.Raise( err.Message, "Exception at SetAllChTypeCode" );
+                    Var.waitFlag = false;
+                    setAsCh0 = false;
+                    return;
+                }
                 for ( short i = 0; i < gIO.module.aiCh; i++ )
                 {
                     SetChTypeCode( i, type );

@@ -1762,13 +1762,13 @@ namespace LANNOTRA
                 byte typeCode=0;
                 byte slewRate=0;
 
-                // The type code comes from channel 0's combo text and the slew index from channel
-                // 0's slew combo.
-                typeCode = Convert.ToByte(cboChType[0].Text.Substring(1, 2), 16);
-                slewRate = (byte)cboChSlew[chIndex].SelectedIndex;
-
                 try
                 {
+                    // The type code comes from channel 0's combo text and the slew index from
+                    // channel 0's slew combo. A box with no selection throws, and the catch reports it.
+                    typeCode = Convert.ToByte(cboChType[0].Text.Substring(1, 2), 16);
+                    slewRate = (byte)cboChSlew[chIndex].SelectedIndex;
+
                     for (chIndex = 0; chIndex < gIO.module.aoCh; chIndex++)
                     {
                         retVal = SetChTypeSlew(chIndex, typeCode, slewRate);

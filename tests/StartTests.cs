@@ -80,8 +80,8 @@ namespace DCON.Tests
         }
 
         /// <summary>
-        /// Part 082 shows an exception of an event handler in the dialog and goes on: Set with an empty
-        /// Moving Average in the USB-4018H window. Run in a runner of its own (tests/run.sh).
+        /// Part 082 shows an exception of an event handler in the dialog and goes on: a handler of the Set button of
+        /// the USB-4018H window's Moving Average that fails. Run in a runner of its own (tests/run.sh).
         /// </summary>
         [Fact, Trait("process", "own")]
         public void Program082_ShowsAnExceptionInTheDialogAndGoesOn()
@@ -116,7 +116,9 @@ namespace DCON.Tests
             object usbai = USBTests.Field(window, "usbai");
             TextBox avg = (TextBox)USBTests.Field(usbai, "txtAvg");
             // The Set button pressed with the keyboard, as the user does (the key goes through the window's message loop).
-            window.BeginInvoke((MethodInvoker)delegate { avg.Text = ""; ((Button)USBTests.Field(usbai, "btnAvg")).Focus(); SendKeys.Send(" "); });
+            Button set = (Button)USBTests.Field(usbai, "btnAvg");
+            EventHandler fails = (s, e) => { throw new FormatException(); };
+            window.BeginInvoke((MethodInvoker)delegate { set.Click += fails; set.Focus(); SendKeys.Send(" "); });
             Form dialog = wait("ThreadExceptionDialog");
             Assert.Null(failure);
             Assert.NotNull(dialog);
@@ -126,6 +128,7 @@ namespace DCON.Tests
             for (int i = 0; i < 300 && dialog.IsHandleCreated; i++) Thread.Sleep(100);
             window.Invoke((MethodInvoker)delegate
             {
+                set.Click -= fails;
                 avg.Text = "16";
                 usbai.GetType().GetMethod("btnAvg_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(usbai, new object[] { null, EventArgs.Empty });
                 avg.Text = "";

@@ -150,12 +150,12 @@ namespace LANNOTRA
                                 foreach (string sendCmd in offIO[slot].offlineCmdList)
                                 {
                                     int sendAckFail = 0;
-                                    int index2;
+                                    int attempt;
                                     // Each command gets up to 3 attempts, and a zero return ends
                                     // the retries early.
-                                    for (index2 = 0; index2 < 3; ++index2)
+                                    for (attempt = 0; attempt < 3; ++attempt)
                                     {
-                                        prog = new CmdDebug("SetHotSwapSlotCmd_" + slot + "_" + sendCnt + "_send_" + index2);
+                                        prog = new CmdDebug("SetHotSwapSlotCmd_" + slot + "_" + sendCnt + "_send_" + attempt);
                                         cmdFlag = RU87Protocol.SetHotSwapSlotCmd(gIO, ref prog, slot, 0, sendCmd);
                                         if (cmdFlag != 0) ++sendAckFail;
                                         else break;
@@ -208,16 +208,16 @@ namespace LANNOTRA
 
             foreach (var ru in gIO.ruList)
             {
-                foreach (var obj in Utility.objList)
+                foreach (var plugin in Utility.objList)
                 {
-                    CIO io = obj.GetIO();
+                    CIO io = plugin.GetIO();
                     // A view is refreshed only when its I/O matches a unit in every connection
                     // setting and in the module ID.
                     if (io.usePort == ru.usePort && io.useBaudrate == ru.useBaudrate && io.module.ID == ru.module.ID &&
                         io.useProtocol == ru.useProtocol && io.netAddress == ru.netAddress && io.useChecksum == ru.useChecksum &&
                         io.useParity == ru.useParity && io.useDataBit == ru.useDataBit && io.useStopBit == ru.useStopBit)
                     {
-                        obj.DoRefresh();
+                        plugin.DoRefresh();
                     }
                 }
             }
@@ -270,14 +270,14 @@ namespace LANNOTRA
         private bool FindSupportConfigIO(Int16 slot, string name)
         {
             bool retVal = false;
-            for (int index1 = 0; index1 < cboConfigID[slot].Items.Count; ++index1)
+            for (int itemIndex = 0; itemIndex < cboConfigID[slot].Items.Count; ++itemIndex)
             {
-                if ((string)cboConfigID[slot].Items[index1] == name)
+                if ((string)cboConfigID[slot].Items[itemIndex] == name)
                 {
                     // activated is cleared only while the selection is set, and it is always true
                     // afterwards.
                     activated = false;
-                    cboConfigID[slot].SelectedIndex = index1;
+                    cboConfigID[slot].SelectedIndex = itemIndex;
                     activated = true;
                     retVal = true;
                     break;

@@ -716,10 +716,10 @@ namespace LANNOTRA
                     for (int cmdIndex = 0; cmdIndex < loggerList.Count; cmdIndex++)
                     {
                         retValue = 0;
-                        string f1 = DateTime.Now.Month.ToString() + "_" + DateTime.Now.Day.ToString() + "_" + DateTime.Now.Hour.ToString() + ".csv";
+                        string fileStamp = DateTime.Now.Month.ToString() + "_" + DateTime.Now.Day.ToString() + "_" + DateTime.Now.Hour.ToString() + ".csv";
                         // Time column as month_day_hour:minute:second:millisecond, all unpadded,
                         // for example 3_4_9:5:7:12.
-                        string f2 = DateTime.Now.Month.ToString() + "_" + DateTime.Now.Day.ToString() + "_" + DateTime.Now.Hour.ToString() + ":" + DateTime.Now.Minute.ToString() + ":" + DateTime.Now.Second.ToString() + ":" + DateTime.Now.Millisecond.ToString();
+                        string timeStamp = DateTime.Now.Month.ToString() + "_" + DateTime.Now.Day.ToString() + "_" + DateTime.Now.Hour.ToString() + ":" + DateTime.Now.Minute.ToString() + ":" + DateTime.Now.Second.ToString() + ":" + DateTime.Now.Millisecond.ToString();
                         string strLine = string.Empty;
                         string[] line = new string[6];
                         LogPattern pattern = loggerList[cmdIndex];
@@ -729,7 +729,7 @@ namespace LANNOTRA
                         {
                             tmpClient = ClientPool.GetClientPort(pattern.io.usePort);
                         }
-                        strLine = strLine + f2 + ",";
+                        strLine = strLine + timeStamp + ",";
                         strLine = strLine + cmdIndex.ToString() + ",";
                         #region 09 Execute Command
                         // Start of this command's time window. The wait condition measures from
@@ -1050,12 +1050,12 @@ namespace LANNOTRA
                                 // The stamp carries the hour, so a new file starts at every hour
                                 // change. The finished name is added to cboReportList for View,
                                 // and the new file gets its own header row.
-                                if (fPattern.fileStamp != f1)
+                                if (fPattern.fileStamp != fileStamp)
                                 {
                                     cboReportList.Items.Add(fPattern.fileName + fPattern.fileStamp);
                                     reportCnt++;
                                     cboReportList.SelectedIndex = reportCnt;
-                                    fPattern.fileStamp = f1;
+                                    fPattern.fileStamp = fileStamp;
                                     fPattern.useLog.Flush();
                                     fPattern.useLog.Close();
                                     fPattern.fOpened = false;

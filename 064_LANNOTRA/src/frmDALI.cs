@@ -1094,8 +1094,8 @@ namespace LANNOTRA
                     case 2: daliaddr = (short)(Convert.ToInt16(cboLampGroup.Text) * 2 + 1); break;
                 }
                 short databyte = 0;
-                short data1 = 0;
-                short data2 = 0;
+                short fadeTime = 0;
+                short fadeRate = 0;
 
                 CmdDebug c = new CmdDebug("Get DALI Configurations");
 
@@ -1120,9 +1120,9 @@ namespace LANNOTRA
                 txtFailureLevel.Text = databyte.ToString();
 
                 // fade time and rate
-                ret = DALIProtocol.DALI_GetFadeParameter(gIO, ref c, daliaddr, ref data1, ref data2);
-                txtFadeTime.Text = data1.ToString();
-                txtFadeRate.Text = data2.ToString();
+                ret = DALIProtocol.DALI_GetFadeParameter(gIO, ref c, daliaddr, ref fadeTime, ref fadeRate);
+                txtFadeTime.Text = fadeTime.ToString();
+                txtFadeRate.Text = fadeRate.ToString();
 
                 UpdateCurrentLevel(daliaddr);
                 UpdateScene(daliaddr);
@@ -1188,12 +1188,12 @@ namespace LANNOTRA
             ret = DALIProtocol.DALI_GetSystemFailureLevel(gIO, ref c, daliaddr, ref output);
             txtFailureLevel.Text = output.ToString();
 
-            short data1 = 0;
-            short data2 = 0;
+            short fadeTime = 0;
+            short fadeRate = 0;
             c = new CmdDebug("UpdateFadeParameter");
-            ret = DALIProtocol.DALI_GetFadeParameter(gIO, ref c, daliaddr, ref data1, ref data2);
-            txtFadeTime.Text = data1.ToString();
-            txtFadeRate.Text = data2.ToString();
+            ret = DALIProtocol.DALI_GetFadeParameter(gIO, ref c, daliaddr, ref fadeTime, ref fadeRate);
+            txtFadeTime.Text = fadeTime.ToString();
+            txtFadeRate.Text = fadeRate.ToString();
         }
 
         private void UpdateScene(short daliaddr)

@@ -1030,7 +1030,7 @@ namespace LANNOTRA
         {
             short err = -1;
             short val = 0;
-            short val2 = 0;
+            short sensorOut = 0;
             CmdDebug dbg = new CmdDebug("Set");
 
             // Empty or non-numeric text throws FormatException, and a value beyond the short range
@@ -1074,11 +1074,11 @@ namespace LANNOTRA
 
             val = (short)cboBuzzer.SelectedIndex;
 
-            // Sensor output is read only for PIR230 and PIR231. For other models val2 stays 0, so
+            // Sensor output is read only for PIR230 and PIR231. For other models sensorOut stays 0, so
             // the sensor output bit is always sent as off.
             if (uiCtrl.ID.IndexOf("PIR230") >= 0 || uiCtrl.ID.IndexOf("PIR231") >= 0)
             {
-                val2 = (short)cboSensorOut.SelectedIndex;
+                sensorOut = (short)cboSensorOut.SelectedIndex;
             }
 
             short setBzSentMode = 0;
@@ -1094,9 +1094,9 @@ namespace LANNOTRA
                 // and 1 under DCON. LoadPIRConfig decodes with the same split, so the two must
                 // change together.
                 if (gIO.useProtocol > 0)
-                    setBzSentMode = (short)(val * 2 + val2);
+                    setBzSentMode = (short)(val * 2 + sensorOut);
                 else
-                    setBzSentMode = (short)(val2 * 2 + val);
+                    setBzSentMode = (short)(sensorOut * 2 + val);
             }
 
             dbg = new CmdDebug("Set");

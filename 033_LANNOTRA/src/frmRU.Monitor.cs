@@ -316,9 +316,9 @@ namespace LANNOTRA
 								// is non-empty.
 								if(pos!=-1 && offIO[s].cmdDescList[end]!="")
 								{
-									string des1=string.Format("{0} = {1}",name,offIO[s].cmdDescList[end]);
-									string des2=offIO[s].cmdDescList[end];
-									strList.Add(des1);
+									string titleLine=string.Format("{0} = {1}",name,offIO[s].cmdDescList[end]);
+									string description=offIO[s].cmdDescList[end];
+									strList.Add(titleLine);
 								}
 								end++;
 							}

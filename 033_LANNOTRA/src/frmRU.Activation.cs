@@ -107,7 +107,7 @@ namespace LANNOTRA
         private void frmRU_Closing(object sender, System.ComponentModel.CancelEventArgs e)
         {
             short ret = 0;
-            short resetTime2 = 0;
+            short readBackTime = 0;
             // Both timers are stopped and timerActived cleared before the unit is talked to. This
             // way no further Tick events arrive while the write and the flag reset below run.
             timer1.Enabled = false;
@@ -138,9 +138,9 @@ namespace LANNOTRA
                         // resetTime. A mismatch only shows both values in seconds, and the window
                         // still closes.
                         debug = new CmdDebug("GetHotSwapIOResetTime");
-                        RU87Protocol.GetHotSwapIOResetTime(gIO, ref debug, ref resetTime2);
-                        if (resetTime != resetTime2)
-                            System.Windows.Forms.MessageBox.Show("IOResetTime " + resetTime2.ToString() + "sec is not the same as previous value " + resetTime.ToString() + "sec", "Error");
+                        RU87Protocol.GetHotSwapIOResetTime(gIO, ref debug, ref readBackTime);
+                        if (resetTime != readBackTime)
+                            System.Windows.Forms.MessageBox.Show("IOResetTime " + readBackTime.ToString() + "sec is not the same as previous value " + resetTime.ToString() + "sec", "Error");
                     }
                 }
             }

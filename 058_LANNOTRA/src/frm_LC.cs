@@ -1114,8 +1114,7 @@ namespace LANNOTRA
         {
             if (activated)
             {
-                int num = grade;
-                switch (num)
+                switch (grade)
                 {
                     case 0:
                     case 4:

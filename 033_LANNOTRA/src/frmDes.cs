@@ -201,9 +201,9 @@ namespace LANNOTRA
 							{
 								for (i = 0; i < gIO.uiName.Count; i++)
 								{
-									if (x.Text.Trim() == (string)gIO.uiName[i])
+									if (x.Text.Trim() == gIO.uiName[i])
 									{
-										x.Text = (string)gIO.uiValue[i];
+										x.Text = gIO.uiValue[i];
 										// Heights are reset after a translation: 20 for a label,
 										// 26 for a button, 25 for a check box.
 										if (x is Label)
@@ -231,9 +231,9 @@ namespace LANNOTRA
 						{  //all the tabpages
 							for (i = 0; i < gIO.uiName.Count; i++)
 							{
-								if (tabPages.TabPages[pageIndex].Text.Trim() == (string)gIO.uiName[i])
+								if (tabPages.TabPages[pageIndex].Text.Trim() == gIO.uiName[i])
 								{
-									tabPages.TabPages[pageIndex].Text = (string)gIO.uiValue[i];
+									tabPages.TabPages[pageIndex].Text = gIO.uiValue[i];
 									break;
 								}
 							}
@@ -289,9 +289,9 @@ namespace LANNOTRA
 												{
 													for (i = 0; i < gIO.uiName.Count; i++)
 													{
-														if (z.Text.Trim() == (string)gIO.uiName[i])
+														if (z.Text.Trim() == gIO.uiName[i])
 														{
-															z.Text = (string)gIO.uiValue[i];
+															z.Text = gIO.uiValue[i];
 															if (z is Label)
 															{
 																z.Height = 20;
@@ -314,9 +314,9 @@ namespace LANNOTRA
 										{
 											for (i = 0; i < gIO.uiName.Count; i++)
 											{
-												if (y.Text.Trim() == (string)gIO.uiName[i])
+												if (y.Text.Trim() == gIO.uiName[i])
 												{
-													y.Text = (string)gIO.uiValue[i];
+													y.Text = gIO.uiValue[i];
 													if (y is Label)
 													{
 														y.Height = 20;
@@ -342,9 +342,9 @@ namespace LANNOTRA
 									{  //all the tabpages
 										for (i = 0; i < gIO.uiName.Count; i++)
 										{
-											if (subPages.TabPages[subIndex].Text.Trim() == (string)gIO.uiName[i])
+											if (subPages.TabPages[subIndex].Text.Trim() == gIO.uiName[i])
 											{
-												subPages.TabPages[subIndex].Text = (string)gIO.uiValue[i];
+												subPages.TabPages[subIndex].Text = gIO.uiValue[i];
 												break;
 											}
 										}
@@ -383,9 +383,9 @@ namespace LANNOTRA
 													{
 														for (i = 0; i < gIO.uiName.Count; i++)
 														{
-															if (z.Text.Trim() == (string)gIO.uiName[i])
+															if (z.Text.Trim() == gIO.uiName[i])
 															{
-																z.Text = (string)gIO.uiValue[i];
+																z.Text = gIO.uiValue[i];
 																if (z is Label)
 																{
 																	z.Height = 20;
@@ -408,9 +408,9 @@ namespace LANNOTRA
 											{
 												for (i = 0; i < gIO.uiName.Count; i++)
 												{
-													if (y.Text.Trim() == (string)gIO.uiName[i])
+													if (y.Text.Trim() == gIO.uiName[i])
 													{
-														y.Text = (string)gIO.uiValue[i];
+														y.Text = gIO.uiValue[i];
 														if (y is Label)
 														{
 															y.Height = 20;
@@ -434,9 +434,9 @@ namespace LANNOTRA
 								{
 									for (i = 0; i < gIO.uiName.Count; i++)
 									{
-										if (x.Text.Trim() == (string)gIO.uiName[i])
+										if (x.Text.Trim() == gIO.uiName[i])
 										{
-											x.Text = (string)gIO.uiValue[i];
+											x.Text = gIO.uiValue[i];
 											if (x is Label)
 											{
 												x.Height = 20;
@@ -465,9 +465,9 @@ namespace LANNOTRA
 						// uiName like a caption.
 						for (i = 0; i < gIO.uiName.Count; i++)
 						{
-							if (c.Text.Trim() == (string)gIO.uiName[i])
+							if (c.Text.Trim() == gIO.uiName[i])
 							{
-								c.Text = (string)gIO.uiValue[i];
+								c.Text = gIO.uiValue[i];
 								if (c is Label)
 								{
 									c.Height = 20;

@@ -67,7 +67,7 @@ namespace LANNOTRA
 				// exception before this line leaves the index unchanged, so the same slot is
 				// polled again next call.
 				updateSlotIndex++;
-				updateSlotIndex%=(short)slotCount;
+				updateSlotIndex%=slotCount;
 				#region Process Event
 				// Lets pending UI messages run between polls, including timer1 toggling flashTime
 				// for the blinking LEDs.

@@ -738,7 +738,7 @@ namespace LANNOTRA
 
                         pattern.preTicks = HT.GetTicks();
                         pattern.finished = false;
-                        double span = (double)pattern.nextCmdTicks;
+                        double span = pattern.nextCmdTicks;
                         // Sends the command once, then spins without sleeping until the window
                         // since currentTick has passed. After the first pass pattern.finished is
                         // true, and 'continue' jumps straight to the while test. The window is
@@ -1587,7 +1587,7 @@ namespace LANNOTRA
                 {
                     // Relies on lstID rows and portIOList staying index-aligned. A failure here is
                     // only written to the console.
-                    selectedIO = (CIO)portIOList[lstID.SelectedIndex];
+                    selectedIO = portIOList[lstID.SelectedIndex];
                     UpdateFunction();
 
                 }
@@ -1987,7 +1987,7 @@ namespace LANNOTRA
             if (lstID.SelectedIndex != -1)
             {
                 ClientPort comport;
-                CIO io = (CIO)portIOList[lstID.SelectedIndex];
+                CIO io = portIOList[lstID.SelectedIndex];
                 comport = ClientPool.GetClientPort(io.usePort);
                 string cmd = String.Empty;
                 CmdDebug cmdP = new CmdDebug(cmd);
@@ -2117,7 +2117,7 @@ namespace LANNOTRA
             if (lstID.SelectedIndex != -1)
             {
                 ClientPort comport;
-                CIO io = (CIO)portIOList[lstID.SelectedIndex];
+                CIO io = portIOList[lstID.SelectedIndex];
                 comport = ClientPool.GetClientPort(io.usePort);
 
                 string cmd = String.Empty;

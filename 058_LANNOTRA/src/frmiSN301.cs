@@ -866,15 +866,15 @@ namespace LANNOTRA
             if (ch_mode == 0)
             {
                 cmd = new CmdDebug("DisableAI_ChAlarm_" + chIDX.ToString());
-                ret = AIProtocol.DisableAI_ChAlarm(gIO, ref cmd, (Int16)chIDX);
+                ret = AIProtocol.DisableAI_ChAlarm(gIO, ref cmd, chIDX);
             }
             else
             {
                 cmd = new CmdDebug("EnableAI_ChAlarmMode_" + chIDX.ToString());
-                ret = AIProtocol.EnableAI_ChAlarmMode(gIO, ref cmd, (Int16)chIDX, modeArray[ch_mode]);
+                ret = AIProtocol.EnableAI_ChAlarmMode(gIO, ref cmd, chIDX, modeArray[ch_mode]);
             }
 
-            if (gIO.useProtocol > (int)Protocol.ASCII)
+            if (gIO.useProtocol > Protocol.ASCII)
             {
                 high_alarm = Utility.Str2Float(txtHLimit.Text);
                 low_alarm = Utility.Str2Float(txtLLimit.Text);
@@ -887,9 +887,9 @@ namespace LANNOTRA
 
             cmd = new CmdDebug("Set_High_AlarmLimit_" + chIDX.ToString());
             // The fifth argument picks the limit: 1 for high, 0 for low.
-            ret = AIProtocol.SetSimpleAI_AlarmLimit(gIO, ref cmd, (short)chIDX, 255, 1, high_alarm);
+            ret = AIProtocol.SetSimpleAI_AlarmLimit(gIO, ref cmd, chIDX, 255, 1, high_alarm);
             cmd = new CmdDebug("Set_Low_AlarmLimit_" + chIDX.ToString());
-            ret = AIProtocol.SetSimpleAI_AlarmLimit(gIO, ref cmd, (short)chIDX, 255, 0, low_alarm);
+            ret = AIProtocol.SetSimpleAI_AlarmLimit(gIO, ref cmd, chIDX, 255, 0, low_alarm);
 
             cmd = new CmdDebug("SetBuzzerInterval");
             // Index 0 sends the typed seconds. Convert.ToInt16 throws on non-numeric text, and by
@@ -917,7 +917,7 @@ namespace LANNOTRA
             ret = AIProtocol.GetSimpleAI_AlarmLimit(gIO, ref cmd, chIDX, 0, ref low_alarm);
             if (ret == (Int16)ErrorCode.NoError)
             {
-                if (gIO.useProtocol > (int)Protocol.ASCII)
+                if (gIO.useProtocol > Protocol.ASCII)
                 {
                     txtLLimit.Text = low_alarm.ToString();
                 }
@@ -928,7 +928,7 @@ namespace LANNOTRA
             ret = AIProtocol.GetSimpleAI_AlarmLimit(gIO, ref cmd, chIDX, 1, ref high_alarm);
             if (ret == (Int16)ErrorCode.NoError)
             {
-                if (gIO.useProtocol > (int)Protocol.ASCII)
+                if (gIO.useProtocol > Protocol.ASCII)
                 {
                     txtHLimit.Text = high_alarm.ToString();
                 }
@@ -1392,7 +1392,7 @@ namespace LANNOTRA
                             // Protocols above ASCII write the single channel. ASCII writes the
                             // packed value for all channels, with channel -1.
                             if (gIO.useProtocol > (Int16)Protocol.ASCII)
-                                ret = AIProtocol.SetAI_DOOutput(gIO, ref cmd, (Int16)chIDX, doBit[chIDX]);
+                                ret = AIProtocol.SetAI_DOOutput(gIO, ref cmd, chIDX, doBit[chIDX]);
                             else
                             {
                                 ret = AIProtocol.SetAI_DOOutput(gIO, ref cmd, -1, dataByte);

@@ -118,8 +118,7 @@ namespace LANNOTRA
             else
                 clientP.backplaneCom = false;
             
-            bool rtsult = clientP.OpenTCP();
-            if (rtsult)
+            if (clientP.OpenTCP())
             {
                 if (clientP.backplaneCom)
                 {

@@ -99,15 +99,15 @@ namespace LANNOTRA
                 return;
             }
             string con = cboRemoteCOM.Items[cboRemoteCOM.SelectedIndex].ToString();
-            string[] conin = con.Split('[');
+            string[] comParts = con.Split('[');
             // Drops the first three characters of the item and parses the rest, so "COM3" or
             // "COM3[Backplane]" gives 3; the '[' split strips the marker first.
-            short port = System.Convert.ToInt16(conin[0].Substring(3));
+            short port = System.Convert.ToInt16(comParts[0].Substring(3));
             // The TCP port is the serial port number plus 10000, so COM3 maps to 10003; a short
             // holds port numbers up to 22767.
-            clientP = ClientPool.GetClientPort(pac, txtIP.Text, (short)(System.Convert.ToInt16(conin[0].Substring(3)) + 10000));
+            clientP = ClientPool.GetClientPort(pac, txtIP.Text, (short)(System.Convert.ToInt16(comParts[0].Substring(3)) + 10000));
             if (clientP == null)
-                clientP = new ClientPort(txtIP.Text, (short)(System.Convert.ToInt16(conin[0].Substring(3)) + 10000));
+                clientP = new ClientPort(txtIP.Text, (short)(System.Convert.ToInt16(comParts[0].Substring(3)) + 10000));
             clientP.remotePAC = pac;
             clientP.portNum = port;
             clientP.CommInterface = 1;

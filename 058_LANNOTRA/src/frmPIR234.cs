@@ -1378,9 +1378,9 @@ namespace LANNOTRA
                     i = 0;
                     // The WDT tab is found by name, so its position doesn't matter. A missing tab
                     // would leave i equal to the page count.
-                    foreach (TabPage tp_loopVariable in tabAI.TabPages)
+                    foreach (TabPage page in tabAI.TabPages)
                     {
-                        tp = tp_loopVariable;
+                        tp = page;
                         if (tp.Name == "tbWDT")
                         {
                             break;
@@ -1393,9 +1393,9 @@ namespace LANNOTRA
                 else
                 {
                     i = 0;
-                    foreach (TabPage tp_loopVariable in tabAI.TabPages)
+                    foreach (TabPage page in tabAI.TabPages)
                     {
-                        tp = tp_loopVariable;
+                        tp = page;
                         if (tp.Name == "tbWDT")
                         {
                             break;

@@ -2058,11 +2058,11 @@ namespace LANNOTRA
             uint DO_L = 0;
             byte[] outHstatus = new byte[uiCtrl.AICh];
             byte[] outLstatus = new byte[uiCtrl.AICh];
-            short getsl_F = 0;
+            short readErr = 0;
             CmdDebug cmdDebug = new CmdDebug("GetAIAlarmON_HiLo");
             activated = false;
-            getsl_F = AIProtocol.GetAIAlarmON_HiLo(gIO, ref cmdDebug, -1, ref DO_U, ref DO_L, outHstatus, outLstatus);
-            if (getsl_F == 0)
+            readErr = AIProtocol.GetAIAlarmON_HiLo(gIO, ref cmdDebug, -1, ref DO_U, ref DO_L, outHstatus, outLstatus);
+            if (readErr == 0)
             {
                 if (outHstatus[ChTempC] > 0)
                 {

@@ -2081,19 +2081,19 @@ namespace LANNOTRA
             short err = 0;
             short hst = 0;
             short do0 = 0;
-            short viresState = 0;
+            short pirState = 0;
             CmdDebug cmdDebug = new CmdDebug("GetAlarmStatus_DIO");
             string[] sStatus = { "OFF", "ON" };
             CheckBox[] ckRelay = { ckPirRelay0, ckPirRelay1 };
             byte[] bitDO = new byte[2];
-            byte[] bitVires = new byte[gIO.module.diCh];
+            byte[] bitPir = new byte[gIO.module.diCh];
             activated = false;
             if (gIO.isOffline)
             {
                 do0 = (short)OffLineDO;
                 err = 0;
             }
-            else err = AIProtocol.GetSimpleAI_AlarmStatus_DIO(gIO, ref cmdDebug, ref hst, ref do0, ref viresState);
+            else err = AIProtocol.GetSimpleAI_AlarmStatus_DIO(gIO, ref cmdDebug, ref hst, ref do0, ref pirState);
             // The same decoding runs offline, using the mask that CommandDO saved in OffLineDO.
             if (err == 0)
             {
@@ -2114,19 +2114,19 @@ namespace LANNOTRA
                 // Bit 0 of the PIR state goes to the lbPIRStatus text, and bits 1..4 go to the
                 // lamps pir0..pir3. That is why slot 0 is null and never drawn. Both picPIR and
                 // bitDO fix the limits: diCh must be at most 5 and doCh at most 2. For example,
-                // viresState 0x05 shows "ON" and lights pir1.
+                // pirState 0x05 shows "ON" and lights pir1.
                 PictureBox[] picPIR = new PictureBox[] { null, pir0, pir1, pir2, pir3 };
                 //PIRState
-                Protocol.toBinary((ushort)viresState, gIO.module.diCh, bitVires);
+                Protocol.toBinary((ushort)pirState, gIO.module.diCh, bitPir);
                 for (i = 0; i < gIO.module.diCh; i++)
                 {
                     if (i == 0)
                     {
-                        lbPIRStatus.Text = sStatus[bitVires[0]];
+                        lbPIRStatus.Text = sStatus[bitPir[0]];
                     }
                     else
                     {
-                        if (bitVires[i] > 0)
+                        if (bitPir[i] > 0)
                         {
                             SetAlarmColor(picPIR[i], true);
                         }

@@ -1934,14 +1934,14 @@ namespace LANNOTRA
         {
             string text = string.Empty;
             string baud = string.Empty;
-            string format0 = String.Empty;
+            string parity = String.Empty;
             string checksum = String.Empty;
             string protocol = String.Empty;
             string addStr = String.Empty;
             searchingProgressFlag = true;
             text = ("COM:" + sOption.portNumber.ToString()).PadRight(10, ' ');
             protocol = (Var.protocolStr[io.useProtocol]).PadRight(20, ' ');
-            format0 = (Var.parityS[io.parityIndex]).PadRight(12, ' ');
+            parity = (Var.parityS[io.parityIndex]).PadRight(12, ' ');
             baud = ("Baud Rate:" + Var.BaudRateSelection[io.useBaudrate].ToString()).PadRight(20, ' ');
             addStr = ("Address:" + io.netAddress.ToString() + string.Format("[{0:X2}h]", io.netAddress)).PadRight(20, ' ');
 
@@ -1966,7 +1966,7 @@ namespace LANNOTRA
                     value = value + addStr;
                 }
             }
-            value = value + baud + format0;
+            value = value + baud + parity;
             value = value + ("Checksum:" + Var.checksumStr[io.useChecksum]).PadRight(20) + protocol;
             pStruct.statusStr = value;
 

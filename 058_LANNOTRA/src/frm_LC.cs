@@ -323,16 +323,16 @@ namespace LANNOTRA
         private short CheckDIConnection()
         {
             short rt = 0;
-            short flag = 0;
+            short diConnection = 0;
             CmdDebug cmdFrm = new CmdDebug("GetDIConnection");
-            rt = DIOProtocol.GetDIConnection(gIO, ref cmdFrm, ref flag);
+            rt = DIOProtocol.GetDIConnection(gIO, ref cmdFrm, ref diConnection);
             if (rt == 0)
             {
                 if ((uiCtrl.ID == "LC104") || (uiCtrl.ID == "SC4104") || (uiCtrl.ID == "SC6104"))
                 {
-                    cboDIConnect.SelectedIndex = flag;
+                    cboDIConnect.SelectedIndex = diConnection;
                 }
-                else if (flag == 0)
+                else if (diConnection == 0)
                 {
                     cKDIConnection.Checked = false;
                 }
@@ -790,12 +790,12 @@ namespace LANNOTRA
         public short GetDisplayFormat()
         {
             short rt = 0;
-            short tmp = 0;
+            short displayFormat = 0;
             CmdDebug cmdFrm = new CmdDebug("GetDisplayFormat");
-            rt = AIProtocol.GetDisplayFormat(gIO, ref cmdFrm, ref tmp);
+            rt = AIProtocol.GetDisplayFormat(gIO, ref cmdFrm, ref displayFormat);
             if (rt == 0)
             {
-                if (tmp == 0)
+                if (displayFormat == 0)
                 {
                     rdoC.Checked = true;
                 }

@@ -680,7 +680,7 @@ namespace LANNOTRA
                 fullFileName = FileUtil.GetAppPath() + "log_report\\" + fPattern.fileName + fPattern.fileStamp;
                 // saveMode 0 truncates. Any other value appends, and because the header is written
                 // on every open, appended files repeat the title row.
-                if (fPattern.saveMode == 0)
+                if (fPattern.saveMode == (int)EnumFile.SAVE_OVERWRITE)
                 {
                     fPattern.useLog = new StreamWriter(fullFileName, false, System.Text.Encoding.Default);
                 }
@@ -1060,7 +1060,7 @@ namespace LANNOTRA
                                     fPattern.useLog.Close();
                                     fPattern.fOpened = false;
                                     fullFileName = appPath + fPattern.fileName + fPattern.fileStamp;
-                                    if (fPattern.saveMode == 0)
+                                    if (fPattern.saveMode == (int)EnumFile.SAVE_OVERWRITE)
                                     {
                                         fPattern.useLog = new StreamWriter(fullFileName, false, System.Text.Encoding.Default);
                                         fPattern.useLog.WriteLine(title);

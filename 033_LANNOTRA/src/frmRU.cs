@@ -21,7 +21,7 @@ namespace LANNOTRA
             bool setFailed = false;
             short retVal = 0;
             short cmdFlag = 0;
-            Int16 seqNoFlag;
+            Int16 savedTimeout;
             DialogResult result = DialogResult.Yes;
 
             // Monitoring and the timer stay off while writing and are turned back on at the end.
@@ -45,7 +45,7 @@ namespace LANNOTRA
                     gIO.retry = 5;
                     // The caller's timeout is saved and the baud-rate-specific longer timeout is
                     // used for this slot. Both are reset after the slot.
-                    seqNoFlag = gIO.useTimeout;
+                    savedTimeout = gIO.useTimeout;
                     gIO.useTimeout = extraTimeout[gIO.useBaudrate];
 
                     #region Write Ex-Module ID & Firmware to EEP
@@ -195,7 +195,7 @@ namespace LANNOTRA
                     LoadSlotEEPData(slot);
                     // retry is set to 1, not to the value it had before the write.
                     gIO.retry = 1;
-                    gIO.useTimeout = seqNoFlag;
+                    gIO.useTimeout = savedTimeout;
                     Application.DoEvents();
                 }
                 catch (Exception)

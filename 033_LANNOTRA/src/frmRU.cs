@@ -50,17 +50,17 @@ namespace LANNOTRA
 
                     #region Write Ex-Module ID & Firmware to EEP
 
-                    string oldID = offIO[slot].module.ID;
+                    string offlineID = offIO[slot].module.ID;
                     if (offIO[slot].module.ID != configEEPSlotID[slot])
                     {
-                        string newID = configEEPSlotID[slot];
-                        if (oldID == " ") oldID = "Empty";
-                        if (configEEPSlotID[slot] == " ") newID = "Empty";
-                        string message = string.Format("Slot {0} try to replace {1} to {2} ?", slot, oldID, newID);
+                        string slotID = configEEPSlotID[slot];
+                        if (offlineID == " ") offlineID = "Empty";
+                        if (configEEPSlotID[slot] == " ") slotID = "Empty";
+                        string message = string.Format("Slot {0} try to replace {1} to {2} ?", slot, offlineID, slotID);
                         result = MessageBox.Show(message, "Waring at slot " + slot, MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1);
                         if (result == DialogResult.Yes)
                         {
-                            if (oldID == "Empty" )
+                            if (offlineID == "Empty" )
                             {
                                 CmdDebug prog = new CmdDebug("WriteSlotEEPID_" + slot);
                                 retVal = RU87Protocol.WriteSlotEEPID(gIO, ref prog, slot, " ");
@@ -74,10 +74,10 @@ namespace LANNOTRA
                             else
                             {
                                 CmdDebug prog = new CmdDebug("WriteSlotEEPID_" + slot);
-                                // Despite its name, oldID is the offline configuration's ID, and
-                                // that is what gets written. configEEPSlotID is what the slot
-                                // currently holds.
-                                retVal = RU87Protocol.WriteSlotEEPID(gIO, ref prog, slot, oldID);
+                                // offlineID is the offline configuration's ID, and that is what
+                                // gets written. configEEPSlotID is what the slot currently
+                                // holds.
+                                retVal = RU87Protocol.WriteSlotEEPID(gIO, ref prog, slot, offlineID);
                                 if (retVal != 0)
                                 {
                                     errSet += "Write module ID to CPU failed at slot " + slot + "\n";
@@ -105,10 +105,10 @@ namespace LANNOTRA
 
                     if (result == DialogResult.Yes)
                     {
-                        // oldID holds the offline ID, or "Empty" (5 characters) when a blank ID
+                        // offlineID holds the offline ID, or "Empty" (5 characters) when a blank ID
                         // was replaced after a Yes. A blank ID that matches the slot is only 1
                         // character, so that slot sends no commands.
-                        if (setFailed == false && oldID.Length >= 5)
+                        if (setFailed == false && offlineID.Length >= 5)
                         {
                             #region Write Command
 

@@ -57,7 +57,7 @@ namespace LANNOTRA
                     dipConfig.BringToFront();
 
                     // CPUType records the family: 0 for RU, 1 for USB and 2 for ET.
-                    CPUType = 0;
+                    CPUType = (int)RUType.RU;
                     if (id == "RU-87P1")
                     {
                         pRUP1.Location = new Point(3, 4);
@@ -197,7 +197,7 @@ namespace LANNOTRA
                     lbUSBConfig.Visible = true;
                     lbUSBConfig.BringToFront();
 
-                    CPUType = 1;
+                    CPUType = (int)RUType.USB;
                     if (id == "USB-87P1")
                     {
                         lbUSBConfig.Location = new Point(61, 73);
@@ -305,7 +305,7 @@ namespace LANNOTRA
                     ledConfig.Location = new Point(53, 177);
                     ledRdy.Location = new Point(143, 177);
                     ledPWD.Location = new Point(187, 177);
-                    CPUType = 2;
+                    CPUType = (int)RUType.ET;
                     // The width grows by 128 on every call, not to a fixed size.
                     this.Width += 128;
                     //Init the status of ING

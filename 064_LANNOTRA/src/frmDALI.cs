@@ -645,11 +645,11 @@ namespace LANNOTRA
                     if (tView.Nodes[currentIndex].Nodes.Count == 0) cboAddInGroup.SelectedIndex = -1;
                     else
                     {
-                        string s = tView.Nodes[currentIndex].Nodes[0].Text;
+                        string groupText = tView.Nodes[currentIndex].Nodes[0].Text;
                         // Child text is "Group n". Substring(6) drops the six characters of "Group
                         // ", so "Group 12" yields 12, which is also the cboAddInGroup index. Only
                         // the first group listed under the address is selected.
-                        cboAddInGroup.SelectedIndex = Convert.ToInt32(s.Substring(6));
+                        cboAddInGroup.SelectedIndex = Convert.ToInt32(groupText.Substring(6));
                     }
                 }
             }
@@ -1825,8 +1825,8 @@ namespace LANNOTRA
             {
                 dali = new DALIStruct();
                 // The +1 skips the header row, so list item k reads cmdList[k + 1].
-                int x = lstCmdList.SelectedIndex + 1;
-                string line = cmdList[x];
+                int row = lstCmdList.SelectedIndex + 1;
+                string line = cmdList[row];
                 lbTestStatus.Text = line;
                 // The row needs at least 17 columns. Each column is copied into the matching dali
                 // field, except column 11, which is only shown, and column 16, the comment text.

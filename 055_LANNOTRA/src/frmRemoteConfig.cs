@@ -651,20 +651,20 @@ namespace LANNOTRA
             }//for
 
             // load remote id or address; i = remote id
-            string s = string.Empty;
+            string addressItem = string.Empty;
             // Item position equals the address, and each item shows decimal then two-digit hex,
             // for example 26 gives "26[1A]". The 256 entries cover 0 up to maxAA, which is 0xFF.
             for (int i = 0; i < 256; i++)
             {
                 if (i == 0)
                 {
-                    s = "0[00]";
+                    addressItem = "0[00]";
                 }
                 else
                 {
-                    s = string.Format("{0}[{1:X2}]", i, i);
+                    addressItem = string.Format("{0}[{1:X2}]", i, i);
                 }
-                cboAddress.Items.Add(s);
+                cboAddress.Items.Add(addressItem);
             }
             cboAddress.SelectedIndex = 0;
 
@@ -889,8 +889,8 @@ namespace LANNOTRA
                 {
                     // The file name and its folder are kept apart; the file is read from the
                     // folder it was picked in.
-                    string[] s = opDlg.FileName.Split('\\');
-                    configFile = s[s.Length - 1];
+                    string[] pathParts = opDlg.FileName.Split('\\');
+                    configFile = pathParts[pathParts.Length - 1];
                     configPath = opDlg.FileName.Substring(0, opDlg.FileName.Length - configFile.Length);
                     string status = string.Empty;
                     CIO tempio = new CIO(clientP);

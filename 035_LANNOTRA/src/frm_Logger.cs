@@ -815,7 +815,7 @@ namespace LANNOTRA
                             {
                                 #region Modbus Command
                                 byte[] cmd = null;
-                                byte[] rBytBQ = new byte[1024];
+                                byte[] recBytes = new byte[1024];
                                 try
                                 {
                                     if (pattern.io.useProtocol == (int)Port.RTU)
@@ -844,7 +844,7 @@ namespace LANNOTRA
                                         (short)cmd.Length,
                                         cmd,
                                         ref rStringLen,
-                                        rBytBQ,
+                                        recBytes,
                                         ref respState
                                     );
                                     pattern.cmdTicks = HT.GetTicks() - pattern.preTicks;
@@ -858,7 +858,7 @@ namespace LANNOTRA
                                     {
                                         if (pattern.io.useProtocol == (int)Port.RTU)
                                         {
-                                            pattern.cmdPtn.rec = Modbus.ModbusByteToStr(rBytBQ, rStringLen);
+                                            pattern.cmdPtn.rec = Modbus.ModbusByteToStr(recBytes, rStringLen);
                                         }
                                     }
                                     else

@@ -1522,8 +1522,8 @@ namespace LANNOTRA
                         string pname = strArray[2];
                         // TCP ports are reached at the COM number plus 10000, so COM3 maps to port
                         // 10003.
-                        short port1 = (short)(Convert.ToInt16(strArray[0].Substring(3)) + 10000);
-                        currentPort = ClientPool.GetClientPort(pname, ip, port1);
+                        short tcpPort = (short)(Convert.ToInt16(strArray[0].Substring(3)) + 10000);
+                        currentPort = ClientPool.GetClientPort(pname, ip, tcpPort);
                         UpdateCboAddress((int)CONST.USE_IP, 1, true);
                     }
                 }
@@ -2401,7 +2401,7 @@ namespace LANNOTRA
 
         private void frm_Logger_Load(object sender, EventArgs e)
         {
-            string port1 = string.Empty;
+            string currentPortName = string.Empty;
             ////Remove about Tab
             this.tbDataLogger.Controls.Remove(this.tbAbout);
             // Collects the design-time texts before LoadUIText replaces them. The English set
@@ -2442,13 +2442,13 @@ namespace LANNOTRA
                     if (currentPort.CommInterface == 0)
                     {
                         if (currentPort.backplaneCom)
-                            port1 = "COM" + currentPort.portNum.ToString() + ":Backplane";
+                            currentPortName = "COM" + currentPort.portNum.ToString() + ":Backplane";
                         else
-                            port1 = "COM" + currentPort.portNum.ToString();
+                            currentPortName = "COM" + currentPort.portNum.ToString();
                     }
                     else
                     {
-                        port1 = "COM" + currentPort.portNum.ToString() + ":" + currentPort.IP;
+                        currentPortName = "COM" + currentPort.portNum.ToString() + ":" + currentPort.IP;
                     }
                 }
 
@@ -2482,7 +2482,7 @@ namespace LANNOTRA
                 int cnt = 0;
                 foreach (String port in cboComport.Items)
                 {
-                    if (port == port1)
+                    if (port == currentPortName)
                     {
                         cboComport.SelectedIndex = cnt;
                         cboClientPort.SelectedIndex = cnt;
@@ -2495,7 +2495,7 @@ namespace LANNOTRA
                 if (cboComport.SelectedIndex == -1)
                 {
                     cboComport.SelectedIndex = 0;
-                    port1 = ClientPool.pacPortList[0].portName;
+                    currentPortName = ClientPool.pacPortList[0].portName;
                 }
                 #endregion
             }

@@ -1023,17 +1023,17 @@ namespace LANNOTRA
 
         private void btnClearHiLatch_Click(object sender, EventArgs e)
         {
-            CmdDebug cmmd = new CmdDebug("");
+            CmdDebug cmd = new CmdDebug("");
             Int16 ret = -1;
             // The third argument 1 clears the high latch and 0 the low latch, both on channel 0.
-            ret = AIProtocol.ClearAI_AlarmLatch(gIO, ref cmmd, 1, 0);
+            ret = AIProtocol.ClearAI_AlarmLatch(gIO, ref cmd, 1, 0);
         }
 
         private void btnClearLoLatch_Click(object sender, EventArgs e)
         {
-            CmdDebug cmmd = new CmdDebug("");
+            CmdDebug cmd = new CmdDebug("");
             Int16 ret = -1;
-            ret = AIProtocol.ClearAI_AlarmLatch(gIO, ref cmmd, 0, 0);
+            ret = AIProtocol.ClearAI_AlarmLatch(gIO, ref cmd, 0, 0);
         }
 
         private void btnSetMeasureMent_Click(object sender, EventArgs e)

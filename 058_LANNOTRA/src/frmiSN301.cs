@@ -497,10 +497,10 @@ namespace LANNOTRA
         {
             Int16 ret = -1;
             CmdDebug cmd = new CmdDebug("");
-            UInt16 orentation = 0;
-            ret = DIOProtocol.GetOrientation(gIO, ref cmd, ref orentation);
+            UInt16 orientation = 0;
+            ret = DIOProtocol.GetOrientation(gIO, ref cmd, ref orientation);
             if (ret == (Int16)ErrorCode.NoError)
-                this.cboOriental.SelectedIndex = orentation;
+                this.cboOriental.SelectedIndex = orientation;
         }
 
         public void OnExceptionMessage(string exceptionSource, string msg)
@@ -614,11 +614,11 @@ namespace LANNOTRA
         private void LoadConfig(CIO io)
         {
             gIO = io;
-            Int32 _protocol = 0;
+            Int32 protocol = 0;
             if (gIO.isRemote)
-                _protocol = gIO.wantSetProtocol;
+                protocol = gIO.wantSetProtocol;
             else
-                _protocol = gIO.useProtocol;
+                protocol = gIO.useProtocol;
 
             // Only the low two bits of FF select the data format, so FF = 0x06 gives 2.
             useDataFormat = (short)(gIO.FF & 0x03);
@@ -944,13 +944,13 @@ namespace LANNOTRA
                 else hasAlarm = true;
             }
 
-            Int16 _buzzerT = 0;
+            Int16 buzzerTime = 0;
             cmd = new CmdDebug("GetBuzzerInterval");
-            ret = AIProtocol.GetDL30xBuzzer(gIO, ref cmd, ref _buzzerT);
+            ret = AIProtocol.GetDL30xBuzzer(gIO, ref cmd, ref buzzerTime);
             // Values above 250 select the second buzzer mode and hide the seconds box.
             // UpdateAlarmConfig writes 251 for that mode, so a write and a later read agree. 0 to
             // 250 is shown as a time.
-            if (_buzzerT > 250)
+            if (buzzerTime > 250)
             {
                 txtBuzzerTime.Visible = false;
                 lbTimeSec.Visible = false;
@@ -961,7 +961,7 @@ namespace LANNOTRA
                 txtBuzzerTime.Visible = true;
                 lbTimeSec.Visible = true;
                 cboBuzzerMode.SelectedIndex = 0;
-                txtBuzzerTime.Text = _buzzerT.ToString();
+                txtBuzzerTime.Text = buzzerTime.ToString();
             }
             
             // While an alarm mode is active the DO panel is disabled, and cKDO_CheckStateChanged

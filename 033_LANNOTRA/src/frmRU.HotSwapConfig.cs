@@ -671,7 +671,7 @@ namespace LANNOTRA
 		private void frmRU_Load(object sender, System.EventArgs e)
 		{
             Var.usingRU = true;
-            short resultA = 0;
+            short readResult = 0;
 			activated = false;
 
             #region UI Language
@@ -747,8 +747,8 @@ namespace LANNOTRA
                         {
                             //Check RU ResetTime=0?
                             CmdDebug cmdObj = new CmdDebug("GetHotSwapIOResetTime");
-                            resultA = RU87Protocol.GetHotSwapIOResetTime(gIO, ref cmdObj, ref resetTime);
-                            if (resultA != 0)
+                            readResult = RU87Protocol.GetHotSwapIOResetTime(gIO, ref cmdObj, ref resetTime);
+                            if (readResult != 0)
                                 MessageBox.Show("Get HotSwap IOResetTime failed", "Error");
                             else
                             {

@@ -1915,9 +1915,9 @@ namespace LANNOTRA
                 EventCenter.Raise(ex.Message, "Exception at Form Load");
             }
 
-            string Boardcast = string.Empty;
+            string titlePrefix = string.Empty;
 
-            if (gIO.useProtocol == 2) Boardcast = gIO.IP + "[" + gIO.tcpPort.ToString() + "] ";
+            if (gIO.useProtocol == 2) titlePrefix = gIO.IP + "[" + gIO.tcpPort.ToString() + "] ";
 
             if (gIO.isRemote == true)
             {
@@ -1929,7 +1929,7 @@ namespace LANNOTRA
             }
             else
             {
-                this.Text = Boardcast + uiCtrl.ID + " Firmware[" + string.Format("{0:X4}", uiCtrl.Firmware) + "]";
+                this.Text = titlePrefix + uiCtrl.ID + " Firmware[" + string.Format("{0:X4}", uiCtrl.Firmware) + "]";
             }
             tabAI.SelectedIndex = 0;
             UIRefresh();

@@ -2235,10 +2235,10 @@ namespace LANNOTRA
             {
                 EventCenter.Raise(exception.Message, "Exception at Form Load");
             }
-            string sMessage = string.Empty;
+            string titlePrefix = string.Empty;
             if (gIO.useProtocol == 2)
             {
-                sMessage = gIO.IP + "[" + gIO.tcpPort.ToString() + "] ";
+                titlePrefix = gIO.IP + "[" + gIO.tcpPort.ToString() + "] ";
             }
             if (gIO.isRemote)
             {
@@ -2251,7 +2251,7 @@ namespace LANNOTRA
             }
             else
             {
-                Text = sMessage + uiCtrl.ID + " Firmware[" + string.Format("{0:X4}", uiCtrl.Firmware) + "]";
+                Text = titlePrefix + uiCtrl.ID + " Firmware[" + string.Format("{0:X4}", uiCtrl.Firmware) + "]";
             }
             tabAI.SelectedIndex = 0;
             if (gIO.doModel)

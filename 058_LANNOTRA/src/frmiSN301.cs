@@ -451,9 +451,9 @@ namespace LANNOTRA
             {
                 EventCenter.Raise(err.Message, "Exception at FormLoad");
             }
-            string refText = string.Empty;
+            string titlePrefix = string.Empty;
             if (gIO.useProtocol == (short)Protocol.Modbus_TCP)
-                refText = gIO.IP + "[" + gIO.tcpPort.ToString() + "] ";
+                titlePrefix = gIO.IP + "[" + gIO.tcpPort.ToString() + "] ";
             // The remote title shows firmware and offline mode. A local offline title shows only
             // the ID. Online titles add IP and port for Modbus TCP.
             if (gIO.isRemote)
@@ -461,7 +461,7 @@ namespace LANNOTRA
             else if (gIO.isOffline && !gIO.isRemote)
                 this.Text = uiCtrl.ID + " [Offline Configuration]";
             else
-                this.Text = refText + uiCtrl.ID + " Firmware[" + String.Format("{0:X4}", Firmware) + "]";
+                this.Text = titlePrefix + uiCtrl.ID + " Firmware[" + String.Format("{0:X4}", Firmware) + "]";
 
             tabAI.SelectedIndex = 0;
             UIRefresh();

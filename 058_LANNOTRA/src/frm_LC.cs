@@ -265,13 +265,13 @@ namespace LANNOTRA
                         {
                             SetONDelay(Convert.ToInt16(txtOnDelay.Text));
                         }
-                        byte _Parity = 0;
-                        short _rt = 0;
+                        byte parity = 0;
+                        short rt = 0;
                         // LC131 passes 0x40 as the parity argument to UpdateModuleConfig. All
                         // other models pass 0.
                         if (uiCtrl.ID == "LC131")
                         {
-                            _Parity = 0x40;
+                            parity = 0x40;
                         }
                         // LC104, SC4104 and SC6104 write the module configuration only when the
                         // switches do not report hardware configuration. Other models always write
@@ -280,20 +280,20 @@ namespace LANNOTRA
                         {
                             if (gIO.useProtocol == 2)
                             {
-                                _rt = wifi.UpdateWiFiConfig();
+                                rt = wifi.UpdateWiFiConfig();
                             }
                             else
                             {
-                                _rt = ioConfig.UpdateModuleConfig(ref gIO, _Parity);
+                                rt = ioConfig.UpdateModuleConfig(ref gIO, parity);
                             }
                         }
                         else if (!hardwareConfig)
                         {
-                            _rt = ioConfig.UpdateModuleConfig(ref gIO, _Parity);
+                            rt = ioConfig.UpdateModuleConfig(ref gIO, parity);
                         }
                         // A nonzero result closes the form. Zero reads the configuration back, so
                         // the page shows what the module now holds.
-                        if (_rt != 0)
+                        if (rt != 0)
                         {
                             Var.waitFlag = false;
                             runFlag = false;

@@ -10,15 +10,15 @@ namespace LANNOTRA
         {
             if (gIO.useProtocol < 1)
             {
-                Log any = new Log(Document.searchResultPath, Utility.ToIOParameter(gIO) + ".ini");
-                any.OpenOverwrite("[SYSTEM]");
+                Log iniLog = new Log(Document.searchResultPath, Utility.ToIOParameter(gIO) + ".ini");
+                iniLog.OpenOverwrite("[SYSTEM]");
                 List<string> deviceSection = new List<string>();
                 deviceSection.Add("[COMMENTS]");
                 deviceSection.AddRange(OffLineIO.INIComment);
                 deviceSection.Add("TOTAL=" + string.Format("{0:X}", gIO.offlineCmdList.Count));
                 for (int index = 0; index < gIO.offlineCmdList.Count; index++)
                     deviceSection.Add(string.Format("{0}={1}", gIO.offlineTitleList[index], gIO.offlineCmdList[index]));
-                any.Overwrite(deviceSection);
+                iniLog.Overwrite(deviceSection);
             }
         }
 

@@ -609,15 +609,15 @@ namespace LANNOTRA
             wdt = new WDTCtrl(gIO, OfflineFlag); 
             // The WDT page is found by name, not a fixed index, because RemoveAt(0) for IP modules
             // without WF or BLE shifts every later page down by one. If no page is named tbWDT,
-            // num ends equal to the page count and the indexer throws, which the constructor's
+            // pageIndex ends equal to the page count and the indexer throws, which the constructor's
             // catch reports.
-            int num = 0;
+            int pageIndex = 0;
             foreach (TabPage tbpage in this.tabAI.TabPages)
             {
                 if (tbpage.Name == "tbWDT"){ break; }
-                num++;
+                pageIndex++;
             }
-            this.tabAI.TabPages[num].Controls.Add(this.wdt);
+            this.tabAI.TabPages[pageIndex].Controls.Add(this.wdt);
             this.wdt.Top = 0;
             //設定Logger
             log = new logCtrl(gIO, OfflineFlag);

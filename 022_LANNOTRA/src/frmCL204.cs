@@ -449,14 +449,14 @@ namespace LANNOTRA
           wdt = new WDTCtrl(gIO, OfflineFlag);
           // The WDT tab is found by name because removing the first tab shifts every index after
           // it.
-          int i1 = 0;
+          int pageIndex = 0;
           foreach (TabPage ctrlTab in this.tabAI.TabPages)
           {
               if (ctrlTab.Name == "tbWDT")
                   break;
-              i1++;
+              pageIndex++;
           }
-          this.tabAI.TabPages[i1].Controls.Add(wdt);
+          this.tabAI.TabPages[pageIndex].Controls.Add(wdt);
           wdt.Top = 0;
           
           //--------Logger Tab-------

@@ -21,9 +21,9 @@ namespace LANNOTRA
         public Int16 GetAlarmConfig()
         {
             Int16 ret = 0;
-            float val = 0;
-            float val2 = 0;
-            Int16 val3 = 0;
+            float lowLimit = 0;
+            float highLimit = 0;
+            Int16 alarmMode = 0;
             bool isCustomize = false;
             // This debug object is replaced before most calls so that each command is labelled
             // separately. A call made without a new one reuses the label of the previous read.
@@ -34,41 +34,41 @@ namespace LANNOTRA
             dbg = new CmdDebug("Get_WindSpeed_High_AlarmLimit");
             // The fourth argument selects which limit is read: 1 is the high limit and 0 is the
             // low limit. Wind speed only has a high limit on this page.
-            ret = AIProtocol.GetSensorAlarmLimit(gIO, ref dbg, ChWindSpeed, 1, ref val2, SensorType.WinSpeed);
+            ret = AIProtocol.GetSensorAlarmLimit(gIO, ref dbg, ChWindSpeed, 1, ref highLimit, SensorType.WinSpeed);
             if (ret == 0)
             {
-                txtHLimitWindSp.Text = Utility.ToSensorStr(val2, SensorType.WinSpeed);
+                txtHLimitWindSp.Text = Utility.ToSensorStr(highLimit, SensorType.WinSpeed);
             }
             dbg = new CmdDebug("Get_WindSpeed_ChAlarmMode");
-            ret = AIProtocol.GetAI_ChAlarmMode(gIO, ref dbg, ChWindSpeed, ref val3);
+            ret = AIProtocol.GetAI_ChAlarmMode(gIO, ref dbg, ChWindSpeed, ref alarmMode);
             if (ret == 0)
             {
                 // The mode value is used directly as the combo index. The order of the combo items
                 // must therefore match the device's mode numbering.
-                cboModeWindSp.SelectedIndex = val3;
-                if (val3 != 0) { isCustomize = true; }
+                cboModeWindSp.SelectedIndex = alarmMode;
+                if (alarmMode != 0) { isCustomize = true; }
             }
             //==================================
             // wind direction
             //==================================
             dbg = new CmdDebug("Get_WindDirect_Low_AlarmLimit");
-            ret = AIProtocol.GetSensorAlarmLimit(gIO, ref dbg, ChWindDirect, 0, ref val, SensorType.WinDirect);
+            ret = AIProtocol.GetSensorAlarmLimit(gIO, ref dbg, ChWindDirect, 0, ref lowLimit, SensorType.WinDirect);
             if (ret == 0)
             {
-                txtLLimitWindDir.Text = Utility.ToSensorStr(val, SensorType.WinDirect);
+                txtLLimitWindDir.Text = Utility.ToSensorStr(lowLimit, SensorType.WinDirect);
             }
             dbg = new CmdDebug("Get_WindDirect_High_AlarmLimit");
-            ret = AIProtocol.GetSensorAlarmLimit(gIO, ref dbg, ChWindDirect, 1, ref val2, SensorType.WinDirect);
+            ret = AIProtocol.GetSensorAlarmLimit(gIO, ref dbg, ChWindDirect, 1, ref highLimit, SensorType.WinDirect);
             if (ret == 0)
             {
-                txtHLimitWindDir.Text = Utility.ToSensorStr(val2, SensorType.WinDirect);
+                txtHLimitWindDir.Text = Utility.ToSensorStr(highLimit, SensorType.WinDirect);
             }
             dbg = new CmdDebug("Get_WindDirect_ChAlarmMode");
-            ret = AIProtocol.GetAI_ChAlarmMode(gIO, ref dbg, ChWindDirect, ref val3);
+            ret = AIProtocol.GetAI_ChAlarmMode(gIO, ref dbg, ChWindDirect, ref alarmMode);
             if (ret == 0)
             {
-                cboModeWindDir.SelectedIndex = val3;
-                if (val3 != 0) { isCustomize = true; }
+                cboModeWindDir.SelectedIndex = alarmMode;
+                if (alarmMode != 0) { isCustomize = true; }
             }
 
             //==================================
@@ -77,23 +77,23 @@ namespace LANNOTRA
             if (uiCtrl.ID.IndexOf("DLW1120") >= 0)
             {
                 dbg = new CmdDebug("Get_ATM_Low_AlarmLimit");
-                ret = AIProtocol.GetSensorAlarmLimit(gIO, ref dbg, ChATM, 0, ref val, SensorType.ATM);
+                ret = AIProtocol.GetSensorAlarmLimit(gIO, ref dbg, ChATM, 0, ref lowLimit, SensorType.ATM);
                 if (ret == 0)
                 {
-                    txtLLimitATM.Text = Utility.ToSensorStr(val, SensorType.ATM);
+                    txtLLimitATM.Text = Utility.ToSensorStr(lowLimit, SensorType.ATM);
                 }
                 dbg = new CmdDebug("Get_ATM_High_AlarmLimit");
-                ret = AIProtocol.GetSensorAlarmLimit(gIO, ref dbg, ChATM, 1, ref val2, SensorType.ATM);
+                ret = AIProtocol.GetSensorAlarmLimit(gIO, ref dbg, ChATM, 1, ref highLimit, SensorType.ATM);
                 if (ret == 0)
                 {
-                    txtHLimitATM.Text = Utility.ToSensorStr(val2, SensorType.ATM);
+                    txtHLimitATM.Text = Utility.ToSensorStr(highLimit, SensorType.ATM);
                 }
                 dbg = new CmdDebug("Get_ATM_ChAlarmMode");
-                ret = AIProtocol.GetAI_ChAlarmMode(gIO, ref dbg, ChATM, ref val3);
+                ret = AIProtocol.GetAI_ChAlarmMode(gIO, ref dbg, ChATM, ref alarmMode);
                 if (ret == 0)
                 {
-                    cboModeATM.SelectedIndex = val3;
-                    if (val3 != 0) { isCustomize = true; }
+                    cboModeATM.SelectedIndex = alarmMode;
+                    if (alarmMode != 0) { isCustomize = true; }
                 }
             }
             //==================================
@@ -102,17 +102,17 @@ namespace LANNOTRA
             if (uiCtrl.ID.IndexOf("DLW1120") >= 0)
             {
                 dbg = new CmdDebug("Get_Rain_High_AlarmLimit");
-                ret = AIProtocol.GetSensorAlarmLimit(gIO, ref dbg, ChRain, 1, ref val2, SensorType.RainInsensity);
+                ret = AIProtocol.GetSensorAlarmLimit(gIO, ref dbg, ChRain, 1, ref highLimit, SensorType.RainInsensity);
                 if (ret == 0)
                 {
-                    txtHLimitRain.Text = Utility.ToSensorStr(val2, SensorType.RainInsensity);
+                    txtHLimitRain.Text = Utility.ToSensorStr(highLimit, SensorType.RainInsensity);
                 }
                 dbg = new CmdDebug("Get_Rain_ChAlarmMode");
-                ret = AIProtocol.GetAI_ChAlarmMode(gIO, ref dbg, ChRain, ref val3);
+                ret = AIProtocol.GetAI_ChAlarmMode(gIO, ref dbg, ChRain, ref alarmMode);
                 if (ret == 0)
                 {
-                    cboModeRain.SelectedIndex = val3;
-                    if (val3 != 0) { isCustomize = true; }
+                    cboModeRain.SelectedIndex = alarmMode;
+                    if (alarmMode != 0) { isCustomize = true; }
                 }
             }
             //==================================
@@ -121,126 +121,126 @@ namespace LANNOTRA
             if (uiCtrl.ID.IndexOf("DLW1120") >= 0)
             {
                 dbg = new CmdDebug("Get_AccuRain_High_AlarmLimit");
-                ret = AIProtocol.GetSensorAlarmLimit(gIO, ref dbg, ChAccuRain, 1, ref val2, SensorType.RainAmount);
+                ret = AIProtocol.GetSensorAlarmLimit(gIO, ref dbg, ChAccuRain, 1, ref highLimit, SensorType.RainAmount);
                 if (ret == 0)
                 {
-                    txtHLimitAccuRain.Text = Utility.ToSensorStr(val2, SensorType.RainAmount);
+                    txtHLimitAccuRain.Text = Utility.ToSensorStr(highLimit, SensorType.RainAmount);
                 }
                 dbg = new CmdDebug("Get_AccuRain_ChAlarmMode");
-                ret = AIProtocol.GetAI_ChAlarmMode(gIO, ref dbg, ChAccuRain, ref val3);
+                ret = AIProtocol.GetAI_ChAlarmMode(gIO, ref dbg, ChAccuRain, ref alarmMode);
                 if (ret == 0)
                 {
-                    cboModeAccuRain.SelectedIndex = val3;
-                    if (val3 != 0) { isCustomize = true; }
+                    cboModeAccuRain.SelectedIndex = alarmMode;
+                    if (alarmMode != 0) { isCustomize = true; }
                 }
             }
             //==================================
             // humidity
             //==================================
             dbg = new CmdDebug("Get_Humidity_High_AlarmLimit");
-            ret = AIProtocol.GetSensorAlarmLimit(gIO, ref dbg, ChHumid, 1, ref val2, SensorType.Humidity);
+            ret = AIProtocol.GetSensorAlarmLimit(gIO, ref dbg, ChHumid, 1, ref highLimit, SensorType.Humidity);
             if (ret == 0)
             {
-                txtHLimitHumid.Text = Utility.ToSensorStr(val2, SensorType.Humidity);
+                txtHLimitHumid.Text = Utility.ToSensorStr(highLimit, SensorType.Humidity);
             }
             dbg = new CmdDebug("Get_Humidity_Low_AlarmLimit");
-            ret = AIProtocol.GetSensorAlarmLimit(gIO, ref dbg, ChHumid, 0, ref val, SensorType.Humidity);
+            ret = AIProtocol.GetSensorAlarmLimit(gIO, ref dbg, ChHumid, 0, ref lowLimit, SensorType.Humidity);
             if (ret == 0)
             {
-                txtLLimitHumid.Text = Utility.ToSensorStr(val, SensorType.Humidity);
+                txtLLimitHumid.Text = Utility.ToSensorStr(lowLimit, SensorType.Humidity);
             }
             dbg = new CmdDebug("Get_Humidity_ChAlarmMode");
-            ret = AIProtocol.GetAI_ChAlarmMode(gIO, ref dbg, ChHumid, ref val3);
+            ret = AIProtocol.GetAI_ChAlarmMode(gIO, ref dbg, ChHumid, ref alarmMode);
             if (ret == 0)
             {
-                cboModeHumid.SelectedIndex = val3;
-                if (val3 != 0) { isCustomize = true; }
+                cboModeHumid.SelectedIndex = alarmMode;
+                if (alarmMode != 0) { isCustomize = true; }
             }
             //==================================
             // Temperature C
             //==================================
             dbg = new CmdDebug("Get_Temperature_High_AlarmLimit");
-            ret = AIProtocol.GetSensorAlarmLimit(gIO, ref dbg, ChTempC, 1, ref val2, SensorType.Temperature);
+            ret = AIProtocol.GetSensorAlarmLimit(gIO, ref dbg, ChTempC, 1, ref highLimit, SensorType.Temperature);
             if (ret == 0)
             {
-                txtHLimitTempC.Text = Utility.ToSensorStr(val2, SensorType.Temperature);
+                txtHLimitTempC.Text = Utility.ToSensorStr(highLimit, SensorType.Temperature);
             }
             dbg = new CmdDebug("Get_Temperature_Low_AlarmLimit");
-            ret = AIProtocol.GetSensorAlarmLimit(gIO, ref dbg, ChTempC, 0, ref val, SensorType.Temperature);
+            ret = AIProtocol.GetSensorAlarmLimit(gIO, ref dbg, ChTempC, 0, ref lowLimit, SensorType.Temperature);
             if (ret == 0)
             {
-                txtLLimitTempC.Text = Utility.ToSensorStr(val, SensorType.Temperature);
+                txtLLimitTempC.Text = Utility.ToSensorStr(lowLimit, SensorType.Temperature);
             }
             dbg = new CmdDebug("Get_Temperature_ChAlarmMode");
-            ret = AIProtocol.GetAI_ChAlarmMode(gIO, ref dbg, ChTempC, ref val3);
+            ret = AIProtocol.GetAI_ChAlarmMode(gIO, ref dbg, ChTempC, ref alarmMode);
             if (ret == 0)
             {
-                cboModeTempC.SelectedIndex = val3;
-                if (val3 != 0) { isCustomize = true; }
+                cboModeTempC.SelectedIndex = alarmMode;
+                if (alarmMode != 0) { isCustomize = true; }
             }
             //==================================
             // Temperature F
             //==================================
-            ret = AIProtocol.GetSensorAlarmLimit(gIO, ref dbg, ChTempF, 1, ref val2, SensorType.Temperature);
+            ret = AIProtocol.GetSensorAlarmLimit(gIO, ref dbg, ChTempF, 1, ref highLimit, SensorType.Temperature);
             if (ret == 0)
             {
-                txtHLimitTempF.Text = Utility.ToSensorStr(val2, SensorType.Temperature);
+                txtHLimitTempF.Text = Utility.ToSensorStr(highLimit, SensorType.Temperature);
             }
             dbg = new CmdDebug("Get_Temperature_Low_AlarmLimit");
-            ret = AIProtocol.GetSensorAlarmLimit(gIO, ref dbg, ChTempF, 0, ref val, SensorType.Temperature);
+            ret = AIProtocol.GetSensorAlarmLimit(gIO, ref dbg, ChTempF, 0, ref lowLimit, SensorType.Temperature);
             if (ret == 0)
             {
-                txtLLimitTempF.Text = Utility.ToSensorStr(val, SensorType.Temperature);
+                txtLLimitTempF.Text = Utility.ToSensorStr(lowLimit, SensorType.Temperature);
             }
             dbg = new CmdDebug("Get_Temperature_ChAlarmMode");
-            ret = AIProtocol.GetAI_ChAlarmMode(gIO, ref dbg, ChTempF, ref val3);
+            ret = AIProtocol.GetAI_ChAlarmMode(gIO, ref dbg, ChTempF, ref alarmMode);
             if (ret == 0)
             {
-                cboModeTempF.SelectedIndex = val3;
-                if (val3 != 0) { isCustomize = true; }
+                cboModeTempF.SelectedIndex = alarmMode;
+                if (alarmMode != 0) { isCustomize = true; }
             }
             //==================================
             // Dew C
             //==================================
             dbg = new CmdDebug("Get_Dew_High_AlarmLimit");
-            ret = AIProtocol.GetSensorAlarmLimit(gIO, ref dbg, ChDewC, 1, ref val2, SensorType.Temperature);
+            ret = AIProtocol.GetSensorAlarmLimit(gIO, ref dbg, ChDewC, 1, ref highLimit, SensorType.Temperature);
             if (ret == 0)
             {
-                txtHLimitDewC.Text = Utility.ToSensorStr(val2, SensorType.Temperature);
+                txtHLimitDewC.Text = Utility.ToSensorStr(highLimit, SensorType.Temperature);
             }
             dbg = new CmdDebug("Get_Temperature_Low_AlarmLimit");
-            ret = AIProtocol.GetSensorAlarmLimit(gIO, ref dbg, ChDewC, 0, ref val, SensorType.Temperature);
+            ret = AIProtocol.GetSensorAlarmLimit(gIO, ref dbg, ChDewC, 0, ref lowLimit, SensorType.Temperature);
             if (ret == 0)
             {
-                txtLLimitDewC.Text = Utility.ToSensorStr(val, SensorType.Temperature);
+                txtLLimitDewC.Text = Utility.ToSensorStr(lowLimit, SensorType.Temperature);
             }
             dbg = new CmdDebug("Get_Temperature_ChAlarmMode");
-            ret = AIProtocol.GetAI_ChAlarmMode(gIO, ref dbg, ChDewC, ref val3);
+            ret = AIProtocol.GetAI_ChAlarmMode(gIO, ref dbg, ChDewC, ref alarmMode);
             if (ret == 0)
             {
-                cboModeDewC.SelectedIndex = val3;
-                if (val3 != 0) { isCustomize = true; }
+                cboModeDewC.SelectedIndex = alarmMode;
+                if (alarmMode != 0) { isCustomize = true; }
             }
             //==================================
             // Dew F
             //==================================
-            ret = AIProtocol.GetSensorAlarmLimit(gIO, ref dbg, ChDewF, 1, ref val2, SensorType.Temperature);
+            ret = AIProtocol.GetSensorAlarmLimit(gIO, ref dbg, ChDewF, 1, ref highLimit, SensorType.Temperature);
             if (ret == 0)
             {
-                txtHLimitDewF.Text = Utility.ToSensorStr(val2, SensorType.Temperature);
+                txtHLimitDewF.Text = Utility.ToSensorStr(highLimit, SensorType.Temperature);
             }
             dbg = new CmdDebug("Get_Dew_Low_AlarmLimit");
-            ret = AIProtocol.GetSensorAlarmLimit(gIO, ref dbg, ChDewF, 0, ref val, SensorType.Temperature);
+            ret = AIProtocol.GetSensorAlarmLimit(gIO, ref dbg, ChDewF, 0, ref lowLimit, SensorType.Temperature);
             if (ret == 0)
             {
-                txtLLimitDewF.Text = Utility.ToSensorStr(val, SensorType.Temperature);
+                txtLLimitDewF.Text = Utility.ToSensorStr(lowLimit, SensorType.Temperature);
             }
             dbg = new CmdDebug("Get_Dew_ChAlarmMode");
-            ret = AIProtocol.GetAI_ChAlarmMode(gIO, ref dbg, ChDewF, ref val3);
+            ret = AIProtocol.GetAI_ChAlarmMode(gIO, ref dbg, ChDewF, ref alarmMode);
             if (ret == 0)
             {
-                cboModeDewF.SelectedIndex = val3;
-                if (val3 != 0) { isCustomize = true; }
+                cboModeDewF.SelectedIndex = alarmMode;
+                if (alarmMode != 0) { isCustomize = true; }
             }
             //==================================
             // LUX
@@ -248,29 +248,29 @@ namespace LANNOTRA
             if (uiCtrl.ID.IndexOf("DLW1120") >= 0)
             {
                 dbg = new CmdDebug("Get_LUX_High_AlarmLimit");
-                ret = AIProtocol.GetSensorAlarmLimit(gIO, ref dbg, ChLux, 1, ref val2, SensorType.Lux);
+                ret = AIProtocol.GetSensorAlarmLimit(gIO, ref dbg, ChLux, 1, ref highLimit, SensorType.Lux);
                 if (ret == 0)
                 {
                     // This branch applies only when a protocol other than 0 is in use.
                     if (gIO.useProtocol > 0)
                     {
-                        val2 = val2 / 1.0f;
+                        highLimit = highLimit / 1.0f;
                     }
-                    txtHLimitLux.Text = Utility.ToSensorStr(val2, SensorType.Lux);
+                    txtHLimitLux.Text = Utility.ToSensorStr(highLimit, SensorType.Lux);
                 }
                 // The labels below say ATM, but the channel read here is ChLux.
                 dbg = new CmdDebug("Get_ATM_Low_AlarmLimit");
-                ret = AIProtocol.GetSensorAlarmLimit(gIO, ref dbg, ChLux, 0, ref val, SensorType.Lux);
+                ret = AIProtocol.GetSensorAlarmLimit(gIO, ref dbg, ChLux, 0, ref lowLimit, SensorType.Lux);
                 if (ret == 0)
                 {
-                    txtLLimitLux.Text = Utility.ToSensorStr(val, SensorType.Lux);
+                    txtLLimitLux.Text = Utility.ToSensorStr(lowLimit, SensorType.Lux);
                 }
                 dbg = new CmdDebug("Get_ATM_ChAlarmMode");
-                ret = AIProtocol.GetAI_ChAlarmMode(gIO, ref dbg, ChLux, ref val3);
+                ret = AIProtocol.GetAI_ChAlarmMode(gIO, ref dbg, ChLux, ref alarmMode);
                 if (ret == 0)
                 {
-                    cboLux.SelectedIndex = val3;
-                    if (val3 != 0) { isCustomize = true; }
+                    cboLux.SelectedIndex = alarmMode;
+                    if (alarmMode != 0) { isCustomize = true; }
                 }
             }
 
@@ -280,23 +280,23 @@ namespace LANNOTRA
             if (uiCtrl.ID.IndexOf("DLW1120") >= 0)
             {
                 dbg = new CmdDebug("Get_ALTITUDE_High_AlarmLimit");
-                ret = AIProtocol.GetSensorAlarmLimit(gIO, ref dbg, ChAlti, 1, ref val2, SensorType.Altitude);
+                ret = AIProtocol.GetSensorAlarmLimit(gIO, ref dbg, ChAlti, 1, ref highLimit, SensorType.Altitude);
                 if (ret == 0)
                 {
-                    txtHLimitAlti.Text = Utility.ToSensorStr(val2, SensorType.Altitude);
+                    txtHLimitAlti.Text = Utility.ToSensorStr(highLimit, SensorType.Altitude);
                 }
                 dbg = new CmdDebug("Get_ALTITUDE_Low_AlarmLimit");
-                ret = AIProtocol.GetSensorAlarmLimit(gIO, ref dbg, ChAlti, 0, ref val, SensorType.Altitude);
+                ret = AIProtocol.GetSensorAlarmLimit(gIO, ref dbg, ChAlti, 0, ref lowLimit, SensorType.Altitude);
                 if (ret == 0)
                 {
-                    txtLLimitAlti.Text = Utility.ToSensorStr(val, SensorType.Altitude);
+                    txtLLimitAlti.Text = Utility.ToSensorStr(lowLimit, SensorType.Altitude);
                 }
                 dbg = new CmdDebug("Get_ALTITUDE_ChAlarmMode");
-                ret = AIProtocol.GetAI_ChAlarmMode(gIO, ref dbg, ChAlti, ref val3);
+                ret = AIProtocol.GetAI_ChAlarmMode(gIO, ref dbg, ChAlti, ref alarmMode);
                 if (ret == 0)
                 {
-                    cboAlti.SelectedIndex = val3;
-                    if (val3 != 0) { isCustomize = true; }
+                    cboAlti.SelectedIndex = alarmMode;
+                    if (alarmMode != 0) { isCustomize = true; }
                 }
             }
 
@@ -306,145 +306,145 @@ namespace LANNOTRA
             if (uiCtrl.ID.IndexOf("DLW1120") >= 0)
             {
                 dbg = new CmdDebug("Get_PM_High_AlarmLimit");
-                ret = AIProtocol.GetSensorAlarmLimit(gIO, ref dbg, ChPM25, 1, ref val2, SensorType.PM25);
+                ret = AIProtocol.GetSensorAlarmLimit(gIO, ref dbg, ChPM25, 1, ref highLimit, SensorType.PM25);
                 if (ret == 0)
                 {
-                    txtHLimitPM25.Text = Utility.ToSensorStr(val2, SensorType.PM25);
+                    txtHLimitPM25.Text = Utility.ToSensorStr(highLimit, SensorType.PM25);
                 }
                 dbg = new CmdDebug("Get_PM_ChAlarmMode");
-                ret = AIProtocol.GetAI_ChAlarmMode(gIO, ref dbg, ChPM25, ref val3);
+                ret = AIProtocol.GetAI_ChAlarmMode(gIO, ref dbg, ChPM25, ref alarmMode);
                 if (ret == 0)
                 {
-                    cboModePM25.SelectedIndex = val3;
-                    if (val3 != 0) { isCustomize = true; }
+                    cboModePM25.SelectedIndex = alarmMode;
+                    if (alarmMode != 0) { isCustomize = true; }
                 }
                 //==================================
                 // PM 1
                 //==================================
                 dbg = new CmdDebug("Get_PM_High_AlarmLimit");
-                ret = AIProtocol.GetSensorAlarmLimit(gIO, ref dbg, ChPM1, 1, ref val2, SensorType.PM1);
+                ret = AIProtocol.GetSensorAlarmLimit(gIO, ref dbg, ChPM1, 1, ref highLimit, SensorType.PM1);
                 if (ret == 0)
                 {
-                    txtHLimitPM1.Text = Utility.ToSensorStr(val2, SensorType.PM1);
+                    txtHLimitPM1.Text = Utility.ToSensorStr(highLimit, SensorType.PM1);
                 }
                 dbg = new CmdDebug("Get_PM_ChAlarmMode");
-                ret = AIProtocol.GetAI_ChAlarmMode(gIO, ref dbg, ChPM1, ref val3);
+                ret = AIProtocol.GetAI_ChAlarmMode(gIO, ref dbg, ChPM1, ref alarmMode);
                 if (ret == 0)
                 {
-                    cboModePM1.SelectedIndex = val3;
-                    if (val3 != 0) { isCustomize = true; }
+                    cboModePM1.SelectedIndex = alarmMode;
+                    if (alarmMode != 0) { isCustomize = true; }
                 }
                 //==================================
                 // PM 10
                 //==================================
                 dbg = new CmdDebug("Get_PM_High_AlarmLimit");
-                ret = AIProtocol.GetSensorAlarmLimit(gIO, ref dbg, ChPM10, 1, ref val2, SensorType.PM10);
+                ret = AIProtocol.GetSensorAlarmLimit(gIO, ref dbg, ChPM10, 1, ref highLimit, SensorType.PM10);
                 if (ret == 0)
                 {
-                    txtHLimitPM10.Text = Utility.ToSensorStr(val2, SensorType.PM10);
+                    txtHLimitPM10.Text = Utility.ToSensorStr(highLimit, SensorType.PM10);
                 }
                 dbg = new CmdDebug("Get_PM_ChAlarmMode");
-                ret = AIProtocol.GetAI_ChAlarmMode(gIO, ref dbg, ChPM10, ref val3);
+                ret = AIProtocol.GetAI_ChAlarmMode(gIO, ref dbg, ChPM10, ref alarmMode);
                 if (ret == 0)
                 {
-                    cboModePM10.SelectedIndex = val3;
-                    if (val3 != 0) { isCustomize = true; }
+                    cboModePM10.SelectedIndex = alarmMode;
+                    if (alarmMode != 0) { isCustomize = true; }
                 }
                 //==================================
                 // PM Count 0
                 //==================================
                 dbg = new CmdDebug("Get_PM_High_AlarmLimit");
-                ret = AIProtocol.GetSensorAlarmLimit(gIO, ref dbg, ChPCnt0, 1, ref val2, SensorType.ParticleCnt);
+                ret = AIProtocol.GetSensorAlarmLimit(gIO, ref dbg, ChPCnt0, 1, ref highLimit, SensorType.ParticleCnt);
                 if (ret == 0)
                 {
-                    txtHLimitPMCnt0.Text = Utility.ToSensorStr(val2, SensorType.ParticleCnt);
+                    txtHLimitPMCnt0.Text = Utility.ToSensorStr(highLimit, SensorType.ParticleCnt);
                 }
                 dbg = new CmdDebug("Get_PM_ChAlarmMode");
-                ret = AIProtocol.GetAI_ChAlarmMode(gIO, ref dbg, ChPCnt0, ref val3);
+                ret = AIProtocol.GetAI_ChAlarmMode(gIO, ref dbg, ChPCnt0, ref alarmMode);
                 if (ret == 0)
                 {
-                    cboModePMCnt0.SelectedIndex = val3;
-                    if (val3 != 0) { isCustomize = true; }
+                    cboModePMCnt0.SelectedIndex = alarmMode;
+                    if (alarmMode != 0) { isCustomize = true; }
                 }
                 //==================================
                 // PM Count 1
                 //==================================
                 dbg = new CmdDebug("Get_PM_High_AlarmLimit");
-                ret = AIProtocol.GetSensorAlarmLimit(gIO, ref dbg, ChPCnt1, 1, ref val2, SensorType.ParticleCnt);
+                ret = AIProtocol.GetSensorAlarmLimit(gIO, ref dbg, ChPCnt1, 1, ref highLimit, SensorType.ParticleCnt);
                 if (ret == 0)
                 {
-                    txtHLimitPMCnt1.Text = Utility.ToSensorStr(val2, SensorType.ParticleCnt);
+                    txtHLimitPMCnt1.Text = Utility.ToSensorStr(highLimit, SensorType.ParticleCnt);
                 }
                 dbg = new CmdDebug("Get_PM_ChAlarmMode");
-                ret = AIProtocol.GetAI_ChAlarmMode(gIO, ref dbg, ChPCnt1, ref val3);
+                ret = AIProtocol.GetAI_ChAlarmMode(gIO, ref dbg, ChPCnt1, ref alarmMode);
                 if (ret == 0)
                 {
-                    cboModePMCnt1.SelectedIndex = val3;
-                    if (val3 != 0) { isCustomize = true; }
+                    cboModePMCnt1.SelectedIndex = alarmMode;
+                    if (alarmMode != 0) { isCustomize = true; }
                 }
                 //==================================
                 // PM Count 2
                 //==================================
                 dbg = new CmdDebug("Get_PM_High_AlarmLimit");
-                ret = AIProtocol.GetSensorAlarmLimit(gIO, ref dbg, ChPCnt2, 1, ref val2, SensorType.ParticleCnt);
+                ret = AIProtocol.GetSensorAlarmLimit(gIO, ref dbg, ChPCnt2, 1, ref highLimit, SensorType.ParticleCnt);
                 if (ret == 0)
                 {
-                    txtHLimitPMCnt2.Text = Utility.ToSensorStr(val2, SensorType.ParticleCnt);
+                    txtHLimitPMCnt2.Text = Utility.ToSensorStr(highLimit, SensorType.ParticleCnt);
                 }
                 dbg = new CmdDebug("Get_PM_ChAlarmMode");
-                ret = AIProtocol.GetAI_ChAlarmMode(gIO, ref dbg, ChPCnt2, ref val3);
+                ret = AIProtocol.GetAI_ChAlarmMode(gIO, ref dbg, ChPCnt2, ref alarmMode);
                 if (ret == 0)
                 {
-                    cboModePMCnt2.SelectedIndex = val3;
-                    if (val3 != 0) { isCustomize = true; }
+                    cboModePMCnt2.SelectedIndex = alarmMode;
+                    if (alarmMode != 0) { isCustomize = true; }
                 }
                 //==================================
                 // PM Count 3
                 //==================================
                 dbg = new CmdDebug("Get_PM_High_AlarmLimit");
-                ret = AIProtocol.GetSensorAlarmLimit(gIO, ref dbg, ChPCnt3, 1, ref val2, SensorType.ParticleCnt);
+                ret = AIProtocol.GetSensorAlarmLimit(gIO, ref dbg, ChPCnt3, 1, ref highLimit, SensorType.ParticleCnt);
                 if (ret == 0)
                 {
-                    txtHLimitPMCnt3.Text = Utility.ToSensorStr(val2, SensorType.ParticleCnt);
+                    txtHLimitPMCnt3.Text = Utility.ToSensorStr(highLimit, SensorType.ParticleCnt);
                 }
                 dbg = new CmdDebug("Get_PM_ChAlarmMode");
-                ret = AIProtocol.GetAI_ChAlarmMode(gIO, ref dbg, ChPCnt3, ref val3);
+                ret = AIProtocol.GetAI_ChAlarmMode(gIO, ref dbg, ChPCnt3, ref alarmMode);
                 if (ret == 0)
                 {
-                    cboModePMCnt3.SelectedIndex = val3;
-                    if (val3 != 0) { isCustomize = true; }
+                    cboModePMCnt3.SelectedIndex = alarmMode;
+                    if (alarmMode != 0) { isCustomize = true; }
                 }
                 //==================================
                 // PM Count 4
                 //==================================
                 dbg = new CmdDebug("Get_PM_High_AlarmLimit");
-                ret = AIProtocol.GetSensorAlarmLimit(gIO, ref dbg, ChPCnt4, 1, ref val2, SensorType.ParticleCnt);
+                ret = AIProtocol.GetSensorAlarmLimit(gIO, ref dbg, ChPCnt4, 1, ref highLimit, SensorType.ParticleCnt);
                 if (ret == 0)
                 {
-                    txtHLimitPMCnt4.Text = Utility.ToSensorStr(val2, SensorType.ParticleCnt);
+                    txtHLimitPMCnt4.Text = Utility.ToSensorStr(highLimit, SensorType.ParticleCnt);
                 }
                 dbg = new CmdDebug("Get_PM_ChAlarmMode");
-                ret = AIProtocol.GetAI_ChAlarmMode(gIO, ref dbg, ChPCnt4, ref val3);
+                ret = AIProtocol.GetAI_ChAlarmMode(gIO, ref dbg, ChPCnt4, ref alarmMode);
                 if (ret == 0)
                 {
-                    cboModePMCnt4.SelectedIndex = val3;
-                    if (val3 != 0) { isCustomize = true; }
+                    cboModePMCnt4.SelectedIndex = alarmMode;
+                    if (alarmMode != 0) { isCustomize = true; }
                 }
                 //==================================
                 // PM Count 5
                 //==================================
                 dbg = new CmdDebug("Get_PM_High_AlarmLimit");
-                ret = AIProtocol.GetSensorAlarmLimit(gIO, ref dbg, ChPCnt5, 1, ref val2, SensorType.ParticleCnt);
+                ret = AIProtocol.GetSensorAlarmLimit(gIO, ref dbg, ChPCnt5, 1, ref highLimit, SensorType.ParticleCnt);
                 if (ret == 0)
                 {
-                    txtHLimitPMCnt5.Text = Utility.ToSensorStr(val2, SensorType.ParticleCnt);
+                    txtHLimitPMCnt5.Text = Utility.ToSensorStr(highLimit, SensorType.ParticleCnt);
                 }
                 dbg = new CmdDebug("Get_PM_ChAlarmMode");
-                ret = AIProtocol.GetAI_ChAlarmMode(gIO, ref dbg, ChPCnt5, ref val3);
+                ret = AIProtocol.GetAI_ChAlarmMode(gIO, ref dbg, ChPCnt5, ref alarmMode);
                 if (ret == 0)
                 {
-                    cboModePMCnt5.SelectedIndex = val3;
-                    if (val3 != 0) { isCustomize = true; }
+                    cboModePMCnt5.SelectedIndex = alarmMode;
+                    if (alarmMode != 0) { isCustomize = true; }
                 }
             }
             // Any channel whose alarm mode reads back as non-zero disables the whole

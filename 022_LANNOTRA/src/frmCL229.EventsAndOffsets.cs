@@ -58,9 +58,9 @@ namespace LANNOTRA
 
             GetPowerOnSafeConfig();
             // Only protocol 2 gets an "IP[port] " prefix, and only the online title uses it.
-            string str = string.Empty;
+            string titlePrefix = string.Empty;
             if (gIO.useProtocol == 2)
-                str = gIO.IP + "[" + gIO.tcpPort.ToString() + "] ";
+                titlePrefix = gIO.IP + "[" + gIO.tcpPort.ToString() + "] ";
             // The title has three forms. A remote module shows its firmware and the offline tag, a
             // local offline module shows only the offline tag, and an online module shows the
             // prefix plus firmware. Firmware 0x1A3 formatted with {0:X4} reads "Firmware[01A3]".
@@ -69,7 +69,7 @@ namespace LANNOTRA
             else if (gIO.isOffline && !gIO.isRemote)
                 this.Text = uiCtrl.ID + " [Offline Configuration]";
             else
-                this.Text = str + uiCtrl.ID + " Firmware[" + String.Format("{0:X4}", uiCtrl.Firmware) + "]";
+                this.Text = titlePrefix + uiCtrl.ID + " Firmware[" + String.Format("{0:X4}", uiCtrl.Firmware) + "]";
 
             summary.UpdateSummarize();
 
@@ -267,20 +267,20 @@ namespace LANNOTRA
                 log.OpenOverwrite("[SYSTEM]");
                 List<string> lsString = new List<string>();
                 lsString.Add("[COMMENTS]");
-                foreach(string s in OffLineIO.INIComment)
+                foreach(string comment in OffLineIO.INIComment)
                 {
-                    lsString.Add(s);
+                    lsString.Add(comment);
                 }
 
                 // The count is written in hex, so 26 commands give "TOTAL=1A".
                 lsString.Add("TOTAL=" + String.Format("{0:X}",gIO.offlineCmdList.Count));
                 int i=0;
-                foreach(string s2 in gIO.offlineCmdList) 
+                foreach(string command in gIO.offlineCmdList) 
                 {
                     // Titles are paired with commands by index. offlineTitleList needs at least as
                     // many entries as offlineCmdList, or indexing throws
                     // ArgumentOutOfRangeException.
-                    lsString.Add(String.Format("{0}={1}",gIO.offlineTitleList[i],s2));
+                    lsString.Add(String.Format("{0}={1}",gIO.offlineTitleList[i],command));
                     i++;
                 }
                 log.Overwrite(lsString);

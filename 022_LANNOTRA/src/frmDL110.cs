@@ -951,16 +951,16 @@ namespace LANNOTRA
 				log.OpenOverwrite("[SYSTEM]");
 				List<string> slist = new List<string>();
                 slist.Add("[COMMENTS]");
-				foreach (string ss in OffLineIO.INIComment)
-					slist.Add(ss);
+				foreach (string comment in OffLineIO.INIComment)
+					slist.Add(comment);
 				// The count is written in hex, so 26 commands give "TOTAL=1A".
 				slist.Add("TOTAL=" + string.Format("{0:X}", gIO.offlineCmdList.Count));
                 int i = 0;
 				// Titles and commands are paired by position, so offlineTitleList needs at least
 				// as many entries as offlineCmdList.
-				foreach (string ss in gIO.offlineCmdList)
+				foreach (string command in gIO.offlineCmdList)
 				{
-					slist.Add(string.Format("{0}={1}", gIO.offlineTitleList[i], ss));
+					slist.Add(string.Format("{0}={1}", gIO.offlineTitleList[i], command));
 					i += 1;
 				}
 				log.Overwrite(slist);
@@ -1031,16 +1031,16 @@ namespace LANNOTRA
                 GetPowerOnSafeConfig();
                 GetAlarmConfig();
             }
-            string ss = string.Empty;
+            string titlePrefix = string.Empty;
 			if (gIO.useProtocol == 2)
-				ss = gIO.IP + "[" + gIO.tcpPort + "] ";
+				titlePrefix = gIO.IP + "[" + gIO.tcpPort + "] ";
 
 			if (gIO.isRemote)
 				this.Text = uiCtrl.ID + " Firmware[" + string.Format("{0:X4}",uiCtrl.Firmware) + "] " + "[Offline Configuration]";
             else if (gIO.isOffline && !gIO.isRemote)
                 this.Text = uiCtrl.ID + " [Offline Configuration]";
             else
-				this.Text = ss + uiCtrl.ID + " Firmware[" + string.Format("{0:X4}",uiCtrl.Firmware) + "]";
+				this.Text = titlePrefix + uiCtrl.ID + " Firmware[" + string.Format("{0:X4}",uiCtrl.Firmware) + "]";
             rdo1.Checked = true;
 			summary.UpdateSummarize();
 
@@ -1869,14 +1869,14 @@ namespace LANNOTRA
 
         private void Clear_Low_Latch(object sender, System.EventArgs e)
         {
-            string ss = ((System.Windows.Forms.Button)(sender)).Tag.ToString();
+            string tag = ((System.Windows.Forms.Button)(sender)).Tag.ToString();
             short status = 0;
 			CmdDebug cmd = new CmdDebug("");
 			Var.waitFlag = true;
 			if (Var.waitReady())
 			{
 				// The button Tag selects the channel. A Tag that matches no case sends nothing.
-				switch (ss)
+				switch (tag)
 				{
 					case "LUX":
 						cmd = new CmdDebug("Clear_PM_Low_Latch");
@@ -1911,13 +1911,13 @@ namespace LANNOTRA
 
         private void Clear_Hih_Latch(object sender, System.EventArgs e)
         {
-            string ss = ((System.Windows.Forms.Button)(sender)).Tag.ToString();
+            string tag = ((System.Windows.Forms.Button)(sender)).Tag.ToString();
             short status = 0;
 			CmdDebug cmd = new CmdDebug("");
 			Var.waitFlag = true;
 			if (Var.waitReady())
 			{
-				switch (ss)
+				switch (tag)
 				{
 					case "LUX":
 						cmd = new CmdDebug("Clear_PM_High_Latch");

@@ -9,7 +9,7 @@ namespace LANNOTRA
         {
             // The handler needs a Button sender whose Tag is set. A null Tag throws here, before
             // waitFlag is raised.
-            string str = ((Button) sender).Tag.ToString();
+            string tag = ((Button) sender).Tag.ToString();
             short errCode = 0;
             // Raising waitFlag first makes tmrRefresh_Tick skip its polling, so live reads do not
             // mix with this command.
@@ -19,7 +19,7 @@ namespace LANNOTRA
                 CmdDebug debug = new CmdDebug("");
                 // The Tag text picks the channel. A tag with no case sends nothing, and waitFlag
                 // is still cleared below.
-                switch (str)
+                switch (tag)
                 {
                     case "SPeed":
                     {
@@ -162,13 +162,13 @@ namespace LANNOTRA
         /// </summary>
         private void Clear_Low_Latch(object sender, EventArgs e)
         {
-            string str = ((Button) sender).Tag.ToString();
+            string tag = ((Button) sender).Tag.ToString();
             short errCode = 0;
             Var.waitFlag = true;
             if (Var.waitReady())
             {
                 CmdDebug debug = new CmdDebug("");
-                switch (str)
+                switch (tag)
                 {
                     case "Direct":
                     {

@@ -661,7 +661,7 @@ namespace LANNOTRA
             // Array position equals the DO bit number and each box's Tag.
             CheckBox[] checkBox = new CheckBox[] { cKDO0, cKDO1, cKDO2, cKDO3 };
             short iRet = 0, BufferIndex = 0, wdata = 0, wPOR = 0;
-            CmdDebug dbg1 = new CmdDebug("GetAlarmStatus_DIO");
+            CmdDebug debug = new CmdDebug("GetAlarmStatus_DIO");
             // activated is cleared so that WriteDOBit, which does nothing while it is false, sends
             // no output command if setting Checked below raises it. It is set again on every path,
             // even when the read fails.
@@ -673,7 +673,7 @@ namespace LANNOTRA
                 iRet = 0;
             }
             else
-                iRet = AIProtocol.GetSimpleAI_AlarmStatus_DIO(gIO, ref dbg1, ref BufferIndex, ref wdata, ref wPOR);
+                iRet = AIProtocol.GetSimpleAI_AlarmStatus_DIO(gIO, ref debug, ref BufferIndex, ref wdata, ref wPOR);
 
             // On failure the check boxes keep their previous states.
             if (iRet == 0)

@@ -278,7 +278,7 @@ namespace LANNOTRA
         {
             short retVal = (short)Var.ErrorCode.ERR_NoError;
             short status = 0;
-            short tmp = 0, tmp2 = 0;
+            short doValue = 0, diValue = 0;
             CmdDebug dc = new CmdDebug("GetAlarmStatus_DIO");
 
             // Cleared while cKDO is set from the device, so cKDO_CheckStateChanged ignores the
@@ -288,17 +288,17 @@ namespace LANNOTRA
             // shown instead.
             if (gIO.isOffline)
             {
-                tmp = (short)OffLineDO;
+                doValue = (short)OffLineDO;
                 retVal = (short)Var.ErrorCode.ERR_NoError;
             }
             else
-                retVal = AIProtocol.GetSimpleAI_AlarmStatus_DIO(gIO, ref dc, ref status, ref tmp, ref tmp2);
+                retVal = AIProtocol.GetSimpleAI_AlarmStatus_DIO(gIO, ref dc, ref status, ref doValue, ref diValue);
 
             if (retVal == (short)Var.ErrorCode.ERR_NoError)
             {
                 // Any positive value checks the box, so a multi-bit mask shows as on if any bit is
                 // set.
-                if (tmp > 0)
+                if (doValue > 0)
                 {
                     cKDO.Checked = true;
                 }

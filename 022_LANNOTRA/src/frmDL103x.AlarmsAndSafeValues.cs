@@ -737,25 +737,25 @@ namespace LANNOTRA
         {
             short status = 0;
             CmdDebug cmd = new CmdDebug("SetPower_Safe_AI");
-            ushort data1 = 0, data2 = 0;
+            ushort powerOnMask = 0, safeMask = 0;
 
             // Channel idx goes to bit idx. For example, powerOnBit {1,0,1,1} gives 1 + 4 + 8 = 13.
             // The += matches a bitwise OR only while every entry is 0 or 1. A ushort holds at most
             // 16 channels.
             for (int idx = 0; idx < uiCtrl.DOCh; idx++)
-                data1 += (ushort)(powerOnBit[idx] << idx);
+                powerOnMask += (ushort)(powerOnBit[idx] << idx);
 
             for (int idx = 0; idx < uiCtrl.DOCh; idx++)
-                data2 += (ushort)(safeBit[idx] << idx);
+                safeMask += (ushort)(safeBit[idx] << idx);
 
-            status = AIProtocol.SetPower_Safe_AI(gIO, ref cmd, data1, data2);
+            status = AIProtocol.SetPower_Safe_AI(gIO, ref cmd, powerOnMask, safeMask);
 
             // The cached values change only after a successful write. The module is then read
             // back, so the boxes show what the device holds.
             if (status == (short)ErrorCode.NoError)
             {
-                powerONValue = data1;
-                safeValue = data2;
+                powerONValue = powerOnMask;
+                safeValue = safeMask;
 
                 // Update Configuration from Module
                 GetPowerOnSafeConfig();

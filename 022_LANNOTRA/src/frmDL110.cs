@@ -398,44 +398,44 @@ namespace LANNOTRA
                     panelTemp.Visible = true;
                 }
                 // Tabs are found by Name because the earlier removal may have shifted their
-                // indexes. If a name is missing, p ends at Count and RemoveAt throws.
-                int p = 0;
+                // indexes. If a name is missing, pageIndex ends at Count and RemoveAt throws.
+                int pageIndex = 0;
                 foreach (System.Windows.Forms.TabPage tb in tabAI.TabPages)
                 {
                     if (tb.Name == "tbWDT")
                         break;
-                    p += 1;
+                    pageIndex += 1;
                 }
-                tabAI.TabPages.RemoveAt(p);
+                tabAI.TabPages.RemoveAt(pageIndex);
 
-                p = 0;
+                pageIndex = 0;
                 foreach (System.Windows.Forms.TabPage tb in tabAI.TabPages)
                 {
                     if (tb.Name == "tbAlarm")
                         break;
-                    p += 1;
+                    pageIndex += 1;
                 }
-                tabAI.TabPages.RemoveAt(p);
-                p = 0;
+                tabAI.TabPages.RemoveAt(pageIndex);
+                pageIndex = 0;
                 foreach (System.Windows.Forms.TabPage tb in tabAI.TabPages)
                 {
                     if (tb.Name == "tbDO")
                         break;
-                    p += 1;
+                    pageIndex += 1;
                 }
-                tabAI.TabPages.RemoveAt(p);
+                tabAI.TabPages.RemoveAt(pageIndex);
             }
             else
             {
                 wdt = new WDTCtrl(gIO, OfflineFlag);
-                int p = 0;
+                int pageIndex = 0;
                 foreach (System.Windows.Forms.TabPage tb in tabAI.TabPages)
                 {
                     if (tb.Name == "tbWDT")
                         break;
-                    p += 1;
+                    pageIndex += 1;
                 }
-                tabAI.TabPages[p].Controls.Add(wdt);
+                tabAI.TabPages[pageIndex].Controls.Add(wdt);
                 wdt.Top = 0;
             }
 

@@ -413,13 +413,13 @@ namespace LANNOTRA
             }
 
             // Get Buzzer Interval
-            short olvl = 0;
+            short buzzerInterval = 0;
             dbg = new CmdDebug("GetBuzzerInterval");
-            hr = AIProtocol.GetDL30xBuzzer(gIO, ref dbg, ref olvl);
+            hr = AIProtocol.GetDL30xBuzzer(gIO, ref dbg, ref buzzerInterval);
             // A returned value above 250 selects the second buzzer option and hides the seconds
             // box. Values up to 250 are shown as a number of seconds. LoadSystem applies the same
             // threshold, and the two must stay in step.
-            if (olvl > 250)
+            if (buzzerInterval > 250)
             {
                 txtBuzzerTime.Visible = false;
                 lbTimeSec.Visible = false;
@@ -430,7 +430,7 @@ namespace LANNOTRA
                 txtBuzzerTime.Visible = true;
                 lbTimeSec.Visible = true;
                 cboBuzzerMode.SelectedIndex = 0;
-                txtBuzzerTime.Text = olvl.ToString();
+                txtBuzzerTime.Text = buzzerInterval.ToString();
             }
 
             // DO defaults stay editable only while no channel read back a nonzero alarm mode. A
@@ -735,13 +735,13 @@ namespace LANNOTRA
             short st = 0;
             short i = 0;
             short itmp = 0;
-            short olvl = 0;
+            short buzzerInterval = 0;
 
             //DIO
             // Buzzer  Interval
             CmdDebug dbg = new CmdDebug("GetBuzzerInterval");
-            st = AIProtocol.GetDL30xBuzzer(gIO, ref dbg, ref olvl);
-            if (olvl > 250)
+            st = AIProtocol.GetDL30xBuzzer(gIO, ref dbg, ref buzzerInterval);
+            if (buzzerInterval > 250)
             {
                 txtBuzzerTime.Visible = false;
                 lbSec.Visible = false;
@@ -752,7 +752,7 @@ namespace LANNOTRA
                 txtBuzzerTime.Visible = true;
                 lbSec.Visible = true;
                 cboBuzzer.SelectedIndex = 0;
-                txtBuzzerTime.Text = olvl.ToString();
+                txtBuzzerTime.Text = buzzerInterval.ToString();
             }
         }
 

@@ -461,7 +461,7 @@ namespace LANNOTRA
             info = new CmdDebug("Set_Low_AlarmLimit");
             err = AIProtocol.SetSensorAlarmLimit(gIO, ref info, ChDewF, 0, lVal, SensorType.Temperature);
             //BuzzerCtrl
-            UInt32 aTmp = 0;
+            UInt32 buzzerMask = 0;
             // Builds the buzzer enable mask: bit i is set when cboHiAlarm[i] is checked.
             // uiCtrl.AICh must not exceed the length of cboHiAlarm.
             for (i = 0; i < uiCtrl.AICh; i++)
@@ -469,11 +469,11 @@ namespace LANNOTRA
                 if (cboHiAlarm[i].Checked)
                 {
                     // For CL212, checking ckHPM (index 1) and ckHTemC (index 3) gives 2 + 8 = 10.
-                    aTmp += Convert.ToUInt32((int)(1 << i));
+                    buzzerMask += Convert.ToUInt32((int)(1 << i));
                 }
             }
             info = new CmdDebug("EnableBuzzer");
-            err = AIProtocol.SetDLBuzzerEnStatus(gIO, ref info, aTmp);
+            err = AIProtocol.SetDLBuzzerEnStatus(gIO, ref info, buzzerMask);
             info = new CmdDebug("SetBuzzerInterval");
             // Buzzer mode 0 sends the typed time, which must parse as a short or no interval is
             // sent. Every other mode sends a fixed 251.

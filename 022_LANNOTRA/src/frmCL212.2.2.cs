@@ -328,7 +328,7 @@ namespace LANNOTRA
         }
 
         //Win32 ---- Call back after hide and show the form
-        private void frmLC302_Activated(object sender, System.EventArgs e)
+        private void frmCL212_Activated(object sender, System.EventArgs e)
         {
             // Activated fires every time the window regains focus. The guard raises the activation
             // event and starts monitoring only once.
@@ -367,7 +367,7 @@ namespace LANNOTRA
             }
         }
 
-        private void frmLC302_Closing(object sender, System.ComponentModel.CancelEventArgs e)
+        private void frmCL212_Closing(object sender, System.ComponentModel.CancelEventArgs e)
         {
             runFlag = false;
             gIO.hasFinishFirstUpdate = false;

@@ -1551,8 +1551,8 @@ namespace LANNOTRA
             this.Name = "frmCL212";
             this.Text = "frmLC212";
             this.Load += new System.EventHandler(frmCL212_Load);
-            this.Activated += new System.EventHandler(frmLC302_Activated);
-            this.Closing += new System.ComponentModel.CancelEventHandler(frmLC302_Closing);
+            this.Activated += new System.EventHandler(frmCL212_Activated);
+            this.Closing += new System.ComponentModel.CancelEventHandler(frmCL212_Closing);
             this.MouseMove += new System.Windows.Forms.MouseEventHandler(frmCL212_MouseMove);
             this.tbDO.ResumeLayout(false);
             this.panelDO.ResumeLayout(false);

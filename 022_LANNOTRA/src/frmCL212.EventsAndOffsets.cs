@@ -335,7 +335,7 @@ namespace LANNOTRA
             }
         }
 
-        private void frmLC302_Activated(object sender, System.EventArgs e)
+        private void frmCL212_Activated(object sender, System.EventArgs e)
         {
             // frmActivated makes this run once per form, so RunMonitor is started only on the
             // first activation.
@@ -387,7 +387,7 @@ namespace LANNOTRA
             }
         }
 
-        private void frmLC302_Closing(object sender, System.ComponentModel.CancelEventArgs e)
+        private void frmCL212_Closing(object sender, System.ComponentModel.CancelEventArgs e)
         {
             runFlag = false;
             gIO.hasFinishFirstUpdate = false;

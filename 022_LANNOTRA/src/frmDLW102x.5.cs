@@ -8,7 +8,7 @@ namespace LANNOTRA
 {
 	public partial class frmDLW102x : System.Windows.Forms.Form
 	{
-		private void frmDLW11xx_Load(object sender, EventArgs e)
+		private void frmDLW102x_Load(object sender, EventArgs e)
 		{
             // The About tab is removed before layout, so it never appears.
             tabAI.Controls.Remove(tbAbout);
@@ -163,7 +163,7 @@ namespace LANNOTRA
             }
         }
 
-		private void frmDLW11xx_Closing(object sender, System.ComponentModel.CancelEventArgs e)
+		private void frmDLW102x_Closing(object sender, System.ComponentModel.CancelEventArgs e)
 		{	
 				// runFlag is cleared and the thread sleeps 100 ms before updateFinished is
 				// checked, so the monitor loop has a chance to stop first.
@@ -226,7 +226,7 @@ namespace LANNOTRA
 			}
 		}
 
-		private void frmDLW11xx_Activated(object sender, System.EventArgs e)
+		private void frmDLW102x_Activated(object sender, System.EventArgs e)
 		{
 			// frmActivated makes the monitor start only on the first Activated event. Later
 			// activations of the window do nothing here.

@@ -2810,9 +2810,9 @@ namespace LANNOTRA
             this.Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));
             this.Name = "frmDLW102x";
             this.Text = "frmDLW102x";
-            this.Load += new System.EventHandler(this.frmDLW11xx_Load);
-            this.Activated += new System.EventHandler(this.frmDLW11xx_Activated);
-            this.Closing += new System.ComponentModel.CancelEventHandler(this.frmDLW11xx_Closing);
+            this.Load += new System.EventHandler(this.frmDLW102x_Load);
+            this.Activated += new System.EventHandler(this.frmDLW102x_Activated);
+            this.Closing += new System.ComponentModel.CancelEventHandler(this.frmDLW102x_Closing);
             this.tabAI.ResumeLayout(false);
             this.tbConfiguration.ResumeLayout(false);
             this.tbAI.ResumeLayout(false);

@@ -9,7 +9,7 @@ namespace LANNOTRA
     public partial class frmDLW102x : System.Windows.Forms.Form
     {
         #region Form Event  
-        private void frmDLW11xx_Load(object sender, EventArgs e)
+        private void frmDLW102x_Load(object sender, EventArgs e)
         {
             // The About tab is removed before anything else, so it never appears in this window.
             tabAI.Controls.Remove(tbAbout);
@@ -164,7 +164,7 @@ namespace LANNOTRA
         /// for the worker to finish. On other platforms it waits 200 ms once and checks; if the
         /// worker is not finished by then, timer1 waits for it.
         /// </summary>
-        private void frmDLW11xx_Closing(object sender, System.ComponentModel.CancelEventArgs e)
+        private void frmDLW102x_Closing(object sender, System.ComponentModel.CancelEventArgs e)
         {
             runFlag = false;
             gIO.hasFinishFirstUpdate = false;
@@ -205,7 +205,7 @@ namespace LANNOTRA
         /// Runs the first-activation setup only once. It raises the UI activate event, sets the run
         /// flags and starts RunMonitor. runFlag must be true before RunMonitor is called.
         /// </summary>
-        private void frmDLW11xx_Activated(object sender, System.EventArgs e)
+        private void frmDLW102x_Activated(object sender, System.EventArgs e)
         {
             if (!frmActivated)
             {

@@ -6,7 +6,7 @@ namespace LANNOTRA
 
     public partial class frmDLW112x : Form
     {
-        private void frmDLW11xx_Load(object sender, System.EventArgs e)
+        private void frmDLW112x_Load(object sender, System.EventArgs e)
         {
             // The About tab is removed from tabAI on every load, so it never shows on this form.
             tabAI.Controls.Remove(tbAbout);
@@ -151,7 +151,7 @@ namespace LANNOTRA
             }
         }
 
-        private void frmDLW11xx_Closing(object sender, System.ComponentModel.CancelEventArgs e)
+        private void frmDLW112x_Closing(object sender, System.ComponentModel.CancelEventArgs e)
         {
             // Clearing runFlag asks the monitor thread to stop. The cleanup below waits for its
             // updateFinished signal.
@@ -187,7 +187,7 @@ namespace LANNOTRA
             }
         }
 
-        private void frmDLW11xx_Activated(object sender, System.EventArgs e)
+        private void frmDLW112x_Activated(object sender, System.EventArgs e)
         {
             // The monitor starts only on the first activation. Later activations must not start a
             // second monitor or raise the activate event again.

@@ -2814,9 +2814,9 @@ namespace LANNOTRA
             this.Controls.Add(this.statusBar);
             this.Name = "frmDLW112x";
             this.Text = "frmDLW112x";
-            this.Load += new System.EventHandler(this.frmDLW11xx_Load);
-            this.Activated += new System.EventHandler(this.frmDLW11xx_Activated);
-            this.Closing += new System.ComponentModel.CancelEventHandler(this.frmDLW11xx_Closing);
+            this.Load += new System.EventHandler(this.frmDLW112x_Load);
+            this.Activated += new System.EventHandler(this.frmDLW112x_Activated);
+            this.Closing += new System.ComponentModel.CancelEventHandler(this.frmDLW112x_Closing);
             this.tabAI.ResumeLayout(false);
             this.tbConfiguration.ResumeLayout(false);
             this.tbAI.ResumeLayout(false);

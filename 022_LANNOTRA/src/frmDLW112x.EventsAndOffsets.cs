@@ -13,7 +13,7 @@ namespace LANNOTRA
         /// Layout steps run in order. btnSetting must be placed before iniCtrl, which is positioned
         /// from it, and before the window size is worked out from btnExit and tbConfiguration.
         /// </summary>
-        private void frmDLW11xx_Load(object sender, EventArgs e)
+        private void frmDLW112x_Load(object sender, EventArgs e)
         {
             // about...
             this.tabAI.Controls.Remove(this.tbAbout);
@@ -142,7 +142,7 @@ namespace LANNOTRA
             }
         }
 
-        private void frmDLW11xx_Closing(object sender, System.ComponentModel.CancelEventArgs e)
+        private void frmDLW112x_Closing(object sender, System.ComponentModel.CancelEventArgs e)
         {
             // runFlag is cleared and the UI thread paused 100 ms before updateFinished is read.
             runFlag = false;
@@ -185,7 +185,7 @@ namespace LANNOTRA
             else
                 timer1.Enabled = true;
         }
-        private void frmDLW11xx_Activated(object sender, System.EventArgs e)
+        private void frmDLW112x_Activated(object sender, System.EventArgs e)
         {
             // frmActivated makes this run once per form, raising the activate event before
             // RunMonitor starts.

@@ -700,7 +700,7 @@ namespace LANNOTRA
                         
                         // When the module configuration cannot be applied, monitoring stops and
                         // the form closes rather than keep polling with stale settings.
-                        if (ret != (short)EnumProtocolReturn.Succefully)
+                        if (ret != EnumProtocolReturn.Succefully)
                         {
                             Var.waitFlag = false;
                             runFlag = false;
@@ -763,7 +763,7 @@ namespace LANNOTRA
             ret = AIProtocol.ReadAI(gIO, ref cmd, ChHCHO, errorCode, 14, ref value, ref status);
             // A failed read shows "Error" in that box only. The remaining channels are still read
             // in the same pass.
-            if (ret == (short)EnumProtocolReturn.Succefully)
+            if (ret == EnumProtocolReturn.Succefully)
                 this.txtAIHCHO.Text = value.ToString();
             else
                 this.txtAIHCHO.Text = "Error";
@@ -772,7 +772,7 @@ namespace LANNOTRA
             //TVOC
             cmd.unsignedData = true;
             ret = AIProtocol.ReadAI(gIO, ref cmd, ChTVOC, errorCode, 14, ref value, ref status);
-            if (ret == (short)EnumProtocolReturn.Succefully)
+            if (ret == EnumProtocolReturn.Succefully)
                 this.txtAITVOC.Text = value.ToString();
             else
                 this.txtAITVOC.Text = "Error";
@@ -780,7 +780,7 @@ namespace LANNOTRA
             //CO
             cmd.unsignedData = true;
             ret = AIProtocol.ReadAI(gIO, ref cmd, ChCO, errorCode, 14, ref value, ref status);
-            if (ret == (short)EnumProtocolReturn.Succefully)
+            if (ret == EnumProtocolReturn.Succefully)
                 this.txtAICO.Text = value.ToString();
             else
                 this.txtAICO.Text = "Error";
@@ -789,7 +789,7 @@ namespace LANNOTRA
             //CO2
             cmd.unsignedData = true;
             ret = AIProtocol.ReadAI(gIO, ref cmd, ChCO2, errorCode, 14, ref value, ref status);
-            if (ret == (short)EnumProtocolReturn.Succefully)
+            if (ret == EnumProtocolReturn.Succefully)
                 this.txtAICO2.Text = value.ToString();
             else
                 this.txtAICO2.Text = "Error";
@@ -798,21 +798,21 @@ namespace LANNOTRA
             //PM25
             cmd.unsignedData = true;
             ret = AIProtocol.ReadAI(gIO, ref cmd, ChPM25, errorCode, 14, ref value, ref status);
-            if (ret == (short)EnumProtocolReturn.Succefully)
+            if (ret == EnumProtocolReturn.Succefully)
                 this.txtAIPM25.Text = value.ToString();
             else
                 this.txtAIPM25.Text = "Error";
             //PM1
             cmd.unsignedData = true;
             ret = AIProtocol.ReadAI(gIO, ref cmd, ChPM1, errorCode, 14, ref value, ref status);
-            if (ret == (short)EnumProtocolReturn.Succefully)
+            if (ret == EnumProtocolReturn.Succefully)
                 this.txtAIPM1.Text = value.ToString();
             else
                 this.txtAIPM1.Text = "Error";
             //PM10
             cmd.unsignedData = true;
             ret = AIProtocol.ReadAI(gIO, ref cmd, ChPM10, errorCode, 14, ref value, ref status);
-            if (ret == (short)EnumProtocolReturn.Succefully)
+            if (ret == EnumProtocolReturn.Succefully)
                 this.txtAIPM10.Text = value.ToString();
             else
                 this.txtAIPM10.Text = "Error";
@@ -820,42 +820,42 @@ namespace LANNOTRA
             //PCnt0
             cmd.unsignedData = true;
             ret = AIProtocol.ReadAI(gIO, ref cmd, ChPCnt0, errorCode, 14, ref value, ref status);
-            if (ret == (short)EnumProtocolReturn.Succefully)
+            if (ret == EnumProtocolReturn.Succefully)
                 this.txtpCnt0.Text = value.ToString();
             else
                 this.txtpCnt0.Text = "Error";
             //PCnt1
             cmd.unsignedData = true;
             ret = AIProtocol.ReadAI(gIO, ref cmd, ChPCnt1, errorCode, 14, ref value, ref status);
-            if (ret == (short)EnumProtocolReturn.Succefully)
+            if (ret == EnumProtocolReturn.Succefully)
                 this.txtpCnt1.Text = value.ToString();
             else
                 this.txtpCnt1.Text = "Error";
             //PCnt2
             cmd.unsignedData = true;
             ret = AIProtocol.ReadAI(gIO, ref cmd, ChPCnt2, errorCode, 14, ref value, ref status);
-            if (ret == (short)EnumProtocolReturn.Succefully)
+            if (ret == EnumProtocolReturn.Succefully)
                 this.txtpCnt2.Text = value.ToString();
             else
                 this.txtpCnt2.Text = "Error";
             //PCnt3
             cmd.unsignedData = true;
             ret = AIProtocol.ReadAI(gIO, ref cmd, ChPCnt3, errorCode, 14, ref value, ref status);
-            if (ret == (short)EnumProtocolReturn.Succefully)
+            if (ret == EnumProtocolReturn.Succefully)
                 this.txtpCnt3.Text = value.ToString();
             else
                 this.txtpCnt3.Text = "Error";
             //PCnt4
             cmd.unsignedData = true;
             ret = AIProtocol.ReadAI(gIO, ref cmd, ChPCnt4, errorCode, 14, ref value, ref status);
-            if (ret == (short)EnumProtocolReturn.Succefully)
+            if (ret == EnumProtocolReturn.Succefully)
                 this.txtpCnt4.Text = value.ToString();
             else
                 this.txtpCnt4.Text = "Error";
             //PCnt5
             cmd.unsignedData = true;
             ret = AIProtocol.ReadAI(gIO, ref cmd, ChPCnt5, errorCode, 14, ref value, ref status);
-            if (ret == (short)EnumProtocolReturn.Succefully)
+            if (ret == EnumProtocolReturn.Succefully)
                 this.txtpCnt5.Text = value.ToString();
             else
                 this.txtpCnt5.Text = "Error";
@@ -865,7 +865,7 @@ namespace LANNOTRA
             //Humid
             cmd.unsignedData = false;
             ret = AIProtocol.ReadAI(gIO, ref cmd, ChHumid, errorCode, 14, ref value, ref status);
-            if (ret == (short)EnumProtocolReturn.Succefully)
+            if (ret == EnumProtocolReturn.Succefully)
             {
                 // Under a non-zero protocol the module reports hundredths. A raw 2345 is shown as
                 // 23.45. Protocol 0 values are shown unscaled.
@@ -882,7 +882,7 @@ namespace LANNOTRA
             //Temp Degree C
             cmd.unsignedData = false;
             ret = AIProtocol.ReadAI(gIO, ref cmd, ChTempC, errorCode, 14, ref value, ref status);
-            if (ret == (short)EnumProtocolReturn.Succefully)
+            if (ret == EnumProtocolReturn.Succefully)
             {
                 if (gIO.useProtocol > 0)
                     this.txtAITempC.Text = Utility.Float2Str((value / 100f), 3, 2);
@@ -897,7 +897,7 @@ namespace LANNOTRA
             //Dewpoint Degree C
             cmd.unsignedData = false;
             ret = AIProtocol.ReadAI(gIO, ref cmd, ChDewC, errorCode, 14, ref value, ref status);
-            if (ret == (short)EnumProtocolReturn.Succefully)
+            if (ret == EnumProtocolReturn.Succefully)
             {
                 if (gIO.useProtocol > 0)
                     this.txtAIDewC.Text = Utility.Float2Str((value / 100f), 3, 2);
@@ -913,7 +913,7 @@ namespace LANNOTRA
             //Temp Degree F
             cmd.unsignedData = false;
             ret = AIProtocol.ReadAI(gIO, ref cmd, ChTempF, errorCode, 14, ref value, ref status);
-            if (ret == (short)EnumProtocolReturn.Succefully)
+            if (ret == EnumProtocolReturn.Succefully)
             {
                 if (gIO.useProtocol > 0)
                     this.txtAITempF.Text = Utility.Float2Str((value / 100f), 3, 2);
@@ -928,7 +928,7 @@ namespace LANNOTRA
             //Dewpoint Degree F
             cmd.unsignedData = false;
             ret = AIProtocol.ReadAI(gIO, ref cmd, ChDewF, errorCode, 14, ref value, ref status);
-            if (ret == (short)EnumProtocolReturn.Succefully)
+            if (ret == EnumProtocolReturn.Succefully)
             {
                 if (gIO.useProtocol > 0)
                     this.txtAIDewF.Text = Utility.Float2Str((value / 100f), 3, 2);

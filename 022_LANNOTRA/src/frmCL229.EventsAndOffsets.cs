@@ -406,7 +406,7 @@ namespace LANNOTRA
             if (txtT.Text != "" && Var.IsNumeric(txtT.Text) && Document.IsNumber(txtT.Text))
             {
                 float temp = Utility.CToF(System.Convert.ToSingle(txtT.Text));
-                string tag = ((object)txtT.Tag).ToString();
+                string tag = txtT.Tag.ToString();
                 switch (tag)
                 {
                     case "LoTC":
@@ -434,7 +434,7 @@ namespace LANNOTRA
             if (txtT.Text != "" && Var.IsNumeric(txtT.Text) && Document.IsNumber(txtT.Text))
             {
                 float temp = Utility.FToC(System.Convert.ToSingle(txtT.Text));
-                string tag = ((object)txtT.Tag).ToString();
+                string tag = txtT.Tag.ToString();
                 switch (tag)
                 {
                     case "LoTF":
@@ -457,7 +457,7 @@ namespace LANNOTRA
         private void Clear_Hih_Latch(object sender, System.EventArgs e)
         {
             // The button's Tag selects the channel. A tag not listed below sends no command.
-            string tag =    ((object)((Button)sender).Tag).ToString();
+            string tag =    ((Button)sender).Tag.ToString();
             short ret = 0;
             // waitFlag pauses tmrRefresh_Tick while the command runs. It is cleared on every path,
             // including when waitReady fails, or polling would stay stopped.
@@ -550,7 +550,7 @@ namespace LANNOTRA
         {
             // Low latches exist only for the humidity, temperature and dew tags. Any other tag is
             // ignored.
-            string tag = ((object)((Button)sender).Tag).ToString();
+            string tag = ((Button)sender).Tag.ToString();
             short ret = 0;
             Var.waitFlag = true;
             if (Var.waitReady())
@@ -683,7 +683,7 @@ namespace LANNOTRA
                     Var.waitFlag = false;
                     return;
                 }
-                string tag = ((object)((Button)sender).Tag).ToString();
+                string tag = ((Button)sender).Tag.ToString();
                 // Tag "0" means step up, and any other tag means step down. For example, 400
                 // stepped down with rdo10 checked gives 390.
                 if (tag == "0")
@@ -728,7 +728,7 @@ namespace LANNOTRA
                     Var.waitFlag = false;
                     return;
                 }
-                string tag = ((object)((Button)sender).Tag).ToString();
+                string tag = ((Button)sender).Tag.ToString();
                 if (tag == "0")
                 {
                     if (rdo10.Checked) offset += 10; else offset += 1;
@@ -808,7 +808,7 @@ namespace LANNOTRA
                     Var.waitFlag = false;
                     return;
                 }
-                string tag = ((object)((Button)sender).Tag).ToString();
+                string tag = ((Button)sender).Tag.ToString();
                 if (tag == "0")
                 {
                     if (rdo10.Checked) offset += 10; else offset += 1;
@@ -841,7 +841,7 @@ namespace LANNOTRA
                     Var.waitFlag = false;
                     return;
                 }
-                string tag = ((object)((Button)sender).Tag).ToString();
+                string tag = ((Button)sender).Tag.ToString();
                 if (tag == "0")
                 {
                     if (rdo10.Checked) offset += 10; else offset += 1;

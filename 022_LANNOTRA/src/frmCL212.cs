@@ -469,7 +469,7 @@ namespace LANNOTRA
                 if (cboHiAlarm[i].Checked)
                 {
                     // For CL212, checking ckHPM (index 1) and ckHTemC (index 3) gives 2 + 8 = 10.
-                    buzzerMask += Convert.ToUInt32((int)(1 << i));
+                    buzzerMask += Convert.ToUInt32(1 << i);
                 }
             }
             info = new CmdDebug("EnableBuzzer");

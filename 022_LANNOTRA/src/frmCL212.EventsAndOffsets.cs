@@ -472,7 +472,7 @@ namespace LANNOTRA
                 {
                     RunMonitor();
 
-                    Var.maxLooptime = (double)gIO.oneLoopTime + 100;
+                    Var.maxLooptime = gIO.oneLoopTime + 100;
                     tmrRefresh.Interval = (int)Var.maxLooptime;
                 }
             }

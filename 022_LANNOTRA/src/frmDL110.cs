@@ -1538,9 +1538,9 @@ namespace LANNOTRA
 			// Bit i of the word comes from element i. For example, power-on bits {1,0,1,1} give 1
 			// + 4 + 8 = 13.
 			for (i = 0; i < uiCtrl.DOCh; i++)
-				powerOnValue += (ushort)(powerOnBit[i] << (int)i);
+				powerOnValue += (ushort)(powerOnBit[i] << i);
 			for (i = 0; i < uiCtrl.DOCh; i++)
-				safeValue += (ushort)(safeBit[i] << (int)i);
+				safeValue += (ushort)(safeBit[i] << i);
 			status = AIProtocol.SetPower_Safe_AI(gIO, ref cmd, powerOnValue, safeValue);
 			if (status == (int)Var.Status.ok)
 			{
@@ -1844,7 +1844,7 @@ namespace LANNOTRA
 							// from the last known state of its box, not only from the one just
 							// clicked.
 							for (int i = 0; i < (int)uiCtrl.DOCh; i++)
-								doValue += (short)(doBit[i] << (int)i);
+								doValue += (short)(doBit[i] << i);
 
 							// Modbus writes the single changed output. DCON sends the full mask in
 							// doValue, so with DO0 and DO2 on it sends 5.

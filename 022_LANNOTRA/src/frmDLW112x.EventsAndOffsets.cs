@@ -348,10 +348,10 @@ namespace LANNOTRA
             {
                 double value;
                 if (!double.TryParse(txtAccuRainOffset.Text, out value)) { Var.waitFlag = false; return; }
-                String p = ((System.Windows.Forms.Button)sender).Tag.ToString();
+                String tag = ((System.Windows.Forms.Button)sender).Tag.ToString();
                 // Tag "0" means up; any other Tag means down. rdo1 picks a step of 1, otherwise
                 // 10.
-                if (p == "0")
+                if (tag == "0")
                 {
                     if (rdo1.Checked == true)
                         value++;
@@ -393,8 +393,8 @@ namespace LANNOTRA
             {
                 double value;
                 if (!double.TryParse(txtRainOffset.Text, out value)) { Var.waitFlag = false; return; }
-                String p = ((System.Windows.Forms.Button)sender).Tag.ToString();
-                if (p == "0")
+                String tag = ((System.Windows.Forms.Button)sender).Tag.ToString();
+                if (tag == "0")
                 {
                     if (rdo1.Checked == true)
                         value++;
@@ -436,8 +436,8 @@ namespace LANNOTRA
             {
                 double value;
                 if (!double.TryParse(txtAltiOffset.Text, out value)) { Var.waitFlag = false; return; }
-                String p = ((System.Windows.Forms.Button)sender).Tag.ToString();
-                if (p == "0")
+                String tag = ((System.Windows.Forms.Button)sender).Tag.ToString();
+                if (tag == "0")
                 {
                     if (rdo1.Checked == true)
                         value++;
@@ -479,8 +479,8 @@ namespace LANNOTRA
             {
                 double value;
                 if (!double.TryParse(txtLuxOffset.Text, out value)) { Var.waitFlag = false; return; }
-                String p = ((System.Windows.Forms.Button)sender).Tag.ToString();
-                if (p == "0")
+                String tag = ((System.Windows.Forms.Button)sender).Tag.ToString();
+                if (tag == "0")
                 {
                     if (rdo1.Checked == true)
                         value++;
@@ -523,8 +523,8 @@ namespace LANNOTRA
             {
                 double value;
                 if (!double.TryParse(txtATMOffset.Text, out value)) { Var.waitFlag = false; return; }
-                String p = ((System.Windows.Forms.Button)sender).Tag.ToString();
-                if (p == "0")
+                String tag = ((System.Windows.Forms.Button)sender).Tag.ToString();
+                if (tag == "0")
                 {
                     if (rdo1.Checked == true)
                         value++;
@@ -617,8 +617,8 @@ namespace LANNOTRA
             {
                 double value;
                 if (!double.TryParse(txtATMOffset.Text, out value)) { Var.waitFlag = false; return; }
-                String p = ((System.Windows.Forms.Button)sender).Tag.ToString();
-                if (p == "0")
+                String tag = ((System.Windows.Forms.Button)sender).Tag.ToString();
+                if (tag == "0")
                 {
                     // Here rdo10 picks a step of 10 and anything else a step of 1. This is the
                     // reverse of the rdo1 test used for the other sensors.
@@ -651,8 +651,8 @@ namespace LANNOTRA
             {
                 double value;
                 if (!double.TryParse(txtRainOffset.Text, out value)) { Var.waitFlag = false; return; }
-                String p = ((System.Windows.Forms.Button)sender).Tag.ToString();
-                if (p == "0")
+                String tag = ((System.Windows.Forms.Button)sender).Tag.ToString();
+                if (tag == "0")
                 {
                     if (rdo10.Checked == true)
                         value = value + 10.0;
@@ -684,8 +684,8 @@ namespace LANNOTRA
             {
                 double value;
                 if (!double.TryParse(txtWindSpOffset.Text, out value)) { Var.waitFlag = false; return; }
-                String p = ((System.Windows.Forms.Button)sender).Tag.ToString();
-                if (p == "0")
+                String tag = ((System.Windows.Forms.Button)sender).Tag.ToString();
+                if (tag == "0")
                 {
                     if (rdo10.Checked == true)
                         value = value + 10.0;
@@ -728,8 +728,8 @@ namespace LANNOTRA
             {
                 double value;
                 if (!double.TryParse(txtWindDirOffset.Text, out value)) { Var.waitFlag = false; return; }
-                String p = ((System.Windows.Forms.Button)sender).Tag.ToString();
-                if (p == "0")
+                String tag = ((System.Windows.Forms.Button)sender).Tag.ToString();
+                if (tag == "0")
                 {
                     if (rdo10.Checked == true)
                         value = value + 10.0;

@@ -451,8 +451,8 @@ namespace LANNOTRA
 
 				// A Tag of "0" means up; any other tag means down. rdo10 selects a step of 10,
 				// otherwise 1. For example, 25 becomes 15 when going down with rdo10.
-				string button = ((Button)sender).Tag.ToString();
-				if (button == "0")
+				string tag = ((Button)sender).Tag.ToString();
+				if (tag == "0")
 				{
 					if (rdo10.Checked)
 						value = value + 10;
@@ -486,8 +486,8 @@ namespace LANNOTRA
 				double value;
 				if (!double.TryParse(txtCO2Offset.Text, out value)) { Var.waitFlag = false; return; }
 
-				string button = ((Button)sender).Tag.ToString();
-				if (button == "0")
+				string tag = ((Button)sender).Tag.ToString();
+				if (tag == "0")
 				{
 					if (rdo10.Checked)
 						value = value + 10;
@@ -521,8 +521,8 @@ namespace LANNOTRA
 				double value;
 				if (!double.TryParse(txtWindSpOffset.Text, out value)) { Var.waitFlag = false; return; }
 
-				string button = ((Button)sender).Tag.ToString();
-				if (button == "0")
+				string tag = ((Button)sender).Tag.ToString();
+				if (tag == "0")
 				{
 					if (rdo10.Checked)
 						value = value + 10;
@@ -569,8 +569,8 @@ namespace LANNOTRA
 				double value;
 				if (!double.TryParse(txtWindDirOffset.Text, out value)) { Var.waitFlag = false; return; }
 
-				string button = ((Button)sender).Tag.ToString();
-				if (button == "0")
+				string tag = ((Button)sender).Tag.ToString();
+				if (tag == "0")
 				{
 					if (rdo10.Checked)
 						value = value + 10;
@@ -930,14 +930,14 @@ namespace LANNOTRA
 		{
 			// The Tag picks the channel. The third argument is 1 in this handler and 0 in
 			// Clear_Low_Latch, matching the High and Low latch names. Unknown tags send nothing.
-			string button = ((Button)sender).Tag.ToString();
+			string tag = ((Button)sender).Tag.ToString();
 
 			short iError = 0;
 			Var.waitFlag = true;
 			if (Var.waitReady())
 			{
 				CmdDebug cmdDebug = new CmdDebug("");
-				switch (button)
+				switch (tag)
 				{
 					case "SPeed":
 						cmdDebug = new CmdDebug("Clear_WindSpeed_High_Latch");
@@ -998,7 +998,7 @@ namespace LANNOTRA
 
 		private void Clear_Low_Latch(object sender, System.EventArgs e)
 		{
-			string button = ((Button)sender).Tag.ToString();
+			string tag = ((Button)sender).Tag.ToString();
 
 			short iError = 0;
 			Var.waitFlag = true;
@@ -1006,7 +1006,7 @@ namespace LANNOTRA
 			{
 				CmdDebug cmdDebug = new CmdDebug("");
 				// This switch has no "SPeed" or "NH3" case, so those tags send nothing here.
-				switch (button)
+				switch (tag)
 				{
 					case "Direct":
 						cmdDebug = new CmdDebug("Clear_WindDirect_Low_Latch");

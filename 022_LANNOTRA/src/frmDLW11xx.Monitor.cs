@@ -200,8 +200,7 @@ namespace LANNOTRA
         {
             ReadCh(ChWindSpeed, true, true, txtAIWindSp);
             ReadCh(ChWindDirect, true, false, txtAIWindDir);
-            bool full = uiCtrl.ID.IndexOf("DLW1100") >= 0;
-            if (full)
+            if (uiCtrl.ID.IndexOf("DLW1100") >= 0)
             {
                 ReadCh(ChATM, true, false, txtAIATM);
                 ReadCh(ChRain, true, false, txtAIRain);

@@ -29,7 +29,7 @@ namespace LANNOTRA
                 {
                     // The DIP switch is not read when useProtocol is 2. That is the protocol
                     // btnSetting_Click uses for Wi-Fi settings.
-                    if (gIO.useProtocol != 2)
+                    if (gIO.useProtocol != IOConst.PROTOCOL_MODBUSTCP)
                     {
                          //Address Change Allow Switch
                         step = 0;
@@ -112,7 +112,7 @@ namespace LANNOTRA
                     // straight to ReadAI.
                     if (uiCtrl.ID.IndexOf("CL") >= 0)
                     {
-                        if (gIO.useProtocol != 2)
+                        if (gIO.useProtocol != IOConst.PROTOCOL_MODBUSTCP)
                         {
                             // Read DIP Switch Status
                             step = 0;
@@ -259,7 +259,7 @@ namespace LANNOTRA
                     short configOk = 0;
                     // With useProtocol 2 only Wi-Fi IDs ("WF") are configured, and the result is
                     // not checked.
-                    if (gIO.useProtocol == 2)
+                    if (gIO.useProtocol == IOConst.PROTOCOL_MODBUSTCP)
                     {
                         if (uiCtrl.ID.IndexOf("WF") >= 0)
                         {

@@ -548,7 +548,7 @@ namespace LANNOTRA
                 cKDO2.Visible = false;
                 cKDO3.Visible = false;
 
-                if (gIO.useProtocol == 2)
+                if (gIO.useProtocol == IOConst.PROTOCOL_MODBUSTCP)
                 { lbBase.Visible = false; }
                 else //with rs-485
                 {
@@ -578,7 +578,7 @@ namespace LANNOTRA
             supportModuleTypeCode = false;
             // Protocol 2 gets a network panel on the first page only for WF or BLE IDs. Any other
             // ID loses that page entirely.
-            if (gIO.useProtocol == 2)
+            if (gIO.useProtocol == IOConst.PROTOCOL_MODBUSTCP)
             {
                 if (uiCtrl.ID.IndexOf("WF") >= 0)       //WF   Support           
                 {

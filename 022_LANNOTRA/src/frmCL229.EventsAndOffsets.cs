@@ -59,7 +59,7 @@ namespace LANNOTRA
             GetPowerOnSafeConfig();
             // Only protocol 2 gets an "IP[port] " prefix, and only the online title uses it.
             string titlePrefix = string.Empty;
-            if (gIO.useProtocol == 2)
+            if (gIO.useProtocol == EnumProtocol.Ethernet)
                 titlePrefix = gIO.IP + "[" + gIO.tcpPort.ToString() + "] ";
             // The title has three forms. A remote module shows its firmware and the offline tag, a
             // local offline module shows only the offline tag, and an online module shows the
@@ -321,7 +321,7 @@ namespace LANNOTRA
         {
             if (gIO.isRemote)
                 this.Text = uiCtrl.ID + " Firmware[" + String.Format("{0:X4}", uiCtrl.Firmware) + "] [Offline Configuration]";
-            if (gIO.useProtocol != 2)
+            if (gIO.useProtocol != EnumProtocol.Ethernet)
             {
                 // Every protocol except 2 re-reads the configuration from the module before the UI
                 // is reloaded.

@@ -108,7 +108,7 @@ namespace LANNOTRA
         /// every button wired here needs a Tag, or ToString throws. The 1 selects the high latch;
         /// Clear_Low_Latch passes 0 for the low one. A tag with no case sends nothing.
         /// </summary>
-        private void Clear_Hih_Latch(object sender, System.EventArgs e)
+        private void Clear_High_Latch(object sender, System.EventArgs e)
         {
 			string tag = ((Button)sender).Tag.ToString();
 			short iret = 0;

@@ -1960,7 +1960,7 @@ namespace LANNOTRA
        /// Clears a latched high alarm for the channel named by the button's Tag. The Tag strings
        /// must match the designer's values. An unknown tag sends nothing.
        /// </summary>
-       private void Clear_Hih_Latch( object sender, EventArgs e )
+       private void Clear_High_Latch( object sender, EventArgs e )
        {
          Var.waitFlag = true;
          if ( Var.waitReady() )
@@ -2009,7 +2009,7 @@ namespace LANNOTRA
       }
 
       /// <summary>
-      /// Low-alarm counterpart of Clear_Hih_Latch. It uses the same Tag names and sends 0 as the
+      /// Low-alarm counterpart of Clear_High_Latch. It uses the same Tag names and sends 0 as the
       /// limit selector.
       /// </summary>
       private void Clear_Low_Latch(object sender, System.EventArgs e)
@@ -2671,7 +2671,7 @@ namespace LANNOTRA
             this.btnHClearHumid.TabIndex = 154;
             this.btnHClearHumid.Tag = "Humidity";
             this.btnHClearHumid.Text = "Clear Latch";
-            this.btnHClearHumid.Click += new System.EventHandler(this.Clear_Hih_Latch);
+            this.btnHClearHumid.Click += new System.EventHandler(this.Clear_High_Latch);
             // 
             // btnLClearDewC
             // 
@@ -2701,7 +2701,7 @@ namespace LANNOTRA
             this.btnHClearDewF.TabIndex = 280;
             this.btnHClearDewF.Tag = "DewF";
             this.btnHClearDewF.Text = "Clear Latch";
-            this.btnHClearDewF.Click += new System.EventHandler(this.Clear_Hih_Latch);
+            this.btnHClearDewF.Click += new System.EventHandler(this.Clear_High_Latch);
             // 
             // btnHClearDewC
             // 
@@ -2711,7 +2711,7 @@ namespace LANNOTRA
             this.btnHClearDewC.TabIndex = 155;
             this.btnHClearDewC.Tag = "DewC";
             this.btnHClearDewC.Text = "Clear Latch";
-            this.btnHClearDewC.Click += new System.EventHandler(this.Clear_Hih_Latch);
+            this.btnHClearDewC.Click += new System.EventHandler(this.Clear_High_Latch);
             // 
             // btnLClearTempF
             // 
@@ -2731,7 +2731,7 @@ namespace LANNOTRA
             this.btnHClearTempF.TabIndex = 274;
             this.btnHClearTempF.Tag = "TemperatureF";
             this.btnHClearTempF.Text = "Clear Latch";
-            this.btnHClearTempF.Click += new System.EventHandler(this.Clear_Hih_Latch);
+            this.btnHClearTempF.Click += new System.EventHandler(this.Clear_High_Latch);
             // 
             // label11
             // 
@@ -2915,7 +2915,7 @@ namespace LANNOTRA
             this.btnHClearTempC.TabIndex = 153;
             this.btnHClearTempC.Tag = "TemperatureC";
             this.btnHClearTempC.Text = "Clear Latch";
-            this.btnHClearTempC.Click += new System.EventHandler(this.Clear_Hih_Latch);
+            this.btnHClearTempC.Click += new System.EventHandler(this.Clear_High_Latch);
             // 
             // panel2
             // 
@@ -3026,7 +3026,7 @@ namespace LANNOTRA
             this.btnHClearTVOC.TabIndex = 156;
             this.btnHClearTVOC.Tag = "TVOC";
             this.btnHClearTVOC.Text = "Clear Latch";
-            this.btnHClearTVOC.Click += new System.EventHandler(this.Clear_Hih_Latch);
+            this.btnHClearTVOC.Click += new System.EventHandler(this.Clear_High_Latch);
             // 
             // btnHClearHCHO
             // 
@@ -3036,7 +3036,7 @@ namespace LANNOTRA
             this.btnHClearHCHO.TabIndex = 156;
             this.btnHClearHCHO.Tag = "HCHO";
             this.btnHClearHCHO.Text = "Clear Latch";
-            this.btnHClearHCHO.Click += new System.EventHandler(this.Clear_Hih_Latch);
+            this.btnHClearHCHO.Click += new System.EventHandler(this.Clear_High_Latch);
             // 
             // lbHCHO
             // 

@@ -667,7 +667,7 @@ namespace LANNOTRA
             Var.waitFlag = false;
         }
 
-        private void Clear_Hih_Latch(object sender, EventArgs e)
+        private void Clear_High_Latch(object sender, EventArgs e)
         {
             // Each button's Tag names the sensor; a Tag matching no case sends nothing.
             string strSensor = ((Button)sender).Tag.ToString();

@@ -849,7 +849,7 @@ namespace LANNOTRA
             }
             Var.waitFlag = false;
         }
-        private void Clear_Hih_Latch(object sender, EventArgs e)
+        private void Clear_High_Latch(object sender, EventArgs e)
         {
             // Each button's Tag names the channel, and a null Tag throws NullReferenceException.
             // The first argument 1 selects the high-alarm latch.

@@ -467,7 +467,7 @@ namespace LANNOTRA
             this.btnHClearHumid.TabIndex = 154;
             this.btnHClearHumid.Tag = "Humidity";
             this.btnHClearHumid.Text = "Clear Latch";
-            this.btnHClearHumid.Click += new System.EventHandler(Clear_Hih_Latch);
+            this.btnHClearHumid.Click += new System.EventHandler(Clear_High_Latch);
             // 
             // btnLClearDewC
             // 
@@ -497,7 +497,7 @@ namespace LANNOTRA
             this.btnHClearDewF.TabIndex = 280;
             this.btnHClearDewF.Tag = "DewF";
             this.btnHClearDewF.Text = "Clear Latch";
-            this.btnHClearDewF.Click += new System.EventHandler(Clear_Hih_Latch);
+            this.btnHClearDewF.Click += new System.EventHandler(Clear_High_Latch);
             // 
             // btnHClearDewC
             // 
@@ -507,7 +507,7 @@ namespace LANNOTRA
             this.btnHClearDewC.TabIndex = 155;
             this.btnHClearDewC.Tag = "DewC";
             this.btnHClearDewC.Text = "Clear Latch";
-            this.btnHClearDewC.Click += new System.EventHandler(Clear_Hih_Latch);
+            this.btnHClearDewC.Click += new System.EventHandler(Clear_High_Latch);
             // 
             // btnLClearTempF
             // 
@@ -527,7 +527,7 @@ namespace LANNOTRA
             this.btnHClearTempF.TabIndex = 274;
             this.btnHClearTempF.Tag = "TemperatureF";
             this.btnHClearTempF.Text = "Clear Latch";
-            this.btnHClearTempF.Click += new System.EventHandler(Clear_Hih_Latch);
+            this.btnHClearTempF.Click += new System.EventHandler(Clear_High_Latch);
             // 
             // label11
             // 
@@ -711,7 +711,7 @@ namespace LANNOTRA
             this.btnHClearTempC.TabIndex = 153;
             this.btnHClearTempC.Tag = "TemperatureC";
             this.btnHClearTempC.Text = "Clear Latch";
-            this.btnHClearTempC.Click += new System.EventHandler(Clear_Hih_Latch);
+            this.btnHClearTempC.Click += new System.EventHandler(Clear_High_Latch);
             // 
             // panel1
             // 
@@ -899,7 +899,7 @@ namespace LANNOTRA
             this.btnHClearCO.TabIndex = 156;
             this.btnHClearCO.Tag = "CO";
             this.btnHClearCO.Text = "Clear Latch";
-            this.btnHClearCO.Click += new System.EventHandler(Clear_Hih_Latch);
+            this.btnHClearCO.Click += new System.EventHandler(Clear_High_Latch);
             // 
             // btnHClearCO2
             // 
@@ -909,7 +909,7 @@ namespace LANNOTRA
             this.btnHClearCO2.TabIndex = 156;
             this.btnHClearCO2.Tag = "CO2";
             this.btnHClearCO2.Text = "Clear Latch";
-            this.btnHClearCO2.Click += new System.EventHandler(Clear_Hih_Latch);
+            this.btnHClearCO2.Click += new System.EventHandler(Clear_High_Latch);
             // 
             // lbCO
             // 
@@ -969,7 +969,7 @@ namespace LANNOTRA
             this.btnHClearPM.TabIndex = 152;
             this.btnHClearPM.Tag = "PM";
             this.btnHClearPM.Text = "Clear Latch";
-            this.btnHClearPM.Click += new System.EventHandler(Clear_Hih_Latch);
+            this.btnHClearPM.Click += new System.EventHandler(Clear_High_Latch);
             // 
             // tbAlarm
             // 

@@ -770,7 +770,7 @@ namespace LANNOTRA
             this.btnHClearHumid.TabIndex = 154;
             this.btnHClearHumid.Tag = "Humidity";
             this.btnHClearHumid.Text = "Clear Latch";
-            this.btnHClearHumid.Click += new System.EventHandler(this.Clear_Hih_Latch);
+            this.btnHClearHumid.Click += new System.EventHandler(this.Clear_High_Latch);
             // 
             // btnLClearDewC
             // 
@@ -800,7 +800,7 @@ namespace LANNOTRA
             this.btnHClearDewF.TabIndex = 280;
             this.btnHClearDewF.Tag = "DewF";
             this.btnHClearDewF.Text = "Clear Latch";
-            this.btnHClearDewF.Click += new System.EventHandler(this.Clear_Hih_Latch);
+            this.btnHClearDewF.Click += new System.EventHandler(this.Clear_High_Latch);
             // 
             // btnHClearDewC
             // 
@@ -810,7 +810,7 @@ namespace LANNOTRA
             this.btnHClearDewC.TabIndex = 155;
             this.btnHClearDewC.Tag = "DewC";
             this.btnHClearDewC.Text = "Clear Latch";
-            this.btnHClearDewC.Click += new System.EventHandler(this.Clear_Hih_Latch);
+            this.btnHClearDewC.Click += new System.EventHandler(this.Clear_High_Latch);
             // 
             // btnLClearTempF
             // 
@@ -830,7 +830,7 @@ namespace LANNOTRA
             this.btnHClearTempF.TabIndex = 274;
             this.btnHClearTempF.Tag = "TemperatureF";
             this.btnHClearTempF.Text = "Clear Latch";
-            this.btnHClearTempF.Click += new System.EventHandler(this.Clear_Hih_Latch);
+            this.btnHClearTempF.Click += new System.EventHandler(this.Clear_High_Latch);
             // 
             // label11
             // 
@@ -982,7 +982,7 @@ namespace LANNOTRA
             this.btnHClearTempC.TabIndex = 153;
             this.btnHClearTempC.Tag = "TemperatureC";
             this.btnHClearTempC.Text = "Clear Latch";
-            this.btnHClearTempC.Click += new System.EventHandler(this.Clear_Hih_Latch);
+            this.btnHClearTempC.Click += new System.EventHandler(this.Clear_High_Latch);
             // 
             // panel1
             // 
@@ -1068,7 +1068,7 @@ namespace LANNOTRA
             this.btnHClearHCHO.TabIndex = 260;
             this.btnHClearHCHO.Tag = "HCHO";
             this.btnHClearHCHO.Text = "Clear Latch";
-            this.btnHClearHCHO.Click += new System.EventHandler(this.Clear_Hih_Latch);
+            this.btnHClearHCHO.Click += new System.EventHandler(this.Clear_High_Latch);
             // 
             // btnHClearTVOC
             // 
@@ -1078,7 +1078,7 @@ namespace LANNOTRA
             this.btnHClearTVOC.TabIndex = 261;
             this.btnHClearTVOC.Tag = "TVOC";
             this.btnHClearTVOC.Text = "Clear Latch";
-            this.btnHClearTVOC.Click += new System.EventHandler(this.Clear_Hih_Latch);
+            this.btnHClearTVOC.Click += new System.EventHandler(this.Clear_High_Latch);
             // 
             // lbHCHO
             // 
@@ -1206,7 +1206,7 @@ namespace LANNOTRA
             this.btnHClearCnt5.TabIndex = 237;
             this.btnHClearCnt5.Tag = "Cnt5";
             this.btnHClearCnt5.Text = "Clear Latch";
-            this.btnHClearCnt5.Click += new System.EventHandler(this.Clear_Hih_Latch);
+            this.btnHClearCnt5.Click += new System.EventHandler(this.Clear_High_Latch);
             // 
             // btnHClearCnt4
             // 
@@ -1216,7 +1216,7 @@ namespace LANNOTRA
             this.btnHClearCnt4.TabIndex = 236;
             this.btnHClearCnt4.Tag = "Cnt4";
             this.btnHClearCnt4.Text = "Clear Latch";
-            this.btnHClearCnt4.Click += new System.EventHandler(this.Clear_Hih_Latch);
+            this.btnHClearCnt4.Click += new System.EventHandler(this.Clear_High_Latch);
             // 
             // btnHClearCnt3
             // 
@@ -1226,7 +1226,7 @@ namespace LANNOTRA
             this.btnHClearCnt3.TabIndex = 235;
             this.btnHClearCnt3.Tag = "Cnt3";
             this.btnHClearCnt3.Text = "Clear Latch";
-            this.btnHClearCnt3.Click += new System.EventHandler(this.Clear_Hih_Latch);
+            this.btnHClearCnt3.Click += new System.EventHandler(this.Clear_High_Latch);
             // 
             // btnHClearCnt2
             // 
@@ -1236,7 +1236,7 @@ namespace LANNOTRA
             this.btnHClearCnt2.TabIndex = 228;
             this.btnHClearCnt2.Tag = "Cnt2";
             this.btnHClearCnt2.Text = "Clear Latch";
-            this.btnHClearCnt2.Click += new System.EventHandler(this.Clear_Hih_Latch);
+            this.btnHClearCnt2.Click += new System.EventHandler(this.Clear_High_Latch);
             // 
             // btnHClearCnt1
             // 
@@ -1246,7 +1246,7 @@ namespace LANNOTRA
             this.btnHClearCnt1.TabIndex = 227;
             this.btnHClearCnt1.Tag = "Cnt1";
             this.btnHClearCnt1.Text = "Clear Latch";
-            this.btnHClearCnt1.Click += new System.EventHandler(this.Clear_Hih_Latch);
+            this.btnHClearCnt1.Click += new System.EventHandler(this.Clear_High_Latch);
             // 
             // btnHClearCnt0
             // 
@@ -1256,7 +1256,7 @@ namespace LANNOTRA
             this.btnHClearCnt0.TabIndex = 226;
             this.btnHClearCnt0.Tag = "Cnt0";
             this.btnHClearCnt0.Text = "Clear Latch";
-            this.btnHClearCnt0.Click += new System.EventHandler(this.Clear_Hih_Latch);
+            this.btnHClearCnt0.Click += new System.EventHandler(this.Clear_High_Latch);
             // 
             // btnHClearPM10
             // 
@@ -1266,7 +1266,7 @@ namespace LANNOTRA
             this.btnHClearPM10.TabIndex = 221;
             this.btnHClearPM10.Tag = "PM10";
             this.btnHClearPM10.Text = "Clear Latch";
-            this.btnHClearPM10.Click += new System.EventHandler(this.Clear_Hih_Latch);
+            this.btnHClearPM10.Click += new System.EventHandler(this.Clear_High_Latch);
             // 
             // btnHClearPM1
             // 
@@ -1276,7 +1276,7 @@ namespace LANNOTRA
             this.btnHClearPM1.TabIndex = 218;
             this.btnHClearPM1.Tag = "PM1";
             this.btnHClearPM1.Text = "Clear Latch";
-            this.btnHClearPM1.Click += new System.EventHandler(this.Clear_Hih_Latch);
+            this.btnHClearPM1.Click += new System.EventHandler(this.Clear_High_Latch);
             // 
             // lbPMCnt5
             // 
@@ -1656,7 +1656,7 @@ namespace LANNOTRA
             this.btnHClearCO.TabIndex = 156;
             this.btnHClearCO.Tag = "CO";
             this.btnHClearCO.Text = "Clear Latch";
-            this.btnHClearCO.Click += new System.EventHandler(this.Clear_Hih_Latch);
+            this.btnHClearCO.Click += new System.EventHandler(this.Clear_High_Latch);
             // 
             // btnHClearCO2
             // 
@@ -1666,7 +1666,7 @@ namespace LANNOTRA
             this.btnHClearCO2.TabIndex = 156;
             this.btnHClearCO2.Tag = "CO2";
             this.btnHClearCO2.Text = "Clear Latch";
-            this.btnHClearCO2.Click += new System.EventHandler(this.Clear_Hih_Latch);
+            this.btnHClearCO2.Click += new System.EventHandler(this.Clear_High_Latch);
             // 
             // lbCO
             // 
@@ -1718,7 +1718,7 @@ namespace LANNOTRA
             this.btnHClearPM.TabIndex = 152;
             this.btnHClearPM.Tag = "PM";
             this.btnHClearPM.Text = "Clear Latch";
-            this.btnHClearPM.Click += new System.EventHandler(this.Clear_Hih_Latch);
+            this.btnHClearPM.Click += new System.EventHandler(this.Clear_High_Latch);
             // 
             // tbAlarm
             // 

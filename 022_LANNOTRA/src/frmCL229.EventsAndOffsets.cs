@@ -454,7 +454,7 @@ namespace LANNOTRA
         }
 
         #region[Low & High latch]
-        private void Clear_Hih_Latch(object sender, System.EventArgs e)
+        private void Clear_High_Latch(object sender, System.EventArgs e)
         {
             // The button's Tag selects the channel. A tag not listed below sends no command.
             string tag =    ((Button)sender).Tag.ToString();

@@ -367,7 +367,7 @@ namespace LANNOTRA
         /// selects the high latch, and Clear_Low_Latch passes 0. Var.waitFlag is held across the
         /// command so that tmrRefresh skips polling meanwhile.
         /// </summary>
-        private void Clear_Hih_Latch(object sender, EventArgs e)
+        private void Clear_High_Latch(object sender, EventArgs e)
         {
             string str = ((Button) sender).Tag.ToString();
             Var.waitFlag = true;

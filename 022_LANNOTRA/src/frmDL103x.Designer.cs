@@ -490,7 +490,7 @@ namespace LANNOTRA
             this.btnHClearHumid.TabIndex = 154;
             this.btnHClearHumid.Tag = "Humidity";
             this.btnHClearHumid.Text = "Clear Latch";
-            this.btnHClearHumid.Click += new System.EventHandler(this.Clear_Hih_Latch);
+            this.btnHClearHumid.Click += new System.EventHandler(this.Clear_High_Latch);
             // 
             // btnLClearDewC
             // 
@@ -520,7 +520,7 @@ namespace LANNOTRA
             this.btnHClearDewF.TabIndex = 280;
             this.btnHClearDewF.Tag = "DewF";
             this.btnHClearDewF.Text = "Clear Latch";
-            this.btnHClearDewF.Click += new System.EventHandler(this.Clear_Hih_Latch);
+            this.btnHClearDewF.Click += new System.EventHandler(this.Clear_High_Latch);
             // 
             // btnHClearDewC
             // 
@@ -530,7 +530,7 @@ namespace LANNOTRA
             this.btnHClearDewC.TabIndex = 155;
             this.btnHClearDewC.Tag = "DewC";
             this.btnHClearDewC.Text = "Clear Latch";
-            this.btnHClearDewC.Click += new System.EventHandler(this.Clear_Hih_Latch);
+            this.btnHClearDewC.Click += new System.EventHandler(this.Clear_High_Latch);
             // 
             // btnLClearTempF
             // 
@@ -550,7 +550,7 @@ namespace LANNOTRA
             this.btnHClearTempF.TabIndex = 274;
             this.btnHClearTempF.Tag = "TemperatureF";
             this.btnHClearTempF.Text = "Clear Latch";
-            this.btnHClearTempF.Click += new System.EventHandler(this.Clear_Hih_Latch);
+            this.btnHClearTempF.Click += new System.EventHandler(this.Clear_High_Latch);
             // 
             // label11
             // 
@@ -734,7 +734,7 @@ namespace LANNOTRA
             this.btnHClearTempC.TabIndex = 153;
             this.btnHClearTempC.Tag = "TemperatureC";
             this.btnHClearTempC.Text = "Clear Latch";
-            this.btnHClearTempC.Click += new System.EventHandler(this.Clear_Hih_Latch);
+            this.btnHClearTempC.Click += new System.EventHandler(this.Clear_High_Latch);
             // 
             // panel1
             // 
@@ -818,7 +818,7 @@ namespace LANNOTRA
             this.btnHClearNH3.TabIndex = 391;
             this.btnHClearNH3.Tag = "NH3";
             this.btnHClearNH3.Text = "Clear Latch";
-            this.btnHClearNH3.Click += new System.EventHandler(this.Clear_Hih_Latch);
+            this.btnHClearNH3.Click += new System.EventHandler(this.Clear_High_Latch);
             // 
             // txtNH3
             // 
@@ -920,7 +920,7 @@ namespace LANNOTRA
             this.btnHClearCnt5.TabIndex = 367;
             this.btnHClearCnt5.Tag = "Cnt5";
             this.btnHClearCnt5.Text = "Clear Latch";
-            this.btnHClearCnt5.Click += new System.EventHandler(this.Clear_Hih_Latch);
+            this.btnHClearCnt5.Click += new System.EventHandler(this.Clear_High_Latch);
             // 
             // btnHClearCnt4
             // 
@@ -930,7 +930,7 @@ namespace LANNOTRA
             this.btnHClearCnt4.TabIndex = 366;
             this.btnHClearCnt4.Tag = "Cnt4";
             this.btnHClearCnt4.Text = "Clear Latch";
-            this.btnHClearCnt4.Click += new System.EventHandler(this.Clear_Hih_Latch);
+            this.btnHClearCnt4.Click += new System.EventHandler(this.Clear_High_Latch);
             // 
             // btnHClearCnt3
             // 
@@ -940,7 +940,7 @@ namespace LANNOTRA
             this.btnHClearCnt3.TabIndex = 365;
             this.btnHClearCnt3.Tag = "Cnt3";
             this.btnHClearCnt3.Text = "Clear Latch";
-            this.btnHClearCnt3.Click += new System.EventHandler(this.Clear_Hih_Latch);
+            this.btnHClearCnt3.Click += new System.EventHandler(this.Clear_High_Latch);
             // 
             // btnHClearCnt2
             // 
@@ -950,7 +950,7 @@ namespace LANNOTRA
             this.btnHClearCnt2.TabIndex = 364;
             this.btnHClearCnt2.Tag = "Cnt2";
             this.btnHClearCnt2.Text = "Clear Latch";
-            this.btnHClearCnt2.Click += new System.EventHandler(this.Clear_Hih_Latch);
+            this.btnHClearCnt2.Click += new System.EventHandler(this.Clear_High_Latch);
             // 
             // btnHClearCnt1
             // 
@@ -960,7 +960,7 @@ namespace LANNOTRA
             this.btnHClearCnt1.TabIndex = 363;
             this.btnHClearCnt1.Tag = "Cnt1";
             this.btnHClearCnt1.Text = "Clear Latch";
-            this.btnHClearCnt1.Click += new System.EventHandler(this.Clear_Hih_Latch);
+            this.btnHClearCnt1.Click += new System.EventHandler(this.Clear_High_Latch);
             // 
             // btnHClearCnt0
             // 
@@ -970,7 +970,7 @@ namespace LANNOTRA
             this.btnHClearCnt0.TabIndex = 362;
             this.btnHClearCnt0.Tag = "Cnt0";
             this.btnHClearCnt0.Text = "Clear Latch";
-            this.btnHClearCnt0.Click += new System.EventHandler(this.Clear_Hih_Latch);
+            this.btnHClearCnt0.Click += new System.EventHandler(this.Clear_High_Latch);
             // 
             // btnHClearPM10
             // 
@@ -980,7 +980,7 @@ namespace LANNOTRA
             this.btnHClearPM10.TabIndex = 361;
             this.btnHClearPM10.Tag = "PM10";
             this.btnHClearPM10.Text = "Clear Latch";
-            this.btnHClearPM10.Click += new System.EventHandler(this.Clear_Hih_Latch);
+            this.btnHClearPM10.Click += new System.EventHandler(this.Clear_High_Latch);
             // 
             // btnHClearPM1
             // 
@@ -990,7 +990,7 @@ namespace LANNOTRA
             this.btnHClearPM1.TabIndex = 360;
             this.btnHClearPM1.Tag = "PM1";
             this.btnHClearPM1.Text = "Clear Latch";
-            this.btnHClearPM1.Click += new System.EventHandler(this.Clear_Hih_Latch);
+            this.btnHClearPM1.Click += new System.EventHandler(this.Clear_High_Latch);
             // 
             // btnHClearCO
             // 
@@ -1000,7 +1000,7 @@ namespace LANNOTRA
             this.btnHClearCO.TabIndex = 359;
             this.btnHClearCO.Tag = "CO";
             this.btnHClearCO.Text = "Clear Latch";
-            this.btnHClearCO.Click += new System.EventHandler(this.Clear_Hih_Latch);
+            this.btnHClearCO.Click += new System.EventHandler(this.Clear_High_Latch);
             // 
             // btnHClearCO2
             // 
@@ -1010,7 +1010,7 @@ namespace LANNOTRA
             this.btnHClearCO2.TabIndex = 358;
             this.btnHClearCO2.Tag = "CO2";
             this.btnHClearCO2.Text = "Clear Latch";
-            this.btnHClearCO2.Click += new System.EventHandler(this.Clear_Hih_Latch);
+            this.btnHClearCO2.Click += new System.EventHandler(this.Clear_High_Latch);
             // 
             // btnHClearPM
             // 
@@ -1020,7 +1020,7 @@ namespace LANNOTRA
             this.btnHClearPM.TabIndex = 357;
             this.btnHClearPM.Tag = "PM";
             this.btnHClearPM.Text = "Clear Latch";
-            this.btnHClearPM.Click += new System.EventHandler(this.Clear_Hih_Latch);
+            this.btnHClearPM.Click += new System.EventHandler(this.Clear_High_Latch);
             // 
             // lbPMCnt5
             // 
@@ -1236,7 +1236,7 @@ namespace LANNOTRA
             this.btnHClearTVOC.TabIndex = 269;
             this.btnHClearTVOC.Tag = "CO";
             this.btnHClearTVOC.Text = "Clear Latch";
-            this.btnHClearTVOC.Click += new System.EventHandler(this.Clear_Hih_Latch);
+            this.btnHClearTVOC.Click += new System.EventHandler(this.Clear_High_Latch);
             // 
             // btnHClearHCHO
             // 
@@ -1246,7 +1246,7 @@ namespace LANNOTRA
             this.btnHClearHCHO.TabIndex = 268;
             this.btnHClearHCHO.Tag = "CO2";
             this.btnHClearHCHO.Text = "Clear Latch";
-            this.btnHClearHCHO.Click += new System.EventHandler(this.Clear_Hih_Latch);
+            this.btnHClearHCHO.Click += new System.EventHandler(this.Clear_High_Latch);
             // 
             // lbHAlm
             // 

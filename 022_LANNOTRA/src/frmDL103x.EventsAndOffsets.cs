@@ -335,7 +335,7 @@ namespace LANNOTRA
             }
         }
 
-        private void Clear_Hih_Latch(Object sender, EventArgs e)
+        private void Clear_High_Latch(Object sender, EventArgs e)
         {
             string tag = ((Button)sender).Tag.ToString();
 

@@ -1880,7 +1880,7 @@ namespace LANNOTRA
 				{
 					case "LUX":
 						cmd = new CmdDebug("Clear_PM_Low_Latch");
-						// The middle argument picks the latch: 0 is low, and Clear_Hih_Latch
+						// The middle argument picks the latch: 0 is low, and Clear_High_Latch
 						// passes 1 for high.
 						status = AIProtocol.ClearAI_AlarmLatch(gIO, ref cmd, 0, ChLux);
 						break;
@@ -1909,7 +1909,7 @@ namespace LANNOTRA
 			Var.waitFlag = false;
         }
 
-        private void Clear_Hih_Latch(object sender, System.EventArgs e)
+        private void Clear_High_Latch(object sender, System.EventArgs e)
         {
             string tag = ((System.Windows.Forms.Button)(sender)).Tag.ToString();
             short status = 0;

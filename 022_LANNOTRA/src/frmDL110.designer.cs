@@ -376,7 +376,7 @@ namespace LANNOTRA
 			this.btnHClearHumid.TabIndex = 154;
 			this.btnHClearHumid.Tag = "Humidity";
 			this.btnHClearHumid.Text = "Clear Latch";
-			this.btnHClearHumid.Click += new System.EventHandler(this.Clear_Hih_Latch);
+			this.btnHClearHumid.Click += new System.EventHandler(this.Clear_High_Latch);
 			// 
 			// btnLClearDewC
 			// 
@@ -406,7 +406,7 @@ namespace LANNOTRA
 			this.btnHClearDewF.TabIndex = 280;
 			this.btnHClearDewF.Tag = "DewF";
 			this.btnHClearDewF.Text = "Clear Latch";
-			this.btnHClearDewF.Click += new System.EventHandler(this.Clear_Hih_Latch);
+			this.btnHClearDewF.Click += new System.EventHandler(this.Clear_High_Latch);
 			// 
 			// btnHClearDewC
 			// 
@@ -416,7 +416,7 @@ namespace LANNOTRA
 			this.btnHClearDewC.TabIndex = 155;
 			this.btnHClearDewC.Tag = "DewC";
 			this.btnHClearDewC.Text = "Clear Latch";
-			this.btnHClearDewC.Click += new System.EventHandler(this.Clear_Hih_Latch);
+			this.btnHClearDewC.Click += new System.EventHandler(this.Clear_High_Latch);
 			// 
 			// btnLClearTempF
 			// 
@@ -436,7 +436,7 @@ namespace LANNOTRA
 			this.btnHClearTempF.TabIndex = 274;
 			this.btnHClearTempF.Tag = "TemperatureF";
 			this.btnHClearTempF.Text = "Clear Latch";
-			this.btnHClearTempF.Click += new System.EventHandler(this.Clear_Hih_Latch);
+			this.btnHClearTempF.Click += new System.EventHandler(this.Clear_High_Latch);
 			// 
 			// btnLClearTempC
 			// 
@@ -456,7 +456,7 @@ namespace LANNOTRA
 			this.btnHClearTempC.TabIndex = 153;
 			this.btnHClearTempC.Tag = "TemperatureC";
 			this.btnHClearTempC.Text = "Clear Latch";
-			this.btnHClearTempC.Click += new System.EventHandler(this.Clear_Hih_Latch);
+			this.btnHClearTempC.Click += new System.EventHandler(this.Clear_High_Latch);
 			// 
 			// label2
 			// 
@@ -699,7 +699,7 @@ namespace LANNOTRA
 			this.btnHClearCO.TabIndex = 350;
 			this.btnHClearCO.Tag = "LUX";
 			this.btnHClearCO.Text = "Clear Latch";
-			this.btnHClearCO.Click += new System.EventHandler(this.Clear_Hih_Latch);
+			this.btnHClearCO.Click += new System.EventHandler(this.Clear_High_Latch);
 			// 
 			// lbHAlm
 			// 

@@ -12,7 +12,7 @@ namespace LANNOTRA
         /// each button wired here must carry a Tag, or ToString throws. A tag not listed below
         /// sends no command.
         /// </summary>
-        private void Clear_Hih_Latch(object sender, EventArgs e)
+        private void Clear_High_Latch(object sender, EventArgs e)
         {
             string index = ((Button)sender).Tag.ToString();
             // Set before waitReady so that tmrRefresh_Tick skips its monitor pass while this
@@ -120,7 +120,7 @@ namespace LANNOTRA
         }
 
         /// <summary>
-        /// Low-latch counterpart of Clear_Hih_Latch. Only the tags listed here have a low latch. A
+        /// Low-latch counterpart of Clear_High_Latch. Only the tags listed here have a low latch. A
         /// Speed, CO, CO2, PM or count button routed to this handler sends nothing.
         /// </summary>
         private void Clear_Low_Latch(object sender, EventArgs e)

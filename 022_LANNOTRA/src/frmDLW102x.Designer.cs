@@ -520,7 +520,7 @@ namespace LANNOTRA
             this.btnHClearCnt3.TabIndex = 412;
             this.btnHClearCnt3.Tag = "Cnt3";
             this.btnHClearCnt3.Text = "Clear Latch";
-            this.btnHClearCnt3.Click += new System.EventHandler(this.Clear_Hih_Latch);
+            this.btnHClearCnt3.Click += new System.EventHandler(this.Clear_High_Latch);
             // 
             // btnHClearCnt4
             // 
@@ -530,7 +530,7 @@ namespace LANNOTRA
             this.btnHClearCnt4.TabIndex = 413;
             this.btnHClearCnt4.Tag = "Cnt4";
             this.btnHClearCnt4.Text = "Clear Latch";
-            this.btnHClearCnt4.Click += new System.EventHandler(this.Clear_Hih_Latch);
+            this.btnHClearCnt4.Click += new System.EventHandler(this.Clear_High_Latch);
             // 
             // btnPM10_Up_Offset
             // 
@@ -550,7 +550,7 @@ namespace LANNOTRA
             this.btnHClearCnt2.TabIndex = 411;
             this.btnHClearCnt2.Tag = "Cnt2";
             this.btnHClearCnt2.Text = "Clear Latch";
-            this.btnHClearCnt2.Click += new System.EventHandler(this.Clear_Hih_Latch);
+            this.btnHClearCnt2.Click += new System.EventHandler(this.Clear_High_Latch);
             // 
             // btnHClearCnt1
             // 
@@ -560,7 +560,7 @@ namespace LANNOTRA
             this.btnHClearCnt1.TabIndex = 410;
             this.btnHClearCnt1.Tag = "Cnt1";
             this.btnHClearCnt1.Text = "Clear Latch";
-            this.btnHClearCnt1.Click += new System.EventHandler(this.Clear_Hih_Latch);
+            this.btnHClearCnt1.Click += new System.EventHandler(this.Clear_High_Latch);
             // 
             // btnHClearCnt0
             // 
@@ -570,7 +570,7 @@ namespace LANNOTRA
             this.btnHClearCnt0.TabIndex = 409;
             this.btnHClearCnt0.Tag = "Cnt0";
             this.btnHClearCnt0.Text = "Clear Latch";
-            this.btnHClearCnt0.Click += new System.EventHandler(this.Clear_Hih_Latch);
+            this.btnHClearCnt0.Click += new System.EventHandler(this.Clear_High_Latch);
             // 
             // btnPM10_Down_Offset
             // 
@@ -597,7 +597,7 @@ namespace LANNOTRA
             this.btnHClearPM10.TabIndex = 408;
             this.btnHClearPM10.Tag = "PM10";
             this.btnHClearPM10.Text = "Clear Latch";
-            this.btnHClearPM10.Click += new System.EventHandler(this.Clear_Hih_Latch);
+            this.btnHClearPM10.Click += new System.EventHandler(this.Clear_High_Latch);
             // 
             // btnHClearPM1
             // 
@@ -607,7 +607,7 @@ namespace LANNOTRA
             this.btnHClearPM1.TabIndex = 407;
             this.btnHClearPM1.Tag = "PM1";
             this.btnHClearPM1.Text = "Clear Latch";
-            this.btnHClearPM1.Click += new System.EventHandler(this.Clear_Hih_Latch);
+            this.btnHClearPM1.Click += new System.EventHandler(this.Clear_High_Latch);
             // 
             // btnHClearPM
             // 
@@ -617,7 +617,7 @@ namespace LANNOTRA
             this.btnHClearPM.TabIndex = 406;
             this.btnHClearPM.Tag = "PM";
             this.btnHClearPM.Text = "Clear Latch";
-            this.btnHClearPM.Click += new System.EventHandler(this.Clear_Hih_Latch);
+            this.btnHClearPM.Click += new System.EventHandler(this.Clear_High_Latch);
             // 
             // btnPM1_Down_Offset
             // 
@@ -644,7 +644,7 @@ namespace LANNOTRA
             this.btnHClearCnt5.TabIndex = 414;
             this.btnHClearCnt5.Tag = "Cnt5";
             this.btnHClearCnt5.Text = "Clear Latch";
-            this.btnHClearCnt5.Click += new System.EventHandler(this.Clear_Hih_Latch);
+            this.btnHClearCnt5.Click += new System.EventHandler(this.Clear_High_Latch);
             // 
             // txtPMOffset
             // 
@@ -975,7 +975,7 @@ namespace LANNOTRA
             this.btnHClearHumid.TabIndex = 154;
             this.btnHClearHumid.Tag = "Humidity";
             this.btnHClearHumid.Text = "Clear Latch";
-            this.btnHClearHumid.Click += new System.EventHandler(this.Clear_Hih_Latch);
+            this.btnHClearHumid.Click += new System.EventHandler(this.Clear_High_Latch);
             // 
             // btnLClearDewC
             // 
@@ -1005,7 +1005,7 @@ namespace LANNOTRA
             this.btnHClearDewF.TabIndex = 280;
             this.btnHClearDewF.Tag = "DewF";
             this.btnHClearDewF.Text = "Clear Latch";
-            this.btnHClearDewF.Click += new System.EventHandler(this.Clear_Hih_Latch);
+            this.btnHClearDewF.Click += new System.EventHandler(this.Clear_High_Latch);
             // 
             // btnHClearDewC
             // 
@@ -1015,7 +1015,7 @@ namespace LANNOTRA
             this.btnHClearDewC.TabIndex = 155;
             this.btnHClearDewC.Tag = "DewC";
             this.btnHClearDewC.Text = "Clear Latch";
-            this.btnHClearDewC.Click += new System.EventHandler(this.Clear_Hih_Latch);
+            this.btnHClearDewC.Click += new System.EventHandler(this.Clear_High_Latch);
             // 
             // btnLClearTempF
             // 
@@ -1035,7 +1035,7 @@ namespace LANNOTRA
             this.btnHClearTempF.TabIndex = 274;
             this.btnHClearTempF.Tag = "TemperatureF";
             this.btnHClearTempF.Text = "Clear Latch";
-            this.btnHClearTempF.Click += new System.EventHandler(this.Clear_Hih_Latch);
+            this.btnHClearTempF.Click += new System.EventHandler(this.Clear_High_Latch);
             // 
             // label11
             // 
@@ -1219,7 +1219,7 @@ namespace LANNOTRA
             this.btnHClearTempC.TabIndex = 153;
             this.btnHClearTempC.Tag = "TemperatureC";
             this.btnHClearTempC.Text = "Clear Latch";
-            this.btnHClearTempC.Click += new System.EventHandler(this.Clear_Hih_Latch);
+            this.btnHClearTempC.Click += new System.EventHandler(this.Clear_High_Latch);
             // 
             // panel1
             // 
@@ -1286,7 +1286,7 @@ namespace LANNOTRA
             this.btnHClearAlti.TabIndex = 373;
             this.btnHClearAlti.Tag = "ALTI";
             this.btnHClearAlti.Text = "Clear Latch";
-            this.btnHClearAlti.Click += new System.EventHandler(this.Clear_Hih_Latch);
+            this.btnHClearAlti.Click += new System.EventHandler(this.Clear_High_Latch);
             // 
             // lbLAlarmAlti
             // 
@@ -1344,7 +1344,7 @@ namespace LANNOTRA
             this.btnHClearLux.TabIndex = 367;
             this.btnHClearLux.Tag = "LUX";
             this.btnHClearLux.Text = "Clear Latch";
-            this.btnHClearLux.Click += new System.EventHandler(this.Clear_Hih_Latch);
+            this.btnHClearLux.Click += new System.EventHandler(this.Clear_High_Latch);
             // 
             // lbHAlarmCO2
             // 
@@ -1366,7 +1366,7 @@ namespace LANNOTRA
             this.btnHClearCO2.TabIndex = 174;
             this.btnHClearCO2.Tag = "CO2";
             this.btnHClearCO2.Text = "Clear Latch";
-            this.btnHClearCO2.Click += new System.EventHandler(this.Clear_Hih_Latch);
+            this.btnHClearCO2.Click += new System.EventHandler(this.Clear_High_Latch);
             // 
             // btnLClearLux
             // 
@@ -1426,7 +1426,7 @@ namespace LANNOTRA
             this.btnHClearWindSp.TabIndex = 166;
             this.btnHClearWindSp.Tag = "SPeed";
             this.btnHClearWindSp.Text = "Clear Latch";
-            this.btnHClearWindSp.Click += new System.EventHandler(this.Clear_Hih_Latch);
+            this.btnHClearWindSp.Click += new System.EventHandler(this.Clear_High_Latch);
             // 
             // btnHClearWindDir
             // 
@@ -1436,7 +1436,7 @@ namespace LANNOTRA
             this.btnHClearWindDir.TabIndex = 165;
             this.btnHClearWindDir.Tag = "Direct";
             this.btnHClearWindDir.Text = "Clear Latch";
-            this.btnHClearWindDir.Click += new System.EventHandler(this.Clear_Hih_Latch);
+            this.btnHClearWindDir.Click += new System.EventHandler(this.Clear_High_Latch);
             // 
             // lbAmbient
             // 
@@ -1758,7 +1758,7 @@ namespace LANNOTRA
             this.btnHClearATM.TabIndex = 156;
             this.btnHClearATM.Tag = "ATM";
             this.btnHClearATM.Text = "Clear Latch";
-            this.btnHClearATM.Click += new System.EventHandler(this.Clear_Hih_Latch);
+            this.btnHClearATM.Click += new System.EventHandler(this.Clear_High_Latch);
             // 
             // btnHClearCO
             // 
@@ -1768,7 +1768,7 @@ namespace LANNOTRA
             this.btnHClearCO.TabIndex = 156;
             this.btnHClearCO.Tag = "CO";
             this.btnHClearCO.Text = "Clear Latch";
-            this.btnHClearCO.Click += new System.EventHandler(this.Clear_Hih_Latch);
+            this.btnHClearCO.Click += new System.EventHandler(this.Clear_High_Latch);
             // 
             // lbATM
             // 

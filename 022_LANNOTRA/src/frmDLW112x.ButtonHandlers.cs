@@ -5,7 +5,7 @@ namespace LANNOTRA
 
     public partial class frmDLW112x : Form
     {
-        private void Clear_Hih_Latch(object sender, EventArgs e)
+        private void Clear_High_Latch(object sender, EventArgs e)
         {
             // The handler needs a Button sender whose Tag is set. A null Tag throws here, before
             // waitFlag is raised.
@@ -157,7 +157,7 @@ namespace LANNOTRA
         }
 
         /// <summary>
-        /// Same pattern as Clear_Hih_Latch, but only the channels listed here have a low latch to
+        /// Same pattern as Clear_High_Latch, but only the channels listed here have a low latch to
         /// clear. Tags such as "SPeed" or the PM and count tags do nothing here.
         /// </summary>
         private void Clear_Low_Latch(object sender, EventArgs e)

@@ -234,7 +234,7 @@ namespace LANNOTRA
             return ret;
         }
 
-        private void Clear_Hih_Latch(object sender, EventArgs e)
+        private void Clear_High_Latch(object sender, EventArgs e)
         {
             string tag = ((Button)sender).Tag.ToString();
             short ret = 0;

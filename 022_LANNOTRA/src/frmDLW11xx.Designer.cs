@@ -486,7 +486,7 @@ namespace LANNOTRA
             this.btnHClearHumid.TabIndex = 154;
             this.btnHClearHumid.Tag = "Humidity";
             this.btnHClearHumid.Text = "Clear Latch";
-            this.btnHClearHumid.Click += new System.EventHandler(this.Clear_Hih_Latch);
+            this.btnHClearHumid.Click += new System.EventHandler(this.Clear_High_Latch);
             // 
             // btnLClearDewC
             // 
@@ -516,7 +516,7 @@ namespace LANNOTRA
             this.btnHClearDewF.TabIndex = 280;
             this.btnHClearDewF.Tag = "DewF";
             this.btnHClearDewF.Text = "Clear Latch";
-            this.btnHClearDewF.Click += new System.EventHandler(this.Clear_Hih_Latch);
+            this.btnHClearDewF.Click += new System.EventHandler(this.Clear_High_Latch);
             // 
             // btnHClearDewC
             // 
@@ -526,7 +526,7 @@ namespace LANNOTRA
             this.btnHClearDewC.TabIndex = 155;
             this.btnHClearDewC.Tag = "DewC";
             this.btnHClearDewC.Text = "Clear Latch";
-            this.btnHClearDewC.Click += new System.EventHandler(this.Clear_Hih_Latch);
+            this.btnHClearDewC.Click += new System.EventHandler(this.Clear_High_Latch);
             // 
             // btnLClearTempF
             // 
@@ -546,7 +546,7 @@ namespace LANNOTRA
             this.btnHClearTempF.TabIndex = 274;
             this.btnHClearTempF.Tag = "TemperatureF";
             this.btnHClearTempF.Text = "Clear Latch";
-            this.btnHClearTempF.Click += new System.EventHandler(this.Clear_Hih_Latch);
+            this.btnHClearTempF.Click += new System.EventHandler(this.Clear_High_Latch);
             // 
             // label11
             // 
@@ -730,7 +730,7 @@ namespace LANNOTRA
             this.btnHClearTempC.TabIndex = 153;
             this.btnHClearTempC.Tag = "TemperatureC";
             this.btnHClearTempC.Text = "Clear Latch";
-            this.btnHClearTempC.Click += new System.EventHandler(this.Clear_Hih_Latch);
+            this.btnHClearTempC.Click += new System.EventHandler(this.Clear_High_Latch);
             // 
             // panel1
             // 
@@ -797,7 +797,7 @@ namespace LANNOTRA
             this.btnHClearAlti.TabIndex = 373;
             this.btnHClearAlti.Tag = "ALTI";
             this.btnHClearAlti.Text = "Clear Latch";
-            this.btnHClearAlti.Click += new System.EventHandler(this.Clear_Hih_Latch);
+            this.btnHClearAlti.Click += new System.EventHandler(this.Clear_High_Latch);
             // 
             // lbLAlarmAlti
             // 
@@ -855,7 +855,7 @@ namespace LANNOTRA
             this.btnHClearLux.TabIndex = 367;
             this.btnHClearLux.Tag = "LUX";
             this.btnHClearLux.Text = "Clear Latch";
-            this.btnHClearLux.Click += new System.EventHandler(this.Clear_Hih_Latch);
+            this.btnHClearLux.Click += new System.EventHandler(this.Clear_High_Latch);
             // 
             // lbHAlarmAccuRain
             // 
@@ -877,7 +877,7 @@ namespace LANNOTRA
             this.btnHClearNH3.TabIndex = 174;
             this.btnHClearNH3.Tag = "AccuRain";
             this.btnHClearNH3.Text = "Clear Latch";
-            this.btnHClearNH3.Click += new System.EventHandler(this.Clear_Hih_Latch);
+            this.btnHClearNH3.Click += new System.EventHandler(this.Clear_High_Latch);
             // 
             // btnLClearLux
             // 
@@ -937,7 +937,7 @@ namespace LANNOTRA
             this.btnHClearWindSp.TabIndex = 166;
             this.btnHClearWindSp.Tag = "SPeed";
             this.btnHClearWindSp.Text = "Clear Latch";
-            this.btnHClearWindSp.Click += new System.EventHandler(this.Clear_Hih_Latch);
+            this.btnHClearWindSp.Click += new System.EventHandler(this.Clear_High_Latch);
             // 
             // btnHClearWindDir
             // 
@@ -947,7 +947,7 @@ namespace LANNOTRA
             this.btnHClearWindDir.TabIndex = 165;
             this.btnHClearWindDir.Tag = "Direct";
             this.btnHClearWindDir.Text = "Clear Latch";
-            this.btnHClearWindDir.Click += new System.EventHandler(this.Clear_Hih_Latch);
+            this.btnHClearWindDir.Click += new System.EventHandler(this.Clear_High_Latch);
             // 
             // lbAmbient
             // 
@@ -1269,7 +1269,7 @@ namespace LANNOTRA
             this.btnHClearCO.TabIndex = 156;
             this.btnHClearCO.Tag = "ATM";
             this.btnHClearCO.Text = "Clear Latch";
-            this.btnHClearCO.Click += new System.EventHandler(this.Clear_Hih_Latch);
+            this.btnHClearCO.Click += new System.EventHandler(this.Clear_High_Latch);
             // 
             // btnHClearCO2
             // 
@@ -1279,7 +1279,7 @@ namespace LANNOTRA
             this.btnHClearCO2.TabIndex = 156;
             this.btnHClearCO2.Tag = "RainIntensity";
             this.btnHClearCO2.Text = "Clear Latch";
-            this.btnHClearCO2.Click += new System.EventHandler(this.Clear_Hih_Latch);
+            this.btnHClearCO2.Click += new System.EventHandler(this.Clear_High_Latch);
             // 
             // lbATM
             // 

@@ -926,7 +926,7 @@ namespace LANNOTRA
 			gIO.SaveIOSummary();
 		}
 
-		private void Clear_Hih_Latch(object sender, System.EventArgs e)
+		private void Clear_High_Latch(object sender, System.EventArgs e)
 		{
 			// The Tag picks the channel. The third argument is 1 in this handler and 0 in
 			// Clear_Low_Latch, matching the High and Low latch names. Unknown tags send nothing.

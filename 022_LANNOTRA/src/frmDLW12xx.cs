@@ -413,7 +413,7 @@ namespace LANNOTRA {
 			this.btnHClearHumid.TabIndex = 154;
 			this.btnHClearHumid.Tag = "Humidity";
 			this.btnHClearHumid.Text = "Clear Latch";
-			this.btnHClearHumid.Click += new System.EventHandler(this.Clear_Hih_Latch);
+			this.btnHClearHumid.Click += new System.EventHandler(this.Clear_High_Latch);
 			//
 			// btnLClearDewC
 			//
@@ -443,7 +443,7 @@ namespace LANNOTRA {
 			this.btnHClearDewF.TabIndex = 280;
 			this.btnHClearDewF.Tag = "DewF";
 			this.btnHClearDewF.Text = "Clear Latch";
-			this.btnHClearDewF.Click += new System.EventHandler(this.Clear_Hih_Latch);
+			this.btnHClearDewF.Click += new System.EventHandler(this.Clear_High_Latch);
 			//
 			// btnHClearDewC
 			//
@@ -453,7 +453,7 @@ namespace LANNOTRA {
 			this.btnHClearDewC.TabIndex = 155;
 			this.btnHClearDewC.Tag = "DewC";
 			this.btnHClearDewC.Text = "Clear Latch";
-			this.btnHClearDewC.Click += new System.EventHandler(this.Clear_Hih_Latch);
+			this.btnHClearDewC.Click += new System.EventHandler(this.Clear_High_Latch);
 			//
 			// btnLClearTempF
 			//
@@ -473,7 +473,7 @@ namespace LANNOTRA {
 			this.btnHClearTempF.TabIndex = 274;
 			this.btnHClearTempF.Tag = "TemperatureF";
 			this.btnHClearTempF.Text = "Clear Latch";
-			this.btnHClearTempF.Click += new System.EventHandler(this.Clear_Hih_Latch);
+			this.btnHClearTempF.Click += new System.EventHandler(this.Clear_High_Latch);
 			//
 			// label11
 			//
@@ -657,7 +657,7 @@ namespace LANNOTRA {
 			this.btnHClearTempC.TabIndex = 153;
 			this.btnHClearTempC.Tag = "TemperatureC";
 			this.btnHClearTempC.Text = "Clear Latch";
-			this.btnHClearTempC.Click += new System.EventHandler(this.Clear_Hih_Latch);
+			this.btnHClearTempC.Click += new System.EventHandler(this.Clear_High_Latch);
 			//
 			// panel1
 			//
@@ -720,7 +720,7 @@ namespace LANNOTRA {
 			this.btnHClearNH3.TabIndex = 174;
 			this.btnHClearNH3.Tag = "NH3";
 			this.btnHClearNH3.Text = "Clear Latch";
-			this.btnHClearNH3.Click += new System.EventHandler(this.Clear_Hih_Latch);
+			this.btnHClearNH3.Click += new System.EventHandler(this.Clear_High_Latch);
 			//
 			// lbNH3
 			//
@@ -756,7 +756,7 @@ namespace LANNOTRA {
 			this.btnHClearWindSp.TabIndex = 166;
 			this.btnHClearWindSp.Tag = "SPeed";
 			this.btnHClearWindSp.Text = "Clear Latch";
-			this.btnHClearWindSp.Click += new System.EventHandler(this.Clear_Hih_Latch);
+			this.btnHClearWindSp.Click += new System.EventHandler(this.Clear_High_Latch);
 			//
 			// btnHClearWindDir
 			//
@@ -766,7 +766,7 @@ namespace LANNOTRA {
 			this.btnHClearWindDir.TabIndex = 165;
 			this.btnHClearWindDir.Tag = "Direct";
 			this.btnHClearWindDir.Text = "Clear Latch";
-			this.btnHClearWindDir.Click += new System.EventHandler(this.Clear_Hih_Latch);
+			this.btnHClearWindDir.Click += new System.EventHandler(this.Clear_High_Latch);
 			//
 			// lbWindSp
 			//
@@ -1014,7 +1014,7 @@ namespace LANNOTRA {
 			this.btnHClearCO.TabIndex = 156;
 			this.btnHClearCO.Tag = "CO";
 			this.btnHClearCO.Text = "Clear Latch";
-			this.btnHClearCO.Click += new System.EventHandler(this.Clear_Hih_Latch);
+			this.btnHClearCO.Click += new System.EventHandler(this.Clear_High_Latch);
 			//
 			// btnHClearCO2
 			//
@@ -1024,7 +1024,7 @@ namespace LANNOTRA {
 			this.btnHClearCO2.TabIndex = 156;
 			this.btnHClearCO2.Tag = "CO2";
 			this.btnHClearCO2.Text = "Clear Latch";
-			this.btnHClearCO2.Click += new System.EventHandler(this.Clear_Hih_Latch);
+			this.btnHClearCO2.Click += new System.EventHandler(this.Clear_High_Latch);
 			//
 			// lbCO
 			//

@@ -13,7 +13,7 @@ namespace LANNOTRA
 		/// </summary>
 		private void UpdateAlarmConfig()
 		{
-			float   fValue=0.0F, fLilmit=0.0F;
+			float   fValue=0.0F, fLowLimit=0.0F;
 			short   modeIndex=0;
 			// Indexed by a mode combo's SelectedIndex. Index 0 takes the disable branch, so only
 			// "M" (1) and "L" (2) are ever sent. Each mode combo must hold a selection of 0 to 2,
@@ -194,11 +194,11 @@ namespace LANNOTRA
 
 			// Only humidity, temperature and dew point also get a low limit, sent with limit type
 			// 0.
-			fLilmit = Utility.Str2Float(txtLLimitHumid.Text);
+			fLowLimit = Utility.Str2Float(txtLLimitHumid.Text);
 			if( gIO.useProtocol > 0 )
-				fLilmit = fLilmit*100;
+				fLowLimit = fLowLimit*100;
 			cmd = new CmdDebug("Set_Low_AlarmLimit");
-			ret = AIProtocol.SetSensorAlarmLimit(gIO, ref cmd, ChHumid, (short)0, fLilmit, SensorType.Humidity);
+			ret = AIProtocol.SetSensorAlarmLimit(gIO, ref cmd, ChHumid, (short)0, fLowLimit, SensorType.Humidity);
  			
  			//=========================================
 			//---------------------------------				
@@ -221,11 +221,11 @@ namespace LANNOTRA
 			cmd = new CmdDebug("Set_High_AlarmLimit");
 			ret = AIProtocol.SetSensorAlarmLimit(gIO, ref cmd, ChTempC, (short)1, fValue, SensorType.Temperature);
 
-			fLilmit = Utility.Str2Float(txtLLimitTempC.Text);
+			fLowLimit = Utility.Str2Float(txtLLimitTempC.Text);
 			if( gIO.useProtocol > 0 )
-				fLilmit = fLilmit*100;
+				fLowLimit = fLowLimit*100;
 			cmd = new CmdDebug("Set_Low_AlarmLimit");
-			ret = AIProtocol.SetSensorAlarmLimit(gIO, ref cmd, ChTempC, (short)0, fLilmit, SensorType.Temperature);            
+			ret = AIProtocol.SetSensorAlarmLimit(gIO, ref cmd, ChTempC, (short)0, fLowLimit, SensorType.Temperature);            
             //=========================================
 			//---------------------------------				
 			modeIndex = (short)cboModeTempF.SelectedIndex;
@@ -247,11 +247,11 @@ namespace LANNOTRA
 			cmd = new CmdDebug("Set_High_AlarmLimit");
 			ret = AIProtocol.SetSensorAlarmLimit(gIO, ref cmd, ChTempF, (short)1, fValue, SensorType.Temperature);
 
-			fLilmit = Utility.Str2Float(txtLLimitTempF.Text);
+			fLowLimit = Utility.Str2Float(txtLLimitTempF.Text);
 			if( gIO.useProtocol > 0 )
-				fLilmit = fLilmit*100;
+				fLowLimit = fLowLimit*100;
 			cmd = new CmdDebug("Set_Low_AlarmLimit");
-			ret = AIProtocol.SetSensorAlarmLimit(gIO, ref cmd, ChTempF, (short)0, fLilmit, SensorType.Temperature);            
+			ret = AIProtocol.SetSensorAlarmLimit(gIO, ref cmd, ChTempF, (short)0, fLowLimit, SensorType.Temperature);            
             
             //=========================================
 			//---------------------------------				
@@ -276,11 +276,11 @@ namespace LANNOTRA
 			// channels use.
 			ret = AIProtocol.SetSensorAlarmLimit(gIO, ref cmd, ChDewC, (short)1, fValue, SensorType.Temperature);
 
-			fLilmit = Utility.Str2Float(txtLLimitDewC.Text);
+			fLowLimit = Utility.Str2Float(txtLLimitDewC.Text);
 			if( gIO.useProtocol > 0 )
-				fLilmit = fLilmit*100;
+				fLowLimit = fLowLimit*100;
 			cmd = new CmdDebug("Set_Low_AlarmLimit");
-			ret = AIProtocol.SetSensorAlarmLimit(gIO, ref cmd, ChDewC, (short)0, fLilmit, SensorType.Temperature);            
+			ret = AIProtocol.SetSensorAlarmLimit(gIO, ref cmd, ChDewC, (short)0, fLowLimit, SensorType.Temperature);            
             //=========================================
 			//---------------------------------				
 			modeIndex = (short)cboModeDewF.SelectedIndex;
@@ -302,11 +302,11 @@ namespace LANNOTRA
 			cmd = new CmdDebug("Set_High_AlarmLimit");
 			ret = AIProtocol.SetSensorAlarmLimit(gIO, ref cmd, ChDewF, (short)1, fValue, SensorType.Temperature);
 
-			fLilmit = Utility.Str2Float(txtLLimitDewF.Text);
+			fLowLimit = Utility.Str2Float(txtLLimitDewF.Text);
 			if( gIO.useProtocol > 0 )
-				fLilmit = fLilmit*100;
+				fLowLimit = fLowLimit*100;
 			cmd = new CmdDebug("Set_Low_AlarmLimit");
-			ret = AIProtocol.SetSensorAlarmLimit(gIO, ref cmd, ChDewF, (short)0, fLilmit, SensorType.Temperature);            
+			ret = AIProtocol.SetSensorAlarmLimit(gIO, ref cmd, ChDewF, (short)0, fLowLimit, SensorType.Temperature);            
    			//=========================================
 			//---------------------------------				
 			modeIndex = (short)cboModePM25.SelectedIndex;

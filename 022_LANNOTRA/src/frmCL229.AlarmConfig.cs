@@ -14,7 +14,7 @@ namespace LANNOTRA
         /// </summary>
         private void UpdateAlarmConfig()
         {
-            float data = 0, data1 = 0;
+            float highLimit = 0, lowLimit = 0;
             short index = 0;
             short buzzerTime = 0;
             if (cboBuzzerMode.SelectedIndex == 0 && !short.TryParse(txtBuzzerTime.Text, out buzzerTime))
@@ -48,9 +48,9 @@ namespace LANNOTRA
             }
             // The high limit is written even when the alarm was just disabled, so the device
             // always receives the value currently in the text box.
-            data = Utility.Str2Float(txtHLimitHCHO.Text);
+            highLimit = Utility.Str2Float(txtHLimitHCHO.Text);
             cmd = new CmdDebug("Set_High_AlarmLimit");
-            AIProtocol.SetSensorAlarmLimit(gIO, ref cmd, ChHCHO, 1, data, SensorType.HCHO);
+            AIProtocol.SetSensorAlarmLimit(gIO, ref cmd, ChHCHO, 1, highLimit, SensorType.HCHO);
 
             index = Convert.ToInt16(cboModeTVOC.SelectedIndex);
             if (index == 0)
@@ -63,9 +63,9 @@ namespace LANNOTRA
                 cmd = new CmdDebug("EnableAI_ChAlarmMode");
                 AIProtocol.EnableAI_ChAlarmMode(gIO, ref cmd, ChTVOC, modeDML[index]);
             }
-            data = Utility.Str2Float(txtHLimitTVOC.Text);
+            highLimit = Utility.Str2Float(txtHLimitTVOC.Text);
             cmd = new CmdDebug("Set_High_AlarmLimit");
-            AIProtocol.SetSensorAlarmLimit(gIO, ref cmd, ChTVOC, 1, data, SensorType.TVOC);
+            AIProtocol.SetSensorAlarmLimit(gIO, ref cmd, ChTVOC, 1, highLimit, SensorType.TVOC);
 
 
             index = Convert.ToInt16(cboModeCO2.SelectedIndex);
@@ -79,9 +79,9 @@ namespace LANNOTRA
                 cmd = new CmdDebug("EnableAI_ChAlarmMode");
                 AIProtocol.EnableAI_ChAlarmMode(gIO, ref cmd, ChCO2, modeDML[index]);
             }
-            data = Utility.Str2Float(txtHLimitCO2.Text);
+            highLimit = Utility.Str2Float(txtHLimitCO2.Text);
             cmd = new CmdDebug("Set_High_AlarmLimit");
-            AIProtocol.SetSensorAlarmLimit(gIO, ref cmd, ChCO2, 1, data, SensorType.CO2);
+            AIProtocol.SetSensorAlarmLimit(gIO, ref cmd, ChCO2, 1, highLimit, SensorType.CO2);
 
             index = Convert.ToInt16(cboModeCO.SelectedIndex);
             if (index == 0)
@@ -94,9 +94,9 @@ namespace LANNOTRA
                 cmd = new CmdDebug("EnableAI_ChAlarmMode");
                 AIProtocol.EnableAI_ChAlarmMode(gIO, ref cmd, ChCO, modeDML[index]);
             }
-            data = Utility.Str2Float(txtHLimitCO.Text);
+            highLimit = Utility.Str2Float(txtHLimitCO.Text);
             cmd = new CmdDebug("Set_High_AlarmLimit");
-            AIProtocol.SetSensorAlarmLimit(gIO, ref cmd, ChCO, 1, data, SensorType.CO);
+            AIProtocol.SetSensorAlarmLimit(gIO, ref cmd, ChCO, 1, highLimit, SensorType.CO);
 
             index = Convert.ToInt16(cboModeHumid.SelectedIndex);
             if (index == 0)
@@ -111,14 +111,14 @@ namespace LANNOTRA
             }
             // When gIO.useProtocol is above zero, humidity limits are sent multiplied by 100, so
             // 55.5 becomes 5550. With useProtocol at zero the typed value is sent unchanged.
-            data = Utility.Str2Float(txtHLimitHumid.Text); if (gIO.useProtocol > 0) data *= 100;
+            highLimit = Utility.Str2Float(txtHLimitHumid.Text); if (gIO.useProtocol > 0) highLimit *= 100;
             cmd = new CmdDebug("Set_High_AlarmLimit");
-            AIProtocol.SetSensorAlarmLimit(gIO, ref cmd, ChHumid, 1, data, SensorType.Humidity);
+            AIProtocol.SetSensorAlarmLimit(gIO, ref cmd, ChHumid, 1, highLimit, SensorType.Humidity);
             // Only humidity, temperature and dew point channels get a low limit (argument 0). All
             // the others set just the high limit (argument 1).
-            data1 = Utility.Str2Float(txtLLimitHumid.Text); if (gIO.useProtocol > 0) data1 *= 100;
+            lowLimit = Utility.Str2Float(txtLLimitHumid.Text); if (gIO.useProtocol > 0) lowLimit *= 100;
             cmd = new CmdDebug("Set_Low_AlarmLimit");
-            AIProtocol.SetSensorAlarmLimit(gIO, ref cmd, ChHumid, 0, data1, SensorType.Humidity);
+            AIProtocol.SetSensorAlarmLimit(gIO, ref cmd, ChHumid, 0, lowLimit, SensorType.Humidity);
 
             index = Convert.ToInt16(cboModeTempC.SelectedIndex);
             if (index == 0)
@@ -133,12 +133,12 @@ namespace LANNOTRA
             }
             // Temperature and dew point limits follow the same rule as humidity: when useProtocol
             // is above zero they are scaled by 100, so -12.34 becomes -1234.
-            data = Utility.Str2Float(txtHLimitTempC.Text); if (gIO.useProtocol > 0) data *= 100;
+            highLimit = Utility.Str2Float(txtHLimitTempC.Text); if (gIO.useProtocol > 0) highLimit *= 100;
             cmd = new CmdDebug("Set_High_AlarmLimit");
-            AIProtocol.SetSensorAlarmLimit(gIO, ref cmd, ChTempC, 1, data, SensorType.Temperature);
-            data1 = Utility.Str2Float(txtLLimitTempC.Text); if (gIO.useProtocol > 0) data1 *= 100;
+            AIProtocol.SetSensorAlarmLimit(gIO, ref cmd, ChTempC, 1, highLimit, SensorType.Temperature);
+            lowLimit = Utility.Str2Float(txtLLimitTempC.Text); if (gIO.useProtocol > 0) lowLimit *= 100;
             cmd = new CmdDebug("Set_Low_AlarmLimit");
-            AIProtocol.SetSensorAlarmLimit(gIO, ref cmd, ChTempC, 0, data1, SensorType.Temperature);
+            AIProtocol.SetSensorAlarmLimit(gIO, ref cmd, ChTempC, 0, lowLimit, SensorType.Temperature);
 
             index = Convert.ToInt16(cboModeTempF.SelectedIndex);
             if (index == 0)
@@ -151,14 +151,14 @@ namespace LANNOTRA
                 cmd = new CmdDebug("EnableAI_ChAlarmMode");
                 AIProtocol.EnableAI_ChAlarmMode(gIO, ref cmd, ChTempF, modeDML[index]);
             }
-            data = Utility.Str2Float(txtHLimitTempF.Text); if (gIO.useProtocol > 0) data *= 100;
+            highLimit = Utility.Str2Float(txtHLimitTempF.Text); if (gIO.useProtocol > 0) highLimit *= 100;
             cmd = new CmdDebug("Set_High_AlarmLimit");
             // Temperature in F is sent with SensorType.Temperature, the same type as C, and the
             // dew point channels use it as well; only the channel number tells them apart.
-            AIProtocol.SetSensorAlarmLimit(gIO, ref cmd, ChTempF, 1, data, SensorType.Temperature);
-            data1 = Utility.Str2Float(txtLLimitTempF.Text); if (gIO.useProtocol > 0) data1 *= 100;
+            AIProtocol.SetSensorAlarmLimit(gIO, ref cmd, ChTempF, 1, highLimit, SensorType.Temperature);
+            lowLimit = Utility.Str2Float(txtLLimitTempF.Text); if (gIO.useProtocol > 0) lowLimit *= 100;
             cmd = new CmdDebug("Set_Low_AlarmLimit");
-            AIProtocol.SetSensorAlarmLimit(gIO, ref cmd, ChTempF, 0, data1, SensorType.Temperature);
+            AIProtocol.SetSensorAlarmLimit(gIO, ref cmd, ChTempF, 0, lowLimit, SensorType.Temperature);
 
             index = Convert.ToInt16(cboModeDewC.SelectedIndex);
             if (index == 0)
@@ -171,12 +171,12 @@ namespace LANNOTRA
                 cmd = new CmdDebug("EnableAI_ChAlarmMode");
                 AIProtocol.EnableAI_ChAlarmMode(gIO, ref cmd, ChDewC, modeDML[index]);
             }
-            data = Utility.Str2Float(txtHLimitDewC.Text); if (gIO.useProtocol > 0) data *= 100;
+            highLimit = Utility.Str2Float(txtHLimitDewC.Text); if (gIO.useProtocol > 0) highLimit *= 100;
             cmd = new CmdDebug("Set_High_AlarmLimit");
-            AIProtocol.SetSensorAlarmLimit(gIO, ref cmd, ChDewC, 1, data, SensorType.Temperature);
-            data1 = Utility.Str2Float(txtLLimitDewC.Text); if (gIO.useProtocol > 0) data1 *= 100;
+            AIProtocol.SetSensorAlarmLimit(gIO, ref cmd, ChDewC, 1, highLimit, SensorType.Temperature);
+            lowLimit = Utility.Str2Float(txtLLimitDewC.Text); if (gIO.useProtocol > 0) lowLimit *= 100;
             cmd = new CmdDebug("Set_Low_AlarmLimit");
-            AIProtocol.SetSensorAlarmLimit(gIO, ref cmd, ChDewC, 0, data1, SensorType.Temperature);
+            AIProtocol.SetSensorAlarmLimit(gIO, ref cmd, ChDewC, 0, lowLimit, SensorType.Temperature);
 
             index = Convert.ToInt16(cboModeDewF.SelectedIndex);
             if (index == 0)
@@ -189,12 +189,12 @@ namespace LANNOTRA
                 cmd = new CmdDebug("EnableAI_ChAlarmMode");
                 AIProtocol.EnableAI_ChAlarmMode(gIO, ref cmd, ChDewF, modeDML[index]);
             }
-            data = Utility.Str2Float(txtHLimitDewF.Text); if (gIO.useProtocol > 0) data *= 100;
+            highLimit = Utility.Str2Float(txtHLimitDewF.Text); if (gIO.useProtocol > 0) highLimit *= 100;
             cmd = new CmdDebug("Set_High_AlarmLimit");
-            AIProtocol.SetSensorAlarmLimit(gIO, ref cmd, ChDewF, 1, data, SensorType.Temperature);
-            data1 = Utility.Str2Float(txtLLimitDewF.Text); if (gIO.useProtocol > 0) data1 *= 100;
+            AIProtocol.SetSensorAlarmLimit(gIO, ref cmd, ChDewF, 1, highLimit, SensorType.Temperature);
+            lowLimit = Utility.Str2Float(txtLLimitDewF.Text); if (gIO.useProtocol > 0) lowLimit *= 100;
             cmd = new CmdDebug("Set_Low_AlarmLimit");
-            AIProtocol.SetSensorAlarmLimit(gIO, ref cmd, ChDewF, 0, data1, SensorType.Temperature);
+            AIProtocol.SetSensorAlarmLimit(gIO, ref cmd, ChDewF, 0, lowLimit, SensorType.Temperature);
 
             index = Convert.ToInt16(cboModePM25.SelectedIndex);
             if (index == 0)
@@ -207,11 +207,11 @@ namespace LANNOTRA
                 cmd = new CmdDebug("EnableAI_ChAlarmMode");
                 AIProtocol.EnableAI_ChAlarmMode(gIO, ref cmd, ChPM25, modeDML[index]);
             }
-            data = Utility.Str2Float(txtHLimitPM25.Text);
+            highLimit = Utility.Str2Float(txtHLimitPM25.Text);
             // Particulate mass limits that are zero or negative are clamped to 0 before sending.
-            if (data <= 0) data = 0;
+            if (highLimit <= 0) highLimit = 0;
             cmd = new CmdDebug("Set_High_AlarmLimit");
-            AIProtocol.SetSensorAlarmLimit(gIO, ref cmd, ChPM25, 1, data, SensorType.PM25);
+            AIProtocol.SetSensorAlarmLimit(gIO, ref cmd, ChPM25, 1, highLimit, SensorType.PM25);
 
             index = Convert.ToInt16(cboModePM1.SelectedIndex);
             if (index == 0)
@@ -224,10 +224,10 @@ namespace LANNOTRA
                 cmd = new CmdDebug("EnableAI_ChAlarmMode");
                 AIProtocol.EnableAI_ChAlarmMode(gIO, ref cmd, ChPM1, modeDML[index]);
             }
-            data = Utility.Str2Float(txtHLimitPM1.Text);
-            if (data <= 0) data = 0;
+            highLimit = Utility.Str2Float(txtHLimitPM1.Text);
+            if (highLimit <= 0) highLimit = 0;
             cmd = new CmdDebug("Set_High_AlarmLimit");
-            AIProtocol.SetSensorAlarmLimit(gIO, ref cmd, ChPM1, 1, data, SensorType.PM1);
+            AIProtocol.SetSensorAlarmLimit(gIO, ref cmd, ChPM1, 1, highLimit, SensorType.PM1);
 
             index = Convert.ToInt16(cboModePM10.SelectedIndex);
             if (index == 0)
@@ -240,10 +240,10 @@ namespace LANNOTRA
                 cmd = new CmdDebug("EnableAI_ChAlarmMode");
                 AIProtocol.EnableAI_ChAlarmMode(gIO, ref cmd, ChPM10, modeDML[index]);
             }
-            data = Utility.Str2Float(txtHLimitPM10.Text);
-            if (data <= 0) data = 0;
+            highLimit = Utility.Str2Float(txtHLimitPM10.Text);
+            if (highLimit <= 0) highLimit = 0;
             cmd = new CmdDebug("Set_High_AlarmLimit");
-            AIProtocol.SetSensorAlarmLimit(gIO, ref cmd, ChPM10, 1, data, SensorType.PM10);
+            AIProtocol.SetSensorAlarmLimit(gIO, ref cmd, ChPM10, 1, highLimit, SensorType.PM10);
 
 
             index = Convert.ToInt16(cboModePMCnt0.SelectedIndex);
@@ -257,12 +257,12 @@ namespace LANNOTRA
                 cmd = new CmdDebug("EnableAI_ChAlarmMode");
                 AIProtocol.EnableAI_ChAlarmMode(gIO, ref cmd, ChPCnt0, modeDML[index]);
             }
-            data = Utility.Str2Float(txtHLimitPMCnt0.Text);
+            highLimit = Utility.Str2Float(txtHLimitPMCnt0.Text);
             // Particle count limits that are zero or negative are forced to 1, not 0, which sets
             // them apart from the mass channels above.
-            if (data <= 0) data = 1;
+            if (highLimit <= 0) highLimit = 1;
             cmd = new CmdDebug("Set_High_AlarmLimit");
-            AIProtocol.SetSensorAlarmLimit(gIO, ref cmd, ChPCnt0, 1, data, SensorType.ParticleCnt);
+            AIProtocol.SetSensorAlarmLimit(gIO, ref cmd, ChPCnt0, 1, highLimit, SensorType.ParticleCnt);
 
             index = Convert.ToInt16(cboModePMCnt1.SelectedIndex);
             if (index == 0)
@@ -275,10 +275,10 @@ namespace LANNOTRA
                 cmd = new CmdDebug("EnableAI_ChAlarmMode");
                 AIProtocol.EnableAI_ChAlarmMode(gIO, ref cmd, ChPCnt1, modeDML[index]);
             }
-            data = Utility.Str2Float(txtHLimitPMCnt1.Text);
-            if (data <= 0) data = 1;
+            highLimit = Utility.Str2Float(txtHLimitPMCnt1.Text);
+            if (highLimit <= 0) highLimit = 1;
             cmd = new CmdDebug("Set_High_AlarmLimit");
-            AIProtocol.SetSensorAlarmLimit(gIO, ref cmd, ChPCnt1, 1, data, SensorType.ParticleCnt);
+            AIProtocol.SetSensorAlarmLimit(gIO, ref cmd, ChPCnt1, 1, highLimit, SensorType.ParticleCnt);
 
             index = Convert.ToInt16(cboModePMCnt2.SelectedIndex);
             if (index == 0)
@@ -291,10 +291,10 @@ namespace LANNOTRA
                 cmd = new CmdDebug("EnableAI_ChAlarmMode");
                 AIProtocol.EnableAI_ChAlarmMode(gIO, ref cmd, ChPCnt2, modeDML[index]);
             }
-            data = Utility.Str2Float(txtHLimitPMCnt2.Text);
-            if (data <= 0) data = 1;
+            highLimit = Utility.Str2Float(txtHLimitPMCnt2.Text);
+            if (highLimit <= 0) highLimit = 1;
             cmd = new CmdDebug("Set_High_AlarmLimit");
-            AIProtocol.SetSensorAlarmLimit(gIO, ref cmd, ChPCnt2, 1, data, SensorType.ParticleCnt);
+            AIProtocol.SetSensorAlarmLimit(gIO, ref cmd, ChPCnt2, 1, highLimit, SensorType.ParticleCnt);
 
             index = Convert.ToInt16(cboModePMCnt3.SelectedIndex);
             if (index == 0)
@@ -307,10 +307,10 @@ namespace LANNOTRA
                 cmd = new CmdDebug("EnableAI_ChAlarmMode");
                 AIProtocol.EnableAI_ChAlarmMode(gIO, ref cmd, ChPCnt3, modeDML[index]);
             }
-            data = Utility.Str2Float(txtHLimitPMCnt3.Text);
-            if (data <= 0) data = 1;
+            highLimit = Utility.Str2Float(txtHLimitPMCnt3.Text);
+            if (highLimit <= 0) highLimit = 1;
             cmd = new CmdDebug("Set_High_AlarmLimit");
-            AIProtocol.SetSensorAlarmLimit(gIO, ref cmd, ChPCnt3, 1, data, SensorType.ParticleCnt);
+            AIProtocol.SetSensorAlarmLimit(gIO, ref cmd, ChPCnt3, 1, highLimit, SensorType.ParticleCnt);
 
             index = Convert.ToInt16(cboModePMCnt4.SelectedIndex);
             if (index == 0)
@@ -323,10 +323,10 @@ namespace LANNOTRA
                 cmd = new CmdDebug("EnableAI_ChAlarmMode");
                 AIProtocol.EnableAI_ChAlarmMode(gIO, ref cmd, ChPCnt4, modeDML[index]);
             }
-            data = Utility.Str2Float(txtHLimitPMCnt4.Text);
-            if (data <= 0) data = 1;
+            highLimit = Utility.Str2Float(txtHLimitPMCnt4.Text);
+            if (highLimit <= 0) highLimit = 1;
             cmd = new CmdDebug("Set_High_AlarmLimit");
-            AIProtocol.SetSensorAlarmLimit(gIO, ref cmd, ChPCnt4, 1, data, SensorType.ParticleCnt);
+            AIProtocol.SetSensorAlarmLimit(gIO, ref cmd, ChPCnt4, 1, highLimit, SensorType.ParticleCnt);
 
             index = Convert.ToInt16(cboModePMCnt5.SelectedIndex);
             if (index == 0)
@@ -339,10 +339,10 @@ namespace LANNOTRA
                 cmd = new CmdDebug("EnableAI_ChAlarmMode");
                 AIProtocol.EnableAI_ChAlarmMode(gIO, ref cmd, ChPCnt5, modeDML[index]);
             }
-            data = Utility.Str2Float(txtHLimitPMCnt5.Text);
-            if (data <= 0) data = 1;
+            highLimit = Utility.Str2Float(txtHLimitPMCnt5.Text);
+            if (highLimit <= 0) highLimit = 1;
             cmd = new CmdDebug("Set_High_AlarmLimit");
-            AIProtocol.SetSensorAlarmLimit(gIO, ref cmd, ChPCnt5, 1, data, SensorType.ParticleCnt);
+            AIProtocol.SetSensorAlarmLimit(gIO, ref cmd, ChPCnt5, 1, highLimit, SensorType.ParticleCnt);
 
             // Bit i of the mask is set when buzzer checkbox i is ticked, so the mask follows the
             // order of ckBuzzers3040, not the order the channels are written above. For example,

@@ -16,7 +16,7 @@
         private void UpdateAlarmConfig(){
             // Each channel is handled in the same order: its alarm mode is set first, then its
             // limit or limits. The method ends by reading everything back.
-            float fValue=0,fValue1=0;
+            float fValue=0,fLowLimit=0;
             short mode;
             // Indexed by each combo box's SelectedIndex. Index 0 ("D") is never sent, because mode
             // 0 takes the disable branch, so 1 sends "M" and 2 sends "L". Every mode combo box
@@ -49,13 +49,13 @@
               cmdDebug = new CmdDebug("EnableAI_ChAlarmMode");
               err=AIProtocol.EnableAI_ChAlarmMode(gIO,ref cmdDebug,ChWindDirect,AlarmMode[mode]);
             }
-            fValue1=Utility.Str2Float(txtLLimitWindDir.Text);
+            fLowLimit=Utility.Str2Float(txtLLimitWindDir.Text);
             // Negative wind-direction limits are raised to 0, so "-5" is sent as 0 and the box
             // shows "0".
-            if(fValue1<0) fValue1=0;
-            txtLLimitWindDir.Text=fValue1.ToString();
+            if(fLowLimit<0) fLowLimit=0;
+            txtLLimitWindDir.Text=fLowLimit.ToString();
             cmdDebug = new CmdDebug("Set_Low_AlarmLimit");
-            err=AIProtocol.SetSensorAlarmLimit(gIO,ref cmdDebug,ChWindDirect,0,fValue1,SensorType.WinDirect);
+            err=AIProtocol.SetSensorAlarmLimit(gIO,ref cmdDebug,ChWindDirect,0,fLowLimit,SensorType.WinDirect);
             fValue=Utility.Str2Float(txtHLimitWindDir.Text);
             cmdDebug = new CmdDebug("Set_High_AlarmLimit");
             if(fValue<0) fValue=0;
@@ -130,10 +130,10 @@
             cmdDebug = new CmdDebug("Set_High_AlarmLimit");
             err=AIProtocol.SetSensorAlarmLimit(gIO,ref cmdDebug,ChHumid,1,fValue,SensorType.Humidity);
 
-            fValue1=Utility.Str2Float(txtLLimitHumid.Text);
-            if(gIO.useProtocol>0) fValue1*=100;
+            fLowLimit=Utility.Str2Float(txtLLimitHumid.Text);
+            if(gIO.useProtocol>0) fLowLimit*=100;
             cmdDebug = new CmdDebug("Set_Low_AlarmLimit");
-            err=AIProtocol.SetSensorAlarmLimit(gIO,ref cmdDebug,ChHumid,0,fValue1,SensorType.Humidity);
+            err=AIProtocol.SetSensorAlarmLimit(gIO,ref cmdDebug,ChHumid,0,fLowLimit,SensorType.Humidity);
             //TempC
             mode=(short)cboModeTempC.SelectedIndex;
             if(mode==0){//Disable
@@ -148,10 +148,10 @@
             cmdDebug = new CmdDebug("Set_High_AlarmLimit");
             err=AIProtocol.SetSensorAlarmLimit(gIO,ref cmdDebug,ChTempC,1,fValue,SensorType.Temperature);
 
-            fValue1=Utility.Str2Float(txtLLimitTempC.Text);
-            if(gIO.useProtocol>0) fValue1*=100;
+            fLowLimit=Utility.Str2Float(txtLLimitTempC.Text);
+            if(gIO.useProtocol>0) fLowLimit*=100;
             cmdDebug = new CmdDebug("Set_Low_AlarmLimit");
-            err=AIProtocol.SetSensorAlarmLimit(gIO,ref cmdDebug,ChTempC,0,fValue1,SensorType.Temperature);
+            err=AIProtocol.SetSensorAlarmLimit(gIO,ref cmdDebug,ChTempC,0,fLowLimit,SensorType.Temperature);
             //TempF
             mode=(short)cboModeTempF.SelectedIndex;
             if(mode==0){//Disable
@@ -166,10 +166,10 @@
             cmdDebug = new CmdDebug("Set_High_AlarmLimit");
             err=AIProtocol.SetSensorAlarmLimit(gIO,ref cmdDebug,ChTempF,1,fValue,SensorType.Temperature);
 
-            fValue1=Utility.Str2Float(txtLLimitTempF.Text);
-            if(gIO.useProtocol>0) fValue1*=100;
+            fLowLimit=Utility.Str2Float(txtLLimitTempF.Text);
+            if(gIO.useProtocol>0) fLowLimit*=100;
             cmdDebug = new CmdDebug("Set_Low_AlarmLimit");
-            err=AIProtocol.SetSensorAlarmLimit(gIO,ref cmdDebug,ChTempF,0,fValue1,SensorType.Temperature);
+            err=AIProtocol.SetSensorAlarmLimit(gIO,ref cmdDebug,ChTempF,0,fLowLimit,SensorType.Temperature);
             //DewC
             mode=(short)cboModeDewC.SelectedIndex;
             if(mode==0){//Disable
@@ -184,10 +184,10 @@
             cmdDebug = new CmdDebug("Set_High_AlarmLimit");
             err=AIProtocol.SetSensorAlarmLimit(gIO,ref cmdDebug,ChDewC,1,fValue,SensorType.Temperature);
 
-            fValue1=Utility.Str2Float(txtLLimitDewC.Text);
-            if(gIO.useProtocol>0) fValue1*=100;
+            fLowLimit=Utility.Str2Float(txtLLimitDewC.Text);
+            if(gIO.useProtocol>0) fLowLimit*=100;
             cmdDebug = new CmdDebug("Set_Low_AlarmLimit");
-            err=AIProtocol.SetSensorAlarmLimit(gIO,ref cmdDebug,ChDewC,0,fValue1,SensorType.Temperature);
+            err=AIProtocol.SetSensorAlarmLimit(gIO,ref cmdDebug,ChDewC,0,fLowLimit,SensorType.Temperature);
             //DewF
             mode=(short)cboModeDewF.SelectedIndex;
             if(mode==0){//Disable
@@ -202,10 +202,10 @@
             cmdDebug = new CmdDebug("Set_High_AlarmLimit");
             err=AIProtocol.SetSensorAlarmLimit(gIO,ref cmdDebug,ChDewF,1,fValue,SensorType.Temperature);
 
-            fValue1=Utility.Str2Float(txtLLimitDewF.Text);
-            if(gIO.useProtocol>0) fValue1*=100;
+            fLowLimit=Utility.Str2Float(txtLLimitDewF.Text);
+            if(gIO.useProtocol>0) fLowLimit*=100;
             cmdDebug = new CmdDebug("Set_Low_AlarmLimit");
-            err=AIProtocol.SetSensorAlarmLimit(gIO,ref cmdDebug,ChDewF,0,fValue1,SensorType.Temperature);
+            err=AIProtocol.SetSensorAlarmLimit(gIO,ref cmdDebug,ChDewF,0,fLowLimit,SensorType.Temperature);
 
            // Reading back refreshes the limit boxes and mode boxes from the module and
            // re-evaluates whether the digital output panel is enabled.

@@ -868,19 +868,19 @@ namespace LANNOTRA
             Var.waitFlag = true;
             if (Var.waitReady())
             {
-                double go;
-                if (!double.TryParse(txtHumidityOffset.Text, out go))
+                double offset;
+                if (!double.TryParse(txtHumidityOffset.Text, out offset))
                 {
                     Var.waitFlag = false;
                     return;
                 }
                 if (rdo1th.Checked)
-                    go = go + 1;
+                    offset = offset + 1;
                 else
-                    go = go + 0.1;
+                    offset = offset + 0.1;
                 short err = 0;
                 CmdDebug cmdID = new CmdDebug("SetHumidityOffset");
-                err = AIProtocol.SetSensorOffset(this.gIO, ref cmdID, go, SensorType.Humidity);
+                err = AIProtocol.SetSensorOffset(this.gIO, ref cmdID, offset, SensorType.Humidity);
                 if (err == 0)
                 {
                     // Reads the offset back so the box shows the value the device stored, not the
@@ -913,19 +913,19 @@ namespace LANNOTRA
             {
                 // Same stepping as the up button, in the other direction. For example, 2.5 becomes
                 // 1.5 or 2.4.
-                double go;
-                if (!double.TryParse(txtHumidityOffset.Text, out go))
+                double offset;
+                if (!double.TryParse(txtHumidityOffset.Text, out offset))
                 {
                     Var.waitFlag = false;
                     return;
                 }
                 if (rdo1th.Checked)
-                    go = go - 1;
+                    offset = offset - 1;
                 else
-                    go = go - 0.1;
+                    offset = offset - 0.1;
                 short err = 0;
                 CmdDebug cmdID = new CmdDebug("SetHumidityOffset");
-                err = AIProtocol.SetSensorOffset(this.gIO, ref cmdID, go, SensorType.Humidity);
+                err = AIProtocol.SetSensorOffset(this.gIO, ref cmdID, offset, SensorType.Humidity);
                 if (err == 0)
                 {
                     GetHumidityOffset();
@@ -940,19 +940,19 @@ namespace LANNOTRA
             if (Var.waitReady())
             {
                 // Uses the same step size choice, rdo1th, as the humidity buttons.
-                double go;
-                if (!double.TryParse(txtTemperatureOffset.Text, out go))
+                double offset;
+                if (!double.TryParse(txtTemperatureOffset.Text, out offset))
                 {
                     Var.waitFlag = false;
                     return;
                 }
                 if (rdo1th.Checked)
-                    go = go + 1;
+                    offset = offset + 1;
                 else
-                    go = go + 0.1;
+                    offset = offset + 0.1;
                 short err = 0;
                 CmdDebug cmdID = new CmdDebug("SetHumidityOffset");
-                AIProtocol.SetSensorOffset(this.gIO, ref cmdID, go, SensorType.Temperature);
+                AIProtocol.SetSensorOffset(this.gIO, ref cmdID, offset, SensorType.Temperature);
                 if (err == 0)
                 {
                     GetTemperatureOffset();

@@ -1708,18 +1708,18 @@ namespace LANNOTRA
         {
             short ret = (short)0;
             CmdDebug cmdD = new CmdDebug("SetPower_Safe_AI");
-            UInt16 setData = (UInt16)0; 
-            UInt16 data2 = (UInt16)0;
+            UInt16 powerOnMask = (UInt16)0; 
+            UInt16 safeMask = (UInt16)0;
 
             // Bit i comes from element i. For example, bytes {1,0,1} give the mask 5.
-            for (int i = 0; i < uiCtrl.DOCh; i++) setData += (UInt16)(this.powerOnBit[i] << i);
-            for (int i = 0; i < uiCtrl.DOCh; i++) data2 += (UInt16)(this.safeBit[i] << i);
+            for (int i = 0; i < uiCtrl.DOCh; i++) powerOnMask += (UInt16)(this.powerOnBit[i] << i);
+            for (int i = 0; i < uiCtrl.DOCh; i++) safeMask += (UInt16)(this.safeBit[i] << i);
 
-            ret = AIProtocol.SetPower_Safe_AI(this.gIO, ref cmdD, setData, data2);
+            ret = AIProtocol.SetPower_Safe_AI(this.gIO, ref cmdD, powerOnMask, safeMask);
             if (ret == (short)0)
             {
-                this.powerONValue = setData;
-                this.safeValue = data2;
+                this.powerONValue = powerOnMask;
+                this.safeValue = safeMask;
 
                 GetPowerOnSafeConfig();
             }

@@ -817,20 +817,20 @@ namespace LANNOTRA
         {
             short st = 0;
             CmdDebug dbg = new CmdDebug("SetPower_Safe_AI");
-            ushort pOn = 0, sat = 0;
+            ushort powerOnMask = 0, safeMask = 0;
 
             // Each DO channel j becomes bit j of the mask. For example, powerOnBit {1,0,1,1} gives
             // 1 + 4 + 8 = 13 (binary 1101). The += acts as a bitwise OR only because every entry
             // is 0 or 1.
-            for (int j = 0; j < uiCtrl.DOCh; j++) pOn += (ushort)(powerOnBit[j] << j);
-            for (int j = 0; j < uiCtrl.DOCh; j++) sat += (ushort)(safeBit[j] << j);
-            st = AIProtocol.SetPower_Safe_AI(gIO, ref dbg, pOn, sat);
+            for (int j = 0; j < uiCtrl.DOCh; j++) powerOnMask += (ushort)(powerOnBit[j] << j);
+            for (int j = 0; j < uiCtrl.DOCh; j++) safeMask += (ushort)(safeBit[j] << j);
+            st = AIProtocol.SetPower_Safe_AI(gIO, ref dbg, powerOnMask, safeMask);
             // On success the values are read back from the device, so the checkboxes show what was
             // stored rather than what was sent.
             if (st == 0)
             {
-                powerONValue = pOn;
-                safeValue = sat;
+                powerONValue = powerOnMask;
+                safeValue = safeMask;
 
                 GetPowerOnSafeConfig();
             }
@@ -840,20 +840,20 @@ namespace LANNOTRA
         private short GetPowerOnSafeConfig()
         {
             short st = 0;
-            ushort pOn = 0, sat = 0;
+            ushort powerOnMask = 0, safeMask = 0;
             CheckBox[] ckArray = { cKDO0, cKDO1, cKDO2, cKDO3 };
 
             CmdDebug dbg = new CmdDebug("GetPower_Safe_AI");
             // A failed read leaves powerONValue, safeValue and the checkboxes as they were.
-            st = AIProtocol.GetPower_Safe_AI(gIO, ref dbg, ref pOn, ref sat);
+            st = AIProtocol.GetPower_Safe_AI(gIO, ref dbg, ref powerOnMask, ref safeMask);
             if (st != 0)
                 return st;
-            powerONValue = pOn;
-            safeValue = sat;
+            powerONValue = powerOnMask;
+            safeValue = safeMask;
 
             // powerOnBit and safeBit must have room for gIO.module.doCh entries.
-            Protocol.toBinary((uint)pOn, gIO.module.doCh, powerOnBit);
-            Protocol.toBinary((uint)sat, gIO.module.doCh, safeBit);
+            Protocol.toBinary((uint)powerOnMask, gIO.module.doCh, powerOnBit);
+            Protocol.toBinary((uint)safeMask, gIO.module.doCh, safeBit);
 
             for (short i = 0; i < uiCtrl.DOCh; i++)
             {

@@ -945,21 +945,21 @@ namespace LANNOTRA
         {
             short result = 0;
             CmdDebug cmdDebug = new CmdDebug("SetPower_Safe_AI");
-            UInt16 powerOnValue = 0, safeValue1 = 0;
+            UInt16 powerOnMask = 0, safeMask = 0;
             for (int x = 0; x < uiCtrl.DOCh; x++)
-                powerOnValue += (UInt16)((int)powerOnBit[x] << x);
+                powerOnMask += (UInt16)((int)powerOnBit[x] << x);
             for (int x = 0; x < uiCtrl.DOCh; x++)
-                safeValue1 += (UInt16)((int)safeBit[x] << x);
+                safeMask += (UInt16)((int)safeBit[x] << x);
             // Power-on and safe words always go out together. Changing one set resends the other
             // set's bits as held here, so powerOnBit and safeBit must already match the module.
             // GetPowerOnSafeConfig during UIRefresh fills them.
-            result = AIProtocol.SetPower_Safe_AI(this.gIO, ref cmdDebug, powerOnValue, safeValue1);
+            result = AIProtocol.SetPower_Safe_AI(this.gIO, ref cmdDebug, powerOnMask, safeMask);
             if (result == 0)
             {
                 // The cached words change only on success, followed by a readback so the
                 // checkboxes show what the module holds.
-                this.powerONValue = powerOnValue;
-                this.safeValue = safeValue1;
+                this.powerONValue = powerOnMask;
+                this.safeValue = safeMask;
                 GetPowerOnSafeConfig();
             }
             return result;

@@ -81,27 +81,27 @@ namespace LANNOTRA
                 string fpath = Document.searchResultPath;
                 // The file name is built from the module's IO parameters, so each parameter set
                 // overwrites its own .ini in searchResultPath.
-                string title = Utility.ToIOParameter(gIO) + ".ini";
-                Log log = new Log(fpath, title);
+                string fileName = Utility.ToIOParameter(gIO) + ".ini";
+                Log log = new Log(fpath, fileName);
                 // The file is restarted with the [SYSTEM] header before the comment block and
                 // command lines are written after it.
                 log.OpenOverwrite("[SYSTEM]");
-                List<string> ss = new List<string>();
-                ss.Add("[COMMENTS]");
-                foreach (string sline in OffLineIO.INIComment)
-                    ss.Add(sline);
+                List<string> lines = new List<string>();
+                lines.Add("[COMMENTS]");
+                foreach (string comment in OffLineIO.INIComment)
+                    lines.Add(comment);
                 // The count is written in hex. For example, 26 commands give TOTAL=1A, and an
                 // empty list gives TOTAL=0 with no entries after it.
-                ss.Add("TOTAL=" + String.Format("{0:X}", gIO.offlineCmdList.Count));
+                lines.Add("TOTAL=" + String.Format("{0:X}", gIO.offlineCmdList.Count));
                 int ctr = 0;
                 // offlineTitleList is indexed in step with offlineCmdList, so it must hold at
                 // least as many entries. A shorter title list throws partway through.
-                foreach (String rs in gIO.offlineCmdList)
+                foreach (String command in gIO.offlineCmdList)
                 {
-                    ss.Add(String.Format("{0}={1}", gIO.offlineTitleList[ctr], rs));
+                    lines.Add(String.Format("{0}={1}", gIO.offlineTitleList[ctr], command));
                     ctr++;
                 }
-                log.Overwrite(ss);
+                log.Overwrite(lines);
             }
         }
 

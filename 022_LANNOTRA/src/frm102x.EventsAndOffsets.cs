@@ -476,9 +476,9 @@ namespace LANNOTRA
 				int i = 0;
 				// Titles pair with commands by position, so offlineTitleList needs at least as
 				// many entries as offlineCmdList.
-				foreach (string info in gIO.offlineCmdList)
+				foreach (string command in gIO.offlineCmdList)
 				{
-					UIVal.Add(string.Format("{0}={1}",gIO.offlineTitleList[i],info));
+					UIVal.Add(string.Format("{0}={1}",gIO.offlineTitleList[i],command));
 					i++;
 				}
 				parameter.Overwrite(UIVal);

@@ -2186,11 +2186,11 @@ namespace LANNOTRA
               INICMD.Add("TOTAL=" + string.Format("{0:X}", gIO.offlineCmdList.Count));
 
               int c = 0;
-              foreach (string para in gIO.offlineCmdList)
+              foreach (string command in gIO.offlineCmdList)
               {
                   // Titles and commands are paired by position, so offlineTitleList must be at
                   // least as long as offlineCmdList and in the same order.
-                  INICMD.Add(string.Format("{0}={1}",gIO.offlineTitleList[c], para));
+                  INICMD.Add(string.Format("{0}={1}",gIO.offlineTitleList[c], command));
                   c++;
               }
               INItmp.Overwrite(INICMD);

@@ -3,7 +3,7 @@ using System.Windows.Forms;
 
 namespace LANNOTRA
 {
-  /// <summary>GetAOTypeSlew, which only frmUI6026.cs (left out for the fuller frmUI6026.4.cs) held.</summary>
+  /// <summary>GetAOTypeSlew, which only frmUI6026.cs (left out for the fuller frmUI6026.AnalogOutput.cs) held.</summary>
   public partial class frmUI6026
   {
     private void GetAOTypeSlew(short chIndex)

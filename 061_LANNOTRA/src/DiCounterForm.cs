@@ -412,7 +412,7 @@ namespace LANNOTRA
 
                 // TT and CC are sent back unchanged; only the edge bit differs from what
                 // GetCntEdge last read into IoHandle.
-                Int16 retval = Protocol.SetModuleConfig(IoHandle, ref cmdDebug, (byte)IoHandle.netAddress, (byte)IoHandle.TT, (byte)IoHandle.CC, (byte)cc);
+                Int16 retval = Protocol.SetModuleConfig(IoHandle, ref cmdDebug, (byte)IoHandle.netAddress, (byte)IoHandle.TT, (byte)IoHandle.CC, cc);
             }
             else
             {

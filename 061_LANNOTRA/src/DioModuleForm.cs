@@ -264,7 +264,7 @@ namespace LANNOTRA
                 // activated is cleared while the selection is set from the module and then set to
                 // true, even if it was false before the call.
                 activated = false;
-                cboDIReverse.SelectedIndex = (Int16)val;
+                cboDIReverse.SelectedIndex = val;
                 activated = true;
             }
         }

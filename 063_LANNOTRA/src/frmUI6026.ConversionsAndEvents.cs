@@ -170,7 +170,7 @@ namespace LANNOTRA
 						{
 							aoFloatToHex(rawData, -10, 10, -2048, 2047, ref result);
 							if (result < 0)
-								result = (int)(4096 + result);
+								result = 4096 + result;
 						}
 						else
 							aoFloatToHex(rawData, -10, 10, -32768, 32767, ref result);
@@ -200,7 +200,7 @@ namespace LANNOTRA
                             if (result >= 0)
                                 break;
                             else
-                                result = (int)(4096 + result);
+                                result = 4096 + result;
 						}
 						else
 							aoFloatToHex(rawData, -5, 5, -32768, 32767, ref result);

@@ -333,7 +333,7 @@ namespace DCON_Utility
 
                 for (i = 0; i < sOption.baudrate.Count; i++)
                 {
-                    baudRate = (short)sOption.baudrate[i];
+                    baudRate = sOption.baudrate[i];
                     // On a backplane, any stored rate shows as 115200 only. The list contents are
                     // ignored.
                     if (isBackplane)

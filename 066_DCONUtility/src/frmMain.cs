@@ -1355,7 +1355,7 @@ namespace DCON_Utility
                                         if (currentPort.existState == 1 && io.slotComportNumber == -1)
                                         {
                                             if (currentPort.opened == false && currentPort.CommInterface == 0)
-                                                currentPort.Open(Var.BaudRateSelection[(int)(io.useBaudrate)],
+                                                currentPort.Open(Var.BaudRateSelection[io.useBaudrate],
                                                                 (byte)io.useDataBit,
                                                                 (byte)io.useParity,
                                                                 (byte)io.useStopBit);
@@ -1693,7 +1693,7 @@ namespace DCON_Utility
                     if (t.Text.Substring(0, 3) == "COM")
                     {
                         infoCol = t.Text.Split(':');
-                        if ((short)Convert.ToInt16(infoCol[0].Substring(3)) == currentPort.portNum)
+                        if (Convert.ToInt16(infoCol[0].Substring(3)) == currentPort.portNum)
                         {
                             treeV.SelectedNode = null;//as in ClearCOMNode
                             t.Nodes.Clear();
@@ -3242,7 +3242,7 @@ namespace DCON_Utility
                                     else
                                     {
                                         if (currentPort.opened == false)
-                                            currentPort.Open(Var.BaudRateSelection[(int)(io.useBaudrate)],
+                                            currentPort.Open(Var.BaudRateSelection[io.useBaudrate],
                                                             (byte)io.useDataBit,
                                                             (byte)io.useParity,
                                                             (byte)io.useStopBit);

@@ -102,7 +102,7 @@ namespace DCON_Utility
                         break;
                     i++;
                 }
-                selectedIO = i < currentClient.searchIOList.Count ? (LANNOTRA.CIO)currentClient.searchIOList[i] : new LANNOTRA.CIO(currentClient);
+                selectedIO = i < currentClient.searchIOList.Count ? currentClient.searchIOList[i] : new LANNOTRA.CIO(currentClient);
             }
             else
                 selectedIO = new LANNOTRA.CIO(currentClient);
@@ -256,7 +256,7 @@ namespace DCON_Utility
                     // port.
                     if (selectedIO.slotComportNumber > 0)
                     {
-                        status = (short)selectedIO.OpenSlotComport();
+                        status = selectedIO.OpenSlotComport();
                         LANNOTRA.Document.TLog("Search", "port =" + selectedIO.slotComportNumber.ToString() + " isOpen =" + selectedIO.slotUart.IsOpen);                        
                     }
                     else
@@ -331,7 +331,7 @@ namespace DCON_Utility
                             selectedIO.useParity = 1;
                             selectedIO.useStopBit = 1;
                         }
-                        selectedIO.usePort = (short)currentClient.portNum;                        
+                        selectedIO.usePort = currentClient.portNum;                        
                         // For a backplane COM client on interface 0, the address is 0 and the
                         // combo selects the slot. All other cases address the module by the number
                         // in the command text.
@@ -347,13 +347,13 @@ namespace DCON_Utility
                                 selectedIO.slotLocate = -1;
                                 // This reads the two address hex characters, after the lead character
                                 // except for RTU. For "$01M" it reads "01", which is address 1.
-                                selectedIO.netAddress = (byte)Convert.ToByte(txtCmd.Text.Substring(cboProtocol.SelectedIndex == 1 ? 0 : 1, 2), 16);
+                                selectedIO.netAddress = Convert.ToByte(txtCmd.Text.Substring(cboProtocol.SelectedIndex == 1 ? 0 : 1, 2), 16);
                             }   
                         }
                         else
                         {
                             selectedIO.slotLocate = -1;
-                            selectedIO.netAddress = (byte)Convert.ToByte(txtCmd.Text.Substring(cboProtocol.SelectedIndex == 1 ? 0 : 1, 2), 16);
+                            selectedIO.netAddress = Convert.ToByte(txtCmd.Text.Substring(cboProtocol.SelectedIndex == 1 ? 0 : 1, 2), 16);
                         }
                     }                    
                     if (cboProtocol.SelectedIndex == 0)
@@ -403,7 +403,7 @@ namespace DCON_Utility
                         rtuRec = new byte[1024];
                         // The first frame byte is the slave address. It replaces the address set
                         // above, whichever interface is in use.
-                        selectedIO.netAddress = (byte)rtuCmd[0];
+                        selectedIO.netAddress = rtuCmd[0];
                         status = selectedIO.doModbusCmd(p, (short)rtuCmd.Length, rtuCmd, ref readCnt, rtuRec, ref wT);
                         // Status 0 and status 13 show the reply alone. Other statuses add the
                         // error text after whatever reply was received.
@@ -687,7 +687,7 @@ namespace DCON_Utility
                         hasBackplaneCOM = true;
                         // Substring(3) removes "COM", so "COM3" gives port 3.
                         _port = Convert.ToInt16(temp[0].Substring(3));
-                        newClient = LANNOTRA.ClientPool.GetClientPort((short)_port);
+                        newClient = LANNOTRA.ClientPool.GetClientPort(_port);
                     }
                     else
                     {
@@ -702,7 +702,7 @@ namespace DCON_Utility
                 else
                 {
                     _port = Convert.ToInt16(temp[0].Substring(3));
-                    newClient = LANNOTRA.ClientPool.GetClientPort((short)_port);
+                    newClient = LANNOTRA.ClientPool.GetClientPort(_port);
                 }
                 // A port that is not in the pool gets a new ClientPort. That client has no
                 // searched modules, so the module is chosen by hand.
@@ -757,7 +757,7 @@ namespace DCON_Utility
                         ioFromClientPort = false;
                         return;
                     }
-                    selectedIO = (LANNOTRA.CIO)terminalIOList[cboIOList.SelectedIndex];
+                    selectedIO = terminalIOList[cboIOList.SelectedIndex];
                     if (selectedIO.module.moduleType != (byte)LANNOTRA.Module.Type.None)
                     {
                         ChangeIOParameter();
@@ -952,7 +952,7 @@ namespace DCON_Utility
                     {
                         // Selecting index 0 starts cboIOList_SelectedIndexChanged. That handler
                         // picks the same module again from terminalIOList.
-                        selectedIO = (LANNOTRA.CIO)terminalIOList[0];
+                        selectedIO = terminalIOList[0];
                         ChangeIOParameter();
                         cboIOList.SelectedIndex = 0;
                     }

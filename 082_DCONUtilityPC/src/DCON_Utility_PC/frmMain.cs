@@ -2219,7 +2219,7 @@ namespace DCON_Utility_PC
                         // index past the end falls back to the last plug-in.
                         if (updateIndex >= Utility.objList.Count - 1)
                             updateIndex = Utility.objList.Count - 1;
-                        IPlugin own = (IPlugin)Utility.objList[updateIndex];
+                        IPlugin own = Utility.objList[updateIndex];
                         CIO io = own.GetIO();
 
 
@@ -2356,7 +2356,7 @@ namespace DCON_Utility_PC
                     {
                         if (updateIndex >= Utility.objList.Count - 1)
                             updateIndex = 0;
-                        IPlugin own = (IPlugin)Utility.objList[updateIndex];
+                        IPlugin own = Utility.objList[updateIndex];
                         CIO io = own.GetIO();
 
 

@@ -221,7 +221,7 @@ namespace LANNOTRA
             short ret = 0;
             short ch;
             CmdDebug cmdinfo;
-            CheckBox obj;
+            CheckBox startBox;
             uint APWMStartBit = 0;
             int i;
 
@@ -238,10 +238,10 @@ namespace LANNOTRA
                     // short.Parse throws. The number must also index pwmStartBit.
                     ch = short.Parse(((CheckBox)sender).Tag.ToString());
                     ret = 0;
-                    obj = (CheckBox)sender;
+                    startBox = (CheckBox)sender;
                     APWMStartBit = 0;
 
-                    if (obj.Checked)
+                    if (startBox.Checked)
                     {
                         pwmStartBit[ch] = 1;
                         cmdinfo = new CmdDebug("Start_PWM_" + ch);

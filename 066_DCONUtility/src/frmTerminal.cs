@@ -1518,9 +1518,9 @@ namespace DCON_Utility
                         ListView lv = (ListView)frmItem;
                         for (int j = 0; j < lv.Columns.Count; j++)
                         {                            
-                            string s3 = lv.Columns[j].Text.Trim();
-                            funcName = s3;
-                            languageName = s3.Trim();
+                            string columnText = lv.Columns[j].Text.Trim();
+                            funcName = columnText;
+                            languageName = columnText.Trim();
                             LANNOTRA.Document.AddUITextToIO(funcName, languageName, gIO);
                         }
                     }

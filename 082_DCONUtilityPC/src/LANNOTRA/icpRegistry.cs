@@ -51,11 +51,11 @@ namespace LANNOTRA
                 if (regkey != null)
                 {
                     // DCON_Utility_Pro_PC.exe
-                    String p = "DCON_Utility_Pro_PC.exe";
-                    String p1 = Path.GetFileName(p);
+                    String exeName = "DCON_Utility_Pro_PC.exe";
+                    String valueName = Path.GetFileName(exeName);
                     // The value is named after the executable file; if any value already exists it
                     // is left unchanged, so the setting is written once.
-                    object readkey = regkey.GetValue(p1);
+                    object readkey = regkey.GetValue(valueName);
                     if (readkey == null)
                     {
                         regkey = Registry.LocalMachine.OpenSubKey(RegPath, RegistryKeyPermissionCheck.ReadWriteSubTree);
@@ -66,15 +66,15 @@ namespace LANNOTRA
                         Version v = Environment.OSVersion.Version;
                         if (v.Major == 6 && v.Minor == 1)
                         {
-                            regkey.SetValue(p1, (UInt32)9000, RegistryValueKind.DWord);
+                            regkey.SetValue(valueName, (UInt32)9000, RegistryValueKind.DWord);
                         }
                         else if (v.Major == 6 && v.Minor == 2)
                         {
-                            regkey.SetValue(p1, (UInt32)10000, RegistryValueKind.DWord);
+                            regkey.SetValue(valueName, (UInt32)10000, RegistryValueKind.DWord);
                         }
                         else if (v.Major == 5 && v.Minor == 1) // Windows XP
                         {
-                            regkey.SetValue(p1, (UInt32)8000, RegistryValueKind.DWord);
+                            regkey.SetValue(valueName, (UInt32)8000, RegistryValueKind.DWord);
                         }
                         regkey.Close();
                     }

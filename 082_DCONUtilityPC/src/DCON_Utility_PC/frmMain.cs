@@ -354,8 +354,8 @@ namespace DCON_Utility_PC
             bool existFlag = false;
             foreach (TreeNode node in this.treeV.Nodes)
             {
-                string[] str2 = node.Text.Split(':');
-                if (Convert.ToInt16(str2[0].Substring(3)) == addedClient.portNum)
+                string[] nodeFields = node.Text.Split(':');
+                if (Convert.ToInt16(nodeFields[0].Substring(3)) == addedClient.portNum)
                 {
                     existFlag = true;
                     break;
@@ -436,8 +436,8 @@ namespace DCON_Utility_PC
                     bool existFlag = false;
                     foreach (TreeNode node in this.treeV.Nodes)
                     {
-                        string[] str2 = node.Text.Split(':');
-                        if (Convert.ToInt16(str2[0].Substring(3)) == client.portNum)
+                        string[] nodeFields = node.Text.Split(':');
+                        if (Convert.ToInt16(nodeFields[0].Substring(3)) == client.portNum)
                         {
                             existFlag = true;
                             break;
@@ -537,9 +537,9 @@ namespace DCON_Utility_PC
                 {
                     if (node.Text.Substring(0, 3) == "COM")
                     {
-                        string[] str2 = node.Text.Split(':');
+                        string[] nodeFields = node.Text.Split(':');
 
-                        if (Convert.ToInt16(str2[0].Substring(3)) == currentPort.portNum)
+                        if (Convert.ToInt16(nodeFields[0].Substring(3)) == currentPort.portNum)
                         {
                             node.Nodes.Clear();
                             break;
@@ -949,8 +949,8 @@ namespace DCON_Utility_PC
         {
             foreach (TreeNode node in treeV.Nodes)
             {
-                string[] str2 = node.Text.Split(':');
-                if (Convert.ToInt16(str2[0].Substring(3)) == io.usePort)
+                string[] nodeFields = node.Text.Split(':');
+                if (Convert.ToInt16(nodeFields[0].Substring(3)) == io.usePort)
                 {
                     string setStr = string.Empty;
                     int index = 0;
@@ -959,7 +959,7 @@ namespace DCON_Utility_PC
                     {
                         if (index == configIndex)
                         {
-                            string[] str3 = node2.Text.Split(':');
+                            string[] moduleFields = node2.Text.Split(':');
                             if (currentPort.backplaneCom)
                             {
                                 backplanePort = currentPort.portNum;
@@ -972,7 +972,7 @@ namespace DCON_Utility_PC
                                 // cleanly. With the address changed to 31,
                                 // "ID:01:A:0:<frame>:<protocol>:<fw>" becomes
                                 // "ID:1F:A:0:<frame>:<protocol>:<fw>".
-                                node2.Text = str3[0] + setStr + str3[str3.Length - 1];
+                                node2.Text = moduleFields[0] + setStr + moduleFields[moduleFields.Length - 1];
                             }
 
                             break;
@@ -999,8 +999,8 @@ namespace DCON_Utility_PC
             // is added there.
             foreach (TreeNode node in treeV.Nodes)
             {
-                string[] str2 = node.Text.Split(':');
-                if (Convert.ToInt16(str2[0].Substring(3)) == searchedIO.usePort)
+                string[] nodeFields = node.Text.Split(':');
+                if (Convert.ToInt16(nodeFields[0].Substring(3)) == searchedIO.usePort)
                 {
                     rootNode = node;
                     break;
@@ -1719,45 +1719,45 @@ namespace DCON_Utility_PC
                         // ID, quoted and with every backslash doubled. Stripping the quotes and
                         // splitting on '=' leaves the ID as the second part. A path containing any
                         // further '=' yields more parts and is skipped.
-                        string value2 = (string)queryObj["Dependent"];
-                        string[] array = value2.Replace("\"", "").Split('=');
-                        if (array.Length == 2)
+                        string dependent = (string)queryObj["Dependent"];
+                        string[] dependentParts = dependent.Replace("\"", "").Split('=');
+                        if (dependentParts.Length == 2)
                         {
-                            Document.TLog("USB", value2);
+                            Document.TLog("USB", dependent);
                             // Only interface MI_00 of these four product IDs is taken, so a
                             // composite device is counted once. The same four strings pick the
                             // model name below, so adding a product means extending both lists.
-                            if (array[1].Contains("VID_1B5C&PID_0403&MI_00") ||
-                                array[1].Contains("VID_1B5C&PID_0404&MI_00") ||
-                                array[1].Contains("VID_1B5C&PID_0405&MI_00") ||
-                                array[1].Contains("VID_1B5C&PID_0406&MI_00"))
+                            if (dependentParts[1].Contains("VID_1B5C&PID_0403&MI_00") ||
+                                dependentParts[1].Contains("VID_1B5C&PID_0404&MI_00") ||
+                                dependentParts[1].Contains("VID_1B5C&PID_0405&MI_00") ||
+                                dependentParts[1].Contains("VID_1B5C&PID_0406&MI_00"))
                             {
                                 // Undoes the doubling so the ID can serve as a registry path under
                                 // Enum.
-                                string temp = array[1].Replace("\\\\", "\\");
-                                string ss = GetUSB7KRegistryName(temp);
+                                string deviceId = dependentParts[1].Replace("\\\\", "\\");
+                                string friendlyName = GetUSB7KRegistryName(deviceId);
 
                                 string md7k = string.Empty;
-                                if (array[1].Contains("VID_1B5C&PID_0403&MI_00"))
+                                if (dependentParts[1].Contains("VID_1B5C&PID_0403&MI_00"))
                                     md7k = "USB-2018H";
-                                else if (array[1].Contains("VID_1B5C&PID_0404&MI_00"))
+                                else if (dependentParts[1].Contains("VID_1B5C&PID_0404&MI_00"))
                                     md7k = "USB-2018H-16";
-                                else if (array[1].Contains("VID_1B5C&PID_0405&MI_00"))
+                                else if (dependentParts[1].Contains("VID_1B5C&PID_0405&MI_00"))
                                     md7k = "USB-4018H";
-                                else if (array[1].Contains("VID_1B5C&PID_0406&MI_00"))
+                                else if (dependentParts[1].Contains("VID_1B5C&PID_0406&MI_00"))
                                     md7k = "USB-4018H-16";
 
-                                Document.TLog("USB", ss);
+                                Document.TLog("USB", friendlyName);
 
                                 // Two FriendlyName layouts are accepted. With "USB-" in the name,
                                 // the text is split on spaces: word 2 is the model and word 6 is
                                 // the port in parentheses, so "(COM5)" becomes "COM5". A name with
                                 // fewer than six words throws IndexOutOfRangeException.
-                                if (ss.IndexOf("USB-") >= 0)
+                                if (friendlyName.IndexOf("USB-") >= 0)
                                 {
-                                    string[] arry2 = ss.Split(' ');
-                                    string com = arry2[5].Substring(1, arry2[5].Length - 2);
-                                    string md = arry2[1];
+                                    string[] nameWords = friendlyName.Split(' ');
+                                    string com = nameWords[5].Substring(1, nameWords[5].Length - 2);
+                                    string md = nameWords[1];
                                     USBIO usb = new USBIO();
                                     usb.ID = md;
                                     usb.COMPort = com;
@@ -1770,17 +1770,17 @@ namespace DCON_Utility_PC
                                     LoadClientCOMNode();
                                     AddToTempList(usb);
                                 }
-                                else if (ss.IndexOf("USB") >= 0 &&
-                                         ss.IndexOf("COM") >= 0)
+                                else if (friendlyName.IndexOf("USB") >= 0 &&
+                                         friendlyName.IndexOf("COM") >= 0)
                                 {
                                     // In this layout the model comes from the product ID rather
                                     // than the name. The port is everything from the first "COM"
                                     // onward with ')' removed, so "... (COM12)" gives "COM12". Any
                                     // text after the port stays attached and makes the number
                                     // parse throw.
-                                    int pos = ss.IndexOf("COM");
+                                    int pos = friendlyName.IndexOf("COM");
  
-                                    string com = ss.Substring(pos).Replace(")", "");
+                                    string com = friendlyName.Substring(pos).Replace(")", "");
                                     USBIO usb = new USBIO();
                                     usb.COMPort = com;
                                     usb.ID = md7k;
@@ -2512,9 +2512,9 @@ namespace DCON_Utility_PC
                         for (int j = 0; j < t.Buttons.Count; j++)
                         {
                             i = 0;
-                            foreach (string str2 in preUIText)
+                            foreach (string uiText in preUIText)
                             {
-                                if (t.Buttons[j].ToolTipText.Trim() == str2)
+                                if (t.Buttons[j].ToolTipText.Trim() == uiText)
                                 {
                                     t.Buttons[j].ToolTipText = gIO.uiValue[i];
                                     preUIText[i] = gIO.uiValue[i];
@@ -2534,9 +2534,9 @@ namespace DCON_Utility_PC
                         for (int j = 0; j < l.Columns.Count; j++)
                         {
                             i = 0;
-                            foreach (string str2 in preUIText)
+                            foreach (string uiText in preUIText)
                             {
-                                if (l.Columns[j].Text.Trim() == str2)
+                                if (l.Columns[j].Text.Trim() == uiText)
                                 {
                                     l.Columns[j].Text = gIO.uiValue[i];
                                     preUIText[i] = gIO.uiValue[i];
@@ -2552,9 +2552,9 @@ namespace DCON_Utility_PC
                         for (int j = 0; j < tc.TabPages.Count; j++)
                         {
                             i = 0;
-                            foreach (string str2 in preUIText)
+                            foreach (string uiText in preUIText)
                             {
-                                if (tc.TabPages[j].Text.Trim() == str2)
+                                if (tc.TabPages[j].Text.Trim() == uiText)
                                 {
                                     tc.TabPages[j].Text = gIO.uiValue[i];
                                     preUIText[i] = gIO.uiValue[i];
@@ -2578,9 +2578,9 @@ namespace DCON_Utility_PC
                                     for (int k = 0; k < l.Columns.Count; k++)
                                     {
                                         i = 0;
-                                        foreach (string str2 in preUIText)
+                                        foreach (string uiText in preUIText)
                                         {
-                                            if (l.Columns[k].Text.Trim() == str2)
+                                            if (l.Columns[k].Text.Trim() == uiText)
                                             {
                                                 l.Columns[k].Text = gIO.uiValue[i];
                                                 preUIText[i] = gIO.uiValue[i];
@@ -2596,9 +2596,9 @@ namespace DCON_Utility_PC
                                     for (int k = 0; k < tc2.TabPages.Count; k++)
                                     {
                                         i = 0;
-                                        foreach (string str2 in preUIText)
+                                        foreach (string uiText in preUIText)
                                         {
-                                            if (tc2.TabPages[k].Text.Trim() == str2)
+                                            if (tc2.TabPages[k].Text.Trim() == uiText)
                                             {
                                                 tc2.TabPages[k].Text = gIO.uiValue[i];
                                                 preUIText[i] = gIO.uiValue[i];
@@ -2622,9 +2622,9 @@ namespace DCON_Utility_PC
                                                 for (int h = 0; h < l2.Columns.Count; h++)
                                                 {
                                                     i = 0;
-                                                    foreach (string str2 in preUIText)
+                                                    foreach (string uiText in preUIText)
                                                     {
-                                                        if (l2.Columns[h].Text.Trim() == str2)
+                                                        if (l2.Columns[h].Text.Trim() == uiText)
                                                         {
                                                             l2.Columns[h].Text = gIO.uiValue[i];
                                                             preUIText[i] = gIO.uiValue[i];
@@ -2637,9 +2637,9 @@ namespace DCON_Utility_PC
                                             else
                                             {
                                                 i = 0;
-                                                foreach (string str2 in preUIText)
+                                                foreach (string uiText in preUIText)
                                                 {
-                                                    if (c3.Text.Trim() == str2)
+                                                    if (c3.Text.Trim() == uiText)
                                                     {
                                                         c3.Text = gIO.uiValue[i];
                                                         preUIText[i] = gIO.uiValue[i];
@@ -2654,9 +2654,9 @@ namespace DCON_Utility_PC
                                 else
                                 {
                                     i = 0;
-                                    foreach (string str2 in preUIText)
+                                    foreach (string uiText in preUIText)
                                     {
-                                        if (c2.Text.Trim() == str2)
+                                        if (c2.Text.Trim() == uiText)
                                         {
                                             c2.Text = gIO.uiValue[i];
                                             preUIText[i] = gIO.uiValue[i];
@@ -2675,9 +2675,9 @@ namespace DCON_Utility_PC
                     else
                     {
                         i = 0;
-                        foreach (string str2 in preUIText)
+                        foreach (string uiText in preUIText)
                         {
-                            if (c.Text.Trim() == str2)
+                            if (c.Text.Trim() == uiText)
                             {
                                 c.Text = gIO.uiValue[i];
                                 preUIText[i] = gIO.uiValue[i];
@@ -2791,9 +2791,9 @@ namespace DCON_Utility_PC
                         for (int j = 0; j < t.Buttons.Count; j++)
                         {
                             i = 0;
-                            foreach (string str2 in gIO.uiName)
+                            foreach (string uiName in gIO.uiName)
                             {
-                                if (t.Buttons[j].ToolTipText.Trim() == str2)
+                                if (t.Buttons[j].ToolTipText.Trim() == uiName)
                                 {
                                     t.Buttons[j].ToolTipText = gIO.uiValue[i];
                                     preUIText.Add(gIO.uiValue[i]);
@@ -2813,9 +2813,9 @@ namespace DCON_Utility_PC
                         for (int j = 0; j < l.Columns.Count; j++)
                         {
                             i = 0;
-                            foreach (string str2 in gIO.uiName)
+                            foreach (string uiName in gIO.uiName)
                             {
-                                if (l.Columns[j].Text.Trim() == str2)
+                                if (l.Columns[j].Text.Trim() == uiName)
                                 {
                                     l.Columns[j].Text = gIO.uiValue[i];
                                     preUIText.Add(gIO.uiValue[i]);
@@ -2831,9 +2831,9 @@ namespace DCON_Utility_PC
                         for (int j = 0; j < tc.TabPages.Count; j++)
                         {
                             i = 0;
-                            foreach (string str2 in gIO.uiName)
+                            foreach (string uiName in gIO.uiName)
                             {
-                                if (tc.TabPages[j].Text.Trim() == str2)
+                                if (tc.TabPages[j].Text.Trim() == uiName)
                                 {
                                     tc.TabPages[j].Text = gIO.uiValue[i];
                                     preUIText.Add(gIO.uiValue[i]);
@@ -2857,9 +2857,9 @@ namespace DCON_Utility_PC
                                     for (int k = 0; k < l.Columns.Count; k++)
                                     {
                                         i = 0;
-                                        foreach (string str2 in gIO.uiName)
+                                        foreach (string uiName in gIO.uiName)
                                         {
-                                            if (l.Columns[k].Text.Trim() == str2)
+                                            if (l.Columns[k].Text.Trim() == uiName)
                                             {
                                                 l.Columns[k].Text = gIO.uiValue[i];
                                                 preUIText.Add(gIO.uiValue[i]);
@@ -2875,9 +2875,9 @@ namespace DCON_Utility_PC
                                     for (int k = 0; k < tc2.TabPages.Count; k++)
                                     {
                                         i = 0;
-                                        foreach (string str2 in gIO.uiName)
+                                        foreach (string uiName in gIO.uiName)
                                         {
-                                            if (tc2.TabPages[k].Text.Trim() == str2)
+                                            if (tc2.TabPages[k].Text.Trim() == uiName)
                                             {
                                                 tc2.TabPages[k].Text = gIO.uiValue[i];
                                                 preUIText.Add(gIO.uiValue[i]);
@@ -2901,9 +2901,9 @@ namespace DCON_Utility_PC
                                                 for (int h = 0; h < l2.Columns.Count; h++)
                                                 {
                                                     i = 0;
-                                                    foreach (string str2 in gIO.uiName)
+                                                    foreach (string uiName in gIO.uiName)
                                                     {
-                                                        if (l2.Columns[h].Text.Trim() == str2)
+                                                        if (l2.Columns[h].Text.Trim() == uiName)
                                                         {
                                                             l2.Columns[h].Text = gIO.uiValue[i];
                                                             preUIText.Add(gIO.uiValue[i]);
@@ -2916,9 +2916,9 @@ namespace DCON_Utility_PC
                                             else
                                             {
                                                 i = 0;
-                                                foreach (string str2 in gIO.uiName)
+                                                foreach (string uiName in gIO.uiName)
                                                 {
-                                                    if (c3.Text.Trim() == str2)
+                                                    if (c3.Text.Trim() == uiName)
                                                     {
                                                         c3.Text = gIO.uiValue[i];
                                                         preUIText.Add(gIO.uiValue[i]);
@@ -2933,9 +2933,9 @@ namespace DCON_Utility_PC
                                 else
                                 {
                                     i = 0;
-                                    foreach (string str2 in gIO.uiName)
+                                    foreach (string uiName in gIO.uiName)
                                     {
-                                        if (c2.Text.Trim() == str2)
+                                        if (c2.Text.Trim() == uiName)
                                         {
                                             c2.Text = gIO.uiValue[i];
                                             preUIText.Add(gIO.uiValue[i]);
@@ -2954,9 +2954,9 @@ namespace DCON_Utility_PC
                     else
                     {
                         i = 0;
-                        foreach (string str2 in gIO.uiName)
+                        foreach (string uiName in gIO.uiName)
                         {
-                            if (c.Text.Trim() == str2)
+                            if (c.Text.Trim() == uiName)
                             {
                                 c.Text = gIO.uiValue[i];
                                 preUIText.Add(gIO.uiValue[i]);

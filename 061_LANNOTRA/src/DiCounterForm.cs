@@ -1354,9 +1354,8 @@ namespace LANNOTRA
             Var.ui_activated = true;
 
             // The index is read after the change has been applied.
-            int index = tabPWM.SelectedIndex;
 
-            ChangeTBUI(index);
+            ChangeTBUI(tabPWM.SelectedIndex);
         }
 
         private void btnClearDILatch_Click(object sender, System.EventArgs e)

@@ -511,8 +511,7 @@ namespace LANNOTRA
                             string desc = gIO.cmdDescList[i];
                             if (desc.Length > 0)
                             {
-                                string item = string.Format("{0} = {1}", title, gIO.cmdDescList[i]);
-                                lstIO.Items.Add(item);
+                                lstIO.Items.Add(string.Format("{0} = {1}", title, gIO.cmdDescList[i]));
                             }
                             i++;
 
@@ -527,8 +526,7 @@ namespace LANNOTRA
                         {
                             if (gIO.cmdDescList[i] != string.Empty)
                             {
-                                string item = string.Format("{0} = {1}", title, gIO.cmdDescList[i]);
-                                lstIO.Items.Add(item);
+                                lstIO.Items.Add(string.Format("{0} = {1}", title, gIO.cmdDescList[i]));
                             }
                             i++;
 

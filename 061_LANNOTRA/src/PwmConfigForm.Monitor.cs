@@ -20,8 +20,7 @@ namespace LANNOTRA
             byte reverse0, reverse1;
             reverse0 = 0;
             reverse1 = 0;
-            short status = DIOProtocol.GetPWMReverseOption(IoDevice, ref act, ref reverse0, ref reverse1);
-            if (status == 0)
+            if (DIOProtocol.GetPWMReverseOption(IoDevice, ref act, ref reverse0, ref reverse1) == 0)
             {
                 // Index is reverse1*2+reverse0, e.g. 1,1 gives 3. The combo box needs four items;
                 // on a failed read it keeps its current selection.

@@ -252,10 +252,8 @@ namespace LANNOTRA
     		    
              Assembly executingAssembly = System.Reflection.Assembly.GetExecutingAssembly();
              AssemblyName asmName = executingAssembly.GetName();
-    		    string name = asmName.Name;
-             assemName = name;
-             Version ver = asmName.Version;
-             assemVer = ver.ToString();
+             assemName = asmName.Name;
+             assemVer = asmName.Version.ToString();
     
     			Device = io;
     			

@@ -638,8 +638,7 @@ namespace LANNOTRA
 				try
 				{
 					i = 0;
-					int selectedIndex = this.tabAO.SelectedIndex;
-					TabPage item = this.tabAO.TabPages[selectedIndex];
+					TabPage item = this.tabAO.TabPages[this.tabAO.SelectedIndex];
 					if (item.Name == "tbAODI")
 					{
 						UpdateCnt();
@@ -683,8 +682,7 @@ namespace LANNOTRA
 					startLoopTime = gIO.GetTicks();
 					gIO.updateFinished = false;
 					i = 0;
-					int selectedIndex = this.tabAO.SelectedIndex;
-					TabPage item = this.tabAO.TabPages[selectedIndex];
+					TabPage item = this.tabAO.TabPages[this.tabAO.SelectedIndex];
 					// Only the visible tab's data is refreshed. i records the last step started so
 					// an exception message names where it stopped.
 					if (item.Name == "tbAODI")

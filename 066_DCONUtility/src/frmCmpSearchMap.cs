@@ -632,8 +632,7 @@ namespace DCON_Utility
 
              // The comparison overrides any code set above. A module now matching its file ends at
              // 0, and any remaining difference gives -1.
-             bool isSame = UpdateSummarize(selectedIO);
-             if (isSame) selectedIO.loadCheckErrorCode = 0; else selectedIO.loadCheckErrorCode = -1;
+             if (UpdateSummarize(selectedIO)) selectedIO.loadCheckErrorCode = 0; else selectedIO.loadCheckErrorCode = -1;
 
              // Listeners and the tree node are refreshed only after the code is final.
              EventCenter.UpdateAddress(selectedIO);
@@ -831,8 +830,7 @@ namespace DCON_Utility
             mapReader.Close();
             for (int i = 0; i < dataList.Count; i++)
             {
-                string str = dataList[i];
-                temp = str;
+                temp = dataList[i];
                 pBar.Value = i;
                 Application.DoEvents();
                 if (startPara == 0)
@@ -1820,8 +1818,7 @@ namespace DCON_Utility
                     }
                     // The node fields only fill tmpIO. Nothing further happens unless
                     // LoadModuleINI finds the module name.
-                    bool exist = Document.LoadModuleINI(moduleName, ref tmpIO);
-                    if (exist)
+                    if (Document.LoadModuleINI(moduleName, ref tmpIO))
                     {
                         if (tmpIO.module.moduleType != 0)
                         {

@@ -527,10 +527,9 @@ namespace DCON_Utility
                         SaveOptions();
                     }
 
-                    Boolean result = clientP.OpenTCP();
 
 
-                    if (result)
+                    if (clientP.OpenTCP())
                     {
                         if (clientP.backplaneCom)
                         {
@@ -603,8 +602,7 @@ namespace DCON_Utility
             if (!clientP.backplaneCom && !clientP.xvCom)
             {
                
-                string cport = cboComport.Text;
-                s = cport.Split(':');
+                s = cboComport.Text.Split(':');
 
 
                 // Convert.ToInt16 throws on non-numeric text or values above 32767. There is no

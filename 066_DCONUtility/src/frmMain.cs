@@ -1314,8 +1314,7 @@ namespace DCON_Utility
                                 break;
                         }
                     }
-                    bool offlineExist = Document.LoadModuleINI(modID, ref tempIO);//load offline file
-                    if (offlineExist == true)
+                    if (Document.LoadModuleINI(modID, ref tempIO) == true)//load offline file
                     {
                         Var.waitFlag = true;
                         if (Var.waitReady())
@@ -1467,8 +1466,7 @@ namespace DCON_Utility
                     infoCol = tn.Text.Split(':');
                     if (client.CommInterface == 0 && tn.Text.Substring(0, 2) != "IP")
                     {
-                        short com = Convert.ToInt16(infoCol[0].Substring(3));
-                        if (com == client.portNum)
+                        if (Convert.ToInt16(infoCol[0].Substring(3)) == client.portNum)
                         {
                             if (tn.Text.IndexOf(":*") < 0)
                                 tn.Text = tn.Text + ":*";
@@ -3634,8 +3632,7 @@ namespace DCON_Utility
 
         private void showAbout()
         {
-            String SupportCMDPath = Platform.GetAppPath() + "\\FAQ\\";
-            frmWhatsNew f = new frmWhatsNew("FAQ",SupportCMDPath);
+            frmWhatsNew f = new frmWhatsNew("FAQ",Platform.GetAppPath() + "\\FAQ\\");
             f.Show();
         }
 

@@ -499,8 +499,7 @@ namespace DCON_Utility
                 // ID picked from a series list reaches selectedIO.
                 if (cboIOList.SelectedIndex != -1)
                 {
-                    string id = cboIOList.Text;
-                    selectedIO.module.ID = id;
+                    selectedIO.module.ID = cboIOList.Text;
                     selectedIO.CheckProtocolSupport(ref selectedIO, false);
                     // Protocol values below RTU take the DCON lists. RTU and ASCII share the
                     // Modbus title list.

@@ -334,8 +334,7 @@ namespace DCON_Utility_PC
       foreach (string s in lstPort.Items)
       {
         string[] ss = s.Split(':');
-        Int16 pn = Convert.ToInt16(ss[0].Substring(3));
-        if (pn == clientP.portNum)
+        if (Convert.ToInt16(ss[0].Substring(3)) == clientP.portNum)
         {
           found = true;
           break;

@@ -235,8 +235,7 @@ namespace DCON_Utility_PC
 
             #region load dat file
 
-            string pathStr = file;
-            string[] tempArray = pathStr.Split('\\');
+            string[] tempArray = file.Split('\\');
             string filename = tempArray[tempArray.Length - 1];
             string tempFile = string.Empty;
             int pos = 0;
@@ -729,8 +728,7 @@ namespace DCON_Utility_PC
                 }
                 // Everything below runs only when the module has an INI entry. Var.waitFlag is
                 // held during the load so that timer1_Tick skips plug-in updates meanwhile.
-                bool loadFlag = Document.LoadModuleINI(itemStr, ref io);
-                if (loadFlag)
+                if (Document.LoadModuleINI(itemStr, ref io))
                 {
                     Var.waitFlag = true;
                     if (Var.waitReady())
@@ -1851,8 +1849,7 @@ namespace DCON_Utility_PC
                     {
                         for (int r = removeList.Count - 1; r >= 0; r--)
                         {
-                            int removeIdx = removeList[r];
-                            realUsbList.RemoveAt(removeIdx);
+                            realUsbList.RemoveAt(removeList[r]);
                         }
                     }
                 }
@@ -2011,8 +2008,7 @@ namespace DCON_Utility_PC
 			{
 				if (registryKey != null)
 				{
-					object obj = registryKey.GetValue("FriendlyName");
-					value = (string)obj;
+					value = (string)registryKey.GetValue("FriendlyName");
 				}
 			}
 			return value;

@@ -509,8 +509,7 @@ namespace LANNOTRA
                                         lbAI[chIdx].Text = string.Format("+{0}", Utility.Float2Str(fData[chIdx], 1, 2));
                                     else
                                     {
-                                        string str = Utility.Float2Str(fData[chIdx], 1, 1);
-                                        lbAI[chIdx].Text = string.Format("+{0}", str);
+                                        lbAI[chIdx].Text = string.Format("+{0}", Utility.Float2Str(fData[chIdx], 1, 1));
                                     }
                                 }
                             }

@@ -278,7 +278,7 @@ namespace DCON_Utility
                     // once.
                     status = (short)LANNOTRA.Var.ErrorCode.NoError; 
                 }
-                if (status == 0)
+                if (status == (short)LANNOTRA.Var.ErrorCode.NoError)
                 {
                     // A searched module whose window was closed still has quit set.
                     selectedIO.quit = false;
@@ -367,9 +367,9 @@ namespace DCON_Utility
                                 LANNOTRA.Platform.SDKChangeSlot((byte)selectedIO.slotLocate);
                         }
                         status = selectedIO.doDCONCmd(p, ref readCnt, txtCmd.Text, ref recStr, ref wT);
-                        // Status 0 and status 12 both show the reply. Any other status shows its
+                        // NoError and StringError both show the reply. Any other status shows its
                         // entry in ErrorCodeStr.
-                        if (status == 0 || status == 12)
+                        if (status == (short)LANNOTRA.Var.ErrorCode.NoError || status == (short)LANNOTRA.Var.ErrorCode.StringError)
                         {
                             txtRec.Text = recStr;
                         }
@@ -405,9 +405,9 @@ namespace DCON_Utility
                         // above, whichever interface is in use.
                         selectedIO.netAddress = rtuCmd[0];
                         status = selectedIO.doModbusCmd(p, (short)rtuCmd.Length, rtuCmd, ref readCnt, rtuRec, ref wT);
-                        // Status 0 and status 13 show the reply alone. Other statuses add the
+                        // NoError and CommandError show the reply alone. Other statuses add the
                         // error text after whatever reply was received.
-                        if (status == 0 || status == 13)
+                        if (status == (short)LANNOTRA.Var.ErrorCode.NoError || status == (short)LANNOTRA.Var.ErrorCode.CommandError)
                         {
                             txtRec.Text = p.rec;
                         }

@@ -150,22 +150,22 @@ namespace DCON_Utility_PC
       // Entries look like "COM3" or "COM3:Backplane", so a second part after ':' marks a backplane
       // port. Substring(3) drops the first three characters, so "COM3" gives 3. Any other shape
       // makes ToInt16 throw.
-      string[] cp = cboComport.Text.Split(':');
-      Int16 num = Convert.ToInt16(cp[0].Substring(3));
+      string[] portFields = cboComport.Text.Split(':');
+      Int16 portNum = Convert.ToInt16(portFields[0].Substring(3));
       // If no pooled port has this number, a new one is created here. SaveOptions adds it to the
       // pool later.
-      clientP = ClientPool.GetClientPort(num);
+      clientP = ClientPool.GetClientPort(portNum);
       if (clientP == null)
-        clientP = new ClientPort(num);
+        clientP = new ClientPort(portNum);
 
-      if (cp.Length == 2)
+      if (portFields.Length == 2)
       {
         //backplane mode 
         clientP.backplaneCom = true;
-        LoadClientOption(num, true);
+        LoadClientOption(portNum, true);
       }
       else
-        LoadClientOption(num, false);
+        LoadClientOption(portNum, false);
     }
 
     private void LoadClientOption(Int16 portIndex, bool isBackplane)
@@ -260,15 +260,15 @@ namespace DCON_Utility_PC
           || cboComport.Text == "No available COM Port")
         return;
 
-      string[] cp;
-      Int16 num = 1;
+      string[] portFields;
+      Int16 portNum = 1;
       // Normal mode stores a fixed profile: baud code 10 only, RTU and N81 taken from their boxes,
       // and every other flag false. Addresses come from txtStart and txtEnd, which
       // LoadClientOption sets to "1".
       if (!clientP.backplaneCom)
       {//normal
-        cp = cboComport.Text.Split(':');
-        num = Convert.ToInt16(cp[0].Substring(3));
+        portFields = cboComport.Text.Split(':');
+        portNum = Convert.ToInt16(portFields[0].Substring(3));
         clientP.sOption.startAddress = Convert.ToInt16(txtStart.Text);
         clientP.sOption.endAddress = Convert.ToInt16(txtEnd.Text);
         clientP.sOption.baudrate.Clear();
@@ -333,8 +333,8 @@ namespace DCON_Utility_PC
       bool found = false;
       foreach (string s in lstPort.Items)
       {
-        string[] ss = s.Split(':');
-        if (Convert.ToInt16(ss[0].Substring(3)) == clientP.portNum)
+        string[] itemFields = s.Split(':');
+        if (Convert.ToInt16(itemFields[0].Substring(3)) == clientP.portNum)
         {
           found = true;
           break;
@@ -347,8 +347,8 @@ namespace DCON_Utility_PC
         // share the "COMn" form.
         if( clientP.backplaneCom)
         {
-          string[] ss = cboComport.Text.Split(':'); 
-          tStr = ss[0];
+          string[] comboFields = cboComport.Text.Split(':'); 
+          tStr = comboFields[0];
         }
         else
           tStr = cboComport.Text;
@@ -634,8 +634,8 @@ namespace DCON_Utility_PC
     {
       try
       {
-        string[] cp = cboComport.Text.Split(':');
-        activePort = Convert.ToInt16(cp[0].Substring(3));
+        string[] portFields = cboComport.Text.Split(':');
+        activePort = Convert.ToInt16(portFields[0].Substring(3));
         SaveOptions();       
         clientP.Close();
         clientP.opened = false;

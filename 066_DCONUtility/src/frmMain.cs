@@ -2186,8 +2186,8 @@ namespace DCON_Utility
                     int cnt = lstV.Items.Count;
                     ListViewItem lstVI = new ListViewItem();
                     lstVI.Text = searchedIO.module.ID;
-                    String aa = string.Format(":[{0},{1},{2},{3},{4},{5}]", searchedIO.module.diCh, searchedIO.module.doCh, searchedIO.module.aiCh, searchedIO.module.aoCh, searchedIO.module.cfCh, searchedIO.module.pwmCh);
-                    addStr += ";" + lstVI.Text + aa;
+                    String channelCounts = string.Format(":[{0},{1},{2},{3},{4},{5}]", searchedIO.module.diCh, searchedIO.module.doCh, searchedIO.module.aiCh, searchedIO.module.aoCh, searchedIO.module.cfCh, searchedIO.module.pwmCh);
+                    addStr += ";" + lstVI.Text + channelCounts;
                     lstV.Items.Add(lstVI);
 
                     ListViewItem.ListViewSubItem lstVSI = new ListViewItem.ListViewSubItem();
@@ -2366,8 +2366,8 @@ namespace DCON_Utility
                         lstVI.Text = searchedIO.module.Aliases;
                     }
                     lstV.Items.Add(lstVI);
-                    String aa = string.Format(":[{0},{1},{2},{3},{4},{5}]", searchedIO.module.diCh, searchedIO.module.doCh, searchedIO.module.aiCh, searchedIO.module.aoCh, searchedIO.module.cfCh, searchedIO.module.pwmCh);
-                    addStr += ";" + lstVI.Text + aa;
+                    String channelCounts = string.Format(":[{0},{1},{2},{3},{4},{5}]", searchedIO.module.diCh, searchedIO.module.doCh, searchedIO.module.aiCh, searchedIO.module.aoCh, searchedIO.module.cfCh, searchedIO.module.pwmCh);
+                    addStr += ";" + lstVI.Text + channelCounts;
 
                     ListViewItem.ListViewSubItem lstVSI = new ListViewItem.ListViewSubItem();
                     if (searchedIO.slotLocate != -1)
@@ -2561,8 +2561,8 @@ namespace DCON_Utility
                     int cnt = lstV.Items.Count;
                     ListViewItem lstVI = new ListViewItem();
                     lstVI.Text = searchedIO.module.ID;
-                    String aa = string.Format(":[{0},{1},{2},{3},{4},{5}]", searchedIO.module.diCh, searchedIO.module.doCh, searchedIO.module.aiCh, searchedIO.module.aoCh, searchedIO.module.cfCh, searchedIO.module.pwmCh);
-                    addStr += ";" + lstVI.Text + aa;
+                    String channelCounts = string.Format(":[{0},{1},{2},{3},{4},{5}]", searchedIO.module.diCh, searchedIO.module.doCh, searchedIO.module.aiCh, searchedIO.module.aoCh, searchedIO.module.cfCh, searchedIO.module.pwmCh);
+                    addStr += ";" + lstVI.Text + channelCounts;
                     lstV.Items.Add(lstVI);
 
                     ListViewItem.ListViewSubItem lstVSI = new ListViewItem.ListViewSubItem();
@@ -2708,8 +2708,8 @@ namespace DCON_Utility
                         lstVI.Text = searchedIO.module.Aliases;
                     }
                     lstV.Items.Add(lstVI);
-                    String aa = string.Format(":[{0},{1},{2},{3},{4},{5}]", searchedIO.module.diCh, searchedIO.module.doCh, searchedIO.module.aiCh, searchedIO.module.aoCh, searchedIO.module.cfCh, searchedIO.module.pwmCh);
-                    addStr += ";" + lstVI.Text + aa;
+                    String channelCounts = string.Format(":[{0},{1},{2},{3},{4},{5}]", searchedIO.module.diCh, searchedIO.module.doCh, searchedIO.module.aiCh, searchedIO.module.aoCh, searchedIO.module.cfCh, searchedIO.module.pwmCh);
+                    addStr += ";" + lstVI.Text + channelCounts;
 
                     ListViewItem.ListViewSubItem lstVSI = new ListViewItem.ListViewSubItem();
                     if (searchedIO.slotLocate != -1)
@@ -3823,7 +3823,7 @@ namespace DCON_Utility
         }
         private void GetUIText()
         {
-            string mk = string.Empty, md = string.Empty;
+            string funcName = string.Empty, languageName = string.Empty;
             try
             {
                 foreach (Control c in base.Controls)
@@ -3836,9 +3836,9 @@ namespace DCON_Utility
                             for (int j = 0; j < nextListView.Columns.Count; j++)
                             {
                                 string Text = nextListView.Columns[j].Text.Trim();
-                                mk = Text;
-                                md = Text.Trim();
-                                Document.AddUITextToIO(mk, md, gIO);
+                                funcName = Text;
+                                languageName = Text.Trim();
+                                Document.AddUITextToIO(funcName, languageName, gIO);
                             }
                         }
                         else if (c is TabControl)
@@ -3846,9 +3846,9 @@ namespace DCON_Utility
                             TabControl nextTabControl = (TabControl)c;
                             for (int j = 0; j < nextTabControl.TabPages.Count; j++)
                             {
-                                mk = nextTabControl.TabPages[j].Name.Trim();
-                                md = nextTabControl.TabPages[j].Text.Trim();
-                                Document.AddUITextToIO(mk, md, gIO);
+                                funcName = nextTabControl.TabPages[j].Name.Trim();
+                                languageName = nextTabControl.TabPages[j].Text.Trim();
+                                Document.AddUITextToIO(funcName, languageName, gIO);
                                 foreach (Control c2 in nextTabControl.TabPages[j].Controls)
                                 {
                                     if (!(c2 is ComboBox) && !(c2 is TextBox) && !(c2 is NumericUpDown) && !(c2 is ListBox))
@@ -3859,9 +3859,9 @@ namespace DCON_Utility
                                             for (int k = 0; k < nextListView2.Columns.Count; k++)
                                             {
                                                 string Text2 = nextListView2.Columns[k].Text.Trim();
-                                                mk = Text2;
-                                                md = Text2.Trim();
-                                                Document.AddUITextToIO(mk, md, gIO);
+                                                funcName = Text2;
+                                                languageName = Text2.Trim();
+                                                Document.AddUITextToIO(funcName, languageName, gIO);
                                             }
                                         }
                                         else if (c2 is TabControl)
@@ -3869,9 +3869,9 @@ namespace DCON_Utility
                                             TabControl nextTabControl2 = (TabControl)c2;
                                             for (int k = 0; k < nextTabControl2.TabPages.Count; k++)
                                             {
-                                                mk = nextTabControl2.TabPages[k].Name.Trim();
-                                                md = nextTabControl2.TabPages[k].Text.Trim();
-                                                Document.AddUITextToIO(mk, md, gIO);
+                                                funcName = nextTabControl2.TabPages[k].Name.Trim();
+                                                languageName = nextTabControl2.TabPages[k].Text.Trim();
+                                                Document.AddUITextToIO(funcName, languageName, gIO);
                                                 foreach (Control c3 in nextTabControl2.TabPages[k].Controls)
                                                 {
                                                     if (c3 is ComboBox || c3 is TextBox || c3 is NumericUpDown || c3 is ListBox)
@@ -3883,18 +3883,18 @@ namespace DCON_Utility
                                                         for (int l = 0; l < nextListView3.Columns.Count; l++)
                                                         {
                                                             string Text3 = nextListView3.Columns[l].Text.Trim();
-                                                            mk = Text3;
-                                                            md = Text3.Trim();
-                                                            Document.AddUITextToIO(mk, md, gIO);
+                                                            funcName = Text3;
+                                                            languageName = Text3.Trim();
+                                                            Document.AddUITextToIO(funcName, languageName, gIO);
                                                         }
                                                     }
                                                     else
                                                     {
-                                                        mk = c3.Name.Trim();
-                                                        md = c3.Text.Trim();
-                                                        if (md != "" && md != null)
+                                                        funcName = c3.Name.Trim();
+                                                        languageName = c3.Text.Trim();
+                                                        if (languageName != "" && languageName != null)
                                                         {
-                                                            Document.AddUITextToIO(mk, md, gIO);
+                                                            Document.AddUITextToIO(funcName, languageName, gIO);
                                                         }
                                                     }
                                                 }
@@ -3902,11 +3902,11 @@ namespace DCON_Utility
                                         }
                                         else
                                         {
-                                            mk = c2.Name.Trim();
-                                            md = c2.Text.Trim();
-                                            if (md != "" && md != null)
+                                            funcName = c2.Name.Trim();
+                                            languageName = c2.Text.Trim();
+                                            if (languageName != "" && languageName != null)
                                             {
-                                                Document.AddUITextToIO(mk, md, gIO);
+                                                Document.AddUITextToIO(funcName, languageName, gIO);
                                             }
                                         }
                                     }
@@ -3915,11 +3915,11 @@ namespace DCON_Utility
                         }
                         else if (!(c is ListBox))
                         {
-                            mk = c.Name.Trim();
-                            md = c.Text.Trim();
-                            if (md != "" && md != null)
+                            funcName = c.Name.Trim();
+                            languageName = c.Text.Trim();
+                            if (languageName != "" && languageName != null)
                             {
-                                Document.AddUITextToIO(mk, md, gIO);
+                                Document.AddUITextToIO(funcName, languageName, gIO);
                             }
                         }
                     }

@@ -1385,7 +1385,7 @@ namespace DCON_Utility
             {
                 if (searchedIO.module.ru87K || (searchedIO.module.remote8K && searchedIO.module.moduleType != 1 && searchedIO.module.moduleType != 2))
                 {
-                    int ccc = rootNode.Nodes.Count;
+                    int nodeCount = rootNode.Nodes.Count;
                     TreeNode mNode8k = new TreeNode();
                     switch (searchedIO.loadCheckErrorCode)
                     {
@@ -1408,7 +1408,7 @@ namespace DCON_Utility
                             mNode8k.Text = " -" + searchedIO.module.Aliases + info + ":Port " + searchedIO.usePort.ToString() + " " + Var.msg_loadError5;
                             break;
                     }
-                    rootNode.Nodes[ccc - 1].Nodes.Add(mNode8k);
+                    rootNode.Nodes[nodeCount - 1].Nodes.Add(mNode8k);
                 }
                 else
                 {

@@ -170,23 +170,23 @@ namespace DCON_Utility
             string cmd = txtCmd.Text;
             if (cmd.Length > 0)
             {
-                string[] ss = cmd.Split(' ');
+                string[] cmdTokens = cmd.Split(' ');
                 // DCON must be a single token with no spaces, for example "$01M".
                 if (cboProtocol.SelectedIndex == 0)
                 {
-                    if (ss.Length == 1)
+                    if (cmdTokens.Length == 1)
                         isSupport = true;
                 }
                 else if (cboProtocol.SelectedIndex == 1)
                 {
                     // RTU needs at least three space-separated hex bytes, for example "01 46 00".
-                    if (ss.Length >= 3)
+                    if (cmdTokens.Length >= 3)
                         isSupport = true;
                 }
                 else
                 {
                     // ASCII must be a single token that starts with ':', for example ":014600".
-                    if (ss.Length == 1 && cmd.Substring(0, 1) == ":")
+                    if (cmdTokens.Length == 1 && cmd.Substring(0, 1) == ":")
                         isSupport = true;
                 }
                 if (isSupport)
@@ -743,14 +743,14 @@ namespace DCON_Utility
         /// </summary>
         private void cboIOList_SelectedIndexChanged(object sender, System.EventArgs e)
         {
-            int num = cboIOList.SelectedIndex;
+            int selectedIndex = cboIOList.SelectedIndex;
             if (currentClient != null)
             {
                 if (currentClient.searchIOList.Count > 0)
                 {
                     // An index beyond the searched list falls back to a blank module with settings
                     // taken from the combos.
-                    if (num >= currentClient.searchIOList.Count)
+                    if (selectedIndex >= currentClient.searchIOList.Count)
                     {
                         selectedIO = new LANNOTRA.CIO(currentClient);
                         ioFromClientPort = false;

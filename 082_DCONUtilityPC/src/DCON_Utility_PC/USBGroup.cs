@@ -20,22 +20,22 @@ namespace DCON_Utility_PC
         /// </summary>
         public void Add(USBIO usb)
         {
-            bool bl;
+            bool exists;
             if (List.Count == 0)
                 List.Add(usb);
             else
             {
-                bl = false;
+                exists = false;
                 foreach (USBIO item in List)
                 {
                     if (item.COMPort == usb.COMPort && item.ID == usb.ID)
                     {
-                        bl = true;
+                        exists = true;
                         break;
                     }
                 }
 
-                if (!bl)
+                if (!exists)
                 {
                     List.Add(usb);
                 }

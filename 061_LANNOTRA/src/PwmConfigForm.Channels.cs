@@ -14,10 +14,10 @@ namespace LANNOTRA
         private void InitUI()
         {
             int i;
-            CheckBox[] tempCk;   //暫存CheckBox陣列
-            CheckBox[] tempCk2;  //暫存CheckBox陣列
+            CheckBox[] powerOnBoxes;   //暫存CheckBox陣列
+            CheckBox[] safeBoxes;  //暫存CheckBox陣列
             CheckBox[] ckEnablePWMStatus; //暫存CheckBox陣列
-            Button[] tempBt;     //暫存Button陣列
+            Button[] applyButtons;     //暫存Button陣列
 
             Label[] LBch = { //PWM CH0~31
                                lbPCh0, lbPCh1, lbPCh2, lbPCh3, lbPCh4, lbPCh5, lbPCh6, lbPCh7, 
@@ -81,7 +81,7 @@ namespace LANNOTRA
                                btnPWM16, btnPWM17, btnPWM18, btnPWM19, btnPWM20, btnPWM21, btnPWM22, btnPWM23, 
                                btnPWM24, btnPWM25, btnPWM26, btnPWM27, btnPWM28, btnPWM29, btnPWM30, btnPWM31, 
                            };
-            tempBt = BtPWM;
+            applyButtons = BtPWM;
 
             CheckBox[] ckPWMStartStatus = { //PWM Start status  CH0~31
                                ckEnPWM0, ckEnPWM1, ckEnPWM2, ckEnPWM3, ckEnPWM4, ckEnPWM5, ckEnPWM6, ckEnPWM7, 
@@ -113,7 +113,7 @@ namespace LANNOTRA
                                ckPower16, ckPower17, ckPower18, ckPower19, ckPower20, ckPower21, ckPower22, ckPower23, 
                                ckPower24, ckPower25, ckPower26, ckPower27, ckPower28, ckPower29, ckPower30, ckPower31, 
                            };
-            tempCk = ck_StartupON;
+            powerOnBoxes = ck_StartupON;
 
             CheckBox[] ck_Safebit = { //PWM Safe bit   CH0~31
                                ckSafe0, ckSafe1, ckSafe2, ckSafe3, ckSafe4, ckSafe5, ckSafe6, ckSafe7, 
@@ -121,7 +121,7 @@ namespace LANNOTRA
                                ckSafe16, ckSafe17, ckSafe18, ckSafe19, ckSafe20, ckSafe21, ckSafe22, ckSafe23, 
                                ckSafe24, ckSafe25, ckSafe26, ckSafe27, ckSafe28, ckSafe29, ckSafe30, ckSafe31, 
                            };
-            tempCk2 = ck_Safebit;
+            safeBoxes = ck_Safebit;
 
             int yStep = 26;
 
@@ -137,7 +137,7 @@ namespace LANNOTRA
                 lbPulseMode[i].Location = new Point(300, 32 + i * yStep);
                 ckSyncStart[i].Location = new Point(450, 32 + i * yStep);
                 ckSyncStop[i].Location = new Point(508, 32 + i * yStep);
-                tempBt[i].Location = new Point(560, 32 + i * yStep);
+                applyButtons[i].Location = new Point(560, 32 + i * yStep);
                 ckEnablePWMStatus[i].Location = new Point(675, 32 + i * yStep);
                 lbPWMStatus[i].Location = new Point(760, 32 + i * yStep);
                 txtPWMRemainCnt[i].Location = new Point(860, 32 + i * yStep);
@@ -155,7 +155,7 @@ namespace LANNOTRA
                 lbPulseMode[i].Location = new Point(300, 32 + (i - uiCtrl.PWMCh / 2) * yStep);
                 ckSyncStart[i].Location = new Point(450, 32 + (i - uiCtrl.PWMCh / 2) * yStep);
                 ckSyncStop[i].Location = new Point(508, 32 + (i - uiCtrl.PWMCh / 2) * yStep);
-                tempBt[i].Location = new Point(560, 32 + (i - uiCtrl.PWMCh / 2) * yStep);
+                applyButtons[i].Location = new Point(560, 32 + (i - uiCtrl.PWMCh / 2) * yStep);
                 ckEnablePWMStatus[i].Location = new Point(675, 32 + (i - uiCtrl.PWMCh / 2) * yStep);
                 lbPWMStatus[i].Location = new Point(760, 32 + (i - uiCtrl.PWMCh / 2) * yStep);
                 txtPWMRemainCnt[i].Location = new Point(860, 32 + (i - uiCtrl.PWMCh / 2) * yStep);
@@ -167,8 +167,8 @@ namespace LANNOTRA
             // label right + 65, y = label top + 40.
             for (i = 0; i < uiCtrl.PWMCh; ++i)
             {
-                tempCk[i].Location = new Point(lbPWCh0.Left + lbPWCh0.Width + 5 + (i % 8) * 30, lbPWCh0.Top + (i / 8) * 40);
-                tempCk2[i].Location = new Point(lbSACh0.Left + lbSACh0.Width + 5 + (i % 8) * 30, lbSACh0.Top + (i / 8) * 40);
+                powerOnBoxes[i].Location = new Point(lbPWCh0.Left + lbPWCh0.Width + 5 + (i % 8) * 30, lbPWCh0.Top + (i / 8) * 40);
+                safeBoxes[i].Location = new Point(lbSACh0.Left + lbSACh0.Width + 5 + (i % 8) * 30, lbSACh0.Top + (i / 8) * 40);
 
             }
         }

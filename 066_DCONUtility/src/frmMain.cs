@@ -300,17 +300,17 @@ namespace DCON_Utility
                         //show
                         foreach (IPlugin p in Utility.objList)
                         {
-                            CIO io2 = p.GetIO();
-                            if (io2.usePort == io.usePort &&
-                                 io2.useBaudrate == io.useBaudrate &&
-                                 io2.module.ID == io.module.ID &&
-                                 io2.useProtocol == io.useProtocol &&
-                                 io2.netAddress == io.netAddress &&
-                                 io2.useChecksum == io.useChecksum &&
-                                 io2.useParity == io.useParity &&
-                                 io2.useDataBit == io.useDataBit &&
-                                 io2.useStopBit == io.useStopBit &&
-                                 io2.slotLocate == io.slotLocate)
+                            CIO pluginIO = p.GetIO();
+                            if (pluginIO.usePort == io.usePort &&
+                                 pluginIO.useBaudrate == io.useBaudrate &&
+                                 pluginIO.module.ID == io.module.ID &&
+                                 pluginIO.useProtocol == io.useProtocol &&
+                                 pluginIO.netAddress == io.netAddress &&
+                                 pluginIO.useChecksum == io.useChecksum &&
+                                 pluginIO.useParity == io.useParity &&
+                                 pluginIO.useDataBit == io.useDataBit &&
+                                 pluginIO.useStopBit == io.useStopBit &&
+                                 pluginIO.slotLocate == io.slotLocate)
                                 p.DoActivate();
                         }
                     }
@@ -1714,17 +1714,17 @@ namespace DCON_Utility
                         //show
                         foreach (IPlugin p in Utility.objList)
                         {
-                            CIO io2 = p.GetIO();
-                            if (io2.usePort == io.usePort &&
-                                 io2.useBaudrate == io.useBaudrate &&
-                                 io2.module.ID == io.module.ID &&
-                                 io2.useProtocol == io.useProtocol &&
-                                 io2.netAddress == io.netAddress &&
-                                 io2.useChecksum == io.useChecksum &&
-                                 io2.useParity == io.useParity &&
-                                 io2.useDataBit == io.useDataBit &&
-                                 io2.useStopBit == io.useStopBit &&
-                                 io2.slotLocate == io.slotLocate)
+                            CIO pluginIO = p.GetIO();
+                            if (pluginIO.usePort == io.usePort &&
+                                 pluginIO.useBaudrate == io.useBaudrate &&
+                                 pluginIO.module.ID == io.module.ID &&
+                                 pluginIO.useProtocol == io.useProtocol &&
+                                 pluginIO.netAddress == io.netAddress &&
+                                 pluginIO.useChecksum == io.useChecksum &&
+                                 pluginIO.useParity == io.useParity &&
+                                 pluginIO.useDataBit == io.useDataBit &&
+                                 pluginIO.useStopBit == io.useStopBit &&
+                                 pluginIO.slotLocate == io.slotLocate)
                                 p.OnUpdateMessage(msg);
                         }
                     }
@@ -1747,17 +1747,17 @@ namespace DCON_Utility
                         //show
                         foreach (IPlugin p in Utility.objList)
                         {
-                            CIO io2 = p.GetIO();
-                            if (io2.usePort == io.usePort &&
-                                 io2.useBaudrate == io.useBaudrate &&
-                                 io2.module.ID == io.module.ID &&
-                                 io2.useProtocol == io.useProtocol &&
-                                 io2.netAddress == io.netAddress &&
-                                 io2.useChecksum == io.useChecksum &&
-                                 io2.useParity == io.useParity &&
-                                 io2.useDataBit == io.useDataBit &&
-                                 io2.useStopBit == io.useStopBit &&
-                                 io2.slotLocate == io.slotLocate)
+                            CIO pluginIO = p.GetIO();
+                            if (pluginIO.usePort == io.usePort &&
+                                 pluginIO.useBaudrate == io.useBaudrate &&
+                                 pluginIO.module.ID == io.module.ID &&
+                                 pluginIO.useProtocol == io.useProtocol &&
+                                 pluginIO.netAddress == io.netAddress &&
+                                 pluginIO.useChecksum == io.useChecksum &&
+                                 pluginIO.useParity == io.useParity &&
+                                 pluginIO.useDataBit == io.useDataBit &&
+                                 pluginIO.useStopBit == io.useStopBit &&
+                                 pluginIO.slotLocate == io.slotLocate)
                                 p.OnConfigEvent(grade, title, message);
                         }
                     }
@@ -2146,11 +2146,11 @@ namespace DCON_Utility
             this.searchedIOFlag = false;
             if (currentPort != null)
             {
-                foreach (CIO io2 in currentPort.searchIOList)
+                foreach (CIO foundIO in currentPort.searchIOList)
                 {
-                    if (io2.hasShow == false)
+                    if (foundIO.hasShow == false)
                     {
-                        io = io2;
+                        io = foundIO;
                         this.searchedIOFlag = true;
                         break;
                     }
@@ -2937,11 +2937,11 @@ namespace DCON_Utility
                 for (int i = Utility.objList.Count - 1; i >= 0; i--)
                 {
                     IPlugin p = Utility.objList[i];
-                    CIO io2 = p.GetIO();
-                    if (io2.usePort == currentPort.portNum)
+                    CIO pluginIO = p.GetIO();
+                    if (pluginIO.usePort == currentPort.portNum)
                     {
                         p.Shutdown();
-                        Utility.RemovePlugIn(io2);
+                        Utility.RemovePlugIn(pluginIO);
                     }
                 }
             }

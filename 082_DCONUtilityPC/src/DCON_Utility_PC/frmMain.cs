@@ -2064,13 +2064,13 @@ namespace DCON_Utility_PC
                     {
                         foreach (IPlugin own in Utility.objList)
                         {
-                            CIO io2 = own.GetIO();
-                            if (io2.usePort == io.usePort && io2.useBaudrate == io.useBaudrate &&
-                                io2.module.ID == io.module.ID && io2.useProtocol == io.useProtocol &&
-                                io2.netAddress == io.netAddress && io2.useChecksum == io.useChecksum &&
-                                io2.useParity == io.useParity && io2.useDataBit == io.useDataBit &&
-                                io2.useStopBit == io.useStopBit &&
-                                io2.slotLocate == io.slotLocate)
+                            CIO pluginIO = own.GetIO();
+                            if (pluginIO.usePort == io.usePort && pluginIO.useBaudrate == io.useBaudrate &&
+                                pluginIO.module.ID == io.module.ID && pluginIO.useProtocol == io.useProtocol &&
+                                pluginIO.netAddress == io.netAddress && pluginIO.useChecksum == io.useChecksum &&
+                                pluginIO.useParity == io.useParity && pluginIO.useDataBit == io.useDataBit &&
+                                pluginIO.useStopBit == io.useStopBit &&
+                                pluginIO.slotLocate == io.slotLocate)
                             {
                                 own.OnUpdateMessage(msg);
                             }
@@ -2098,13 +2098,13 @@ namespace DCON_Utility_PC
                         {
                             foreach (IPlugin own in Utility.off_objList)
                             {
-                                CIO io2 = own.GetIO();
-                                if (io2.usePort == io.usePort && io2.useBaudrate == io.useBaudrate &&
-                                    io2.module.ID == io.module.ID && io2.useProtocol == io.useProtocol &&
-                                    io2.netAddress == io.netAddress && io2.useChecksum == io.useChecksum &&
-                                    io2.useParity == io.useParity && io2.useDataBit == io.useDataBit &&
-                                    io2.useStopBit == io.useStopBit &&
-                                    io2.slotLocate == io.slotLocate)
+                                CIO pluginIO = own.GetIO();
+                                if (pluginIO.usePort == io.usePort && pluginIO.useBaudrate == io.useBaudrate &&
+                                    pluginIO.module.ID == io.module.ID && pluginIO.useProtocol == io.useProtocol &&
+                                    pluginIO.netAddress == io.netAddress && pluginIO.useChecksum == io.useChecksum &&
+                                    pluginIO.useParity == io.useParity && pluginIO.useDataBit == io.useDataBit &&
+                                    pluginIO.useStopBit == io.useStopBit &&
+                                    pluginIO.slotLocate == io.slotLocate)
                                 {
                                     own.OnConfigEvent(grade, title, message);
                                 }
@@ -2117,13 +2117,13 @@ namespace DCON_Utility_PC
                         {
                             foreach (IPlugin own in Utility.objList)
                             {
-                                CIO io2 = own.GetIO();
-                                if (io2.usePort == io.usePort && io2.useBaudrate == io.useBaudrate &&
-                                    io2.module.ID == io.module.ID && io2.useProtocol == io.useProtocol &&
-                                    io2.netAddress == io.netAddress && io2.useChecksum == io.useChecksum &&
-                                    io2.useParity == io.useParity && io2.useDataBit == io.useDataBit &&
-                                    io2.useStopBit == io.useStopBit &&
-                                    io2.slotLocate == io.slotLocate)
+                                CIO pluginIO = own.GetIO();
+                                if (pluginIO.usePort == io.usePort && pluginIO.useBaudrate == io.useBaudrate &&
+                                    pluginIO.module.ID == io.module.ID && pluginIO.useProtocol == io.useProtocol &&
+                                    pluginIO.netAddress == io.netAddress && pluginIO.useChecksum == io.useChecksum &&
+                                    pluginIO.useParity == io.useParity && pluginIO.useDataBit == io.useDataBit &&
+                                    pluginIO.useStopBit == io.useStopBit &&
+                                    pluginIO.slotLocate == io.slotLocate)
                                 {
                                     own.OnConfigEvent(grade, title, message);
                                 }
@@ -2153,13 +2153,13 @@ namespace DCON_Utility_PC
                     {
                         foreach (IPlugin own in Utility.objList)
                         {
-                            CIO io2 = own.GetIO();
-                            if (io2.usePort == io.usePort && io2.useBaudrate == io.useBaudrate &&
-                                io2.module.ID == io.module.ID && io2.useProtocol == io.useProtocol &&
-                                io2.netAddress == io.netAddress && io2.useChecksum == io.useChecksum &&
-                                io2.useParity == io.useParity && io2.useDataBit == io.useDataBit &&
-                                io2.useStopBit == io.useStopBit &&
-                                io2.slotLocate == io.slotLocate)
+                            CIO pluginIO = own.GetIO();
+                            if (pluginIO.usePort == io.usePort && pluginIO.useBaudrate == io.useBaudrate &&
+                                pluginIO.module.ID == io.module.ID && pluginIO.useProtocol == io.useProtocol &&
+                                pluginIO.netAddress == io.netAddress && pluginIO.useChecksum == io.useChecksum &&
+                                pluginIO.useParity == io.useParity && pluginIO.useDataBit == io.useDataBit &&
+                                pluginIO.useStopBit == io.useStopBit &&
+                                pluginIO.slotLocate == io.slotLocate)
                             {
                                 own.DoActivate();
                             }

@@ -149,9 +149,9 @@ namespace LANNOTRA{
         public frmUSB(CIO io, bool ifOffline) {
             //GetAssemblyInfo
             Assembly assembly = System.Reflection.Assembly.GetExecutingAssembly();
-            AssemblyName assemName1 = assembly.GetName();
-            assemName = assemName1.Name;
-            assemVer = assemName1.Version.ToString();
+            AssemblyName assemblyName = assembly.GetName();
+            assemName = assemblyName.Name;
+            assemVer = assemblyName.Version.ToString();
 
             canShutdown = false;
             gIO = io;

@@ -2085,12 +2085,12 @@ namespace LANNOTRA
                         // RemoteCOM is comma-separated and entries are trimmed. For example,
                         // "COM3, COM4" adds "COM3" and "COM4". Several RemoteCOM lines add to the
                         // same list.
-                        string[] strArray1 = sArray[1].Split(',');
-                        if (strArray1.Length > 0)
+                        string[] remoteComs = sArray[1].Split(',');
+                        if (remoteComs.Length > 0)
                         {
-                            for (int i = 0; i < strArray1.Length; i++)
+                            for (int i = 0; i < remoteComs.Length; i++)
                             {
-                                returnStringList.Add(strArray1[i].Trim());
+                                returnStringList.Add(remoteComs[i].Trim());
                             }
                         }
                         break;

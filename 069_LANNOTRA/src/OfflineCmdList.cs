@@ -10,30 +10,30 @@ namespace LANNOTRA
         /// </summary>
         public static int ToFirmware(string firm)
         {
-            string[] strArray;
+            string[] parts;
             try
             {
-                string[] strArray1 = firm.Split(new char[] { ',' });
-                string[] strArray2 = firm.Split(new char[] { '.' });
+                string[] commaParts = firm.Split(new char[] { ',' });
+                string[] dotParts = firm.Split(new char[] { '.' });
                 if ((firm.IndexOf(".") < 0) && (firm.IndexOf(",") < 0))
                 {
                     return Convert.ToInt32(firm, 0x10);
                 }
-                int num = 0;
-                int num2 = 0;
+                int major = 0;
+                int minor = 0;
                 // A dot at index 0 falls to the comma split, which then has one part, so indexing
                 // [1] throws and yields 0.
                 if (firm.IndexOf(".") > 0)
                 {
-                    strArray = strArray2;
+                    parts = dotParts;
                 }
                 else
                 {
-                    strArray = strArray1;
+                    parts = commaParts;
                 }
-                num = Convert.ToInt32(strArray[0], 0x10);
-                num2 = Convert.ToInt32(strArray[1], 0x10);
-                return ((num * 0x100) + num2);
+                major = Convert.ToInt32(parts[0], 0x10);
+                minor = Convert.ToInt32(parts[1], 0x10);
+                return ((major * 0x100) + minor);
             }
             catch (Exception)
             {

@@ -241,9 +241,9 @@ namespace LANNOTRA
                                                             // "00", so Substring(3) is its stored body. An empty
                                                             // reply at i-1 makes Substring(1) throw into the
                                                             // outer catch.
-                                                            string s1 = configStr.DebugRec[i - 1].Substring(1);
-                                                            string s2 = configStr.DebugCmd[i].Substring(3);
-                                                            if (s1 == s2)
+                                                            string lastReplyBody = configStr.DebugRec[i - 1].Substring(1);
+                                                            string cmdBody = configStr.DebugCmd[i].Substring(3);
+                                                            if (lastReplyBody == cmdBody)
                                                             {
                                                                 i = i + 4;//Move to next command
                                                             }
@@ -355,26 +355,26 @@ namespace LANNOTRA
         public static void CheckIOChCnt()
         {
             List<string> allFileNames = new List<string>();
-            List<string> list2 = new List<string>();
-            list2 = FileUtil.FileNameList(modulePath);
-            if (list2.Count > 0)
+            List<string> fileNames = new List<string>();
+            fileNames = FileUtil.FileNameList(modulePath);
+            if (fileNames.Count > 0)
             {
-                foreach (string str2 in list2)
+                foreach (string fileName in fileNames)
                 {
-                    if (str2.ToLower().IndexOf(".ini") >= 0)
+                    if (fileName.ToLower().IndexOf(".ini") >= 0)
                     {
-                        StreamReader reader = new StreamReader(modulePath + str2, Encoding.Default);
+                        StreamReader reader = new StreamReader(modulePath + fileName, Encoding.Default);
                         while (!reader.EndOfStream)
                         {
-                            string text = reader.ReadLine();
-                            if ((text.Length > 0) && (text.IndexOf("AI_CHANNEL_COUNT") >= 0))
+                            string line = reader.ReadLine();
+                            if ((line.Length > 0) && (line.IndexOf("AI_CHANNEL_COUNT") >= 0))
                             {
-                                string[] strArray = text.Split(new char[] { '=' });
+                                string[] parts = line.Split(new char[] { '=' });
                                 // Modules whose AI channel count is exactly 1 are listed in
                                 // AI_1.ini. Each file stops at its first matching line.
-                                if (Convert.ToInt16(strArray[1]) == 1)
+                                if (Convert.ToInt16(parts[1]) == 1)
                                 {
-                                    allFileNames.Add(str2);
+                                    allFileNames.Add(fileName);
                                     break;
                                 }
                             }
@@ -424,38 +424,38 @@ namespace LANNOTRA
 
         public static bool AddToLang(string ui_text)
         {
-            bool flag = false;
+            bool exists = false;
             // The key is trimmed before comparing, so duplicates are ignored. A new key is written
             // to every language file with the text itself as its translation.
-            foreach (string str in langKey)
+            foreach (string knownKey in langKey)
             {
-                if (str == ui_text.Trim())
+                if (knownKey == ui_text.Trim())
                 {
-                    flag = true;
+                    exists = true;
                     break;
                 }
             }
-            if (!flag)
+            if (!exists)
             {
                 langKey.Add(ui_text.Trim());
                 langVal.Add(ui_text.Trim());
-                foreach (string str2 in langList)
+                foreach (string language in langList)
                 {
-                    WinINI ini = new WinINI(languagePath + str2 + ".ini");
+                    WinINI ini = new WinINI(languagePath + language + ".ini");
                     ini.WriteIni("LANGUAGE", ui_text, ui_text);
                 }
             }
-            return flag;
+            return exists;
         }
 
         public static bool IsNumber(string text)
         {
-            double num = 0.0;
+            double value = 0.0;
             try
             {
                 // double.Parse uses the current culture, so what counts as a number can depend on
                 // the regional settings.
-                num = double.Parse(text);
+                value = double.Parse(text);
             }
             catch (Exception)
             {
@@ -467,17 +467,17 @@ namespace LANNOTRA
         public static void LoadLangList()
         {
             langList.Clear();
-            List<string> list = FileUtil.FileNameList(languagePath);
-            if (list.Count > 0)
+            List<string> fileNames = FileUtil.FileNameList(languagePath);
+            if (fileNames.Count > 0)
             {
-                foreach (string str in list)
+                foreach (string fileName in fileNames)
                 {
                     // Only names with exactly one dot count as languages. For example,
                     // "English.ini" becomes "English", while "a.b.ini" is ignored.
-                    string[] strArray = str.Split(new char[] { '.' });
-                    if (strArray.Length == 2)
+                    string[] parts = fileName.Split(new char[] { '.' });
+                    if (parts.Length == 2)
                     {
-                        langList.Add(strArray[0]);
+                        langList.Add(parts[0]);
                     }
                 }
             }
@@ -486,21 +486,21 @@ namespace LANNOTRA
 
         public static void UpdateUsingLanguage()
         {
-            string str2 = string.Empty;
+            string language = string.Empty;
             INI ini;
             FileInfo info = new FileInfo(configPath);
             if (info.Exists)
             {
                 ini = new INI(configPath, true);
-                ini.ReadINI("SYSTEM", "language", "0", ref str2);
+                ini.ReadINI("SYSTEM", "language", "0", ref language);
                 // "0" is the default when no language is set, and it means English.
-                if (str2 == "0")
+                if (language == "0")
                 {
                     usingLang = "English";
                 }
                 else
                 {
-                    usingLang = str2;
+                    usingLang = language;
                 }
             }
             string fileName = languagePath + usingLang + @".ini";
@@ -510,19 +510,19 @@ namespace LANNOTRA
 
         public static void SortUingLang()
         {
-            foreach (string str2 in langList)
+            foreach (string language in langList)
             {
-                List<LangPair> list = new List<LangPair>();
-                string fileName = languagePath + str2 + @".ini";
+                List<LangPair> pairs = new List<LangPair>();
+                string fileName = languagePath + language + @".ini";
                 // Each language file is loaded into langKey/langVal, filtered, sorted by key and
                 // rewritten as UTF-8. Afterwards the lists hold the last file in langList, not the
                 // active language.
                 LoadUsingLanguage(fileName);
                 int index = 0;
-                foreach (string str3 in langKey)
+                foreach (string key in langKey)
                 {
                     LangPair item = new LangPair();
-                    item.Key = str3.Trim();
+                    item.Key = key.Trim();
                     if (item.Key.Trim().Length <= 2)
                     {
                         index++;
@@ -534,20 +534,20 @@ namespace LANNOTRA
                         continue;
                     }
                     item.Val = langVal[index].Trim();
-                    list.Add(item);
+                    pairs.Add(item);
                     index++;
                 }
                 // The file is rewritten even when no pairs remain; in that case it is left empty,
                 // without a [LANGUAGE] header.
                 StreamWriter writer = new StreamWriter(fileName, false, Encoding.UTF8);
-                if (list.Count > 0)
+                if (pairs.Count > 0)
                 {
                     writer.WriteLine("[LANGUAGE]");
-                    list.Sort((x, y) => { return x.Key.CompareTo(y.Key); });
+                    pairs.Sort((x, y) => { return x.Key.CompareTo(y.Key); });
                 }
-                foreach (LangPair pair2 in list)
+                foreach (LangPair pair in pairs)
                 {
-                    writer.WriteLine(pair2.Key + "=" + pair2.Val);
+                    writer.WriteLine(pair.Key + "=" + pair.Val);
                 }
                 writer.Flush();
                 writer.Close();
@@ -558,96 +558,96 @@ namespace LANNOTRA
         {
             FileInfo info = new FileInfo(localePath);
             info = new FileInfo(localePath);
-            int num = 0;
+            int lineIndex = 0;
             if (info.Exists)
             {
                 StreamReader reader = new StreamReader(localePath, Encoding.UTF8);
-                num = 0;
+                lineIndex = 0;
                 langKey.Clear();
                 langVal.Clear();
                 while (!reader.EndOfStream)
                 {
-                    string text = reader.ReadLine();
-                    // num skips the first line, which is taken to be the section header. Lines
+                    string line = reader.ReadLine();
+                    // lineIndex skips the first line, which is taken to be the section header. Lines
                     // whose '=' is at position 0 are ignored.
-                    if ((num > 0) && (text.IndexOf('=') > 0))
+                    if ((lineIndex > 0) && (line.IndexOf('=') > 0))
                     {
                         // Only the text between the first and second '=' is kept as the value, so
                         // a translation that contains '=' is cut short.
-                        string[] strArray = text.Split(new char[] { '=' });
-                        AddSysLang(strArray[0].Trim(), strArray[1].Trim());
-                        if (strArray[0] == "msg_CommunicationConfigError")
+                        string[] parts = line.Split(new char[] { '=' });
+                        AddSysLang(parts[0].Trim(), parts[1].Trim());
+                        if (parts[0] == "msg_CommunicationConfigError")
                         {
                             // A literal "\n" in the file becomes a real newline in these message
                             // texts.
-                            Var.msg_CommunicationConfigError = strArray[1].Trim().Replace("\\n", "\n");
+                            Var.msg_CommunicationConfigError = parts[1].Trim().Replace("\\n", "\n");
                         }
-                        else if (strArray[0] == "msg_ModbusConfigInfo")
+                        else if (parts[0] == "msg_ModbusConfigInfo")
                         {
-                            Var.msg_ModbusConfigInfo = strArray[1].Trim().Replace("\\n", "\n");
+                            Var.msg_ModbusConfigInfo = parts[1].Trim().Replace("\\n", "\n");
                         }
-                        else if (strArray[0] == "msg_CommunicationConfigInfo")
+                        else if (parts[0] == "msg_CommunicationConfigInfo")
                         {
-                            Var.msg_CommunicationConfigInfo = strArray[1].Trim().Replace("\\n", "\n");
+                            Var.msg_CommunicationConfigInfo = parts[1].Trim().Replace("\\n", "\n");
                         }
-                        else if (strArray[0] == "msg_RemoteConfigInfo")
+                        else if (parts[0] == "msg_RemoteConfigInfo")
                         {
-                            Var.msg_RemoteConfigInfo = strArray[1].Trim().Replace("\\n", "\n");
+                            Var.msg_RemoteConfigInfo = parts[1].Trim().Replace("\\n", "\n");
                         }
-                        else if (strArray[0] == "msg_RemoteINIConfigError")
+                        else if (parts[0] == "msg_RemoteINIConfigError")
                         {
-                            Var.msg_RemoteINIConfigError = strArray[1].Trim().Replace("\\n", "\n");
+                            Var.msg_RemoteINIConfigError = parts[1].Trim().Replace("\\n", "\n");
                         }
-                        else if (strArray[0] == "msg_ZTConfigInfo")
+                        else if (parts[0] == "msg_ZTConfigInfo")
                         {
-                            Var.msg_ZTConfigInfo = strArray[1].Trim().Replace("\\n", "\n");
+                            Var.msg_ZTConfigInfo = parts[1].Trim().Replace("\\n", "\n");
                         }
-                        else if (strArray[0] == "msg_loadError0")
+                        else if (parts[0] == "msg_loadError0")
                         {
-                            Var.msg_loadError0 = strArray[1].Trim().Replace("\\n", "\n");
+                            Var.msg_loadError0 = parts[1].Trim().Replace("\\n", "\n");
                         }
-                        else if (strArray[0] == "msg_loadError1")
+                        else if (parts[0] == "msg_loadError1")
                         {
-                            Var.msg_loadError1 = strArray[1].Trim().Replace("\\n", "\n");
+                            Var.msg_loadError1 = parts[1].Trim().Replace("\\n", "\n");
                         }
-                        else if (strArray[0] == "msg_loadError2")
+                        else if (parts[0] == "msg_loadError2")
                         {
-                            Var.msg_loadError2 = strArray[1].Trim().Replace("\\n", "\n");
+                            Var.msg_loadError2 = parts[1].Trim().Replace("\\n", "\n");
                         }
-                        else if (strArray[0] == "msg_loadError3")
+                        else if (parts[0] == "msg_loadError3")
                         {
-                            Var.msg_loadError3 = strArray[1].Trim().Replace("\\n", "\n");
+                            Var.msg_loadError3 = parts[1].Trim().Replace("\\n", "\n");
                         }
-                        else if (strArray[0] == "msg_loadError4")
+                        else if (parts[0] == "msg_loadError4")
                         {
-                            Var.msg_loadError4 = strArray[1].Trim().Replace("\\n", "\n");
+                            Var.msg_loadError4 = parts[1].Trim().Replace("\\n", "\n");
                         }
-                        else if (strArray[0] == "msg_loadError5")
+                        else if (parts[0] == "msg_loadError5")
                         {
-                            Var.msg_loadError5 = strArray[1].Trim().Replace("\\n", "\n");
+                            Var.msg_loadError5 = parts[1].Trim().Replace("\\n", "\n");
                         }
-                        else if (strArray[0] == "msg_ResponseDelay0")
+                        else if (parts[0] == "msg_ResponseDelay0")
                         {
-                            Var.msg_ResponseDelay0 = strArray[1].Trim().Replace("\\n", "\n");
+                            Var.msg_ResponseDelay0 = parts[1].Trim().Replace("\\n", "\n");
                         }
-                        else if (strArray[0] == "msg_ResponseDelay1")
+                        else if (parts[0] == "msg_ResponseDelay1")
                         {
-                            Var.msg_ResponseDelay1 = strArray[1].Trim().Replace("\\n", "\n");
+                            Var.msg_ResponseDelay1 = parts[1].Trim().Replace("\\n", "\n");
                         }
-                        else if (strArray[0] == "msg_LoadConnectIO")
+                        else if (parts[0] == "msg_LoadConnectIO")
                         {
-                            Var.msg_LoadConnectIO = strArray[1].Trim().Replace("\\n", "\n");
+                            Var.msg_LoadConnectIO = parts[1].Trim().Replace("\\n", "\n");
                         }
-                        else if (strArray[0] == "msg_LoadOfflineIO")
+                        else if (parts[0] == "msg_LoadOfflineIO")
                         {
-                            Var.msg_LoadOfflineIO = strArray[1].Trim().Replace("\\n", "\n");
+                            Var.msg_LoadOfflineIO = parts[1].Trim().Replace("\\n", "\n");
                         }
-                        else if (strArray[0] == "msg_EnableLogCmd")
+                        else if (parts[0] == "msg_EnableLogCmd")
                         {
-                            Var.msg_EnableLogCmd = strArray[1].Trim().Replace("\\n", "\n");
+                            Var.msg_EnableLogCmd = parts[1].Trim().Replace("\\n", "\n");
                         }
                     }
-                    num++;
+                    lineIndex++;
                 }
                 reader.Close();
                 return true;
@@ -668,16 +668,16 @@ namespace LANNOTRA
             }
             else
             {
-                bool flag = false;
-                foreach (string str in langKey)
+                bool exists = false;
+                foreach (string knownKey in langKey)
                 {
-                    if (str.Trim() == key.Trim())
+                    if (knownKey.Trim() == key.Trim())
                     {
-                        flag = true;
+                        exists = true;
                         break;
                     }
                 }
-                if (!flag)
+                if (!exists)
                 {
                     langKey.Add(key);
                     langVal.Add(val);
@@ -688,20 +688,20 @@ namespace LANNOTRA
 
         public static void RefreshLanguageData()
         {
-            foreach (string str in langList)
+            foreach (string language in langList)
             {
                 // English is skipped because its keys are their own text. Other languages get any
                 // missing key filled in with the key itself.
-                if (str != "English")
+                if (language != "English")
                 {
-                    WinINI ini = new WinINI(languagePath + str + ".ini");
-                    foreach (string str2 in langKey)
+                    WinINI ini = new WinINI(languagePath + language + ".ini");
+                    foreach (string key in langKey)
                     {
-                        string str3 = string.Empty;
-                        str3 = ini.GetIni("LANGUAGE", str2, "");
-                        if (str3 == "")
+                        string translation = string.Empty;
+                        translation = ini.GetIni("LANGUAGE", key, "");
+                        if (translation == "")
                         {
-                            ini.WriteIni("LANGUAGE", str2, str2);
+                            ini.WriteIni("LANGUAGE", key, key);
                         }
                     }
                 }
@@ -724,11 +724,11 @@ namespace LANNOTRA
 
         public static string GetLangageData(string key)
         {
-            string str = key.Trim();
+            string text = key.Trim();
             int index = 0;
             try
             {
-                foreach (string str2 in langKey)
+                foreach (string knownKey in langKey)
                 {
                     // This check only writes to the console for one key; it does not change the
                     // lookup.
@@ -738,9 +738,9 @@ namespace LANNOTRA
                     }
                     // The comparison uses the untrimmed key, but the fallback returns the trimmed
                     // key when nothing matches.
-                    if (str2 == key)
+                    if (knownKey == key)
                     {
-                        str = langVal[index].Trim();
+                        text = langVal[index].Trim();
                         break;
                     }
                     index++;
@@ -750,29 +750,29 @@ namespace LANNOTRA
             {
                 TLog("LoadUI", "Get " + key + " failed  " + exception.Message);
             }
-            return str.Trim();
+            return text.Trim();
         }
 
 
         public static bool AddUITextToIO(string ui_name, string ui_text, CIO io)
         {
-            bool flag = false;
+            bool exists = false;
             // The name is searched by the trimmed ui_text, and ui_name is never used. uiName and
             // uiValue are kept index-aligned for LoadUIText.
-            foreach (string str in io.uiName)
+            foreach (string name in io.uiName)
             {
-                if (str == ui_text.Trim())
+                if (name == ui_text.Trim())
                 {
-                    flag = true;
+                    exists = true;
                     break;
                 }
             }
-            if (!flag)
+            if (!exists)
             {
                 io.uiName.Add(ui_text.Trim());
                 io.uiValue.Add(ui_text.Trim());
             }
-            return flag;
+            return exists;
         }
 
 
@@ -780,9 +780,9 @@ namespace LANNOTRA
         {
             string gLangageData = string.Empty;
             int index = 0;
-            foreach (string str2 in io.uiName)
+            foreach (string name in io.uiName)
             {
-                gLangageData = GetLangageData(str2.Trim());
+                gLangageData = GetLangageData(name.Trim());
                 // Relies on uiValue having at least as many entries as uiName.
                 io.uiValue[index] = gLangageData;
                 index++;
@@ -791,36 +791,36 @@ namespace LANNOTRA
 
         public static void ResetModuleLangState()
         {
-            List<string> list2 = FileUtil.FileNameList(modulePath);
-            if (list2.Count > 0)
+            List<string> fileNames = FileUtil.FileNameList(modulePath);
+            if (fileNames.Count > 0)
             {
-                foreach (string str in list2)
+                foreach (string fileName in fileNames)
                 {
-                    if (str.ToLower().IndexOf(".ini") >= 0)
+                    if (fileName.ToLower().IndexOf(".ini") >= 0)
                     {
-                        List<string> list3 = new List<string>();
-                        StreamReader reader = new StreamReader(modulePath + str, Encoding.Default);
+                        List<string> lines = new List<string>();
+                        StreamReader reader = new StreamReader(modulePath + fileName, Encoding.Default);
                         while (!reader.EndOfStream)
                         {
-                            string text = reader.ReadLine();
-                            if (text.Length > 0)
+                            string line = reader.ReadLine();
+                            if (line.Length > 0)
                             {
                                 // Every line containing "LANGUAGE" is blanked to "LANGUAGE=",
                                 // which clears the saved state CountModuleLangState looks for.
-                                if (text.IndexOf("LANGUAGE") >= 0)
+                                if (line.IndexOf("LANGUAGE") >= 0)
                                 {
-                                    text = "LANGUAGE=";
+                                    line = "LANGUAGE=";
                                 }
-                                list3.Add(text);
+                                lines.Add(line);
                             }
                         }
                         reader.Close();
-                        if (list3.Count > 0)
+                        if (lines.Count > 0)
                         {
-                            StreamWriter writer = new StreamWriter(modulePath + str, false, Encoding.Default);
-                            foreach (string str3 in list3)
+                            StreamWriter writer = new StreamWriter(modulePath + fileName, false, Encoding.Default);
+                            foreach (string keptLine in lines)
                             {
-                                writer.WriteLine(str3);
+                                writer.WriteLine(keptLine);
                             }
                             writer.Flush();
                             writer.Close();
@@ -833,59 +833,59 @@ namespace LANNOTRA
 
         public static void CountModuleLangState()
         {
-            List<string> list = new List<string>();
-            List<string> list2 = new List<string>();
-            List<string> list3 = FileUtil.FileNameList(modulePath);
-            if (list3.Count > 0)
+            List<string> unsupportedFiles = new List<string>();
+            List<string> supportedFiles = new List<string>();
+            List<string> fileNames = FileUtil.FileNameList(modulePath);
+            if (fileNames.Count > 0)
             {
-                foreach (string str2 in list3)
+                foreach (string fileName in fileNames)
                 {
-                    if (str2.ToLower().IndexOf(".ini") >= 0)
+                    if (fileName.ToLower().IndexOf(".ini") >= 0)
                     {
-                        bool flag = false;
-                        StreamReader reader = new StreamReader(modulePath + str2, Encoding.Default);
+                        bool saved = false;
+                        StreamReader reader = new StreamReader(modulePath + fileName, Encoding.Default);
                         while (!reader.EndOfStream)
                         {
-                            string text = reader.ReadLine();
-                            if ((text.Length > 0) && (text.IndexOf("LANGUAGE") >= 0))
+                            string line = reader.ReadLine();
+                            if ((line.Length > 0) && (line.IndexOf("LANGUAGE") >= 0))
                             {
-                                string[] strArray = text.Split(new char[] { '=' });
+                                string[] parts = line.Split(new char[] { '=' });
                                 // A module counts as supported when any LANGUAGE line has "SAVED"
                                 // in its value. The two lists are written as text files under
                                 // language\modules.
-                                if (strArray[1].IndexOf("SAVED") >= 0)
+                                if (parts[1].IndexOf("SAVED") >= 0)
                                 {
-                                    flag = true;
+                                    saved = true;
                                 }
                             }
                         }
-                        if (!flag)
+                        if (!saved)
                         {
-                            list.Add(str2);
+                            unsupportedFiles.Add(fileName);
                         }
                         else
                         {
-                            list2.Add(str2);
+                            supportedFiles.Add(fileName);
                         }
                         reader.Close();
                     }
                 }
-                if (list.Count > 0)
+                if (unsupportedFiles.Count > 0)
                 {
                     StreamWriter writer = new StreamWriter(languagePath + @"modules\NotSupportINI.txt", false, Encoding.Default);
-                    foreach (string str3 in list)
+                    foreach (string unsupportedFile in unsupportedFiles)
                     {
-                        writer.WriteLine(str3);
+                        writer.WriteLine(unsupportedFile);
                     }
                     writer.Flush();
                     writer.Close();
                 }
-                if (list2.Count > 0)
+                if (supportedFiles.Count > 0)
                 {
                     StreamWriter writer2 = new StreamWriter(languagePath + @"modules\SupportINI.txt", false, Encoding.Default);
-                    foreach (string str4 in list2)
+                    foreach (string supportedFile in supportedFiles)
                     {
-                        writer2.WriteLine(str4);
+                        writer2.WriteLine(supportedFile);
                     }
                     writer2.Flush();
                     writer2.Close();
@@ -952,18 +952,18 @@ namespace LANNOTRA
                 // + 3] runs past the end.
                 for (int i = 0; i < ret.Count; i += 4)
                 {
-                    ModbusReg reg2 = new ModbusReg();
+                    ModbusReg reg = new ModbusReg();
                     // Removes the first and last characters, for example "[ReadAI]" becomes
                     // "ReadAI".
-                    reg2.cmdName = ret[i].Substring(1, ret[i].Length - 2);
-                    string str2 = ret[i + 1];
-                    string[] strArray = str2.Split(new char[] { '=' });
-                    reg2.funCode = Convert.ToUInt16(strArray[1]);
-                    str2 = ret[i + 3];
-                    strArray = str2.Split(new char[] { '=' });
-                    reg2.refAddr = Convert.ToUInt16(strArray[1]);
-                    reg2.hasRecorded = true;
-                    io.modPool.Add(reg2);
+                    reg.cmdName = ret[i].Substring(1, ret[i].Length - 2);
+                    string entry = ret[i + 1];
+                    string[] parts = entry.Split(new char[] { '=' });
+                    reg.funCode = Convert.ToUInt16(parts[1]);
+                    entry = ret[i + 3];
+                    parts = entry.Split(new char[] { '=' });
+                    reg.refAddr = Convert.ToUInt16(parts[1]);
+                    reg.hasRecorded = true;
+                    io.modPool.Add(reg);
                 }
                 io.modPool.hasFile = true;
                 return true;
@@ -985,10 +985,10 @@ namespace LANNOTRA
                 FileInfo info = new FileInfo(modulePath + io.module.ID + ".ini");
                 if (info.Exists)
                 {
-                    string str = string.Empty;
+                    string language = string.Empty;
                     ini = new INI(modulePath + io.module.ID + ".ini", false);
-                    ini.ReadINI(io.module.ID, "LANGUAGE", "0", ref str);
-                    if (str == "SAVED")
+                    ini.ReadINI(io.module.ID, "LANGUAGE", "0", ref language);
+                    if (language == "SAVED")
                     {
                         io.LangSaved = true;
                     }
@@ -1187,24 +1187,24 @@ namespace LANNOTRA
             FileInfo info = new FileInfo(modulePath + id + ".ini");
             if (info.Exists)
             {
-                bool flag = false;
+                bool listed = false;
                 ini = new INI(modulePath + id + ".ini", true);
                 ini.ReadINI("MODULE", "TOTAL", "0", ref ret);
-                int num = Convert.ToInt32(ret);
+                int total = Convert.ToInt32(ret);
                 // Existing module entries M000, M001 and so on are scanned so the ID is appended
                 // only once, with TOTAL increased by one.
-                for (int i = 0; i < num; i++)
+                for (int i = 0; i < total; i++)
                 {
                     ini.ReadINI("MODULE", "M" + string.Format("{0:000}", i), "0", ref ret);
                     if (ret == id)
                     {
-                        flag = true;
+                        listed = true;
                     }
                 }
-                if (!flag)
+                if (!listed)
                 {
-                    ini.WriteINI("MODULE", "TOTAL", (num + 1).ToString());
-                    ini.WriteINI("MODULE", "M" + string.Format("{0:000}", num), id);
+                    ini.WriteINI("MODULE", "TOTAL", (total + 1).ToString());
+                    ini.WriteINI("MODULE", "M" + string.Format("{0:000}", total), id);
                 }
                 ini.WriteINI(id, "DI_CHANNEL_COUNT", io.module.diCh.ToString());
                 ini.WriteINI(id, "DI_CHANNEL_COUNT", io.module.diCh.ToString());
@@ -1232,10 +1232,10 @@ namespace LANNOTRA
 
         public static string GetAutoConfigPath()
         {
-            string str = string.Empty;
+            string path = string.Empty;
             INI ini = new INI(configPath, false);
-            ini.ReadINI("AUTOCONFIG", "path", "\\", ref str);
-            return str;
+            ini.ReadINI("AUTOCONFIG", "path", "\\", ref path);
+            return path;
         }
 
         public static void DisableWhatsNew()
@@ -1276,52 +1276,52 @@ namespace LANNOTRA
         {
             bool flag = false;
             bool flag2 = false;
-            string str = string.Empty;
+            string value = string.Empty;
             INI ini = new INI(configPath, false);
-            ini.ReadINI("SYSTEM", "debug", "False", ref str);
-            Utility.Debug = Convert.ToBoolean(str);
-            str = string.Empty;
-            ini.ReadINI("SYSTEM", "develop", "False", ref str);
-            Utility.Developing = Convert.ToBoolean(str);
-            str = string.Empty;
-            ini.ReadINI("SYSTEM", "editor", "False", ref str);
-            Utility.Editor = Convert.ToBoolean(str);
-            str = string.Empty;
-            ini.ReadINI("SYSTEM", "whatsnew", "True", ref str);
-            Utility.WhatsNew = Convert.ToBoolean(str);
-            str = string.Empty;
-            ini.ReadINI("PATH", "project", "", ref str);
-            if (str == "")
+            ini.ReadINI("SYSTEM", "debug", "False", ref value);
+            Utility.Debug = Convert.ToBoolean(value);
+            value = string.Empty;
+            ini.ReadINI("SYSTEM", "develop", "False", ref value);
+            Utility.Developing = Convert.ToBoolean(value);
+            value = string.Empty;
+            ini.ReadINI("SYSTEM", "editor", "False", ref value);
+            Utility.Editor = Convert.ToBoolean(value);
+            value = string.Empty;
+            ini.ReadINI("SYSTEM", "whatsnew", "True", ref value);
+            Utility.WhatsNew = Convert.ToBoolean(value);
+            value = string.Empty;
+            ini.ReadINI("PATH", "project", "", ref value);
+            if (value == "")
             {
                 projectPath = Platform.GetAppPath() + @"\search\project\";
             }
             else
             {
-                projectPath = str;
+                projectPath = value;
             }
-            str = string.Empty;
-            ini.ReadINI("PATH", "remote", "", ref str);
-            if (str == "")
+            value = string.Empty;
+            ini.ReadINI("PATH", "remote", "", ref value);
+            if (value == "")
             {
                 remoteConfigPath = Platform.GetAppPath() + @"\remote_config\";
             }
             else
             {
-                remoteConfigPath = str;
+                remoteConfigPath = value;
             }
-            str = string.Empty;
-            ini.ReadINI("PATH", "autoconfig", "", ref str);
-            if (str == "")
+            value = string.Empty;
+            ini.ReadINI("PATH", "autoconfig", "", ref value);
+            if (value == "")
             {
                 autoConfigPath = Platform.GetAppPath() + @"\auto_config\";
             }
             else
             {
-                autoConfigPath = str;
+                autoConfigPath = value;
             }
-            str = string.Empty;
-            ini.ReadINI("COLOR", "red_on", "", ref str);
-            if (str == "")
+            value = string.Empty;
+            ini.ReadINI("COLOR", "red_on", "", ref value);
+            if (value == "")
             {
                 Var.alarmOnColor._R = 210;
                 Var.alarmOnColor._G = 0;
@@ -1330,14 +1330,14 @@ namespace LANNOTRA
             else
             {
                 // Colours are stored as "R,G,B" decimal triples, for example "210,0,0".
-                string[] strArray = str.Split(new char[] { ',' });
-                Var.alarmOnColor._R = Convert.ToInt16(strArray[0]);
-                Var.alarmOnColor._G = Convert.ToInt16(strArray[1]);
-                Var.alarmOnColor._B = Convert.ToInt16(strArray[2]);
+                string[] alarmOnRgb = value.Split(new char[] { ',' });
+                Var.alarmOnColor._R = Convert.ToInt16(alarmOnRgb[0]);
+                Var.alarmOnColor._G = Convert.ToInt16(alarmOnRgb[1]);
+                Var.alarmOnColor._B = Convert.ToInt16(alarmOnRgb[2]);
             }
-            str = string.Empty;
-            ini.ReadINI("COLOR", "red_off", "", ref str);
-            if (str == "")
+            value = string.Empty;
+            ini.ReadINI("COLOR", "red_off", "", ref value);
+            if (value == "")
             {
                 Var.alarmOffColor._R = 0x40;
                 Var.alarmOffColor._G = 0;
@@ -1345,44 +1345,44 @@ namespace LANNOTRA
             }
             else
             {
-                string[] strArray2 = str.Split(new char[] { ',' });
-                Var.alarmOffColor._R = Convert.ToInt16(strArray2[0]);
-                Var.alarmOffColor._G = Convert.ToInt16(strArray2[1]);
-                Var.alarmOffColor._B = Convert.ToInt16(strArray2[2]);
+                string[] alarmOffRgb = value.Split(new char[] { ',' });
+                Var.alarmOffColor._R = Convert.ToInt16(alarmOffRgb[0]);
+                Var.alarmOffColor._G = Convert.ToInt16(alarmOffRgb[1]);
+                Var.alarmOffColor._B = Convert.ToInt16(alarmOffRgb[2]);
             }
-            str = string.Empty;
-            ini.ReadINI("LED", "led_w", "", ref str);
-            if (str == "")
+            value = string.Empty;
+            ini.ReadINI("LED", "led_w", "", ref value);
+            if (value == "")
             {
                 Var.led_w = 0x10;
             }
             else
             {
-                Var.led_w = Convert.ToInt16(str);
+                Var.led_w = Convert.ToInt16(value);
             }
-            str = string.Empty;
-            ini.ReadINI("LED", "led_h", "", ref str);
-            if (str == "")
+            value = string.Empty;
+            ini.ReadINI("LED", "led_h", "", ref value);
+            if (value == "")
             {
                 Var.led_h = 0x10;
             }
             else
             {
-                Var.led_h = Convert.ToInt16(str);
+                Var.led_h = Convert.ToInt16(value);
             }
-            str = string.Empty;
-            ini.ReadINI("LED", "led_s", "", ref str);
-            if (str == "")
+            value = string.Empty;
+            ini.ReadINI("LED", "led_s", "", ref value);
+            if (value == "")
             {
                 Var.led_s = 0;
             }
             else
             {
-                Var.led_s = Convert.ToInt16(str);
+                Var.led_s = Convert.ToInt16(value);
             }
-            str = string.Empty;
-            ini.ReadINI("COLOR", "green_on", "", ref str);
-            if (str == "")
+            value = string.Empty;
+            ini.ReadINI("COLOR", "green_on", "", ref value);
+            if (value == "")
             {
                 Var.diOnColor._R = 0;
                 Var.diOnColor._G = 190;
@@ -1390,14 +1390,14 @@ namespace LANNOTRA
             }
             else
             {
-                string[] strArray3 = str.Split(new char[] { ',' });
-                Var.diOnColor._R = Convert.ToInt16(strArray3[0]);
-                Var.diOnColor._G = Convert.ToInt16(strArray3[1]);
-                Var.diOnColor._B = Convert.ToInt16(strArray3[2]);
+                string[] diOnRgb = value.Split(new char[] { ',' });
+                Var.diOnColor._R = Convert.ToInt16(diOnRgb[0]);
+                Var.diOnColor._G = Convert.ToInt16(diOnRgb[1]);
+                Var.diOnColor._B = Convert.ToInt16(diOnRgb[2]);
             }
-            str = string.Empty;
-            ini.ReadINI("COLOR", "green_off", "", ref str);
-            if (str == "")
+            value = string.Empty;
+            ini.ReadINI("COLOR", "green_off", "", ref value);
+            if (value == "")
             {
                 Var.diOffColor._R = 0;
                 Var.diOffColor._G = 0x40;
@@ -1405,14 +1405,14 @@ namespace LANNOTRA
             }
             else
             {
-                string[] strArray4 = str.Split(new char[] { ',' });
-                Var.diOffColor._R = Convert.ToInt16(strArray4[0]);
-                Var.diOffColor._G = Convert.ToInt16(strArray4[1]);
-                Var.diOffColor._B = Convert.ToInt16(strArray4[2]);
+                string[] diOffRgb = value.Split(new char[] { ',' });
+                Var.diOffColor._R = Convert.ToInt16(diOffRgb[0]);
+                Var.diOffColor._G = Convert.ToInt16(diOffRgb[1]);
+                Var.diOffColor._B = Convert.ToInt16(diOffRgb[2]);
             }
-            str = string.Empty;
-            ini.ReadINI("FONT", "size", "", ref str);
-            if (str == "")
+            value = string.Empty;
+            ini.ReadINI("FONT", "size", "", ref value);
+            if (value == "")
             {
                 Var.fontSize = 10;
             }
@@ -1420,35 +1420,35 @@ namespace LANNOTRA
             {
                 // Only values of 10 or less and 12 or more are clamped. 11 leaves fontSize at its
                 // previous value.
-                short num = Convert.ToInt16(str);
-                if (num <= 10)
+                short size = Convert.ToInt16(value);
+                if (size <= 10)
                 {
                     Var.fontSize = 10;
                 }
-                if (num >= 12)
+                if (size >= 12)
                 {
                     Var.fontSize = 12;
                 }
             }
-            str = string.Empty;
-            ini.ReadINI("FONT", "type", "", ref str);
-            if (str == "")
+            value = string.Empty;
+            ini.ReadINI("FONT", "type", "", ref value);
+            if (value == "")
             {
                 Var.fontType = 0;
             }
             else
             {
-                Var.fontType = Convert.ToInt16(str);
+                Var.fontType = Convert.ToInt16(value);
             }
-            str = string.Empty;
-            ini.ReadINI("FONT", "style", "", ref str);
-            if (str == "")
+            value = string.Empty;
+            ini.ReadINI("FONT", "style", "", ref value);
+            if (value == "")
             {
                 Var.fontStype = 0;
             }
             else
             {
-                Var.fontStype = Convert.ToInt16(str);
+                Var.fontStype = Convert.ToInt16(value);
             }
             return true;
         }
@@ -1461,10 +1461,10 @@ namespace LANNOTRA
 
         public static bool SaveSearchIOInfo()
         {
-            string[] strArray = new string[] { "PC", "WINPAC", "XPE", "CE_XPE", null, null, null, null, null, null };
+            string[] hardwareNames = new string[] { "PC", "WINPAC", "XPE", "CE_XPE", null, null, null, null, null, null };
             INI ini = new INI(searchIOPath, false);
             // OSPlatform indexes the name table; values 4 to 9 write null.
-            ini.WriteINI("System", "Hardware", strArray[(int)Utility.OSPlatform]);
+            ini.WriteINI("System", "Hardware", hardwareNames[(int)Utility.OSPlatform]);
             ini.WriteINI("System", "Utility", Utility.GetVersion());
             ini.WriteINI("System", "Date", DateTime.Now.ToShortDateString());
             int count = IOAPI.ActivedClientList.Count;
@@ -1474,61 +1474,61 @@ namespace LANNOTRA
             {
                 CIO cio;
                 ClientInterface client = IOAPI.ActivedClientList[i];
-                int num3 = client.Count;
-                ini.WriteINI("Interface_" + string.Format("{0:00}", i), "DeviceCount", num3.ToString());
+                int deviceCount = client.Count;
+                ini.WriteINI("Interface_" + string.Format("{0:00}", i), "DeviceCount", deviceCount.ToString());
                 ini.WriteINI("Interface_" + string.Format("{0:00}", i), "InterfaceType", client.interfaceType.ToString());
                 ini.WriteINI("Interface_" + string.Format("{0:00}", i), "Port", client.portIndex.ToString());
                 ini.WriteINI("Interface_" + string.Format("{0:00}", i), "Baudrate", client._IOPort.BaudRate.ToString());
                 ini.WriteINI("Interface_" + string.Format("{0:00}", i), "Databit", client._IOPort.DataBits.ToString());
                 ini.WriteINI("Interface_" + string.Format("{0:00}", i), "Parity", client._IOPort.Parity.ToString());
                 ini.WriteINI("Interface_" + string.Format("{0:00}", i), "Stopbit", client._IOPort.StopBits.ToString());
-                for (int j = 0; j < num3; j++)
+                for (int j = 0; j < deviceCount; j++)
                 {
                     // Section names use a two-digit interface index and a three-digit device
                     // index, for example "Interface_01_Device_003". LoadSearchIOInfo reads the
                     // same names.
-                    string str = "Interface_" + string.Format("{0:00}", i) + "_Device_" + string.Format("{0:000}", j);
+                    string deviceSection = "Interface_" + string.Format("{0:00}", i) + "_Device_" + string.Format("{0:000}", j);
                     cio = client[j];
                     if (cio.useProtocol == 0)
                     {
-                        ini.WriteINI(str, "DeviceName", "I-" + cio.module.ID);
+                        ini.WriteINI(deviceSection, "DeviceName", "I-" + cio.module.ID);
                     }
                     else
                     {
-                        ini.WriteINI(str, "DeviceName", "M-" + cio.module.ID);
+                        ini.WriteINI(deviceSection, "DeviceName", "M-" + cio.module.ID);
                     }
-                    ini.WriteINI(str, "IOType", cio.module.moduleType.ToString());
-                    ini.WriteINI(str, "ServiceCount", cio.module.serviceCnt.ToString());
-                    ini.WriteINI(str, "NetID", cio.netAddress.ToString());
-                    ini.WriteINI(str, "Slot", cio.slotLocate.ToString());
-                    ini.WriteINI(str, "Description", cio.module.ioDescr);
-                    ini.WriteINI(str, "AICh", cio.module.aiCh.ToString());
-                    ini.WriteINI(str, "AOCh", cio.module.aoCh.ToString());
-                    ini.WriteINI(str, "DICh", cio.module.diCh.ToString());
-                    ini.WriteINI(str, "DOCh", cio.module.doCh.ToString());
-                    ini.WriteINI(str, "CFCh", cio.module.cfCh.ToString());
-                    ini.WriteINI(str, "Timeout", cio.useTimeout.ToString());
+                    ini.WriteINI(deviceSection, "IOType", cio.module.moduleType.ToString());
+                    ini.WriteINI(deviceSection, "ServiceCount", cio.module.serviceCnt.ToString());
+                    ini.WriteINI(deviceSection, "NetID", cio.netAddress.ToString());
+                    ini.WriteINI(deviceSection, "Slot", cio.slotLocate.ToString());
+                    ini.WriteINI(deviceSection, "Description", cio.module.ioDescr);
+                    ini.WriteINI(deviceSection, "AICh", cio.module.aiCh.ToString());
+                    ini.WriteINI(deviceSection, "AOCh", cio.module.aoCh.ToString());
+                    ini.WriteINI(deviceSection, "DICh", cio.module.diCh.ToString());
+                    ini.WriteINI(deviceSection, "DOCh", cio.module.doCh.ToString());
+                    ini.WriteINI(deviceSection, "CFCh", cio.module.cfCh.ToString());
+                    ini.WriteINI(deviceSection, "Timeout", cio.useTimeout.ToString());
                     CmdStruct cmdList = cio.module.cmdList;
-                    int count2 = cmdList.Count;
-                    for (int k = 0; k < count2; k++)
+                    int serviceCount = cmdList.Count;
+                    for (int k = 0; k < serviceCount; k++)
                     {
-                        string str2 = str + "_Service_" + string.Format("{0:00}", k);
+                        string serviceSection = deviceSection + "_Service_" + string.Format("{0:00}", k);
                         ServiceCmd cmd = cio.module.cmdList[k];
-                        ini.WriteINI(str2, "ServiceType", cmd.serviceType.ToString());
-                        ini.WriteINI(str2, "ReadCmd", cmd.readCmd);
-                        ini.WriteINI(str2, "ReadRegType", cmd.readRegType.ToString());
-                        ini.WriteINI(str2, "ReadRegOffset", cmd.readRegOffset.ToString());
-                        ini.WriteINI(str2, "ReadDataSize", cmd.readRegDataSize.ToString());
-                        ini.WriteINI(str2, "ReadRegCount", cmd.readRegCount.ToString());
+                        ini.WriteINI(serviceSection, "ServiceType", cmd.serviceType.ToString());
+                        ini.WriteINI(serviceSection, "ReadCmd", cmd.readCmd);
+                        ini.WriteINI(serviceSection, "ReadRegType", cmd.readRegType.ToString());
+                        ini.WriteINI(serviceSection, "ReadRegOffset", cmd.readRegOffset.ToString());
+                        ini.WriteINI(serviceSection, "ReadDataSize", cmd.readRegDataSize.ToString());
+                        ini.WriteINI(serviceSection, "ReadRegCount", cmd.readRegCount.ToString());
                         // Type codes are stored as two-digit hex and read back with base 16.
-                        ini.WriteINI(str2, "ReadTypeCode", string.Format("{0:X2}", cmd.readTypeCode));
-                        ini.WriteINI(str2, "WriteCmd", cmd.writeCmd);
-                        ini.WriteINI(str2, "WriteRegType", cmd.writeRegType.ToString());
-                        ini.WriteINI(str2, "WriteRegOffset", cmd.writeRegOffset.ToString());
-                        ini.WriteINI(str2, "WriteDataSize", cmd.writeRegDataSize.ToString());
-                        ini.WriteINI(str2, "WriteRegCount", cmd.writeRegCount.ToString());
-                        ini.WriteINI(str2, "WriteTypeCode", string.Format("{0:X2}", cmd.writeTypeCode));
-                        ini.WriteINI(str2, "UpdateInterval", cmd.updateInterval.ToString());
+                        ini.WriteINI(serviceSection, "ReadTypeCode", string.Format("{0:X2}", cmd.readTypeCode));
+                        ini.WriteINI(serviceSection, "WriteCmd", cmd.writeCmd);
+                        ini.WriteINI(serviceSection, "WriteRegType", cmd.writeRegType.ToString());
+                        ini.WriteINI(serviceSection, "WriteRegOffset", cmd.writeRegOffset.ToString());
+                        ini.WriteINI(serviceSection, "WriteDataSize", cmd.writeRegDataSize.ToString());
+                        ini.WriteINI(serviceSection, "WriteRegCount", cmd.writeRegCount.ToString());
+                        ini.WriteINI(serviceSection, "WriteTypeCode", string.Format("{0:X2}", cmd.writeTypeCode));
+                        ini.WriteINI(serviceSection, "UpdateInterval", cmd.updateInterval.ToString());
                     }
                 }
             }
@@ -1547,149 +1547,149 @@ namespace LANNOTRA
                 INI ini = new INI(searchIOPath, false);
                 IOAPI.ActivedClientList.Clear();
                 ini.ReadINI("Driver", "InterfaceCount", "0", ref ret);
-                int num = Convert.ToInt32(ret);
-                if (num == 0)
+                int interfaceCount = Convert.ToInt32(ret);
+                if (interfaceCount == 0)
                 {
                     return false;
                 }
                 short num2 = 0;
-                for (int i = 0; i < num; i++)
+                for (int i = 0; i < interfaceCount; i++)
                 {
                     short num4 = 0;
-                    short num5 = 0;
-                    short num6 = 0;
+                    short port = 0;
+                    short interfaceType = 0;
                     // 0x1c200 is 115200 baud, matching the Baudrate default.
-                    int num7 = 0x1c200;
-                    byte num8 = 8;
-                    byte num9 = 0;
-                    byte num10 = 1;
+                    int baudrate = 0x1c200;
+                    byte dataBit = 8;
+                    byte parity = 0;
+                    byte stopBit = 1;
                     ini.ReadINI("Interface_" + string.Format("{0:00}", i), "InterfaceType", "0", ref ret);
-                    num6 = Convert.ToInt16(ret);
-                    if (num6 == 0)
+                    interfaceType = Convert.ToInt16(ret);
+                    if (interfaceType == 0)
                     {
                         ini.ReadINI("Interface_" + string.Format("{0:00}", i), "Port", "0", ref ret);
-                        num5 = Convert.ToInt16(ret);
+                        port = Convert.ToInt16(ret);
                         ini.ReadINI("Interface_" + string.Format("{0:00}", i), "Baudrate", "115200", ref ret);
-                        num7 = Convert.ToInt32(ret);
+                        baudrate = Convert.ToInt32(ret);
                         ini.ReadINI("Interface_" + string.Format("{0:00}", i), "Databit", "8", ref ret);
-                        num8 = Convert.ToByte(ret);
+                        dataBit = Convert.ToByte(ret);
                         ini.ReadINI("Interface_" + string.Format("{0:00}", i), "Parity", "0", ref ret);
                         // Parity and stop bits are stored as enum names, mapped here to 0/1/2 and
                         // 1/2; unknown names fall back to none and one.
                         if (ret == "None")
                         {
-                            num9 = 0;
+                            parity = 0;
                         }
                         else if (ret == "Odd")
                         {
-                            num9 = 1;
+                            parity = 1;
                         }
                         else if (ret == "Even")
                         {
-                            num9 = 2;
+                            parity = 2;
                         }
                         else
                         {
-                            num9 = 0;
+                            parity = 0;
                         }
                         ini.ReadINI("Interface_" + string.Format("{0:00}", i), "Stopbit", "1", ref ret);
                         if (ret == "One")
                         {
-                            num10 = 1;
+                            stopBit = 1;
                         }
                         else if (ret == "Two")
                         {
-                            num10 = 2;
+                            stopBit = 2;
                         }
                         else
                         {
-                            num10 = 1;
+                            stopBit = 1;
                         }
-                        IOAPI.uart_Create(num5, num7, num8, num9, num10);
+                        IOAPI.uart_Create(port, baudrate, dataBit, parity, stopBit);
                     }
                     else
                     {
                         ini.ReadINI("Interface_" + string.Format("{0:00}", i), "IP", "192.168.0.1", ref ret);
-                        string str = ret;
+                        string ip = ret;
                     }
-                    ClientInterface item = IOAPI.ActivedClientList[i];
+                    ClientInterface client = IOAPI.ActivedClientList[i];
                     ini.ReadINI("Interface_" + string.Format("{0:00}", i), "DeviceCount", "0", ref ret);
-                    int num11 = Convert.ToInt32(ret);
-                    for (int j = 0; j < num11; j++)
+                    int deviceCount = Convert.ToInt32(ret);
+                    for (int j = 0; j < deviceCount; j++)
                     {
-                        string str3 = "Interface_" + string.Format("{0:00}", i) + "_Device_" + string.Format("{0:000}", j);
+                        string deviceSection = "Interface_" + string.Format("{0:00}", i) + "_Device_" + string.Format("{0:000}", j);
                         CIO cio = new CIO();
-                        cio.usePort = num5;
-                        cio.useBaudrate = Var.GetBaudIndex(num7);
-                        cio.useDataBit = num8;
-                        cio.useParity = num9;
-                        cio.useStopBit = num10;
-                        ini.ReadINI(str3, "DeviceName", "0", ref ret);
+                        cio.usePort = port;
+                        cio.useBaudrate = Var.GetBaudIndex(baudrate);
+                        cio.useDataBit = dataBit;
+                        cio.useParity = parity;
+                        cio.useStopBit = stopBit;
+                        ini.ReadINI(deviceSection, "DeviceName", "0", ref ret);
                         cio.module.ID = ret;
-                        ini.ReadINI(str3, "Description", "0", ref ret);
+                        ini.ReadINI(deviceSection, "Description", "0", ref ret);
                         cio.module.ioDescr = ret;
-                        ini.ReadINI(str3, "IOType", "0", ref ret);
+                        ini.ReadINI(deviceSection, "IOType", "0", ref ret);
                         cio.module.moduleType = Convert.ToInt16(ret);
-                        ini.ReadINI(str3, "ServiceCount", "0", ref ret);
+                        ini.ReadINI(deviceSection, "ServiceCount", "0", ref ret);
                         cio.module.serviceCnt = Convert.ToInt16(ret);
-                        ini.ReadINI(str3, "NetID", "0", ref ret);
+                        ini.ReadINI(deviceSection, "NetID", "0", ref ret);
                         cio.netAddress = Convert.ToInt16(ret);
-                        ini.ReadINI(str3, "Slot", "0", ref ret);
+                        ini.ReadINI(deviceSection, "Slot", "0", ref ret);
                         cio.slotLocate = Convert.ToInt16(ret);
-                        ini.ReadINI(str3, "AICh", "0", ref ret);
+                        ini.ReadINI(deviceSection, "AICh", "0", ref ret);
                         cio.module.aiCh = Convert.ToInt16(ret);
-                        ini.ReadINI(str3, "AOCh", "0", ref ret);
+                        ini.ReadINI(deviceSection, "AOCh", "0", ref ret);
                         cio.module.aoCh = Convert.ToInt16(ret);
-                        ini.ReadINI(str3, "DICh", "0", ref ret);
+                        ini.ReadINI(deviceSection, "DICh", "0", ref ret);
                         cio.module.diCh = Convert.ToInt16(ret);
-                        ini.ReadINI(str3, "DOCh", "0", ref ret);
+                        ini.ReadINI(deviceSection, "DOCh", "0", ref ret);
                         cio.module.doCh = Convert.ToInt16(ret);
-                        ini.ReadINI(str3, "CFCh", "0", ref ret);
+                        ini.ReadINI(deviceSection, "CFCh", "0", ref ret);
                         cio.module.cfCh = Convert.ToInt16(ret);
-                        ini.ReadINI(str3, "Timeout", "0", ref ret);
+                        ini.ReadINI(deviceSection, "Timeout", "0", ref ret);
                         cio.useTimeout = Convert.ToInt16(ret);
                         cio.module.cmdList.Clear();
                         CmdStruct cmdList = cio.module.cmdList;
                         int serviceCnt = cio.module.serviceCnt;
                         for (int k = 0; k < serviceCnt; k++)
                         {
-                            string str4 = str3 + "_Service_" + string.Format("{0:00}", k);
+                            string serviceSection = deviceSection + "_Service_" + string.Format("{0:00}", k);
                             ServiceCmd cmd = new ServiceCmd();
-                            ini.ReadINI(str4, "ServiceType", "0", ref ret);
+                            ini.ReadINI(serviceSection, "ServiceType", "0", ref ret);
                             cmd.serviceType = Convert.ToInt16(ret);
-                            ini.ReadINI(str4, "ReadCmd", "0", ref ret);
+                            ini.ReadINI(serviceSection, "ReadCmd", "0", ref ret);
                             cmd.readCmd = ret;
-                            ini.ReadINI(str4, "ReadRegType", "0", ref ret);
+                            ini.ReadINI(serviceSection, "ReadRegType", "0", ref ret);
                             cmd.readRegType = Convert.ToInt16(ret);
-                            ini.ReadINI(str4, "ReadRegOffset", "0", ref ret);
+                            ini.ReadINI(serviceSection, "ReadRegOffset", "0", ref ret);
                             cmd.readRegOffset = Convert.ToInt16(ret);
-                            ini.ReadINI(str4, "ReadDataSize", "0", ref ret);
+                            ini.ReadINI(serviceSection, "ReadDataSize", "0", ref ret);
                             cmd.readRegDataSize = Convert.ToInt16(ret);
-                            ini.ReadINI(str4, "ReadRegCount", "0", ref ret);
+                            ini.ReadINI(serviceSection, "ReadRegCount", "0", ref ret);
                             cmd.readRegCount = Convert.ToInt16(ret);
-                            ini.ReadINI(str4, "ReadTypeCode", "0", ref ret);
+                            ini.ReadINI(serviceSection, "ReadTypeCode", "0", ref ret);
                             cmd.readTypeCode = Convert.ToInt16(ret, 0x10);
-                            ini.ReadINI(str4, "WriteCmd", "0", ref ret);
+                            ini.ReadINI(serviceSection, "WriteCmd", "0", ref ret);
                             cmd.writeCmd = ret;
-                            ini.ReadINI(str4, "WriteRegType", "0", ref ret);
+                            ini.ReadINI(serviceSection, "WriteRegType", "0", ref ret);
                             cmd.writeRegType = Convert.ToInt16(ret);
-                            ini.ReadINI(str4, "WriteRegOffset", "0", ref ret);
+                            ini.ReadINI(serviceSection, "WriteRegOffset", "0", ref ret);
                             cmd.writeRegOffset = Convert.ToInt16(ret);
-                            ini.ReadINI(str4, "WriteDataSize", "0", ref ret);
+                            ini.ReadINI(serviceSection, "WriteDataSize", "0", ref ret);
                             cmd.writeRegDataSize = Convert.ToInt16(ret);
-                            ini.ReadINI(str4, "WriteRegCount", "0", ref ret);
+                            ini.ReadINI(serviceSection, "WriteRegCount", "0", ref ret);
                             cmd.writeRegCount = Convert.ToInt16(ret);
-                            ini.ReadINI(str4, "WriteTypeCode", "0", ref ret);
+                            ini.ReadINI(serviceSection, "WriteTypeCode", "0", ref ret);
                             cmd.writeTypeCode = Convert.ToInt16(ret, 0x10);
-                            ini.ReadINI(str4, "UpdateInterval", "0", ref ret);
+                            ini.ReadINI(serviceSection, "UpdateInterval", "0", ref ret);
                             cmd.updateInterval = Convert.ToUInt32(ret);
                             cmdList.Add(cmd);
                         }
                         int num13 = 0;
-                        string section = str3 + "_Config";
+                        string section = deviceSection + "_Config";
                         ini.ReadINI(section, "TOTAL", "0", ref ret);
-                        int num14 = Convert.ToInt32(ret);
-                        item.Add(cio);
+                        int configTotal = Convert.ToInt32(ret);
+                        client.Add(cio);
                     }
                 }
             }
@@ -1701,17 +1701,17 @@ namespace LANNOTRA
         {
             // One log file per id and hour, named by month, day and hour. Writes append, and IO
             // errors are only written to the console.
-            string str2 = DateTime.Now.Month + "_" + DateTime.Now.Day + "_" + DateTime.Now.Hour;
-            string path = logPath + id + @"_Log_" + str2 + ".txt";
-            string str4 = string.Empty;
+            string stamp = DateTime.Now.Month + "_" + DateTime.Now.Day + "_" + DateTime.Now.Hour;
+            string path = logPath + id + @"_Log_" + stamp + ".txt";
+            string logLine = string.Empty;
             try
             {
                 StreamWriter writer = new StreamWriter(path, true, Encoding.Default);
                 if (writer != null)
                 {
                     HiPerfTimer timer = new HiPerfTimer();
-                    str2 = timer.TimeStamp();
-                    str4 = str2 + "-> " + eventStr;
+                    stamp = timer.TimeStamp();
+                    logLine = stamp + "-> " + eventStr;
                     writer.WriteLine(DateTime.Now.ToLongTimeString() + "-> " + eventStr);
                 }
                 writer.Close();
@@ -1720,31 +1720,31 @@ namespace LANNOTRA
             {
                 Console.WriteLine("ei0 {0}", exception.Message);
                 Console.WriteLine("ei file = {0}", path);
-                Console.WriteLine("ei msg = {0}", str4);
+                Console.WriteLine("ei msg = {0}", logLine);
             }
         }
 
         public static void DLog(string id, string eventStr, bool hasTimeStamp)
         {
-            string str2 = DateTime.Now.Month + "_" + DateTime.Now.Day + "_" + DateTime.Now.Hour;
+            string stamp = DateTime.Now.Month + "_" + DateTime.Now.Day + "_" + DateTime.Now.Hour;
             string path = string.Empty;
             if (hasTimeStamp)
             {
-                path = logPath + id + @"_Log_" + str2 + ".txt";
+                path = logPath + id + @"_Log_" + stamp + ".txt";
             }
             else
             {
                 path = logPath + id + ".txt";
             }
-            string str4 = string.Empty;
+            string logLine = string.Empty;
             try
             {
                 StreamWriter writer = new StreamWriter(path, true, Encoding.Default);
                 if (writer != null)
                 {
                     HiPerfTimer timer = new HiPerfTimer();
-                    str2 = timer.TimeStamp();
-                    str4 = str2 + "-> " + eventStr;
+                    stamp = timer.TimeStamp();
+                    logLine = stamp + "-> " + eventStr;
                     writer.WriteLine(DateTime.Now.ToLongTimeString() + "-> " + eventStr);
                 }
                 writer.Close();
@@ -1753,7 +1753,7 @@ namespace LANNOTRA
             {
                 Console.WriteLine("ei0 {0}", exception.Message);
                 Console.WriteLine("ei file = {0}", path);
-                Console.WriteLine("ei msg = {0}", str4);
+                Console.WriteLine("ei msg = {0}", logLine);
             }
         }
 
@@ -1784,7 +1784,7 @@ namespace LANNOTRA
 
         public static short GetSlotAutoConfigCmd(string file, int slot, ref string ID, string[] configCmd)
         {
-            short num = 0;
+            short total = 0;
             string ret = string.Empty;
             if (file == string.Empty)
             {
@@ -1793,15 +1793,15 @@ namespace LANNOTRA
             FileInfo info = new FileInfo(autoConfigPath + file);
             if (info.Exists)
             {
-                AutoConfigStruct struct2 = new AutoConfigStruct();
+                AutoConfigStruct slotConfig = new AutoConfigStruct();
                 INI ini = new INI(autoConfigPath + file, false);
                 ini.ReadINI("Slot" + slot.ToString(), "ID", "0", ref ret);
                 if (ret != "0")
                 {
                     ID = ret;
                     ini.ReadINI("Slot" + slot.ToString(), "TOTAL", "0", ref ret);
-                    num = Convert.ToInt16(ret, 0x10);
-                    for (int i = 0; i < num; i++)
+                    total = Convert.ToInt16(ret, 0x10);
+                    for (int i = 0; i < total; i++)
                     {
                         // TOTAL is parsed as hex here, as in LoadAutoConfigCmd and
                         // SaveSlotAutoConfigCmd. configCmd must hold at least TOTAL entries.
@@ -1810,13 +1810,13 @@ namespace LANNOTRA
                     }
                 }
             }
-            return num;
+            return total;
         }
 
         public static List<string> LoadConfigComments(string file)
         {
             string ret = string.Empty;
-            List<string> list = new List<string>();
+            List<string> comments = new List<string>();
             FileInfo info = new FileInfo(autoConfigPath + file);
             if (info.Exists)
             {
@@ -1824,18 +1824,18 @@ namespace LANNOTRA
                 {
                     INI ini = new INI(autoConfigPath + file, false);
                     ini.ReadINI("SYSTEM", "UNIT", "0", ref ret);
-                    list.Add("SYSTEM_UNIT = " + ret);
+                    comments.Add("SYSTEM_UNIT = " + ret);
                     ini.ReadINI("COMMENTS", "Description", "0", ref ret);
-                    list.Add("COMMENTS = " + ret);
+                    comments.Add("COMMENTS = " + ret);
                     for (short i = 0; i < Platform.GetSlotCount(); i = (short)(i + 1))
                     {
                         Thread.Sleep(20);
-                        AutoConfigStruct struct2 = new AutoConfigStruct();
-                        struct2.SlotStatus = -1;
+                        AutoConfigStruct slotConfig = new AutoConfigStruct();
+                        slotConfig.SlotStatus = -1;
                         ini.ReadINI("Slot" + i.ToString(), "ID", "0", ref ret);
                         if (ret != "0")
                         {
-                            list.Add("Slot" + i.ToString() + "=" + ret);
+                            comments.Add("Slot" + i.ToString() + "=" + ret);
                         }
                     }
                 }
@@ -1844,7 +1844,7 @@ namespace LANNOTRA
                     EventCenter.Raise(string.Concat(new object[] { "Exception to load ", autoConfigPath, file, exception.Message }), "Can not load auto configuration commands ");
                 }
             }
-            return list;
+            return comments;
         }
 
 

@@ -231,8 +231,8 @@ namespace LANNOTRA
             StreamReader sr = new StreamReader(pacPath + pac + ".ini", Encoding.UTF8);
             while (!sr.EndOfStream)//read pac ini file
             {
-                string str = sr.ReadLine();
-                string[] items = str.Split('=');
+                string line = sr.ReadLine();
+                string[] items = line.Split('=');
                 switch (items[0].Trim())
                 {
                     case "Model":
@@ -795,7 +795,7 @@ namespace LANNOTRA
         public bool StartSearch()
         {
             Document.TLog("Steps", "StartSearch");
-            Boolean flag = false;         
+            Boolean portOpen = false;         
 
             Var.SearchRun = true;                
             Var.startSearchFlag = true;
@@ -806,13 +806,13 @@ namespace LANNOTRA
                 ShowSearchObj();
                 if (CommInterface == 0)
                 {
-                    flag = Open();
+                    portOpen = Open();
                 }
                 else
                 {
-                    flag = true;
+                    portOpen = true;
                 }
-                if (flag) // Open at comport or tcp connect
+                if (portOpen) // Open at comport or tcp connect
                 {
                     searchIOList.Clear();
                     SearchThread = new Thread(new ThreadStart(Searching));
@@ -2044,8 +2044,8 @@ namespace LANNOTRA
             StreamReader sRd = new StreamReader(pacPath + pac + ".ini", Encoding.UTF8);
             while (!sRd.EndOfStream)
             {
-                string s = sRd.ReadLine();
-                string[] sArray = s.Split('=');
+                string line = sRd.ReadLine();
+                string[] sArray = line.Split('=');
                 switch (sArray[0].Trim())
                 {
                     case "Model":
@@ -2116,8 +2116,8 @@ namespace LANNOTRA
             StreamReader sRd = new StreamReader(pacPath + pac + ".ini", Encoding.UTF8);
             while (!sRd.EndOfStream)
             {
-                string s = sRd.ReadLine();
-                string[] sArray = s.Split('=');
+                string line = sRd.ReadLine();
+                string[] sArray = line.Split('=');
                 switch (sArray[0].Trim())
                 {
                     case "Model":

@@ -305,13 +305,13 @@ namespace LANNOTRA
 										cmdStatus[i] = CMDOK;
 										if (sendIO == "R")
 										{
-											string str = string.Empty;
+											string cmdBody = string.Empty;
 											string tcmd = io.offlineCmdList[i + 1];
-											str = tcmd.Substring(2, tcmd.Length - 5);
+											cmdBody = tcmd.Substring(2, tcmd.Length - 5);
 
 											// Unlike Config, a matching read marks the following
 											// four commands CMDNOEXECUTE and skips them.
-											if (strVal.Substring(3) == str)
+											if (strVal.Substring(3) == cmdBody)
 											{
 												cmdStatus[i + 1] = CMDNOEXECUTE;
 												cmdStatus[i + 2] = CMDNOEXECUTE;

@@ -30,7 +30,7 @@ namespace LANNOTRA
             byte[] cmdByteArr = Protocol.ModbusStrToByte(p.cmd);
             byte[] recMsg = new byte[1024];
             err = io.doModbusCmd(p, (short)cmdByteArr.Length, cmdByteArr, ref ptrRec, recMsg, ref byteRec);
-            if (err == (short)AutoConfig.CMDOK)
+            if (err == AutoConfig.CMDOK)
             {
                 // The reply carries address, function code and byte count before the data, so coil
                 // bytes begin at offset 3; byteCnt is copied as given and byteArr must hold at
@@ -39,7 +39,7 @@ namespace LANNOTRA
                 // The value passed back in byteRec is what is stored as the response time.
                 p.responseTime = byteRec;
                 p.rec = Protocol.ModbusByteToStr(recMsg, ptrRec);
-                err = (short)AutoConfig.CMDOK;
+                err = AutoConfig.CMDOK;
             }
             else
             {
@@ -58,7 +58,7 @@ namespace LANNOTRA
             byte[] cmdByteArr = Protocol.ModbusStrToByte(p.cmd);
             byte[] recMsg = new byte[1024];
             ret = io.doModbusCmd(p, (short)cmdByteArr.Length, cmdByteArr, ref ptrRec, recMsg, ref byteRec);
-            if (ret == (short)AutoConfig.CMDOK)
+            if (ret == AutoConfig.CMDOK)
             {
                 // Copies no more than the reply's byte count, the words requested or the array
                 // capacity, whichever is smallest, so a short reply or a small array leaves the
@@ -71,7 +71,7 @@ namespace LANNOTRA
                 }
                 p.responseTime = byteRec;
                 p.rec = Protocol.ModbusByteToStr(recMsg, ptrRec);
-                ret = (short)AutoConfig.CMDOK;
+                ret = AutoConfig.CMDOK;
             }
             else
             {
@@ -91,7 +91,7 @@ namespace LANNOTRA
             byte[] cmdByteArr = Protocol.ModbusStrToByte(p.cmd);
             byte[] recMsg = new byte[1024];
             err = io.doModbusCmd(p, (short)cmdByteArr.Length, cmdByteArr, ref ptrRec, recMsg, ref byteRec);
-            if (err == (short)AutoConfig.CMDOK)
+            if (err == AutoConfig.CMDOK)
             {
                 // With reversed set, the first register is the high word: 00 01 00 02 gives
                 // 0x00010002. Otherwise the first register is the low word and the same bytes give
@@ -102,7 +102,7 @@ namespace LANNOTRA
                     longData = (UInt32)((recMsg[3] << 8) + recMsg[4] + (recMsg[5] << 24) + (recMsg[6] << 16));
                 p.responseTime = byteRec;
                 p.rec = Protocol.ModbusByteToStr(recMsg, ptrRec);
-                err = (short)AutoConfig.CMDOK;
+                err = AutoConfig.CMDOK;
             }
             else
             {
@@ -122,12 +122,12 @@ namespace LANNOTRA
             byte[] cmdByteArr = Protocol.ModbusStrToByte(p.cmd);
             byte[] recMsg = new byte[1024];
             err = io.doModbusCmd(p, (short)cmdByteArr.Length, cmdByteArr, ref ptrRec, recMsg, ref byteRec);
-            if (err == (short)AutoConfig.CMDOK)
+            if (err == AutoConfig.CMDOK)
             {
                 intData = (UInt16)((recMsg[3] << 8) + recMsg[4]);
                 p.responseTime = byteRec;
                 p.rec = Protocol.ModbusByteToStr(recMsg, ptrRec);
-                err = (short)AutoConfig.CMDOK;
+                err = AutoConfig.CMDOK;
             }
             else
             {
@@ -139,7 +139,7 @@ namespace LANNOTRA
 
         public static short modWriteSingleCoil(CIO io, ref CmdDebug p, ushort refAddr, bool bitStatus)
         {	// function code 05
-            short ret = (short)writeSingleDO;
+            short ret = writeSingleDO;
             short err = -1;
             short ptrRec = 0;
             short byteRec = 0;
@@ -158,11 +158,11 @@ namespace LANNOTRA
             byte[] cmdByteArr = Protocol.ModbusStrToByte(p.cmd);
             byte[] recMsg = new byte[1024];
             err = io.doModbusCmd(p, (short)cmdByteArr.Length, cmdByteArr, ref ptrRec, recMsg, ref byteRec);
-            if (err == (short)AutoConfig.CMDOK)
+            if (err == AutoConfig.CMDOK)
             {
                 p.responseTime = byteRec;
                 p.rec = Protocol.ModbusByteToStr(recMsg, ptrRec);
-                err = (short)AutoConfig.CMDOK;
+                err = AutoConfig.CMDOK;
             }
             else
             {
@@ -177,7 +177,7 @@ namespace LANNOTRA
             // The coil bytes are packed little-endian into a 32-bit value, so only the first four
             // bytes reach rtuDO, and bitCnt is limited to what toBinary can expand from that
             // value.
-            short ret = (short)writeCoils;
+            short ret = writeCoils;
             short err = -1;
             short ptrRec = 0;
             short byteRec = 0;
@@ -187,10 +187,10 @@ namespace LANNOTRA
             for (i = 0; i < byteCnt; i++)
                 wordvalue += (UInt32)(byteArr[i]) << (i * 8);
             byte[] intArr = new byte[bitCnt];
-            Protocol.toBinary(wordvalue, (short)bitCnt, intArr);
+            Protocol.toBinary(wordvalue, bitCnt, intArr);
             // rtuDO is updated before sending, so it keeps the new states even if the device
             // rejects the write.
-            for (i = 0; i < (short)bitCnt; i++)
+            for (i = 0; i < bitCnt; i++)
                 io.rtuDO[refAddr + i] = intArr[i];
             for (i = 0; i < byteCnt; i++)
                 str += String.Format(" {0:X2}", byteArr[i]);
@@ -200,11 +200,11 @@ namespace LANNOTRA
             byte[] cmdByteArr = Protocol.ModbusStrToByte(p.cmd);
             byte[] recMsg = new byte[1024];
             err = io.doModbusCmd(p, (short)cmdByteArr.Length, cmdByteArr, ref ptrRec, recMsg, ref byteRec);
-            if (err == (short)AutoConfig.CMDOK)
+            if (err == AutoConfig.CMDOK)
             {
                 p.responseTime = byteRec;
                 p.rec = Protocol.ModbusByteToStr(recMsg, ptrRec);
-                err = (short)AutoConfig.CMDOK;
+                err = AutoConfig.CMDOK;
             }
             else
             {
@@ -217,7 +217,7 @@ namespace LANNOTRA
         public static short					// function code 06
             modWriteInt(CIO io, ref CmdDebug p, ushort refAddr, short IntVal)
         {
-            short ret = (short)writeSingleAO;
+            short ret = writeSingleAO;
             short err = -1;
             short ptrRec = 0;
             short byteRec = 0;
@@ -229,11 +229,11 @@ namespace LANNOTRA
             byte[] cmdByteArr = Protocol.ModbusStrToByte(p.cmd);
             byte[] recMsg = new byte[1024];
             err = io.doModbusCmd(p, (short)cmdByteArr.Length, cmdByteArr, ref ptrRec, recMsg, ref byteRec);
-            if (err == (short)AutoConfig.CMDOK)
+            if (err == AutoConfig.CMDOK)
             {
                 p.responseTime = byteRec;
                 p.rec = Protocol.ModbusByteToStr(recMsg, ptrRec);
-                err = (short)AutoConfig.CMDOK;
+                err = AutoConfig.CMDOK;
             }
             else
             {
@@ -245,7 +245,7 @@ namespace LANNOTRA
 
         public static short modWriteLong(CIO io, ref CmdDebug p, ushort refAddr, UInt32 Int32Val, bool reverse)
         {
-            short ret = (short)writeRegisters; short err = -1; short ptrRec = 0;
+            short ret = writeRegisters; short err = -1; short ptrRec = 0;
             short byteRec = 0; short refWordCnt = 2;
             UInt16 t = 0;
             byte byte4 = 0, byte3 = 0, byte2 = 0, byte1 = 0;
@@ -272,11 +272,11 @@ namespace LANNOTRA
             byte[] cmdByteArr = Protocol.ModbusStrToByte(p.cmd);
             byte[] recMsg = new byte[1024];
             err = io.doModbusCmd(p, (short)cmdByteArr.Length, cmdByteArr, ref ptrRec, recMsg, ref byteRec);
-            if (err == (short)AutoConfig.CMDOK)
+            if (err == AutoConfig.CMDOK)
             {
                 p.responseTime = byteRec;
                 p.rec = Protocol.ModbusByteToStr(recMsg, ptrRec);
-                err = (short)AutoConfig.CMDOK;
+                err = AutoConfig.CMDOK;
             }
             else
             {
@@ -288,7 +288,7 @@ namespace LANNOTRA
 
         public static short modWriteRegisters(CIO io, ref CmdDebug p, ushort refAddr, int wordCnt, UInt16[] IntArr)
         {
-            short ret = (short)writeRegisters; short err = -1; short ptrRec = 0; short byteRec = 0;
+            short ret = writeRegisters; short err = -1; short ptrRec = 0; short byteRec = 0;
             // Registers go out high byte first; wordCnt must not exceed IntArr.Length, and the
             // byte count field is written as one byte, so wordCnt*2 must fit in 0xFF.
             byte[] wordData = new byte[wordCnt * 2];
@@ -309,11 +309,11 @@ namespace LANNOTRA
             byte[] cmdByteArr = Protocol.ModbusStrToByte(p.cmd);
             byte[] recMsg = new byte[1024];
             err = io.doModbusCmd(p, (short)cmdByteArr.Length, cmdByteArr, ref ptrRec, recMsg, ref byteRec);
-            if (err == (short)AutoConfig.CMDOK)
+            if (err == AutoConfig.CMDOK)
             {
                 p.responseTime = byteRec;
                 p.rec = Protocol.ModbusByteToStr(recMsg, ptrRec);
-                err = (short)AutoConfig.CMDOK;
+                err = AutoConfig.CMDOK;
             }
             else
             {

@@ -2251,7 +2251,7 @@ namespace LANNOTRA
                         for (j = 0; j < i; j++)
                         {
                             C = (byte)(C + dataBuf[j]);
-                            recIn[j] = (byte)dataBuf[j];
+                            recIn[j] = dataBuf[j];
                         }
                         C = (byte)(C & 0xFF);
                         t = (byte)(C & 0x0F);
@@ -2286,7 +2286,7 @@ namespace LANNOTRA
                     {
                         for (j = 0; j < i; j++)
                         {
-                            recIn[j] = (byte)dataBuf[j];
+                            recIn[j] = dataBuf[j];
                         }
                         recIn[i + 0] = 0;
                         p.cmd = Var.AscArr2Str(recIn).TrimEnd('\0');
@@ -2530,7 +2530,7 @@ namespace LANNOTRA
                                     // checksum, the sum runs over "!01B4".
                                     for (int j1 = 0; j1 < readCnt - 2; j1++)
                                     {
-                                        checkSUM += (byte)dataBufRec[j1];
+                                        checkSUM += dataBufRec[j1];
                                     }
                                     checkSUM = (byte)(checkSUM & 0xFF);
                                     // If the checksum matches, rec drops its two trailing checksum
@@ -3149,7 +3149,7 @@ namespace LANNOTRA
                                 // Each register takes two big-endian bytes starting at offset 7,
                                 // after address, count and byte count.
                                 tmpData = (Int16)(cmdByte[7 + cj * 2] * 256 + cmdByte[7 + cj * 2 + 1]);
-                                rtuAO[tmpAddr] = (Int16)tmpData;
+                                rtuAO[tmpAddr] = tmpData;
                             }
                             #endregion
                     break;
@@ -3374,7 +3374,7 @@ namespace LANNOTRA
                                         break;
                                     case 0x2d:
                                         recBuf[2] = 0x2d;
-                                        recBuf[3] = (byte)rtuDO[267];
+                                        recBuf[3] = rtuDO[267];
                                         readCnt = 4;
                                         break;
                                     case 0x33:
@@ -3454,7 +3454,7 @@ namespace LANNOTRA
                 {
                     for (int cj = 0; cj < readCnt; cj++)
                     {
-                        recBuf[cj] = (Byte)cReinterp[cj];
+                        recBuf[cj] = cReinterp[cj];
                     }
 
                     return (int)Var.ErrorCode.Success;
@@ -4265,7 +4265,7 @@ namespace LANNOTRA
                     }
                     recIndex = 0;
                     Var.lockUI = false;
-                    return (short)exception;
+                    return exception;
                 }
                 else
                 {
@@ -4497,7 +4497,7 @@ namespace LANNOTRA
                         hLength = 6;
                         mFunCode = sendBuf[hLength];
                         local = sendBuf[1 + hLength];
-                        byteCnt = (Int32)netStream.Read(dataBuf, 0, 200);
+                        byteCnt = netStream.Read(dataBuf, 0, 200);
 
                         if (byteCnt > 0)
                         {

@@ -51,7 +51,7 @@ namespace LANNOTRA
             string tempStr = string.Empty;
             string pending = null;
             bool hasLoad = false;
-            char[] sp = new char[] { (char)'=' };
+            char[] sp = new char[] { '=' };
             // state and keyCount are set but never read; hasLoad is always returned as false.
             int state = -1;    // must >= 0
             int keyCount = -1; // number of section group have.

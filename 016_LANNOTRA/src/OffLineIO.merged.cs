@@ -713,8 +713,7 @@ namespace LANNOTRA
         public static byte[] Str2Arr(string s)
         {
             UnicodeEncoding convert = new UnicodeEncoding();
-            byte[] cmdByte = convert.GetBytes(s);
-            return cmdByte;
+            return convert.GetBytes(s);
         }
 
 
@@ -731,8 +730,7 @@ namespace LANNOTRA
         public static string Arr2Str(byte[] buffer)
         {
             UnicodeEncoding convert = new UnicodeEncoding();
-            string str = convert.GetString(buffer, 0, buffer.Length);
-            return str;
+            return convert.GetString(buffer, 0, buffer.Length);
         }
 
         /// <summary>

@@ -100,7 +100,7 @@ namespace LANNOTRA
                                     // 4.
                                     if (configStr.SlotStatus == AutoConfig.SLOTCMDFORMATERR)
                                     {
-                                        configStr.CmdExecuteStatus.Add(4);//We will not send this command out until command checksum is fixed.
+                                        configStr.CmdExecuteStatus.Add(AutoConfig.CMDNOTSUPPORT);//We will not send this command out until command checksum is fixed.
                                     }
                                     else
                                     {

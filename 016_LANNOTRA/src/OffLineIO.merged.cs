@@ -193,14 +193,14 @@ namespace LANNOTRA
 										"Set [Data Format] must be above version " + io.parityVer.ToString("X") + ",  This settings is ignored"
 									);
 								}
-								cmdDebug.cmdType = (short)11;  //5010 allow all module configured with ACK/NAK response 2011.05.30
+								cmdDebug.cmdType = (short)Var.CmdType.SET;  //5010 allow all module configured with ACK/NAK response 2011.05.30
 							}
 							else
 							{
 								if (sendIO == "P")
 									cmdDebug.cmdType = -1;
 								else
-									cmdDebug.cmdType = (short)11;
+									cmdDebug.cmdType = (short)Var.CmdType.SET;
 							}
 
 							cmdDebug.cmd = sendStr;

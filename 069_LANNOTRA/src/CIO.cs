@@ -2119,7 +2119,7 @@ namespace LANNOTRA
 
         public Int16 doDCONCmd(CmdDebug p, ref Int16 readCnt, String cmd, ref String rec, ref Int16 wT)
         {
-            Int16 exception = (short)Var.ErrorCode.Success;
+            Int16 status = (short)Var.ErrorCode.Success;
             byte A, L, C, t, i, j, k;
             byte[] recIn = new byte[128];
             byte[] dataBuf = new byte[128];
@@ -2397,7 +2397,7 @@ namespace LANNOTRA
                         dataBufRec[0] = 0x00;
                         if (quit == false)
                         {
-                            exception = ReadResp(ref readCnt, dataBufRec, ref wT);
+                            status = ReadResp(ref readCnt, dataBufRec, ref wT);
                             Var.lockUI = false;
                         }
                         else
@@ -2413,7 +2413,7 @@ namespace LANNOTRA
                         }
 
 
-                        if (exception != (Int16)Var.ErrorCode.Success)//Has exception like timeout or Framing Error
+                        if (status != (Int16)Var.ErrorCode.Success)//Has exception like timeout or Framing Error
                         {
                             // Bytes arrived but no CR was seen. An empty string after trimming
                             // means only zero bytes arrived, which is treated as a timeout.
@@ -2429,7 +2429,7 @@ namespace LANNOTRA
                                         TLog(Var.protocolStr[(int)useProtocol] + " Timeout  " + p.logName + ",B[" + Var.BaudRateSelection[useBaudrate].ToString() + "],F[" + Var.parityS[parityIndex] + "], " +
                                                                                                             ", CmdType [" + p.cmdType.ToString() + "], Cmd [" + p.cmd + "], Rec [" + rec + "]Raw [" + p.binaryRec + "]");
                                     }
-                                    exception = (short)Var.ErrorCode.Timeout;//Had received some bytes, But timeout
+                                    status = (short)Var.ErrorCode.Timeout;//Had received some bytes, But timeout
                                 }
                                 else
                                 {
@@ -2439,7 +2439,7 @@ namespace LANNOTRA
                                         TLog(Var.protocolStr[(int)useProtocol] + " Response Error" + p.logName + ",B[" + Var.BaudRateSelection[useBaudrate].ToString() + "],F[" + Var.parityS[parityIndex] + "], " +
                                                                                                             ", CmdType [" + p.cmdType.ToString() + "], Cmd [" + p.cmd + "], Rec [" + rec + "]Raw [" + p.binaryRec + "]");
                                     }
-                                    exception = (short)Var.ErrorCode.InapplicableCmdResponse;
+                                    status = (short)Var.ErrorCode.InapplicableCmdResponse;
 
                                 }
 
@@ -2557,7 +2557,7 @@ namespace LANNOTRA
                                                 TLog(Var.protocolStr[(int)useProtocol] + "  ChecksumError_" + p.logName + "Cmd [" + p.cmd + "]Rec [" + reRead + "]Raw [" + p.binaryRec + "]");
                                             }
                                         }
-                                        exception = (short)Var.ErrorCode.ChecksumError;
+                                        status = (short)Var.ErrorCode.ChecksumError;
                                         regDcon.recStatus = "Checksum Error";
                                     }
                                 }
@@ -2579,7 +2579,7 @@ namespace LANNOTRA
                                         if (rec.Length < 4)
                                         {
                                             regDcon.recStatus = "Response Length Error";
-                                            exception = (short)Var.ErrorCode.InapplicableCmdResponse;
+                                            status = (short)Var.ErrorCode.InapplicableCmdResponse;
                                             if (ifDebug)
                                             {
                                                 if (Var.SearchRun)
@@ -2594,15 +2594,15 @@ namespace LANNOTRA
                                             if (quit == false)
                                             {
                                                 if (doModel)
-                                                    EventCenter.ConfigEvent((int)Var.CmdStatus.FORMAT_ERROR, System.DateTime.Now.ToShortTimeString() + " :: " + p.logName + "[ " + p.cmd + " ]; [ " + rec + " ]; [ " + wT.ToString() + " ms]", " (" + Var.ErrorCodeStr[(int)exception] + ")");
+                                                    EventCenter.ConfigEvent((int)Var.CmdStatus.FORMAT_ERROR, System.DateTime.Now.ToShortTimeString() + " :: " + p.logName + "[ " + p.cmd + " ]; [ " + rec + " ]; [ " + wT.ToString() + " ms]", " (" + Var.ErrorCodeStr[(int)status] + ")");
                                                 else
-                                                    EventCenter.OnIOConfigEvent(this, (int)Var.CmdStatus.FORMAT_ERROR, System.DateTime.Now.ToShortTimeString() + " :: " + p.logName + "[ " + p.cmd + " ]; [ " + rec + " ]; [ " + wT.ToString() + " ms]", " (" + Var.ErrorCodeStr[(int)exception] + ")");
+                                                    EventCenter.OnIOConfigEvent(this, (int)Var.CmdStatus.FORMAT_ERROR, System.DateTime.Now.ToShortTimeString() + " :: " + p.logName + "[ " + p.cmd + " ]; [ " + rec + " ]; [ " + wT.ToString() + " ms]", " (" + Var.ErrorCodeStr[(int)status] + ")");
                                             }
                                         }
                                         else
                                         {
                                             regDcon.recStatus = "No Error";
-                                            exception = (short)Var.ErrorCode.Success;
+                                            status = (short)Var.ErrorCode.Success;
                                             if (quit == false)
                                             {
                                                 if (doModel)
@@ -2701,17 +2701,17 @@ namespace LANNOTRA
                         if (isRemote == false)
                         {
                             if (doModel)
-                                EventCenter.ConfigEvent((int)Var.CmdStatus.WARN, System.DateTime.Now.ToShortTimeString() + " :: " + p.logName + "[ " + cmd + " ]; [ " + rec + " ]; [ " + wT.ToString() + " ms]", " (" + Var.ErrorCodeStr[(int)exception] + ")");
+                                EventCenter.ConfigEvent((int)Var.CmdStatus.WARN, System.DateTime.Now.ToShortTimeString() + " :: " + p.logName + "[ " + cmd + " ]; [ " + rec + " ]; [ " + wT.ToString() + " ms]", " (" + Var.ErrorCodeStr[(int)status] + ")");
                             else
-                                EventCenter.OnIOConfigEvent(this, (int)Var.CmdStatus.WARN, System.DateTime.Now.ToShortTimeString() + " :: " + p.logName + "[ " + cmd + " ]; [ " + rec + " ]; [ " + wT.ToString() + " ms]", " (" + Var.ErrorCodeStr[(int)exception] + ")");
+                                EventCenter.OnIOConfigEvent(this, (int)Var.CmdStatus.WARN, System.DateTime.Now.ToShortTimeString() + " :: " + p.logName + "[ " + cmd + " ]; [ " + rec + " ]; [ " + wT.ToString() + " ms]", " (" + Var.ErrorCodeStr[(int)status] + ")");
 
                         }
                         else
                         {
                             if (doModel)
-                                EventCenter.ConfigEvent((int)Var.CmdStatus.WARN, Var.msg_RemoteINIConfigError, Var.ErrorCodeStr[(int)exception] + " for Command " + p.cmd);
+                                EventCenter.ConfigEvent((int)Var.CmdStatus.WARN, Var.msg_RemoteINIConfigError, Var.ErrorCodeStr[(int)status] + " for Command " + p.cmd);
                             else
-                                EventCenter.OnIOConfigEvent(this, (int)Var.CmdStatus.WARN, Var.msg_RemoteINIConfigError, Var.ErrorCodeStr[(int)exception] + " for Command " + p.cmd);
+                                EventCenter.OnIOConfigEvent(this, (int)Var.CmdStatus.WARN, Var.msg_RemoteINIConfigError, Var.ErrorCodeStr[(int)status] + " for Command " + p.cmd);
 
                         }
                     }
@@ -2721,9 +2721,9 @@ namespace LANNOTRA
                     if (quit == false)
                     {
                         if (doModel)
-                            EventCenter.ConfigEvent((int)Var.CmdStatus.INFO_NONSENSE, System.DateTime.Now.ToShortTimeString() + " :: " + p.logName + "[ " + cmd + " ]; [ " + rec + " ]; [ " + wT.ToString() + " ms]", " (" + Var.ErrorCodeStr[(int)exception] + ")");
+                            EventCenter.ConfigEvent((int)Var.CmdStatus.INFO_NONSENSE, System.DateTime.Now.ToShortTimeString() + " :: " + p.logName + "[ " + cmd + " ]; [ " + rec + " ]; [ " + wT.ToString() + " ms]", " (" + Var.ErrorCodeStr[(int)status] + ")");
                         else
-                            EventCenter.OnIOConfigEvent(this, (int)Var.CmdStatus.INFO_NONSENSE, System.DateTime.Now.ToShortTimeString() + " :: " + p.logName + "[ " + cmd + " ]; [ " + rec + " ]; [ " + wT.ToString() + " ms]", " (" + Var.ErrorCodeStr[(int)exception] + ")");
+                            EventCenter.OnIOConfigEvent(this, (int)Var.CmdStatus.INFO_NONSENSE, System.DateTime.Now.ToShortTimeString() + " :: " + p.logName + "[ " + cmd + " ]; [ " + rec + " ]; [ " + wT.ToString() + " ms]", " (" + Var.ErrorCodeStr[(int)status] + ")");
 
                     }
                 }
@@ -2739,9 +2739,9 @@ namespace LANNOTRA
                             if (quit == false)
                             {
                                 if (doModel)
-                                    EventCenter.ConfigEvent((int)Var.CmdStatus.ERROR, System.DateTime.Now.ToShortTimeString() + " :: " + p.logName + "[ " + cmd + " ]; [ " + rec + " ]; [ " + wT.ToString() + " ms]", " (" + Var.ErrorCodeStr[(int)exception] + ")");
+                                    EventCenter.ConfigEvent((int)Var.CmdStatus.ERROR, System.DateTime.Now.ToShortTimeString() + " :: " + p.logName + "[ " + cmd + " ]; [ " + rec + " ]; [ " + wT.ToString() + " ms]", " (" + Var.ErrorCodeStr[(int)status] + ")");
                                 else
-                                    EventCenter.OnIOConfigEvent(this, (int)Var.CmdStatus.ERROR, System.DateTime.Now.ToShortTimeString() + " :: " + p.logName + "[ " + cmd + " ]; [ " + rec + " ]; [ " + wT.ToString() + " ms]", " (" + Var.ErrorCodeStr[(int)exception] + ")");
+                                    EventCenter.OnIOConfigEvent(this, (int)Var.CmdStatus.ERROR, System.DateTime.Now.ToShortTimeString() + " :: " + p.logName + "[ " + cmd + " ]; [ " + rec + " ]; [ " + wT.ToString() + " ms]", " (" + Var.ErrorCodeStr[(int)status] + ")");
                             }
                         }
                         else
@@ -2755,9 +2755,9 @@ namespace LANNOTRA
             else
             {
                 Var.lockUI = false;
-                exception = (Int16)Var.ErrorCode.NotSupport;
+                status = (Int16)Var.ErrorCode.NotSupport;
             }
-            return exception;
+            return status;
         }
 
         public Int16 ReadResp(ref Int16 recCnt, Byte[] recBuf, ref Int16 wT)
@@ -2765,7 +2765,7 @@ namespace LANNOTRA
             HiPerfTimer tmTimer = new HiPerfTimer();
             Double currentTS = 0, startTS = 0;
             Int16 recIndex = 0;
-            Int16 exception = (short)Var.ErrorCode.Timeout;
+            Int16 status = (short)Var.ErrorCode.Timeout;
             String packetTwin = string.Empty;
             recIndex = 0;
             recBuf[0] = 0;
@@ -2999,7 +2999,7 @@ namespace LANNOTRA
                                  Int16 sendCnt, Byte[] cmdByte,
                                  ref Int16 readCnt, Byte[] recBuf, ref Int16 wT)
         {
-            Int16 exception = -1;
+            Int16 status = -1;
             byte[] bufFrag = new byte[1024];
             byte[] sendBuf = new byte[1024];
             byte[] rcvBuf = new byte[1024];
@@ -3677,7 +3677,7 @@ namespace LANNOTRA
                             if (quit == false)
                             {
                                 readCnt = 0;
-                                exception = ReadModus(sndBuf, ref readCnt, rcvBuf, ref wT);
+                                status = ReadModus(sndBuf, ref readCnt, rcvBuf, ref wT);
                                 Var.lockUI = false;
                             }
                             else
@@ -3692,7 +3692,7 @@ namespace LANNOTRA
                         if (quit == false)
                         {
 
-                            exception = ReadMTCP(sndBuf, ref readCnt, rcvBuf, ref wT);
+                            status = ReadMTCP(sndBuf, ref readCnt, rcvBuf, ref wT);
                             Var.lockUI = false;
                         }
                         else
@@ -3710,7 +3710,7 @@ namespace LANNOTRA
                             {
                                 readCnt = 0;
                                 Var.lockUI = true;
-                                exception = ReadASCII(sndBuf, ref readCnt, rcvBuf, ref wT);
+                                status = ReadASCII(sndBuf, ref readCnt, rcvBuf, ref wT);
                                 Var.lockUI = false;
                             }
                             else
@@ -3740,7 +3740,7 @@ namespace LANNOTRA
                                                                             ", CmdType [" + p.cmdType.ToString() + "], Cmd [" + p.cmd + "], wT = " + wT.ToString());
                         }
                     }
-                    exception = (Int16)Var.ErrorCode.Timeout;
+                    status = (Int16)Var.ErrorCode.Timeout;
                 }
                 else
                 {
@@ -3798,21 +3798,21 @@ namespace LANNOTRA
                     }
 
 
-                    if (exception != (int)Var.ErrorCode.Success)
+                    if (status != (int)Var.ErrorCode.Success)
                     {
                         regMod.recStatus = "Response Error";
                         if (ifDebug)
                         {
                             if (Var.SearchRun)
                             {
-                                TLog(Var.protocolStr[(int)useProtocol] + " Cmd Error  " + exception + "," + p.logName + ",B[" + Var.BaudRateSelection[useBaudrate].ToString() + "],F["
+                                TLog(Var.protocolStr[(int)useProtocol] + " Cmd Error  " + status + "," + p.logName + ",B[" + Var.BaudRateSelection[useBaudrate].ToString() + "],F["
                                                                                                 + Var.parityS[parityIndex] + "], " +
                                                                                                 ", CmdType [" + p.cmdType.ToString() + "], Cmd [" + p.cmd + "], Rec [" + p.rec + "]wT = " + wT.ToString());
 
                             }
                             else
                             {
-                                TLog(Var.protocolStr[(int)useProtocol] + " Cmd Error  " + exception + "," + p.logName + ",B[" + Var.BaudRateSelection[useBaudrate].ToString() + "],F["
+                                TLog(Var.protocolStr[(int)useProtocol] + " Cmd Error  " + status + "," + p.logName + ",B[" + Var.BaudRateSelection[useBaudrate].ToString() + "],F["
                                                                                                + Var.parityS[parityIndex] + "], " +
                                                                                                              ", CmdType [" + p.cmdType.ToString() + "], Cmd [" + p.cmd + "], Rec [" + p.rec + "]wT = " + wT.ToString());
                             }
@@ -3898,9 +3898,9 @@ namespace LANNOTRA
                         if (quit == false && isRemote == false)
                         {
                             if (doModel)
-                                EventCenter.ConfigEvent((int)Var.CmdStatus.WARN, System.DateTime.Now.ToShortTimeString() + " :: " + p.logName + "[ " + p.cmd + " ]; [ " + p.rec + " ]; [ " + wT.ToString() + " ms]", " (" + Var.ErrorCodeStr[(int)exception] + ")");
+                                EventCenter.ConfigEvent((int)Var.CmdStatus.WARN, System.DateTime.Now.ToShortTimeString() + " :: " + p.logName + "[ " + p.cmd + " ]; [ " + p.rec + " ]; [ " + wT.ToString() + " ms]", " (" + Var.ErrorCodeStr[(int)status] + ")");
                             else
-                                EventCenter.OnIOConfigEvent(this, (int)Var.CmdStatus.WARN, System.DateTime.Now.ToShortTimeString() + " :: " + p.logName + "[ " + p.cmd + " ]; [ " + p.rec + " ]; [ " + wT.ToString() + " ms]", " (" + Var.ErrorCodeStr[(int)exception] + ")");
+                                EventCenter.OnIOConfigEvent(this, (int)Var.CmdStatus.WARN, System.DateTime.Now.ToShortTimeString() + " :: " + p.logName + "[ " + p.cmd + " ]; [ " + p.rec + " ]; [ " + wT.ToString() + " ms]", " (" + Var.ErrorCodeStr[(int)status] + ")");
                         }
                     }
                     else if (p.cmdType == (int)Var.CmdType.NONSENSE)
@@ -3908,9 +3908,9 @@ namespace LANNOTRA
                         if (quit == false)
                         {
                             if (doModel)
-                                EventCenter.ConfigEvent((int)Var.CmdStatus.INFO_NONSENSE, System.DateTime.Now.ToShortTimeString() + " :: " + p.logName + "[ " + p.cmd + " ]; [ " + p.rec + " ]; [ " + wT.ToString() + " ms]", " (" + Var.ErrorCodeStr[(int)exception] + ")");
+                                EventCenter.ConfigEvent((int)Var.CmdStatus.INFO_NONSENSE, System.DateTime.Now.ToShortTimeString() + " :: " + p.logName + "[ " + p.cmd + " ]; [ " + p.rec + " ]; [ " + wT.ToString() + " ms]", " (" + Var.ErrorCodeStr[(int)status] + ")");
                             else
-                                EventCenter.OnIOConfigEvent(this, (int)Var.CmdStatus.INFO_NONSENSE, System.DateTime.Now.ToShortTimeString() + " :: " + p.logName + "[ " + p.cmd + " ]; [ " + p.rec + " ]; [ " + wT.ToString() + " ms]", " (" + Var.ErrorCodeStr[(int)exception] + ")");
+                                EventCenter.OnIOConfigEvent(this, (int)Var.CmdStatus.INFO_NONSENSE, System.DateTime.Now.ToShortTimeString() + " :: " + p.logName + "[ " + p.cmd + " ]; [ " + p.rec + " ]; [ " + wT.ToString() + " ms]", " (" + Var.ErrorCodeStr[(int)status] + ")");
 
                         }
                     }
@@ -3925,9 +3925,9 @@ namespace LANNOTRA
                             if (wdtTimeout == false && quit == false)
                             {
                                 if (doModel)
-                                    EventCenter.ConfigEvent((int)Var.CmdStatus.ERROR, System.DateTime.Now.ToShortTimeString() + " :: " + p.logName + "[ " + p.cmd + " ]; [ " + p.rec + " ]; [ " + wT.ToString() + " ms]", " (" + Var.ErrorCodeStr[(int)exception] + ")");
+                                    EventCenter.ConfigEvent((int)Var.CmdStatus.ERROR, System.DateTime.Now.ToShortTimeString() + " :: " + p.logName + "[ " + p.cmd + " ]; [ " + p.rec + " ]; [ " + wT.ToString() + " ms]", " (" + Var.ErrorCodeStr[(int)status] + ")");
                                 else
-                                    EventCenter.OnIOConfigEvent(this, (int)Var.CmdStatus.ERROR, System.DateTime.Now.ToShortTimeString() + " :: " + p.logName + "[ " + p.cmd + " ]; [ " + p.rec + " ]; [ " + wT.ToString() + " ms]", " (" + Var.ErrorCodeStr[(int)exception] + ")");
+                                    EventCenter.OnIOConfigEvent(this, (int)Var.CmdStatus.ERROR, System.DateTime.Now.ToShortTimeString() + " :: " + p.logName + "[ " + p.cmd + " ]; [ " + p.rec + " ]; [ " + wT.ToString() + " ms]", " (" + Var.ErrorCodeStr[(int)status] + ")");
                             }
                         }
                     }
@@ -3935,14 +3935,14 @@ namespace LANNOTRA
                 }
             }
             Var.lockUI = false;
-            return exception;
+            return status;
         }
         public Int16 ReadModus(Byte[] sendBuf, ref Int16 recCnt, Byte[] recBuf, ref Int16 wT)
         {
             HiPerfTimer tmTimer = new HiPerfTimer();
             double currentTS = 0, startTS = 0, endTS = 0;
             Int16 recIndex = 0;
-            Int16 exception = (short)Var.ErrorCode.Timeout;
+            Int16 status = (short)Var.ErrorCode.Timeout;
             UInt32 pkgTimeout = 0;
             int lengthChecked = 0;
             byte retFlag = 0x00;
@@ -3996,7 +3996,7 @@ namespace LANNOTRA
                 }
                 currentTS = tmTimer.GetTicks();
                 startTS = tmTimer.GetTicks();
-                exception = (short)Var.ErrorCode.Timeout;
+                status = (short)Var.ErrorCode.Timeout;
 
                 if (uartPort != null)
                 {
@@ -4073,9 +4073,9 @@ namespace LANNOTRA
                                                     // for 0x03) is a Modbus exception reply. Any other
                                                     // mismatch is a reply to a different command.
                                                     if (recBuf[1] == retCode + 0x80)
-                                                        exception = (int)Exception.BadResponse;
+                                                        status = (int)Exception.BadResponse;
                                                     else
-                                                        exception = (int)Exception.BadCommand;
+                                                        status = (int)Exception.BadCommand;
                                                     break;
                                                 }
                                                 Int16 dataLen = 0;
@@ -4132,13 +4132,13 @@ namespace LANNOTRA
                                                 if (USB)
                                                 {
                                                     if (recBuf[1] == recBuf[1] + 0x80)
-                                                        exception = (int)Exception.BadResponse;
+                                                        status = (int)Exception.BadResponse;
                                                     else
-                                                        exception = (int)Var.ErrorCode.Success;
+                                                        status = (int)Var.ErrorCode.Success;
                                                     wT = (Int16)(tmTimer.GetTicks() - currentTS);
                                                     recCnt = recIndex;
                                                     Var.lockUI = false;
-                                                    return exception;
+                                                    return status;
                                                 }
                                                 // The CRC is computed over all bytes except the last
                                                 // two and compared low byte first. On mismatch endTS
@@ -4147,15 +4147,15 @@ namespace LANNOTRA
                                                 newCRC16 = Modbus.CalculateCrc(copyBuf, (int)recIndex - 2);
                                                 if (recBuf[recIndex - 2] != newCRC16[0] || recBuf[recIndex - 1] != newCRC16[1])
                                                 {
-                                                    exception = (int)Exception.BadCRC;
+                                                    status = (int)Exception.BadCRC;
                                                     endTS = tmTimer.GetTicks();
                                                 }
                                                 else
                                                 {
                                                     if (recBuf[1] == recBuf[1] + 0x80)
-                                                        exception = (int)Exception.BadResponse;
+                                                        status = (int)Exception.BadResponse;
                                                     else
-                                                        exception = (int)Var.ErrorCode.Success;
+                                                        status = (int)Var.ErrorCode.Success;
                                                     break;
                                                 }
                                             }
@@ -4169,18 +4169,18 @@ namespace LANNOTRA
                                                 if (USB)
                                                 {
                                                     if (recBuf[1] == recBuf[1] + 0x80)
-                                                        exception = (int)Exception.BadResponse;
+                                                        status = (int)Exception.BadResponse;
                                                     else
-                                                        exception = (int)Var.ErrorCode.Success;
+                                                        status = (int)Var.ErrorCode.Success;
                                                     wT = (Int16)(tmTimer.GetTicks() - currentTS);
                                                     recCnt = recIndex;
                                                     Var.lockUI = false;
-                                                    return exception;
+                                                    return status;
                                                 }
                                                 newCRC16 = Modbus.CalculateCrc(copyBuf, (int)recIndex - 2);
                                                 if (recBuf[recIndex - 2] != newCRC16[0] || recBuf[recIndex - 1] != newCRC16[1])
                                                 {
-                                                    exception = (int)Exception.BadCRC;
+                                                    status = (int)Exception.BadCRC;
                                                     endTS = tmTimer.GetTicks();
                                                 }
                                                 else
@@ -4188,7 +4188,7 @@ namespace LANNOTRA
                                                     // A frame shorter than expected but with a valid CRC
                                                     // is treated as a bad response rather than a
                                                     // timeout.
-                                                    exception = (int)Exception.BadResponse;
+                                                    status = (int)Exception.BadResponse;
                                                     break;
                                                 }
                                             }
@@ -4204,13 +4204,13 @@ namespace LANNOTRA
                                             if (USB)
                                             {
                                                 if (recBuf[1] == recBuf[1] + 0x80)
-                                                    exception = (int)Exception.BadResponse;
+                                                    status = (int)Exception.BadResponse;
                                                 else
-                                                    exception = (int)Var.ErrorCode.Success;
+                                                    status = (int)Var.ErrorCode.Success;
                                                 wT = (Int16)(tmTimer.GetTicks() - currentTS);
                                                 recCnt = recIndex;
                                                 Var.lockUI = false;
-                                                return exception;
+                                                return status;
                                             }
 
                                             newCRC16 = Modbus.CalculateCrc(copyBuf, (int)recIndex - 2);
@@ -4219,25 +4219,25 @@ namespace LANNOTRA
                                                 endTS = tmTimer.GetTicks();
                                                 // 27 is the error code returned when a
                                                 // variable-length 0x46 reply fails its CRC.
-                                                exception = 27;
+                                                status = 27;
                                             }
                                             else if (recBuf[1] == recBuf[1] + 0x80)
                                             {
-                                                exception = (int)Exception.BadResponse;
+                                                status = (int)Exception.BadResponse;
                                             }
                                             else
                                             {
-                                                exception = (int)Var.ErrorCode.Success;
+                                                status = (int)Var.ErrorCode.Success;
                                                 wT = (Int16)(tmTimer.GetTicks() - currentTS);
                                                 recCnt = recIndex;
                                                 Var.lockUI = false;
-                                                return exception;
+                                                return status;
                                             }
                                         }
                                     }
                                     else
                                     {
-                                        exception = (int)Var.ErrorCode.Timeout;
+                                        status = (int)Var.ErrorCode.Timeout;
                                         endTS = tmTimer.GetTicks();
                                     }
                                 }
@@ -4265,7 +4265,7 @@ namespace LANNOTRA
                     }
                     recIndex = 0;
                     Var.lockUI = false;
-                    return exception;
+                    return status;
                 }
                 else
                 {
@@ -4312,9 +4312,9 @@ namespace LANNOTRA
                                             if (recBuf[1] != retCode)
                                             {
                                                 if (recBuf[1] == retCode + 0x80)
-                                                    exception = (int)Exception.BadResponse;
+                                                    status = (int)Exception.BadResponse;
                                                 else
-                                                    exception = (int)Exception.BadCommand;
+                                                    status = (int)Exception.BadCommand;
                                                 break;
                                             }
                                             Int16 dataLen = 0;
@@ -4363,15 +4363,15 @@ namespace LANNOTRA
                                             newCRC16 = Modbus.CalculateCrc(copyBuf, (int)recIndex - 2);
                                             if (recBuf[recIndex - 2] != newCRC16[0] || recBuf[recIndex - 1] != newCRC16[1])
                                             {
-                                                exception = (int)Exception.BadCRC;
+                                                status = (int)Exception.BadCRC;
                                                 endTS = tmTimer.GetTicks();
                                             }
                                             else
                                             {
                                                 if (recBuf[1] == recBuf[1] + 0x80)
-                                                    exception = (int)Exception.BadResponse;
+                                                    status = (int)Exception.BadResponse;
                                                 else
-                                                    exception = (int)Var.ErrorCode.Success;
+                                                    status = (int)Var.ErrorCode.Success;
                                                 break;
                                             }
                                         }
@@ -4385,12 +4385,12 @@ namespace LANNOTRA
                                             newCRC16 = Modbus.CalculateCrc(copyBuf, (int)recIndex - 2);
                                             if (recBuf[recIndex - 2] != newCRC16[0] || recBuf[recIndex - 1] != newCRC16[1])
                                             {
-                                                exception = (int)Exception.BadCRC;
+                                                status = (int)Exception.BadCRC;
                                                 endTS = tmTimer.GetTicks();
                                             }
                                             else
                                             {
-                                                exception = (int)Exception.BadResponse;
+                                                status = (int)Exception.BadResponse;
                                                 break;
                                             }
                                         }
@@ -4409,25 +4409,25 @@ namespace LANNOTRA
                                         if (recBuf[recIndex - 2] != newCRC16[0] || recBuf[recIndex - 1] != newCRC16[1])
                                         {
                                             endTS = tmTimer.GetTicks();
-                                            exception = 27;
+                                            status = 27;
                                         }
                                         else if (recBuf[1] == recBuf[1] + 0x80)
                                         {
-                                            exception = (int)Exception.BadResponse;
+                                            status = (int)Exception.BadResponse;
                                         }
                                         else
                                         {
-                                            exception = (int)Var.ErrorCode.Success;
+                                            status = (int)Var.ErrorCode.Success;
                                             wT = (Int16)(tmTimer.GetTicks() - currentTS);
                                             recCnt = recIndex;
                                             Var.lockUI = false;
-                                            return exception;
+                                            return status;
                                         }
                                     }
                                 }
                                 else
                                 {
-                                    exception = (int)Var.ErrorCode.Timeout;
+                                    status = (int)Var.ErrorCode.Timeout;
                                     endTS = tmTimer.GetTicks();
                                 }
                             }
@@ -4457,7 +4457,7 @@ namespace LANNOTRA
                 wT = (Int16)(tmTimer.GetTicks() - currentTS);//If reorganizeList, then during the reorganizing time, timer updating will has a continuous period
                 recCnt = recIndex;
                 Var.lockUI = false;
-                return exception;
+                return status;
             }
         }
         public Int16 ReadMTCP(Byte[] sendBuf, ref Int16 recCnt, Byte[] recBuf, ref Int16 wT)
@@ -4465,7 +4465,7 @@ namespace LANNOTRA
             HiPerfTimer tmTimer = new HiPerfTimer();
             Double currentTS = 0, startTS = 0;
             Int16 recIndex = 0;
-            Int16 exception = (short)Var.ErrorCode.Timeout;
+            Int16 status = (short)Var.ErrorCode.Timeout;
             Byte retFlag = 0x00;
             String recPkg = string.Empty;
             // A Modbus TCP reply begins with a 6-byte MBAP header. Unit ID and function code
@@ -4529,9 +4529,9 @@ namespace LANNOTRA
                                 // cast keeps 0x83 from being compared as an int outside the byte
                                 // range.
                                 if (recBuf[1 + hLength] == (byte)(local + 0x80))
-                                    exception = (int)Var.ErrorCode.BadResponse;
+                                    status = (int)Var.ErrorCode.BadResponse;
                                 else
-                                    exception = (int)Var.ErrorCode.BadCommand;
+                                    status = (int)Var.ErrorCode.BadCommand;
                                 break;
                             }
 
@@ -4607,14 +4607,14 @@ namespace LANNOTRA
             wT = (Int16)(tmTimer.GetTicks() - currentTS);//If reorganizeList, then during the reorganizing time, timer updating will has a continuous period
             recCnt = recIndex;
             Var.lockUI = false;
-            return exception;//Timeout
+            return status;//Timeout
         }
         public Int16 ReadASCII(Byte[] sendBuf, ref Int16 recCnt, Byte[] recBuf, ref Int16 wT)
         {
             HiPerfTimer tmTimer = new HiPerfTimer();
             double currentTS = 0, startTS = 0;
             Int16 recIndex = 0;
-            Int16 exception = (short)Var.ErrorCode.Timeout;
+            Int16 status = (short)Var.ErrorCode.Timeout;
             int recv;
             String sendPackage = string.Empty;
 

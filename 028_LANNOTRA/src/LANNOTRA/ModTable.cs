@@ -13,27 +13,27 @@ namespace LANNOTRA
         /// </summary>
         private static List<string> GetUtilitySupportedModuleList()
         {
-            string Path2 = Document.modulePath;
+            string folder = Document.modulePath;
             List<string> PCapModuleList = new List<string>();
-            List<FileInfo> files = FileUtil.FileList(Path2);
+            List<FileInfo> files = FileUtil.FileList(folder);
 
             foreach (FileInfo file in files)
             {
-                string[] ar = file.Name.Split('.');
+                string[] nameParts = file.Name.Split('.');
                 /* 8K 與 87K 暫時不管, 記為不支援 */
-                if (ar.Length > 1
+                if (nameParts.Length > 1
                     && file.Name.Substring(0, 1) != "8")
-                { PCapModuleList.Add(ar[0]); }
+                { PCapModuleList.Add(nameParts[0]); }
             }
             return PCapModuleList;
         }
 
         public static void UpdateModbusRegisterSupportModuleList()
         {
-            string Path2 = Document.logPath;
+            string folder = Document.logPath;
             List<string> contentOutput = new List<string>();
             List<string> utilitySpportedModuleList = GetUtilitySupportedModuleList();
-            List<FileInfo> registerSourceFiles = FileUtil.FileList(Path2);
+            List<FileInfo> registerSourceFiles = FileUtil.FileList(folder);
             bool supportFlag = false;
 
             foreach (string moduleName in utilitySpportedModuleList)
@@ -44,13 +44,13 @@ namespace LANNOTRA
 
                 foreach (FileInfo file in registerSourceFiles)
                 {
-                    string[] ar = file.Name.Split('.');
+                    string[] nameParts = file.Name.Split('.');
                    
                     // Only the first matching .cs file is reported; later matches are skipped once
                     // the flag is set.
-                    if (ar.Length > 1 && ar[1] == "cs" && !supportFlag)
+                    if (nameParts.Length > 1 && nameParts[1] == "cs" && !supportFlag)
                     {
-                        if (ar[0] == moduleName)
+                        if (nameParts[0] == moduleName)
                         { 
                             contentOutput.Add(
                                 moduleName
@@ -72,7 +72,7 @@ namespace LANNOTRA
             
             // The report is written to the same folder that was scanned, so a later run also lists
             // the csv file, which is skipped because its extension is not cs.
-            Log output = new Log(Path2, "modbus_support_table.csv");
+            Log output = new Log(folder, "modbus_support_table.csv");
             output.OpenOverwrite("模組名稱,支援狀態, 支援日期");
             output.Overwrite(contentOutput);
         }

@@ -1000,7 +1000,7 @@ namespace LANNOTRA
                     }
                     break;
             }
-            return (int)ResultData;
+            return ResultData;
         }
         /// <summary>
         /// Same linear map as aoHexToFloat, but the result is truncated toward zero and then cast

@@ -18,8 +18,7 @@ namespace LANNOTRA
 		{
 			System.Reflection.Assembly assem_get_ver = System.Reflection.Assembly.GetExecutingAssembly();
 			System.Reflection.AssemblyName assemN_get_ver = assem_get_ver.GetName();
-			Version ver = assemN_get_ver.Version;
-			return ver.ToString();
+			return assemN_get_ver.Version.ToString();
 		}
 
 		/// <summary>

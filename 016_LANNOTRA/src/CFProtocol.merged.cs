@@ -9,7 +9,7 @@ namespace LANNOTRA
         public static short GetCounter_Freq_CF(CIO io, ref CmdDebug p, short chIndex, short fmt, ref int CFVal)
         {
             short returnedLength = 0;
-            short method = 0;
+            short ret = 0;
             short responseTime = 0;
             p.cmdType = -1;
             p.cmdName = Var.CHStr(chIndex) + "COUNTER_FREQ";
@@ -30,15 +30,15 @@ namespace LANNOTRA
                 // display.
                 if (io.isOffline)
                 {
-                    method = 0;
+                    ret = 0;
                     CFVal = 0;
                 }
                 else
                 {
-                    method = io.doDCONCmd(p, ref returnedLength, str, ref rec, ref responseTime);
-                    if (method != 0)
+                    ret = io.doDCONCmd(p, ref returnedLength, str, ref rec, ref responseTime);
+                    if (ret != 0)
                     {
-                        return method;
+                        return ret;
                     }
                     p.responseTime = responseTime;
                     p.rec = rec;
@@ -46,8 +46,8 @@ namespace LANNOTRA
                     // parsing.
                     if (rec[0] != '>')
                     {
-                        method = 12;
-                        return method;
+                        ret = 12;
+                        return ret;
                     }
                     // A 12-character reply is '>' followed by 11 decimal digits; any other length
                     // is read as '>' followed by 8 hex digits. UseHexFormat and HexBytes record
@@ -63,9 +63,9 @@ namespace LANNOTRA
                         io.module.piPattern[chIndex].UseHexFormat = true;
                         io.module.piPattern[chIndex].HexBytes = 4;
                     }
-                    method = 0;
+                    ret = 0;
                 }
-                return method;
+                return ret;
             }
             ushort commandAddr = 0;
             ushort modbusValue = 0;
@@ -81,8 +81,8 @@ namespace LANNOTRA
                 p.cmd = string.Format("{0:X2} {1:X2} 00 {2:X2} 00 02", io.netAddress, commandAddr, chIndex * 2);
                 byte[] buffer = Protocol.ModbusStrToByte(p.cmd);
                 byte[] tempRec = new byte[0x400];
-                method = io.doModbusCmd(p, (short) buffer.Length, buffer, ref returnedLength, tempRec, ref responseTime);
-                if (method == 0)
+                ret = io.doModbusCmd(p, (short) buffer.Length, buffer, ref returnedLength, tempRec, ref responseTime);
+                if (ret == 0)
                 {
                     // Each 32-bit value spans two 16-bit registers, low word first. Data bytes 3-4
                     // are the low word and bytes 5-6 the high word, each with its high byte first.
@@ -98,19 +98,19 @@ namespace LANNOTRA
             else
             {
                 uint modbusInt = 0;
-                method = ModFun.modReadLong(io, ref p, commandAddr, modbusValue, ref modbusInt, false);
+                ret = ModFun.modReadLong(io, ref p, commandAddr, modbusValue, ref modbusInt, false);
                 CFVal = (int) modbusInt;
             }
             io.module.piPattern[chIndex].UseHexFormat = true;
             io.module.piPattern[chIndex].HexBytes = 4;
-            return method;
+            return ret;
         }
 
 
         public static short GetSynEncoderData_CF(CIO io, ref CmdDebug p, short chIndex, ref int CFVal)
         {
             short returnedLength = 0;
-            short method = 0;
+            short ret = 0;
             short responseTime = 0;
             p.cmdType = -1;
             p.cmdName = Var.CHStr(chIndex) + "SYNC_ENCODER";
@@ -125,31 +125,31 @@ namespace LANNOTRA
                 p.cmd = str;
                 if (io.isOffline)
                 {
-                    method = 0;
+                    ret = 0;
                     CFVal = 0;
                 }
                 else
                 {
-                    method = io.doDCONCmd(p, ref returnedLength, str, ref rec, ref responseTime);
-                    if (method != 0)
+                    ret = io.doDCONCmd(p, ref returnedLength, str, ref rec, ref responseTime);
+                    if (ret != 0)
                     {
-                        return method;
+                        return ret;
                     }
                     p.responseTime = responseTime;
                     p.rec = rec;
                     if (rec[0] != '>')
                     {
-                        method = 12;
+                        ret = 12;
                     }
                     else
                     {
                         CFVal = Convert.ToInt32(rec.Substring(1, 8), 0x10);
-                        method = 0;
+                        ret = 0;
                         io.module.piPattern[chIndex].UseHexFormat = true;
                         io.module.piPattern[chIndex].HexBytes = 4;
                     }
                 }
-                return method;
+                return ret;
             }
             ushort commandAddr = 0;
             ushort modbusValue = 0;
@@ -160,8 +160,8 @@ namespace LANNOTRA
                 p.cmd = string.Format("{0:X2} {1:X2} 00 {2:X2} 00 02", io.netAddress, commandAddr, chIndex * 2);
                 byte[] buffer = Protocol.ModbusStrToByte(p.cmd);
                 byte[] tempRec = new byte[0x400];
-                method = io.doModbusCmd(p, (short) buffer.Length, buffer, ref returnedLength, tempRec, ref responseTime);
-                if (method == 0)
+                ret = io.doModbusCmd(p, (short) buffer.Length, buffer, ref returnedLength, tempRec, ref responseTime);
+                if (ret == 0)
                 {
                     CFVal = (((tempRec[3] << 8) + tempRec[4]) + (tempRec[5] << 0x18)) + (tempRec[6] << 0x10);
                     p.responseTime = responseTime;
@@ -174,19 +174,19 @@ namespace LANNOTRA
             else
             {
                 uint modbusInt = 0;
-                method = ModFun.modReadLong(io, ref p, commandAddr, modbusValue, ref modbusInt, false);
+                ret = ModFun.modReadLong(io, ref p, commandAddr, modbusValue, ref modbusInt, false);
                 io.module.piPattern[chIndex].UseHexFormat = true;
                 io.module.piPattern[chIndex].HexBytes = 4;
                 CFVal = (int) modbusInt;
             }
-            return method;
+            return ret;
         }
 
 
         public static short FloatFreq_CF(CIO io, ref CmdDebug p, short chIndex, ref float CFVal)
         {
             short returnedLength = 0;
-            short method = 0;
+            short ret = 0;
             short responseTime = 0;
             p.cmdType = -1;
             p.cmdName = Var.CHStr(chIndex) + "FLOAT_FREQ";
@@ -205,21 +205,21 @@ namespace LANNOTRA
                 p.cmd = str;
                 if (io.isOffline)
                 {
-                    method = 0;
+                    ret = 0;
                     CFVal = 0f;
                 }
                 else
                 {
-                    method = io.doDCONCmd(p, ref returnedLength, str, ref rec, ref responseTime);
-                    if (method != 0)
+                    ret = io.doDCONCmd(p, ref returnedLength, str, ref rec, ref responseTime);
+                    if (ret != 0)
                     {
-                        return method;
+                        return ret;
                     }
                     p.responseTime = responseTime;
                     p.rec = rec;
                     if (rec[0] != '>')
                     {
-                        method = 12;
+                        ret = 12;
                     }
                     else
                     {
@@ -227,10 +227,10 @@ namespace LANNOTRA
                         // The text after '>' is parsed as a decimal number using Var.provider, so
                         // the reply's decimal separator must match that provider.
                         CFVal = Convert.ToSingle(rec.Substring(1), Var.provider);
-                        method = 0;
+                        ret = 0;
                     }
                 }
-                return method;
+                return ret;
             }
             ushort commandAddr = 0;
             ushort modbusValue = 0;
@@ -248,8 +248,8 @@ namespace LANNOTRA
                 byte[] tempRec = new byte[0x400];
                 float[] singleVal = new float[1];
                 uint[] longVal = new uint[1];
-                method = io.doModbusCmd(p, (short) buffer.Length, buffer, ref returnedLength, tempRec, ref responseTime);
-                if (method == 0)
+                ret = io.doModbusCmd(p, (short) buffer.Length, buffer, ref returnedLength, tempRec, ref responseTime);
+                if (ret == 0)
                 {
                     // Same word order as the integer reads: the low word is in bytes 3-4 and the
                     // high word in bytes 5-6. The 32 bits are then taken as an IEEE single, so
@@ -268,22 +268,22 @@ namespace LANNOTRA
             }
             else
             {
-                uint num4 = 0;
-                method = ModFun.modReadLong(io, ref p, commandAddr, modbusValue, ref num4, false);
+                uint floatBits = 0;
+                ret = ModFun.modReadLong(io, ref p, commandAddr, modbusValue, ref floatBits, false);
                 io.module.piPattern[chIndex].HexBytes = 4;
                 io.module.piPattern[chIndex].UseHexFormat = false;
                 // Hex2Float receives the raw 32-bit register word, whereas the ASCII branch parses
                 // decimal text.
-                CFVal = Utility.Hex2Float(num4);
+                CFVal = Utility.Hex2Float(floatBits);
             }
-            return method;
+            return ret;
         }
 
 
         public static short Get_CF_Overflow(CIO io, ref CmdDebug p, short chIndex, short fmt, ref short OVal)
         {
             short returnedLength = 0;
-            short method = 0;
+            short ret = 0;
             short responseTime = 0;
             p.cmdType = -1;
             if (chIndex == -1)
@@ -297,7 +297,7 @@ namespace LANNOTRA
             string iD = io.module.ID;
             if (io.useProtocol < 1)
             {
-                string str2 = string.Empty;
+                string cmdStr = string.Empty;
                 string rec = string.Empty;
                 if (io.module.moduleType == -1)
                 {
@@ -306,39 +306,39 @@ namespace LANNOTRA
                     // without a channel digit.
                     if (io.module.cfCh != 8)
                     {
-                        str2 = string.Format("${0:X2}7{1:X1}", io.netAddress, chIndex);
+                        cmdStr = string.Format("${0:X2}7{1:X1}", io.netAddress, chIndex);
                     }
                     else if (iD.IndexOf("7088") >= 0)
                     {
-                        str2 = string.Format("${0:X2}7{1:X1}", io.netAddress, chIndex);
+                        cmdStr = string.Format("${0:X2}7{1:X1}", io.netAddress, chIndex);
                     }
                     else
                     {
-                        str2 = string.Format("${0:X2}7", io.netAddress);
+                        cmdStr = string.Format("${0:X2}7", io.netAddress);
                     }
                 }
                 else
                 {
-                    str2 = string.Format("${0:X2}S{1:X1}C{2:X1}7", io.netAddress, io.slotLocate, chIndex);
+                    cmdStr = string.Format("${0:X2}S{1:X1}C{2:X1}7", io.netAddress, io.slotLocate, chIndex);
                 }
-                p.cmd = str2;
+                p.cmd = cmdStr;
                 if (io.isOffline)
                 {
-                    method = 0;
+                    ret = 0;
                     OVal = 0;
                 }
                 else
                 {
-                    method = io.doDCONCmd(p, ref returnedLength, str2, ref rec, ref responseTime);
-                    if (method != 0)
+                    ret = io.doDCONCmd(p, ref returnedLength, cmdStr, ref rec, ref responseTime);
+                    if (ret != 0)
                     {
-                        return method;
+                        return ret;
                     }
                     p.responseTime = responseTime;
                     p.rec = rec;
                     if (rec[0] != '!')
                     {
-                        method = 12;
+                        ret = 12;
                     }
                     else
                     {
@@ -362,10 +362,10 @@ namespace LANNOTRA
                         {
                             OVal = Convert.ToInt16(rec.Substring(3, 2), 0x10);
                         }
-                        method = 0;
+                        ret = 0;
                     }
                 }
-                return method;
+                return ret;
             }
             ushort commandAddr = 0;
             ushort modbusValue = 0;
@@ -382,27 +382,27 @@ namespace LANNOTRA
                 p.cmd = string.Format("{0:X2} {1:X2} 00 {2:X2} 00 01", io.netAddress, commandAddr, 0x40 + chIndex);
                 byte[] buffer = Protocol.ModbusStrToByte(p.cmd);
                 byte[] tempRec = new byte[0x400];
-                method = io.doModbusCmd(p, (short) buffer.Length, buffer, ref returnedLength, tempRec, ref responseTime);
-                if (method == 0)
+                ret = io.doModbusCmd(p, (short) buffer.Length, buffer, ref returnedLength, tempRec, ref responseTime);
+                if (ret == 0)
                 {
                     OVal = tempRec[3];
-                    method = 0;
+                    ret = 0;
                     p.responseTime = responseTime;
                     p.rec = Protocol.ModbusByteToStr(tempRec, returnedLength);
-                    return method;
+                    return ret;
                 }
                 p.responseTime = responseTime;
                 p.rec = Protocol.ModbusByteToStr(tempRec, returnedLength);
-                return method;
+                return ret;
             }
             byte[] outBit = new byte[1];
             short cntInput = 1;
-            method = ModFun.modReadCoils(io, ref p, commandAddr, modbusValue, cntInput, 1, outBit);
-            if (method == 0)
+            ret = ModFun.modReadCoils(io, ref p, commandAddr, modbusValue, cntInput, 1, outBit);
+            if (ret == 0)
             {
                 OVal = outBit[0];
             }
-            return method;
+            return ret;
         }
 
 
@@ -434,10 +434,10 @@ namespace LANNOTRA
                     // entry and gives 15.
                     if (io.hasOfflineCmdList && (!io.module.remote8K))
                     {
-                        int num4 = -1;
+                        int idx = -1;
                         string cmd = str.Substring(3);
-                        io.SetCmd(ref num4, string.Format("{0:X2}", Convert.ToByte(str[0])), p.cmdName, cmd, ref rec);
-                        num = (short) ((num4 < 0) ? 15 : 0);
+                        io.SetCmd(ref idx, string.Format("{0:X2}", Convert.ToByte(str[0])), p.cmdName, cmd, ref rec);
+                        num = (short) ((idx < 0) ? 15 : 0);
                     }
                     // When online, the live result replaces the offline-list status, so 15 is
                     // returned only while offline.
@@ -468,24 +468,24 @@ namespace LANNOTRA
                         {
                             Document.TLog(io.module.ID, p.cmdName + " not supported");
                             commandAddr = 0x10;
-                            ushort num3 = 0;
-                            byte num5 = 0;
-                            byte num6 = 0;
-                            byte num7 = 0;
-                            byte num8 = 0;
+                            ushort word = 0;
+                            byte lowWordHigh = 0;
+                            byte lowWordLow = 0;
+                            byte highWordHigh = 0;
+                            byte highWordLow = 0;
                             // Splits the value into four bytes, low word first and high byte first
                             // within each word, matching the read order. 0x12345678 is sent as 56
                             // 78 12 34.
-                            num3 = (ushort)(preset % 0x10000L);
-                            num5 = (byte)((num3 / 0x100) & 0xff);
-                            num6 = (byte)((num3 % 0x100) & 0xff);
-                            num3 = (ushort)(preset / 0x10000L);
-                            num7 = (byte)((num3 / 0x100) & 0xff);
-                            num8 = (byte)((num3 % 0x100) & 0xff);
+                            word = (ushort)(preset % 0x10000L);
+                            lowWordHigh = (byte)((word / 0x100) & 0xff);
+                            lowWordLow = (byte)((word % 0x100) & 0xff);
+                            word = (ushort)(preset / 0x10000L);
+                            highWordHigh = (byte)((word / 0x100) & 0xff);
+                            highWordLow = (byte)((word % 0x100) & 0xff);
                             // Function 0x10 writes two registers (byte count 04) starting at 0x60
                             // + chIndex * 2, so channel 1 starts at 0x62. GetPresetCounterValue_CF
                             // reads the same address.
-                            p.cmd = string.Format("{0:X2} {1:X2} 00 {2:X2} 00 02 04 {3:X2} {4:X2} {5:X2} {6:X2}", new object[] { io.netAddress, commandAddr, 0x60 + (chIndex * 2), num5, num6, num7, num8 });
+                            p.cmd = string.Format("{0:X2} {1:X2} 00 {2:X2} 00 02 04 {3:X2} {4:X2} {5:X2} {6:X2}", new object[] { io.netAddress, commandAddr, 0x60 + (chIndex * 2), lowWordHigh, lowWordLow, highWordHigh, highWordLow });
                             byte[] buffer = Protocol.ModbusStrToByte(p.cmd);
                             byte[] tempRec = new byte[0x400];
                             num = io.doModbusCmd(p, (short) buffer.Length, buffer, ref returnedLength, tempRec, ref responseTime);
@@ -510,14 +510,14 @@ namespace LANNOTRA
         {
             short returnedLength = 0;
             short responseTime = 0;
-            short num2 = 0;
+            short ret = 0;
             int idx = -1;
-            string iD = "";
+            string entry = "";
             string rec = "";
             string mStrIn = "";
             p.cmdType = 10;
             p.cmdName = string.Format("CH{0}_PRESET_COUNTER", chIndex);
-            string method = p.cmdName;
+            string cmdName = p.cmdName;
             if (io.useProtocol < 1)
             {
                 mStrIn = string.Empty;
@@ -534,10 +534,10 @@ namespace LANNOTRA
                 if (io.hasOfflineCmdList && (!io.module.remote8K))
                 {
                     idx = -1;
-                    iD = io.GetCmd(method, ref idx);
-                    if ((iD == string.Empty) || (idx < 0))
+                    entry = io.GetCmd(cmdName, ref idx);
+                    if ((entry == string.Empty) || (idx < 0))
                     {
-                        num2 = 15;
+                        ret = 15;
                     }
                     else
                     {
@@ -546,22 +546,22 @@ namespace LANNOTRA
                         // those two digits are turned back into that character. The built reply is
                         // that character, the address as two hex digits, then the value. It
                         // therefore parses like a live reply, with the value starting at index 3.
-                        string str5 = Convert.ToChar(Convert.ToByte(iD.Substring(iD.Length - 3, 2), 0x10)).ToString();
+                        string leadChar = Convert.ToChar(Convert.ToByte(entry.Substring(entry.Length - 3, 2), 0x10)).ToString();
                         // Entries have the form rebuilt below: "40P", the channel digit, eight hex
                         // digits, then "21F". The value therefore starts at index 4, after the
                         // two-digit lead code, the command letter and the channel digit.
-                        string str6 = iD.Substring(4, 8);
-                        rec = string.Format("{0}{1:X2}{2}", str5, io.netAddress, str6);
-                        num2 = 0;
+                        string entryValue = entry.Substring(4, 8);
+                        rec = string.Format("{0}{1:X2}{2}", leadChar, io.netAddress, entryValue);
+                        ret = 0;
                     }
                 }
                 // When online, the live reply overwrites the one built from the offline list, and
                 // its status replaces 15.
                 if (!io.isOffline)
                 {
-                    num2 = io.doDCONCmd(p, ref returnedLength, p.cmd, ref rec, ref responseTime);
+                    ret = io.doDCONCmd(p, ref returnedLength, p.cmd, ref rec, ref responseTime);
                 }
-                if (num2 == 0)
+                if (ret == 0)
                 {
                     p.responseTime = responseTime;
                     p.rec = rec;
@@ -572,26 +572,26 @@ namespace LANNOTRA
                         if (io.hasOfflineCmdList && (!io.module.remote8K))
                         {
                             idx = -1;
-                            iD = io.GetCmd(method, ref idx);
-                            string text3 = rec.Substring(3);
+                            entry = io.GetCmd(cmdName, ref idx);
+                            string replyData = rec.Substring(3);
                             // The entry is rebuilt as "40" (the two-digit hex form of the '@' lead
                             // that the setter hands to SetCmd), then P, the channel digit, the
                             // reply text after the address, and "21F". GetCmd is called here only
                             // to find idx for UpdateCmd; its returned text is replaced.
-                            iD = "40P" + chIndex.ToString() + text3 + "21F";
-                            io.UpdateCmd(ref idx, method, iD);
-                            io.UpdateDescr(ref io, method, preset.ToString("X8") + "h");
+                            entry = "40P" + chIndex.ToString() + replyData + "21F";
+                            io.UpdateCmd(ref idx, cmdName, entry);
+                            io.UpdateDescr(ref io, cmdName, preset.ToString("X8") + "h");
                         }
-                        num2 = 0;
-                        return num2;
+                        ret = 0;
+                        return ret;
                     }
                     return 12;
                 }
-                return num2;
+                return ret;
             }
             ushort commandAddr = 0;
             ushort modbusValue = 0;
-            short num3 = 0;
+            short modbusRet = 0;
             if (!ModbusTable.GetModbus(io, ref p, ref commandAddr, ref modbusValue))
             {
                 Document.TLog(io.module.ID, p.cmdName + " not supported");
@@ -599,15 +599,15 @@ namespace LANNOTRA
                 p.cmd = string.Format("{0:X2} {1:X2} 00 {2:X2} 00 02", io.netAddress, commandAddr, 0x60 + (chIndex * 2));
                 byte[] buffer = Protocol.ModbusStrToByte(p.cmd);
                 byte[] tempRec = new byte[0x400];
-                num3 = io.doModbusCmd(p, (short) buffer.Length, buffer, ref returnedLength, tempRec, ref responseTime);
-                if (num3 == 0)
+                modbusRet = io.doModbusCmd(p, (short) buffer.Length, buffer, ref returnedLength, tempRec, ref responseTime);
+                if (modbusRet == 0)
                 {
                     // Same low-word-first order as the counter reads. The unsigned multipliers
                     // keep a top byte of 0x80 or more from turning the sum negative.
                     preset = (((tempRec[3] * 0x100u) + tempRec[4]) + (tempRec[5] * 0x1000000u)) + (tempRec[6] * 0x10000u);
                     p.responseTime = responseTime;
                     p.rec = Protocol.ModbusByteToStr(tempRec, returnedLength);
-                    num3 = 0;
+                    modbusRet = 0;
                 }
                 else
                 {
@@ -617,7 +617,7 @@ namespace LANNOTRA
             }
             else
             {
-                num3 = ModFun.modReadLong(io, ref p, commandAddr, modbusValue, ref preset, false);
+                modbusRet = ModFun.modReadLong(io, ref p, commandAddr, modbusValue, ref preset, false);
             }
             // The description shows the value as eight hex digits with an h suffix, for example
             // 0000FFFFh.
@@ -633,7 +633,7 @@ namespace LANNOTRA
                 SetPresetCounterValue_CF(io, ref debug, chIndex, preset);
                 debug.needUpdateSetCmd = false;
             }
-            return num3;
+            return modbusRet;
         }
 
 
@@ -661,10 +661,10 @@ namespace LANNOTRA
                     p.cmd = str;
                     if (io.hasOfflineCmdList && (!io.module.remote8K))
                     {
-                        int num4 = -1;
+                        int idx = -1;
                         string cmd = str.Substring(3);
-                        io.SetCmd(ref num4, string.Format("{0:X2}", Convert.ToByte(str[0])), p.cmdName, cmd, ref rec);
-                        num = (short) ((num4 < 0) ? 15 : 0);
+                        io.SetCmd(ref idx, string.Format("{0:X2}", Convert.ToByte(str[0])), p.cmdName, cmd, ref rec);
+                        num = (short) ((idx < 0) ? 15 : 0);
                     }
                     if (!io.isOffline)
                     {
@@ -691,19 +691,19 @@ namespace LANNOTRA
                         {
                             Document.TLog(io.module.ID, p.cmdName + " not supported");
                             commandAddr = 0x10;
-                            ushort num3 = 0;
-                            byte num5 = 0;
-                            byte num6 = 0;
-                            byte num7 = 0;
-                            byte num8 = 0;
-                            num3 = (ushort)(max % 0x10000L);
-                            num5 = (byte)((num3 / 0x100) & 0xff);
-                            num6 = (byte)((num3 % 0x100) & 0xff);
-                            num3 = (ushort)(max / 0x10000L);
-                            num7 = (byte)((num3 / 0x100) & 0xff);
-                            num8 = (byte)((num3 % 0x100) & 0xff);
+                            ushort word = 0;
+                            byte lowWordHigh = 0;
+                            byte lowWordLow = 0;
+                            byte highWordHigh = 0;
+                            byte highWordLow = 0;
+                            word = (ushort)(max % 0x10000L);
+                            lowWordHigh = (byte)((word / 0x100) & 0xff);
+                            lowWordLow = (byte)((word % 0x100) & 0xff);
+                            word = (ushort)(max / 0x10000L);
+                            highWordHigh = (byte)((word / 0x100) & 0xff);
+                            highWordLow = (byte)((word % 0x100) & 0xff);
                             // Same four-byte layout as the preset write, at 0x40 + chIndex * 2.
-                            p.cmd = string.Format("{0:X2} {1:X2} 00 {2:X2} 00 02 04 {3:X2} {4:X2} {5:X2} {6:X2}", new object[] { io.netAddress, commandAddr, 0x40 + (chIndex * 2), num5, num6, num7, num8 });
+                            p.cmd = string.Format("{0:X2} {1:X2} 00 {2:X2} 00 02 04 {3:X2} {4:X2} {5:X2} {6:X2}", new object[] { io.netAddress, commandAddr, 0x40 + (chIndex * 2), lowWordHigh, lowWordLow, highWordHigh, highWordLow });
                             byte[] buffer = Protocol.ModbusStrToByte(p.cmd);
                             byte[] tempRec = new byte[0x400];
                             num = io.doModbusCmd(p, (short) buffer.Length, buffer, ref returnedLength, tempRec, ref responseTime);
@@ -728,14 +728,14 @@ namespace LANNOTRA
         {
             short returnedLength = 0;
             short responseTime = 0;
-            short num2 = 0;
+            short ret = 0;
             int idx = -1;
-            string iD = "";
+            string entry = "";
             string rec = "";
             string mStrIn = "";
             p.cmdType = 10;
             p.cmdName = string.Format("CH{0}_MAX_COUNTER", chIndex);
-            string method = string.Format("CH{0}_MAX_COUNTER", chIndex);
+            string cmdName = string.Format("CH{0}_MAX_COUNTER", chIndex);
             if (io.useProtocol < 1)
             {
                 mStrIn = string.Empty;
@@ -752,24 +752,24 @@ namespace LANNOTRA
                 if (io.hasOfflineCmdList && (!io.module.remote8K))
                 {
                     idx = -1;
-                    iD = io.GetCmd(method, ref idx);
-                    if ((iD == string.Empty) || (idx < 0))
+                    entry = io.GetCmd(cmdName, ref idx);
+                    if ((entry == string.Empty) || (idx < 0))
                     {
-                        num2 = 15;
+                        ret = 15;
                     }
                     else
                     {
-                        string str5 = Convert.ToChar(Convert.ToByte(iD.Substring(iD.Length - 3, 2), 0x10)).ToString();
-                        string str6 = iD.Substring(4, 8);
-                        rec = string.Format("{0}{1:X2}{2}", str5, io.netAddress, str6);
-                        num2 = 0;
+                        string leadChar = Convert.ToChar(Convert.ToByte(entry.Substring(entry.Length - 3, 2), 0x10)).ToString();
+                        string entryValue = entry.Substring(4, 8);
+                        rec = string.Format("{0}{1:X2}{2}", leadChar, io.netAddress, entryValue);
+                        ret = 0;
                     }
                 }
                 if (!io.isOffline)
                 {
-                    num2 = io.doDCONCmd(p, ref returnedLength, p.cmd, ref rec, ref responseTime);
+                    ret = io.doDCONCmd(p, ref returnedLength, p.cmd, ref rec, ref responseTime);
                 }
-                if (num2 == 0)
+                if (ret == 0)
                 {
                     p.responseTime = responseTime;
                     p.rec = rec;
@@ -779,25 +779,25 @@ namespace LANNOTRA
                         if (io.hasOfflineCmdList && (!io.module.remote8K))
                         {
                             idx = -1;
-                            iD = io.GetCmd(method, ref idx);
-                            string text3 = rec.Substring(3);
+                            entry = io.GetCmd(cmdName, ref idx);
+                            string replyData = rec.Substring(3);
                             // The entry is rebuilt as "24" (the hex form of the '$' lead), command
                             // 3, the channel digit and the value. This matches the Substring(4, 8)
                             // read above.
-                            iD = "243" + chIndex.ToString() + text3 + "21F";
-                            io.UpdateCmd(ref idx, method, iD);
-                            io.UpdateDescr(ref io, method, max.ToString("X8") + "h");
+                            entry = "243" + chIndex.ToString() + replyData + "21F";
+                            io.UpdateCmd(ref idx, cmdName, entry);
+                            io.UpdateDescr(ref io, cmdName, max.ToString("X8") + "h");
                         }
-                        num2 = 0;
-                        return num2;
+                        ret = 0;
+                        return ret;
                     }
                     return 12;
                 }
-                return num2;
+                return ret;
             }
             ushort commandAddr = 0;
             ushort modbusValue = 0;
-            short num3 = 0;
+            short modbusRet = 0;
             if (!ModbusTable.GetModbus(io, ref p, ref commandAddr, ref modbusValue))
             {
                 Document.TLog(io.module.ID, p.cmdName + " not supported");
@@ -806,13 +806,13 @@ namespace LANNOTRA
                 p.cmd = string.Format("{0:X2} {1:X2} 00 {2:X2} 00 02", io.netAddress, commandAddr, 0x40 + (chIndex * 2));
                 byte[] buffer = Protocol.ModbusStrToByte(p.cmd);
                 byte[] tempRec = new byte[0x400];
-                num3 = io.doModbusCmd(p, (short) buffer.Length, buffer, ref returnedLength, tempRec, ref responseTime);
-                if (num3 == 0)
+                modbusRet = io.doModbusCmd(p, (short) buffer.Length, buffer, ref returnedLength, tempRec, ref responseTime);
+                if (modbusRet == 0)
                 {
                     max = (((tempRec[3] * 0x100u) + tempRec[4]) + (tempRec[5] * 0x1000000u)) + (tempRec[6] * 0x10000u);
                     p.responseTime = responseTime;
                     p.rec = Protocol.ModbusByteToStr(tempRec, returnedLength);
-                    num3 = 0;
+                    modbusRet = 0;
                 }
                 else
                 {
@@ -822,7 +822,7 @@ namespace LANNOTRA
             }
             else
             {
-                num3 = ModFun.modReadLong(io, ref p, commandAddr, modbusValue, ref max, false);
+                modbusRet = ModFun.modReadLong(io, ref p, commandAddr, modbusValue, ref max, false);
             }
             io.UpdateDescr(ref io, p.cmdName, max.ToString("X8") + "h");
             if (!io.hasFinishFirstUpdate)
@@ -832,7 +832,7 @@ namespace LANNOTRA
                 SetMaxCounter_CF(io, ref debug, chIndex, max);
                 debug.needUpdateSetCmd = false;
             }
-            return num3;
+            return modbusRet;
         }
 
 
@@ -840,14 +840,14 @@ namespace LANNOTRA
         {
             short returnedLength = 0;
             short responseTime = 0;
-            short num2 = 0;
+            short ret = 0;
             int idx = -1;
-            string iD = "";
+            string entry = "";
             string rec = "";
             string mStrIn = "";
             p.cmdType = 10;
             p.cmdName = "CF_ALARM_MODE";
-            string method = "CF_ALARM_MODE";
+            string cmdName = "CF_ALARM_MODE";
             if (io.useProtocol < 1)
             {
                 mStrIn = string.Empty;
@@ -864,25 +864,25 @@ namespace LANNOTRA
                 if (io.hasOfflineCmdList && (!io.module.remote8K))
                 {
                     idx = -1;
-                    iD = io.GetCmd(method, ref idx);
-                    if ((iD == string.Empty) || (idx < 0))
+                    entry = io.GetCmd(cmdName, ref idx);
+                    if ((entry == string.Empty) || (idx < 0))
                     {
-                        num2 = 15;
+                        ret = 15;
                     }
                     else
                     {
-                        string str5 = Convert.ToChar(Convert.ToByte(iD.Substring(iD.Length - 3, 2), 0x10)).ToString();
+                        string leadChar = Convert.ToChar(Convert.ToByte(entry.Substring(entry.Length - 3, 2), 0x10)).ToString();
                         // Entries are "7EA" plus one digit, so the mode is at index 3.
-                        string str6 = iD.Substring(3, 1);
-                        rec = string.Format("{0}{1:X2}{2}", str5, io.netAddress, str6);
-                        num2 = 0;
+                        string entryValue = entry.Substring(3, 1);
+                        rec = string.Format("{0}{1:X2}{2}", leadChar, io.netAddress, entryValue);
+                        ret = 0;
                     }
                 }
                 if (!io.isOffline)
                 {
-                    num2 = io.doDCONCmd(p, ref returnedLength, p.cmd, ref rec, ref responseTime);
+                    ret = io.doDCONCmd(p, ref returnedLength, p.cmd, ref rec, ref responseTime);
                 }
-                if (num2 == 0)
+                if (ret == 0)
                 {
                     p.responseTime = responseTime;
                     p.rec = rec;
@@ -892,31 +892,31 @@ namespace LANNOTRA
                         if (io.hasOfflineCmdList && (!io.module.remote8K))
                         {
                             idx = -1;
-                            iD = io.GetCmd(method, ref idx);
-                            string text3 = rec.Substring(3);
-                            iD = "7EA" + text3 + "21F";
-                            io.UpdateCmd(ref idx, p.cmdName, iD);
-                            io.UpdateDescr(ref io, method, mode.ToString("X"));
+                            entry = io.GetCmd(cmdName, ref idx);
+                            string replyData = rec.Substring(3);
+                            entry = "7EA" + replyData + "21F";
+                            io.UpdateCmd(ref idx, p.cmdName, entry);
+                            io.UpdateDescr(ref io, cmdName, mode.ToString("X"));
                         }
-                        num2 = 0;
-                        return num2;
+                        ret = 0;
+                        return ret;
                     }
                     return 12;
                 }
-                return num2;
+                return ret;
             }
             // Function 1 reads the single coil at 0x8B. Its bit arrives in data byte 3.
             ushort outputBits = 1;
             p.cmd = string.Format("{0:X2} {1:X2} 00 8B 00 01", io.netAddress, outputBits);
             byte[] buffer = Protocol.ModbusStrToByte(p.cmd);
             byte[] tempRec = new byte[0x400];
-            short num3 = io.doModbusCmd(p, (short) buffer.Length, buffer, ref returnedLength, tempRec, ref responseTime);
-            if (num3 == 0)
+            short modbusRet = io.doModbusCmd(p, (short) buffer.Length, buffer, ref returnedLength, tempRec, ref responseTime);
+            if (modbusRet == 0)
             {
                 mode = tempRec[3];
                 p.responseTime = responseTime;
                 p.rec = Protocol.ModbusByteToStr(tempRec, returnedLength);
-                num3 = 0;
+                modbusRet = 0;
             }
             else
             {
@@ -931,7 +931,7 @@ namespace LANNOTRA
                 SetModuleMode_CF(io, ref debug, mode);
                 debug.needUpdateSetCmd = false;
             }
-            return num3;
+            return modbusRet;
         }
 
 
@@ -1028,10 +1028,10 @@ namespace LANNOTRA
                     p.cmd = str;
                     if (io.hasOfflineCmdList && (!io.module.remote8K))
                     {
-                        int num4 = -1;
+                        int idx = -1;
                         string cmd = str.Substring(3);
-                        io.SetCmd(ref num4, string.Format("{0:X2}", Convert.ToByte(str[0])), p.cmdName, cmd, ref rec);
-                        num = (short) ((num4 < 0) ? 15 : 0);
+                        io.SetCmd(ref idx, string.Format("{0:X2}", Convert.ToByte(str[0])), p.cmdName, cmd, ref rec);
+                        num = (short) ((idx < 0) ? 15 : 0);
                     }
                     if (!io.isOffline)
                     {
@@ -1090,14 +1090,14 @@ namespace LANNOTRA
         {
             short returnedLength = 0;
             short responseTime = 0;
-            short num2 = 0;
+            short ret = 0;
             int idx = -1;
-            string iD = "";
+            string entry = "";
             string rec = "";
             string mStrIn = "";
             p.cmdType = 10;
             p.cmdName = string.Format("CH{0}_CF_ALARM_VALUE", chIndex);
-            string method = p.cmdName;
+            string cmdName = p.cmdName;
             if (io.useProtocol < 1)
             {
                 mStrIn = string.Empty;
@@ -1125,24 +1125,24 @@ namespace LANNOTRA
                 if (io.hasOfflineCmdList && (!io.module.remote8K))
                 {
                     idx = -1;
-                    iD = io.GetCmd(method, ref idx);
-                    if ((iD == string.Empty) || (idx < 0))
+                    entry = io.GetCmd(cmdName, ref idx);
+                    if ((entry == string.Empty) || (idx < 0))
                     {
-                        num2 = 15;
+                        ret = 15;
                     }
                     else
                     {
-                        string str5 = Convert.ToChar(Convert.ToByte(iD.Substring(iD.Length - 3, 2), 0x10)).ToString();
-                        string str6 = iD.Substring(4, 8);
-                        rec = string.Format("{0}{1:X2}{2}", str5, io.netAddress, str6);
-                        num2 = 0;
+                        string leadChar = Convert.ToChar(Convert.ToByte(entry.Substring(entry.Length - 3, 2), 0x10)).ToString();
+                        string entryValue = entry.Substring(4, 8);
+                        rec = string.Format("{0}{1:X2}{2}", leadChar, io.netAddress, entryValue);
+                        ret = 0;
                     }
                 }
                 if (!io.isOffline)
                 {
-                    num2 = io.doDCONCmd(p, ref returnedLength, p.cmd, ref rec, ref responseTime);
+                    ret = io.doDCONCmd(p, ref returnedLength, p.cmd, ref rec, ref responseTime);
                 }
-                if (num2 == 0)
+                if (ret == 0)
                 {
                     p.responseTime = responseTime;
                     p.rec = rec;
@@ -1152,40 +1152,40 @@ namespace LANNOTRA
                         if (io.hasOfflineCmdList && (!io.module.remote8K))
                         {
                             idx = -1;
-                            iD = io.GetCmd(method, ref idx);
-                            string text3 = rec.Substring(3);
+                            entry = io.GetCmd(cmdName, ref idx);
+                            string replyData = rec.Substring(3);
                             if (chIndex == 0)
                             {
                                 // Entries mirror the set forms: "40PA" or "40SA" plus eight hex
                                 // digits, so the value starts at index 4.
-                                iD = "40PA" + text3 + "21F";
+                                entry = "40PA" + replyData + "21F";
                             }
                             else
                             {
-                                iD = "40SA" + text3 + "21F";
+                                entry = "40SA" + replyData + "21F";
                             }
-                            io.UpdateCmd(ref idx, method, iD);
-                            io.UpdateDescr(ref io, method, limit.ToString("X8") + "h");
+                            io.UpdateCmd(ref idx, cmdName, entry);
+                            io.UpdateDescr(ref io, cmdName, limit.ToString("X8") + "h");
                         }
-                        num2 = 0;
-                        return num2;
+                        ret = 0;
+                        return ret;
                     }
                     return 12;
                 }
-                return num2;
+                return ret;
             }
             ushort outputBits = 3;
             // Reads the same two registers the setter writes, at 0x80 + chIndex * 2.
             p.cmd = string.Format("{0:X2} {1:X2} 00 {2:X2} 00 02", io.netAddress, outputBits, (byte) (0x80 + (chIndex * 2)));
             byte[] buffer = Protocol.ModbusStrToByte(p.cmd);
             byte[] tempRec = new byte[0x400];
-            short num3 = io.doModbusCmd(p, (short) buffer.Length, buffer, ref returnedLength, tempRec, ref responseTime);
-            if (num3 == 0)
+            short modbusRet = io.doModbusCmd(p, (short) buffer.Length, buffer, ref returnedLength, tempRec, ref responseTime);
+            if (modbusRet == 0)
             {
                 limit = (((tempRec[3] * 0x100u) + tempRec[4]) + (tempRec[5] * 0x1000000u)) + (tempRec[6] * 0x10000u);
                 p.responseTime = responseTime;
                 p.rec = Protocol.ModbusByteToStr(tempRec, returnedLength);
-                num3 = 0;
+                modbusRet = 0;
             }
             else
             {
@@ -1200,7 +1200,7 @@ namespace LANNOTRA
                 SetAlarmHiLimit_CF(io, ref debug, chIndex, limit);
                 debug.needUpdateSetCmd = false;
             }
-            return num3;
+            return modbusRet;
         }
 
 
@@ -1209,7 +1209,7 @@ namespace LANNOTRA
             short num = 0;
             short returnedLength = 0;
             short responseTime = 0;
-            int num4 = -1;
+            int idx = -1;
             p.cmdType = 2;
             p.cmdName = "CF_DO";
             switch (io.useProtocol)
@@ -1229,10 +1229,10 @@ namespace LANNOTRA
                     p.cmd = str;
                     if (io.hasOfflineCmdList && (!io.module.remote8K))
                     {
-                        num4 = -1;
+                        idx = -1;
                         string cmd = str.Substring(3);
-                        io.SetCmd(ref num4, string.Format("{0:X2}", Convert.ToByte(str[0])), p.cmdName, cmd, ref rec);
-                        num = (short) ((num4 < 0) ? 15 : 0);
+                        io.SetCmd(ref idx, string.Format("{0:X2}", Convert.ToByte(str[0])), p.cmdName, cmd, ref rec);
+                        num = (short) ((idx < 0) ? 15 : 0);
                     }
                     if (!io.isOffline)
                     {
@@ -1290,7 +1290,7 @@ namespace LANNOTRA
             short num = 0;
             short returnedLength = 0;
             short responseTime = 0;
-            int num4 = -1;
+            int idx = -1;
             switch (io.useProtocol)
             {
                 case -1:
@@ -1333,10 +1333,10 @@ namespace LANNOTRA
                             p.cmdName = "CH0_CF_ALARM_STATUS";
                             if (io.hasOfflineCmdList && (!io.module.remote8K))
                             {
-                                num4 = -1;
+                                idx = -1;
                                 String cmd = mStrIn.Substring(3);
-                                io.SetCmd(ref num4, String.Format("{0:X2}", System.Convert.ToByte(mStrIn[0])), p.cmdName, cmd, ref idstr);
-                                num = (short) ((num4 < 0) ? 15 : 0);
+                                io.SetCmd(ref idx, String.Format("{0:X2}", System.Convert.ToByte(mStrIn[0])), p.cmdName, cmd, ref idstr);
+                                num = (short) ((idx < 0) ? 15 : 0);
                             }
                             if (!io.isOffline)
                             {
@@ -1359,10 +1359,10 @@ namespace LANNOTRA
                             p.cmdName = "CH1_CF_ALARM_STATUS";
                             if (io.hasOfflineCmdList && (!io.module.remote8K))
                             {
-                                num4 = -1;
+                                idx = -1;
                                 String cmd2 = mStrIn2.Substring(3);
-                                io.SetCmd(ref num4, String.Format("{0:X2}", System.Convert.ToByte(mStrIn[0])), "CH1_CF_ALARM_STATUS", cmd2, ref idstr2);
-                                num = (short) ((num4 < 0) ? 15 : 0);
+                                io.SetCmd(ref idx, String.Format("{0:X2}", System.Convert.ToByte(mStrIn[0])), "CH1_CF_ALARM_STATUS", cmd2, ref idstr2);
+                                num = (short) ((idx < 0) ? 15 : 0);
                             }
                             if (!io.isOffline)
                             {
@@ -1399,10 +1399,10 @@ namespace LANNOTRA
                             p.cmdName = "CH0_CF_ALARM_STATUS";
                             if (io.hasOfflineCmdList && (!io.module.remote8K))
                             {
-                                num4 = -1;
+                                idx = -1;
                                 String cmd = mStrIn.Substring(3);
-                                io.SetCmd(ref num4, String.Format("{0:X2}", System.Convert.ToByte(mStrIn[0])), "CH0_CF_ALARM_STATUS", cmd, ref idstr);
-                                num = (short) ((num4 < 0) ? 15 : 0);
+                                io.SetCmd(ref idx, String.Format("{0:X2}", System.Convert.ToByte(mStrIn[0])), "CH0_CF_ALARM_STATUS", cmd, ref idstr);
+                                num = (short) ((idx < 0) ? 15 : 0);
                             }
                             if (!io.isOffline)
                             {
@@ -1450,10 +1450,10 @@ namespace LANNOTRA
                         p.cmdName = "CH0_CF_ALARM_STATUS";
                         if (io.hasOfflineCmdList && (!io.module.remote8K))
                         {
-                            num4 = -1;
+                            idx = -1;
                             String cmd = mStrIn.Substring(3);
-                            io.SetCmd(ref num4, String.Format("{0:X2}", System.Convert.ToByte(mStrIn[0])), p.cmdName, cmd, ref idstr);
-                            num = (short) ((num4 < 0) ? 15 : 0);
+                            io.SetCmd(ref idx, String.Format("{0:X2}", System.Convert.ToByte(mStrIn[0])), p.cmdName, cmd, ref idstr);
+                            num = (short) ((idx < 0) ? 15 : 0);
                         }
                         if (!io.isOffline)
                         {
@@ -1474,10 +1474,10 @@ namespace LANNOTRA
                         p.cmdName = "CH1_CF_ALARM_STATUS";
                         if (io.hasOfflineCmdList && (!io.module.remote8K))
                         {
-                            num4 = -1;
+                            idx = -1;
                             String cmd = mStrIn2.Substring(3);
-                            io.SetCmd(ref num4, String.Format("{0:X2}", System.Convert.ToByte(mStrIn2[0])), p.cmdName, cmd, ref idstr2);
-                            num = (short) ((num4 < 0) ? 15 : 0);
+                            io.SetCmd(ref idx, String.Format("{0:X2}", System.Convert.ToByte(mStrIn2[0])), p.cmdName, cmd, ref idstr2);
+                            num = (short) ((idx < 0) ? 15 : 0);
                         }
                         if (!io.isOffline)
                         {
@@ -1512,10 +1512,10 @@ namespace LANNOTRA
                         p.cmdName = "CH0_CF_ALARM_STATUS";
                         if (io.hasOfflineCmdList && (!io.module.remote8K))
                         {
-                            num4 = -1;
+                            idx = -1;
                             String cmd = mStrIn.Substring(3);
-                            io.SetCmd(ref num4, String.Format("{0:X2}", System.Convert.ToByte(mStrIn[0])), p.cmdName, cmd, ref idstr);
-                            num = (short) ((num4 < 0) ? 15 : 0);
+                            io.SetCmd(ref idx, String.Format("{0:X2}", System.Convert.ToByte(mStrIn[0])), p.cmdName, cmd, ref idstr);
+                            num = (short) ((idx < 0) ? 15 : 0);
                         }
                         if (!io.isOffline)
                         {
@@ -1617,7 +1617,7 @@ namespace LANNOTRA
             short returnedLength = 0;
             short responseTime = 0;
             int idx = -1;
-            string iD = "";
+            string entry = "";
             string rec = "";
             p.cmdType = -1;
             p.cmdName = "CF_ALARM_DO_STATUS";
@@ -1648,14 +1648,14 @@ namespace LANNOTRA
                     }
                     else
                     {
-                        string str6 = Convert.ToChar(Convert.ToByte(rec.Substring(rec.Length - 3, 2), 0x10)).ToString();
-                        string str3 = rec.Substring(3, 1);
+                        string leadChar = Convert.ToChar(Convert.ToByte(rec.Substring(rec.Length - 3, 2), 0x10)).ToString();
+                        string modeDigit = rec.Substring(3, 1);
                         str4 = io.module.doPattern.DOValue.ToString("X1");
                         // The built value is the alarm-mode digit, "0", the DO digit, then "00".
                         // Mode 1 with DOValue 5 gives "10500", which parses below as status 1 and
                         // DO byte 0x05.
-                        string str5 = str3 + "0" + str4 + "00";
-                        idstr = string.Format("{0}{1:X2}{2}", str6, io.netAddress, str5);
+                        string entryValue = modeDigit + "0" + str4 + "00";
+                        idstr = string.Format("{0}{1:X2}{2}", leadChar, io.netAddress, entryValue);
                         num = 0;
                     }
                 }
@@ -1672,12 +1672,12 @@ namespace LANNOTRA
                         // One hex digit of status follows the address, then two hex digits of DO
                         // bits. These are spread over io.module.doCh entries of DOBitArr.
                         status = Convert.ToInt16(idstr.Substring(3, 1), 0x10);
-                        short num5 = Convert.ToInt16(idstr.Substring(4, 2), 0x10);
-                        Protocol.toBinary((uint) num5, io.module.doCh, DOBitArr);
+                        short doBits = Convert.ToInt16(idstr.Substring(4, 2), 0x10);
+                        Protocol.toBinary((uint) doBits, io.module.doCh, DOBitArr);
                         // The offline list is refreshed here only when io.TT is not 0x51.
                         if (((io.TT != 0x51) && io.hasOfflineCmdList) && (!io.module.remote8K))
                         {
-                            iD = string.Empty;
+                            entry = string.Empty;
                             string idstr1 = string.Empty;
                             idx = -1;
                             idstr1 = io.GetCmd("CF_ALARM_MODE", ref idx);
@@ -1695,46 +1695,46 @@ namespace LANNOTRA
                                             // GetCmd only locates idx; each entry is overwritten
                                             // with a fixed command text matching what
                                             // SetAlarmStatus_CF would send.
-                                            iD = io.GetCmd("CH0_CF_ALARM_STATUS", ref idx);
-                                            iD = "40DA021F";
-                                            io.UpdateCmd(ref idx, "CH0_CF_ALARM_STATUS", iD);
+                                            entry = io.GetCmd("CH0_CF_ALARM_STATUS", ref idx);
+                                            entry = "40DA021F";
+                                            io.UpdateCmd(ref idx, "CH0_CF_ALARM_STATUS", entry);
                                             io.UpdateDescr(ref io, "CH0_CF_ALARM_STATUS", "Disable");
-                                            iD = io.GetCmd("CH1_CF_ALARM_STATUS", ref idx);
-                                            iD = "40DA121F";
-                                            io.UpdateCmd(ref idx, "CH1_CF_ALARM_STATUS", iD);
+                                            entry = io.GetCmd("CH1_CF_ALARM_STATUS", ref idx);
+                                            entry = "40DA121F";
+                                            io.UpdateCmd(ref idx, "CH1_CF_ALARM_STATUS", entry);
                                             io.UpdateDescr(ref io, "CH1_CF_ALARM_STATUS", "Disable");
                                             break;
 
                                         case 1:
-                                            iD = io.GetCmd("CH0_CF_ALARM_STATUS", ref idx);
-                                            iD = "40EA021F";
-                                            io.UpdateCmd(ref idx, "CH0_CF_ALARM_STATUS", iD);
+                                            entry = io.GetCmd("CH0_CF_ALARM_STATUS", ref idx);
+                                            entry = "40EA021F";
+                                            io.UpdateCmd(ref idx, "CH0_CF_ALARM_STATUS", entry);
                                             io.UpdateDescr(ref io, "CH0_CF_ALARM_STATUS", "Enable");
-                                            iD = io.GetCmd("CH1_CF_ALARM_STATUS", ref idx);
-                                            iD = "40DA121F";
-                                            io.UpdateCmd(ref idx, "CH1_CF_ALARM_STATUS", iD);
+                                            entry = io.GetCmd("CH1_CF_ALARM_STATUS", ref idx);
+                                            entry = "40DA121F";
+                                            io.UpdateCmd(ref idx, "CH1_CF_ALARM_STATUS", entry);
                                             io.UpdateDescr(ref io, "CH1_CF_ALARM_STATUS", "Disable");
                                             break;
 
                                         case 2:
-                                            iD = io.GetCmd("CH0_CF_ALARM_STATUS", ref idx);
-                                            iD = "40DA021F";
-                                            io.UpdateCmd(ref idx, "CH0_CF_ALARM_STATUS", iD);
+                                            entry = io.GetCmd("CH0_CF_ALARM_STATUS", ref idx);
+                                            entry = "40DA021F";
+                                            io.UpdateCmd(ref idx, "CH0_CF_ALARM_STATUS", entry);
                                             io.UpdateDescr(ref io, "CH0_CF_ALARM_STATUS", "Disable");
-                                            iD = io.GetCmd("CH1_CF_ALARM_STATUS", ref idx);
-                                            iD = "40EA121F";
-                                            io.UpdateCmd(ref idx, "CH1_CF_ALARM_STATUS", iD);
+                                            entry = io.GetCmd("CH1_CF_ALARM_STATUS", ref idx);
+                                            entry = "40EA121F";
+                                            io.UpdateCmd(ref idx, "CH1_CF_ALARM_STATUS", entry);
                                             io.UpdateDescr(ref io, "CH1_CF_ALARM_STATUS", "Enable");
                                             break;
 
                                         case 3:
-                                            iD = io.GetCmd("CH0_CF_ALARM_STATUS", ref idx);
-                                            iD = "40EA021F";
-                                            io.UpdateCmd(ref idx, "CH0_CF_ALARM_STATUS", iD);
+                                            entry = io.GetCmd("CH0_CF_ALARM_STATUS", ref idx);
+                                            entry = "40EA021F";
+                                            io.UpdateCmd(ref idx, "CH0_CF_ALARM_STATUS", entry);
                                             io.UpdateDescr(ref io, "CH0_CF_ALARM_STATUS", "Enable");
-                                            iD = io.GetCmd("CH1_CF_ALARM_STATUS", ref idx);
-                                            iD = "40EA121F";
-                                            io.UpdateCmd(ref idx, "CH1_CF_ALARM_STATUS", iD);
+                                            entry = io.GetCmd("CH1_CF_ALARM_STATUS", ref idx);
+                                            entry = "40EA121F";
+                                            io.UpdateCmd(ref idx, "CH1_CF_ALARM_STATUS", entry);
                                             io.UpdateDescr(ref io, "CH1_CF_ALARM_STATUS", "Enable");
                                             break;
                                         default:
@@ -1746,35 +1746,35 @@ namespace LANNOTRA
                                     switch (status)
                                     {
                                         case 0:
-                                            iD = io.GetCmd("CH0_CF_ALARM_STATUS", ref idx);
-                                            iD = "40DA21F";
-                                            io.UpdateCmd(ref idx, "CH0_CF_ALARM_STATUS", iD);
+                                            entry = io.GetCmd("CH0_CF_ALARM_STATUS", ref idx);
+                                            entry = "40DA21F";
+                                            io.UpdateCmd(ref idx, "CH0_CF_ALARM_STATUS", entry);
                                             io.UpdateDescr(ref io, "CH0_CF_ALARM_STATUS", "Disable");
-                                            iD = io.GetCmd("CH1_CF_ALARM_STATUS", ref idx);
-                                            iD = "40DA21F";
-                                            io.UpdateCmd(ref idx, "CH1_CF_ALARM_STATUS", iD);
+                                            entry = io.GetCmd("CH1_CF_ALARM_STATUS", ref idx);
+                                            entry = "40DA21F";
+                                            io.UpdateCmd(ref idx, "CH1_CF_ALARM_STATUS", entry);
                                             io.UpdateDescr(ref io, "CH1_CF_ALARM_STATUS", "Disable");
                                             break;
 
                                         case 1:
-                                            iD = io.GetCmd("CH0_CF_ALARM_STATUS", ref idx);
-                                            iD = "40EAM21F";
-                                            io.UpdateCmd(ref idx, "CH0_CF_ALARM_STATUS", iD);
+                                            entry = io.GetCmd("CH0_CF_ALARM_STATUS", ref idx);
+                                            entry = "40EAM21F";
+                                            io.UpdateCmd(ref idx, "CH0_CF_ALARM_STATUS", entry);
                                             io.UpdateDescr(ref io, "CH0_CF_ALARM_STATUS", "Momentray");
-                                            iD = io.GetCmd("CH1_CF_ALARM_STATUS", ref idx);
-                                            iD = "40EAM21F";
-                                            io.UpdateCmd(ref idx, "CH1_CF_ALARM_STATUS", iD);
+                                            entry = io.GetCmd("CH1_CF_ALARM_STATUS", ref idx);
+                                            entry = "40EAM21F";
+                                            io.UpdateCmd(ref idx, "CH1_CF_ALARM_STATUS", entry);
                                             io.UpdateDescr(ref io, "CH1_CF_ALARM_STATUS", "Momentray");
                                             break;
 
                                         case 2:
-                                            iD = io.GetCmd("CH0_CF_ALARM_STATUS", ref idx);
-                                            iD = "40EAL21F";
-                                            io.UpdateCmd(ref idx, "CH0_CF_ALARM_STATUS", iD);
+                                            entry = io.GetCmd("CH0_CF_ALARM_STATUS", ref idx);
+                                            entry = "40EAL21F";
+                                            io.UpdateCmd(ref idx, "CH0_CF_ALARM_STATUS", entry);
                                             io.UpdateDescr(ref io, "CH0_CF_ALARM_STATUS", "Latch");
-                                            iD = io.GetCmd("CH1_CF_ALARM_STATUS", ref idx);
-                                            iD = "40EAL21F";
-                                            io.UpdateCmd(ref idx, "CH1_CF_ALARM_STATUS", iD);
+                                            entry = io.GetCmd("CH1_CF_ALARM_STATUS", ref idx);
+                                            entry = "40EAL21F";
+                                            io.UpdateCmd(ref idx, "CH1_CF_ALARM_STATUS", entry);
                                             io.UpdateDescr(ref io, "CH1_CF_ALARM_STATUS", "Latch");
                                             break;
                                         default:
@@ -1782,14 +1782,14 @@ namespace LANNOTRA
                                     }
                                 }
                             }
-                            if ((iD == string.Empty) || (idx < 0))
+                            if ((entry == string.Empty) || (idx < 0))
                             {
                                 num = 15;
                             }
                             else
                             {
-                                string str9 = Convert.ToChar(Convert.ToByte(iD.Substring(iD.Length - 3, 2), 0x10)).ToString();
-                                str4 = iD.Substring(4, 2);
+                                string str9 = Convert.ToChar(Convert.ToByte(entry.Substring(entry.Length - 3, 2), 0x10)).ToString();
+                                str4 = entry.Substring(4, 2);
                                 string str10 = "0" + str4;
                                 idstr = string.Format("{0}{1:X2}{2}", str9, io.netAddress, str10);
                                 num = 0;
@@ -2017,7 +2017,7 @@ namespace LANNOTRA
                     p.cmd = str;
                     if (io.hasOfflineCmdList && (!io.module.remote8K))
                     {
-                        int num4 = -1;
+                        int idx = -1;
                         string cmd = str.Substring(3);
                         string idstr = string.Empty;
                         // The offline entry name differs from p.cmdName: ENABLE_COUNTSTATUS for
@@ -2031,8 +2031,8 @@ namespace LANNOTRA
                         {
                             idstr = string.Format("CH{0}_COUNT_STATUS", chIndex);
                         }
-                        io.SetCmd(ref num4, string.Format("{0:X2}", Convert.ToByte(str[0])), idstr, cmd, ref rec);
-                        num = (short) ((num4 < 0) ? 15 : 0);
+                        io.SetCmd(ref idx, string.Format("{0:X2}", Convert.ToByte(str[0])), idstr, cmd, ref rec);
+                        num = (short) ((idx < 0) ? 15 : 0);
                     }
                     if (!io.isOffline)
                     {
@@ -2110,11 +2110,11 @@ namespace LANNOTRA
 
         public static short GetCounterStatus_CF(CIO io, ref CmdDebug p, short chIndex, ref short status)
         {
-            short num2 = 0;
+            short ret = 0;
             short returnedLength = 0;
             short responseTime = 0;
             int idx = -1;
-            string iD = "";
+            string entry = "";
             string rec = "";
             string mStrIn = "";
             p.cmdType = 10;
@@ -2126,7 +2126,7 @@ namespace LANNOTRA
             {
                 p.cmdName = Var.CHStr(chIndex) + "COUNTER_ENABLE_STATUS";
             }
-            string method;
+            string cmdName;
             if (io.useProtocol < 1)
             {
                 mStrIn = string.Empty;
@@ -2152,51 +2152,51 @@ namespace LANNOTRA
                 if (io.hasOfflineCmdList && (!io.module.remote8K))
                 {
                     idx = -1;
-                    method = "";
+                    cmdName = "";
                     if (chIndex == -1)
                     {
-                        method = "ENABLE_COUNTSTATUS";
+                        cmdName = "ENABLE_COUNTSTATUS";
                     }
                     else
                     {
-                        method = string.Format("CH{0}_COUNT_STATUS", chIndex);
+                        cmdName = string.Format("CH{0}_COUNT_STATUS", chIndex);
                     }
-                    iD = io.GetCmd(method, ref idx);
-                    if ((iD == string.Empty) || (idx < 0))
+                    entry = io.GetCmd(cmdName, ref idx);
+                    if ((entry == string.Empty) || (idx < 0))
                     {
-                        num2 = 15;
+                        ret = 15;
                     }
                     else
                     {
-                        string str5 = Convert.ToChar(Convert.ToByte(iD.Substring(iD.Length - 3, 2), 0x10)).ToString();
-                        string str6 = string.Empty;
+                        string leadChar = Convert.ToChar(Convert.ToByte(entry.Substring(entry.Length - 3, 2), 0x10)).ToString();
+                        string entryValue = string.Empty;
                         // Entries are "245" plus the value for the whole module, or "245" plus the
                         // channel digit plus the value. The value therefore starts at index 3 (two
                         // digits) or index 4 (one digit).
                         if (chIndex == -1)
                         {
-                            str6 = iD.Substring(3, 2);
+                            entryValue = entry.Substring(3, 2);
                         }
                         else
                         {
-                            str6 = iD.Substring(4, 1);
+                            entryValue = entry.Substring(4, 1);
                         }
-                        rec = string.Format("{0}{1:X2}{2}", str5, io.netAddress, str6);
-                        num2 = 0;
+                        rec = string.Format("{0}{1:X2}{2}", leadChar, io.netAddress, entryValue);
+                        ret = 0;
                     }
                 }
                 if (!io.isOffline)
                 {
-                    num2 = io.doDCONCmd(p, ref returnedLength, p.cmd, ref rec, ref responseTime);
+                    ret = io.doDCONCmd(p, ref returnedLength, p.cmd, ref rec, ref responseTime);
                 }
-                if (num2 == 0)
+                if (ret == 0)
                 {
                     p.responseTime = responseTime;
                     p.rec = rec;
                     if (rec[0] != '!')
                     {
-                        num2 = 12;
-                        return num2;
+                        ret = 12;
+                        return ret;
                     }
                     // Two hex digits form a mask whose bits set ChEnable for every channel.
                     // Otherwise one hex digit sets only chIndex's channel, and only the value 1
@@ -2233,27 +2233,27 @@ namespace LANNOTRA
                     if (io.hasOfflineCmdList && (!io.module.remote8K))
                     {
                         idx = -1;
-                        method = "";
-                        string str8 = rec.Substring(3);
-                        iD = "";
+                        cmdName = "";
+                        string replyData = rec.Substring(3);
+                        entry = "";
                         if (chIndex == -1)
                         {
-                            method = "ENABLE_COUNTSTATUS";
-                            iD = io.GetCmd(method, ref idx);
-                            iD = "245" + str8 + "21F";
+                            cmdName = "ENABLE_COUNTSTATUS";
+                            entry = io.GetCmd(cmdName, ref idx);
+                            entry = "245" + replyData + "21F";
                         }
                         else
                         {
-                            method = string.Format("CH{0}_COUNT_STATUS", chIndex);
-                            iD = io.GetCmd(method, ref idx);
-                            iD = "245" + chIndex.ToString() + str8 + "21F";
+                            cmdName = string.Format("CH{0}_COUNT_STATUS", chIndex);
+                            entry = io.GetCmd(cmdName, ref idx);
+                            entry = "245" + chIndex.ToString() + replyData + "21F";
                         }
-                        io.UpdateCmd(ref idx, method, iD);
-                        io.UpdateDescr(ref io, method, status.ToString("X2") + "h");
+                        io.UpdateCmd(ref idx, cmdName, entry);
+                        io.UpdateDescr(ref io, cmdName, status.ToString("X2") + "h");
                     }
                     return 0;
                 }
-                return num2;
+                return ret;
             }
             ushort commandAddr = 1;
             ushort modbusValue = 0;
@@ -2274,8 +2274,8 @@ namespace LANNOTRA
                 }
                 byte[] buffer = Protocol.ModbusStrToByte(p.cmd);
                 byte[] tempRec = new byte[0x400];
-                num2 = io.doModbusCmd(p, (short) buffer.Length, buffer, ref returnedLength, tempRec, ref responseTime);
-                if (num2 == 0)
+                ret = io.doModbusCmd(p, (short) buffer.Length, buffer, ref returnedLength, tempRec, ref responseTime);
+                if (ret == 0)
                 {
                     // Function 3 replies carry a 16-bit register in bytes 3-4, high byte first.
                     // Coil replies carry the bits in byte 3.
@@ -2289,7 +2289,7 @@ namespace LANNOTRA
                     }
                     p.responseTime = responseTime;
                     p.rec = Protocol.ModbusByteToStr(tempRec, returnedLength);
-                    num2 = 0;
+                    ret = 0;
                 }
                 else
                 {
@@ -2300,8 +2300,8 @@ namespace LANNOTRA
             else if ((io.module.ID == "7084") || (io.module.ID == "XV484"))
             {
                 ushort modbusValue1 = 0;
-                num2 = ModFun.modReadInt(io, ref p, commandAddr, modbusValue, ref modbusValue1);
-                if (num2 == 0)
+                ret = ModFun.modReadInt(io, ref p, commandAddr, modbusValue, ref modbusValue1);
+                if (ret == 0)
                 {
                     status = (short) modbusValue1;
                 }
@@ -2310,11 +2310,11 @@ namespace LANNOTRA
             {
                 byte[] outBits = new byte[1];
                 short cntInput = 1;
-                num2 = ModFun.modReadCoils(io, ref p, commandAddr, modbusValue, cntInput, 1, outBits);
-                if (num2 == 0)
+                ret = ModFun.modReadCoils(io, ref p, commandAddr, modbusValue, cntInput, 1, outBits);
+                if (ret == 0)
                 {
                     status = outBits[0];
-                    num2 = 0;
+                    ret = 0;
                 }
             }
             // For 8-channel modules, status is treated as a mask over all channels whichever path
@@ -2351,7 +2351,7 @@ namespace LANNOTRA
                 SetCounterStatus_CF(io, ref debug, chIndex, status);
                 debug.needUpdateSetCmd = false;
             }
-            return num2;
+            return ret;
         }
 
 
@@ -2380,10 +2380,10 @@ namespace LANNOTRA
                     p.cmd = str;
                     if (io.hasOfflineCmdList && (!io.module.remote8K))
                     {
-                        int num4 = -1;
+                        int idx = -1;
                         string cmd = str.Substring(3);
-                        io.SetCmd(ref num4, string.Format("{0:X2}", Convert.ToByte(str[0])), "INPUT_MODE", cmd, ref rec);
-                        num = (short) ((num4 < 0) ? 15 : 0);
+                        io.SetCmd(ref idx, string.Format("{0:X2}", Convert.ToByte(str[0])), "INPUT_MODE", cmd, ref rec);
+                        num = (short) ((idx < 0) ? 15 : 0);
                     }
                     if (!io.isOffline)
                     {
@@ -2477,11 +2477,11 @@ namespace LANNOTRA
 
         public static short GetInputSignalMode_CF(CIO io, ref CmdDebug p, ref short signal)
         {
-            short num2 = 0;
+            short ret = 0;
             short returnedLength = 0;
             short responseTime = 0;
             int idx = -1;
-            string iD = "";
+            string entry = "";
             string rec = "";
             p.cmdType = 10;
             p.cmdName = "INPUT_SIGNAL";
@@ -2502,24 +2502,24 @@ namespace LANNOTRA
                 if (io.hasOfflineCmdList && (!io.module.remote8K))
                 {
                     idx = -1;
-                    iD = io.GetCmd("INPUT_MODE", ref idx);
-                    if ((iD == string.Empty) || (idx < 0))
+                    entry = io.GetCmd("INPUT_MODE", ref idx);
+                    if ((entry == string.Empty) || (idx < 0))
                     {
-                        num2 = 15;
+                        ret = 15;
                     }
                     else
                     {
-                        string str3 = Convert.ToChar(Convert.ToByte(iD.Substring(iD.Length - 3, 2), 0x10)).ToString();
-                        string str4 = iD.Substring(3, 1);
-                        rec = string.Format("{0}{1:X2}{2}", str3, io.netAddress, str4);
-                        num2 = 0;
+                        string leadChar = Convert.ToChar(Convert.ToByte(entry.Substring(entry.Length - 3, 2), 0x10)).ToString();
+                        string entryValue = entry.Substring(3, 1);
+                        rec = string.Format("{0}{1:X2}{2}", leadChar, io.netAddress, entryValue);
+                        ret = 0;
                     }
                 }
                 if (!io.isOffline)
                 {
-                    num2 = io.doDCONCmd(p, ref returnedLength, p.cmd, ref rec, ref responseTime);
+                    ret = io.doDCONCmd(p, ref returnedLength, p.cmd, ref rec, ref responseTime);
                 }
-                if (num2 == 0)
+                if (ret == 0)
                 {
                     p.responseTime = responseTime;
                     p.rec = rec;
@@ -2529,10 +2529,10 @@ namespace LANNOTRA
                         if (io.hasOfflineCmdList && (!io.module.remote8K))
                         {
                             idx = -1;
-                            iD = io.GetCmd("INPUT_MODE", ref idx);
-                            string text2 = rec.Substring(3);
-                            iD = "24B" + text2 + "21F";
-                            io.UpdateCmd(ref idx, "INPUT_MODE", iD);
+                            entry = io.GetCmd("INPUT_MODE", ref idx);
+                            string replyData = rec.Substring(3);
+                            entry = "24B" + replyData + "21F";
+                            io.UpdateCmd(ref idx, "INPUT_MODE", entry);
                             switch (signal)
                             {
                                 case 0:
@@ -2558,7 +2558,7 @@ namespace LANNOTRA
                     }
                     return 12;
                 }
-                return num2;
+                return ret;
             }
             ushort commandAddr = 2;
             ushort modbusValue = 0;
@@ -2569,8 +2569,8 @@ namespace LANNOTRA
                 p.cmd = string.Format("{0:X2} {1:X2} 00 {2:X2} 00 02", io.netAddress, commandAddr, 0x80);
                 byte[] buffer = Protocol.ModbusStrToByte(p.cmd);
                 byte[] tempRec = new byte[0x400];
-                num2 = io.doModbusCmd(p, (short) buffer.Length, buffer, ref returnedLength, tempRec, ref responseTime);
-                if (num2 == 0)
+                ret = io.doModbusCmd(p, (short) buffer.Length, buffer, ref returnedLength, tempRec, ref responseTime);
+                if (ret == 0)
                 {
                     // This is the inverse of the setter's mapping: coil value 1 (only CH0
                     // isolated) becomes signal 3, and coil value 3 becomes signal 1. Values above
@@ -2597,7 +2597,7 @@ namespace LANNOTRA
                     }
                     p.responseTime = responseTime;
                     p.rec = Protocol.ModbusByteToStr(tempRec, returnedLength);
-                    num2 = 0;
+                    ret = 0;
                 }
                 else
                 {
@@ -2609,8 +2609,8 @@ namespace LANNOTRA
             {
                 byte[] outBits = new byte[1];
                 short cntInput = 2;
-                num2 = ModFun.modReadCoils(io, ref p, commandAddr, modbusValue, cntInput, 1, outBits);
-                if (num2 == 0)
+                ret = ModFun.modReadCoils(io, ref p, commandAddr, modbusValue, cntInput, 1, outBits);
+                if (ret == 0)
                 {
                     switch (outBits[0])
                     {
@@ -2632,7 +2632,7 @@ namespace LANNOTRA
                         default:
                             break;
                     }
-                    num2 = 0;
+                    ret = 0;
                 }
             }
             switch (signal)
@@ -2660,23 +2660,23 @@ namespace LANNOTRA
                 SetInputSignalMode_CF(io, ref debug, signal);
                 debug.needUpdateSetCmd = false;
             }
-            return num2;
+            return ret;
         }
 
 
         public static short SetTriggerLevelVolt_CF(CIO io, ref CmdDebug p, byte hilo, float trigger)
         {
-            short num2 = 0;
+            short ret = 0;
             short returnedLength = 0;
             short responseTime = 0;
-            short num4 = 0;
+            short tenths = 0;
             p.cmdType = 11;
             p.cmdName = Var.HiLoStr[hilo] + "TRIGGER_LEVEL_VOLTAGE";
             // The level is sent in tenths of a volt and truncated, so 2.35 becomes 23 and is
             // written as the two decimal digits "23". A level above 5.0 V returns 20 and a
             // negative one returns 0x13. The upper check runs first.
-            float num5 = trigger * 10f;
-            if (num5 > 50f)
+            float scaled = trigger * 10f;
+            if (scaled > 50f)
             {
                 return 20;
             }
@@ -2684,7 +2684,7 @@ namespace LANNOTRA
             {
                 return 0x13;
             }
-            num4 = (short) num5;
+            tenths = (short) scaled;
             switch (io.useProtocol)
             {
                 case -1:
@@ -2695,50 +2695,50 @@ namespace LANNOTRA
                     {
                         if (hilo == 0)
                         {
-                            str = string.Format("${0:X2}1L{1:D2}", io.netAddress, num4);
+                            str = string.Format("${0:X2}1L{1:D2}", io.netAddress, tenths);
                         }
                         else
                         {
-                            str = string.Format("${0:X2}1H{1:D2}", io.netAddress, num4);
+                            str = string.Format("${0:X2}1H{1:D2}", io.netAddress, tenths);
                         }
                     }
                     else if (hilo == 0)
                     {
-                        str = string.Format("${0:X2}S{1:X1}1L{2:D2}", new object[] { io.netAddress, io.slotLocate, num4 });
+                        str = string.Format("${0:X2}S{1:X1}1L{2:D2}", new object[] { io.netAddress, io.slotLocate, tenths });
                     }
                     else
                     {
-                        str = string.Format("${0:X2}S{1:X1}1H{2:D2}", new object[] { io.netAddress, io.slotLocate, num4 });
+                        str = string.Format("${0:X2}S{1:X1}1H{2:D2}", new object[] { io.netAddress, io.slotLocate, tenths });
                     }
                     p.cmd = str;
                     if (io.hasOfflineCmdList && (!io.module.remote8K))
                     {
-                        int num7 = -1;
+                        int idx = -1;
                         string cmd = str.Substring(3);
                         if (hilo == 0)
                         {
-                            io.SetCmd(ref num7, string.Format("{0:X2}", Convert.ToByte(str[0])), "LOW_TRIGGER_LEVEL", cmd, ref rec);
+                            io.SetCmd(ref idx, string.Format("{0:X2}", Convert.ToByte(str[0])), "LOW_TRIGGER_LEVEL", cmd, ref rec);
                         }
                         else
                         {
-                            io.SetCmd(ref num7, string.Format("{0:X2}", Convert.ToByte(str[0])), "HIGH_TRIGGER_LEVEL", cmd, ref rec);
+                            io.SetCmd(ref idx, string.Format("{0:X2}", Convert.ToByte(str[0])), "HIGH_TRIGGER_LEVEL", cmd, ref rec);
                         }
-                        num2 = (short) ((num7 < 0) ? 15 : 0);
+                        ret = (short) ((idx < 0) ? 15 : 0);
                     }
                     if (!io.isOffline)
                     {
-                        num2 = io.doDCONCmd(p, ref returnedLength, p.cmd, ref rec, ref responseTime);
+                        ret = io.doDCONCmd(p, ref returnedLength, p.cmd, ref rec, ref responseTime);
                     }
-                    if (num2 == 0)
+                    if (ret == 0)
                     {
                         p.responseTime = responseTime;
                         p.rec = rec;
                         if (rec[0] != '!')
                         {
-                            num2 = 12;
+                            ret = 12;
                         }
                     }
-                    return num2;
+                    return ret;
 
                 case 1:
                 case 2:
@@ -2752,11 +2752,11 @@ namespace LANNOTRA
                             commandAddr = 6;
                             // Function 6 writes one register: 0xA2 for hilo 0 and 0xA3 for hilo 1.
                             // The value goes out high byte first.
-                            p.cmd = string.Format("{0:X2} {1:X2} 00 {2:X2} {3:X2} {4:X2}", new object[] { io.netAddress, commandAddr, (byte) (0xa2 + hilo), (byte) (num4 / 0x100) & 0xff, (byte) (num4 % 0x100) & 0xff });
+                            p.cmd = string.Format("{0:X2} {1:X2} 00 {2:X2} {3:X2} {4:X2}", new object[] { io.netAddress, commandAddr, (byte) (0xa2 + hilo), (byte) (tenths / 0x100) & 0xff, (byte) (tenths % 0x100) & 0xff });
                             byte[] buffer = Protocol.ModbusStrToByte(p.cmd);
                             byte[] tempRec = new byte[0x400];
-                            num2 = io.doModbusCmd(p, (short) buffer.Length, buffer, ref returnedLength, tempRec, ref responseTime);
-                            if (num2 == 0)
+                            ret = io.doModbusCmd(p, (short) buffer.Length, buffer, ref returnedLength, tempRec, ref responseTime);
+                            if (ret == 0)
                             {
                                 p.responseTime = responseTime;
                                 p.rec = Protocol.ModbusByteToStr(tempRec, returnedLength);
@@ -2764,9 +2764,9 @@ namespace LANNOTRA
                             }
                             p.responseTime = responseTime;
                             p.rec = Protocol.ModbusByteToStr(tempRec, returnedLength);
-                            return num2;
+                            return ret;
                         }
-                        return ModFun.modWriteInt(io, ref p, modbusValue, num4);
+                        return ModFun.modWriteInt(io, ref p, modbusValue, tenths);
                     }
             }
             return 13;
@@ -2779,7 +2779,7 @@ namespace LANNOTRA
             short returnedLength = 0;
             short responseTime = 0;
             int idx = -1;
-            string iD = "";
+            string entry = "";
             string rec = "";
             p.cmdType = 10;
             p.cmdName = Var.HiLoStr[hilo] + "TRIGGER_LEVEL_VOLTAGE";
@@ -2811,25 +2811,25 @@ namespace LANNOTRA
                 if (io.hasOfflineCmdList && (!io.module.remote8K))
                 {
                     idx = -1;
-                    string method = "";
+                    string cmdName = "";
                     if (hilo == 0)
                     {
-                        method = "LOW_TRIGGER_LEVEL";
+                        cmdName = "LOW_TRIGGER_LEVEL";
                     }
                     else
                     {
-                        method = "HIGH_TRIGGER_LEVEL";
+                        cmdName = "HIGH_TRIGGER_LEVEL";
                     }
-                    iD = io.GetCmd(method, ref idx);
-                    if ((iD == string.Empty) || (idx < 0))
+                    entry = io.GetCmd(cmdName, ref idx);
+                    if ((entry == string.Empty) || (idx < 0))
                     {
                         num = 15;
                     }
                     else
                     {
-                        string str5 = Convert.ToChar(Convert.ToByte(iD.Substring(iD.Length - 3, 2), 0x10)).ToString();
-                        string str6 = iD.Substring(4, 2);
-                        rec = string.Format("{0}{1:X2}{2}", str5, io.netAddress, str6);
+                        string leadChar = Convert.ToChar(Convert.ToByte(entry.Substring(entry.Length - 3, 2), 0x10)).ToString();
+                        string entryValue = entry.Substring(4, 2);
+                        rec = string.Format("{0}{1:X2}{2}", leadChar, io.netAddress, entryValue);
                         num = 0;
                     }
                 }
@@ -2851,22 +2851,22 @@ namespace LANNOTRA
                     if (io.hasOfflineCmdList && (!io.module.remote8K))
                     {
                         idx = -1;
-                        iD = string.Empty;
+                        entry = string.Empty;
                         string idstr2 = string.Empty;
-                        string text2 = rec.Substring(3);
+                        string replyData = rec.Substring(3);
                         if (hilo == 0)
                         {
                             idstr2 = "LOW_TRIGGER_LEVEL";
-                            iD = io.GetCmd(idstr2, ref idx);
-                            iD = "241L" + text2 + "21F";
-                            io.UpdateCmd(ref idx, idstr2, iD);
+                            entry = io.GetCmd(idstr2, ref idx);
+                            entry = "241L" + replyData + "21F";
+                            io.UpdateCmd(ref idx, idstr2, entry);
                         }
                         else
                         {
                             idstr2 = "HIGH_TRIGGER_LEVEL";
-                            iD = io.GetCmd(idstr2, ref idx);
-                            iD = "241H" + text2 + "21F";
-                            io.UpdateCmd(ref idx, idstr2, iD);
+                            entry = io.GetCmd(idstr2, ref idx);
+                            entry = "241H" + replyData + "21F";
+                            io.UpdateCmd(ref idx, idstr2, entry);
                         }
                         io.UpdateDescr(ref io, idstr2, trigger.ToString() + "V");
                     }
@@ -2887,8 +2887,8 @@ namespace LANNOTRA
                 if (num == 0)
                 {
                     // The register holds tenths of a volt as a 16-bit value, high byte first.
-                    ushort num2 = (ushort) ((tempRec[3] * 0x100) + tempRec[4]);
-                    trigger = num2 / 10f;
+                    ushort tenths = (ushort) ((tempRec[3] * 0x100) + tempRec[4]);
+                    trigger = tenths / 10f;
                     p.responseTime = responseTime;
                     p.rec = Protocol.ModbusByteToStr(tempRec, returnedLength);
                     num = 0;
@@ -2922,7 +2922,7 @@ namespace LANNOTRA
 
         public static short SetMinSignalWidth_CF(CIO io, ref CmdDebug p, byte hilo, uint width)
         {
-            short num2 = 0;
+            short ret = 0;
             short returnedLength = 0;
             short responseTime = 0;
             p.cmdType = 11;
@@ -2957,32 +2957,32 @@ namespace LANNOTRA
                     p.cmd = str;
                     if (io.hasOfflineCmdList && (!io.module.remote8K))
                     {
-                        int num4 = -1;
+                        int idx = -1;
                         string cmd = str.Substring(3);
                         if (hilo == 0)
                         {
-                            io.SetCmd(ref num4, string.Format("{0:X2}", Convert.ToByte(str[0])), "LOW_LEVEL_MIN_WIDTH", cmd, ref rec);
+                            io.SetCmd(ref idx, string.Format("{0:X2}", Convert.ToByte(str[0])), "LOW_LEVEL_MIN_WIDTH", cmd, ref rec);
                         }
                         else
                         {
-                            io.SetCmd(ref num4, string.Format("{0:X2}", Convert.ToByte(str[0])), "HIGH_LEVEL_MAX_WIDTH", cmd, ref rec);
+                            io.SetCmd(ref idx, string.Format("{0:X2}", Convert.ToByte(str[0])), "HIGH_LEVEL_MAX_WIDTH", cmd, ref rec);
                         }
-                        num2 = (short) ((num4 < 0) ? 15 : 0);
+                        ret = (short) ((idx < 0) ? 15 : 0);
                     }
                     if (!io.isOffline)
                     {
-                        num2 = io.doDCONCmd(p, ref returnedLength, p.cmd, ref rec, ref responseTime);
+                        ret = io.doDCONCmd(p, ref returnedLength, p.cmd, ref rec, ref responseTime);
                     }
-                    if (num2 == 0)
+                    if (ret == 0)
                     {
                         p.responseTime = responseTime;
                         p.rec = rec;
                         if (rec[0] != '!')
                         {
-                            num2 = 12;
+                            ret = 12;
                         }
                     }
-                    return num2;
+                    return ret;
 
                 case 1:
                 case 2:
@@ -2999,8 +2999,8 @@ namespace LANNOTRA
                             p.cmd = string.Format("{0:X2} {1:X2} 00 {2:X2} {3:X2} {4:X2}", new object[] { io.netAddress, commandAddr, (byte) (160 + hilo), (byte) (width / 0x100) & 0xff, (byte) (width % 0x100) & 0xff });
                             byte[] buffer = Protocol.ModbusStrToByte(p.cmd);
                             byte[] tempRec = new byte[0x400];
-                            num2 = io.doModbusCmd(p, (short) buffer.Length, buffer, ref returnedLength, tempRec, ref responseTime);
-                            if (num2 == 0)
+                            ret = io.doModbusCmd(p, (short) buffer.Length, buffer, ref returnedLength, tempRec, ref responseTime);
+                            if (ret == 0)
                             {
                                 p.responseTime = responseTime;
                                 p.rec = Protocol.ModbusByteToStr(tempRec, returnedLength);
@@ -3008,7 +3008,7 @@ namespace LANNOTRA
                             }
                             p.responseTime = responseTime;
                             p.rec = Protocol.ModbusByteToStr(tempRec, returnedLength);
-                            return num2;
+                            return ret;
                         }
                         // The cast to short keeps only the low 16 bits of width.
                         return ModFun.modWriteInt(io, ref p, modbusValue, (short) width);
@@ -3024,7 +3024,7 @@ namespace LANNOTRA
             short returnedLength = 0;
             short responseTime = 0;
             int idx = -1;
-            string iD = "";
+            string entry = "";
             string rec = "";
             p.cmdType = 10;
             p.cmdName = Var.HiLoStr[hilo] + "SIGNAL_WIDTH";
@@ -3056,27 +3056,27 @@ namespace LANNOTRA
                 if (io.hasOfflineCmdList && (!io.module.remote8K))
                 {
                     idx = -1;
-                    string method = "";
+                    string cmdName = "";
                     if (hilo == 0)
                     {
-                        method = "LOW_LEVEL_MIN_WIDTH";
+                        cmdName = "LOW_LEVEL_MIN_WIDTH";
                     }
                     else
                     {
-                        method = "HIGH_LEVEL_MAX_WIDTH";
+                        cmdName = "HIGH_LEVEL_MAX_WIDTH";
                     }
-                    iD = io.GetCmd(method, ref idx);
-                    if ((iD == string.Empty) || (idx < 0))
+                    entry = io.GetCmd(cmdName, ref idx);
+                    if ((entry == string.Empty) || (idx < 0))
                     {
                         num = 15;
                     }
                     else
                     {
-                        string str5 = Convert.ToChar(Convert.ToByte(iD.Substring(iD.Length - 3, 2), 0x10)).ToString();
+                        string leadChar = Convert.ToChar(Convert.ToByte(entry.Substring(entry.Length - 3, 2), 0x10)).ToString();
                         // Entries are "240L" or "240H" plus five digits, so the value starts at
                         // index 4.
-                        string str6 = iD.Substring(4, 5);
-                        rec = string.Format("{0}{1:X2}{2}", str5, io.netAddress, str6);
+                        string entryValue = entry.Substring(4, 5);
+                        rec = string.Format("{0}{1:X2}{2}", leadChar, io.netAddress, entryValue);
                         num = 0;
                     }
                 }
@@ -3097,22 +3097,22 @@ namespace LANNOTRA
                     if (io.hasOfflineCmdList && (!io.module.remote8K))
                     {
                         idx = -1;
-                        iD = string.Empty;
+                        entry = string.Empty;
                         String idstr2 = string.Empty;
-                        string text2 = rec.Substring(3);
+                        string replyData = rec.Substring(3);
                         if (hilo == 0)
                         {
                             idstr2 = "LOW_LEVEL_MIN_WIDTH";
-                            iD = io.GetCmd(idstr2, ref idx);
-                            iD = "240L" + text2 + "21F";
-                            io.UpdateCmd(ref idx, idstr2, iD);
+                            entry = io.GetCmd(idstr2, ref idx);
+                            entry = "240L" + replyData + "21F";
+                            io.UpdateCmd(ref idx, idstr2, entry);
                         }
                         else
                         {
                             idstr2 = "HIGH_LEVEL_MAX_WIDTH";
-                            iD = io.GetCmd(idstr2, ref idx);
-                            iD = "240H" + text2 + "21F";
-                            io.UpdateCmd(ref idx, idstr2, iD);
+                            entry = io.GetCmd(idstr2, ref idx);
+                            entry = "240H" + replyData + "21F";
+                            io.UpdateCmd(ref idx, idstr2, entry);
                         }
                         io.UpdateDescr(ref io, idstr2, width.ToString() + "ms");
                     }
@@ -3188,11 +3188,11 @@ namespace LANNOTRA
                     p.cmd = str;
                     if (io.hasOfflineCmdList && (!io.module.remote8K))
                     {
-                        int num4 = -1;
+                        int idx = -1;
                         string cmd = str.Substring(3);
                         string idstr = "GATE_MODE";
-                        io.SetCmd(ref num4, string.Format("{0:X2}", Convert.ToByte(str[0])), idstr, cmd, ref rec);
-                        num = (short) ((num4 < 0) ? 15 : 0);
+                        io.SetCmd(ref idx, string.Format("{0:X2}", Convert.ToByte(str[0])), idstr, cmd, ref rec);
+                        num = (short) ((idx < 0) ? 15 : 0);
                     }
                     if (!io.isOffline)
                     {
@@ -3249,11 +3249,11 @@ namespace LANNOTRA
         {
             short returnedLength = 0;
             short responseTime = 0;
-            short num2 = 0;
+            short ret = 0;
             int idx = -1;
             // mode indexes these three labels, so it must be 0, 1 or 2.
-            string[] strArray = new string[] { "Low Active", "High Active", "None" };
-            string iD = "";
+            string[] modeNames = new string[] { "Low Active", "High Active", "None" };
+            string cmdName = "";
             string idstr = "";
             p.cmdType = 10;
             p.cmdName = "GATE_MODE";
@@ -3275,26 +3275,26 @@ namespace LANNOTRA
                 if (io.hasOfflineCmdList && (!io.module.remote8K))
                 {
                     idx = -1;
-                    iD = string.Empty;
-                    iD = "GATE_MODE";
-                    idstr = io.GetCmd(iD, ref idx);
+                    cmdName = string.Empty;
+                    cmdName = "GATE_MODE";
+                    idstr = io.GetCmd(cmdName, ref idx);
                     if ((idstr == string.Empty) || (idx < 0))
                     {
-                        num2 = 15;
+                        ret = 15;
                     }
                     else
                     {
-                        string str4 = Convert.ToChar(Convert.ToByte(idstr.Substring(idstr.Length - 3, 2), 0x10)).ToString();
-                        string str5 = idstr.Substring(3, 1);
-                        rec = string.Format("{0}{1:X2}{2}", str4, io.netAddress, str5);
-                        num2 = 0;
+                        string leadChar = Convert.ToChar(Convert.ToByte(idstr.Substring(idstr.Length - 3, 2), 0x10)).ToString();
+                        string entryValue = idstr.Substring(3, 1);
+                        rec = string.Format("{0}{1:X2}{2}", leadChar, io.netAddress, entryValue);
+                        ret = 0;
                     }
                 }
                 if (!io.isOffline)
                 {
-                    num2 = io.doDCONCmd(p, ref returnedLength, p.cmd, ref rec, ref responseTime);
+                    ret = io.doDCONCmd(p, ref returnedLength, p.cmd, ref rec, ref responseTime);
                 }
-                if (num2 == 0)
+                if (ret == 0)
                 {
                     p.responseTime = responseTime;
                     p.rec = rec;
@@ -3304,19 +3304,19 @@ namespace LANNOTRA
                         if (io.hasOfflineCmdList && (!io.module.remote8K))
                         {
                             idx = -1;
-                            iD = string.Empty;
-                            iD = "GATE_MODE";
-                            idstr = io.GetCmd(iD, ref idx);
-                            string text2 = rec.Substring(3);
-                            idstr = "24A" + text2 + "21F";
-                            io.UpdateCmd(ref idx, iD, idstr);
-                            io.UpdateDescr(ref io, iD, strArray[mode]);
+                            cmdName = string.Empty;
+                            cmdName = "GATE_MODE";
+                            idstr = io.GetCmd(cmdName, ref idx);
+                            string replyData = rec.Substring(3);
+                            idstr = "24A" + replyData + "21F";
+                            io.UpdateCmd(ref idx, cmdName, idstr);
+                            io.UpdateDescr(ref io, cmdName, modeNames[mode]);
                         }
                         return 0;
                     }
                     return 12;
                 }
-                return num2;
+                return ret;
             }
             ushort commandAddr = 0;
             ushort modbusValue = 0;
@@ -3327,13 +3327,13 @@ namespace LANNOTRA
                 p.cmd = string.Format("{0:X2} {1:X2} 00 {2:X2} 00 02", io.netAddress, commandAddr, 0x82);
                 byte[] buffer = Protocol.ModbusStrToByte(p.cmd);
                 byte[] tempRec = new byte[0x400];
-                num2 = io.doModbusCmd(p, (short) buffer.Length, buffer, ref returnedLength, tempRec, ref responseTime);
-                if (num2 == 0)
+                ret = io.doModbusCmd(p, (short) buffer.Length, buffer, ref returnedLength, tempRec, ref responseTime);
+                if (ret == 0)
                 {
                     mode = tempRec[3];
                     p.responseTime = responseTime;
                     p.rec = Protocol.ModbusByteToStr(tempRec, returnedLength);
-                    num2 = 0;
+                    ret = 0;
                 }
                 else
                 {
@@ -3345,13 +3345,13 @@ namespace LANNOTRA
             {
                 byte[] outBits = new byte[1];
                 short cntInput = 2;
-                num2 = ModFun.modReadCoils(io, ref p, commandAddr, modbusValue, cntInput, 1, outBits);
-                if (num2 == 0)
+                ret = ModFun.modReadCoils(io, ref p, commandAddr, modbusValue, cntInput, 1, outBits);
+                if (ret == 0)
                 {
                     mode = outBits[0];
                 }
             }
-            io.UpdateDescr(ref io, p.cmdName, strArray[mode]);
+            io.UpdateDescr(ref io, p.cmdName, modeNames[mode]);
             if (!io.hasFinishFirstUpdate)
             {
                 CmdDebug debug = new CmdDebug("SET");
@@ -3359,7 +3359,7 @@ namespace LANNOTRA
                 SetGateMode_CF(io, ref debug, mode);
                 debug.needUpdateSetCmd = false;
             }
-            return num2;
+            return ret;
         }
 
 
@@ -3396,12 +3396,12 @@ namespace LANNOTRA
                     p.cmd = str;
                     if (io.hasOfflineCmdList && (!io.module.remote8K))
                     {
-                        int num4 = -1;
+                        int idx = -1;
                         string cmd = str.Substring(3);
                         string idstr = string.Empty;
                         idstr = "FILTER_STATUS";
-                        io.SetCmd(ref num4, string.Format("{0:X2}", Convert.ToByte(str[0])), idstr, cmd, ref rec);
-                        num = (short) ((num4 < 0) ? 15 : 0);
+                        io.SetCmd(ref idx, string.Format("{0:X2}", Convert.ToByte(str[0])), idstr, cmd, ref rec);
+                        num = (short) ((idx < 0) ? 15 : 0);
                     }
                     if (!io.isOffline)
                     {
@@ -3488,9 +3488,9 @@ namespace LANNOTRA
         {
             short returnedLength = 0;
             short responseTime = 0;
-            short num2 = 0;
+            short ret = 0;
             int idx = -1;
-            string iD = "";
+            string cmdName = "";
             string idstr = "";
             p.cmdType = 10;
             p.cmdName = "LOW_PASS_FILTER_ENABLE_STATUS";
@@ -3512,36 +3512,36 @@ namespace LANNOTRA
                 if (io.hasOfflineCmdList && (!io.module.remote8K))
                 {
                     idx = -1;
-                    iD = string.Empty;
-                    iD = "FILTER_STATUS";
-                    idstr = io.GetCmd(iD, ref idx);
+                    cmdName = string.Empty;
+                    cmdName = "FILTER_STATUS";
+                    idstr = io.GetCmd(cmdName, ref idx);
                     if ((idstr == string.Empty) || (idx < 0))
                     {
-                        num2 = 15;
+                        ret = 15;
                     }
                     else
                     {
-                        string str4 = Convert.ToChar(Convert.ToByte(idstr.Substring(idstr.Length - 3, 2), 0x10)).ToString();
-                        string str5 = string.Empty;
+                        string leadChar = Convert.ToChar(Convert.ToByte(idstr.Substring(idstr.Length - 3, 2), 0x10)).ToString();
+                        string entryValue = string.Empty;
                         // Entries hold two digits for 8-channel modules and one otherwise,
                         // matching what the setter sends.
                         if (io.module.cfCh == 8)
                         {
-                            str5 = idstr.Substring(3, 2);
+                            entryValue = idstr.Substring(3, 2);
                         }
                         else
                         {
-                            str5 = idstr.Substring(3, 1);
+                            entryValue = idstr.Substring(3, 1);
                         }
-                        rec = string.Format("{0}{1:X2}{2}", str4, io.netAddress, str5);
-                        num2 = 0;
+                        rec = string.Format("{0}{1:X2}{2}", leadChar, io.netAddress, entryValue);
+                        ret = 0;
                     }
                 }
                 if (!io.isOffline)
                 {
-                    num2 = io.doDCONCmd(p, ref returnedLength, p.cmd, ref rec, ref responseTime);
+                    ret = io.doDCONCmd(p, ref returnedLength, p.cmd, ref rec, ref responseTime);
                 }
-                if (num2 == 0)
+                if (ret == 0)
                 {
                     p.responseTime = responseTime;
                     p.rec = rec;
@@ -3559,19 +3559,19 @@ namespace LANNOTRA
                         if (io.hasOfflineCmdList && (!io.module.remote8K))
                         {
                             idx = -1;
-                            iD = string.Empty;
-                            iD = "FILTER_STATUS";
-                            idstr = io.GetCmd(iD, ref idx);
-                            string text2 = rec.Substring(3);
-                            idstr = "244" + text2 + "21F";
-                            io.UpdateCmd(ref idx, iD, idstr);
-                            io.UpdateDescr(ref io, iD, status.ToString("X2") + "h");
+                            cmdName = string.Empty;
+                            cmdName = "FILTER_STATUS";
+                            idstr = io.GetCmd(cmdName, ref idx);
+                            string replyData = rec.Substring(3);
+                            idstr = "244" + replyData + "21F";
+                            io.UpdateCmd(ref idx, cmdName, idstr);
+                            io.UpdateDescr(ref io, cmdName, status.ToString("X2") + "h");
                         }
                         return 0;
                     }
                     return 12;
                 }
-                return num2;
+                return ret;
             }
             ushort commandAddr = 0;
             ushort modbusValue = 0;
@@ -3592,13 +3592,13 @@ namespace LANNOTRA
                 }
                 byte[] buffer = Protocol.ModbusStrToByte(p.cmd);
                 byte[] tempRec = new byte[0x400];
-                num2 = io.doModbusCmd(p, (short) buffer.Length, buffer, ref returnedLength, tempRec, ref responseTime);
-                if (num2 == 0)
+                ret = io.doModbusCmd(p, (short) buffer.Length, buffer, ref returnedLength, tempRec, ref responseTime);
+                if (ret == 0)
                 {
                     status = tempRec[3];
                     p.responseTime = responseTime;
                     p.rec = Protocol.ModbusByteToStr(tempRec, returnedLength);
-                    num2 = 0;
+                    ret = 0;
                 }
                 else
                 {
@@ -3618,8 +3618,8 @@ namespace LANNOTRA
                 {
                     cntInput = 1;
                 }
-                num2 = ModFun.modReadCoils(io, ref p, commandAddr, modbusValue, cntInput, 1, outBits);
-                if (num2 == 0)
+                ret = ModFun.modReadCoils(io, ref p, commandAddr, modbusValue, cntInput, 1, outBits);
+                if (ret == 0)
                 {
                     status = outBits[0];
                 }
@@ -3632,7 +3632,7 @@ namespace LANNOTRA
                 SetFilterStatus_CF(io, ref debug, status);
                 debug.needUpdateSetCmd = false;
             }
-            return num2;
+            return ret;
         }
 
 
@@ -3774,10 +3774,10 @@ namespace LANNOTRA
                     p.cmd = str;
                     if (io.hasOfflineCmdList && (!io.module.remote8K))
                     {
-                        int num4 = -1;
+                        int idx = -1;
                         string cmd = str.Substring(3);
-                        io.SetCmd(ref num4, string.Format("{0:X2}", Convert.ToByte(str[0])), "SET_LED_MODE", cmd, ref rec);
-                        num = (short) ((num4 < 0) ? 15 : 0);
+                        io.SetCmd(ref idx, string.Format("{0:X2}", Convert.ToByte(str[0])), "SET_LED_MODE", cmd, ref rec);
+                        num = (short) ((idx < 0) ? 15 : 0);
                     }
                     if (!io.isOffline)
                     {
@@ -3840,11 +3840,11 @@ namespace LANNOTRA
         {
             short returnedLength = 0;
             short responseTime = 0;
-            short num2 = 0;
+            short ret = 0;
             int idx = -1;
-            string iD = "";
+            string entry = "";
             // mode indexes these three labels, so it must be 0, 1 or 2.
-            string[] strArray = new string[] { "Show CH:0", "Show CH:1", "Host Control" };
+            string[] modeNames = new string[] { "Show CH:0", "Show CH:1", "Host Control" };
             string rec = "";
             p.cmdType = 10;
             p.cmdName = "LED_MODE";
@@ -3865,37 +3865,37 @@ namespace LANNOTRA
                 if (io.hasOfflineCmdList && (!io.module.remote8K))
                 {
                     idx = -1;
-                    iD = io.GetCmd("SET_LED_MODE", ref idx);
-                    if ((iD == string.Empty) || (idx < 0))
+                    entry = io.GetCmd("SET_LED_MODE", ref idx);
+                    if ((entry == string.Empty) || (idx < 0))
                     {
-                        num2 = 15;
+                        ret = 15;
                     }
                     else
                     {
-                        string str3 = Convert.ToChar(Convert.ToByte(iD.Substring(iD.Length - 3, 2), 0x10)).ToString();
-                        string str4 = string.Empty;
-                        str4 = iD.Substring(3, 1);
-                        rec = string.Format("{0}{1:X2}{2}", str3, io.netAddress, str4);
-                        num2 = 0;
+                        string leadChar = Convert.ToChar(Convert.ToByte(entry.Substring(entry.Length - 3, 2), 0x10)).ToString();
+                        string entryValue = string.Empty;
+                        entryValue = entry.Substring(3, 1);
+                        rec = string.Format("{0}{1:X2}{2}", leadChar, io.netAddress, entryValue);
+                        ret = 0;
                     }
                 }
                 if (!io.isOffline)
                 {
-                    num2 = io.doDCONCmd(p, ref returnedLength, mStrIn, ref rec, ref responseTime);
+                    ret = io.doDCONCmd(p, ref returnedLength, mStrIn, ref rec, ref responseTime);
                 }
-                if (num2 == 0)
+                if (ret == 0)
                 {
                     p.responseTime = responseTime;
                     p.rec = rec;
                     if (rec[0] != '!')
                     {
-                        num2 = 12;
-                        return num2;
+                        ret = 12;
+                        return ret;
                     }
                     mode = Convert.ToInt16(rec.Substring(3, 1));
                     return 0;
                 }
-                return num2;
+                return ret;
             }
             ushort commandAddr = 0;
             ushort modbusValue = 0;
@@ -3906,13 +3906,13 @@ namespace LANNOTRA
                 p.cmd = string.Format("{0:X2} {1:X2} 00 {2:X2} 00 01", io.netAddress, commandAddr, 0x8e);
                 byte[] buffer = Protocol.ModbusStrToByte(p.cmd);
                 byte[] tempRec = new byte[0x400];
-                num2 = io.doModbusCmd(p, (short) buffer.Length, buffer, ref returnedLength, tempRec, ref responseTime);
-                if (num2 == 0)
+                ret = io.doModbusCmd(p, (short) buffer.Length, buffer, ref returnedLength, tempRec, ref responseTime);
+                if (ret == 0)
                 {
                     mode = tempRec[3];
                     p.responseTime = responseTime;
                     p.rec = Protocol.ModbusByteToStr(tempRec, returnedLength);
-                    num2 = 0;
+                    ret = 0;
                 }
                 else
                 {
@@ -3924,13 +3924,13 @@ namespace LANNOTRA
             {
                 byte[] outBits = new byte[1];
                 short cntInput = 1;
-                num2 = ModFun.modReadCoils(io, ref p, commandAddr, modbusValue, cntInput, 1, outBits);
-                if (num2 == 0)
+                ret = ModFun.modReadCoils(io, ref p, commandAddr, modbusValue, cntInput, 1, outBits);
+                if (ret == 0)
                 {
                     mode = outBits[0];
                 }
             }
-            io.UpdateDescr(ref io, p.cmdName, strArray[mode]);
+            io.UpdateDescr(ref io, p.cmdName, modeNames[mode]);
             if (!io.hasFinishFirstUpdate)
             {
                 CmdDebug debug = new CmdDebug("SET");
@@ -3938,7 +3938,7 @@ namespace LANNOTRA
                 SetLEDMode_CF(io, ref debug, mode);
                 debug.needUpdateSetCmd = false;
             }
-            return num2;
+            return ret;
         }
 
 
@@ -4011,12 +4011,12 @@ namespace LANNOTRA
                     p.cmd = str;
                     if (io.hasOfflineCmdList && (!io.module.remote8K))
                     {
-                        int num4 = -1;
+                        int idx = -1;
                         string cmd = str.Substring(3);
                         string idstr = string.Empty;
                         idstr = "MODULE_FREQMODE";
-                        io.SetCmd(ref num4, string.Format("{0:X2}", Convert.ToByte(str[0])), idstr, cmd, ref rec);
-                        num = (short) ((num4 < 0) ? 15 : 0);
+                        io.SetCmd(ref idx, string.Format("{0:X2}", Convert.ToByte(str[0])), idstr, cmd, ref rec);
+                        num = (short) ((idx < 0) ? 15 : 0);
                     }
                     if (!io.isOffline)
                     {
@@ -4079,7 +4079,7 @@ namespace LANNOTRA
             short responseTime = 0;
             short num = 0;
             int idx = -1;
-            string iD = "";
+            string cmdName = "";
             string rec = "";
             p.cmdType = 10;
             p.cmdName = "FREQ_MODE";
@@ -4101,18 +4101,18 @@ namespace LANNOTRA
                     if (io.hasOfflineCmdList && (!io.module.remote8K))
                     {
                         idx = -1;
-                        iD = string.Empty;
-                        iD = "MODULE_FREQMODE";
-                        rec = io.GetCmd(iD, ref idx);
+                        cmdName = string.Empty;
+                        cmdName = "MODULE_FREQMODE";
+                        rec = io.GetCmd(cmdName, ref idx);
                         if ((rec == string.Empty) || (idx < 0))
                         {
                             num = 15;
                         }
                         else
                         {
-                            string str4 = Convert.ToChar(Convert.ToByte(rec.Substring(rec.Length - 3, 2), 0x10)).ToString();
-                            string str5 = rec.Substring(4, 2);
-                            idstr = string.Format("{0}{1:X2}{2}", str4, io.netAddress, str5);
+                            string leadChar = Convert.ToChar(Convert.ToByte(rec.Substring(rec.Length - 3, 2), 0x10)).ToString();
+                            string entryValue = rec.Substring(4, 2);
+                            idstr = string.Format("{0}{1:X2}{2}", leadChar, io.netAddress, entryValue);
                             num = 0;
                         }
                     }
@@ -4133,15 +4133,15 @@ namespace LANNOTRA
                         if (io.hasOfflineCmdList && (!io.module.remote8K))
                         {
                             idx = -1;
-                            iD = string.Empty;
-                            iD = "MODULE_FREQMODE";
-                            rec = io.GetCmd(iD, ref idx);
-                            string text2 = idstr.Substring(3);
+                            cmdName = string.Empty;
+                            cmdName = "MODULE_FREQMODE";
+                            rec = io.GetCmd(cmdName, ref idx);
+                            string replyData = idstr.Substring(3);
                             // The entry form "40FH" plus two digits matches the Substring(4, 2)
                             // read above.
-                            rec = "40FH" + text2 + "21F";
-                            io.UpdateCmd(ref idx, iD, rec);
-                            io.UpdateDescr(ref io, iD, freqMode.ToString("X2") + "h");
+                            rec = "40FH" + replyData + "21F";
+                            io.UpdateCmd(ref idx, cmdName, rec);
+                            io.UpdateDescr(ref io, cmdName, freqMode.ToString("X2") + "h");
                         }
                     }
                     return num;
@@ -4222,12 +4222,12 @@ namespace LANNOTRA
                     p.cmd = str;
                     if (io.hasOfflineCmdList && (!io.module.remote8K))
                     {
-                        int num4 = -1;
+                        int idx = -1;
                         string cmd = str.Substring(3);
                         string idstr = string.Empty;
                         idstr = "MODULE_FREQTIMEOUT";
-                        io.SetCmd(ref num4, string.Format("{0:X2}", Convert.ToByte(str[0])), idstr, cmd, ref rec);
-                        num = (short) ((num4 < 0) ? 15 : 0);
+                        io.SetCmd(ref idx, string.Format("{0:X2}", Convert.ToByte(str[0])), idstr, cmd, ref rec);
+                        num = (short) ((idx < 0) ? 15 : 0);
                     }
                     if (!io.isOffline)
                     {
@@ -4284,7 +4284,7 @@ namespace LANNOTRA
             short responseTime = 0;
             short num = 0;
             int idx = -1;
-            string iD = "";
+            string cmdName = "";
             string rec = "";
             p.cmdType = 10;
             p.cmdName = "FREQ_TIMEOUT";
@@ -4306,18 +4306,18 @@ namespace LANNOTRA
                     if (io.hasOfflineCmdList && (!io.module.remote8K))
                     {
                         idx = -1;
-                        iD = string.Empty;
-                        iD = "MODULE_FREQTIMEOUT";
-                        rec = io.GetCmd(iD, ref idx);
+                        cmdName = string.Empty;
+                        cmdName = "MODULE_FREQTIMEOUT";
+                        rec = io.GetCmd(cmdName, ref idx);
                         if ((rec == string.Empty) || (idx < 0))
                         {
                             num = 15;
                         }
                         else
                         {
-                            string str4 = Convert.ToChar(Convert.ToByte(rec.Substring(rec.Length - 3, 2), 0x10)).ToString();
-                            string str5 = rec.Substring(4, 2);
-                            idstr = string.Format("{0}{1:X2}{2}", str4, io.netAddress, str5);
+                            string leadChar = Convert.ToChar(Convert.ToByte(rec.Substring(rec.Length - 3, 2), 0x10)).ToString();
+                            string entryValue = rec.Substring(4, 2);
+                            idstr = string.Format("{0}{1:X2}{2}", leadChar, io.netAddress, entryValue);
                             num = 0;
                         }
                     }
@@ -4338,13 +4338,13 @@ namespace LANNOTRA
                         if (io.hasOfflineCmdList && (!io.module.remote8K))
                         {
                             idx = -1;
-                            iD = string.Empty;
-                            iD = "MODULE_FREQTIMEOUT";
-                            rec = io.GetCmd(iD, ref idx);
-                            string text2 = idstr.Substring(3);
-                            rec = "40FT" + text2 + "21F";
-                            io.UpdateCmd(ref idx, iD, rec);
-                            io.UpdateDescr(ref io, iD, freqTimeout.ToString());
+                            cmdName = string.Empty;
+                            cmdName = "MODULE_FREQTIMEOUT";
+                            rec = io.GetCmd(cmdName, ref idx);
+                            string replyData = idstr.Substring(3);
+                            rec = "40FT" + replyData + "21F";
+                            io.UpdateCmd(ref idx, cmdName, rec);
+                            io.UpdateDescr(ref io, cmdName, freqTimeout.ToString());
                         }
                     }
                     return num;
@@ -4377,11 +4377,11 @@ namespace LANNOTRA
                             p.rec = Protocol.ModbusByteToStr(tempRec, returnedLength);
                             break;
                         }
-                        ushort num2 = 0;
-                        num = ModFun.modReadInt(io, ref p, commandAddr, modbusValue, ref num2);
+                        ushort regValue = 0;
+                        num = ModFun.modReadInt(io, ref p, commandAddr, modbusValue, ref regValue);
                         if (num == 0)
                         {
-                            freqTimeout = (short) num2;
+                            freqTimeout = (short) regValue;
                         }
                         break;
                     }
@@ -4424,12 +4424,12 @@ namespace LANNOTRA
                     p.cmd = str;
                     if (io.hasOfflineCmdList && (!io.module.remote8K))
                     {
-                        int num4 = -1;
+                        int idx = -1;
                         string cmd = str.Substring(3);
                         string idstr = string.Empty;
                         idstr = "MODULE_XOR";
-                        io.SetCmd(ref num4, string.Format("{0:X2}", Convert.ToByte(str[0])), idstr, cmd, ref rec);
-                        num = (short) ((num4 < 0) ? 15 : 0);
+                        io.SetCmd(ref idx, string.Format("{0:X2}", Convert.ToByte(str[0])), idstr, cmd, ref rec);
+                        num = (short) ((idx < 0) ? 15 : 0);
                     }
                     if (!io.isOffline)
                     {
@@ -4490,7 +4490,7 @@ namespace LANNOTRA
             short responseTime = 0;
             short num = 0;
             int idx = -1;
-            string iD = "";
+            string cmdName = "";
             string rec = "";
             p.cmdType = 10;
             p.cmdName = "CF_XOR";
@@ -4512,18 +4512,18 @@ namespace LANNOTRA
                     if (io.hasOfflineCmdList && (!io.module.remote8K))
                     {
                         idx = -1;
-                        iD = string.Empty;
-                        iD = "MODULE_XOR";
-                        rec = io.GetCmd(iD, ref idx);
+                        cmdName = string.Empty;
+                        cmdName = "MODULE_XOR";
+                        rec = io.GetCmd(cmdName, ref idx);
                         if ((rec == string.Empty) || (idx < 0))
                         {
                             num = 15;
                         }
                         else
                         {
-                            string str4 = Convert.ToChar(Convert.ToByte(rec.Substring(rec.Length - 3, 2), 0x10)).ToString();
-                            string str5 = rec.Substring(3, 2);
-                            idstr = string.Format("{0}{1:X2}{2}", str4, io.netAddress, str5);
+                            string leadChar = Convert.ToChar(Convert.ToByte(rec.Substring(rec.Length - 3, 2), 0x10)).ToString();
+                            string entryValue = rec.Substring(3, 2);
+                            idstr = string.Format("{0}{1:X2}{2}", leadChar, io.netAddress, entryValue);
                             num = 0;
                         }
                     }
@@ -4544,13 +4544,13 @@ namespace LANNOTRA
                         if (io.hasOfflineCmdList && (!io.module.remote8K))
                         {
                             idx = -1;
-                            iD = string.Empty;
-                            iD = "MODULE_XOR";
-                            rec = io.GetCmd(iD, ref idx);
-                            string text2 = idstr.Substring(3);
-                            rec = "24X" + text2 + "21F";
-                            io.UpdateCmd(ref idx, iD, rec);
-                            io.UpdateDescr(ref io, iD, xor.ToString("X2") + "h");
+                            cmdName = string.Empty;
+                            cmdName = "MODULE_XOR";
+                            rec = io.GetCmd(cmdName, ref idx);
+                            string replyData = idstr.Substring(3);
+                            rec = "24X" + replyData + "21F";
+                            io.UpdateCmd(ref idx, cmdName, rec);
+                            io.UpdateDescr(ref io, cmdName, xor.ToString("X2") + "h");
                         }
                     }
                     return num;
@@ -4631,12 +4631,12 @@ namespace LANNOTRA
                     p.cmd = str;
                     if (io.hasOfflineCmdList && (!io.module.remote8K))
                     {
-                        int num4 = -1;
+                        int idx = -1;
                         string cmd = str.Substring(3);
                         string idstr = string.Empty;
                         idstr = "MODULE_STOPONOVERFLOW";
-                        io.SetCmd(ref num4, string.Format("{0:X2}", Convert.ToByte(str[0])), idstr, cmd, ref rec);
-                        num = (short) ((num4 < 0) ? 15 : 0);
+                        io.SetCmd(ref idx, string.Format("{0:X2}", Convert.ToByte(str[0])), idstr, cmd, ref rec);
+                        num = (short) ((idx < 0) ? 15 : 0);
                     }
                     if (!io.isOffline)
                     {
@@ -4697,7 +4697,7 @@ namespace LANNOTRA
             short responseTime = 0;
             short num = 0;
             int idx = -1;
-            string iD = "";
+            string cmdName = "";
             string rec = "";
             p.cmdType = 10;
             p.cmdName = "STOP_ON_OVERFLOW";
@@ -4719,18 +4719,18 @@ namespace LANNOTRA
                     if (io.hasOfflineCmdList && (!io.module.remote8K))
                     {
                         idx = -1;
-                        iD = string.Empty;
-                        iD = "MODULE_STOPONOVERFLOW";
-                        rec = io.GetCmd(iD, ref idx);
+                        cmdName = string.Empty;
+                        cmdName = "MODULE_STOPONOVERFLOW";
+                        rec = io.GetCmd(cmdName, ref idx);
                         if ((rec == string.Empty) || (idx < 0))
                         {
                             num = 15;
                         }
                         else
                         {
-                            string str4 = Convert.ToChar(Convert.ToByte(rec.Substring(rec.Length - 3, 2), 0x10)).ToString();
-                            string str5 = rec.Substring(4, 2);
-                            idstr = string.Format("{0}{1:X2}{2}", str4, io.netAddress, str5);
+                            string leadChar = Convert.ToChar(Convert.ToByte(rec.Substring(rec.Length - 3, 2), 0x10)).ToString();
+                            string entryValue = rec.Substring(4, 2);
+                            idstr = string.Format("{0}{1:X2}{2}", leadChar, io.netAddress, entryValue);
                             num = 0;
                         }
                     }
@@ -4751,13 +4751,13 @@ namespace LANNOTRA
                         if (io.hasOfflineCmdList && (!io.module.remote8K))
                         {
                             idx = -1;
-                            iD = string.Empty;
-                            iD = "MODULE_STOPONOVERFLOW";
-                            rec = io.GetCmd(iD, ref idx);
-                            string text2 = idstr.Substring(3);
-                            rec = "40SC" + text2 + "21F";
-                            io.UpdateCmd(ref idx, iD, rec);
-                            io.UpdateDescr(ref io, iD, ovf.ToString("X2") + "h");
+                            cmdName = string.Empty;
+                            cmdName = "MODULE_STOPONOVERFLOW";
+                            rec = io.GetCmd(cmdName, ref idx);
+                            string replyData = idstr.Substring(3);
+                            rec = "40SC" + replyData + "21F";
+                            io.UpdateCmd(ref idx, cmdName, rec);
+                            io.UpdateDescr(ref io, cmdName, ovf.ToString("X2") + "h");
                         }
                     }
                     return num;
@@ -4816,7 +4816,7 @@ namespace LANNOTRA
 
         public static short SetLowPassFilter_CF(CIO io, ref CmdDebug p, short chIndex, int filter)
         {
-            short num2 = 0;
+            short ret = 0;
             short returnedLength = 0;
             short responseTime = 0;
             p.cmdType = 11;
@@ -4838,27 +4838,27 @@ namespace LANNOTRA
                     p.cmd = str;
                     if (io.hasOfflineCmdList && (!io.module.remote8K))
                     {
-                        int num4 = -1;
+                        int idx = -1;
                         string cmd = str.Substring(3);
                         string idstr = string.Empty;
                         idstr = string.Format("CH{0}_LOWPASS_FILTERTIME", chIndex);
-                        io.SetCmd(ref num4, string.Format("{0:X2}", Convert.ToByte(str[0])), idstr, cmd, ref rec);
-                        num2 = (short) ((num4 < 0) ? 15 : 0);
+                        io.SetCmd(ref idx, string.Format("{0:X2}", Convert.ToByte(str[0])), idstr, cmd, ref rec);
+                        ret = (short) ((idx < 0) ? 15 : 0);
                     }
                     if (!io.isOffline)
                     {
-                        num2 = io.doDCONCmd(p, ref returnedLength, p.cmd, ref rec, ref responseTime);
+                        ret = io.doDCONCmd(p, ref returnedLength, p.cmd, ref rec, ref responseTime);
                     }
-                    if (num2 == 0)
+                    if (ret == 0)
                     {
                         p.responseTime = responseTime;
                         p.rec = rec;
                         if (rec[0] != '!')
                         {
-                            num2 = 12;
+                            ret = 12;
                         }
                     }
-                    return num2;
+                    return ret;
 
                 case 1:
                 case 2:
@@ -4895,8 +4895,8 @@ namespace LANNOTRA
                             p.cmd = string.Format("{0:X2} {1:X2} {2:X2} {3:X2} {4:X2} {5:X2}", new object[] { io.netAddress, commandAddr, modbusValue / 0x100, modbusValue % 0x100, (byte) (filter / 0x100) & 0xff, (byte) (filter % 0x100) & 0xff });
                             byte[] buffer = Protocol.ModbusStrToByte(p.cmd);
                             byte[] tempRec = new byte[0x400];
-                            num2 = io.doModbusCmd(p, (short) buffer.Length, buffer, ref returnedLength, tempRec, ref responseTime);
-                            if (num2 == 0)
+                            ret = io.doModbusCmd(p, (short) buffer.Length, buffer, ref returnedLength, tempRec, ref responseTime);
+                            if (ret == 0)
                             {
                                 p.responseTime = responseTime;
                                 p.rec = Protocol.ModbusByteToStr(tempRec, returnedLength);
@@ -4904,7 +4904,7 @@ namespace LANNOTRA
                             }
                             p.responseTime = responseTime;
                             p.rec = Protocol.ModbusByteToStr(tempRec, returnedLength);
-                            return num2;
+                            return ret;
                         }
                         return ModFun.modWriteInt(io, ref p, modbusValue, (short) filter);
                     }
@@ -4922,7 +4922,7 @@ namespace LANNOTRA
             string rec = "";
             p.cmdType = 10;
             p.cmdName = Var.CHStr(chIndex) + "LOW_PASS_FILTER";
-            string method = Var.CHStr(chIndex) + "LOW_PASS_FILTER";
+            string cmdName = Var.CHStr(chIndex) + "LOW_PASS_FILTER";
             switch (io.useProtocol)
             {
                 case -1:
@@ -4941,17 +4941,17 @@ namespace LANNOTRA
                     if (io.hasOfflineCmdList && (!io.module.remote8K))
                     {
                         idx = -1;
-                        method = string.Format("CH{0}_LOWPASS_FILTERTIME", chIndex);
-                        rec = io.GetCmd(method, ref idx);
+                        cmdName = string.Format("CH{0}_LOWPASS_FILTERTIME", chIndex);
+                        rec = io.GetCmd(cmdName, ref idx);
                         if ((rec == string.Empty) || (idx < 0))
                         {
                             num = 15;
                         }
                         else
                         {
-                            string str4 = Convert.ToChar(Convert.ToByte(rec.Substring(rec.Length - 3, 2), 0x10)).ToString();
-                            string str5 = rec.Substring(4, 5);
-                            idstr = string.Format("{0}{1:X2}{2}", str4, io.netAddress, str5);
+                            string leadChar = Convert.ToChar(Convert.ToByte(rec.Substring(rec.Length - 3, 2), 0x10)).ToString();
+                            string entryValue = rec.Substring(4, 5);
+                            idstr = string.Format("{0}{1:X2}{2}", leadChar, io.netAddress, entryValue);
                             num = 0;
                         }
                     }
@@ -4973,12 +4973,12 @@ namespace LANNOTRA
                         if (io.hasOfflineCmdList && (!io.module.remote8K))
                         {
                             idx = -1;
-                            method = string.Format("CH{0}_LOWPASS_FILTERTIME", chIndex);
-                            rec = io.GetCmd(method, ref idx);
-                            string text2 = idstr.Substring(3);
-                            rec = "240" + chIndex.ToString() + text2 + "21F";
-                            io.UpdateCmd(ref idx, method, rec);
-                            io.UpdateDescr(ref io, method, filter.ToString());
+                            cmdName = string.Format("CH{0}_LOWPASS_FILTERTIME", chIndex);
+                            rec = io.GetCmd(cmdName, ref idx);
+                            string replyData = idstr.Substring(3);
+                            rec = "240" + chIndex.ToString() + replyData + "21F";
+                            io.UpdateCmd(ref idx, cmdName, rec);
+                            io.UpdateDescr(ref io, cmdName, filter.ToString());
                         }
                     }
                     return num;
@@ -5030,11 +5030,11 @@ namespace LANNOTRA
                             p.rec = Protocol.ModbusByteToStr(tempRec, returnedLength);
                             break;
                         }
-                        ushort num2 = 0;
-                        num = ModFun.modReadInt(io, ref p, commandAddr, modbusValue, ref num2);
+                        ushort regValue = 0;
+                        num = ModFun.modReadInt(io, ref p, commandAddr, modbusValue, ref regValue);
                         if (num == 0)
                         {
-                            filter = (short)num2;
+                            filter = (short)regValue;
                         }
                         break;
                     }
@@ -5056,7 +5056,7 @@ namespace LANNOTRA
         public static short SetSync(CIO io, ref CmdDebug p)
         {
             short num = 0;
-            short num2 = 0;
+            short returnedLength = 0;
             short responseTime = 0;
             p.cmdType = 0xff;
             switch (io.useProtocol)
@@ -5076,7 +5076,7 @@ namespace LANNOTRA
                     }
                     p.cmd = str;
                     io.delayTime = 20;
-                    num = io.doDCONCmd(p, ref num2, str, ref rec, ref responseTime);
+                    num = io.doDCONCmd(p, ref returnedLength, str, ref rec, ref responseTime);
                     return num;
 
                 case 1:
@@ -5144,7 +5144,7 @@ namespace LANNOTRA
         {
             short returnedLength = 0;
             short responseTime = 0;
-            short num2 = 0;
+            short ret = 0;
             p.cmdType = -1;
             p.cmdName = "DI_XOR_LOW_PASS_FILTER";
             string mStrIn;
@@ -5163,15 +5163,15 @@ namespace LANNOTRA
                     // when the offline list applies.
                     if (io.hasOfflineCmdList && (!io.module.remote8K))
                     {
-                        num2 = 0;
+                        ret = 0;
                         idstr = "!010000";
                     }
                 }
                 else
                 {
-                    num2 = io.doDCONCmd(p, ref returnedLength, mStrIn, ref idstr, ref responseTime);
+                    ret = io.doDCONCmd(p, ref returnedLength, mStrIn, ref idstr, ref responseTime);
                 }
-                if (num2 == 0)
+                if (ret == 0)
                 {
                     p.responseTime = responseTime;
                     p.rec = idstr;
@@ -5186,12 +5186,12 @@ namespace LANNOTRA
                         // Two hex digits of XOR flags, then two hex digits of low-pass flags.
                         diXOR = Convert.ToUInt32(idstr.Substring(3, 2), 0x10);
                         diLPF = Convert.ToUInt32(idstr.Substring(5, 2), 0x10);
-                        num2 = 0;
+                        ret = 0;
                     }
                     Protocol.toBinary(diXOR, io.module.cfCh, diXORBit);
                     Protocol.toBinary(diLPF, io.module.cfCh, diLPFBit);
                 }
-                return num2;
+                return ret;
             }
             // cmdName is set before each GetModbus call so each lookup gets its own name.
             p.cmdName = "CF_DI_XOR";
@@ -5204,7 +5204,7 @@ namespace LANNOTRA
             if (io.isOffline)
             {
                 diXOR = 0;
-                num2 = 0;
+                ret = 0;
             }
             else
             {
@@ -5216,13 +5216,13 @@ namespace LANNOTRA
                     p.cmd = string.Format("{0:X2} {1:X2} {2:X2} {3:X2} {4:X2} {5:X2}", io.netAddress, commandAddr, startAddrt / 0x100, startAddrt % 0x100, (ushort) ((outputBits / 0x100) & 0xff), (ushort) ((outputBits % 0x100) & 0xff));
                     byte[] buffer = Protocol.ModbusStrToByte(p.cmd);
                     byte[] tempRec = new byte[0x400];
-                    num2 = io.doModbusCmd(p, (short) buffer.Length, buffer, ref returnedLength, tempRec, ref responseTime);
-                    if (num2 == 0)
+                    ret = io.doModbusCmd(p, (short) buffer.Length, buffer, ref returnedLength, tempRec, ref responseTime);
+                    if (ret == 0)
                     {
                         diXOR = tempRec[3];
                         p.responseTime = responseTime;
                         p.rec = Protocol.ModbusByteToStr(tempRec, returnedLength);
-                        num2 = 0;
+                        ret = 0;
                     }
                     else
                     {
@@ -5233,15 +5233,15 @@ namespace LANNOTRA
                 else
                 {
                     byte[] outBits = new byte[1];
-                    num2 = ModFun.modReadCoils(io, ref p, commandAddr, startAddrt, io.module.cfCh, 1, outBits);
-                    if (num2 == 0)
+                    ret = ModFun.modReadCoils(io, ref p, commandAddr, startAddrt, io.module.cfCh, 1, outBits);
+                    if (ret == 0)
                     {
                         diXOR = outBits[0];
-                        num2 = 0;
+                        ret = 0;
                     }
                 }
             }
-            short xorRet = num2;
+            short xorRet = ret;
             commandAddr = 1;
             startAddrt = 40;
             outputBits = 1;
@@ -5252,7 +5252,7 @@ namespace LANNOTRA
                 diLPF = 0;
                 Protocol.toBinary(diXOR, io.module.cfCh, diXORBit);
                 Protocol.toBinary(diLPF, io.module.cfCh, diLPFBit);
-                num2 = 0;
+                ret = 0;
             }
             else
             {
@@ -5264,15 +5264,15 @@ namespace LANNOTRA
                     p.cmd = string.Format("{0:X2} {1:X2} {2:X2} {3:X2} {4:X2} {5:X2}", io.netAddress, commandAddr, startAddrt / 0x100, startAddrt % 0x100, (ushort) ((outputBits / 0x100) & 0xff), (ushort) ((outputBits % 0x100) & 0xff));
                     byte[] buffer = Protocol.ModbusStrToByte(p.cmd);
                     byte[] tempRec = new byte[0x400];
-                    num2 = io.doModbusCmd(p, (short) buffer.Length, buffer, ref returnedLength, tempRec, ref responseTime);
-                    if (num2 == 0)
+                    ret = io.doModbusCmd(p, (short) buffer.Length, buffer, ref returnedLength, tempRec, ref responseTime);
+                    if (ret == 0)
                     {
                         diLPF = tempRec[3];
                         Protocol.toBinary(diXOR, io.module.cfCh, diXORBit);
                         Protocol.toBinary(diLPF, io.module.cfCh, diLPFBit);
                         p.responseTime = responseTime;
                         p.rec = Protocol.ModbusByteToStr(tempRec, returnedLength);
-                        num2 = 0;
+                        ret = 0;
                     }
                     else
                     {
@@ -5283,17 +5283,17 @@ namespace LANNOTRA
                 else
                 {
                     byte[] outBits = new byte[1];
-                    num2 = ModFun.modReadCoils(io, ref p, commandAddr, startAddrt, io.module.cfCh, 1, outBits);
-                    if (num2 == 0)
+                    ret = ModFun.modReadCoils(io, ref p, commandAddr, startAddrt, io.module.cfCh, 1, outBits);
+                    if (ret == 0)
                     {
                         diLPF = outBits[0];
                         Protocol.toBinary(diXOR, io.module.cfCh, diXORBit);
                         Protocol.toBinary(diLPF, io.module.cfCh, diLPFBit);
-                        num2 = 0;
+                        ret = 0;
                     }
                 }
             }
-            return xorRet != 0 ? xorRet : num2;
+            return xorRet != 0 ? xorRet : ret;
         }
 
 
@@ -5317,12 +5317,12 @@ namespace LANNOTRA
                     p.cmd = str;
                     if (io.hasOfflineCmdList && (!io.module.remote8K))
                     {
-                        int num4 = -1;
+                        int idx = -1;
                         string cmd = str.Substring(3);
                         string idstr = string.Empty;
                         idstr = "BATTERY_BACKUP_STATUS";
-                        io.SetCmd(ref num4, string.Format("{0:X2}", Convert.ToByte(str[0])), idstr, cmd, ref rec);
-                        num = (short) ((num4 < 0) ? 15 : 0);
+                        io.SetCmd(ref idx, string.Format("{0:X2}", Convert.ToByte(str[0])), idstr, cmd, ref rec);
+                        num = (short) ((idx < 0) ? 15 : 0);
                     }
                     if (!io.isOffline)
                     {
@@ -5382,7 +5382,7 @@ namespace LANNOTRA
             short returnedLength = 0;
             short responseTime = 0;
             int idx = -1;
-            string iD = "";
+            string cmdName = "";
             string rec = "";
             p.cmdType = 10;
             p.cmdName = "BATTERY_BACKUP_STATUS";
@@ -5390,28 +5390,28 @@ namespace LANNOTRA
             {
                 case -1:
                 case 0:
-                    string str3 = string.Empty;
+                    string cmdStr = string.Empty;
                     String idstr = string.Empty;
                     if (io.module.moduleType == -1)
                     {
-                        str3 = string.Format("@{0:X2}BB", io.netAddress);
+                        cmdStr = string.Format("@{0:X2}BB", io.netAddress);
                     }
-                    p.cmd = str3;
+                    p.cmd = cmdStr;
                     if (io.hasOfflineCmdList && (!io.module.remote8K))
                     {
                         idx = -1;
-                        iD = string.Empty;
-                        iD = "BATTERY_BACKUP_STATUS";
-                        rec = io.GetCmd(iD, ref idx);
+                        cmdName = string.Empty;
+                        cmdName = "BATTERY_BACKUP_STATUS";
+                        rec = io.GetCmd(cmdName, ref idx);
                         if ((rec == string.Empty) || (idx < 0))
                         {
                             num = 15;
                         }
                         else
                         {
-                            string str5 = Convert.ToChar(Convert.ToByte(rec.Substring(rec.Length - 3, 2), 0x10)).ToString();
-                            string str6 = rec.Substring(4, 2);
-                            idstr = string.Format("{0}{1:X2}{2}", str5, io.netAddress, str6);
+                            string leadChar = Convert.ToChar(Convert.ToByte(rec.Substring(rec.Length - 3, 2), 0x10)).ToString();
+                            string entryValue = rec.Substring(4, 2);
+                            idstr = string.Format("{0}{1:X2}{2}", leadChar, io.netAddress, entryValue);
                             num = 0;
                         }
                     }
@@ -5432,14 +5432,14 @@ namespace LANNOTRA
                         if (io.hasOfflineCmdList && (!io.module.remote8K))
                         {
                             idx = -1;
-                            iD = string.Empty;
-                            iD = "BATTERY_BACKUP_STATUS";
-                            rec = io.GetCmd(iD, ref idx);
-                            string text3 = idstr.Substring(3);
-                            rec = "40BB" + text3 + "21F";
-                            io.UpdateCmd(ref idx, iD, rec);
+                            cmdName = string.Empty;
+                            cmdName = "BATTERY_BACKUP_STATUS";
+                            rec = io.GetCmd(cmdName, ref idx);
+                            string replyData = idstr.Substring(3);
+                            rec = "40BB" + replyData + "21F";
+                            io.UpdateCmd(ref idx, cmdName, rec);
                             string descr = status.ToString("X2") + "h";
-                            io.UpdateDescr(ref io, iD, descr);
+                            io.UpdateDescr(ref io, cmdName, descr);
                         }
                     }
                     return num;
@@ -5496,13 +5496,13 @@ namespace LANNOTRA
             {
                 case -1:
                 case 0:
-                    string str3 = string.Empty;
+                    string cmdStr = string.Empty;
                     string rec = string.Empty;
                     if (io.module.moduleType == -1)
                     {
-                        str3 = string.Format("${0:X2}Z{1:X1}", io.netAddress, chIndex);
+                        cmdStr = string.Format("${0:X2}Z{1:X1}", io.netAddress, chIndex);
                     }
-                    p.cmd = str3;
+                    p.cmd = cmdStr;
                     if (io.isOffline)
                     {
                         // Offline, the fixed reply parses as an encoder value of 0.
@@ -5540,7 +5540,7 @@ namespace LANNOTRA
         public static short SetSyncData(CIO io, ref CmdDebug p)
         {
             short num = 0;
-            short num2 = 0;
+            short returnedLength = 0;
             short responseTime = 0;
             p.cmdType = 0xff;
             switch (io.useProtocol)
@@ -5561,7 +5561,7 @@ namespace LANNOTRA
                     p.cmd = str;
                     if (io.module.ID.Substring(0, 2) != "87")
                     {
-                        num = io.doDCONCmd(p, ref num2, p.cmd, ref rec, ref responseTime);
+                        num = io.doDCONCmd(p, ref returnedLength, p.cmd, ref rec, ref responseTime);
                     }
                     return 0;
 

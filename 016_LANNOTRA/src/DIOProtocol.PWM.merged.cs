@@ -543,9 +543,9 @@ namespace LANNOTRA
         /// </summary>
         public static short GetPWMDIOStatus(CIO io, ref CmdDebug p, byte[] pwmBitArr, byte[] diBitArr)
         {
-            short num = 0;
+            short returnedLength = 0;
             short responseTime = 0;
-            short num3 = 0;
+            short ret = 0;
             p.cmdType = -1;
             p.cmdName = "PWM_DIO_STATUS";
             // A useProtocol value below 1 selects the ASCII command path. Any higher value selects
@@ -578,17 +578,17 @@ namespace LANNOTRA
                     {
                         rec = "!010000";
                     }
-                    num3 = 0;
+                    ret = 0;
                 }
                 else
                 {
-                    num3 = io.doDCONCmd(p, ref num, cmd, ref rec, ref responseTime);
+                    ret = io.doDCONCmd(p, ref returnedLength, cmd, ref rec, ref responseTime);
                 }
-                if (num3 == 0)
+                if (ret == 0)
                 {
                     p.responseTime = responseTime;
                     p.rec = rec;
-                    uint num4 = 0;
+                    uint statusBits = 0;
                     // Only a reply that starts with '!' is parsed. Any other reply maps to error
                     // 12.
                     if (rec[0] == '!')
@@ -597,10 +597,10 @@ namespace LANNOTRA
                         // offset 5. For example, "!01A503" gives PWM 0xA5 and DI 0x03.
                         if ((((io.module.ID == "7088") || (io.module.ID == "7088D")) || (io.module.ID == "7088B")) || (io.module.ID == "7088BD"))
                         {
-                            num4 = Convert.ToUInt16(rec.Substring(3, 2), 0x10);
-                            Protocol.toBinary(num4, io.module.pwmCh, pwmBitArr);
-                            num4 = Convert.ToUInt16(rec.Substring(5, 2), 0x10);
-                            Protocol.toBinary(num4, io.module.diCh, diBitArr);
+                            statusBits = Convert.ToUInt16(rec.Substring(3, 2), 0x10);
+                            Protocol.toBinary(statusBits, io.module.pwmCh, pwmBitArr);
+                            statusBits = Convert.ToUInt16(rec.Substring(5, 2), 0x10);
+                            Protocol.toBinary(statusBits, io.module.diCh, diBitArr);
                         }
                         else
                         {
@@ -609,19 +609,19 @@ namespace LANNOTRA
                             // prefix.
                             if (io.module.pwmCh > 0x10)
                             {
-                                num4 = Convert.ToUInt32(rec.Substring(3, 8), 0x10);
+                                statusBits = Convert.ToUInt32(rec.Substring(3, 8), 0x10);
                             }
                             else
                             {
-                                num4 = Convert.ToUInt16(rec.Substring(3, 4), 0x10);
+                                statusBits = Convert.ToUInt16(rec.Substring(3, 4), 0x10);
                             }
-                            Protocol.toBinary(num4, io.module.pwmCh, pwmBitArr);
+                            Protocol.toBinary(statusBits, io.module.pwmCh, pwmBitArr);
                         }
-                        num3 = 0;
+                        ret = 0;
                     }
                     else
                     {
-                        num3 = 12;
+                        ret = 12;
                     }
                 }
             }
@@ -644,18 +644,18 @@ namespace LANNOTRA
                     p.cmd = string.Format("{0:X2} {1:X2} 00 00 00 {2:X2}", io.netAddress, modAddr, io.module.pwmCh);
                     byte[] cmd = Protocol.ModbusStrToByte(p.cmd);
                     byte[] rec = new byte[0x400];
-                    num3 = io.doModbusCmd(p, (short) cmd.Length, cmd, ref num, rec, ref responseTime);
-                    if (num3 == 0)
+                    ret = io.doModbusCmd(p, (short) cmd.Length, cmd, ref returnedLength, rec, ref responseTime);
+                    if (ret == 0)
                     {
                         Protocol.toBinary(rec[3], io.module.pwmCh, pwmBitArr);
                         p.responseTime = responseTime;
-                        p.rec = Protocol.ModbusByteToStr(rec, num);
-                        num3 = 0;
+                        p.rec = Protocol.ModbusByteToStr(rec, returnedLength);
+                        ret = 0;
                     }
                     else
                     {
                         p.responseTime = responseTime;
-                        p.rec = Protocol.ModbusByteToStr(rec, num);
+                        p.rec = Protocol.ModbusByteToStr(rec, returnedLength);
                     }
                 }
                 else
@@ -667,17 +667,17 @@ namespace LANNOTRA
                     count = (byte) toByte(io.module.pwmCh);
                     byte[] modData = new byte[count];
                     short modNum = io.module.pwmCh;
-                    num3 = ModFun.modReadCoils(io, ref p, modAddr, modStartAddr, modNum, count, modData);
-                    uint num8 = 0;
+                    ret = ModFun.modReadCoils(io, ref p, modAddr, modStartAddr, modNum, count, modData);
+                    uint coilBits = 0;
                     for (int i = 0; i < count; i++)
                     {
                         // Byte i supplies bits 8*i through 8*i+7. For example, bytes {0x34, 0x12}
                         // give 0x1234.
-                        num8 += (uint) modData[i] << (8 * i);
+                        coilBits += (uint) modData[i] << (8 * i);
                     }
-                    if (num3 == 0)
+                    if (ret == 0)
                     {
-                        Protocol.toBinary(num8, io.module.pwmCh, pwmBitArr);
+                        Protocol.toBinary(coilBits, io.module.pwmCh, pwmBitArr);
                     }
                 }
                 // On 7088-family modules, a second read fetches the DI states. p.cmdName is
@@ -695,27 +695,27 @@ namespace LANNOTRA
                         p.cmd = string.Format("{0:X2} {1:X2} 00 20 00 {2:X2}", io.netAddress, modAddr, io.module.diCh);
                         byte[] buffer2 = Protocol.ModbusStrToByte(p.cmd);
                         byte[] buffer3 = new byte[0x400];
-                        num3 = io.doModbusCmd(p, (short) buffer2.Length, buffer2, ref num, buffer3, ref responseTime);
-                        if (num3 == 0)
+                        ret = io.doModbusCmd(p, (short) buffer2.Length, buffer2, ref returnedLength, buffer3, ref responseTime);
+                        if (ret == 0)
                         {
                             Protocol.toBinary(buffer3[3], io.module.diCh, diBitArr);
                             p.responseTime = responseTime;
-                            p.rec = Protocol.ModbusByteToStr(buffer3, num);
-                            num3 = 0;
+                            p.rec = Protocol.ModbusByteToStr(buffer3, returnedLength);
+                            ret = 0;
                         }
                         else
                         {
                             p.responseTime = responseTime;
-                            p.rec = Protocol.ModbusByteToStr(buffer3, num);
+                            p.rec = Protocol.ModbusByteToStr(buffer3, returnedLength);
                         }
                     }
                     else
                     {
                         byte[] buffer4 = new byte[1];
-                        short num10 = io.module.diCh;
+                        short diCount = io.module.diCh;
                         // A single byte is read, so this path assumes diCh is 8 or fewer.
-                        num3 = ModFun.modReadCoils(io, ref p, modAddr, modStartAddr, num10, 1, buffer4);
-                        if (num3 == 0)
+                        ret = ModFun.modReadCoils(io, ref p, modAddr, modStartAddr, diCount, 1, buffer4);
+                        if (ret == 0)
                         {
                             Protocol.toBinary(buffer4[0], io.module.diCh, diBitArr);
                         }
@@ -723,7 +723,7 @@ namespace LANNOTRA
                 }
             }
             // When both the PWM and DI reads run, only the result of the last one is returned.
-            return num3;
+            return ret;
         }
 
         /// <summary>
@@ -1399,13 +1399,13 @@ namespace LANNOTRA
         /// </summary>
         public static short SetPWMPowerOnValue(CIO io, ref CmdDebug p, uint poweron)
         {
-            short num = 0;
+            short returnedLength = 0;
             short responseTime = 0;
-            short num3 = 0;
-            short num4 = 0;
-            // num3 holds the number of coil bytes for pwmCh. The Modbus path below uses it as the
+            short byteCount = 0;
+            short ret = 0;
+            // byteCount holds the number of coil bytes for pwmCh. The Modbus path below uses it as the
             // write length.
-            num3 = toByte(io.module.pwmCh);
+            byteCount = toByte(io.module.pwmCh);
             p.cmdType = 11;
             p.cmdName = "PWM_POWERON_STATUS";
             if (io.useProtocol < 1)
@@ -1426,24 +1426,24 @@ namespace LANNOTRA
                     int ind = -1;
                     string strCmd = string.Empty;
                     strCmd = cmd.Substring(3);
-                    string str4 = "PWM_POWERON_STATUS";
-                    io.SetCmd(ref ind, string.Format("{0:X2}", Convert.ToByte(cmd[0])), str4, strCmd, ref rec);
+                    string cmdName = "PWM_POWERON_STATUS";
+                    io.SetCmd(ref ind, string.Format("{0:X2}", Convert.ToByte(cmd[0])), cmdName, strCmd, ref rec);
                     if (ind >= 0)
                     {
-                        num4 = 0;
+                        ret = 0;
                     }
                     else
                     {
-                        num4 = 15;
+                        ret = 15;
                     }
                 }
                 // The online send overwrites the offline-list status, so when online the device
                 // reply decides the result.
                 if (!io.isOffline)
                 {
-                    num4 = io.doDCONCmd(p, ref num, p.cmd, ref rec, ref responseTime);
+                    ret = io.doDCONCmd(p, ref returnedLength, p.cmd, ref rec, ref responseTime);
                 }
-                if (num4 == 0)
+                if (ret == 0)
                 {
                     p.responseTime = responseTime;
                     p.rec = rec;
@@ -1453,7 +1453,7 @@ namespace LANNOTRA
                     }
                     return 12;
                 }
-                return num4;
+                return ret;
             }
             ushort modAddr = 0;
             ushort modStartAddr = 0;
@@ -1462,15 +1462,15 @@ namespace LANNOTRA
             if (!ModbusTable.GetModbus(io, p, ref modAddr, ref modStartAddr))
             {
             }
-            byte[] modData = new byte[num3];
-            for (int i = 0; i < num3; i++)
+            byte[] modData = new byte[byteCount];
+            for (int i = 0; i < byteCount; i++)
             {
                 // The value is split into little-endian bytes, one for each 8 channels. For
                 // example, 0x0102 with 2 bytes gives {0x02, 0x01}.
                 modData[i] = (byte) ((poweron >> (8 * i)) & 0xff);
             }
-            num4 = ModFun.modWriteCoils(io, ref p, modStartAddr, io.module.pwmCh, num3, modData);
-            return num4;
+            ret = ModFun.modWriteCoils(io, ref p, modStartAddr, io.module.pwmCh, byteCount, modData);
+            return ret;
         }
 
         /// <summary>
@@ -1479,17 +1479,17 @@ namespace LANNOTRA
         /// </summary>
         public static short GetPWMPowerOnValue(CIO io, ref CmdDebug p, ref uint poweron, byte[] bitArr)
         {
-            short num = 0;
+            short returnedLength = 0;
             short responseTime = 0;
-            short num3 = 0;
-            short num4 = 0;
+            short byteCount = 0;
+            short ret = 0;
             int index = -1;
             string parN = string.Empty;
             string rec = string.Empty;
-            string str4 = string.Empty;
+            string entry = string.Empty;
             string strCmd = string.Empty;
             short num5 = 0;
-            num3 = toByte(io.module.pwmCh);
+            byteCount = toByte(io.module.pwmCh);
             // poweron is cleared first, because the Modbus path adds byte values into it.
             poweron = 0;
             p.cmdType = 10;
@@ -1507,10 +1507,10 @@ namespace LANNOTRA
                 if (io.hasOfflineCmdList && !io.module.remote8K)
                 {
                     parN = "PWM_POWERON_STATUS";
-                    str4 = io.GetCmd(parN, ref index);
-                    if ((str4 == string.Empty) || (index < 0))
+                    entry = io.GetCmd(parN, ref index);
+                    if ((entry == string.Empty) || (index < 0))
                     {
-                        num4 = 15;
+                        ret = 15;
                     }
                     else
                     {
@@ -1518,17 +1518,17 @@ namespace LANNOTRA
                         // followed by one more character. The code turns that code back into the
                         // prompt character. It takes the 8-digit value at offset 4 of the entry,
                         // after the "7E6P" prefix, and forms "<prompt>AA<value>".
-                        string str6 = Convert.ToChar(Convert.ToByte(str4.Substring(str4.Length - 3, 2), 0x10)).ToString();
-                        string str8 = str4.Substring(4, 8);
-                        rec = string.Format("{0}{1:X2}{2}", str6, io.netAddress, str8);
-                        num4 = 0;
+                        string leadChar = Convert.ToChar(Convert.ToByte(entry.Substring(entry.Length - 3, 2), 0x10)).ToString();
+                        string entryValue = entry.Substring(4, 8);
+                        rec = string.Format("{0}{1:X2}{2}", leadChar, io.netAddress, entryValue);
+                        ret = 0;
                     }
                 }
                 if (!io.isOffline)
                 {
-                    num4 = io.doDCONCmd(p, ref num, p.cmd, ref rec, ref responseTime);
+                    ret = io.doDCONCmd(p, ref returnedLength, p.cmd, ref rec, ref responseTime);
                 }
-                if (num4 == 0)
+                if (ret == 0)
                 {
                     p.responseTime = responseTime;
                     p.rec = rec;
@@ -1541,14 +1541,14 @@ namespace LANNOTRA
                         {
                             index = -1;
                             parN = "PWM_POWERON_STATUS";
-                            str4 = io.GetCmd(parN, ref index);
-                            string str7 = rec.Substring(3);
-                            str4 = "7E6P" + str7 + "21F";
-                            string parV = io.UpdateCmd(ref index, parN, str4);
+                            entry = io.GetCmd(parN, ref index);
+                            string replyData = rec.Substring(3);
+                            entry = "7E6P" + replyData + "21F";
+                            string parV = io.UpdateCmd(ref index, parN, entry);
                         }
-                        // Only num3*2 hex digits are parsed. With 8 channels, for example, just
+                        // Only byteCount*2 hex digits are parsed. With 8 channels, for example, just
                         // "12" of "12345678" is parsed, giving 0x12.
-                        poweron = Convert.ToUInt32(rec.Substring(3, num3 * 2), 0x10);
+                        poweron = Convert.ToUInt32(rec.Substring(3, byteCount * 2), 0x10);
                         parN = poweron.ToString("X8") + "h";
                         io.UpdateDescr(ref io, "PWM_POWERON_STATUS", parN);
                         Protocol.toBinary(poweron, io.module.pwmCh, bitArr);
@@ -1556,7 +1556,7 @@ namespace LANNOTRA
                     }
                     return 12;
                 }
-                return num4;
+                return ret;
             }
             ushort modAddr = 0;
             ushort modStartAddr = 0;
@@ -1566,15 +1566,15 @@ namespace LANNOTRA
             }
             // The buffer has 4 bytes, so the read assumes pwmCh needs no more than 4 coil bytes.
             byte[] modData = new byte[4];
-            num4 = ModFun.modReadCoils(io, ref p, modAddr, modStartAddr, io.module.pwmCh, num3, modData);
-            if (num4 == 0)
+            ret = ModFun.modReadCoils(io, ref p, modAddr, modStartAddr, io.module.pwmCh, byteCount, modData);
+            if (ret == 0)
             {
-                for (int i = 0; i < num3; i++)
+                for (int i = 0; i < byteCount; i++)
                 {
                     poweron += (uint) modData[i] << (i * 8);
                 }
                 Protocol.toBinary(poweron, io.module.pwmCh, bitArr);
-                num4 = 0;
+                ret = 0;
             }
             // The description is updated even when the read failed. In that case it shows
             // 00000000h.
@@ -1589,7 +1589,7 @@ namespace LANNOTRA
                 SetPWMPowerOnValue(io, ref debug, poweron);
                 debug.needUpdateSetCmd = false;
             }
-            return num4;
+            return ret;
         }
 
         /// <summary>
@@ -1598,11 +1598,11 @@ namespace LANNOTRA
         /// </summary>
         public static short SetPWMSafeValue(CIO io, ref CmdDebug p, uint safe)
         {
-            short num = 0;
+            short returnedLength = 0;
             short responseTime = 0;
-            short num3 = 0;
-            short num4 = 0;
-            num3 = toByte(io.module.pwmCh);
+            short byteCount = 0;
+            short ret = 0;
+            byteCount = toByte(io.module.pwmCh);
             p.cmdType = 11;
             p.cmdName = "PWM_SAFE_STATUS";
             if (io.useProtocol < 1)
@@ -1619,22 +1619,22 @@ namespace LANNOTRA
                     int ind = -1;
                     string strCmd = string.Empty;
                     strCmd = cmd.Substring(3);
-                    string str4 = "PWM_SAFE_STATUS";
-                    io.SetCmd(ref ind, string.Format("{0:X2}", Convert.ToByte(cmd[0])), str4, strCmd, ref rec);
+                    string cmdName = "PWM_SAFE_STATUS";
+                    io.SetCmd(ref ind, string.Format("{0:X2}", Convert.ToByte(cmd[0])), cmdName, strCmd, ref rec);
                     if (ind >= 0)
                     {
-                        num4 = 0;
+                        ret = 0;
                     }
                     else
                     {
-                        num4 = 15;
+                        ret = 15;
                     }
                 }
                 if (!io.isOffline)
                 {
-                    num4 = io.doDCONCmd(p, ref num, p.cmd, ref rec, ref responseTime);
+                    ret = io.doDCONCmd(p, ref returnedLength, p.cmd, ref rec, ref responseTime);
                 }
-                if (num4 == 0)
+                if (ret == 0)
                 {
                     p.responseTime = responseTime;
                     p.rec = rec;
@@ -1644,7 +1644,7 @@ namespace LANNOTRA
                     }
                     return 12;
                 }
-                return num4;
+                return ret;
             }
             ushort modAddr = 0;
             ushort modStartAddr = 0;
@@ -1652,13 +1652,13 @@ namespace LANNOTRA
             if (!ModbusTable.GetModbus(io, p, ref modAddr, ref modStartAddr))
             {
             }
-            byte[] modData = new byte[num3];
-            for (int i = 0; i < num3; i++)
+            byte[] modData = new byte[byteCount];
+            for (int i = 0; i < byteCount; i++)
             {
                 modData[i] = (byte) ((safe >> (8 * i)) & 0xff);
             }
-            num4 = ModFun.modWriteCoils(io, ref p, modStartAddr, io.module.pwmCh, num3, modData);
-            return num4;
+            ret = ModFun.modWriteCoils(io, ref p, modStartAddr, io.module.pwmCh, byteCount, modData);
+            return ret;
         }
 
         /// <summary>
@@ -1667,17 +1667,17 @@ namespace LANNOTRA
         /// </summary>
         public static short GetPWMSafeValue(CIO io, ref CmdDebug p, ref uint safeValue, byte[] bitArr)
         {
-            short num = 0;
+            short returnedLength = 0;
             short responseTime = 0;
-            short num3 = 0;
-            short num4 = 0;
+            short byteCount = 0;
+            short ret = 0;
             int index = -1;
             string parN = string.Empty;
             string rec = string.Empty;
-            string str4 = string.Empty;
+            string entry = string.Empty;
             string strCmd = string.Empty;
             short num5 = 0;
-            num3 = toByte(io.module.pwmCh);
+            byteCount = toByte(io.module.pwmCh);
             safeValue = 0;
             p.cmdType = 10;
             p.cmdName = "PWM_SAFE_STATUS";
@@ -1694,24 +1694,24 @@ namespace LANNOTRA
                 if (io.hasOfflineCmdList && !io.module.remote8K)
                 {
                     parN = "PWM_SAFE_STATUS";
-                    str4 = io.GetCmd(parN, ref index);
-                    if ((str4 == string.Empty) || (index < 0))
+                    entry = io.GetCmd(parN, ref index);
+                    if ((entry == string.Empty) || (index < 0))
                     {
-                        num4 = 15;
+                        ret = 15;
                     }
                     else
                     {
-                        string str6 = Convert.ToChar(Convert.ToByte(str4.Substring(str4.Length - 3, 2), 0x10)).ToString();
-                        string str8 = str4.Substring(4, 8);
-                        rec = string.Format("{0}{1:X2}{2}", str6, io.netAddress, str8);
-                        num4 = 0;
+                        string leadChar = Convert.ToChar(Convert.ToByte(entry.Substring(entry.Length - 3, 2), 0x10)).ToString();
+                        string entryValue = entry.Substring(4, 8);
+                        rec = string.Format("{0}{1:X2}{2}", leadChar, io.netAddress, entryValue);
+                        ret = 0;
                     }
                 }
                 if (!io.isOffline)
                 {
-                    num4 = io.doDCONCmd(p, ref num, p.cmd, ref rec, ref responseTime);
+                    ret = io.doDCONCmd(p, ref returnedLength, p.cmd, ref rec, ref responseTime);
                 }
-                if (num4 == 0)
+                if (ret == 0)
                 {
                     p.responseTime = responseTime;
                     p.rec = rec;
@@ -1721,12 +1721,12 @@ namespace LANNOTRA
                         {
                             index = -1;
                             parN = "PWM_SAFE_STATUS";
-                            str4 = io.GetCmd(parN, ref index);
-                            string str7 = rec.Substring(3);
-                            str4 = "7E6S" + str7 + "21F";
-                            string parV = io.UpdateCmd(ref index, parN, str4);
+                            entry = io.GetCmd(parN, ref index);
+                            string replyData = rec.Substring(3);
+                            entry = "7E6S" + replyData + "21F";
+                            string parV = io.UpdateCmd(ref index, parN, entry);
                         }
-                        safeValue = Convert.ToUInt32(rec.Substring(3, num3 * 2), 0x10);
+                        safeValue = Convert.ToUInt32(rec.Substring(3, byteCount * 2), 0x10);
                         parN = safeValue.ToString("X8") + "h";
                         io.UpdateDescr(ref io, "PWM_SAFE_STATUS", parN);
                         Protocol.toBinary(safeValue, io.module.pwmCh, bitArr);
@@ -1734,7 +1734,7 @@ namespace LANNOTRA
                     }
                     return 12;
                 }
-                return num4;
+                return ret;
             }
             ushort modAddr = 0;
             ushort modStartAddr = 0;
@@ -1743,17 +1743,17 @@ namespace LANNOTRA
             {
             }
             byte[] modData = new byte[4];
-            num4 = ModFun.modReadCoils(io, ref p, modAddr, modStartAddr, io.module.pwmCh, num3, modData);
-            if (num4 == 0)
+            ret = ModFun.modReadCoils(io, ref p, modAddr, modStartAddr, io.module.pwmCh, byteCount, modData);
+            if (ret == 0)
             {
-                for (int i = 0; i < num3; i++)
+                for (int i = 0; i < byteCount; i++)
                 {
                     // The shift happens in int before the cast, which gives the same result as the
                     // power-on path for up to 4 bytes.
                     safeValue += (uint) (modData[i] << (i * 8));
                 }
                 Protocol.toBinary(safeValue, io.module.pwmCh, bitArr);
-                num4 = 0;
+                ret = 0;
             }
             parN = safeValue.ToString("X8") + "h";
             io.UpdateDescr(ref io, p.cmdName, parN);
@@ -1764,7 +1764,7 @@ namespace LANNOTRA
                 SetPWMSafeValue(io, ref debug, safeValue);
                 debug.needUpdateSetCmd = false;
             }
-            return num4;
+            return ret;
         }
 
         /// <summary>
@@ -1774,10 +1774,10 @@ namespace LANNOTRA
         /// </summary>
         public static short SetPWMReverseOption(CIO io, ref CmdDebug p, byte hilo_level, byte hilo_squence)
         {
-            short num = 0;
+            short returnedLength = 0;
             short responseTime = 0;
-            short num3 = 0;
-            short num4 = 0;
+            short ret = 0;
+            short reverseBits = 0;
             p.cmdType = 11;
             p.cmdName = "PWM_INVERSE_OPTION";
             string cmd = string.Empty;
@@ -1788,13 +1788,13 @@ namespace LANNOTRA
             // and sequence=1 with everything else 0 gives 0x06.
             for (int i = 0; i < 8; i++)
             {
-                num4 = (short) (num4 + ((short) (io.module.dioConfig[i] << i)));
+                reverseBits = (short) (reverseBits + ((short) (io.module.dioConfig[i] << i)));
             }
             if (io.useProtocol < 1)
             {
                 if (io.module.moduleType == -1)
                 {
-                    cmd = string.Format("~{0:X2}D{1:X2}", io.netAddress, num4);
+                    cmd = string.Format("~{0:X2}D{1:X2}", io.netAddress, reverseBits);
                 }
                 p.cmd = cmd;
                 if (io.hasOfflineCmdList && !io.module.remote8K)
@@ -1804,27 +1804,27 @@ namespace LANNOTRA
                     io.SetCmd(ref ind, string.Format("{0:X2}", Convert.ToByte(cmd[0])), "PWM_INVERSE_OPTION", strCmd, ref rec);
                     if (ind >= 0)
                     {
-                        num3 = 0;
+                        ret = 0;
                     }
                     else
                     {
-                        num3 = 15;
+                        ret = 15;
                     }
                 }
                 if (!io.isOffline)
                 {
-                    num3 = io.doDCONCmd(p, ref num, p.cmd, ref rec, ref responseTime);
+                    ret = io.doDCONCmd(p, ref returnedLength, p.cmd, ref rec, ref responseTime);
                 }
-                if (num3 == 0)
+                if (ret == 0)
                 {
                     p.responseTime = responseTime;
                     p.rec = rec;
                     if (rec[0] != '!')
                     {
-                        num3 = 12;
+                        ret = 12;
                     }
                 }
-                return num3;
+                return ret;
             }
             p.cmdType = 11;
             p.cmdName = "PWM_INVERSE_OPTION";
@@ -1838,8 +1838,8 @@ namespace LANNOTRA
             if (!ModbusTable.GetModbus(io, p, ref modAddr, ref modStartAddr))
             {
             }
-            num3 = ModFun.modWriteCoils(io, ref p, modStartAddr, 2, 1, modData);
-            return num3;
+            ret = ModFun.modWriteCoils(io, ref p, modStartAddr, 2, 1, modData);
+            return ret;
         }
 
         /// <summary>
@@ -1848,14 +1848,14 @@ namespace LANNOTRA
         /// </summary>
         public static short GetPWMReverseOption(CIO io, ref CmdDebug p, ref byte hilo_level, ref byte hilo_squence)
         {
-            short num = 0;
+            short returnedLength = 0;
             short responseTime = 0;
-            short num3 = 0;
+            short ret = 0;
             int ind = -1;
             string parN = string.Empty;
             // This array is indexed by the level or sequence value, so those values must be 0 or
             // 1.
-            string[] strArray = new string[] { "No Inversesd", "Inversesd" };
+            string[] inversionNames = new string[] { "No Inversesd", "Inversesd" };
             string rec = string.Empty;
             string strCmd = string.Empty;
             p.cmdType = 10;
@@ -1875,52 +1875,52 @@ namespace LANNOTRA
                     strCmd = io.GetCmd("PWM_INVERSE_OPTION", ref ind);
                     if ((strCmd == string.Empty) || (ind < 0))
                     {
-                        num3 = 15;
+                        ret = 15;
                     }
                     else
                     {
-                        string str5 = Convert.ToChar(Convert.ToByte(strCmd.Substring(strCmd.Length - 3, 2), 0x10)).ToString();
+                        string leadChar = Convert.ToChar(Convert.ToByte(strCmd.Substring(strCmd.Length - 3, 2), 0x10)).ToString();
                         // The 2-digit option value sits at offset 3 of the stored entry, right
                         // after "7ED".
-                        string str7 = strCmd.Substring(3, 2);
-                        rec = string.Format("{0}{1:X2}{2}", str5, io.netAddress, str7);
-                        num3 = 0;
+                        string entryValue = strCmd.Substring(3, 2);
+                        rec = string.Format("{0}{1:X2}{2}", leadChar, io.netAddress, entryValue);
+                        ret = 0;
                     }
                 }
                 if (!io.isOffline)
                 {
-                    num3 = io.doDCONCmd(p, ref num, p.cmd, ref rec, ref responseTime);
+                    ret = io.doDCONCmd(p, ref returnedLength, p.cmd, ref rec, ref responseTime);
                 }
-                if (num3 == 0)
+                if (ret == 0)
                 {
                     p.responseTime = responseTime;
                     p.rec = rec;
                     if (rec[0] == '!')
                     {
-                        ushort num4 = Convert.ToUInt16(rec.Substring(3, 2), 0x10);
+                        ushort reverseBits = Convert.ToUInt16(rec.Substring(3, 2), 0x10);
                         // The whole byte is unpacked into the 8 entries of dioConfig. Level and
                         // sequence are then taken from bits 1 and 2.
-                        Protocol.toBinary(num4, 8, io.module.dioConfig);
+                        Protocol.toBinary(reverseBits, 8, io.module.dioConfig);
                         hilo_level = io.module.dioConfig[1];
                         hilo_squence = io.module.dioConfig[2];
                         if (io.hasOfflineCmdList && !io.module.remote8K)
                         {
                             ind = -1;
                             strCmd = io.GetCmd("PWM_INVERSE_OPTION", ref ind);
-                            string str6 = rec.Substring(3);
-                            strCmd = "7ED" + str6 + "21F";
+                            string replyData = rec.Substring(3);
+                            strCmd = "7ED" + replyData + "21F";
                             string parV = io.UpdateCmd(ref ind, "PWM_INVERSE_OPTION", strCmd);
-                            parN = "Level " + strArray[hilo_level] + " Sequence " + strArray[hilo_squence];
+                            parN = "Level " + inversionNames[hilo_level] + " Sequence " + inversionNames[hilo_squence];
                             io.UpdateDescr(ref io, "PWM_INVERSE_OPTION", parN);
                         }
-                        num3 = 0;
+                        ret = 0;
                     }
                     else
                     {
-                        num3 = 12;
+                        ret = 12;
                     }
                 }
-                return num3;
+                return ret;
             }
             ushort modAddr = 0;
             ushort modStartAddr = 0;
@@ -1929,14 +1929,14 @@ namespace LANNOTRA
             {
             }
             byte[] modData = new byte[1];
-            num3 = ModFun.modReadCoils(io, ref p, modAddr, modStartAddr, 2, 1, modData);
-            if (num3 == 0)
+            ret = ModFun.modReadCoils(io, ref p, modAddr, modStartAddr, 2, 1, modData);
+            if (ret == 0)
             {
                 hilo_level = (byte) (modData[0] & 1);
                 hilo_squence = (byte) ((modData[0] >> 1) & 1);
-                num3 = 0;
+                ret = 0;
             }
-            parN = "Level " + strArray[hilo_level] + " Sequence " + strArray[hilo_squence];
+            parN = "Level " + inversionNames[hilo_level] + " Sequence " + inversionNames[hilo_squence];
             io.UpdateDescr(ref io, p.cmdName, parN);
             if (!io.hasFinishFirstUpdate)
             {
@@ -1945,7 +1945,7 @@ namespace LANNOTRA
                 SetPWMReverseOption(io, ref debug, hilo_level, hilo_squence);
                 debug.needUpdateSetCmd = false;
             }
-            return num3;
+            return ret;
         }
 
         /// <summary>

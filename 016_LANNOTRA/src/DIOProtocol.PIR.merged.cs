@@ -176,14 +176,14 @@ namespace LANNOTRA
         /// </summary>
         public static short SetONDelayTime(CIO io, ref CmdDebug p, short delayTime)
         {
-            short num = 0;
+            short returnedLength = 0;
             short responseTime = 0;
-            short num3 = 0;
+            short ret = 0;
             byte[] cmdBuf = new byte[13];
-            byte num4 = 0;
-            byte num5 = 0;
-            byte num6 = 0;
-            byte num7 = 0;
+            byte nibble0 = 0;
+            byte nibble1 = 0;
+            byte nibble2 = 0;
+            byte nibble3 = 0;
             p.cmdType = 11;
             p.cmdName = "POWERON_DELAY_TIME";
             // Values above the cap are clamped and not rejected. Negative values pass through
@@ -194,10 +194,10 @@ namespace LANNOTRA
             }
             // These are the four nibbles of the delay. For example, 3000 = 0x0BB8 gives 8, B, B,
             // 0.
-            num4 = (byte) (delayTime & 15);
-            num5 = (byte) ((delayTime >> 4) & 15);
-            num6 = (byte) ((delayTime >> 8) & 15);
-            num7 = (byte) ((delayTime >> 12) & 15);
+            nibble0 = (byte) (delayTime & 15);
+            nibble1 = (byte) ((delayTime >> 4) & 15);
+            nibble2 = (byte) ((delayTime >> 8) & 15);
+            nibble3 = (byte) ((delayTime >> 12) & 15);
             switch (io.useProtocol)
             {
                 case -1:
@@ -224,7 +224,7 @@ namespace LANNOTRA
                     p.cmd = cmd;
                     if (cmd == string.Empty)
                     {
-                        num3 = 13;
+                        ret = 13;
                         break;
                     }
                     if (io.hasOfflineCmdList && !io.module.remote8K)
@@ -232,29 +232,29 @@ namespace LANNOTRA
                         int ind = -1;
                         string strCmd = cmd.Substring(3);
                         string prompt = string.Format("{0:X2}", Convert.ToByte(cmd[0]));
-                        string str4 = "POWERON_DELAY_TIME";
-                        io.SetCmd(ref ind, prompt, str4, strCmd, ref rec);
+                        string cmdName = "POWERON_DELAY_TIME";
+                        io.SetCmd(ref ind, prompt, cmdName, strCmd, ref rec);
                         if (ind >= 0)
                         {
-                            num3 = 0;
+                            ret = 0;
                         }
                         else
                         {
-                            num3 = 15;
+                            ret = 15;
                         }
                     }
                     if (!io.isOffline)
                     {
-                        num3 = io.doDCONCmd(p, ref num, p.cmd, ref rec, ref responseTime);
+                        ret = io.doDCONCmd(p, ref returnedLength, p.cmd, ref rec, ref responseTime);
                     }
                     // As in SetDIConnection, a reply that does not start with '!' sets error 12.
-                    if (num3 == 0)
+                    if (ret == 0)
                     {
                         p.responseTime = responseTime;
                         p.rec = rec;
                         if (rec[0] != '!')
                         {
-                            num3 = 12;
+                            ret = 12;
                         }
                     }
                     break;
@@ -274,16 +274,16 @@ namespace LANNOTRA
                     }
                     // The clamped delay is written to one register. Its default address is 0x203
                     // when the table has no entry.
-                    num3 = ModFun.modWriteInt(io, ref p, modStartAddr, delayTime);
+                    ret = ModFun.modWriteInt(io, ref p, modStartAddr, delayTime);
                     break;
                 }
                 default:
                 {
-                    num3 = 13;
+                    ret = 13;
                     break;
                 }
             }
-            return num3;
+            return ret;
         }
 
         /// <summary>
@@ -973,9 +973,9 @@ namespace LANNOTRA
         /// </summary>
         public static short GetDIConnection(CIO io, ref CmdDebug p, ref short enableFlag)
         {
-            short num = 0;
+            short returnedLength = 0;
             short responseTime = 0;
-            short num3 = 0;
+            short ret = 0;
             int ind = -1;
             string parN = string.Empty;
             string rec = string.Empty;
@@ -1001,22 +1001,22 @@ namespace LANNOTRA
                         strCmd = io.GetCmd(parN, ref ind);
                         if ((strCmd == string.Empty) || (ind < 0))
                         {
-                            num3 = 15;
+                            ret = 15;
                         }
                         else
                         {
-                            string str5 = Convert.ToChar(Convert.ToByte(strCmd.Substring(strCmd.Length - 3, 2), 0x10)).ToString();
+                            string leadChar = Convert.ToChar(Convert.ToByte(strCmd.Substring(strCmd.Length - 3, 2), 0x10)).ToString();
                             // The flag sits at offset 5 of the stored entry, after "24LC0".
-                            string str7 = strCmd.Substring(5, strCmd.Length - 8);
-                            rec = string.Format("{0}{1:X2}{2}", str5, io.netAddress, str7);
-                            num3 = 0;
+                            string entryValue = strCmd.Substring(5, strCmd.Length - 8);
+                            rec = string.Format("{0}{1:X2}{2}", leadChar, io.netAddress, entryValue);
+                            ret = 0;
                         }
                     }
                     if (!io.isOffline)
                     {
-                        num3 = io.doDCONCmd(p, ref num, cmd, ref rec, ref responseTime);
+                        ret = io.doDCONCmd(p, ref returnedLength, cmd, ref rec, ref responseTime);
                     }
-                    if ((num3 == 0) && (rec[0] == '!'))
+                    if ((ret == 0) && (rec[0] == '!'))
                     {
                         p.responseTime = responseTime;
                         p.rec = rec;
@@ -1028,22 +1028,22 @@ namespace LANNOTRA
                             ind = -1;
                             parN = "ENABLE_DI_CONNECTION";
                             strCmd = io.GetCmd(parN, ref ind);
-                            string str6 = rec.Substring(3);
-                            strCmd = "24LC0" + str6 + "21F";
+                            string replyData = rec.Substring(3);
+                            strCmd = "24LC0" + replyData + "21F";
                             string parV = io.UpdateCmd(ref ind, parN, strCmd);
                             string descr = enableFlag.ToString("X") + "h";
                             io.UpdateDescr(ref io, parN, descr);
                         }
                         if (rec[0] != '!')
                         {
-                            num3 = 12;
+                            ret = 12;
                         }
                     }
-                    else if (num3 == 0)
+                    else if (ret == 0)
                     {
-                        num3 = 12;
+                        ret = 12;
                     }
-                    return num3;
+                    return ret;
                 }
                 case 1:
                 case 2:
@@ -1051,7 +1051,7 @@ namespace LANNOTRA
                 {
                     ushort modAddr = 3;
                     ushort modStartAddr = 0x111;
-                    ushort num7 = 0;
+                    ushort regValue = 0;
                     short modNum = 1;
                     short count = 1;
                     byte[] modData = new byte[1];
@@ -1064,20 +1064,20 @@ namespace LANNOTRA
                     }
                     if ((((io.module.ID == "LC104") || (io.module.ID == "SC4104")) || (io.module.ID == "SC6104")))
                     {
-                        num3 = ModFun.modReadInt(io, ref p, modAddr, modStartAddr, ref num7);
+                        ret = ModFun.modReadInt(io, ref p, modAddr, modStartAddr, ref regValue);
                     }
                     else
                     {
                         // Coil reads use function code 1, which overrides the default of 3 that
                         // the register read uses.
                         modAddr = 1;
-                        num3 = ModFun.modReadCoils(io, ref p, modAddr, modStartAddr, io.module.diCh, count, modData);
+                        ret = ModFun.modReadCoils(io, ref p, modAddr, modStartAddr, io.module.diCh, count, modData);
                     }
-                    if (num3 == 0)
+                    if (ret == 0)
                     {
                         if ((((io.module.ID == "LC104") || (io.module.ID == "SC4104")) || (io.module.ID == "SC6104")))
                         {
-                            enableFlag = (short) num7;
+                            enableFlag = (short) regValue;
                         }
                         else
                         {
@@ -1096,7 +1096,7 @@ namespace LANNOTRA
                         SetDIConnection(io, ref debug, enableFlag);
                         debug.needUpdateSetCmd = false;
                     }
-                    return num3;
+                    return ret;
                 }
             }
             return 13;
@@ -1108,9 +1108,9 @@ namespace LANNOTRA
         /// </summary>
         public static short SetDIConnection(CIO io, ref CmdDebug p, short enableFlag)
         {
-            short num = 0;
+            short returnedLength = 0;
             short responseTime = 0;
-            short num3 = 0;
+            short ret = 0;
             p.cmdType = 11;
             p.cmdName = "DI_CONNECTION";
             switch (io.useProtocol)
@@ -1132,32 +1132,32 @@ namespace LANNOTRA
                         int ind = -1;
                         string strCmd = cmd.Substring(3);
                         string prompt = string.Format("{0:X2}", Convert.ToByte(cmd[0]));
-                        string str4 = "ENABLE_DI_CONNECTION";
-                        io.SetCmd(ref ind, prompt, str4, strCmd, ref rec);
+                        string cmdName = "ENABLE_DI_CONNECTION";
+                        io.SetCmd(ref ind, prompt, cmdName, strCmd, ref rec);
                         if (ind >= 0)
                         {
-                            num3 = 0;
+                            ret = 0;
                         }
                         else
                         {
-                            num3 = 15;
+                            ret = 15;
                         }
                     }
                     if (!io.isOffline)
                     {
-                        num3 = io.doDCONCmd(p, ref num, cmd, ref rec, ref responseTime);
+                        ret = io.doDCONCmd(p, ref returnedLength, cmd, ref rec, ref responseTime);
                     }
                     // A reply that does not start with '!' sets error 12.
-                    if (num3 == 0)
+                    if (ret == 0)
                     {
                         p.responseTime = responseTime;
                         p.rec = rec;
                         if (rec[0] != '!')
                         {
-                            num3 = 12;
+                            ret = 12;
                         }
                     }
-                    return num3;
+                    return ret;
                 }
                 case 1:
                 case 2:
@@ -1176,12 +1176,12 @@ namespace LANNOTRA
                     }
                     if ((((io.module.ID == "LC104") || (io.module.ID == "SC4104")) || (io.module.ID == "SC6104")))
                     {
-                        num3 = ModFun.modWriteInt(io, ref p, modStartAddr, enableFlag);
-                        return num3;
+                        ret = ModFun.modWriteInt(io, ref p, modStartAddr, enableFlag);
+                        return ret;
                     }
                     close[0] = (byte) enableFlag;
-                    num3 = ModFun.modWriteCoils(io, ref p, modStartAddr, io.module.diCh, 1, close);
-                    return num3;
+                    ret = ModFun.modWriteCoils(io, ref p, modStartAddr, io.module.diCh, 1, close);
+                    return ret;
                 }
             }
             return 13;

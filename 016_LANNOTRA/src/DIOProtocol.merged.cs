@@ -17,9 +17,9 @@ namespace LANNOTRA
         /// </summary>
         public static short EnableDICh(CIO io, ref CmdDebug p, uint ChStatus)
         {
-            short num = 0;
+            short returnedLength = 0;
             short responseTime = 0;
-            short num3 = 0;
+            short ret = 0;
             switch (io.useProtocol)
             {
                 case -1:
@@ -38,29 +38,29 @@ namespace LANNOTRA
                         cmd = string.Format("${0:X2}D{1:X2}", io.netAddress, ChStatus);
                     }
                     p.cmd = cmd;
-                    num3 = io.doDCONCmd(p, ref num, cmd, ref rec, ref responseTime);
-                    if (num3 == 0)
+                    ret = io.doDCONCmd(p, ref returnedLength, cmd, ref rec, ref responseTime);
+                    if (ret == 0)
                     {
                         p.responseTime = responseTime;
                         p.rec = rec;
                         if (rec[0] != '!')
                         {
-                            num3 = 12;
+                            ret = 12;
                         }
                     }
-                    return num3;
+                    return ret;
                 }
                 case 1:
                 case 2:
                 case 3:
-                    num3 = 13;
+                    ret = 13;
                     break;
 
                 default:
-                    num3 = 13;
+                    ret = 13;
                     break;
             }
-            return num3;
+            return ret;
         }
 
 
@@ -69,9 +69,9 @@ namespace LANNOTRA
         /// </summary>
         public static short GetEnableDICh(CIO io, ref CmdDebug p, ref uint ChStatus, byte[] ChBitArr)
         {
-            short num = 0;
+            short returnedLength = 0;
             short responseTime = 0;
-            short num3 = 0;
+            short ret = 0;
             p.cmdType = 10;
             if (io.useProtocol < 1)
             {
@@ -82,8 +82,8 @@ namespace LANNOTRA
                     cmd = string.Format("${0:X2}D", io.netAddress);
                 }
                 p.cmd = cmd;
-                num3 = io.doDCONCmd(p, ref num, cmd, ref rec, ref responseTime);
-                if (num3 == 0)
+                ret = io.doDCONCmd(p, ref returnedLength, cmd, ref rec, ref responseTime);
+                if (ret == 0)
                 {
                     p.responseTime = responseTime;
                     p.rec = rec;
@@ -91,14 +91,14 @@ namespace LANNOTRA
                     {
                         ChStatus = Convert.ToUInt32(rec.Substring(3, 2), 0x10);
                         Protocol.toBinary(ChStatus, io.module.diCh, ChBitArr);
-                        num3 = 0;
+                        ret = 0;
                     }
                     else
                     {
-                        num3 = 12;
+                        ret = 12;
                     }
                 }
-                return num3;
+                return ret;
             }
             return 13;
         }
@@ -1464,7 +1464,7 @@ namespace LANNOTRA
             diCnt = 0;
             if (io.useProtocol < 1)
             {
-                string str2 = string.Empty;    // DCON 指令字串
+                string cmdStr = string.Empty;    // DCON 指令字串
                 string res = string.Empty;    // 接收字串
                 if (io.module.moduleType == -1)
                 {
@@ -1483,35 +1483,35 @@ namespace LANNOTRA
                                 io.module.ID.IndexOf("002") >= 0 ||
                                 io.module.ID == "tAD4P2C2"
                                 )
-                                str2 = string.Format("@{0:X2}REC{1:X1}", io.netAddress, chIndex);
+                                cmdStr = string.Format("@{0:X2}REC{1:X1}", io.netAddress, chIndex);
                             else if (io.module.ID.IndexOf("LC101") >= 0 ||
                                     io.module.ID.IndexOf("LC102") >= 0)
                             {
-                                str2 = string.Format("#{0:X2}{1:X1}", io.netAddress, chIndex);
+                                cmdStr = string.Format("#{0:X2}{1:X1}", io.netAddress, chIndex);
                             }
                             else
-                                str2 = string.Format("@{0:X2}RE", io.netAddress);
+                                cmdStr = string.Format("@{0:X2}RE", io.netAddress);
                         }
                         else
-                            str2 = string.Format("#{0:X2}{1:X1}", io.netAddress, chIndex);
+                            cmdStr = string.Format("#{0:X2}{1:X1}", io.netAddress, chIndex);
                     }
                     else
                     {
-                        str2 = string.Format("#{0:X2}{1:X2}", io.netAddress, chIndex);
+                        cmdStr = string.Format("#{0:X2}{1:X2}", io.netAddress, chIndex);
                     }
                 }
                 else
                 {
                     if (io.module.diCh <= 16)
                     {
-                        str2 = string.Format("#{0:X2}S{1}C{2:X1}", io.netAddress, io.slotLocate, chIndex);
+                        cmdStr = string.Format("#{0:X2}S{1}C{2:X1}", io.netAddress, io.slotLocate, chIndex);
                     }
                     else
                     {
-                        str2 = string.Format("#{0:X2}S{1}C{2:X2}", io.netAddress, io.slotLocate, chIndex);
+                        cmdStr = string.Format("#{0:X2}S{1}C{2:X2}", io.netAddress, io.slotLocate, chIndex);
                     }
                 }
-                p.cmd = str2;
+                p.cmd = cmdStr;
                 if (p.cmdJob == 0)
                     return 0;
 
@@ -1528,7 +1528,7 @@ namespace LANNOTRA
                         res = p.rec;
                     }
                     else
-                        rc = io.doDCONCmd(p, ref rl, str2, ref res, ref tlr);
+                        rc = io.doDCONCmd(p, ref rl, cmdStr, ref res, ref tlr);
                     if (rc == 0)
                     {
                         p.responseTime = tlr;
@@ -1562,7 +1562,7 @@ namespace LANNOTRA
             {
                 ushort adr2 = 0;    /* 起始位址 */
                 ushort fct2 = 0;    /* 模組暫存器功能碼 */
-                string str2 = string.Empty;    // DCON 指令字串
+                string cmdStr = string.Empty;    // DCON 指令字串
                 if (!ModbusTable.GetModbus(io, ref p, ref fct2, ref adr2))
                 {
                     Document.TLog(io.module.ID, p.cmdName + " not supported");
@@ -1718,7 +1718,7 @@ namespace LANNOTRA
 
             if (io.useProtocol < 1)
             {
-                string str1 = string.Empty;    // DCON 指令字串
+                string cmdStr = string.Empty;    // DCON 指令字串
                 string res = string.Empty;    // 接收字串
                 if (io.module.moduleType == -1)
                 {
@@ -1734,42 +1734,42 @@ namespace LANNOTRA
                             {
                                 // Modules that also have analog channels clear through their own
                                 // command forms. The "@AACE" form has no channel number.
-                                str1 = string.Format("@{0:X2}CEC{1:X1}", io.netAddress, chIndex);
+                                cmdStr = string.Format("@{0:X2}CEC{1:X1}", io.netAddress, chIndex);
                             }
                             else if (io.module.ID.IndexOf("LC101") >= 0 ||
                                 io.module.ID.IndexOf("LC102") >= 0)
                             {
-                                str1 = string.Format("${0:X2}C{1:X1}", io.netAddress, chIndex);
+                                cmdStr = string.Format("${0:X2}C{1:X1}", io.netAddress, chIndex);
                             }
                             else
-                                str1 = string.Format("@{0:X2}CE", io.netAddress);
+                                cmdStr = string.Format("@{0:X2}CE", io.netAddress);
                         }
                         else
-                            str1 = string.Format("${0:X2}C{1:X1}", io.netAddress, chIndex);
+                            cmdStr = string.Format("${0:X2}C{1:X1}", io.netAddress, chIndex);
                     }
                     else
                     {
-                        str1 = string.Format("${0:X2}C{1:X2}", io.netAddress, chIndex);
+                        cmdStr = string.Format("${0:X2}C{1:X2}", io.netAddress, chIndex);
                     }
                 }
                 else
                 {
                     if (io.module.diCh <= 16)
                     {
-                        str1 = string.Format("${0:X2}S{1}C{2:X1}", io.netAddress, io.slotLocate, chIndex);
+                        cmdStr = string.Format("${0:X2}S{1}C{2:X1}", io.netAddress, io.slotLocate, chIndex);
                     }
                     else
                     {
-                        str1 = string.Format("${0:X2}S{1}C{2:X2}", io.netAddress, io.slotLocate, chIndex);
+                        cmdStr = string.Format("${0:X2}S{1}C{2:X2}", io.netAddress, io.slotLocate, chIndex);
                     }
                 }
-                p.cmd = str1;
+                p.cmd = cmdStr;
 
                 if (io.isOffline)
                     rc = 0;
                 if (!io.isOffline)
                 {
-                    rc = io.doDCONCmd(p, ref rl, str1, ref res, ref tlr);
+                    rc = io.doDCONCmd(p, ref rl, cmdStr, ref res, ref tlr);
                     if (rc == 0)
                     {
                         p.responseTime = tlr;
@@ -1789,7 +1789,7 @@ namespace LANNOTRA
             {
                 ushort adr = 0;    /* 起始位址 */
                 ushort fct = 0;    /* 模組暫存器功能碼 */
-                string str1 = string.Empty;    // DCON 指令字串
+                string cmdStr = string.Empty;    // DCON 指令字串
                 if (!ModbusTable.GetModbus(io, ref p, ref fct, ref adr))
                 {
                     Document.TLog(io.module.ID, p.cmdName + " not supported");

@@ -162,11 +162,11 @@ namespace LANNOTRA
                 }
                 p.cmd = cmd_asc;
                 // With an offline command table the new value is written into the table entries
-                // instead of the module, and the reply "!" plus the address is made up locally. A
-                // flag still below 0 after the SetCmd calls means no entry took the value.
+                // instead of the module, and the reply "!" plus the address is made up locally. An
+                // idx still below 0 after the SetCmd calls means no entry took the value.
                 if (io.hasOfflineCmdList && !io.module.remote8K)
                 {
-                    int flag = -1;
+                    int idx = -1;
                     string cmd_asc1 = string.Empty;
                     string d1 = string.Empty;
                     if (io.module.doCh <= 4)
@@ -212,17 +212,17 @@ namespace LANNOTRA
                     // be at least two characters long, or Substring throws.
                     if (io.module.ID.Substring(0, 2) == "87")
                     {
-                        io.SetCmd(ref flag, string.Format("{0:X2}", Convert.ToByte('@')), "COMPARE_DO_POWER", d1, ref rec);
+                        io.SetCmd(ref idx, string.Format("{0:X2}", Convert.ToByte('@')), "COMPARE_DO_POWER", d1, ref rec);
                     }
                     
                     // The DO_POWER_ON_VALUE entry is written for every module, and it is also the
                     // entry GetDOPowerON and ReadDO read back.
-                    io.SetCmd(ref flag, string.Format("{0:X2}", Convert.ToByte('@')), "DO_POWER_ON_VALUE", cmd_asc1, ref rec);
+                    io.SetCmd(ref idx, string.Format("{0:X2}", Convert.ToByte('@')), "DO_POWER_ON_VALUE", cmd_asc1, ref rec);
                     if (io.module.ID.Substring(0, 2) == "87")
                     {
-                        io.SetCmd(ref flag, string.Format("{0:X2}", Convert.ToByte('~')), "SET_DO_POWER_ON_VALUE_EEP", "6P"+cmd_asc1, ref rec);
+                        io.SetCmd(ref idx, string.Format("{0:X2}", Convert.ToByte('~')), "SET_DO_POWER_ON_VALUE_EEP", "6P"+cmd_asc1, ref rec);
                     }
-                    if (flag < 0)
+                    if (idx < 0)
                         responseLength = 15;
                     else
                     {
@@ -690,7 +690,7 @@ namespace LANNOTRA
             // Modbus.
             if (io.useProtocol < 1)
             {
-                string str0 = string.Empty;    // DCON 指令字串
+                string cmdStr = string.Empty;    // DCON 指令字串
                 string res = string.Empty;    // 接收字串
 
 
@@ -698,13 +698,13 @@ namespace LANNOTRA
                 // alone. Slot modules also carry slotLocate in the command.
                 if (io.module.moduleType == -1)
                 {
-                    str0 = string.Format("~{0:X2}5S", io.netAddress);
+                    cmdStr = string.Format("~{0:X2}5S", io.netAddress);
                 }
                 else
                 {
-                    str0 = string.Format("~{0:X2}S{1}5S", io.netAddress, io.slotLocate);
+                    cmdStr = string.Format("~{0:X2}S{1}5S", io.netAddress, io.slotLocate);
                 }
-                p.cmd = str0;
+                p.cmd = cmdStr;
                 // When an offline command list is kept, the value is recorded in the
                 // module-specific text layout, so it can be replayed or read back later without
                 // the device.
@@ -803,7 +803,7 @@ namespace LANNOTRA
                 // even after an offline recording was made.
                 if (!io.isOffline)
                 {
-                    rc = io.doDCONCmd(p, ref rl, str0, ref res, ref tlr);
+                    rc = io.doDCONCmd(p, ref rl, cmdStr, ref res, ref tlr);
                 }
                 if (rc == 0)
                 {
@@ -828,7 +828,7 @@ namespace LANNOTRA
             {
                 ushort adr = 0;        /* 起始位址 */
                 ushort fct = 0;        /* 模組暫存器功能碼 */
-                string str0 = string.Empty;    // DCON 指令字串
+                string cmdStr = string.Empty;    // DCON 指令字串
                 // The first read's write-back (needUpdateSetCmd) writes nothing to the module.
                 if (p.needUpdateSetCmd)
                     return 0;
@@ -913,7 +913,7 @@ namespace LANNOTRA
             short tlr = 0;    /* 指令回應時間 */
             short rc = 0;    /* 回覆代碼 */
             int idx = -1;
-            string str1 = string.Empty;
+            string reply = string.Empty;
             string res = string.Empty;    // 接收字串
             string lastVal = string.Empty;
             string lastPtn = string.Empty;
@@ -929,18 +929,18 @@ namespace LANNOTRA
 
             if (io.useProtocol < 1)
             {
-                string str0 = string.Empty;    // DCON 指令字串
-                str1 = string.Empty;    // DCON 指令字串
+                string cmdStr = string.Empty;    // DCON 指令字串
+                reply = string.Empty;    // DCON 指令字串
 
                 if (io.module.moduleType == -1)
                 {
-                    str0 = string.Format("~{0:X2}4S", io.netAddress);
+                    cmdStr = string.Format("~{0:X2}4S", io.netAddress);
                 }
                 else
                 {
-                    str0 = string.Format("~{0:X2}S{1}4S", io.netAddress, io.slotLocate);
+                    cmdStr = string.Format("~{0:X2}S{1}4S", io.netAddress, io.slotLocate);
                 }
-                p.cmd = str0;
+                p.cmd = cmdStr;
 
                 if (io.hasOfflineCmdList && !io.module.remote8K)
                 {
@@ -964,14 +964,14 @@ namespace LANNOTRA
                         // parsed the same way as a live reply.
                         if (io.module.ID == "tDA1P1R1" ||
                             io.module.ID == "LC221")
-                            str1 = string.Format("{0}{1:X2}0{2}00", "!", io.netAddress, lastPtn);
+                            reply = string.Format("{0}{1:X2}0{2}00", "!", io.netAddress, lastPtn);
                         else
                         {
                             if (io.module.ID == "87211" ||
                                 io.module.ID == "GPS721")
-                                str1 = string.Format("{0}{1:X2}{2:X1}", "!", io.netAddress, Convert.ToUInt32(lastPtn, 16));
+                                reply = string.Format("{0}{1:X2}{2:X1}", "!", io.netAddress, Convert.ToUInt32(lastPtn, 16));
                             else if (io.module.doCh <= 8)
-                                str1 = string.Format("{0}{1:X2}{2:X2}00", "!", io.netAddress, Convert.ToUInt32(lastPtn, 16));
+                                reply = string.Format("{0}{1:X2}{2:X2}00", "!", io.netAddress, Convert.ToUInt32(lastPtn, 16));
                             else if (io.module.doCh > 8 && io.module.doCh <= 16)
                             {
                                 // The reply of these IDs is swapped below, so the stored value
@@ -979,12 +979,12 @@ namespace LANNOTRA
                                 if (io.module.ID == "87057" ||
                                     io.module.ID == "87061" ||
                                     io.module.ID == "87037")
-                                    str1 = string.Format("{0}{1:X2}{2:X2}{3:X2}", "!", io.netAddress, Convert.ToUInt32(lastPtn, 16) & 0xFF, (Convert.ToUInt32(lastPtn, 16) >> 8) & 0xFF);
+                                    reply = string.Format("{0}{1:X2}{2:X2}{3:X2}", "!", io.netAddress, Convert.ToUInt32(lastPtn, 16) & 0xFF, (Convert.ToUInt32(lastPtn, 16) >> 8) & 0xFF);
                                 else
-                                    str1 = string.Format("{0}{1:X2}{2:X4}", "!", io.netAddress, Convert.ToUInt32(lastPtn, 16));
+                                    reply = string.Format("{0}{1:X2}{2:X4}", "!", io.netAddress, Convert.ToUInt32(lastPtn, 16));
                             }
                             else
-                                str1 = string.Format("{0}{1:X2}{2:X8}", "!", io.netAddress, Convert.ToUInt32(lastPtn, 16));
+                                reply = string.Format("{0}{1:X2}{2:X8}", "!", io.netAddress, Convert.ToUInt32(lastPtn, 16));
                         }
 
                         rc = 0;
@@ -993,25 +993,25 @@ namespace LANNOTRA
 
                 if (!io.isOffline)
                 {
-                    rc = io.doDCONCmd(p, ref rl, str0, ref str1, ref tlr);
+                    rc = io.doDCONCmd(p, ref rl, cmdStr, ref reply, ref tlr);
                 }
                 if (rc == 0)
                 {
                     p.responseTime = tlr;
-                    p.rec = str1;
+                    p.rec = reply;
                     // The reply layout is "!", then two address characters, then the value from
                     // index 3.
-                    if (str1.StartsWith("!", StringComparison.Ordinal))
+                    if (reply.StartsWith("!", StringComparison.Ordinal))
                     {
                         if (io.module.ID == "87211" ||
                             io.module.ID == "GPS721")
                         {
                             // These IDs return a single hex digit for the safe value.
-                            safeValue = Convert.ToUInt32(str1.Substring(3, 1), 16);
+                            safeValue = Convert.ToUInt32(reply.Substring(3, 1), 16);
                         }
                         else if (io.module.doCh > 8 && io.module.doCh <= 16)
                         {
-                            safeValue = Convert.ToUInt32(str1.Substring(3, 4), 16);
+                            safeValue = Convert.ToUInt32(reply.Substring(3, 4), 16);
                             // On these IDs, the byte order of the 16-bit reply depends on the
                             // firmware. Firmware at or above 0xA200 checks bit 2 of the DI reverse
                             // flag. Older firmware always swaps the two bytes. For example, the
@@ -1056,20 +1056,20 @@ namespace LANNOTRA
                                     if ((rfs & 0x04) == 0x04)
                                     {
                                         safeValue = Convert.ToUInt32(
-                                            str1.Substring(5, 2) +
-                                            str1.Substring(3, 2)
+                                            reply.Substring(5, 2) +
+                                            reply.Substring(3, 2)
                                             , 16);
                                     }
                                     else
                                     {
-                                        safeValue = Convert.ToUInt32(str1.Substring(3, 4), 16);
+                                        safeValue = Convert.ToUInt32(reply.Substring(3, 4), 16);
                                     }
                                 }
                                 else
                                 {
                                     safeValue = Convert.ToUInt32(
-                                    str1.Substring(5, 2) +
-                                    str1.Substring(3, 2)
+                                    reply.Substring(5, 2) +
+                                    reply.Substring(3, 2)
                                     , 16);
                                 }
                             }
@@ -1077,12 +1077,12 @@ namespace LANNOTRA
                             {
                                 // nDo * 2 hex characters are read after the address, so the reply
                                 // must be at least 3 + 2 * nDo characters long.
-                                safeValue = Convert.ToUInt32(str1.Substring(3, nDo * 2), 16);
+                                safeValue = Convert.ToUInt32(reply.Substring(3, nDo * 2), 16);
                             }
                         }
                         else
                         {
-                            safeValue = Convert.ToUInt32(str1.Substring(3, nDo * 2), 16);
+                            safeValue = Convert.ToUInt32(reply.Substring(3, nDo * 2), 16);
                         }
 
                         // A value of nDo above 4 matches no case, which leaves res empty. Because
@@ -1124,7 +1124,7 @@ namespace LANNOTRA
             {
                 ushort adr = 0;    /* 起始位址 */
                 ushort fct = 0;    /* 模組暫存器功能碼 */
-                string str0 = string.Empty;    // DCON 指令字串
+                string cmdStr = string.Empty;    // DCON 指令字串
                 if (!ModbusTable.GetModbus(io, p, ref fct, ref adr))
                 {
                     Document.TLog(io.module.ID, p.cmdName + " not supported");

@@ -22,8 +22,8 @@ namespace LANNOTRA
             // write failure. It returns 12 when the reply starts with neither '>' nor '!', and 15
             // when the offline list refuses a 7016 entry.
             Int16 resp = 0;
-            Int16 retLen = 0;
-            Int16 err = 0;
+            Int16 resTime = 0;
+            Int16 recLen = 0;
             String fns = String.Empty;
             // This is the only method here that uses cmdType 2. Readers use -1 or 10, and setters
             // use 11.
@@ -372,11 +372,11 @@ namespace LANNOTRA
                 // list.
                 if (io.isOffline == false)
                 {
-                    resp = io.doDCONCmd(p, ref err, p.cmd, ref outp, ref retLen);
+                    resp = io.doDCONCmd(p, ref recLen, p.cmd, ref outp, ref resTime);
                 }
                 if (resp == 0)
                 {
-                    p.responseTime = retLen;
+                    p.responseTime = resTime;
                     p.rec = outp;
                     // Both '>' and '!' are accepted. Substring(0, 1) needs a non-empty reply.
                     if (outp.Substring(0, 1) == ">" || outp.Substring(0, 1) == "!")
@@ -472,8 +472,8 @@ namespace LANNOTRA
         public static Int16 SetAOTypeSlew(CIO io, ref CmdDebug p, Int16 chIndex, Byte tt, Byte slw)
         {
             Int16 resp = 0;
-            Int16 retLen = 0;
-            Int16 err = 0;
+            Int16 resTime = 0;
+            Int16 recLen = 0;
             p.cmdType = 11;
             p.cmdName = Var.CHStr(chIndex) + "RANGE_SLEW";
             if (io.module.aoCh > 0 && io.isOffline == true)
@@ -518,11 +518,11 @@ namespace LANNOTRA
                 }
                 if (io.isOffline == false)
                 {
-                    resp = io.doDCONCmd(p, ref err, p.cmd, ref outp, ref retLen);
+                    resp = io.doDCONCmd(p, ref recLen, p.cmd, ref outp, ref resTime);
                 }
                 if (resp == 0)
                 {
-                    p.responseTime = retLen;
+                    p.responseTime = resTime;
                     p.rec = outp;
                     if (outp.Substring(0, 1) == "!")
                     {
@@ -577,18 +577,18 @@ namespace LANNOTRA
                         p.cmd = String.Format("{0:X2} {1:X2} 08 00 {2:X2} {3:X2}",
                             io.netAddress, ModbusFunc, chIndex, tt & 0xFF);
                         Byte[] modCmd = Protocol.ModbusStrToByte(p.cmd);
-                        Byte[] buffer1 = new Byte[1024]; Int16 retLen4 = 0; Int16 err4 = 0;
-                        resp = io.doModbusCmd(p, (Int16)modCmd.Length, modCmd, ref err4, buffer1, ref retLen4);
+                        Byte[] modRec = new Byte[1024]; Int16 modResTime = 0; Int16 modRecLen = 0;
+                        resp = io.doModbusCmd(p, (Int16)modCmd.Length, modCmd, ref modRecLen, modRec, ref modResTime);
                         if (resp == 0)
                         {
-                            p.responseTime = retLen4;
-                            p.rec = Protocol.ModbusByteToStr(buffer1, err4);
+                            p.responseTime = modResTime;
+                            p.rec = Protocol.ModbusByteToStr(modRec, modRecLen);
                             resp = 0;
                         }
                         else
                         {
-                            p.responseTime = retLen4;
-                            p.rec = Protocol.ModbusByteToStr(buffer1, err4);
+                            p.responseTime = modResTime;
+                            p.rec = Protocol.ModbusByteToStr(modRec, modRecLen);
                         }
                     }
                 }
@@ -599,18 +599,18 @@ namespace LANNOTRA
                     p.cmd = String.Format("{0:X2} {1:X2} 08 00 {2:X2} {3:X2}",
                         io.netAddress, ModbusFunc, chIndex, tt & 0xFF);
                     Byte[] modCmd = Protocol.ModbusStrToByte(p.cmd);
-                    Byte[] buffer1 = new Byte[1024]; Int16 retLen4 = 0; Int16 err4 = 0;
-                    resp = io.doModbusCmd(p, (Int16)modCmd.Length, modCmd, ref err4, buffer1, ref retLen4);
+                    Byte[] modRec = new Byte[1024]; Int16 modResTime = 0; Int16 modRecLen = 0;
+                    resp = io.doModbusCmd(p, (Int16)modCmd.Length, modCmd, ref modRecLen, modRec, ref modResTime);
                     if (resp == 0)
                     {
-                        p.responseTime = retLen4;
-                        p.rec = Protocol.ModbusByteToStr(buffer1, err4);
+                        p.responseTime = modResTime;
+                        p.rec = Protocol.ModbusByteToStr(modRec, modRecLen);
                         resp = 0;
                     }
                     else
                     {
-                        p.responseTime = retLen4;
-                        p.rec = Protocol.ModbusByteToStr(buffer1, err4);
+                        p.responseTime = modResTime;
+                        p.rec = Protocol.ModbusByteToStr(modRec, modRecLen);
                     }
                 }
                 else
@@ -652,18 +652,18 @@ namespace LANNOTRA
                             p.cmd = String.Format("{0:X2} {1:X2} 34 {2:X2}",
                                 io.netAddress, ModbusFunc, slw & 0xFF);
                         Byte[] modCmd = Protocol.ModbusStrToByte(p.cmd);
-                        Byte[] buffer1 = new Byte[1024]; Int16 retLen4 = 0; Int16 err4 = 0;
-                        resp = io.doModbusCmd(p, (Int16)modCmd.Length, modCmd, ref err4, buffer1, ref retLen4);
+                        Byte[] modRec = new Byte[1024]; Int16 modResTime = 0; Int16 modRecLen = 0;
+                        resp = io.doModbusCmd(p, (Int16)modCmd.Length, modCmd, ref modRecLen, modRec, ref modResTime);
                         if (resp == 0)
                         {
-                            p.responseTime = retLen4;
-                            p.rec = Protocol.ModbusByteToStr(buffer1, err4);
+                            p.responseTime = modResTime;
+                            p.rec = Protocol.ModbusByteToStr(modRec, modRecLen);
                             resp = 0;
                         }
                         else
                         {
-                            p.responseTime = retLen4;
-                            p.rec = Protocol.ModbusByteToStr(buffer1, err4);
+                            p.responseTime = modResTime;
+                            p.rec = Protocol.ModbusByteToStr(modRec, modRecLen);
                         }
                     }
                 }
@@ -676,18 +676,18 @@ namespace LANNOTRA
                         p.cmd = String.Format("{0:X2} {1:X2} 34 {2:X2}",
                             io.netAddress, ModbusFunc, slw & 0xFF);
                     Byte[] modCmd = Protocol.ModbusStrToByte(p.cmd);
-                    Byte[] buffer1 = new Byte[1024]; Int16 retLen4 = 0; Int16 err4 = 0;
-                    resp = io.doModbusCmd(p, (Int16)modCmd.Length, modCmd, ref err4, buffer1, ref retLen4);
+                    Byte[] modRec = new Byte[1024]; Int16 modResTime = 0; Int16 modRecLen = 0;
+                    resp = io.doModbusCmd(p, (Int16)modCmd.Length, modCmd, ref modRecLen, modRec, ref modResTime);
                     if (resp == 0)
                     {
-                        p.responseTime = retLen4;
-                        p.rec = Protocol.ModbusByteToStr(buffer1, err4);
+                        p.responseTime = modResTime;
+                        p.rec = Protocol.ModbusByteToStr(modRec, modRecLen);
                         resp = 0;
                     }
                     else
                     {
-                        p.responseTime = retLen4;
-                        p.rec = Protocol.ModbusByteToStr(buffer1, err4);
+                        p.responseTime = modResTime;
+                        p.rec = Protocol.ModbusByteToStr(modRec, modRecLen);
                     }
                 }
                 else
@@ -706,8 +706,8 @@ namespace LANNOTRA
             // Starts zero-offset calibration with "$AA0", adding the channel unless chIndex is -1.
             // The command is sent even when io is offline; protocols 1 and 3 return 13.
             Int16 resp = 0;
-            Int16 retLen = 0;
-            Int16 err = 0;
+            Int16 resTime = 0;
+            Int16 recLen = 0;
             p.cmdType = 11; // for Configure
             p.cmdName = "AO_ENABLE_CALIBRATION";
             switch (io.useProtocol)
@@ -729,10 +729,10 @@ namespace LANNOTRA
                     }
                     p.cmd = cmds;
                     // no offline presentation
-                    resp = io.doDCONCmd(p, ref err, cmds, ref outp, ref retLen);
+                    resp = io.doDCONCmd(p, ref recLen, cmds, ref outp, ref resTime);
                     if (resp == 0)
                     {
-                        p.responseTime = retLen;
+                        p.responseTime = resTime;
                         if (outp[0] == '!')
                         {
                             resp = 0;
@@ -755,8 +755,8 @@ namespace LANNOTRA
         public static Int16 SetAOSpanCalibration(CIO io, ref CmdDebug p, Int16 chIndex, Int16 type)
         {
             Int16 resp = 0;
-            Int16 retLen = 0;
-            Int16 err = 0;
+            Int16 resTime = 0;
+            Int16 recLen = 0;
             p.cmdType = 11; // for Configure
             p.cmdName = "AI_SPAN_CALIBRATION";
             switch (io.useProtocol)
@@ -783,10 +783,10 @@ namespace LANNOTRA
                     }
                     p.cmd = cmds;
                     // no offline presentation
-                    resp = io.doDCONCmd(p, ref err, cmds, ref outp, ref retLen);
+                    resp = io.doDCONCmd(p, ref recLen, cmds, ref outp, ref resTime);
                     if (resp == 0)
                     {
-                        p.responseTime = retLen;
+                        p.responseTime = resTime;
                         if (outp[0] == '!')
                         {
                             resp = 0;
@@ -809,8 +809,8 @@ namespace LANNOTRA
         public static Int16 TrimAO(CIO io, ref CmdDebug p, Int16 chIndex, Int16 offset)
         {
             Int16 resp = 0;
-            Int16 retLen = 0;
-            Int16 err = 0;
+            Int16 resTime = 0;
+            Int16 recLen = 0;
             p.cmdType = 11; // for Configure
             p.cmdName = "AO_TRIM_CALIBRATION";
             switch (io.useProtocol)
@@ -832,10 +832,10 @@ namespace LANNOTRA
                     }
                     p.cmd = cmds;
                     // no offline presentation
-                    resp = io.doDCONCmd(p, ref err, cmds, ref outp, ref retLen);
+                    resp = io.doDCONCmd(p, ref recLen, cmds, ref outp, ref resTime);
                     if (resp == 0)
                     {
-                        p.responseTime = retLen;
+                        p.responseTime = resTime;
                         if (outp[0] == '!')
                         {
                             resp = 0;

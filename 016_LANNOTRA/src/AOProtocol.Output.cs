@@ -1724,8 +1724,8 @@ namespace LANNOTRA
         public static Int16 ReadAOConnectionAlarm(CIO io, ref CmdDebug p, ref UInt16 status, Byte[] alarmBits)
         {
             Int16 resp = 0;
-            Int16 retLen = 0;
-            Int16 err = 0;
+            Int16 resTime = 0;
+            Int16 recLen = 0;
             p.cmdType = -1;
             p.cmdName = "AO_CONNECTION_ALARM";
             switch (io.useProtocol)
@@ -1741,7 +1741,7 @@ namespace LANNOTRA
                     p.cmd = cmds;
                     if (io.isOffline == false)
                     {
-                        resp = io.doDCONCmd(p, ref err, p.cmd, ref outp, ref retLen);
+                        resp = io.doDCONCmd(p, ref recLen, p.cmd, ref outp, ref resTime);
                     }
                     else
                     {
@@ -1752,7 +1752,7 @@ namespace LANNOTRA
                     }
                     if (resp == 0)
                     {
-                        p.responseTime = retLen;
+                        p.responseTime = resTime;
                         p.rec = outp;
                         if (outp[0] != '!')
                         {
@@ -1787,11 +1787,11 @@ namespace LANNOTRA
                             ModbusAddr = 0x120;
                         }
                         // One byte of coil data holds up to eight channels.
-                        Byte[] b1 = new Byte[1];
-                        resp = ModFun.modReadCoils(io, ref p, ModbusFunc, ModbusAddr, io.module.aoCh, 1, b1);
+                        Byte[] coilData = new Byte[1];
+                        resp = ModFun.modReadCoils(io, ref p, ModbusFunc, ModbusAddr, io.module.aoCh, 1, coilData);
                         if (resp == 0)
                         {
-                            status = (Byte)b1[0];
+                            status = (Byte)coilData[0];
                             Var.toBinary(status, io.module.aoCh, alarmBits);
                             resp = 0;
                         }
@@ -1807,8 +1807,8 @@ namespace LANNOTRA
         public static Int16 RestoreAOConnectionAlarm(CIO io, ref CmdDebug p, Int16 chIndex)
         {
             Int16 resp = 0;
-            Int16 retLen = 0;
-            Int16 err = 0;
+            Int16 resTime = 0;
+            Int16 recLen = 0;
             p.cmdType = 20;
             p.cmdName = "CH" + chIndex.ToString() + "_AO_CONNECTION_ALARM";
             switch (io.useProtocol)
@@ -1831,11 +1831,11 @@ namespace LANNOTRA
                     }
                     if (io.isOffline == false)
                     {
-                        resp = io.doDCONCmd(p, ref err, p.cmd, ref outp, ref retLen);
+                        resp = io.doDCONCmd(p, ref recLen, p.cmd, ref outp, ref resTime);
                     }
                     if (resp == 0)
                     {
-                        p.responseTime = retLen;
+                        p.responseTime = resTime;
                         p.rec = outp;
                         if (outp[0] == '!')
                         {
@@ -1872,8 +1872,8 @@ namespace LANNOTRA
         public static Int16 Set_AO_OverProtectValue(CIO io, ref CmdDebug p, Int16 chIndex, Single value)
         {
             Int16 resp = 0;
-            Int16 retLen = 0;
-            Int16 err = 0;
+            Int16 resTime = 0;
+            Int16 recLen = 0;
             Int32 SetCmdIndex = -1;
             string SetCmd = string.Empty;
             string fns = string.Empty;
@@ -1919,11 +1919,11 @@ namespace LANNOTRA
                     }
                     if (io.isOffline == false)
                     {
-                        resp = io.doDCONCmd(p, ref err, p.cmd, ref outp, ref retLen);
+                        resp = io.doDCONCmd(p, ref recLen, p.cmd, ref outp, ref resTime);
                     }
                     if (resp == 0)
                     {
-                        p.responseTime = retLen;
+                        p.responseTime = resTime;
                         p.rec = outp;
                         if (outp[0] == '!')
                         {
@@ -1957,8 +1957,8 @@ namespace LANNOTRA
         public static Int16 Get_AO_OverProtectValue(CIO io, ref CmdDebug p, Int16 chIndex, ref Single value)
         {
             Int16 resp = 0;
-            Int16 retLen = 0;
-            Int16 err = 0;
+            Int16 resTime = 0;
+            Int16 recLen = 0;
             Int32 SetCmdIndex = -1;
             string cmds = string.Empty;
             string cmds1 = string.Empty;
@@ -1995,11 +1995,11 @@ namespace LANNOTRA
                 }
                 if (io.isOffline == false)
                 {
-                    resp = io.doDCONCmd(p, ref err, cmds, ref outp, ref retLen);
+                    resp = io.doDCONCmd(p, ref recLen, cmds, ref outp, ref resTime);
                 }
                 if (resp == 0)
                 {
-                    p.responseTime = retLen;
+                    p.responseTime = resTime;
                     p.rec = outp;
                     if (outp[0] != '!')
                     {

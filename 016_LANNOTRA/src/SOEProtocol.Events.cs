@@ -1,14 +1,12 @@
 namespace LANNOTRA
 {
     /// <summary>
-    /// Built from this folder's SOEProtocol.cs (left out of the build): its error codes and command
-    /// types mended to 0 and Var.CmdType. ModbusTable.GetModbus fills (function code, address), so
-    /// below "addr" holds the function code and "funcCode" the register address, as the ModFun calls
-    /// take them.
+    /// Built from this folder's SOEProtocol.cs (left out of the build), with its error codes as 0
+    /// and its command types as Var.CmdType. ModbusTable.GetModbus fills (function code, address).
     ///
-    /// Event-log clock and digital-input event helpers. Every method takes addr and funcCode from
+    /// Event-log clock and digital-input event helpers. Every method takes funcCode and regAddr from
     /// ModbusTable. A missing entry is only logged, and the access still runs with whatever values
-    /// addr and funcCode then hold.
+    /// funcCode and regAddr then hold.
     /// </summary>
     public static partial class SOEProtocol
     {
@@ -27,9 +25,9 @@ namespace LANNOTRA
             p.cmdName = "POWER_DATETIME_RESET_STATUS";
 
             //before call Modbus or DCON interface, should check is it supported
-            ushort funcCode = 0x00;
-            ushort addr;
-            addr = 0x6;
+            ushort regAddr = 0x00;
+            ushort funcCode;
+            funcCode = 0x6;
 
             if (io.isOffline)
             {
@@ -39,13 +37,13 @@ namespace LANNOTRA
                 return ret;
             }
 
-            if (!ModbusTable.GetModbus(io, ref p, ref addr, ref funcCode))
+            if (!ModbusTable.GetModbus(io, ref p, ref funcCode, ref regAddr))
             {
                 Document.TLog(io.module.ID, p.cmdName + " not supported");
             }
 
             ushort word_tmp = 0;
-            ret = ModFun.modReadInt(io, ref p, addr, funcCode, ref word_tmp);
+            ret = ModFun.modReadInt(io, ref p, funcCode, regAddr, ref word_tmp);
 
             if (ret == 0)
             {
@@ -72,9 +70,9 @@ namespace LANNOTRA
             p.cmdName = "SOE_DATETIME";
 
             //before call Modbus or DCON interface, should check is it supported
-            ushort funcCode = 0x00;
-            ushort addr;
-            addr = 0x6;
+            ushort regAddr = 0x00;
+            ushort funcCode;
+            funcCode = 0x6;
 
             if (io.isOffline)
             {
@@ -89,13 +87,13 @@ namespace LANNOTRA
                 return ret;
             }
 
-            if (!ModbusTable.GetModbus(io, ref p, ref addr, ref funcCode))
+            if (!ModbusTable.GetModbus(io, ref p, ref funcCode, ref regAddr))
             {
                 Document.TLog(io.module.ID, p.cmdName + " not supported");
             }
 
             ushort[] data = new ushort[4];
-            ret = ModFun.modReadRegisters(io, ref p, addr, funcCode, 4, data);
+            ret = ModFun.modReadRegisters(io, ref p, funcCode, regAddr, 4, data);
 
             if (ret == 0)
             {
@@ -131,11 +129,11 @@ namespace LANNOTRA
             p.cmdName = "SOE_DATETIME";
 
             //before call Modbus or DCON interface, should check is it supported
-            ushort funcCode = 0x00;
-            ushort addr;
-            addr = 0x6;
+            ushort regAddr = 0x00;
+            ushort funcCode;
+            funcCode = 0x6;
 
-            if (!ModbusTable.GetModbus(io, ref p, ref addr, ref funcCode))
+            if (!ModbusTable.GetModbus(io, ref p, ref funcCode, ref regAddr))
             {
                 Document.TLog(io.module.ID, p.cmdName + " not supported");
             }
@@ -148,7 +146,7 @@ namespace LANNOTRA
             data[2] = (ushort)(hour * 256 + minute);
             // The result must fit in 16 bits. 59 s 999 ms gives 59999; totals above 65535 wrap.
             data[3] = (ushort)(sec * 1000 + ms);
-            ret = ModFun.modWriteRegisters(io, ref p, funcCode, 4, data);
+            ret = ModFun.modWriteRegisters(io, ref p, regAddr, 4, data);
 
 
             if (ret == 0)
@@ -177,9 +175,9 @@ namespace LANNOTRA
             p.cmdName = "SOE_DI_STATE";
 
             //before call Modbus or DCON interface, should check is it supported
-            ushort funcCode = 0x00;
-            ushort addr;
-            addr = 0x6;
+            ushort regAddr = 0x00;
+            ushort funcCode;
+            funcCode = 0x6;
 
             if (io.isOffline)
             {
@@ -192,13 +190,13 @@ namespace LANNOTRA
                 ret = 0;
                 return ret;
             }
-            if (!ModbusTable.GetModbus(io, ref p, ref addr, ref funcCode))
+            if (!ModbusTable.GetModbus(io, ref p, ref funcCode, ref regAddr))
             {
                 Document.TLog(io.module.ID, p.cmdName + " not supported");
             }
 
             ushort word_tmp = 0;
-            ret = ModFun.modReadInt(io, ref p, addr, funcCode, ref word_tmp);
+            ret = ModFun.modReadInt(io, ref p, funcCode, regAddr, ref word_tmp);
 
             if (ret == 0)
             {
@@ -231,9 +229,9 @@ namespace LANNOTRA
             p.cmdName = "SOE_DI_EVENT";
 
             //before call Modbus or DCON interface, should check is it supported
-            ushort funcCode = 0x00;
-            ushort addr;
-            addr = 0x6;
+            ushort regAddr = 0x00;
+            ushort funcCode;
+            funcCode = 0x6;
 
             if (io.isOffline)
             {
@@ -246,13 +244,13 @@ namespace LANNOTRA
                 ret = 0;
                 return ret;
             }
-            if (!ModbusTable.GetModbus(io, ref p, ref addr, ref funcCode))
+            if (!ModbusTable.GetModbus(io, ref p, ref funcCode, ref regAddr))
             {
                 Document.TLog(io.module.ID, p.cmdName + " not supported");
             }
 
             ushort word_tmp = 0;
-            ret = ModFun.modReadInt(io, ref p, addr, funcCode, ref word_tmp);
+            ret = ModFun.modReadInt(io, ref p, funcCode, regAddr, ref word_tmp);
 
             if (ret == 0)
             {
@@ -285,17 +283,17 @@ namespace LANNOTRA
             p.cmdName = "SOE_DI_EVENT_EDGE";
 
             //before call Modbus or DCON interface, should check is it supported
-            ushort funcCode = 0x00;
-            ushort addr;
-            addr = 0x6;
+            ushort regAddr = 0x00;
+            ushort funcCode;
+            funcCode = 0x6;
 
-            if (!ModbusTable.GetModbus(io, ref p, ref addr, ref funcCode))
+            if (!ModbusTable.GetModbus(io, ref p, ref funcCode, ref regAddr))
             {
                 Document.TLog(io.module.ID, p.cmdName + " not supported");
             }
 
             ushort word_tmp = 0;
-            ret = ModFun.modReadInt(io, ref p, addr, funcCode, ref word_tmp);
+            ret = ModFun.modReadInt(io, ref p, funcCode, regAddr, ref word_tmp);
 
             if (ret == 0)
             {
@@ -321,11 +319,11 @@ namespace LANNOTRA
             p.cmdName = "SOE_DI_EVENT_EDGE";
 
             //before call Modbus or DCON interface, should check is it supported
-            ushort funcCode = 0x00;
-            ushort addr;
-            addr = 0x6;
+            ushort regAddr = 0x00;
+            ushort funcCode;
+            funcCode = 0x6;
 
-            if (!ModbusTable.GetModbus(io, ref p, ref addr, ref funcCode))
+            if (!ModbusTable.GetModbus(io, ref p, ref funcCode, ref regAddr))
             {
                 Document.TLog(io.module.ID, p.cmdName + " not supported");
             }
@@ -337,7 +335,7 @@ namespace LANNOTRA
             uint lbits = (bits >> 8) & 0xFF;
             bits = ((hbits << 8) | lbits);
             // The short cast keeps the bit pattern, so 0xFF00 is sent as -256.
-            ret = ModFun.modWriteInt(io, ref p, funcCode, (short)bits);
+            ret = ModFun.modWriteInt(io, ref p, regAddr, (short)bits);
 
             if (ret == 0)
             {
@@ -361,9 +359,9 @@ namespace LANNOTRA
             p.cmdName = Var.CHStr(ch) + "DI_EVENT_TIME";
 
             //before call Modbus or DCON interface, should check is it supported
-            ushort funcCode = 0x00;
-            ushort addr;
-            addr = 0x6;
+            ushort regAddr = 0x00;
+            ushort funcCode;
+            funcCode = 0x6;
 
             if (io.isOffline)
             {
@@ -377,13 +375,13 @@ namespace LANNOTRA
                 ret = 0;
                 return ret;
             }
-            if (!ModbusTable.GetModbus(io, ref p, ref addr, ref funcCode))
+            if (!ModbusTable.GetModbus(io, ref p, ref funcCode, ref regAddr))
             {
                 Document.TLog(io.module.ID, p.cmdName + " not supported");
             }
 
             ushort[] data = new ushort[4];
-            ret = ModFun.modReadRegisters(io, ref p, addr, funcCode, 4, data);
+            ret = ModFun.modReadRegisters(io, ref p, funcCode, regAddr, 4, data);
 
             if (ret == 0)
             {

@@ -32,8 +32,8 @@ namespace LANNOTRA
 
         public static short SetStartAA(CIO io, ref CmdDebug p, byte aa)
         {
-            short idxChecksumAlg = 0;//Checksum 不開啟
-            short i_time_out = 0;
+            short recLen = 0;
+            short resTime = 0;
             short rtnCode = RTN_CMD_TRANSMISSION_OK;
             string rec = string.Empty;
             string cmdStr = string.Empty;
@@ -78,12 +78,12 @@ namespace LANNOTRA
             // reply overwrites rtnCode, so a failed list update is not reported.
             if (!io.isOffline)
             {
-                rtnCode = io.doDCONCmd(p, ref idxChecksumAlg, p.cmd, ref rec, ref i_time_out);
+                rtnCode = io.doDCONCmd(p, ref recLen, p.cmd, ref rec, ref resTime);
             }
 
             if (rtnCode == RTN_CMD_TRANSMISSION_OK)
             {
-                p.responseTime = i_time_out;
+                p.responseTime = resTime;
                 p.rec = rec;
 
                 // A reply must start with "!"; an empty rec would throw here instead of returning
@@ -106,8 +106,8 @@ namespace LANNOTRA
 
         public static short SetChecksum(CIO io, ref CmdDebug p, byte checksum)
         {
-            short idxChecksumAlg = 0;//Checksum 不開啟
-            short i_time_out = 0;
+            short recLen = 0;
+            short resTime = 0;
             short rtnCode = RTN_CMD_TRANSMISSION_OK;
             string rec = string.Empty;
             string cmdStr = string.Empty;
@@ -144,12 +144,12 @@ namespace LANNOTRA
 
             if (!io.isOffline)
             {
-                rtnCode = io.doDCONCmd(p, ref idxChecksumAlg, p.cmd, ref rec, ref i_time_out);
+                rtnCode = io.doDCONCmd(p, ref recLen, p.cmd, ref rec, ref resTime);
             }
 
             if (rtnCode == RTN_CMD_TRANSMISSION_OK)
             {
-                p.responseTime = i_time_out;
+                p.responseTime = resTime;
                 p.rec = rec;
 
                 if (rec.Substring(0, 1) != "!")
@@ -163,8 +163,8 @@ namespace LANNOTRA
 
         public static short GetChecksum(CIO io, ref CmdDebug p, ref byte checksum)
         {
-            short idxChecksumAlg = 0;//Checksum 不開啟
-            short i_time_out = 0;
+            short recLen = 0;
+            short resTime = 0;
             short rtnCode = RTN_CMD_TRANSMISSION_OK;
             int pos_c = -1;
             string rec = string.Empty;
@@ -216,12 +216,12 @@ namespace LANNOTRA
 
             if (!io.isOffline)
             {
-                rtnCode = io.doDCONCmd(p, ref idxChecksumAlg, p.cmd, ref rec, ref i_time_out);
+                rtnCode = io.doDCONCmd(p, ref recLen, p.cmd, ref rec, ref resTime);
             }
 
             if (rtnCode == RTN_CMD_TRANSMISSION_OK)
             {
-                p.responseTime = i_time_out;
+                p.responseTime = resTime;
                 p.rec = rec;
 
                 if (rec.Substring(0, 1) != "!")
@@ -264,8 +264,8 @@ namespace LANNOTRA
 
         public static short GetCOMBaud(CIO io, ref CmdDebug p, int port, ref int baud)
         {
-            short idxChecksumAlg = 0; //Checksum 不開啟
-            short i_time_out = 0;
+            short recLen = 0; //Checksum 不開啟
+            short resTime = 0;
             short rtnCode = RTN_CMD_TRANSMISSION_OK;
             short channel = 0;
             int addr = 0;
@@ -328,12 +328,12 @@ namespace LANNOTRA
 
             if (!io.isOffline)
             {
-                rtnCode = io.doDCONCmd(p, ref idxChecksumAlg, p.cmd, ref rec, ref i_time_out);
+                rtnCode = io.doDCONCmd(p, ref recLen, p.cmd, ref rec, ref resTime);
             }
 
             if (rtnCode == RTN_CMD_TRANSMISSION_OK)
             {
-                p.responseTime = i_time_out;
+                p.responseTime = resTime;
                 p.rec = rec;
 
                 if (rec.Substring(0, 1) != "!")
@@ -369,8 +369,8 @@ namespace LANNOTRA
 
         public static short SetCOMBaud(CIO io, ref CmdDebug p, int port, int baud)
         {
-            short idxChecksumAlg = 0; //Checksum 不開啟
-            short i_time_out = 0;
+            short recLen = 0; //Checksum 不開啟
+            short resTime = 0;
             short rtnCode = RTN_CMD_TRANSMISSION_OK;
             short channel = 0;
             int addr = 0;
@@ -420,12 +420,12 @@ namespace LANNOTRA
 
             if (!io.isOffline)
             {
-                rtnCode = io.doDCONCmd(p, ref idxChecksumAlg, p.cmd, ref rec, ref i_time_out);
+                rtnCode = io.doDCONCmd(p, ref recLen, p.cmd, ref rec, ref resTime);
             }
 
             if (rtnCode == RTN_CMD_TRANSMISSION_OK)
             {
-                p.responseTime = i_time_out;
+                p.responseTime = resTime;
                 p.rec = rec;
 
                 if (rec.Substring(0, 1) != "!")
@@ -440,8 +440,8 @@ namespace LANNOTRA
         public static short GetCOMDataBit(CIO io, ref CmdDebug p, int port,
                                           ref byte databit)
         {
-            short idxChecksumAlg = 0; //Checksum 不開啟
-            short i_time_out = 0;
+            short recLen = 0; //Checksum 不開啟
+            short resTime = 0;
             short rtnCode = RTN_CMD_TRANSMISSION_OK;
             short channel = 0;
             int addr = 0, pos_c = -1;
@@ -499,12 +499,12 @@ namespace LANNOTRA
             if (!io.isOffline)
             {
                 // cmdStr and p.cmd hold the same text here, so both send the same command.
-                rtnCode = io.doDCONCmd(p, ref idxChecksumAlg, cmdStr, ref rec, ref i_time_out);
+                rtnCode = io.doDCONCmd(p, ref recLen, cmdStr, ref rec, ref resTime);
             }
 
             if (rtnCode == RTN_CMD_TRANSMISSION_OK)
             {
-                p.responseTime = i_time_out;
+                p.responseTime = resTime;
                 p.rec = rec;
 
                 if (rec.Substring(0, 1) != "!")
@@ -536,8 +536,8 @@ namespace LANNOTRA
 
         public static short SetCOMDataBit(CIO io, ref CmdDebug p, int port, byte databit)
         {
-            short idxChecksumAlg = 0; //Checksum 不開啟
-            short i_time_out = 0;
+            short recLen = 0; //Checksum 不開啟
+            short resTime = 0;
             short rtnCode = RTN_CMD_TRANSMISSION_OK;
             short channel = 0;
             int addr = 0;
@@ -587,12 +587,12 @@ namespace LANNOTRA
 
             if (!io.isOffline)
             {
-                rtnCode = io.doDCONCmd(p, ref idxChecksumAlg, p.cmd, ref rec, ref i_time_out);
+                rtnCode = io.doDCONCmd(p, ref recLen, p.cmd, ref rec, ref resTime);
             }
 
             if (rtnCode == RTN_CMD_TRANSMISSION_OK)
             {
-                p.responseTime = i_time_out;
+                p.responseTime = resTime;
                 p.rec = rec;
 
                 if (rec.Substring(0, 1) != "!")
@@ -607,8 +607,8 @@ namespace LANNOTRA
         public static short GetCOMParity(CIO io, ref CmdDebug p, int port,
                                          ref byte parity)
         {
-            short idxChecksumAlg = 0; //Checksum 不開啟
-            short i_time_out = 0;
+            short recLen = 0; //Checksum 不開啟
+            short resTime = 0;
             short rtnCode = RTN_CMD_TRANSMISSION_OK;
             short channel = 0;
             int addr = 0;
@@ -667,12 +667,12 @@ namespace LANNOTRA
 
             if (!io.isOffline)
             {
-                rtnCode = io.doDCONCmd(p, ref idxChecksumAlg, p.cmd, ref rec, ref i_time_out);
+                rtnCode = io.doDCONCmd(p, ref recLen, p.cmd, ref rec, ref resTime);
             }
 
             if (rtnCode == RTN_CMD_TRANSMISSION_OK)
             {
-                p.responseTime = i_time_out;
+                p.responseTime = resTime;
                 p.rec = rec;
 
                 if (rec.Substring(0, 1) != "!")
@@ -705,8 +705,8 @@ namespace LANNOTRA
         public static short SetCOMParity(CIO io, ref CmdDebug p, int port,
                                          byte parity)
         {
-            short idxChecksumAlg = 0; //Checksum 不開啟
-            short i_time_out = 0;
+            short recLen = 0; //Checksum 不開啟
+            short resTime = 0;
             short rtnCode = RTN_CMD_TRANSMISSION_OK;
             short channel = 0;
             int addr = 0;
@@ -755,12 +755,12 @@ namespace LANNOTRA
 
             if (!io.isOffline)
             {
-                rtnCode = io.doDCONCmd(p, ref idxChecksumAlg, p.cmd, ref rec, ref i_time_out);
+                rtnCode = io.doDCONCmd(p, ref recLen, p.cmd, ref rec, ref resTime);
             }
 
             if (rtnCode == RTN_CMD_TRANSMISSION_OK)
             {
-                p.responseTime = i_time_out;
+                p.responseTime = resTime;
                 p.rec = rec;
 
                 if (rec.Substring(0, 1) != "!")
@@ -776,8 +776,8 @@ namespace LANNOTRA
                                           ref byte stopbit)
         {
 
-            short idxChecksumAlg = 0; //Checksum 不開啟
-            short i_time_out = 0;
+            short recLen = 0; //Checksum 不開啟
+            short resTime = 0;
             short rtnCode = RTN_CMD_TRANSMISSION_OK;
             short channel = 0;
             int addr = 0;
@@ -835,12 +835,12 @@ namespace LANNOTRA
 
             if (!io.isOffline)
             {
-                rtnCode = io.doDCONCmd(p, ref idxChecksumAlg, p.cmd, ref rec, ref i_time_out);
+                rtnCode = io.doDCONCmd(p, ref recLen, p.cmd, ref rec, ref resTime);
             }
 
             if (rtnCode == RTN_CMD_TRANSMISSION_OK)
             {
-                p.responseTime = i_time_out;
+                p.responseTime = resTime;
                 p.rec = rec;
 
                 if (rec.Substring(0, 1) != "!")
@@ -873,8 +873,8 @@ namespace LANNOTRA
         public static short SetCOMStopBit(CIO io, ref CmdDebug p, int port,
                                           byte stopbit)
         {
-            short idxChecksumAlg = 0; //Checksum 不開啟
-            short i_time_out = 0;
+            short recLen = 0; //Checksum 不開啟
+            short resTime = 0;
             short rtnCode = RTN_CMD_TRANSMISSION_OK;
             short channel = 0;
             int addr = 0;
@@ -924,12 +924,12 @@ namespace LANNOTRA
 
             if (!io.isOffline)
             {
-                rtnCode = io.doDCONCmd(p, ref idxChecksumAlg, p.cmd, ref rec, ref i_time_out);
+                rtnCode = io.doDCONCmd(p, ref recLen, p.cmd, ref rec, ref resTime);
             }
 
             if (rtnCode == RTN_CMD_TRANSMISSION_OK)
             {
-                p.responseTime = i_time_out;
+                p.responseTime = resTime;
                 p.rec = rec;
 
                 if (rec.Substring(0, 1) != "!")
@@ -944,8 +944,8 @@ namespace LANNOTRA
         public static short GetCOMEndChar(CIO io, ref CmdDebug p, int port,
                                           ref byte endc)
         {
-            short idxChecksumAlg = 0; //Checksum 不開啟
-            short i_time_out = 0;
+            short recLen = 0; //Checksum 不開啟
+            short resTime = 0;
             short rtnCode = RTN_CMD_TRANSMISSION_OK;
             short channel = 0;
             int addr = 0;
@@ -1012,12 +1012,12 @@ namespace LANNOTRA
 
             if (!io.isOffline)
             {
-                rtnCode = io.doDCONCmd(p, ref idxChecksumAlg, p.cmd, ref rec, ref i_time_out);
+                rtnCode = io.doDCONCmd(p, ref recLen, p.cmd, ref rec, ref resTime);
             }
 
             if (rtnCode == RTN_CMD_TRANSMISSION_OK)
             {
-                p.responseTime = i_time_out;
+                p.responseTime = resTime;
                 p.rec = rec;
 
                 if (rec.Substring(0, 1) != "!")
@@ -1052,8 +1052,8 @@ namespace LANNOTRA
         public static short SetCOMEndChar(CIO io, ref CmdDebug p, int port,
                                           byte endc)
         {
-            short idxChecksumAlg = 0; //Checksum 不開啟
-            short i_time_out = 0;
+            short recLen = 0; //Checksum 不開啟
+            short resTime = 0;
             short rtnCode = RTN_CMD_TRANSMISSION_OK;
             short channel = 0;
             int addr = 0;
@@ -1104,12 +1104,12 @@ namespace LANNOTRA
 
             if (!io.isOffline)
             {
-                rtnCode = io.doDCONCmd(p, ref idxChecksumAlg, p.cmd, ref rec, ref i_time_out);
+                rtnCode = io.doDCONCmd(p, ref recLen, p.cmd, ref rec, ref resTime);
             }
 
             if (rtnCode == RTN_CMD_TRANSMISSION_OK)
             {
-                p.responseTime = i_time_out;
+                p.responseTime = resTime;
                 p.rec = rec;
 
                 if (rec.Substring(0, 1) != "!")
@@ -1122,8 +1122,8 @@ namespace LANNOTRA
 
         public static short GetCOMID(CIO io, ref CmdDebug p, int port, ref string id)
         {
-            short idxChecksumAlg = 0; //Checksum 不開啟
-            short i_time_out = 0;
+            short recLen = 0; //Checksum 不開啟
+            short resTime = 0;
             short rtnCode = RTN_CMD_TRANSMISSION_OK;
             short channel = 0;
             int addr = 0;
@@ -1179,13 +1179,13 @@ namespace LANNOTRA
 
             if (!io.isOffline)
             {
-                rtnCode = io.doDCONCmd(p, ref idxChecksumAlg, cmdStr, ref rec, ref i_time_out);
+                rtnCode = io.doDCONCmd(p, ref recLen, cmdStr, ref rec, ref resTime);
             }
 
 
             if (rtnCode == RTN_CMD_TRANSMISSION_OK)
             {
-                p.responseTime = i_time_out;
+                p.responseTime = resTime;
                 p.rec = rec;
 
                 if (rec.Substring(0, 1) != "!")
@@ -1221,8 +1221,8 @@ namespace LANNOTRA
 
         public static short SetCOMID(CIO io, ref CmdDebug p, int port, string id)
         {
-            short idxChecksumAlg = 0; //Checksum 不開啟
-            short i_time_out = 0;
+            short recLen = 0; //Checksum 不開啟
+            short resTime = 0;
             short rtnCode = RTN_CMD_TRANSMISSION_OK;
             int addr = 0;
             string rec = string.Empty;
@@ -1267,12 +1267,12 @@ namespace LANNOTRA
 
             if (!io.isOffline)
             {
-                rtnCode = io.doDCONCmd(p, ref idxChecksumAlg, p.cmd, ref rec, ref i_time_out);
+                rtnCode = io.doDCONCmd(p, ref recLen, p.cmd, ref rec, ref resTime);
             }
 
             if (rtnCode == RTN_CMD_TRANSMISSION_OK)
             {
-                p.responseTime = i_time_out;
+                p.responseTime = resTime;
                 p.rec = rec;
 
                 if (rec.Substring(0, 1) != "!")
@@ -1288,8 +1288,8 @@ namespace LANNOTRA
         public static short GetCOMDelimiter(CIO io, ref CmdDebug p, int port,
                                             ref string head)
         {
-            short idxChecksumAlg = 0; //Checksum 不開啟
-            short i_time_out = 0;
+            short recLen = 0; //Checksum 不開啟
+            short resTime = 0;
             short rtnCode = RTN_CMD_TRANSMISSION_OK;
             short channel = 0;
             int addr = 0;
@@ -1341,12 +1341,12 @@ namespace LANNOTRA
 
             if (!io.isOffline)
             {
-                rtnCode = io.doDCONCmd(p, ref idxChecksumAlg, p.cmd, ref rec, ref i_time_out);
+                rtnCode = io.doDCONCmd(p, ref recLen, p.cmd, ref rec, ref resTime);
             }
 
             if (rtnCode == RTN_CMD_TRANSMISSION_OK)
             {
-                p.responseTime = i_time_out;
+                p.responseTime = resTime;
                 p.rec = rec;
 
                 if (rec.Substring(0, 1) != "!")
@@ -1380,8 +1380,8 @@ namespace LANNOTRA
 
         public static short SetCOMDelimiter(CIO io, ref CmdDebug p, int port, string head)
         {
-            short idxChecksumAlg = 0; //Checksum 不開啟
-            short i_time_out = 0;
+            short recLen = 0; //Checksum 不開啟
+            short resTime = 0;
             short rtnCode = RTN_CMD_TRANSMISSION_OK;
             int addr = 0;
             string rec = string.Empty;
@@ -1425,12 +1425,12 @@ namespace LANNOTRA
 
             if (!io.isOffline)
             {
-                rtnCode = io.doDCONCmd(p, ref idxChecksumAlg, p.cmd, ref rec, ref i_time_out);
+                rtnCode = io.doDCONCmd(p, ref recLen, p.cmd, ref rec, ref resTime);
             }
 
             if (rtnCode == RTN_CMD_TRANSMISSION_OK)
             {
-                p.responseTime = i_time_out;
+                p.responseTime = resTime;
                 p.rec = rec;
 
                 if (rec.Substring(0, 1) != "!")
@@ -1450,8 +1450,8 @@ namespace LANNOTRA
         public static short SendByPass(CIO io, ref CmdDebug p, int port,
                                        short transmitMode, string data, ref string recvData)
         {
-            short idxChecksumAlg = 0; //Checksum 不開啟
-            short i_time_out = 0;
+            short recLen = 0; //Checksum 不開啟
+            short resTime = 0;
             short rtnCode = RTN_CMD_TRANSMISSION_OK;
             int addr = 0;
             string rec = string.Empty;
@@ -1491,27 +1491,27 @@ namespace LANNOTRA
                 {
                     case TM_CR:
                         p.endChar = "CR";
-                        rtnCode = io.doDCONCmd(p, ref idxChecksumAlg, p.cmd, ref recvData, ref i_time_out);
+                        rtnCode = io.doDCONCmd(p, ref recLen, p.cmd, ref recvData, ref resTime);
                         break;
 
                     case TM_CR_LF:
                         p.endChar = "CRLF";
-                        rtnCode = io.doDCONCmd(p, ref idxChecksumAlg, p.cmd, ref recvData, ref i_time_out);
+                        rtnCode = io.doDCONCmd(p, ref recLen, p.cmd, ref recvData, ref resTime);
                         break;
 
                     case TM_LF:
                         p.endChar = "LF";
-                        rtnCode = io.doDCONCmd(p, ref idxChecksumAlg, p.cmd, ref recvData, ref i_time_out);
+                        rtnCode = io.doDCONCmd(p, ref recLen, p.cmd, ref recvData, ref resTime);
                         break;
 
                     case TM_LF_CR:
                         p.endChar = "LFCR";
-                        rtnCode = io.doDCONCmd(p, ref idxChecksumAlg, p.cmd, ref recvData, ref i_time_out);
+                        rtnCode = io.doDCONCmd(p, ref recLen, p.cmd, ref recvData, ref resTime);
                         break;
 
                     case TM_NO_END_CHAR:
                         p.endChar = "";
-                        rtnCode = io.doDCONCmd(p, ref idxChecksumAlg, p.cmd, ref recvData, ref i_time_out);
+                        rtnCode = io.doDCONCmd(p, ref recLen, p.cmd, ref recvData, ref resTime);
                         break;
 
                     case TM_MODBUS_ASCII:
@@ -1542,8 +1542,8 @@ namespace LANNOTRA
                         // exchange and restores it afterwards, so later DCON commands built from
                         // io.netAddress use the module address.
                         io.netAddress = cmdBuf[0];
-                        rtnCode = io.doModbusCmd(p, Convert.ToInt16(cmdBuf.Length), cmdBuf, ref idxChecksumAlg,
-                                                 recvBuf, ref i_time_out);
+                        rtnCode = io.doModbusCmd(p, Convert.ToInt16(cmdBuf.Length), cmdBuf, ref recLen,
+                                                 recvBuf, ref resTime);
                         io.netAddress = prevAddress;
                         recvData = p.rec;
                         // The protocol is switched back to DCON after the Modbus exchange so that
@@ -1572,8 +1572,8 @@ namespace LANNOTRA
                         }
 
                         io.netAddress = cmdBuf[0];
-                        rtnCode = io.doModbusCmd(p, Convert.ToInt16(cmdBuf.Length), cmdBuf, ref idxChecksumAlg,
-                                                 recvBuf, ref i_time_out);
+                        rtnCode = io.doModbusCmd(p, Convert.ToInt16(cmdBuf.Length), cmdBuf, ref recLen,
+                                                 recvBuf, ref resTime);
                         io.netAddress = prevAddress;
                         recvData = p.rec;
                         io.useProtocol = PROTO_DCON;

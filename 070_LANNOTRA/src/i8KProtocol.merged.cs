@@ -10,8 +10,8 @@ namespace LANNOTRA
         public static short Set8KConfig(CIO io, ref CmdDebug p, short chIndex, short tt, short ff)
         {
             short ret = -1;
-            short nAdv = 0;
-            short devType = 0;
+            short recLen = 0;
+            short resTime = 0;
             string cmdStr = string.Empty;
             string rspStr = string.Empty;
 
@@ -31,7 +31,7 @@ namespace LANNOTRA
             }
             p.cmd = cmdStr;
 
-            ret = io.doDCONCmd(p, ref nAdv, cmdStr, ref rspStr, ref devType);
+            ret = io.doDCONCmd(p, ref recLen, cmdStr, ref rspStr, ref resTime);
             if (ret == 0)
             {
                 if (rspStr[0] == '!')
@@ -48,8 +48,8 @@ namespace LANNOTRA
         public static short Get8KConfig(CIO io, ref CmdDebug p, short chIndex, ref short tt, ref short ff)
         {
             short ret = -1;
-            short nAdv = 0;
-            short devType = 0;
+            short recLen = 0;
+            short resTime = 0;
             string cmdStr = string.Empty;
             string rspStr = string.Empty;
 
@@ -64,7 +64,7 @@ namespace LANNOTRA
             }
             p.cmd = cmdStr;
 
-            ret = io.doDCONCmd(p, ref nAdv, cmdStr, ref rspStr, ref devType);
+            ret = io.doDCONCmd(p, ref recLen, cmdStr, ref rspStr, ref resTime);
             if (ret == 0)
             {
                 if (rspStr[0] != '!')
@@ -86,8 +86,8 @@ namespace LANNOTRA
         public static short WriteWDTEEP(CIO io, ref CmdDebug p, short add, short data)
         {
             short ret = -1;
-            short nAdv = 0;
-            short devType = 0;
+            short recLen = 0;
+            short resTime = 0;
             string cmdStr = string.Empty;
             string rspStr = string.Empty;
 
@@ -95,7 +95,7 @@ namespace LANNOTRA
             cmdStr = string.Format("~{0:X2}E1{1:X2}{2:X2}",
                         (byte)io.netAddress, (int)add & 0xFF, (int)data & 0xFF);
             p.cmd = cmdStr;
-            ret = io.doDCONCmd(p, ref nAdv, cmdStr, ref rspStr, ref devType);
+            ret = io.doDCONCmd(p, ref recLen, cmdStr, ref rspStr, ref resTime);
             if (ret == 0)
             {
                 if (rspStr[0] == '!')
@@ -112,8 +112,8 @@ namespace LANNOTRA
         public static short TerminateWinPac(CIO io, ref CmdDebug p)
         {
             short ret = -1;
-            short nAdv = 0;
-            short devType = 0;
+            short recLen = 0;
+            short resTime = 0;
             string cmdStr = string.Empty;
             string rspStr = string.Empty;
 
@@ -122,7 +122,7 @@ namespace LANNOTRA
             cmdStr = "$01EX1";
             p.cmd = cmdStr;
 
-            ret = io.doDCONCmd(p, ref nAdv, cmdStr, ref rspStr, ref devType);
+            ret = io.doDCONCmd(p, ref recLen, cmdStr, ref rspStr, ref resTime);
             System.Threading.Thread.Sleep(200);
             if (ret != 0) return ret;
             if (rspStr[0] == '!')
@@ -138,15 +138,15 @@ namespace LANNOTRA
         public static short Get8KSystemKey(CIO io, ref CmdDebug p, short[] skey)
         {
             short ret = -1;
-            short nAdv = 0;
-            short devType = 0;
+            short recLen = 0;
+            short resTime = 0;
             p.cmdType = 0;
             string cmdStr = string.Empty;
             string rspStr = string.Empty;
 
             cmdStr = string.Format("~{0:X2}K", io.netAddress);
             p.cmd = cmdStr;
-            ret = io.doDCONCmd(p, ref nAdv, cmdStr, ref rspStr, ref devType);
+            ret = io.doDCONCmd(p, ref recLen, cmdStr, ref rspStr, ref resTime);
             if (ret == 0)
             {
                 if (rspStr[0] != '!')
@@ -170,8 +170,8 @@ namespace LANNOTRA
         public static short Set8KSystemKey(CIO io, ref CmdDebug p, short skey)
         {
             short ret = -1;
-            short nAdv = 0;
-            short devType = 0;
+            short recLen = 0;
+            short resTime = 0;
             string cmdStr = string.Empty;
             string rspStr = string.Empty;
 
@@ -180,7 +180,7 @@ namespace LANNOTRA
                         io.netAddress, skey);
             p.cmd = cmdStr;
 
-            ret = io.doDCONCmd(p, ref nAdv, cmdStr, ref rspStr, ref devType);
+            ret = io.doDCONCmd(p, ref recLen, cmdStr, ref rspStr, ref resTime);
             if (ret == 0)
             {
                 if (rspStr[0] == '!')
@@ -197,15 +197,15 @@ namespace LANNOTRA
         public static short Get8KLED(CIO io, ref CmdDebug p, short[] led)
         {
             short ret = -1;
-            short nAdv = 0;
-            short devType = 0;
+            short recLen = 0;
+            short resTime = 0;
             string cmdStr = string.Empty;
             string rspStr = string.Empty;
 
             p.cmdType = -1;
             cmdStr = string.Format("~{0:X2}LR", io.netAddress);
             p.cmd = cmdStr;
-            ret = io.doDCONCmd(p, ref nAdv, cmdStr, ref rspStr, ref devType);
+            ret = io.doDCONCmd(p, ref recLen, cmdStr, ref rspStr, ref resTime);
             if (ret == 0)
             {
                 if (rspStr[0] != '!')
@@ -228,8 +228,8 @@ namespace LANNOTRA
         public static short Set8KLED(CIO io, ref CmdDebug p, short index, short onoff)
         {
             short ret = -1;
-            short nAdv = 0;
-            short devType = 0;
+            short recLen = 0;
+            short resTime = 0;
             string cmdStr = string.Empty;
             string rspStr = string.Empty;
 
@@ -240,7 +240,7 @@ namespace LANNOTRA
                         io.netAddress, index, onoff);
             p.cmd = cmdStr;
 
-            ret = io.doDCONCmd(p, ref nAdv, cmdStr, ref rspStr, ref devType);
+            ret = io.doDCONCmd(p, ref recLen, cmdStr, ref rspStr, ref resTime);
             if (ret == 0)
             {
                 if (rspStr[0] == '!')
@@ -257,15 +257,15 @@ namespace LANNOTRA
         public static short Get8K5LED(CIO io, ref CmdDebug p, string[] led5)
         {
             short ret = -1;
-            short nAdv = 0;
-            short devType = 0;
+            short recLen = 0;
+            short resTime = 0;
             string cmdStr = string.Empty;
             string rspStr = string.Empty;
 
             p.cmdType = -1;
             cmdStr = string.Format("~{0:X2}DR", io.netAddress);
             p.cmd = cmdStr;
-            ret = io.doDCONCmd(p, ref nAdv, cmdStr, ref rspStr, ref devType);
+            ret = io.doDCONCmd(p, ref recLen, cmdStr, ref rspStr, ref resTime);
             if (ret == 0)
             {
                 if (rspStr[0] != '!')
@@ -303,8 +303,8 @@ namespace LANNOTRA
         public static short Set8K5LED(CIO io, ref CmdDebug p, string led5)
         {
             short ret = -1;
-            short nAdv = 0;
-            short devType = 0;
+            short recLen = 0;
+            short resTime = 0;
             string cmdStr = string.Empty;
             string rspStr = string.Empty;
 
@@ -313,7 +313,7 @@ namespace LANNOTRA
                         io.netAddress, led5);
             p.cmd = cmdStr;
 
-            ret = io.doDCONCmd(p, ref nAdv, cmdStr, ref rspStr, ref devType);
+            ret = io.doDCONCmd(p, ref recLen, cmdStr, ref rspStr, ref resTime);
             if (ret == 0)
             {
                 if (rspStr[0] == '!')
@@ -330,15 +330,15 @@ namespace LANNOTRA
         public static short GetBuidDate(CIO io, ref CmdDebug p, ref string dateStr)
         {
             short ret = -1;
-            short nAdv = 0;
-            short devType = 0;
+            short recLen = 0;
+            short resTime = 0;
             string cmdStr = string.Empty;
             string rspStr = string.Empty;
 
             p.cmdType = -1;
             cmdStr = string.Format("${0:X2}B", io.netAddress);
             p.cmd = cmdStr;
-            ret = io.doDCONCmd(p, ref nAdv, cmdStr, ref rspStr, ref devType);
+            ret = io.doDCONCmd(p, ref recLen, cmdStr, ref rspStr, ref resTime);
             if (ret == 0)
             {
                 if (rspStr[0] != '!')
@@ -359,15 +359,15 @@ namespace LANNOTRA
         public static short GetOSDate(CIO io, ref CmdDebug p, ref string dateStr)
         {
             short ret = -1;
-            short nAdv = 0;
-            short devType = 0;
+            short recLen = 0;
+            short resTime = 0;
             string cmdStr = string.Empty;
             string rspStr = string.Empty;
 
             p.cmdType = -1;
             cmdStr = string.Format("${0:X2}O", io.netAddress);
             p.cmd = cmdStr;
-            ret = io.doDCONCmd(p, ref nAdv, cmdStr, ref rspStr, ref devType);
+            ret = io.doDCONCmd(p, ref recLen, cmdStr, ref rspStr, ref resTime);
             if (ret == 0)
             {
                 if (rspStr[0] != '!')
@@ -386,8 +386,8 @@ namespace LANNOTRA
         public static short SetVxCommStatus(CIO io, ref CmdDebug p, short comportIndex, short status)
         {
             short ret = -1;
-            short nAdv = 0;
-            short devType = 0;
+            short recLen = 0;
+            short resTime = 0;
             string cmdStr = string.Empty;
             string rspStr = string.Empty;
 
@@ -395,7 +395,7 @@ namespace LANNOTRA
             cmdStr = string.Format("${0:X2}V{1:X1}{2:X1}",
                         (byte)io.netAddress, comportIndex, status);
             p.cmd = cmdStr;
-            ret = io.doDCONCmd(p, ref nAdv, cmdStr, ref rspStr, ref devType);
+            ret = io.doDCONCmd(p, ref recLen, cmdStr, ref rspStr, ref resTime);
             if (ret == 0)
             {
                 if (rspStr[0] == '!')
@@ -412,8 +412,8 @@ namespace LANNOTRA
         public static short GetVxCommStatus(CIO io, ref CmdDebug p, short comportIndex, ref short status)
         {
             short ret = -1;
-            short nAdv = 0;
-            short devType = 0;
+            short recLen = 0;
+            short resTime = 0;
             string cmdStr = string.Empty;
             string rspStr = string.Empty;
 
@@ -421,7 +421,7 @@ namespace LANNOTRA
             cmdStr = string.Format("${0:X2}V{1:X1}",
                         (byte)io.netAddress, comportIndex);
             p.cmd = cmdStr;
-            ret = io.doDCONCmd(p, ref nAdv, cmdStr, ref rspStr, ref devType);
+            ret = io.doDCONCmd(p, ref recLen, cmdStr, ref rspStr, ref resTime);
             if (ret == 0)
             {
                 if (rspStr[0] != '!')
@@ -441,15 +441,15 @@ namespace LANNOTRA
         public static short EnableVxCommom(CIO io, ref CmdDebug p)
         {
             short ret = -1;
-            short nAdv = 0;
-            short devType = 0;
+            short recLen = 0;
+            short resTime = 0;
             string cmdStr = string.Empty;
             string rspStr = string.Empty;
 
             cmdStr = string.Format("${0:X2}EV",
                         (byte)io.netAddress);
             p.cmd = cmdStr;
-            ret = io.doDCONCmd(p, ref nAdv, cmdStr, ref rspStr, ref devType);
+            ret = io.doDCONCmd(p, ref recLen, cmdStr, ref rspStr, ref resTime);
             if (ret == 0)
             {
                 if (rspStr[0] == '!')
@@ -466,8 +466,8 @@ namespace LANNOTRA
         public static short Set8K5LEDMode(CIO io, ref CmdDebug p, short mode)
         {
             short ret = -1;
-            short nAdv = 0;
-            short devType = 0;
+            short recLen = 0;
+            short resTime = 0;
             string cmdStr = string.Empty;
             string rspStr = string.Empty;
 
@@ -484,7 +484,7 @@ namespace LANNOTRA
                             (byte)io.netAddress);
             }
             p.cmd = cmdStr;
-            ret = io.doDCONCmd(p, ref nAdv, cmdStr, ref rspStr, ref devType);
+            ret = io.doDCONCmd(p, ref recLen, cmdStr, ref rspStr, ref resTime);
             if (ret == 0)
             {
                 if (rspStr[0] == '!')
@@ -502,8 +502,8 @@ namespace LANNOTRA
         {
             short ret = -1;
             short i;
-            short nAdv = 0;
-            short devType = 0;
+            short recLen = 0;
+            short resTime = 0;
             string cmdStr = string.Empty;
             string rspString = string.Empty;
 
@@ -512,7 +512,7 @@ namespace LANNOTRA
                 (byte)io.netAddress);
             p.cmd = cmdStr;
 
-            ret = io.doDCONCmd(p, ref nAdv, cmdStr, ref rspString, ref devType);
+            ret = io.doDCONCmd(p, ref recLen, cmdStr, ref rspString, ref resTime);
             if (ret != 0) return ret;
             // The slot-type reply begins with '>', not '!'. Character i+1 is slot i's type as a
             // single hex digit, so the reply must hold at least slotCount+1 characters.
@@ -539,8 +539,8 @@ namespace LANNOTRA
             short ret = -1;
 
             short i;
-            short nAdv = 0;
-            short devType = 0;
+            short recLen = 0;
+            short resTime = 0;
             string cmdStr = string.Empty;
             string rspString = string.Empty;
             string tmpStr = string.Empty;
@@ -557,7 +557,7 @@ namespace LANNOTRA
                                (byte)io.netAddress);
                         p.cmd = cmdStr;
 
-                        ret = io.doDCONCmd(p, ref nAdv, cmdStr, ref rspString, ref devType);
+                        ret = io.doDCONCmd(p, ref recLen, cmdStr, ref rspString, ref resTime);
                         if (ret != 0) return ret;
 
                         if (rspString[0] != '!')
@@ -607,7 +607,7 @@ namespace LANNOTRA
                                        (byte)io.netAddress);
                         p.cmd = cmdStr;
 
-                        ret = io.doDCONCmd(p, ref nAdv, cmdStr, ref rspString, ref devType);
+                        ret = io.doDCONCmd(p, ref recLen, cmdStr, ref rspString, ref resTime);
 
                         if (ret == 0)
                         {
@@ -652,7 +652,7 @@ namespace LANNOTRA
                                        (byte)io.netAddress);
                         p.cmd = cmdStr;
 
-                        ret = io.doDCONCmd(p, ref nAdv, cmdStr, ref rspString, ref devType);
+                        ret = io.doDCONCmd(p, ref recLen, cmdStr, ref rspString, ref resTime);
                         if (ret == 0)
                         {
                             if (rspString[0] != '!')
@@ -698,8 +698,8 @@ namespace LANNOTRA
         public static short GetMCURealSlotID(CIO io, ref CmdDebug p, ref string slotid)
         {
             short ret = -1;
-            short nAdv = 0;
-            short devType = 0;
+            short recLen = 0;
+            short resTime = 0;
             string cmdStr = string.Empty;
             string rspStr = string.Empty;
 
@@ -708,7 +708,7 @@ namespace LANNOTRA
             p.cmd = cmdStr;
             p.cmdType = -1;
 
-            ret = io.doDCONCmd(p, ref nAdv, cmdStr, ref rspStr, ref devType);
+            ret = io.doDCONCmd(p, ref recLen, cmdStr, ref rspStr, ref resTime);
 
             if (ret == 0)
             {
@@ -728,8 +728,8 @@ namespace LANNOTRA
         public static short Get_8K_AlarmMode(CIO io, ref CmdDebug p, short chIndex, short hilo, ref short mode)
         {
             short ret = -1;
-            short nAdv = 0;
-            short devType = 0;
+            short recLen = 0;
+            short resTime = 0;
             string cmdStr = string.Empty;
             string rspStr = string.Empty;
             string tmp = string.Empty;
@@ -743,7 +743,7 @@ namespace LANNOTRA
                  (byte)io.netAddress, io.slotLocate, chIndex, tmp);
 
             p.cmd = cmdStr;
-            ret = io.doDCONCmd(p, ref nAdv, cmdStr, ref rspStr, ref devType);
+            ret = io.doDCONCmd(p, ref recLen, cmdStr, ref rspStr, ref resTime);
             if (ret != 0) return ret;
 
             if (rspStr[0] != '!')
@@ -769,8 +769,8 @@ namespace LANNOTRA
         public static short Set_8K_AlarmConnection(CIO io, ref CmdDebug p, short chIndex, short hilo, short DOSlot, short DOCh)
         {
             short ret = -1;
-            short nAdv = 0;
-            short devType = 0;
+            short recLen = 0;
+            short resTime = 0;
             string cmdStr = string.Empty;
             string rspStr = string.Empty;
             string tmp = string.Empty;
@@ -795,7 +795,7 @@ namespace LANNOTRA
             }
 
             p.cmd = cmdStr;
-            ret = io.doDCONCmd(p, ref nAdv, cmdStr, ref rspStr, ref devType);
+            ret = io.doDCONCmd(p, ref recLen, cmdStr, ref rspStr, ref resTime);
             if (ret == 0)
             {
                 if (rspStr[0] == '!')
@@ -811,8 +811,8 @@ namespace LANNOTRA
         public static short Get_8K_AlarmLimit(CIO io, ref CmdDebug p, short chIndex, short hilo, ref float limit)
         {
             short ret = -1;
-            short nAdv = 0;
-            short devType = 0;
+            short recLen = 0;
+            short resTime = 0;
             string cmdStr = string.Empty;
             string rspStr = string.Empty;
             string tmp = string.Empty;
@@ -826,7 +826,7 @@ namespace LANNOTRA
                   io.netAddress, io.slotLocate, chIndex, tmp);
 
             p.cmd = cmdStr;
-            ret = io.doDCONCmd(p, ref nAdv, cmdStr, ref rspStr, ref devType);
+            ret = io.doDCONCmd(p, ref recLen, cmdStr, ref rspStr, ref resTime);
             if (ret != 0) return ret;
 
             if (rspStr[0] != '!')
@@ -848,8 +848,8 @@ namespace LANNOTRA
         public static short Get_8017H_Jump(CIO io, ref CmdDebug p, ref short jmp)
         {
             short ret = -1;
-            short nAdv = 0;
-            short devType = 0;
+            short recLen = 0;
+            short resTime = 0;
             string cmdStr = string.Empty;
             string rspStr = string.Empty;
 
@@ -858,7 +858,7 @@ namespace LANNOTRA
             cmdStr = string.Format("${0:X2}S{1:X1}J",
                             io.netAddress, io.slotLocate);
             p.cmd = cmdStr;
-            ret = io.doDCONCmd(p, ref nAdv, cmdStr, ref rspStr, ref devType);
+            ret = io.doDCONCmd(p, ref recLen, cmdStr, ref rspStr, ref resTime);
 
 
             if (ret != 0) return ret;
@@ -882,8 +882,8 @@ namespace LANNOTRA
         public static short Set_8K_AlarmLimit(CIO io, ref CmdDebug p, short chIndex, short rangeCode, short hilo, float limit)
         {
             short ret = -1;
-            short nAdv = 0;
-            short devType = 0;
+            short recLen = 0;
+            short resTime = 0;
             string cmdStr = string.Empty;
             string rspStr = string.Empty;
             string tmp = string.Empty;
@@ -963,7 +963,7 @@ namespace LANNOTRA
             cmdStr = string.Format("${0:X2}S{1:X1}C{2:X1}A{3}U{4}",
                         io.netAddress, io.slotLocate, chIndex, tmp, tmpData);
             p.cmd = cmdStr;
-            ret = io.doDCONCmd(p, ref nAdv, cmdStr, ref rspStr, ref devType);
+            ret = io.doDCONCmd(p, ref recLen, cmdStr, ref rspStr, ref resTime);
             if (ret == 0)
             {
                 if (rspStr[0] == '!')
@@ -978,8 +978,8 @@ namespace LANNOTRA
         public static short Get_8K_AlarmStatus(CIO io, ref CmdDebug p, short chIndex, ref short hialarm, ref short loalarm)
         {
             short ret = -1;
-            short nAdv = 0;
-            short devType = 0;
+            short recLen = 0;
+            short resTime = 0;
             string cmdStr = string.Empty;
             string rspStr = string.Empty;
 
@@ -988,7 +988,7 @@ namespace LANNOTRA
             cmdStr = string.Format("${0:X2}S{1:X1}C{2:X1}S",
                             io.netAddress, io.slotLocate, chIndex);
             p.cmd = cmdStr;
-            ret = io.doDCONCmd(p, ref nAdv, cmdStr, ref rspStr, ref devType);
+            ret = io.doDCONCmd(p, ref recLen, cmdStr, ref rspStr, ref resTime);
 
 
             if (ret != 0) return ret;

@@ -313,7 +313,7 @@ namespace LANNOTRA
         public static Int16 GetHotSwapSlotCMD(CIO io, ref CmdDebug p, Int16 slotIndex, Int16 addressIndex, ref Int16 cmdStatus, ref string cmdStr, ref byte schk, ref Int16 slen)
         {
             Int16 err = 0, len = 0, errChkState = 0;
-            int wk2;
+            int recLength;
             p.cmdType = CMD_TYPE.READ; // 以慢速讀取資料
 
             if (io.useProtocol < USE_PROTOCOL.NET_7017C)
@@ -337,11 +337,11 @@ namespace LANNOTRA
                         // hex status digit. The checksum therefore starts four characters from the
                         // end.
                         slen = Convert.ToInt16(rec.Substring(3, 2), 16);
-                        wk2 = rec.Length;
-                        schk = (Byte)(Convert.ToInt16(rec.Substring(wk2 - 4, 2), 16) & 0xff);
+                        recLength = rec.Length;
+                        schk = (Byte)(Convert.ToInt16(rec.Substring(recLength - 4, 2), 16) & 0xff);
                         // The data bytes run from index 5 up to the checksum. A reply shorter than
                         // 9 characters makes this Substring throw ArgumentOutOfRangeException.
-                        byte[] dataCk = Var.Str2AscArr(rec.Substring(5, wk2 - 9)); //半雙工特殊批次處理驗證碼
+                        byte[] dataCk = Var.Str2AscArr(rec.Substring(5, recLength - 9)); //半雙工特殊批次處理驗證碼
                         byte verifyChk = 0;
                         for (int i = 0; i < dataCk.Length; i++)
                         {
@@ -371,7 +371,7 @@ namespace LANNOTRA
 
                         // The last reply character is read as one hex digit, with the meanings
                         // listed for cmdStatus above.
-                        cmdStatus = Convert.ToInt16(rec.Substring(wk2 - 1, 1), 16);
+                        cmdStatus = Convert.ToInt16(rec.Substring(recLength - 1, 1), 16);
                         err = 0;
                     }
                     else
@@ -403,10 +403,10 @@ namespace LANNOTRA
         public static Int16 SetHotSwapSlotCmd(CIO io, ref CmdDebug p, Int16 slotIndex, Int16 reSend, string cmdStr)
         {
             Int16 err = 0, len = 0, errChkState = 0;
-            byte[] wk1;
+            byte[] summedBytes;
             int len1 = 0;
             int schk1 = 0, sLen, schk = 0;
-            string wk2 = string.Empty, wk3 = string.Empty;
+            string summedText = string.Empty, frame = string.Empty;
             p.cmdType = CMD_TYPE.WRITE; // 以慢速傳送資料
 
             switch (io.useProtocol)
@@ -428,13 +428,13 @@ namespace LANNOTRA
                             schk = Convert.ToInt16(cmdStr.Substring(len1 - 3, 2), 16);
                             // The summed text drops the leading hex pair and the checksum pair but
                             // keeps the final character.
-                            wk2 = cmdStr.Substring(2, len1 - 5) + cmdStr.Substring(len1 - 1, 1);
-                            wk1 = Var.Str2AscArr(wk2);
-                            for (int i = 0; i < wk1.Length; i++)
+                            summedText = cmdStr.Substring(2, len1 - 5) + cmdStr.Substring(len1 - 1, 1);
+                            summedBytes = Var.Str2AscArr(summedText);
+                            for (int i = 0; i < summedBytes.Length; i++)
                             {
                                 // schk1 is an int and is not wrapped here; the only masking
                                 // happens when the frame is built.
-                                schk1 += wk1[i];
+                                schk1 += summedBytes[i];
                             }
 
                             // Frame = hex of (cmdStr length minus 2) + cmdStr + hex of (sLen +
@@ -443,13 +443,13 @@ namespace LANNOTRA
                             // so the total is 297, and 297 & 0xff = 0x29. The frame is
                             // "0504XY1AZ29". A cmdStr longer than 257 characters gives a length
                             // prefix of three or more digits and shifts every later field.
-                            wk3 = string.Format("{0:X2}{1}{2:X2}", (len1 - 2), cmdStr, ((sLen + schk1 + schk) & 0xff));
+                            frame = string.Format("{0:X2}{1}{2:X2}", (len1 - 2), cmdStr, ((sLen + schk1 + schk) & 0xff));
 
                             // Any positive reSend picks HR; zero or a negative value picks HC.
                             if (reSend > 0)
-                                cmd = string.Format("~{0:X2}HR{1:X1}{2}", io.netAddress, slotIndex, wk3);
+                                cmd = string.Format("~{0:X2}HR{1:X1}{2}", io.netAddress, slotIndex, frame);
                             else
-                                cmd = string.Format("~{0:X2}HC{1:X1}{2}", io.netAddress, slotIndex, wk3);
+                                cmd = string.Format("~{0:X2}HC{1:X1}{2}", io.netAddress, slotIndex, frame);
                         }
 
                         p.cmd = cmd;

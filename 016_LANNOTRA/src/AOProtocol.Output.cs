@@ -1791,7 +1791,7 @@ namespace LANNOTRA
                         resp = ModFun.modReadCoils(io, ref p, ModbusFunc, ModbusAddr, io.module.aoCh, 1, coilData);
                         if (resp == 0)
                         {
-                            status = (Byte)coilData[0];
+                            status = coilData[0];
                             Var.toBinary(status, io.module.aoCh, alarmBits);
                             resp = 0;
                         }

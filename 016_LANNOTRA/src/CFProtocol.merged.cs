@@ -5699,7 +5699,7 @@ namespace LANNOTRA
                         io.SetCmd(ref index, String.Format("{0:X2}", Convert.ToByte(cmdStr[0])), p.cmdName, cmdBuff, ref recStr);
                         if (index < 0)
                         {
-                            ret = (short)((short)15); // IP NOT found
+                            ret = (short)15; // IP NOT found
                         }
                         else
                             ret = 0;
@@ -5803,7 +5803,7 @@ namespace LANNOTRA
                         io.SetCmd(ref index, String.Format("{0:X2}", Convert.ToByte(cmdStr[0])), p.cmdName, cmdBuff, ref recStr);
                         if (index < 0)
                         {
-                            ret = (short)((short)15); // IP NOT found
+                            ret = (short)15; // IP NOT found
                         }
                         else
                             ret = 0;
@@ -5996,7 +5996,7 @@ namespace LANNOTRA
                         io.SetCmd(ref index, cmdBuff2, chX, cmdBuff, ref recStr);
                         if (index < 0)
                         {
-                            ret = (short)((short)15); // IP NOT found
+                            ret = (short)15; // IP NOT found
                         }
                         else
                             ret = 0;

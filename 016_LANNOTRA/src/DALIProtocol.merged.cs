@@ -23,7 +23,7 @@ namespace LANNOTRA
                 cmd = 0;
             }
             p.cmdType = 11;
-            returnCode = DALI_SendRec(io, ref p, daliAddr, (Int16)cmd, ref daliResp, ref respStatus, ref wT, ref respStatusDesc);
+            returnCode = DALI_SendRec(io, ref p, daliAddr, cmd, ref daliResp, ref respStatus, ref wT, ref respStatusDesc);
             return returnCode;
         }
 
@@ -46,7 +46,7 @@ namespace LANNOTRA
                 cmd = 16;
             }
             p.cmdType = 11;
-            returnCode = DALI_SendRec(io, ref p, daliAddr, (Int16)cmd, ref daliResp, ref respStatus, ref wT, ref respStatusDesc);
+            returnCode = DALI_SendRec(io, ref p, daliAddr, cmd, ref daliResp, ref respStatus, ref wT, ref respStatusDesc);
             return returnCode;
         }
 
@@ -77,7 +77,7 @@ namespace LANNOTRA
             // The DTR step's return code is not checked, so only this second send decides the
             // result.
             p.cmdType = 11;
-            returnCode = DALI_SendRec(io, ref p, daliAddr, (Int16)cmd, ref daliResp, ref respStatus, ref wT, ref respStatusDesc);
+            returnCode = DALI_SendRec(io, ref p, daliAddr, cmd, ref daliResp, ref respStatus, ref wT, ref respStatusDesc);
             return returnCode;
         }
 
@@ -204,7 +204,7 @@ namespace LANNOTRA
             // 將要設定的值寫入暫存器
             DALI_ToDTR(io, ref p, maxLevel);
             p.cmdType = 11;
-            returnCode = DALI_SendRec(io, ref p, daliAddr, (Int16)cmd, ref daliResp, ref respStatus, ref wT, ref respStatusDesc);
+            returnCode = DALI_SendRec(io, ref p, daliAddr, cmd, ref daliResp, ref respStatus, ref wT, ref respStatusDesc);
             return returnCode;
         }
 
@@ -232,7 +232,7 @@ namespace LANNOTRA
             // 將要設定的值寫入暫存器
             DALI_ToDTR(io, ref p, minLevel);
             p.cmdType = 11;
-            returnCode = DALI_SendRec(io, ref p, daliAddr, (Int16)cmd, ref daliResp, ref respStatus, ref wT, ref respStatusDesc);
+            returnCode = DALI_SendRec(io, ref p, daliAddr, cmd, ref daliResp, ref respStatus, ref wT, ref respStatusDesc);
             return returnCode;
         }
 
@@ -260,7 +260,7 @@ namespace LANNOTRA
             // 將要設定的值寫入暫存器
             DALI_ToDTR(io, ref p, level);
             p.cmdType = 11;
-            returnCode = DALI_SendRec(io, ref p, daliAddr, (Int16)cmd, ref daliResp, ref respStatus, ref wT, ref respStatusDesc);
+            returnCode = DALI_SendRec(io, ref p, daliAddr, cmd, ref daliResp, ref respStatus, ref wT, ref respStatusDesc);
             return returnCode;
         }
 
@@ -288,7 +288,7 @@ namespace LANNOTRA
             // 將要設定的值寫入暫存器
             DALI_ToDTR(io, ref p, level);
             p.cmdType = 11;
-            returnCode = DALI_SendRec(io, ref p, daliAddr, (Int16)cmd, ref daliResp, ref respStatus, ref wT, ref respStatusDesc);
+            returnCode = DALI_SendRec(io, ref p, daliAddr, cmd, ref daliResp, ref respStatus, ref wT, ref respStatusDesc);
             return returnCode;
         }
 
@@ -317,7 +317,7 @@ namespace LANNOTRA
             // 將要設定的值寫入暫存器
             DALI_ToDTR(io, ref p, (Int16)(time & 15));
             p.cmdType = 11;
-            returnCode = DALI_SendRec(io, ref p, daliAddr, (Int16)cmd, ref daliResp, ref respStatus, ref wT, ref respStatusDesc);
+            returnCode = DALI_SendRec(io, ref p, daliAddr, cmd, ref daliResp, ref respStatus, ref wT, ref respStatusDesc);
             return returnCode;
         }
 
@@ -347,7 +347,7 @@ namespace LANNOTRA
             // 將要設定的值寫入暫存器
             DALI_ToDTR(io, ref p, (Int16)(rate & 15));
             p.cmdType = 11;
-            returnCode = DALI_SendRec(io, ref p, daliAddr, (Int16)cmd, ref daliResp, ref respStatus, ref wT, ref respStatusDesc);
+            returnCode = DALI_SendRec(io, ref p, daliAddr, cmd, ref daliResp, ref respStatus, ref wT, ref respStatusDesc);
             return returnCode;
         }
 
@@ -377,7 +377,7 @@ namespace LANNOTRA
             // 將要設定的值寫入暫存器
             DALI_ToDTR(io, ref p, level);
             p.cmdType = 11;
-            returnCode = DALI_SendRec(io, ref p, daliAddr, (Int16)cmd, ref daliResp, ref respStatus, ref wT, ref respStatusDesc);
+            returnCode = DALI_SendRec(io, ref p, daliAddr, cmd, ref daliResp, ref respStatus, ref wT, ref respStatusDesc);
             return returnCode;
         }
 
@@ -527,12 +527,12 @@ namespace LANNOTRA
             returnCode = -1;
             p.cmdType = 11;
             returnCode = DALI_SendRec(io, ref p, daliAddr, cmdL, ref daliResp, ref respStatus, ref wT, ref respStatusDesc);
-            daliRespL = (Int16)daliResp;
+            daliRespL = daliResp;
 
             p.cmdType = 11;
             // returnCode is overwritten here, so only the second send's code is returned.
             returnCode = DALI_SendRec(io, ref p, daliAddr, cmdH, ref daliResp, ref respStatus, ref wT, ref respStatusDesc);
-            daliRespH = (Int16)daliResp;
+            daliRespH = daliResp;
 
             Byte[] bitArry = new Byte[16];
             // Rebuilds the word as high * 256 + low. Low 0x05 and high 0x80 give 0x8005 = 32773.
@@ -664,7 +664,7 @@ namespace LANNOTRA
                             sCmd = string.Format("@{0:X2}DE", io.netAddress);
                         }
                         p.cmd = sCmd;
-                        returnCode = (Int16)io.doDCONCmd(p, ref slot, sCmd, ref sResp, ref responseTime);
+                        returnCode = io.doDCONCmd(p, ref slot, sCmd, ref sResp, ref responseTime);
                         if ((returnCode == 0) && (sResp[0] == '!'))
                         {
                             // Characters 3 and 4 of the reply hold the status in hex, so "!01A5"
@@ -693,7 +693,7 @@ namespace LANNOTRA
                         UInt16[] value = new ushort[1];
 
 
-                        returnCode = (Int16)ModFun.modReadInt(io, ref p, offset, cmdIndex, ref value[0]);
+                        returnCode = ModFun.modReadInt(io, ref p, offset, cmdIndex, ref value[0]);
                         if (returnCode == 0)
                         {
                             status = (Int16)value[0];
@@ -736,7 +736,7 @@ namespace LANNOTRA
                             sCmd = string.Format("@{0:X2}DS{1}", io.netAddress, cmdIndex);
                         }
                         p.cmd = sCmd;
-                        returnCode = (Int16)io.doDCONCmd(p, ref slot, sCmd, ref sResp, ref responseTime);
+                        returnCode = io.doDCONCmd(p, ref slot, sCmd, ref sResp, ref responseTime);
                         if ((returnCode == 0) && (sResp[0] == '!'))
                         {
                             // Each slot takes 4 hex characters after the first 3: the response,
@@ -765,7 +765,7 @@ namespace LANNOTRA
                         UInt16[] value = new ushort[1];
 
 
-                        returnCode = (Int16)ModFun.modReadInt(io, ref p, offset, baseIndex, ref value[0]);
+                        returnCode = ModFun.modReadInt(io, ref p, offset, baseIndex, ref value[0]);
                         if (returnCode == 0)
                         {
                             // The high byte is the response and the low byte the state, so 0x3F05
@@ -805,7 +805,7 @@ namespace LANNOTRA
                             sCmd = string.Format("@{0:X2}DF", io.netAddress);
                         }
                         p.cmd = sCmd;
-                        returnCode = (Int16)io.doDCONCmd(p, ref slot, sCmd, ref sResp, ref responseTime);
+                        returnCode = io.doDCONCmd(p, ref slot, sCmd, ref sResp, ref responseTime);
                         if ((returnCode == 0) && (sResp[0] == '!'))
                         {
                             // This is a single hex digit, so status is 0–15.
@@ -831,7 +831,7 @@ namespace LANNOTRA
                         Byte[] value = new byte[1];
                         string sCmd = string.Empty;
 
-                        returnCode = (Int16)ModFun.modReadCoils(io, ref p, offset, baseIndex, 1, 1, value);
+                        returnCode = ModFun.modReadCoils(io, ref p, offset, baseIndex, 1, 1, value);
                         if (returnCode == 0)
                         {
                             // status takes the raw byte returned by modReadCoils for this one
@@ -873,7 +873,7 @@ namespace LANNOTRA
                             sCmd = string.Format("@{0:X2}DF1", io.netAddress);
                         }
                         p.cmd = sCmd;
-                        returnCode = (Int16)io.doDCONCmd(p, ref slot, sCmd, ref sResp, ref responseTime);
+                        returnCode = io.doDCONCmd(p, ref slot, sCmd, ref sResp, ref responseTime);
                         if ((returnCode == 0) && (sResp[0] == '!'))
                         {
                             p.responseTime = responseTime;
@@ -894,7 +894,7 @@ namespace LANNOTRA
                         // same coil back.
                         UInt16 offset = 258; // coil
 
-                        returnCode = (Int16)ModFun.modWriteSingleCoil(io, ref p, offset, true);
+                        returnCode = ModFun.modWriteSingleCoil(io, ref p, offset, true);
                         if (returnCode == 0)
                         {
                             returnCode = 0; // 0: Send command succeed  1-127: Dali status
@@ -932,7 +932,7 @@ namespace LANNOTRA
                             sCmd = string.Format("@{0:X2}DN", io.netAddress);
                         }
                         p.cmd = sCmd;
-                        returnCode = (Int16)io.doDCONCmd(p, ref slot, sCmd, ref sResp, ref responseTime);
+                        returnCode = io.doDCONCmd(p, ref slot, sCmd, ref sResp, ref responseTime);
                         if ((returnCode == 0) && (sResp[0] == '!'))
                         {
                             // Characters 3–4 give allocateNum and 5–6 the state, both in hex, so
@@ -959,7 +959,7 @@ namespace LANNOTRA
                         string sCmd = string.Empty;
                         UInt16[] value = new ushort[1];
 
-                        returnCode = (Int16)ModFun.modReadInt(io, ref p, offset, baseIndex, ref value[0]);
+                        returnCode = ModFun.modReadInt(io, ref p, offset, baseIndex, ref value[0]);
                         if (returnCode == 0)
                         {
                             // Word 321 holds allocateNum in the high byte and the state in the low
@@ -1002,7 +1002,7 @@ namespace LANNOTRA
                             sCmd = string.Format("@{0:X2}DN{1:X2}01", io.netAddress, daliAddr);
                         }
                         p.cmd = sCmd;
-                        returnCode = (Int16)io.doDCONCmd(p, ref slot, sCmd, ref sResp, ref responseTime);
+                        returnCode = io.doDCONCmd(p, ref slot, sCmd, ref sResp, ref responseTime);
                         if ((returnCode == 0) && (sResp[0] == '!'))
                         {
                             p.responseTime = responseTime;
@@ -1022,7 +1022,7 @@ namespace LANNOTRA
                         UInt16 offset = 321;
 
                         // High byte 1 and low byte the address: daliAddr 5 writes 0x0105 = 261.
-                        returnCode = (Int16)ModFun.modWriteInt(io, ref p, (UInt16)offset, (Int16)(1 * 256 + daliAddr));
+                        returnCode = ModFun.modWriteInt(io, ref p, offset, (Int16)(1 * 256 + daliAddr));
                         if (returnCode == 0)
                         {
                             returnCode = 0; // 0: Send command succeed  1-127: Dali status
@@ -1066,7 +1066,7 @@ namespace LANNOTRA
                             sCmd = string.Format("@{0:X2}DP", io.netAddress);
                         }
                         p.cmd = sCmd;
-                        returnCode = (Int16)io.doDCONCmd(p, ref slot, sCmd, ref sResp, ref responseTime);
+                        returnCode = io.doDCONCmd(p, ref slot, sCmd, ref sResp, ref responseTime);
                         if ((returnCode == 0) && (sResp[0] == '!'))
                         {
                             // In the ASCII reply, the later 8 hex digits (characters 11–18) fill
@@ -1105,7 +1105,7 @@ namespace LANNOTRA
                         string sCmd = string.Empty;
 
                         // Reads 4 registers from index 288, 16 bits each, for 64 bits in all.
-                        returnCode = (Int16)ModFun.modReadRegisters(io, ref p, offset, baseIndex, 64 / 16, value);
+                        returnCode = ModFun.modReadRegisters(io, ref p, offset, baseIndex, 64 / 16, value);
                         if (returnCode == 0)
                         {
                             // The low word comes first: value[0] = 0x0001 and value[1] = 0x8000
@@ -1157,7 +1157,7 @@ namespace LANNOTRA
                             sCmd = string.Format("@{0:X2}DR", io.netAddress);
                         }
                         p.cmd = sCmd;
-                        returnCode = (Int16)io.doDCONCmd(p, ref slot, sCmd, ref sResp, ref responseTime);
+                        returnCode = io.doDCONCmd(p, ref slot, sCmd, ref sResp, ref responseTime);
                         if ((returnCode == 0) && (sResp[0] == '!'))
                         {
                             // This is a single hex digit, so status is 0–15.
@@ -1183,7 +1183,7 @@ namespace LANNOTRA
                         UInt16[] value = new ushort[1];
 
 
-                        returnCode = (Int16)ModFun.modReadInt(io, ref p, (UInt16)offset, baseIndex, ref value[0]);
+                        returnCode = ModFun.modReadInt(io, ref p, offset, baseIndex, ref value[0]);
                         if (returnCode == 0)
                         {
                             // Only the low byte of word 320 is kept; ChangedDaliAddr writes the
@@ -1226,7 +1226,7 @@ namespace LANNOTRA
                             sCmd = string.Format("@{0:X2}DR{1:X2}{2:X2}", io.netAddress, oldAA, newAA);
                         }
                         p.cmd = sCmd;
-                        returnCode = (Int16)io.doDCONCmd(p, ref slot, sCmd, ref sResp, ref responseTime);
+                        returnCode = io.doDCONCmd(p, ref slot, sCmd, ref sResp, ref responseTime);
                         if ((returnCode == 0) && (sResp[0] == '!'))
                         {
                             p.responseTime = responseTime;
@@ -1248,7 +1248,7 @@ namespace LANNOTRA
                         // The register form reverses that order: new in the high byte, old in the
                         // low. Old 3 and new 10 give 0x0A03 = 2563. Both must be 0–255.
                         Int16 data = (Int16)((newAA << 8) + oldAA);
-                        returnCode = (Int16)ModFun.modWriteInt(io, ref p, (UInt16)offset, data);
+                        returnCode = ModFun.modWriteInt(io, ref p, offset, data);
                         if (returnCode == 0)
                         {
                             returnCode = 0; // 0: Send command succeed  1-127: Dali status
@@ -1356,7 +1356,7 @@ namespace LANNOTRA
         public static short DALI_DirectLampOutput(CIO io, ref CmdDebug p, short address, short powerLevel)
         {
             // The power level is sent as the command byte itself, with no range check.
-            short powerCmd = (short)(powerLevel);
+            short powerCmd = powerLevel;
             short devAddr = address;
             short returnStatus = -1;
             short daliResp = 0;

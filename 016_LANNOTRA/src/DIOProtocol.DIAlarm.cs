@@ -249,7 +249,7 @@ namespace LANNOTRA
                         if (ret == (short)Var.ErrorCode.Success)
                         {
                             val = (uint)get[0];
-                            Protocol.toBinary((uint)val, io.module.diCh, bitArr);
+                            Protocol.toBinary(val, io.module.diCh, bitArr);
                             ret = (short)Var.ErrorCode.Success;
                             strdescr = val.ToString("X2") + "h";
                             io.UpdateDescr(ref io, p.cmdName, strdescr);
@@ -459,7 +459,7 @@ namespace LANNOTRA
                         if (ret == (short)Var.ErrorCode.Success)
                         {
                             shortCircuitAlarm = (uint)get[0];
-                            Protocol.toBinary((uint)shortCircuitAlarm, io.module.diCh, shortBitArr);
+                            Protocol.toBinary(shortCircuitAlarm, io.module.diCh, shortBitArr);
                             ret = (short)Var.ErrorCode.Success;
                         }
 
@@ -477,7 +477,7 @@ namespace LANNOTRA
                         if (ret == (short)Var.ErrorCode.Success)
                         {
                             diAlarm = (uint)get[0];
-                            Protocol.toBinary((uint)diAlarm, io.module.diCh, diBitArr);
+                            Protocol.toBinary(diAlarm, io.module.diCh, diBitArr);
                             ret = (short)Var.ErrorCode.Success;
                         }
                         break;

@@ -782,7 +782,7 @@ namespace LANNOTRA
                 {
                     // When online, the module's reply and result replace anything built from the
                     // offline list.
-                    passResponse = (Int16)io.doDCONCmd(p, ref err, p.cmd, ref rec, ref ResponseTime);
+                    passResponse = io.doDCONCmd(p, ref err, p.cmd, ref rec, ref ResponseTime);
                 }
 
                 if (passResponse == (Int16)ErrorCode.NoError)
@@ -794,10 +794,10 @@ namespace LANNOTRA
                     {
                         // Each of the four characters after the address is one hex digit, so
                         // "!011234" gives left 1, top 2, right 3, bottom 4.
-                        left = (UInt16)Convert.ToUInt16(rec.Substring(3, 1), 16);
-                        top = (UInt16)Convert.ToUInt16(rec.Substring(4, 1), 16);
-                        right = (UInt16)Convert.ToUInt16(rec.Substring(5, 1), 16);
-                        bottom = (UInt16)Convert.ToUInt16(rec.Substring(6, 1), 16);
+                        left = Convert.ToUInt16(rec.Substring(3, 1), 16);
+                        top = Convert.ToUInt16(rec.Substring(4, 1), 16);
+                        right = Convert.ToUInt16(rec.Substring(5, 1), 16);
+                        bottom = Convert.ToUInt16(rec.Substring(6, 1), 16);
 
                         if (io.hasOfflineCmdList && !io.module.remote8K)
                         {
@@ -836,14 +836,14 @@ namespace LANNOTRA
 
                 UInt16 data = 0;
 
-                passResponse = (Int16)ModFun.modReadInt(io,ref p, (UInt16)startAdd, (UInt16)dataNum, ref data);
+                passResponse = ModFun.modReadInt(io,ref p, startAdd, dataNum, ref data);
                 if (passResponse != (Int16)ErrorCode.NoError)
                     return passResponse;
 
                 if (passResponse == (Int16)ErrorCode.NoError)
                 {
                     ushort rowColData = 0;
-                    rowColData = ((ushort)((ushort)data & (ushort)0xFFFF));
+                    rowColData = ((ushort)(data & (ushort)0xFFFF));
                     byte dataRow = 0;
                     byte dataCol = 0;
 
@@ -853,9 +853,9 @@ namespace LANNOTRA
                     dataCol = ((byte)((byte)(rowColData) & (byte)0x00FF));
 
                     left = ((byte)((byte)(dataRow >> 4) & (byte)0x0F));
-                    top = ((byte)((byte)(dataRow) & (byte)0x0F));
+                    top = ((byte)((dataRow) & (byte)0x0F));
                     right = ((byte)((byte)(dataCol >> 4) & (byte)0x0F));
-                    bottom = ((byte)((byte)(dataCol) & (byte)0x0F));
+                    bottom = ((byte)((dataCol) & (byte)0x0F));
 
                     tempStr = "ROI Coordinate (" + top.ToString("X") + "," + left.ToString("X")
                             + "," + bottom.ToString("X") + "," + right.ToString("X") + ")";

@@ -275,7 +275,7 @@ namespace LANNOTRA
                         }
                     }
                     else {
-                        result = ModFun.modWriteLong(io, ref p, size, (uint)freq, false);
+                        result = ModFun.modWriteLong(io, ref p, size, freq, false);
                     }
                     break;
                 default:
@@ -842,7 +842,7 @@ namespace LANNOTRA
                         for (int i = 0; i < quantity; i++)
                             bArray[i] = (byte)((enStatus >> (8 * i)) & 0xFF);
                         short tmpBit = io.module.pwmCh;
-                        err = ModFun.modWriteCoils(io, ref p, len, tmpBit, (byte)quantity, bArray);
+                        err = ModFun.modWriteCoils(io, ref p, len, tmpBit, quantity, bArray);
                         {
                             // The watchdog event is raised on success and on failure alike,
                             // because a tripped watchdog matters either way.

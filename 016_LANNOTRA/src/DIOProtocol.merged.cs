@@ -2362,7 +2362,7 @@ namespace LANNOTRA
             else
             {
                 recStr = string.Empty;
-                errCode = (short)io.doDCONCmd(p, ref retryCount, p.cmd, ref recStr, ref responseTime);
+                errCode = io.doDCONCmd(p, ref retryCount, p.cmd, ref recStr, ref responseTime);
                 
                 if (errCode == 0)
                 {
@@ -2388,11 +2388,11 @@ namespace LANNOTRA
 
                         // V1~V3
                         fval = Convert.ToInt16(recStr.Substring(18, 2), 16);
-                        fArray[5] = (float)fval;
+                        fArray[5] = fval;
                         fval = Convert.ToInt16(recStr.Substring(21, 2), 16);
-                        fArray[6] = (float)fval;
+                        fArray[6] = fval;
                         fval = Convert.ToInt16(recStr.Substring(24, 2), 16);
-                        fArray[7] = (float)fval;
+                        fArray[7] = fval;
 
                         // C1Hz~C3Hz (Watt)
                         fval = Convert.ToInt16(recStr.Substring(27, 2), 16);
@@ -2469,7 +2469,7 @@ namespace LANNOTRA
             p.cmdType = 11;
             cmdStr = String.Format("~{0:X2}P{1:X1}{2:X2}", io.netAddress, (chIndex + 1), (cycle & 0xff));
             p.cmd = cmdStr;
-            errCode = (short)io.doDCONCmd(p, ref retryCount, p.cmd, ref recStr, ref responseTime);
+            errCode = io.doDCONCmd(p, ref retryCount, p.cmd, ref recStr, ref responseTime);
             if (errCode == 0)
             {
                 p.responseTime = responseTime;
@@ -2504,7 +2504,7 @@ namespace LANNOTRA
             cmdStr = String.Format("~{0:X2}E1{1:X2}{2:X2}", io.netAddress, (addr % 32), (data & 0xff));
             p.cmd = cmdStr;
 
-            errCode = (short)io.doDCONCmd(p, ref retryCount, p.cmd, ref recStr, ref responseTime);
+            errCode = io.doDCONCmd(p, ref retryCount, p.cmd, ref recStr, ref responseTime);
             if (errCode == 0)
             {
                 p.responseTime = responseTime;
@@ -2545,7 +2545,7 @@ namespace LANNOTRA
             }
             p.cmd = cmdStr;
 
-            errCode = (short)io.doDCONCmd(p, ref retryCount, p.cmd, ref recStr, ref responseTime);
+            errCode = io.doDCONCmd(p, ref retryCount, p.cmd, ref recStr, ref responseTime);
             if (errCode == 0)
             {
                 p.responseTime = responseTime;
@@ -2579,7 +2579,7 @@ namespace LANNOTRA
             // only 0~31 can be read
             cmdStr = String.Format("~{0:X2}E0{1:X2}", io.netAddress, (addr % 32));
             p.cmd = cmdStr;
-            errCode = (short)io.doDCONCmd(p, ref retryCount, p.cmd, ref recStr, ref responseTime);
+            errCode = io.doDCONCmd(p, ref retryCount, p.cmd, ref recStr, ref responseTime);
             if (errCode == 0)
             {
                 p.responseTime = responseTime;
@@ -2664,7 +2664,7 @@ namespace LANNOTRA
                 if (!io.isOffline)
                 {
                     // Online, the device reply replaces any result from the offline list.
-                    errCode = (short)io.doDCONCmd(p, ref retryCount, p.cmd, ref recStr1, ref responseTime);
+                    errCode = io.doDCONCmd(p, ref retryCount, p.cmd, ref recStr1, ref responseTime);
                 }
                 
                 if (errCode == 0)
@@ -2831,7 +2831,7 @@ namespace LANNOTRA
                 }
                 if (!io.isOffline)
                 {
-                    errCode = (short)io.doDCONCmd(p, ref retryCount, p.cmd, ref recStr2, ref responseTime);
+                    errCode = io.doDCONCmd(p, ref retryCount, p.cmd, ref recStr2, ref responseTime);
                 }
                 
                 if (errCode == 0)
@@ -3149,7 +3149,7 @@ namespace LANNOTRA
                 }
                 if (!io.isOffline)
                 {
-                    errCode = (short)io.doDCONCmd(p, ref retryCount, cmdStr, ref recStr, ref responseTime);
+                    errCode = io.doDCONCmd(p, ref retryCount, cmdStr, ref recStr, ref responseTime);
                 }
                 
                 if (errCode == 0)
@@ -3271,7 +3271,7 @@ namespace LANNOTRA
                 }
                 if (!io.isOffline)
                 {
-                    errCode = (short)io.doDCONCmd(p, ref retryCount, cmdStr, ref recStr, ref responseTime);
+                    errCode = io.doDCONCmd(p, ref retryCount, cmdStr, ref recStr, ref responseTime);
                 }
                 
                 if (errCode == 0)
@@ -3535,7 +3535,7 @@ namespace LANNOTRA
                             diValue += (uint)(diBytes[i] << (i * 8));
 
                         }
-                        Protocol.toBinary((uint)diValue, io.module.diCh, diBitArr);
+                        Protocol.toBinary(diValue, io.module.diCh, diBitArr);
                         result = 0;
                     }
                 }

@@ -983,9 +983,9 @@ namespace LANNOTRA
                 case 2:
                 case 3:
                     {
-                        short num3 = 5;
+                        short fnCode = 5;
                         // Function 5 writes the coil at 0x8C on.
-                        p.cmd = string.Format("{0:X2} {1:X2} 00 8C FF 00", io.netAddress, num3);
+                        p.cmd = string.Format("{0:X2} {1:X2} 00 8C FF 00", io.netAddress, fnCode);
                         byte[] buffer = Protocol.ModbusStrToByte(p.cmd);
                         byte[] tempRec = new byte[0x400];
                         num = io.doModbusCmd(p, (short) buffer.Length, buffer, ref returnedLength, tempRec, ref responseTime);
@@ -1055,18 +1055,18 @@ namespace LANNOTRA
                         // The coil address depends on the module ID: 0x40 + channel for IDs
                         // containing "7088", 0x0200 + channel for an exact "7084", and 0x84 +
                         // channel otherwise. Writing FF 00 sets the coil.
-                        short num3 = 5;
+                        short fnCode = 5;
                         if (io.module.ID.IndexOf("7088") >= 0)
                         {
-                            p.cmd = string.Format("{0:X2} {1:X2} 00 {2:X2} FF 00", io.netAddress, num3, 0x40 + (byte) chIndex);
+                            p.cmd = string.Format("{0:X2} {1:X2} 00 {2:X2} FF 00", io.netAddress, fnCode, 0x40 + (byte) chIndex);
                         }
                         else if (io.module.ID == "7084")
                         {
-                            p.cmd = string.Format("{0:X2} {1:X2} 02 {2:X2} FF 00", io.netAddress, num3, (int) (byte) chIndex);
+                            p.cmd = string.Format("{0:X2} {1:X2} 02 {2:X2} FF 00", io.netAddress, fnCode, (int) (byte) chIndex);
                         }
                         else
                         {
-                            p.cmd = string.Format("{0:X2} {1:X2} 00 {2:X2} FF 00", io.netAddress, num3, 0x84 + (byte) chIndex);
+                            p.cmd = string.Format("{0:X2} {1:X2} 00 {2:X2} FF 00", io.netAddress, fnCode, 0x84 + (byte) chIndex);
                         }
                         byte[] buffer = Protocol.ModbusStrToByte(p.cmd);
                         byte[] tempRec = new byte[0x400];
@@ -1582,7 +1582,7 @@ namespace LANNOTRA
                             p.rec = Protocol.ModbusByteToStr(tempRec, returnedLength);
                             return num;
                         }
-                        short num6 = 2;
+                        short coilCount = 2;
                         short outBitsNum = 1;
                         byte[] outBits = new byte[1];
                         p.cmdType = 11;
@@ -1604,7 +1604,7 @@ namespace LANNOTRA
                         }
                         // Writes two coils, the same pair read back at 0x88 by
                         // GetOutputAlarmState_CF.
-                        return ModFun.modWriteCoils(io, ref p, startAddrt, num6, outBitsNum, outBits);
+                        return ModFun.modWriteCoils(io, ref p, startAddrt, coilCount, outBitsNum, outBits);
                     }
             }
             return 13;
@@ -1634,7 +1634,7 @@ namespace LANNOTRA
                     mStrIn = string.Format("@{0:X2}S{1:X1}DI", io.netAddress, io.slotLocate);
                 }
                 p.cmd = mStrIn;
-                string str4 = string.Empty;
+                string doDigits = string.Empty;
                 if (io.hasOfflineCmdList && (!io.module.remote8K))
                 {
                     idx = -1;
@@ -1650,11 +1650,11 @@ namespace LANNOTRA
                     {
                         string leadChar = Convert.ToChar(Convert.ToByte(rec.Substring(rec.Length - 3, 2), 0x10)).ToString();
                         string modeDigit = rec.Substring(3, 1);
-                        str4 = io.module.doPattern.DOValue.ToString("X1");
+                        doDigits = io.module.doPattern.DOValue.ToString("X1");
                         // The built value is the alarm-mode digit, "0", the DO digit, then "00".
                         // Mode 1 with DOValue 5 gives "10500", which parses below as status 1 and
                         // DO byte 0x05.
-                        string entryValue = modeDigit + "0" + str4 + "00";
+                        string entryValue = modeDigit + "0" + doDigits + "00";
                         idstr = string.Format("{0}{1:X2}{2}", leadChar, io.netAddress, entryValue);
                         num = 0;
                     }
@@ -1788,10 +1788,10 @@ namespace LANNOTRA
                             }
                             else
                             {
-                                string str9 = Convert.ToChar(Convert.ToByte(entry.Substring(entry.Length - 3, 2), 0x10)).ToString();
-                                str4 = entry.Substring(4, 2);
-                                string str10 = "0" + str4;
-                                idstr = string.Format("{0}{1:X2}{2}", str9, io.netAddress, str10);
+                                string entryLead = Convert.ToChar(Convert.ToByte(entry.Substring(entry.Length - 3, 2), 0x10)).ToString();
+                                doDigits = entry.Substring(4, 2);
+                                string entryData = "0" + doDigits;
+                                idstr = string.Format("{0}{1:X2}{2}", entryLead, io.netAddress, entryData);
                                 num = 0;
                             }
                         }
@@ -3427,7 +3427,7 @@ namespace LANNOTRA
                         if (!ModbusTable.GetModbus(io, ref p, ref commandAddr, ref modbusValue))
                         {
                             short cntInput;
-                            byte num6;
+                            byte byteCount;
                             Document.TLog(io.module.ID, p.cmdName + " not supported");
                             commandAddr = 0;
                             // The listed ID writes cfCh coils from 0x380 with function 15 and one
@@ -3438,8 +3438,8 @@ namespace LANNOTRA
                                 commandAddr = 15;
                                 modbusValue = 0x380;
                                 cntInput = io.module.cfCh;
-                                num6 = 1;
-                                p.cmd = string.Format("{0:X2} {1:X2} {2:X2} {3:X2} {4:X2} {5:X2} {6:X2} {7:X2}", new object[] { io.netAddress, commandAddr, modbusValue / 0x100, modbusValue % 0x100, (byte) (cntInput / 0x100) & 0xff, (byte) (cntInput % 0x100) & 0xff, num6, status });
+                                byteCount = 1;
+                                p.cmd = string.Format("{0:X2} {1:X2} {2:X2} {3:X2} {4:X2} {5:X2} {6:X2} {7:X2}", new object[] { io.netAddress, commandAddr, modbusValue / 0x100, modbusValue % 0x100, (byte) (cntInput / 0x100) & 0xff, (byte) (cntInput % 0x100) & 0xff, byteCount, status });
                             }
                             else
                             {
@@ -4045,11 +4045,11 @@ namespace LANNOTRA
                             commandAddr = 15;
                             modbusValue = 0x340;
                             short cntInput = io.module.cfCh;
-                            byte num6 = 1;
+                            byte byteCount = 1;
                             // Function 15 writes cfCh coils from 0x340 with one data byte.
                             // freqMode is a per-channel bit mask, and the single byte covers at
                             // most eight channels.
-                            p.cmd = string.Format("{0:X2} {1:X2} {2:X2} {3:X2} {4:X2} {5:X2} {6:X2} {7:X2}", new object[] { io.netAddress, commandAddr, modbusValue / 0x100, modbusValue % 0x100, (byte) (cntInput / 0x100) & 0xff, (byte) (cntInput % 0x100) & 0xff, num6, freqMode });
+                            p.cmd = string.Format("{0:X2} {1:X2} {2:X2} {3:X2} {4:X2} {5:X2} {6:X2} {7:X2}", new object[] { io.netAddress, commandAddr, modbusValue / 0x100, modbusValue % 0x100, (byte) (cntInput / 0x100) & 0xff, (byte) (cntInput % 0x100) & 0xff, byteCount, freqMode });
                             byte[] buffer = Protocol.ModbusStrToByte(p.cmd);
                             byte[] tempRec = new byte[0x400];
                             num = io.doModbusCmd(p, (short) buffer.Length, buffer, ref returnedLength, tempRec, ref responseTime);
@@ -4458,9 +4458,9 @@ namespace LANNOTRA
                             commandAddr = 15;
                             modbusValue = 0x3a0;
                             short cntInput = io.module.cfCh;
-                            byte num6 = 1;
+                            byte byteCount = 1;
                             // Same coil-mask write as the frequency mode, starting at 0x3A0.
-                            p.cmd = string.Format("{0:X2} {1:X2} {2:X2} {3:X2} {4:X2} {5:X2} {6:X2} {7:X2}", new object[] { io.netAddress, commandAddr, modbusValue / 0x100, modbusValue % 0x100, (byte) (cntInput / 0x100) & 0xff, (byte) (cntInput % 0x100) & 0xff, num6, xor });
+                            p.cmd = string.Format("{0:X2} {1:X2} {2:X2} {3:X2} {4:X2} {5:X2} {6:X2} {7:X2}", new object[] { io.netAddress, commandAddr, modbusValue / 0x100, modbusValue % 0x100, (byte) (cntInput / 0x100) & 0xff, (byte) (cntInput % 0x100) & 0xff, byteCount, xor });
                             byte[] buffer = Protocol.ModbusStrToByte(p.cmd);
                             byte[] tempRec = new byte[0x400];
                             num = io.doModbusCmd(p, (short) buffer.Length, buffer, ref returnedLength, tempRec, ref responseTime);
@@ -4665,9 +4665,9 @@ namespace LANNOTRA
                             commandAddr = 15;
                             modbusValue = 0x360;
                             short cntInput = io.module.cfCh;
-                            byte num6 = 1;
+                            byte byteCount = 1;
                             // Same coil-mask write as the frequency mode, starting at 0x360.
-                            p.cmd = string.Format("{0:X2} {1:X2} {2:X2} {3:X2} {4:X2} {5:X2} {6:X2} {7:X2}", new object[] { io.netAddress, commandAddr, modbusValue / 0x100, modbusValue % 0x100, (byte) (cntInput / 0x100) & 0xff, (byte) (cntInput % 0x100) & 0xff, num6, ovf });
+                            p.cmd = string.Format("{0:X2} {1:X2} {2:X2} {3:X2} {4:X2} {5:X2} {6:X2} {7:X2}", new object[] { io.netAddress, commandAddr, modbusValue / 0x100, modbusValue % 0x100, (byte) (cntInput / 0x100) & 0xff, (byte) (cntInput % 0x100) & 0xff, byteCount, ovf });
                             byte[] buffer = Protocol.ModbusStrToByte(p.cmd);
                             byte[] tempRec = new byte[0x400];
                             num = io.doModbusCmd(p, (short) buffer.Length, buffer, ref returnedLength, tempRec, ref responseTime);

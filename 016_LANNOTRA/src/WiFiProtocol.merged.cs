@@ -29,8 +29,8 @@ namespace LANNOTRA
             if (modreply != 0)                      //若读取数据出现错误，则可忽略此次数据更新
                 return modreply;
             mode = (short)data;                     //一切返回值都必须存放在引用过来的变量
-            string meaningful = WifiMode[mode];
-            io.UpdateDescr(ref io, p.cmdName, meaningful);
+            string descr = WifiMode[mode];
+            io.UpdateDescr(ref io, p.cmdName, descr);
             if (!io.hasFinishFirstUpdate)           //Mac 读写特点：第一次读设备的信息
             {
                 p.needUpdateSetCmd = true;          //ui表格的设置信息与显示信息是分开的（可能不同）
@@ -78,8 +78,8 @@ namespace LANNOTRA
             if (modreply == 0)
             {
                 security = (short)data;
-                string meaningful = WifiSecurity[security];
-                io.UpdateDescr(ref io, p.cmdName, meaningful);
+                string descr = WifiSecurity[security];
+                io.UpdateDescr(ref io, p.cmdName, descr);
                 if (!io.hasFinishFirstUpdate)
                 {
                     p.needUpdateSetCmd = true;
@@ -164,8 +164,8 @@ namespace LANNOTRA
                     //First byte is pwd length, the bytes after it are pwd
                     pwd += Convert.ToChar(tmp[i + 1]);
                 }
-                string meaningful = WifiSecurity[securityMode] + " Password:" + pwd;
-                io.UpdateDescr(ref io, p.cmdName, meaningful);
+                string descr = WifiSecurity[securityMode] + " Password:" + pwd;
+                io.UpdateDescr(ref io, p.cmdName, descr);
                 if (!io.hasFinishFirstUpdate)
                 {
                     p.needUpdateSetCmd = true;
@@ -281,8 +281,8 @@ namespace LANNOTRA
             if (modreply == 0)
             {
                 ipMode = (short)data;
-                string meaningful = strIPMode[ipMode];
-                io.UpdateDescr(ref io, p.cmdName, meaningful);
+                string descr = strIPMode[ipMode];
+                io.UpdateDescr(ref io, p.cmdName, descr);
                 if (!io.hasFinishFirstUpdate)
                 {
                     p.needUpdateSetCmd = true;
@@ -326,8 +326,8 @@ namespace LANNOTRA
             if (modreply == 0)
             {
                 enStatus = (short)data;
-                string meaningful = strDHCPEn[enStatus];
-                io.UpdateDescr(ref io, p.cmdName, meaningful);
+                string descr = strDHCPEn[enStatus];
+                io.UpdateDescr(ref io, p.cmdName, descr);
                 if (!io.hasFinishFirstUpdate)
                 {
                     p.needUpdateSetCmd = true;
@@ -373,8 +373,8 @@ namespace LANNOTRA
             {
                 Buffer.BlockCopy(data, 0, dataSwap, 0, cnt * 2);
                 startIP = String.Format("{0}.{1}.{2}.{3}", dataSwap[1], dataSwap[0], dataSwap[3], dataSwap[2]);
-                string meaningful = startIP;
-                io.UpdateDescr(ref io, p.cmdName, meaningful);
+                string descr = startIP;
+                io.UpdateDescr(ref io, p.cmdName, descr);
                 if (!io.hasFinishFirstUpdate)
                 {
                     p.needUpdateSetCmd = true;
@@ -430,8 +430,8 @@ namespace LANNOTRA
             {
                 Buffer.BlockCopy(data, 0, dataSwap, 0, cnt * 2);
                 ip = String.Format("{0}.{1}.{2}.{3}", dataSwap[1], dataSwap[0], dataSwap[3], dataSwap[2]);
-                string meaningful = ip;
-                io.UpdateDescr(ref io, p.cmdName, meaningful);
+                string descr = ip;
+                io.UpdateDescr(ref io, p.cmdName, descr);
                 if (!io.hasFinishFirstUpdate)
                 {
                     p.needUpdateSetCmd = true;
@@ -484,8 +484,8 @@ namespace LANNOTRA
             {
                 Buffer.BlockCopy(data, 0, dataSwap, 0, cnt * 2);
                 mask = String.Format("{0}.{1}.{2}.{3}", dataSwap[1], dataSwap[0], dataSwap[3], dataSwap[2]);
-                string meaningful = mask;
-                io.UpdateDescr(ref io, p.cmdName, meaningful);
+                string descr = mask;
+                io.UpdateDescr(ref io, p.cmdName, descr);
                 if (!io.hasFinishFirstUpdate)
                 {
                     p.needUpdateSetCmd = true;
@@ -538,8 +538,8 @@ namespace LANNOTRA
             {
                 Buffer.BlockCopy(data, 0, dataSwap, 0, cnt * 2);
                 gateway = String.Format("{0}.{1}.{2}.{3}", dataSwap[1], dataSwap[0], dataSwap[3], dataSwap[2]);
-                string meaningful = gateway;
-                io.UpdateDescr(ref io, p.cmdName, meaningful);
+                string descr = gateway;
+                io.UpdateDescr(ref io, p.cmdName, descr);
                 if (!io.hasFinishFirstUpdate)
                 {
                     p.needUpdateSetCmd = true;
@@ -635,8 +635,8 @@ namespace LANNOTRA
             {
                 channel = (short)data;
                 // The channel is shown as a plain number, with no lookup table.
-                string meaningful = channel.ToString();
-                io.UpdateDescr(ref io, p.cmdName, meaningful);
+                string descr = channel.ToString();
+                io.UpdateDescr(ref io, p.cmdName, descr);
                 if (!io.hasFinishFirstUpdate)
                 {
                     p.needUpdateSetCmd = true;
@@ -677,8 +677,8 @@ namespace LANNOTRA
             {
                 port = (short)data;
                 // The port is shown as a plain number, with no lookup table.
-                string meaningful = port.ToString();
-                io.UpdateDescr(ref io, p.cmdName, meaningful);
+                string descr = port.ToString();
+                io.UpdateDescr(ref io, p.cmdName, descr);
                 if (!io.hasFinishFirstUpdate)
                 {
                     p.needUpdateSetCmd = true;
@@ -746,8 +746,8 @@ namespace LANNOTRA
                     tmp[i + 1] = dataSwap[i];
                 }
                 ssid = Protocol.AscArr2Str(tmp);
-                string meaningful = ssid;
-                io.UpdateDescr(ref io, p.cmdName, meaningful);
+                string descr = ssid;
+                io.UpdateDescr(ref io, p.cmdName, descr);
                 if (!io.hasFinishFirstUpdate)
                 {
                     p.needUpdateSetCmd = true;

@@ -380,7 +380,7 @@ namespace LANNOTRA
                         dipArr[3] = tmp[3];
                     }
 
-                    if ((byte)dipArr[0] == 1)
+                    if (dipArr[0] == 1)
                     {
                         lbSwitch[3].Left = ONPos;
                     }
@@ -389,7 +389,7 @@ namespace LANNOTRA
                         lbSwitch[3].Left = OFFPos;
                     }
 
-                    if ((byte)dipArr[1] == 1)
+                    if (dipArr[1] == 1)
                     {
                         lbSwitch[2].Left = ONPos;
                     }
@@ -398,7 +398,7 @@ namespace LANNOTRA
                         lbSwitch[2].Left = OFFPos;
                     }
 
-                    if ((byte)dipArr[2] == 1)
+                    if (dipArr[2] == 1)
                     {
                         lbSwitch[1].Left = ONPos;
                     }
@@ -407,7 +407,7 @@ namespace LANNOTRA
                         lbSwitch[1].Left = OFFPos;
                     }
 
-                    if ((byte)dipArr[3] == 1)
+                    if (dipArr[3] == 1)
                     {
                         lbSwitch[0].Left = ONPos;
                     }
@@ -417,7 +417,7 @@ namespace LANNOTRA
                     }
 
                     // The hardware flag is inverted here: entry 1 on gives hardwareConfig false.
-                    if ((byte)dipArr[1] == 1)
+                    if (dipArr[1] == 1)
                     {
                         hardwareConfig = false;
                     }
@@ -433,7 +433,7 @@ namespace LANNOTRA
                     rotaryVal = (byte)typeCodeOriVal;
                     pRotary.Image = imgList.Images[rotaryVal];
 
-                    if ((byte)dipArr[0] == 1)
+                    if (dipArr[0] == 1)
                     {
                         lbSwitch[2].Left = ONPos;
                     }
@@ -442,7 +442,7 @@ namespace LANNOTRA
                         lbSwitch[2].Left = OFFPos;
                     }
 
-                    if ((byte)dipArr[1] == 1)
+                    if (dipArr[1] == 1)
                     {
                         lbSwitch[3].Left = ONPos;
                     }
@@ -451,7 +451,7 @@ namespace LANNOTRA
                         lbSwitch[3].Left = OFFPos;
                     }
 
-                    if ((byte)dipArr[2] == 1)
+                    if (dipArr[2] == 1)
                     {
                         lbSwitch[1].Left = ONPos;
                     }
@@ -460,7 +460,7 @@ namespace LANNOTRA
                         lbSwitch[1].Left = OFFPos;
                     }
 
-                    if ((byte)dipArr[3] == 1)
+                    if (dipArr[3] == 1)
                     {
                         lbSwitch[0].Left = ONPos;
                     }
@@ -469,7 +469,7 @@ namespace LANNOTRA
                         lbSwitch[0].Left = OFFPos;
                     }
 
-                    if ((byte)dipArr[1] == 1)
+                    if (dipArr[1] == 1)
                     {
                         hardwareConfig = false;
                     }
@@ -492,7 +492,7 @@ namespace LANNOTRA
 
                     // Only this branch records dipStatus, which GetDipStatus reads. For every
                     // other module the entries stay 0.
-                    if ((byte)dipArr[0] == 1)
+                    if (dipArr[0] == 1)
                     {
                         lbSwitch[0].Left = ONPos;
                         dipStatus[0] = 1;
@@ -503,7 +503,7 @@ namespace LANNOTRA
                         dipStatus[0] = 0;
                     }
 
-                    if ((byte)dipArr[1] == 1)
+                    if (dipArr[1] == 1)
                     {
                         lbSwitch[2].Left = ONPos;
                         hardwareConfig = false;
@@ -516,7 +516,7 @@ namespace LANNOTRA
                         dipStatus[2] = 0;
                     }
 
-                    if ((byte)dipArr[2] == 1)
+                    if (dipArr[2] == 1)
                     {
                         dipStatus[3] = 1;
                         lbSwitch[3].Left = ONPos;
@@ -551,7 +551,7 @@ namespace LANNOTRA
 
                     pRotary.Image = imgList.Images[rotaryVal];
 
-                    if ((byte)dipArr[0] == 1)
+                    if (dipArr[0] == 1)
                     {
                         lbSwitch[0].Left = ONPos;
                     }
@@ -560,7 +560,7 @@ namespace LANNOTRA
                         lbSwitch[0].Left = OFFPos;
                     }
 
-                    if ((byte)dipArr[1] == 1)
+                    if (dipArr[1] == 1)
                     {
                         lbSwitch[2].Left = ONPos;
                         hardwareConfig = false;
@@ -571,7 +571,7 @@ namespace LANNOTRA
                         lbSwitch[2].Left = OFFPos;
                     }
 
-                    if ((byte)dipArr[2] == 1)
+                    if (dipArr[2] == 1)
                     {
                         lbSwitch[3].Left = ONPos;
                     }
@@ -597,7 +597,7 @@ namespace LANNOTRA
                     rotaryVal = (byte)(typeCodeOriVal & 0x000F);
                     pRotary.Image = imgList.Images[rotaryVal];
 
-                    if ((byte)dipArr[0] == 1)
+                    if (dipArr[0] == 1)
                     {
                         lbSwitch[0].Left = ONPos;
                     }
@@ -606,7 +606,7 @@ namespace LANNOTRA
                         lbSwitch[0].Left = OFFPos;
                     }
 
-                    if ((byte)dipArr[1] == 1)
+                    if (dipArr[1] == 1)
                     {
                         lbSwitch[1].Left = ONPos;
                     }
@@ -615,7 +615,7 @@ namespace LANNOTRA
                         lbSwitch[1].Left = OFFPos;
                     }
 
-                    if ((byte)dipArr[2] == 1)
+                    if (dipArr[2] == 1)
                     {
                         lbSwitch[2].Left = ONPos;
                         hardwareConfig = false;
@@ -626,7 +626,7 @@ namespace LANNOTRA
                         lbSwitch[2].Left = OFFPos;
                     }
 
-                    if ((byte)dipArr[3] == 1)
+                    if (dipArr[3] == 1)
                     {
                         lbSwitch[3].Left = ONPos;
                     }
@@ -644,7 +644,7 @@ namespace LANNOTRA
                     rotaryVal = (byte)(typeCodeOriVal & 0x000F);
                     pRotary.Image = imgList.Images[rotaryVal];
 
-                    if ((byte)dipArr[0] == 1)
+                    if (dipArr[0] == 1)
                     {
                         lbSwitch[0].Left = ONPos;
                     }
@@ -653,7 +653,7 @@ namespace LANNOTRA
                         lbSwitch[0].Left = OFFPos;
                     }
 
-                    if ((byte)dipArr[1] == 1)
+                    if (dipArr[1] == 1)
                     {
                         hardwareConfig = false;
                         lbSwitch[1].Left = ONPos;
@@ -664,7 +664,7 @@ namespace LANNOTRA
                         lbSwitch[1].Left = OFFPos;
                     }
 
-                    if ((byte)dipArr[2] == 1)
+                    if (dipArr[2] == 1)
                     {
                         lbSwitch[2].Left = ONPos;
                     }
@@ -673,7 +673,7 @@ namespace LANNOTRA
                         lbSwitch[2].Left = OFFPos;
                     }
 
-                    if ((byte)dipArr[3] == 1)
+                    if (dipArr[3] == 1)
                     {
                         lbSwitch[3].Left = ONPos;
                     }
@@ -690,7 +690,7 @@ namespace LANNOTRA
                     rotaryVal = (byte)(typeCodeOriVal & 0x000F);
                     pRotary.Image = imgList.Images[rotaryVal];
 
-                    if ((byte)dipArr[5] == 1)
+                    if (dipArr[5] == 1)
                     {
                         lbSwitch[0].Left = ONPos;
                     }
@@ -699,7 +699,7 @@ namespace LANNOTRA
                         lbSwitch[0].Left = OFFPos;
                     }
 
-                    if ((byte)dipArr[4] == 1)
+                    if (dipArr[4] == 1)
                     {
                         hardwareConfig = false;
                         lbSwitch[1].Left = ONPos;
@@ -710,7 +710,7 @@ namespace LANNOTRA
                         lbSwitch[1].Left = OFFPos;
                     }
 
-                    if ((byte)dipArr[3] == 1)
+                    if (dipArr[3] == 1)
                     {
                         lbSwitch[2].Left = ONPos;
                     }
@@ -719,7 +719,7 @@ namespace LANNOTRA
                         lbSwitch[2].Left = OFFPos;
                     }
 
-                    if ((byte)dipArr[2] == 1)
+                    if (dipArr[2] == 1)
                     {
                         lbSwitch[3].Left = ONPos;
                     }
@@ -736,7 +736,7 @@ namespace LANNOTRA
                     rotaryVal = (byte)(typeCodeOriVal & 0x000F);
                     pRotary.Image = imgList.Images[rotaryVal];
 
-                    if ((byte)dipArr[0] == 1)
+                    if (dipArr[0] == 1)
                     {
                         lbSwitch[0].Left = ONPos;
                     }
@@ -745,7 +745,7 @@ namespace LANNOTRA
                         lbSwitch[0].Left = OFFPos;
                     }
 
-                    if ((byte)dipArr[1] == 1)
+                    if (dipArr[1] == 1)
                     {
                         lbSwitch[1].Left = ONPos;
                     }
@@ -754,7 +754,7 @@ namespace LANNOTRA
                         lbSwitch[1].Left = OFFPos;
                     }
 
-                    if ((byte)dipArr[2] == 1)
+                    if (dipArr[2] == 1)
                     {
                         lbSwitch[2].Left = ONPos;
                         hardwareConfig = false;
@@ -765,7 +765,7 @@ namespace LANNOTRA
                         lbSwitch[2].Left = OFFPos;
                     }
 
-                    if ((byte)dipArr[3] == 1)
+                    if (dipArr[3] == 1)
                     {
                         lbSwitch[3].Left = ONPos;
                     }
@@ -787,7 +787,7 @@ namespace LANNOTRA
 
                     for (int i = 0; i < 4; i++)
                     {
-                        if ((byte)dipArr[i] == 1)
+                        if (dipArr[i] == 1)
                         {
                             lbSwitch[i].Left = ONPos;
                         }
@@ -797,7 +797,7 @@ namespace LANNOTRA
                         }
                     }
 
-                    if ((byte)dipArr[1] == 1)
+                    if (dipArr[1] == 1)
                     {
                         hardwareConfig = false;
                     }
@@ -817,7 +817,7 @@ namespace LANNOTRA
                         // rows.
                         for (int i = 0; i < dipCount; i++)
                         {
-                            if ((byte)dipArr[i] == 1)
+                            if (dipArr[i] == 1)
                             {
                                 lbSwitch[i].Left = ONPos;
                             }
@@ -831,7 +831,7 @@ namespace LANNOTRA
                     {
                         for (int i = 0; i < 7; ++i)
                         {
-                            if ((byte)dipArr[i] == 1)
+                            if (dipArr[i] == 1)
                             {
                                 lbSwitch[i].Left = ONPos;
                             }
@@ -841,7 +841,7 @@ namespace LANNOTRA
                             }
                         }
 
-                        if ((byte)dipArr[8] == 1)
+                        if (dipArr[8] == 1)
                         {
                             lbSwitch[7].Left = ONPos;
                         }
@@ -850,7 +850,7 @@ namespace LANNOTRA
                             lbSwitch[7].Left = OFFPos;
                         }
 
-                        if ((byte)dipArr[9] == 1)
+                        if (dipArr[9] == 1)
                         {
                             lbSwitch[8].Left = ONPos;
                         }
@@ -860,7 +860,7 @@ namespace LANNOTRA
                         }
                     }
 
-                    if ((byte)dipArr[1] == 1)
+                    if (dipArr[1] == 1)
                     {
                         hardwareConfig = false;
                     }
@@ -876,7 +876,7 @@ namespace LANNOTRA
 
                     for (int i = 0; i < dipCount; i++)
                     {
-                        if ((byte)dipArr[i] == 1)
+                        if (dipArr[i] == 1)
                         {
                             lbSwitch[i].Left = ONPos;
                         }
@@ -887,7 +887,7 @@ namespace LANNOTRA
                     }
 
 
-                    if ((byte)dipArr[1] == 1)
+                    if (dipArr[1] == 1)
                     {
                         hardwareConfig = false;
                     }
@@ -950,7 +950,7 @@ namespace LANNOTRA
                         // dipArr[4] is both row 0 and bit 4 of aa.
                         for (int i = 4; i < (dipCount + 4); i++)
                         {
-                            if ((byte)dipArr[i] == 1)
+                            if (dipArr[i] == 1)
                             {
                                 lbSwitch[i - 4].Left = ONPos;
                             }
@@ -1002,7 +1002,7 @@ namespace LANNOTRA
 
                         for (int i = 4; i < (dipCount + 4); i++)
                         {
-                            if ((byte)dipArr[i] == 1)
+                            if (dipArr[i] == 1)
                             {
                                 lbSwitch[i - 4].Left = ONPos;
                             }

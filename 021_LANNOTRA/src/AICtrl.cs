@@ -1800,17 +1800,17 @@ namespace LANNOTRA
                                     }
                                     else if ( ID.IndexOf( "8018" ) >= 0 || ID.IndexOf( "9018" ) >= 0 ) /* 8018,819,9018  no need fval div by 10 , the other need */
                                     {
-                                        lbAI[i].Text = string.Format( "{0}", ( float )( fval / Var.gMEnginSize[TT] ) );
+                                        lbAI[i].Text = string.Format( "{0}", fval / Var.gMEnginSize[TT] );
                                     }
                                     else
                                     {
                                         if ( gIO.module.ID.IndexOf( "2005" ) >= 0 )
                                         {
-                                            lbAI[i].Text = string.Format( "{0:00000} [{1}]", fval, ( float )( fval / 100 ) );
+                                            lbAI[i].Text = string.Format( "{0:00000} [{1}]", fval, fval / 100 );
                                         }
                                         else
                                         {
-                                            lbAI[i].Text = string.Format( "{0:00000} [{1}]", fval, ( float )( fval / Var.gMEnginSize[TT] ) );
+                                            lbAI[i].Text = string.Format( "{0:00000} [{1}]", fval, fval / Var.gMEnginSize[TT] );
                                         }
                                     }
                                 }

@@ -789,7 +789,7 @@ namespace LANNOTRA
                 else if(gIO.module.useDataFormat == 1)
                 {
                     // Percent input is stored in engineering units: 50 % on 4~20 mA stores 12.
-                    realAO[chIndex] = (float)PercentToAO(tmpCode, aoFVal);
+                    realAO[chIndex] = PercentToAO(tmpCode, aoFVal);
                     realAOHex[chIndex] = (short)ToAOPercentHex(tmpCode, realAO[chIndex]);
                 }
                 else if(gIO.module.useDataFormat == 2)

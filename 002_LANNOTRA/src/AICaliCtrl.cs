@@ -390,9 +390,9 @@ namespace LANNOTRA
 			if (Var.waitReady())
 			{
 				if (gIO.multiTypeCode)
-                    rc = Protocol.SetChTypeCode(gIO, ref cmd, (short)selectedCh, (byte)calibtateType);
+                    rc = Protocol.SetChTypeCode(gIO, ref cmd, (short)selectedCh, calibtateType);
 				else
-                    rc = Protocol.SetModuleConfig(gIO, ref cmd, (byte)gIO.netAddress, (byte)calibtateType, (byte)gIO.CC, (byte)gIO.FF);
+                    rc = Protocol.SetModuleConfig(gIO, ref cmd, (byte)gIO.netAddress, calibtateType, (byte)gIO.CC, (byte)gIO.FF);
 				
 				if (rc != 0)
 				{

@@ -582,7 +582,7 @@ namespace LANNOTRA
             channel = (short)this.txtRFCh.Value;
             if(pan != this.preZTPan || channel != this.preZTCh)
             {
-                status = Protocol.SetRFNetWork(this.gIO, ref cDebug, (short)channel, (short)pan);
+                status = Protocol.SetRFNetWork(this.gIO, ref cDebug, channel, pan);
                 if (status == 0)
                     return true;
                 else
@@ -1158,7 +1158,7 @@ namespace LANNOTRA
                 {
                     // This is the inverse of the list order in LoadUI: code 0x10 selects entry 0
                     // and code 3 selects entry 13.
-                    cboBaudrate.SelectedIndex = 0x10 - (int)gIO.useBaudrate;
+                    cboBaudrate.SelectedIndex = 0x10 - gIO.useBaudrate;
                     baudrateIndex = cboBaudrate.SelectedIndex;
                     txtAddress.Enabled = false;
                     
@@ -1168,7 +1168,7 @@ namespace LANNOTRA
                     // Code 10 selects entry 0 and code 3 selects entry 7. A code outside 3-10
                     // gives a position outside the list, so the setter throws and the catch below
                     // reports the step reached.
-                    cboBaudrate.SelectedIndex = 10 - (int)gIO.useBaudrate;
+                    cboBaudrate.SelectedIndex = 10 - gIO.useBaudrate;
                     baudrateIndex = cboBaudrate.SelectedIndex;
                 }
 

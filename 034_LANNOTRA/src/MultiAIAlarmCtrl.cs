@@ -141,7 +141,7 @@ namespace LANNOTRA
         private short UpdateAIAlarm()
         {            
             string[] limitTip = new string[] { "Low_Alarm", "High_Alarm" };
-            short protocol = 0;
+            short err = 0;
             short ch = 0;
             CmdDebug cmd;
 
@@ -153,9 +153,9 @@ namespace LANNOTRA
                 {
                     cmd = new CmdDebug("EnableAI_" + limitTip[0]);
                     if (gIO.useProtocol > 0)                     
-                        protocol = AIProtocol.SetMultiAI_ChAlarmSetting_HiLo(gIO, ref cmd, 0, Var.gTypeMin[useChTypeCode[ch]] * Var.gMEnginSize[useChTypeCode[ch]], ch, "D", 0, (short)useChTypeCode[ch]);                        
+                        err = AIProtocol.SetMultiAI_ChAlarmSetting_HiLo(gIO, ref cmd, 0, Var.gTypeMin[useChTypeCode[ch]] * Var.gMEnginSize[useChTypeCode[ch]], ch, "D", 0, (short)useChTypeCode[ch]);                        
                     cmd = new CmdDebug("DisableAI_" + limitTip[0]);
-                    protocol = AIProtocol.DisableAI_Alarm(gIO, ref cmd, 0, ch);
+                    err = AIProtocol.DisableAI_Alarm(gIO, ref cmd, 0, ch);
                 }
                 else 
                 {
@@ -163,8 +163,8 @@ namespace LANNOTRA
                     // When useProtocol > 0, the limit is scaled by gMEnginSize before sending, and
                     // GetAlarmConfig divides by the same factor. For example, with a factor of
                     // 1000, 4.5 is sent as 4500 and read back as 4.5.
-                    if (gIO.useProtocol > 0) protocol = AIProtocol.SetMultiAI_ChAlarmSetting_HiLo(gIO, ref cmd, 0, loAlarmStruct[ch].alarmLimit * Var.gMEnginSize[useChTypeCode[ch]], ch, loAlarmStruct[ch].alarmMode, loAlarmStruct[ch].alarmDOCh, (short)useChTypeCode[ch]);
-                    else protocol = AIProtocol.SetMultiAI_ChAlarmSetting_HiLo(gIO, ref cmd, 0, loAlarmStruct[ch].alarmLimit, ch, loAlarmStruct[ch].alarmMode, loAlarmStruct[ch].alarmDOCh, (short)useChTypeCode[ch]);
+                    if (gIO.useProtocol > 0) err = AIProtocol.SetMultiAI_ChAlarmSetting_HiLo(gIO, ref cmd, 0, loAlarmStruct[ch].alarmLimit * Var.gMEnginSize[useChTypeCode[ch]], ch, loAlarmStruct[ch].alarmMode, loAlarmStruct[ch].alarmDOCh, (short)useChTypeCode[ch]);
+                    else err = AIProtocol.SetMultiAI_ChAlarmSetting_HiLo(gIO, ref cmd, 0, loAlarmStruct[ch].alarmLimit, ch, loAlarmStruct[ch].alarmMode, loAlarmStruct[ch].alarmDOCh, (short)useChTypeCode[ch]);
                 }
                     
 
@@ -173,22 +173,22 @@ namespace LANNOTRA
                 if (hiAlarmStruct[ch].alarmMode == "D")
                 {                    
                     if (gIO.useProtocol > 0)
-                        protocol = AIProtocol.SetMultiAI_ChAlarmSetting_HiLo(gIO, ref cmd, 1, Var.gTypeMax[useChTypeCode[ch]] * Var.gMEnginSize[useChTypeCode[ch]], ch, "M", 0, (short)useChTypeCode[ch]);                    
+                        err = AIProtocol.SetMultiAI_ChAlarmSetting_HiLo(gIO, ref cmd, 1, Var.gTypeMax[useChTypeCode[ch]] * Var.gMEnginSize[useChTypeCode[ch]], ch, "M", 0, (short)useChTypeCode[ch]);                    
                     cmd = new CmdDebug("DisableAI_" + limitTip[1]);
-                    protocol = AIProtocol.DisableAI_Alarm(gIO, ref cmd, 1, ch);
+                    err = AIProtocol.DisableAI_Alarm(gIO, ref cmd, 1, ch);
                 }
                 else 
                 {
                     cmd = new CmdDebug("EnableAI_" + limitTip[1]);
                     if (gIO.useProtocol > 0)                        
-                        protocol = AIProtocol.SetMultiAI_ChAlarmSetting_HiLo(gIO, ref cmd, 1, hiAlarmStruct[ch].alarmLimit * Var.gMEnginSize[useChTypeCode[ch]], ch, hiAlarmStruct[ch].alarmMode, hiAlarmStruct[ch].alarmDOCh, (short)useChTypeCode[ch]);
+                        err = AIProtocol.SetMultiAI_ChAlarmSetting_HiLo(gIO, ref cmd, 1, hiAlarmStruct[ch].alarmLimit * Var.gMEnginSize[useChTypeCode[ch]], ch, hiAlarmStruct[ch].alarmMode, hiAlarmStruct[ch].alarmDOCh, (short)useChTypeCode[ch]);
                     else
-                        protocol = AIProtocol.SetMultiAI_ChAlarmSetting_HiLo(gIO, ref cmd, 1, hiAlarmStruct[ch].alarmLimit, ch, hiAlarmStruct[ch].alarmMode, hiAlarmStruct[ch].alarmDOCh, (short)useChTypeCode[ch]);
+                        err = AIProtocol.SetMultiAI_ChAlarmSetting_HiLo(gIO, ref cmd, 1, hiAlarmStruct[ch].alarmLimit, ch, hiAlarmStruct[ch].alarmMode, hiAlarmStruct[ch].alarmDOCh, (short)useChTypeCode[ch]);
                 }                    
             }
             // Only the result of the last call is returned, so earlier failures in the loop are
             // not reported.
-            return protocol;
+            return err;
         }
         
         /// <summary>

@@ -31,7 +31,7 @@ namespace LANNOTRA
 		private int     selectedCh = 0;
 		private int     zeroCh = -1;
 		private int     spanCh = -1;
-		private byte	calibtateType = 0xFF;
+		private byte	calibrateType = 0xFF;
 		private byte	selectedType = 0xFF;
 		private bool	needCaliByCh = false;
 		private string	zeroInput = string.Empty;
@@ -390,9 +390,9 @@ namespace LANNOTRA
 			if (Var.waitReady())
 			{
 				if (gIO.multiTypeCode)
-                    rc = Protocol.SetChTypeCode(gIO, ref cmd, (short)selectedCh, calibtateType);
+                    rc = Protocol.SetChTypeCode(gIO, ref cmd, (short)selectedCh, calibrateType);
 				else
-                    rc = Protocol.SetModuleConfig(gIO, ref cmd, (byte)gIO.netAddress, calibtateType, (byte)gIO.CC, (byte)gIO.FF);
+                    rc = Protocol.SetModuleConfig(gIO, ref cmd, (byte)gIO.netAddress, calibrateType, (byte)gIO.CC, (byte)gIO.FF);
 				
 				if (rc != 0)
 				{
@@ -418,28 +418,28 @@ namespace LANNOTRA
                         {
                             if (gIO.module.hVersion < 0xA108)
                             {
-                                calibtateType = (byte)Var.gCaliTypeCode_19_0[selectedType];
+                                calibrateType = (byte)Var.gCaliTypeCode_19_0[selectedType];
                             }
                             else
                             {
-                                calibtateType = (byte)Var.gCaliTypeCode_19_1[selectedType];
+                                calibrateType = (byte)Var.gCaliTypeCode_19_1[selectedType];
                             }
                         }
                         else
-                            calibtateType = (byte)Var.gCaliTypeCode[selectedType];
+                            calibrateType = (byte)Var.gCaliTypeCode[selectedType];
                     }
                     else
-                        calibtateType = (byte)Var.gCaliTypeCode[selectedType];
+                        calibrateType = (byte)Var.gCaliTypeCode[selectedType];
                 }
                 else
-                    calibtateType = (byte)Var.gCaliTypeCode[selectedType];
+                    calibrateType = (byte)Var.gCaliTypeCode[selectedType];
 				
 				// The zero and span source texts are indexed by the mapped calibration type, not
 				// by the type selected in the list.
-				zeroInput = Var.gCaliZero[calibtateType];
-				spanInput = Var.gCaliSpan[calibtateType];
+				zeroInput = Var.gCaliZero[calibrateType];
+				spanInput = Var.gCaliSpan[calibrateType];
 
-				lbCalibrateType.Text = "[" + calibtateType.ToString("X2") + "h]" + Var.gsRangeCode[calibtateType];
+				lbCalibrateType.Text = "[" + calibrateType.ToString("X2") + "h]" + Var.gsRangeCode[calibrateType];
 				lbSrcMsg.Text = zeroInput;
 
 				if (selectedType == 0x06 || selectedType == 0x07 || selectedType == 0x0D
@@ -627,7 +627,7 @@ namespace LANNOTRA
 			lbUpdateCh.Text = "CH:" + selectedCh + " Value";
 			// Types 04, 05, 09 and 0A are shown with 2 integer and 4 decimal digits; all others
 			// use 3 and 3.
-			if (calibtateType != 0x04 && calibtateType != 0x05 && calibtateType != 0x09 && calibtateType != 0x0A)
+			if (calibrateType != 0x04 && calibrateType != 0x05 && calibrateType != 0x09 && calibrateType != 0x0A)
 				txtAI.Text = string.Format("{0}", Utility.Float2Str(gIO.AIFloat[selectedCh], 3, 3));
 			else
 				txtAI.Text = string.Format("{0}", Utility.Float2Str(gIO.AIFloat[selectedCh], 2, 4));
@@ -639,7 +639,7 @@ namespace LANNOTRA
         {
             // This only raises the change event; the type code is written by handlers elsewhere,
             // not by SetTypeCode here.
-            EventCenter.OnChTypeCodeChanged((short)selectedCh, (short)calibtateType,0,0);
+            EventCenter.OnChTypeCodeChanged((short)selectedCh, (short)calibrateType,0,0);
         }
 	}
 }

@@ -60,7 +60,7 @@ namespace LANNOTRA
         /// <summary>
         /// 0xFF means no type has been chosen from the combobox yet.
         /// </summary>
-        byte calibtateType = 0xFF;
+        byte calibrateType = 0xFF;
         byte selectedType = 0xFF;
 
         string CaliMsg = string.Empty;
@@ -491,8 +491,8 @@ namespace LANNOTRA
         {            
             // Changing the type rewrites the instructions first and then reconfigures the module
             // for the new type.
-            calibtateType = System.Convert.ToByte(cboCaliType.Text.Substring(1, 2), 16);
-            ShowCaliSteps(calibtateType);
+            calibrateType = System.Convert.ToByte(cboCaliType.Text.Substring(1, 2), 16);
+            ShowCaliSteps(calibrateType);
             UpdateCalibtateChType();
         }
         #endregion

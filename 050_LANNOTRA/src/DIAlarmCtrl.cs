@@ -592,10 +592,10 @@ namespace LANNOTRA
                         flag[chNo] = 0;
                     }
 
-                    short thermoType = 0;
+                    short channelMask = 0;
                     // Packs the per-channel 0/1 flags into the single value the set command takes.
-                    thermoType = (short)Utility.BitToLong(flag, (int)gIO.module.diCh);
-                    err = DIOProtocol.SetDIChAlarmConig(gIO, ref cmd, thermoType);
+                    channelMask = (short)Utility.BitToLong(flag, (int)gIO.module.diCh);
+                    err = DIOProtocol.SetDIChAlarmConig(gIO, ref cmd, channelMask);
                     if (err == 0)
                     {
                         // Re-reading keeps diEnableBit in step with the device before the next
@@ -633,9 +633,9 @@ namespace LANNOTRA
                         flag[chNo] = 0;
                     }
 
-                    short thermoType = 0;
-                    thermoType = (short)Utility.BitToLong(flag, (int)gIO.module.diCh);
-                    err = DIOProtocol.SetDIChShortCircuitAlarmConig(gIO, ref cmd, thermoType);
+                    short channelMask = 0;
+                    channelMask = (short)Utility.BitToLong(flag, (int)gIO.module.diCh);
+                    err = DIOProtocol.SetDIChShortCircuitAlarmConig(gIO, ref cmd, channelMask);
                     if (err == 0)
                     {
                         // Also clears alarmModeUpdate, so the next poll resyncs the mode combo.

@@ -202,12 +202,12 @@ namespace LANNOTRA {
                                     // Only the first module entry with the same title is used. Its
                                     // position x then indexes cmdDescList, which runs in step with
                                     // offlineTitleList.
-                                    foreach (string tit1e in gIO.offlineTitleList) {
-                                        if (title == tit1e) {
+                                    foreach (string moduleTitle in gIO.offlineTitleList) {
+                                        if (title == moduleTitle) {
                                             ckExist = true;
                                             sIO = gIO.cmdDescList[x];
                                             if (sIO == string.Empty) sIO = "NONE";
-                                            symStr = string.Format("{0} = {1}", tit1e, sIO);
+                                            symStr = string.Format("{0} = {1}", moduleTitle, sIO);
                                             break;
                                         }
                                         x++;
@@ -320,12 +320,12 @@ namespace LANNOTRA {
                                     k = 0;
                                     // Only the first file entry with the same title is used, and k
                                     // then indexes tempDescList.
-                                    foreach (string tit1e in gIO.tempTitleList) {
-                                        if (title == tit1e) {
+                                    foreach (string fileTitle in gIO.tempTitleList) {
+                                        if (title == fileTitle) {
                                             ckExist = true;
                                             s = gIO.tempDescList[k];
                                             if (s == string.Empty) s = "NONE";
-                                            str = string.Format("{0} = {1}", tit1e, s);
+                                            str = string.Format("{0} = {1}", fileTitle, s);
                                             break;
                                         }
                                         k++;
@@ -451,12 +451,12 @@ namespace LANNOTRA {
                                 /*** load data from module ***/
                                 x = 0;
                                 // Only the first module entry with the same title is used.
-                                foreach (string title1 in gIO.modGETTitleList) {
-                                    if (title == title1) {
+                                foreach (string moduleTitle in gIO.modGETTitleList) {
+                                    if (title == moduleTitle) {
                                         ckExist = true;
                                         sIO = gIO.cmdDescList[x];
                                         if (sIO == string.Empty) sIO = "NONE";
-                                        symStr = string.Format("{0} = {1}", title1, sIO);
+                                        symStr = string.Format("{0} = {1}", moduleTitle, sIO);
                                         break;
                                     }
                                     x++;
@@ -490,12 +490,12 @@ namespace LANNOTRA {
                                 /*** load data from configure file ***/
                                 k = 0;
                                 // Only the first file entry with the same title is used.
-                                foreach (string title1 in gIO.tempTitleList) {
-                                    if (title == title1) {
+                                foreach (string fileTitle in gIO.tempTitleList) {
+                                    if (title == fileTitle) {
                                         ckExist = true;
                                         s = gIO.tempDescList[k];
                                         if (s == string.Empty) s = "NONE";
-                                        str = string.Format("{0} = {1}", title1, s);
+                                        str = string.Format("{0} = {1}", fileTitle, s);
                                         break;
                                     }
                                     k++;

@@ -112,7 +112,7 @@ namespace LANNOTRA
                 }
             }
             
-            uiCtrl = new ComponentUICtrl(gIO, (System.Windows.Forms.UserControl)this);
+            uiCtrl = new ComponentUICtrl(gIO, this);
             uiCtrl.GetUIText();
             if (!gIO.LangSaved)
             {

@@ -213,7 +213,7 @@ namespace LANNOTRA
 
             // Created after InitDO so that the collected texts include the dynamically added
             // checkboxes and buttons.
-            uiCtrl = new ComponentUICtrl(gIO, (UserControl)this);
+            uiCtrl = new ComponentUICtrl(gIO, this);
             uiCtrl.GetUIText();
 
             // With no saved language, the texts just collected are stored as English before being

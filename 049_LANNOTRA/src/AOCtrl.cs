@@ -189,7 +189,7 @@ namespace LANNOTRA
             // Set only after the combos are filled, so the change and copy-to-all handlers ignore
             // the selections made during setup.
             activated = true;
-            uiCtrl = new ComponentUICtrl(gIO, (UserControl)this);
+            uiCtrl = new ComponentUICtrl(gIO, this);
             uiCtrl.GetUIText();
 
             if (!gIO.LangSaved)

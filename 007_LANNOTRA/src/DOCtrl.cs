@@ -233,10 +233,10 @@ namespace LANNOTRA
 				{
 					short iRet = 0;
 					CmdDebug cmd = new CmdDebug("GetDOPowerON");
-					uint d1 = 0;
-					byte[] d2 = new byte[DOCh];
-					iRet = DIOProtocol.GetDOPowerON(gIO, ref cmd, ref d1, d2);
-					OffLineDO = d1;
+					uint powerOnWord = 0;
+					byte[] powerOnBits = new byte[DOCh];
+					iRet = DIOProtocol.GetDOPowerON(gIO, ref cmd, ref powerOnWord, powerOnBits);
+					OffLineDO = powerOnWord;
 				}
                 // With autoConfig online, the settings buttons start disabled. UpdateDO enables
                 // them again once "Read DO" is selected.
@@ -362,7 +362,7 @@ namespace LANNOTRA
         {
             {
                 short iRet = 0;
-                uint d1 = 0, d2 = 0, d3 = 0;
+                uint doWord = 0, d2 = 0, d3 = 0;
                 CmdDebug cmd = new CmdDebug("GetPower_Safe_AI");
                 byte[] doval = new byte[DOCh];
 
@@ -374,21 +374,21 @@ namespace LANNOTRA
                     lbDOStatus.BackColor = this.BackColor;
                     if (gIO.module.autoConfig && !OffLineFlag && !gIO.isOffline)
                     {
-                        d1 = 0;
-                        byte[] d2a = new byte[gIO.module.doCh];
+                        doWord = 0;
+                        byte[] doBits = new byte[gIO.module.doCh];
                         cmd = new CmdDebug("ReadDO");
 
                         // This branch is only entered when OffLineFlag is false, so the OffLineDO
                         // path here is not taken.
                         if (OffLineFlag && gIO.useProtocol < 1)
                         {
-                            d1 = OffLineDO;
-                            Protocol.toBinary(d1, DOCh, d2a);
+                            doWord = OffLineDO;
+                            Protocol.toBinary(doWord, DOCh, doBits);
                             iRet = 0;
                         }
                         else
                         {
-                            iRet = DIOProtocol.ReadDO(gIO, ref cmd, ref d1, d2a);
+                            iRet = DIOProtocol.ReadDO(gIO, ref cmd, ref doWord, doBits);
                         }
                         if (iRet == 0)
                         {
@@ -400,24 +400,24 @@ namespace LANNOTRA
                                 // 2 digits (5 becomes "05h"), up to 16 gives 4, and more gives 8.
                                 if (DOCh <= 8)
                                 {
-                                    lbDOHex.Text = d1.ToString("X2") + "h";
+                                    lbDOHex.Text = doWord.ToString("X2") + "h";
                                 }
                                 else if ((DOCh > 8) && (DOCh <= 16))
                                 {
-                                    lbDOHex.Text = d1.ToString("X4") + "h";
+                                    lbDOHex.Text = doWord.ToString("X4") + "h";
                                 }
                                 else
                                 {
-                                    lbDOHex.Text = d1.ToString("X8") + "h";
+                                    lbDOHex.Text = doWord.ToString("X8") + "h";
                                 }
                             }
                             // doBit is replaced by the array just read, so later writes start from
                             // the device's actual state.
-                            doBit = d2a;
+                            doBit = doBits;
                             for (int i = 0; i < DOCh; i++)
                             {
                                 btnDO[i].Enabled = true;
-                                if (d2a[i] == 1)
+                                if (doBits[i] == 1)
                                     btnDO[i].Checked = true;
                                 else
                                     btnDO[i].Checked = false;
@@ -456,21 +456,21 @@ namespace LANNOTRA
                                 btnSafeValue.Enabled = true;
                             }
                         }
-                        d1 = 0;
-                        byte[] d2a = new byte[gIO.module.doCh];
+                        doWord = 0;
+                        byte[] doBits = new byte[gIO.module.doCh];
                         cmd = new CmdDebug("ReadDO");
 
                         // Offline without a protocol, the display comes from the last word written
                         // locally, not from the device.
                         if (OffLineFlag && gIO.useProtocol < 1)
                         {
-                            d1 = OffLineDO;
-                            Protocol.toBinary(d1, DOCh, d2a);
+                            doWord = OffLineDO;
+                            Protocol.toBinary(doWord, DOCh, doBits);
                             iRet = 0;
                         }
                         else
                         {
-                            iRet = DIOProtocol.ReadDO(gIO, ref cmd, ref d1, d2a);
+                            iRet = DIOProtocol.ReadDO(gIO, ref cmd, ref doWord, doBits);
                         }
                         if (iRet == 0)
                         {
@@ -478,21 +478,21 @@ namespace LANNOTRA
                             lbDOHex.ForeColor = System.Drawing.Color.White;
                             if (DOCh <= 8)
                             {
-                                lbDOHex.Text = d1.ToString("X2") + "h";
+                                lbDOHex.Text = doWord.ToString("X2") + "h";
                             }
                             else if ((DOCh > 8) && (DOCh <= 16))
                             {
-                                lbDOHex.Text = d1.ToString("X4") + "h";
+                                lbDOHex.Text = doWord.ToString("X4") + "h";
                             }
                             else
                             {
-                                lbDOHex.Text = d1.ToString("X8") + "h";
+                                lbDOHex.Text = doWord.ToString("X8") + "h";
                             }
-                            doBit = d2a;
+                            doBit = doBits;
                             for (int i = 0; i < DOCh; i++)
                             {
                                 btnDO[i].Enabled = true;
-                                if (d2a[i] == 1)
+                                if (doBits[i] == 1)
                                     btnDO[i].Checked = true;
                                 else
                                     btnDO[i].Checked = false;
@@ -777,24 +777,24 @@ namespace LANNOTRA
         {
             short iRet = 0;
             CmdDebug cmd = new CmdDebug("SetPower_Safe_AI");
-            ushort d1 = 0;
+            ushort powerOnWord = 0;
             for (int i = 0; i < DOCh; i++)
             {
                 // The sum is cast to ushort, so only the low 16 bits (channels 0 to 15) reach
                 // SetPower_Safe_AI.
-                d1 = (ushort)(d1 + (powerOnBit[i] << i));
+                powerOnWord = (ushort)(powerOnWord + (powerOnBit[i] << i));
             }
-            ushort d2 = 0;
+            ushort safeWord = 0;
             for (int i = 0; i < DOCh; i++)
             {
                 // Uses the same bit packing as above, applied to safeBit.
-                d2 = (ushort)(d2 + (safeBit[i] << i));
+                safeWord = (ushort)(safeWord + (safeBit[i] << i));
             }
-            iRet = AIProtocol.SetPower_Safe_AI(gIO, ref cmd, d1, d2);
+            iRet = AIProtocol.SetPower_Safe_AI(gIO, ref cmd, powerOnWord, safeWord);
             if (iRet == 0)
             {
-                powerONValue = d1;
-                safeValue = d2;
+                powerONValue = powerOnWord;
+                safeValue = safeWord;
             }
             return iRet;
         }
@@ -818,12 +818,12 @@ namespace LANNOTRA
                     else
                     {
                         cmd = new CmdDebug("SetPowerOnValue");
-                        uint d1 = 0;
+                        uint powerOnWord = 0;
                         for (int i = 0; i < DOCh; i++)
                         {
-                            d1 = d1 + ((uint)doBit[i] << i);
+                            powerOnWord = powerOnWord + ((uint)doBit[i] << i);
                         }
-                        si = DIOProtocol.SetDOPowerON(gIO, ref cmd, d1);
+                        si = DIOProtocol.SetDOPowerON(gIO, ref cmd, powerOnWord);
                     }
                     // The status is read back so that the checkbox and the Power On button follow
                     // what the device reports, not what the user clicked.

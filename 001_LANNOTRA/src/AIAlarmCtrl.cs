@@ -678,12 +678,12 @@ namespace LANNOTRA
            
             short Ret = 0;
             short Mode = 0;
-            short V2 = 0;
-            short V3 = 0;
+            short doValue = 0;
+            short diValue = 0;
             CmdDebug CMD = new CmdDebug("GetAlarmStatus_DIO");
             if (!gIO.quit)
             {
-                Ret = AIProtocol.GetSimpleAI_AlarmStatus_DIO (gIO, ref CMD, ref Mode, ref V2, ref V3);
+                Ret = AIProtocol.GetSimpleAI_AlarmStatus_DIO (gIO, ref CMD, ref Mode, ref doValue, ref diValue);
                 if (Ret == 0)
                 {
                     cboAlarmMode[0].SelectedIndex = Mode;

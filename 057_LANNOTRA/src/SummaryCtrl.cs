@@ -30,15 +30,15 @@ namespace LANNOTRA {
 
             this.Size = new Size(width, height);
             // This layout must come after InitializeComponent, or the designer positions would
-            // replace it. For 839 x 481: the button top is 481 - 27 - 5 = 449, z = 419, lstIO
+            // replace it. For 839 x 481: the button top is 481 - 27 - 5 = 449, halfWidth = 419, lstIO
             // spans 2..419 (width 417), lstFile starts at 421 with the same width, and the list
             // height is 449 - 22 - 10 = 417.
             btnCmdConfig.Top = height - btnCmdConfig.Height - 5;
-            int z = (this.Width / 2);
+            int halfWidth = (this.Width / 2);
             lstIO.Left = 2;
-            lstFile.Left = z + 2;
+            lstFile.Left = halfWidth + 2;
             lbFromFile.Left = lstFile.Left;
-            lstIO.Width = z - 2;
+            lstIO.Width = halfWidth - 2;
             lstFile.Width = lstIO.Width;
             lstIO.Height = btnCmdConfig.Top - lbLSTIO.Height - 10;
             lstFile.Height = lstIO.Height;

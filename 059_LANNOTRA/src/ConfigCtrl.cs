@@ -1814,7 +1814,7 @@ namespace LANNOTRA
                             // go back to the old address.
                             if (ckZTSoftware.Checked || gIO.module.ID.Substring(0, 3) == "tZT")
                             {
-                                short wt1 = gIO.netAddress;
+                                short oldAddress = gIO.netAddress;
                                 string name = string.Empty;
                                 gIO.netAddress = moduleId;
                                 errorCode = Protocol.GetModuleName(gIO, ref name);
@@ -1825,8 +1825,8 @@ namespace LANNOTRA
                                 }
                                 else
                                 {
-                                    gIO.netAddress = wt1;
-                                    txtAddress.Value = wt1;
+                                    gIO.netAddress = oldAddress;
+                                    txtAddress.Value = oldAddress;
                                     EventCenter.UpdateAddress(gIO);
                                 }
                             }

@@ -36,10 +36,10 @@ public class eventLog : UserControl
 		}
 		uiCtrl.LoadUIText();
 		lstEvent.Items.Clear();
-		string[] array = Var.msg_EnableLogCmd.Split(new char[1] { '\n' });
-		for (int i = 0; i < array.Length; i++)
+		string[] lines = Var.msg_EnableLogCmd.Split(new char[1] { '\n' });
+		for (int i = 0; i < lines.Length; i++)
 		{
-			lstEvent.Items.Add(array[i]);
+			lstEvent.Items.Add(lines[i]);
 		}
 	}
 

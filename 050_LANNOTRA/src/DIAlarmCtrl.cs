@@ -569,13 +569,13 @@ namespace LANNOTRA
             // arrays directly.
             short chNo = short.Parse(((CheckBox)sender).Tag.ToString());
             short err = -1;
-            byte[] flag = new byte[gIO.module.diCh];
+            byte[] enableBits = new byte[gIO.module.diCh];
             CmdDebug cmd = new CmdDebug("SetDIChAlarmConig");
             // The command starts from the cached state rather than the other checkboxes, so only
             // the clicked channel changes.
             for (int i = 0; i < gIO.module.diCh; i++)
             {
-                flag[i] = diEnableBit[i];
+                enableBits[i] = diEnableBit[i];
             }
 
             if (activated)
@@ -585,16 +585,16 @@ namespace LANNOTRA
                 {
                     if (ckDIAlarm[chNo].Checked == true)
                     {
-                        flag[chNo] = 1;
+                        enableBits[chNo] = 1;
                     }
                     else
                     {
-                        flag[chNo] = 0;
+                        enableBits[chNo] = 0;
                     }
 
                     short channelMask = 0;
                     // Packs the per-channel 0/1 flags into the single value the set command takes.
-                    channelMask = (short)Utility.BitToLong(flag, (int)gIO.module.diCh);
+                    channelMask = (short)Utility.BitToLong(enableBits, (int)gIO.module.diCh);
                     err = DIOProtocol.SetDIChAlarmConig(gIO, ref cmd, channelMask);
                     if (err == 0)
                     {
@@ -611,12 +611,12 @@ namespace LANNOTRA
         {
             short chNo = short.Parse(((CheckBox)sender).Tag.ToString());
             short err = -1;
-            byte[] flag = new byte[gIO.module.diCh];
+            byte[] enableBits = new byte[gIO.module.diCh];
             CmdDebug cmd = new CmdDebug("SetDIChShortCircuitAlarmConig");
             for (int i = 0; i < gIO.module.diCh; i++)
             {
                 // Same scheme as SetDIChAlarm, but using the short-circuit cache and command.
-                flag[i] = shortEnableBit[i];
+                enableBits[i] = shortEnableBit[i];
             }
 
             if (activated)
@@ -626,15 +626,15 @@ namespace LANNOTRA
                 {
                     if (ckShortAlarm[chNo].Checked == true)
                     {
-                        flag[chNo] = 1;
+                        enableBits[chNo] = 1;
                     }
                     else
                     {
-                        flag[chNo] = 0;
+                        enableBits[chNo] = 0;
                     }
 
                     short channelMask = 0;
-                    channelMask = (short)Utility.BitToLong(flag, (int)gIO.module.diCh);
+                    channelMask = (short)Utility.BitToLong(enableBits, (int)gIO.module.diCh);
                     err = DIOProtocol.SetDIChShortCircuitAlarmConig(gIO, ref cmd, channelMask);
                     if (err == 0)
                     {

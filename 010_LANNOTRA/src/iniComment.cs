@@ -288,12 +288,12 @@ namespace LANNOTRA
                         if (gIO.offlineCmdList.Count > 0)
                         {
                             // save offline cmd to ini
-                            string[] strArray = saveDlg.FileName.Split('\\');
-                            configFile = strArray[strArray.Length - 1];
+                            string[] pathParts = saveDlg.FileName.Split('\\');
+                            configFile = pathParts[pathParts.Length - 1];
                             defaultFolder = string.Empty;
-                            for (int i = 0; i < strArray.Length - 1; i++)
+                            for (int i = 0; i < pathParts.Length - 1; i++)
                             {
-                                defaultFolder += strArray[i] + "\\";
+                                defaultFolder += pathParts[i] + "\\";
                             }
 
                             Document.remoteConfigPath = defaultFolder;
@@ -322,12 +322,12 @@ namespace LANNOTRA
                             if (gIO.offlineCmdList.Count > 0)
                             {
                                 // save offline cmd to ini
-                                string[] strArray = saveDlg.FileName.Split('\\');
-                                configFile = strArray[strArray.Length - 1];
+                                string[] pathParts = saveDlg.FileName.Split('\\');
+                                configFile = pathParts[pathParts.Length - 1];
                                 defaultFolder = string.Empty;
-                                for (int i = 0; i < strArray.Length - 1; i++)
+                                for (int i = 0; i < pathParts.Length - 1; i++)
                                 {
-                                    defaultFolder += strArray[i] + @"\";
+                                    defaultFolder += pathParts[i] + @"\";
                                 }
 
                                 Document.autoConfigPath = defaultFolder + @"\";
@@ -357,12 +357,12 @@ namespace LANNOTRA
                                 configFile = saveDlg.FileName;
 
                                 // save offline cmd to ini
-                                string[] strArray = saveDlg.FileName.Split('\\');
-                                configFile = strArray[strArray.Length - 1];
+                                string[] pathParts = saveDlg.FileName.Split('\\');
+                                configFile = pathParts[pathParts.Length - 1];
                                 defaultFolder = string.Empty;
-                                for (int i = 0; i < strArray.Length - 1; i++)
+                                for (int i = 0; i < pathParts.Length - 1; i++)
                                 {
-                                    defaultFolder += strArray[i] + "\\";
+                                    defaultFolder += pathParts[i] + "\\";
                                 }
 
                                 // The file name comes from Utility.ToIOParameter, not from the
@@ -381,14 +381,14 @@ namespace LANNOTRA
                                 // The count is written in hex, so 12 commands give "TOTAL=C".
                                 Comments.Add("TOTAL=" + string.Format("{0:X}", (gIO.offlineCmdList.Count)));
 
-                                int i2 = 0;
+                                int cmdIndex = 0;
                                 // offlineTitleList is read by the same index as offlineCmdList. It
                                 // needs at least as many entries, and each line is written as
                                 // "title=command".
                                 foreach (string s in gIO.offlineCmdList)
                                 {
-                                    Comments.Add(string.Format("{0}={1}", gIO.offlineTitleList[i2], s));
-                                    i2++;
+                                    Comments.Add(string.Format("{0}={1}", gIO.offlineTitleList[cmdIndex], s));
+                                    cmdIndex++;
                                 }
 
                                 l.Overwrite(Comments);

@@ -2836,18 +2836,18 @@ namespace LANNOTRA
 
                 // Width fits the rightmost control plus a margin: the OVP Set button for CIS IDs,
                 // else the wider of the Write column and the safe-value button.
-                int w = btnAO[0].Left + btnAO[0].Width + 40;
-                int anotherw = btnSetSafeValue.Left + btnSetSafeValue.Width + 40;
+                int writeColumnWidth = btnAO[0].Left + btnAO[0].Width + 40;
+                int safeButtonWidth = btnSetSafeValue.Left + btnSetSafeValue.Width + 40;
                 if (ID.IndexOf("CIS") >= 0)
                 {
                     this.Width = btnOvp[0].Left + btnOvp[0].Width + 20;
                 }
                 else
                 {
-                    if (w > anotherw)
-                        this.Width = w;
+                    if (writeColumnWidth > safeButtonWidth)
+                        this.Width = writeColumnWidth;
                     else
-                        this.Width = anotherw;
+                        this.Width = safeButtonWidth;
                 }
                 this.Height = rdoSA.Top + rdoSA.Height + 20;
             }

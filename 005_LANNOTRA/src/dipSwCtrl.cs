@@ -15,7 +15,7 @@ namespace LANNOTRA {
 
         private CIO gIO;
         private bool OffLineFlag = false;
-        private bool actived = false;
+        private bool activated = false;
         private bool leftSide = false;
 
         private System.Windows.Forms.Label[] lbBar;

@@ -16,7 +16,7 @@ namespace LANNOTRA
         #region member variables
         private CIO gIO;
         private bool OffLineFlag;
-        private bool actived;
+        private bool activated;
         private Label[] lbBar;
         private Label[] lbSwitch;
         private Label[] lbIndex;

@@ -68,9 +68,9 @@ namespace LANNOTRA
                     GetChCJCOffset( i );
                 }
             }
-            // Handlers check actived before sending anything. The Get readers clear it while they
+            // Handlers check activated before sending anything. The Get readers clear it while they
             // set control states, so their own updates do not echo back to the module.
-            actived = true;
+            activated = true;
 
             uiCtrl = new ComponentUICtrl( gIO, this );
             uiCtrl.GetUIText();
@@ -121,7 +121,7 @@ namespace LANNOTRA
         private bool OffLineFlag = false;
         private bool ifMultiTypeCode = false;
         public byte[] channelTypeCode;
-        private bool actived = false;
+        private bool activated = false;
         private short[] hArray;
         private float[] fArray;
         private byte[] channelEnableBit;
@@ -641,7 +641,7 @@ namespace LANNOTRA
                     cboChType[i].Location = new Point( startLeft + ( i / delCh ) * left, lbAI[i].Top );
                     Controls.Add( cboChType[i] );
                     // The handler is attached while the combo is still empty. InitChTypeCode fills
-                    // it later, and selections made by GetChTypeCode are ignored because actived
+                    // it later, and selections made by GetChTypeCode are ignored because activated
                     // is false at that point.
                     cboChType[i].SelectedIndexChanged += new System.EventHandler( this.OnCHTypeCodeChanged );
                     if ( i == 0 )
@@ -815,7 +815,7 @@ namespace LANNOTRA
                     }
                 }
             }
-            // First read of the channel enable mask. It sets the checkboxes while actived is
+            // First read of the channel enable mask. It sets the checkboxes while activated is
             // false.
             if ( aiCh > 3 || ID == "87016" || ID == "tAD2" )
             {
@@ -929,7 +929,7 @@ namespace LANNOTRA
         /// </summary>
         private void OnCHSelectChanged( Object sender, System.EventArgs e )
         {
-            if ( actived )
+            if ( activated )
             {
                 short ec = 0;
                 if ( ( ( RadioButton )sender ).Name.Substring( 0, 3 ) == "RDO" )
@@ -1071,12 +1071,12 @@ namespace LANNOTRA
         /// <summary>
         /// Builds the enable mask from all checkboxes, sends it, then reads it back. Bit i is
         /// channel i: channels 0, 2 and 3 checked give 1 + 4 + 8 = 13. The handler is ignored while
-        /// actived is false, which covers the checkbox updates made by GetChannelStatus.
+        /// activated is false, which covers the checkbox updates made by GetChannelStatus.
         /// </summary>
         private void OnCHStatusChanged( Object sender, System.EventArgs e )
         {
             uint chStatus = 0;
-            if ( actived )
+            if ( activated )
             {
                 Var.waitFlag = true;
                 if ( Var.waitReady() )
@@ -1107,7 +1107,7 @@ namespace LANNOTRA
             {
                 chStatus += ( uint )( 1 << i );
             }
-            if ( actived )
+            if ( activated )
             {
                 Var.waitFlag = true;
                 if ( Var.waitReady() )
@@ -1159,7 +1159,7 @@ namespace LANNOTRA
             {
                 // Cleared so the Checked changes below do not fire OnCHStatusChanged back at the
                 // module.
-                actived = false;
+                activated = false;
                 ec = Protocol.GetChannelStatus( gIO, ref cc, ref status );
                 if ( ec == 0 )
                 {
@@ -1179,7 +1179,7 @@ namespace LANNOTRA
                         }
                     }
                 }
-                actived = true;
+                activated = true;
             }
             catch ( System.Exception err )
             {
@@ -1195,7 +1195,7 @@ namespace LANNOTRA
         private void OnCHTypeCodeChanged( Object sender, System.EventArgs e )
         {
             CmdDebug cc = new CmdDebug( "" );
-            if ( actived )
+            if ( activated )
             {
                 Var.waitFlag = true;
                 if ( Var.waitReady() && !hardWareConfig )
@@ -1355,7 +1355,7 @@ namespace LANNOTRA
         #region Model Control Method
         /// <summary>
         /// Reads one channel's type code into gIO.useAITypeCode and selects the matching entry with
-        /// actived cleared, so OnCHTypeCodeChanged does not send it back. Returns -1 for IDs
+        /// activated cleared, so OnCHTypeCodeChanged does not send it back. Returns -1 for IDs
         /// containing "2005", which are not read. A code not in the list shows a message and leaves
         /// the previous selection in place.
         /// </summary>
@@ -1368,7 +1368,7 @@ namespace LANNOTRA
             {
                 if ( gIO.module.ID.IndexOf( "2005" ) < 0 )
                 {
-                    actived = false;
+                    activated = false;
                     CmdDebug cc = new CmdDebug( "GetChTypeCode_" + chIndex.ToString() );
                     ec = Protocol.GetChTypeCode( gIO, ref cc, chIndex, ref type );
                     if ( ec == 0 )
@@ -1399,7 +1399,7 @@ namespace LANNOTRA
                             System.Windows.Forms.MessageBox.Show( gIO.module.ID + "has not channel type " + string.Format( "{0:X2}h", type ), "Error" );
                         }
                     }
-                    actived = true;
+                    activated = true;
                 }
             }
             catch ( System.Exception err )
@@ -1419,7 +1419,7 @@ namespace LANNOTRA
         {
             var ID = gIO.module.ID;
             Var.waitFlag = true;
-            if ( Var.waitReady() && actived )
+            if ( Var.waitReady() && activated )
             {
                 if ( ID == "7018R" && Utility.ToFirmware( gIO.module.Firmware ) >= 1029 )
                 {
@@ -1467,7 +1467,7 @@ namespace LANNOTRA
             short ch = 0;
             CmdDebug cc = new CmdDebug( "Get7016ChannelSelect" );
             // Cleared so the SelectedIndex and Checked changes below do not send commands.
-            actived = false;
+            activated = false;
             ec = AIProtocol.Get7016ChannelSelect( gIO, ref cc, ref ch );
             if ( ec == 0 )
             {
@@ -1498,7 +1498,7 @@ namespace LANNOTRA
             {
                 Change7016ChSel( chMode );
             }
-            actived = true;
+            activated = true;
             return ec;
         }
 
@@ -1548,7 +1548,7 @@ namespace LANNOTRA
             string ID = gIO.module.ID;
             try
             {
-                actived = false;
+                activated = false;
                 if ( ID == "7018R" && gIO.hasThermoOpen )
                 {
                     short status = 0;
@@ -1568,7 +1568,7 @@ namespace LANNOTRA
                         this.cboSampleRate.SelectedIndex = srate;
                     }
                 }
-                actived = true;
+                activated = true;
             }
             catch ( System.Exception err )
             {

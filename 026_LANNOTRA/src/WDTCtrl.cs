@@ -34,7 +34,7 @@ namespace LANNOTRA
         /// while it sets the checkboxes from the module's values, so those changes are not sent
         /// back as new commands.
         /// </summary>
-        private bool actived;
+        private bool activated;
         private bool OffLineFlag;
 
         private System.Windows.Forms.CheckBox ckEnOverwrite;
@@ -337,7 +337,7 @@ namespace LANNOTRA
             short wdtEn = 0, ovCtrl = 0;
             string dest = String.Empty;
             CmdDebug cmdDbg = new CmdDebug("GetWDTConfig");
-            actived = false;
+            activated = false;
             rtn = DIOProtocol.GetWDTTimer(gIO, ref cmdDbg, ref tOut, ref wdtEn);
             if (gIO.useProtocol == 1)
             {
@@ -395,7 +395,7 @@ namespace LANNOTRA
                 }
             }
             // The checkbox handlers write to the module again only from here on.
-            actived = true;
+            activated = true;
         }
 
         /// <summary>
@@ -498,7 +498,7 @@ namespace LANNOTRA
 
         private void ckWDTEnable_CheckStateChanged(object sender, System.EventArgs e)
         {
-            if (actived)
+            if (activated)
             {
                 Var.waitFlag = true;
                 if (Var.waitReady())
@@ -518,7 +518,7 @@ namespace LANNOTRA
 
         private void ckEnOverwrite_CheckStateChanged(object sender, System.EventArgs e)
         {
-            if (actived)
+            if (activated)
             {
                 Var.waitFlag = true;
                 if (Var.waitReady())

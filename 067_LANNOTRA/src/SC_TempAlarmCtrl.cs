@@ -34,7 +34,7 @@ namespace LANNOTRA
     private System.Drawing.Color onColor;
     private System.Drawing.Color offForeColor;
     private System.Drawing.Color onForeColor;
-    private bool actived = false;
+    private bool activated = false;
     private ComponentUICtrl uiCtrl;
 
     /// <summary> 

@@ -122,8 +122,8 @@ namespace LANNOTRA
         private bool ifMultiTypeCode = false;
         public byte[] channelTypeCode;
         private bool activated = false;
-        private short[] hArray;
-        private float[] fArray;
+        private short[] aiHex;
+        private float[] aiValue;
         private byte[] channelEnableBit;
         private uint channelStatus;
         private CheckBox[] chSelected;
@@ -233,8 +233,8 @@ namespace LANNOTRA
             int startLeft = 20;
             // Sized from the count passed in, before the 7016P and 17Z/17D adjustments. UpdateUI
             // reallocates them.
-            hArray = new short[aiCh];
-            fArray = new float[aiCh];
+            aiHex = new short[aiCh];
+            aiValue = new float[aiCh];
 
             // 7016P IDs are treated as one channel everywhere, because the module's own aiCh is
             // overwritten.
@@ -1268,8 +1268,8 @@ namespace LANNOTRA
             {
                 max_ch = 16;
             }
-            hArray = new short[max_ch];
-            fArray = new float[max_ch];
+            aiHex = new short[max_ch];
+            aiValue = new float[max_ch];
             if ( isSingleEnded )
             {
                 uint chStatus = channelStatus;
@@ -1585,8 +1585,8 @@ namespace LANNOTRA
         {
             for ( int i = 0; i < gIO.module.aiCh; i++ )
             {
-                fArr[i] = fArray[i];
-                hArr[i] = hArray[i];
+                fArr[i] = aiValue[i];
+                hArr[i] = aiHex[i];
                 bitArr[i] = channelEnableBit[i];
             }
             format = ( short )( gIO.FF & 3 );
@@ -1716,8 +1716,8 @@ namespace LANNOTRA
                     }
                     if ( ec == 0 )
                     {
-                        fArray[i] = fval;
-                        hArray[i] = hval;
+                        aiValue[i] = fval;
+                        aiHex[i] = hval;
                         if ( FF == 2 )
                         {
                             // Type codes 4, 5, 9, 10 and 29 use the ( 2, 4 ) Float2Str layout, all

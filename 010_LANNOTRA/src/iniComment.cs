@@ -458,15 +458,15 @@ namespace LANNOTRA
                         string name = string.Empty;
                         gIO.isOffline = true;
 
-                        bool isFinded = false;
+                        bool isFound = false;
                         if (gIO.module.reName != string.Empty)
                         {
                             name = gIO.module.reName;
-                            isFinded = Utility.ReNameINIT(gIO, name, ref _code);
+                            isFound = Utility.ReNameINIT(gIO, name, ref _code);
                         }
                         else
                         {
-                            isFinded = Utility.SearchINITIO(ref gIO, ref name, ref _code);
+                            isFound = Utility.SearchINITIO(ref gIO, ref name, ref _code);
                             gIO.isOffline = true;
 
                             string strError = string.Empty;
@@ -491,7 +491,7 @@ namespace LANNOTRA
                             }
 
 
-                            if (!isFinded)
+                            if (!isFound)
                             {
                                 if (_code != 0)
                                 {
@@ -503,7 +503,7 @@ namespace LANNOTRA
                             }
                         }
 
-                        if (isFinded)
+                        if (isFound)
                         {
                             // These locals must capture the module's settings before the next
                             // lines overwrite gIO, because they are the only copy used for the

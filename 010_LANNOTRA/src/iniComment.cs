@@ -514,7 +514,7 @@ namespace LANNOTRA
                             short dataBit = gIO.useDataBit;
                             int baudRate = gIO.useBaudrate;
                             short cksm = gIO.useChecksum;
-                            short xport = gIO.useProtocol;
+                            short protocol = gIO.useProtocol;
 
                             gIO.useTimeout = 300;
 
@@ -542,13 +542,13 @@ namespace LANNOTRA
                             if (gIO.supportedProtocol > 0)
                             {
                                 short usedProtocol = 0;
-                                short xreturnCode = 0;
+                                short returnCode = 0;
                                 string str = string.Empty;
                                 CmdDebug debug = new CmdDebug("MODULE_PROTOCOL");
                                 debug.cmdType = 10;
                                 // Runs while address 0 and the init-mode settings are still in
                                 // gIO, before they are restored.
-                                short result = gIO.doDCONCmd(debug, ref usedProtocol, "$00P", ref str, ref xreturnCode);
+                                short result = gIO.doDCONCmd(debug, ref usedProtocol, "$00P", ref str, ref returnCode);
                             }
 
                             if (ret == 0)
@@ -567,7 +567,7 @@ namespace LANNOTRA
                             gIO.useDataBit = dataBit;
                             gIO.useBaudrate = baudRate;
                             gIO.useChecksum = cksm;
-                            gIO.useProtocol = xport;
+                            gIO.useProtocol = protocol;
 
                             if (clientP.CommInterface == 0)
                             {

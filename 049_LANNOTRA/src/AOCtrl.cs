@@ -2925,12 +2925,12 @@ namespace LANNOTRA
             else
                 BatteryBackup[chIndex] = 0;
             
-            short d_data = 0;
+            short batteryBackupMask = 0;
             for (int i = 0; i < AOCh; i++)
-                d_data = (short)(d_data + (BatteryBackup[i] << i));
+                batteryBackupMask = (short)(batteryBackupMask + (BatteryBackup[i] << i));
             short retVal = 0;
             CmdDebug dbg = new CmdDebug("EnableBatteryBackup");
-            retVal = CFProtocol.EnableBatteryBackup_CF(gIO, ref dbg, d_data);
+            retVal = CFProtocol.EnableBatteryBackup_CF(gIO, ref dbg, batteryBackupMask);
             if (retVal == 0) GetBatteryBackup(chIndex);
         }
 

@@ -1258,7 +1258,7 @@ namespace LANNOTRA
             
             byte useBit = 0;
             byte makeFF = 0;
-            short wt = 0;
+            short savedAddress = 0;
 			short nameStatus = 0;
 			// The baud code comes from the list position on the 10-based list of ordinary ports,
 			// so entry 2 gives code 8.
@@ -1544,7 +1544,7 @@ namespace LANNOTRA
                                 // The old address is saved. If the module does not return its name
                                 // at the new address, the old one is restored and the change
                                 // counts as failed.
-                                wt = gIO.netAddress;
+                                savedAddress = gIO.netAddress;
                                 gIO.netAddress = moduleId;
                                 string name = string.Empty;
 
@@ -1576,7 +1576,7 @@ namespace LANNOTRA
                                     }
                                     else
                                     {
-                                        gIO.netAddress = wt;
+                                        gIO.netAddress = savedAddress;
                                         changed = true;
                                     }
 
@@ -1769,7 +1769,7 @@ namespace LANNOTRA
                         }
 						// The old address is saved so it can be restored if the module does not
 						// answer at the new one. Offline, the new address is kept without a check.
-						short ad = gIO.netAddress;
+						short oldAddress = gIO.netAddress;
 						cDebug = new CmdDebug("SetModbusAddress");
 						errorCode = Protocol.SetModbusAddress(gIO, ref cDebug, moduleId);
 						if (errorCode == 0)
@@ -1789,7 +1789,7 @@ namespace LANNOTRA
 								}
 								else
 								{
-									gIO.netAddress = ad;
+									gIO.netAddress = oldAddress;
 									changed = true;
 								}
 							}

@@ -501,14 +501,14 @@ namespace LANNOTRA
         private void btnZero_Click(object sender, System.EventArgs e)
         {
             short result = -1;
-            CmdDebug ins = new CmdDebug("");
+            CmdDebug cmd = new CmdDebug("");
 
             // For the 7021, -1 is passed in place of the channel number.
             if (gIO.module.ID.IndexOf("7021") >= 0) {                             
-                result = AOProtocol.SetAOZeroCalibration(gIO, ref ins, (short)-1);
+                result = AOProtocol.SetAOZeroCalibration(gIO, ref cmd, (short)-1);
             }
             else {
-                result = AOProtocol.SetAOZeroCalibration(gIO, ref ins, (short)selectedCh);
+                result = AOProtocol.SetAOZeroCalibration(gIO, ref cmd, (short)selectedCh);
             }
            
         }
@@ -518,27 +518,27 @@ namespace LANNOTRA
         private void btnSpan_Click(object sender, System.EventArgs e)
         {
             short result = -1;
-            CmdDebug ins = new CmdDebug("");
+            CmdDebug cmd = new CmdDebug("");
 
             if (gIO.module.ID.IndexOf("7021") >= 0) //7021
             {
                 // For the 7021, 7022 and 87026, the first type item is current and gets 0, and any
                 // other item gets 1.
                 if (cboCaliType.SelectedIndex == 0) //mA
-                    result = AOProtocol.SetAOSpanCalibration(gIO, ref ins, (short)-1, (short)0);
+                    result = AOProtocol.SetAOSpanCalibration(gIO, ref cmd, (short)-1, (short)0);
                 else //V
-                    result = AOProtocol.SetAOSpanCalibration(gIO, ref ins, (short)-1, (short)1);
+                    result = AOProtocol.SetAOSpanCalibration(gIO, ref cmd, (short)-1, (short)1);
             }
             else { //7022, 7024, 24U
                 if (gIO.module.ID.IndexOf("7022") >= 0 || gIO.module.ID == "87026") //7022, 7024
                 {
                     if (cboCaliType.SelectedIndex == 0) //mA
-                        result = AOProtocol.SetAOSpanCalibration(gIO, ref ins, (short)selectedCh, (short)0);
+                        result = AOProtocol.SetAOSpanCalibration(gIO, ref cmd, (short)selectedCh, (short)0);
                     else //V
-                        result = AOProtocol.SetAOSpanCalibration(gIO, ref ins, (short)selectedCh, (short)1);
+                        result = AOProtocol.SetAOSpanCalibration(gIO, ref cmd, (short)selectedCh, (short)1);
                 }
                 else {//7026, 24(+/-10v), 7024, 24U
-                    result = AOProtocol.SetAOZeroCalibration(gIO, ref ins, (short)selectedCh);
+                    result = AOProtocol.SetAOZeroCalibration(gIO, ref cmd, (short)selectedCh);
                 }
             }
         }
@@ -548,11 +548,11 @@ namespace LANNOTRA
         private void btnZeroOutput_Click(object sender, System.EventArgs e)
         {
             short result = -1;
-            CmdDebug ins=new CmdDebug("");
+            CmdDebug cmd=new CmdDebug("");
 
             // Only the low two bits of gIO.FF are passed. The value written is the zero point of
             // the selected type, for example 4.0 for the first 7021 item.
-            result = AOProtocol.Write_AO(gIO, ref ins, (short)selectedCh, (short)(byte)(gIO.FF & 0x03), zeroOutput[cboCaliType.SelectedIndex], (short)0x00);
+            result = AOProtocol.Write_AO(gIO, ref cmd, (short)selectedCh, (short)(byte)(gIO.FF & 0x03), zeroOutput[cboCaliType.SelectedIndex], (short)0x00);
         }
         #endregion
         
@@ -560,9 +560,9 @@ namespace LANNOTRA
         private void btnSpanOutput_Click(object sender, System.EventArgs e)
         {
             short result = -1;
-            CmdDebug ins=new CmdDebug("");
+            CmdDebug cmd=new CmdDebug("");
 
-            result = AOProtocol.Write_AO(gIO, ref ins, (short)selectedCh, (short)(byte)(gIO.FF & 0x03), spanOutput[cboCaliType.SelectedIndex], (short)0x00);
+            result = AOProtocol.Write_AO(gIO, ref cmd, (short)selectedCh, (short)(byte)(gIO.FF & 0x03), spanOutput[cboCaliType.SelectedIndex], (short)0x00);
         }
         #endregion
 
@@ -573,9 +573,9 @@ namespace LANNOTRA
         private void SetTrim(short val)
         {
             short result=-1;
-            CmdDebug ins=new CmdDebug("");
+            CmdDebug cmd=new CmdDebug("");
 
-            result = AOProtocol.TrimAO(gIO, ref ins, (short)selectedCh, val);
+            result = AOProtocol.TrimAO(gIO, ref cmd, (short)selectedCh, val);
         }
 
         #region btnZeroUp_Click
@@ -684,7 +684,7 @@ namespace LANNOTRA
                 selectedCh = cboCaliCh.SelectedIndex;
 
                 short result = -1;
-                CmdDebug ins = new CmdDebug("");
+                CmdDebug cmd = new CmdDebug("");
 
                 // The label shows the zero-point instruction for the selected type. The branches
                 // below may replace it with "-".
@@ -695,7 +695,7 @@ namespace LANNOTRA
                 if (gIO.module.ID.IndexOf("7021") >= 0)  {//7021
                     if (cboCaliType.SelectedIndex > 0) {
                         pBox.Image = imgList.Images[1];
-                        result = Protocol.SetModuleConfig(gIO, ref ins, (byte)gIO.netAddress,
+                        result = Protocol.SetModuleConfig(gIO, ref cmd, (byte)gIO.netAddress,
                             (byte)(0x32), (byte)gIO.CC, (byte)(gIO.FF & 0xfc));
                         // On the 7021, the voltage zero controls are enabled only from hVersion
                         // 0xb301. Below that, the label shows "-" and the zero buttons are
@@ -722,10 +722,10 @@ namespace LANNOTRA
                 } else if (gIO.module.ID.IndexOf("7022") >= 0 || gIO.module.ID=="87026") { //7022
                     // The configuration is written with 0x3F before the per-channel type is set
                     // from SelectedIndex.
-                    result = Protocol.SetModuleConfig(gIO, ref ins, (byte)gIO.netAddress,
+                    result = Protocol.SetModuleConfig(gIO, ref cmd, (byte)gIO.netAddress,
                             (byte)(0x3F), (byte)gIO.CC, (byte)(gIO.FF & 0xfc));
 
-                    result = AOProtocol.SetAOTypeSlew(gIO, ref ins, (short)selectedCh, (byte)cboCaliType.SelectedIndex, (byte)0);
+                    result = AOProtocol.SetAOTypeSlew(gIO, ref cmd, (short)selectedCh, (byte)cboCaliType.SelectedIndex, (byte)0);
                     if (cboCaliType.SelectedIndex > 0) {
                         pBox.Image = imgList.Images[1];
                         // On the 7022/87026, the zero controls for the non-first type need
@@ -753,29 +753,29 @@ namespace LANNOTRA
                     // When several type codes are in use, the configuration type is 0x00 and the
                     // channel type is set on its own from SelectedIndex.
                     if (gIO.multiTypeCode) {
-                        result = Protocol.SetModuleConfig(gIO, ref ins, (byte)gIO.netAddress,
+                        result = Protocol.SetModuleConfig(gIO, ref cmd, (byte)gIO.netAddress,
                             (byte)(0x00), (byte)gIO.CC, (byte)(gIO.FF & 0xfc));
-                        result = AOProtocol.SetAOTypeSlew(gIO, ref ins, (short)selectedCh, (byte)cboCaliType.SelectedIndex, (byte)0);
+                        result = AOProtocol.SetAOTypeSlew(gIO, ref cmd, (short)selectedCh, (byte)cboCaliType.SelectedIndex, (byte)0);
                     } else {
                         if ((gIO.module.hVersion >= 0xa300) || (gIO.module.ID.IndexOf("L") >= 0)) {
                             //24L, 7024
-                            result = Protocol.SetModuleConfig(gIO, ref ins, (byte)gIO.netAddress,
+                            result = Protocol.SetModuleConfig(gIO, ref cmd, (byte)gIO.netAddress,
                                 (byte)(0x30 + cboCaliType.SelectedIndex), (byte)gIO.CC, (byte)(gIO.FF & 0xfc));
                         } else {
                             //24
                             if (cboCaliType.SelectedIndex > 0) {
-                                result = Protocol.SetModuleConfig(gIO, ref ins, (byte)gIO.netAddress,
+                                result = Protocol.SetModuleConfig(gIO, ref cmd, (byte)gIO.netAddress,
                                     (byte)(0x30), (byte)gIO.CC, (byte)(gIO.FF & 0xfc));
                             } else {
-                                result = Protocol.SetModuleConfig(gIO, ref ins, (byte)gIO.netAddress,
+                                result = Protocol.SetModuleConfig(gIO, ref cmd, (byte)gIO.netAddress,
                                     (byte)(0x33), (byte)gIO.CC, (byte)(gIO.FF & 0xfc));
                             }                            
                         }                        
                     }                    
                 } else { //default, 7026 and 24(fw.1.2.2.3.7->1499 and fw.1.2.2.3.9->1499)
-                    result = Protocol.SetModuleConfig(gIO, ref ins, (byte)gIO.netAddress,
+                    result = Protocol.SetModuleConfig(gIO, ref cmd, (byte)gIO.netAddress,
                             (byte)(0x00), (byte)gIO.CC, (byte)(gIO.FF & 0xfc));
-                    result = AOProtocol.SetAOTypeSlew(gIO, ref ins, (short)selectedCh, (byte)cboCaliType.SelectedIndex, (byte)0);
+                    result = AOProtocol.SetAOTypeSlew(gIO, ref cmd, (short)selectedCh, (byte)cboCaliType.SelectedIndex, (byte)0);
                 }
 
                 // Raised after every channel or type change once activated, after the

@@ -157,11 +157,11 @@ namespace LANNOTRA
         private void InitUI()
         {
             int i;
-            int H = 18;
+            int boxHeight = 18;
             int Top = lbHighAlarm.Top + lbHighAlarm.Height + 2;
             int space = 5;
             int full = AICh / 2;
-            int Lkey = 20;
+            int columnLeft = 20;
 
             if (AICh > 10) full = AICh / 2;
             else full = AICh;
@@ -177,35 +177,35 @@ namespace LANNOTRA
                 // This happens only when at least one row is built.
                 lbHighAlarm.Left = lbAlarmMode.Left + lbAlarmMode.Width + 20;
                 
-                Lkey = lbHighAlarm.Left;
+                columnLeft = lbHighAlarm.Left;
                 txtHLimit[i] = new TextBox();
                 txtHLimit[i].Width = lbHighAlarm.Width - 5;
-                txtHLimit[i].Height = H;
+                txtHLimit[i].Height = boxHeight;
                 txtHLimit[i].Name = "txtHiLimit" + i.ToString();
                 txtHLimit[i].Text = "0";
                 txtHLimit[i].ForeColor = Color.Black;
                 txtHLimit[i].BackColor = Color.White;
-                txtHLimit[i].Location = new Point(Lkey, Top);
+                txtHLimit[i].Location = new Point(columnLeft, Top);
 
                 this.Controls.Add(txtHLimit[i]);
 
                 lbLowAlarm.Left = lbHighAlarm.Left + lbHighAlarm.Width + 15;
-                Lkey = lbLowAlarm.Left;
+                columnLeft = lbLowAlarm.Left;
                 txtLLimit[i] = new TextBox();
                 txtLLimit[i].Width = lbLowAlarm.Width - 5;
-                txtLLimit[i].Height = H;
+                txtLLimit[i].Height = boxHeight;
                 txtLLimit[i].Name = "txtLoLimit" + i.ToString();
                 txtLLimit[i].Text = "0";
                 txtLLimit[i].ForeColor = Color.Black;
                 txtLLimit[i].BackColor = Color.White;
-                txtLLimit[i].Location = new Point(Lkey, Top);
+                txtLLimit[i].Location = new Point(columnLeft, Top);
                 this.Controls.Add(txtLLimit[i]);
-                Lkey = lbAlarmMode.Left;
+                columnLeft = lbAlarmMode.Left;
                 if (ID == "7026" || ID == "87002" || ID == "tAD4P2C2" || ID == "XV308" || ID == "XV310")
                 {
                     cboAlarmMode[i] = new ComboBox();
                     cboAlarmMode[i].Width = lbAlarmMode.Width - 5;
-                    cboAlarmMode[i].Location = new Point(Lkey, Top);
+                    cboAlarmMode[i].Location = new Point(columnLeft, Top);
                     this.Controls.Add(cboAlarmMode[i]);
                     cboAlarmMode[i].Items.Add("Disable");
                     cboAlarmMode[i].Items.Add("Momentary");

@@ -105,14 +105,14 @@ namespace LANNOTRA
                 int uiButtonWidth = 70;
                 int uiButtonHeight = 22;
                 int preLoc = 0;
-                int holder = 0;                 
+                int row = 0;                 
                 btnDO = new CheckBox[DOCh];
                 powerOnBit = new byte[DOCh];
                 safeBit = new byte[DOCh];
                 preLoc = lbDOBit.Top + lbDOBit.Height + 5;
 
                 // Channels are laid out in rows of 8. Each new row starts 2 pixels below the first
-                // box of the row above. For example, channel 10 has holder 1 and column 2, so x =
+                // box of the row above. For example, channel 10 has row 1 and column 2, so x =
                 // 20 + 2 * (70 + 15) = 190, and y is just under channel 0.
                 for (int i = 0; i < DOCh; i++)
                 {
@@ -120,9 +120,9 @@ namespace LANNOTRA
                     // "Bit Status" label, not below it.
                     if (DOCh > 2)
                     {
-                        holder = i / 8;
-                        if ( holder > 0 )
-                           preLoc = btnDO[(holder - 1) * 8].Top + btnDO[(holder - 1) * 8].Height + 2;
+                        row = i / 8;
+                        if ( row > 0 )
+                           preLoc = btnDO[(row - 1) * 8].Top + btnDO[(row - 1) * 8].Height + 2;
                         btnDO[i] = new CheckBox();
                         btnDO[i].Width = uiButtonWidth;
                         btnDO[i].Height = uiButtonHeight;

@@ -132,7 +132,7 @@ namespace LANNOTRA
         {
             if (hasCjc)
             {
-                float[] temp = new float[1];
+                float[] cjcTemp = new float[1];
                 //set enable checker
                 if (gIO.module.autoConfig && !OffLineFlag && !gIO.isOffline)
                 {
@@ -148,10 +148,10 @@ namespace LANNOTRA
                 }
                 short rc = 0;
                 CmdDebug cmdDebug = new CmdDebug("Read CJC Temperature");
-                rc = AIProtocol.GetCJCTemp(gIO, ref cmdDebug, temp);
+                rc = AIProtocol.GetCJCTemp(gIO, ref cmdDebug, cjcTemp);
                 if (rc == 0)
                 {
-                    this.txtCJCTemper.Text = Utility.Float2Str(temp[0], 1, 3);
+                    this.txtCJCTemper.Text = Utility.Float2Str(cjcTemp[0], 1, 3);
                 }
                 else
                 {

@@ -320,7 +320,7 @@ namespace LANNOTRA
         //新增加了Alarm後會執行
         private void ShowAlarmMap()
         {
-            string str = string.Empty;
+            string modeText = string.Empty;
             // Adds or removes one child node per linked high or low alarm under each alarm DO. A
             // DO that is not an alarm output loses all its children.
             for (int i = 0; i < DOCh; i++)
@@ -331,19 +331,19 @@ namespace LANNOTRA
                     {
                         if (hiAlarmStruct[j].alarmDOCh == i)
                         {
-                            // For a mode other than D, M or L, str keeps the text from the
+                            // For a mode other than D, M or L, modeText keeps the text from the
                             // previous channel.
                             if (hiAlarmStruct[j].alarmMode == "D")
                             {
-                                str = "Disable";
+                                modeText = "Disable";
                             }
                             else if (hiAlarmStruct[j].alarmMode == "M")
                             {
-                                str = "Momentary";
+                                modeText = "Momentary";
                             }
                             else if (hiAlarmStruct[j].alarmMode == "L")
                             {
-                                str = "Latch";
+                                modeText = "Latch";
                             }
                             // Adding uses an exact text match including the mode suffix. Removing
                             // uses a prefix match, so the node is found whatever its suffix is.
@@ -353,7 +353,7 @@ namespace LANNOTRA
                                 //Modify 2007/1/30
                                 for (int k = 0; k < rootNode.Nodes[i].Nodes.Count; k++)
                                 {
-                                    if (rootNode.Nodes[i].Nodes[k].Text == "AI_" + j.ToString() + "_High_Alarm(" + str + ")")
+                                    if (rootNode.Nodes[i].Nodes[k].Text == "AI_" + j.ToString() + "_High_Alarm(" + modeText + ")")
                                     {
                                         found = true;
                                         break;
@@ -361,26 +361,26 @@ namespace LANNOTRA
                                 }
                                 if (found == false)
                                 {
-                                    rootNode.Nodes[i].Nodes.Add("AI_" + j.ToString() + "_High_Alarm(" + str + ")");
+                                    rootNode.Nodes[i].Nodes.Add("AI_" + j.ToString() + "_High_Alarm(" + modeText + ")");
                                 }
                             }
                             else
                             {
                                 bool found = false;
                                 //Modify 2007/1/30
-                                int strIndex = -1;
+                                int nodeIndex = -1;
                                 for (int k = 0; k < rootNode.Nodes[i].Nodes.Count; k++)
                                 {
                                     if (rootNode.Nodes[i].Nodes[k].Text.IndexOf("AI_" + j.ToString() + "_High_Alarm") >= 0)
                                     {
                                         found = true;
-                                        strIndex = k;
+                                        nodeIndex = k;
                                         break;
                                     }
                                 }
                                 if (found == true)
                                 {
-                                    this.rootNode.Nodes[i].Nodes.RemoveAt(strIndex);
+                                    this.rootNode.Nodes[i].Nodes.RemoveAt(nodeIndex);
                                 }
                             }
                         }
@@ -388,15 +388,15 @@ namespace LANNOTRA
                         {
                             if (loAlarmStruct[j].alarmMode == "D")
                             {
-                                str = "Disable";
+                                modeText = "Disable";
                             }
                             else if (loAlarmStruct[j].alarmMode == "M")
                             {
-                                str = "Momentary";
+                                modeText = "Momentary";
                             }
                             else if (loAlarmStruct[j].alarmMode == "L")
                             {
-                                str = "Latch";
+                                modeText = "Latch";
                             }
                             if (doAlarmMap[i].loAlarmAICh[j] == 1)
                             {
@@ -404,33 +404,33 @@ namespace LANNOTRA
                                 //Modify 2007/1/30
                                 for (int k = 0; k < rootNode.Nodes[i].Nodes.Count; k++)
                                 {
-                                    if (rootNode.Nodes[i].Nodes[k].Text == "AI_" + j.ToString() + "_Low_Alarm(" + str + ")")
+                                    if (rootNode.Nodes[i].Nodes[k].Text == "AI_" + j.ToString() + "_Low_Alarm(" + modeText + ")")
                                     {
                                         found = true;
                                     }
                                 }
                                 if (found == false)
                                 {
-                                    rootNode.Nodes[i].Nodes.Add("AI_" + j.ToString() + "_Low_Alarm(" + str + ")");
+                                    rootNode.Nodes[i].Nodes.Add("AI_" + j.ToString() + "_Low_Alarm(" + modeText + ")");
                                 }
                             }
                             else
                             {
                                 bool found = false;
                                 //Modify 2007/1/30
-                                int strIndex = -1;
+                                int nodeIndex = -1;
                                 for (int k = 0; k < rootNode.Nodes[i].Nodes.Count; k++)
                                 {
                                     if (rootNode.Nodes[i].Nodes[k].Text.IndexOf("AI_" + j.ToString() + "_Low_Alarm") >= 0)
                                     {
                                         found = true;
-                                        strIndex = k;
+                                        nodeIndex = k;
                                         break;
                                     }
                                 }
                                 if (found == true)
                                 {
-                                    rootNode.Nodes[i].Nodes.RemoveAt(strIndex);
+                                    rootNode.Nodes[i].Nodes.RemoveAt(nodeIndex);
                                 }
                             }
                         }

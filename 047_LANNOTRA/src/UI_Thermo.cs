@@ -136,8 +136,8 @@ namespace LANNOTRA
         {
             byte connectStatus = 0;
             CmdDebug debug = new CmdDebug("GetDSubStatus");
-            short num = Protocol.GetDSubConnector(this.gIO, ref debug, ref connectStatus);
-            if (num == 0)
+            short result = Protocol.GetDSubConnector(this.gIO, ref debug, ref connectStatus);
+            if (result == 0)
             {
                 if (connectStatus == 1)
                 {
@@ -148,7 +148,7 @@ namespace LANNOTRA
                     this.txtDSub.Text = "Daughter board connected";
                 }
             }
-            return num;
+            return result;
         }
 
         private void LoadVer()
@@ -630,16 +630,16 @@ namespace LANNOTRA
         /// </summary>
         private void removeTab(TabPage tb)
         {
-            int num = 0;
+            int index = 0;
             foreach (TabPage page in this.tabAIThermo.TabPages)
             {
                 if (page.Name == tb.Name)
                 {
                     break;
                 }
-                num++;
+                index++;
             }
-            this.tabAIThermo.TabPages.RemoveAt(num);
+            this.tabAIThermo.TabPages.RemoveAt(index);
         }
 
         /// <summary>
@@ -671,23 +671,23 @@ namespace LANNOTRA
             if (this.gIO.useProtocol < 1)
             {
                 string searchResultPath = Document.searchResultPath;
-                string str2 = Utility.ToIOParameter(this.gIO) + ".ini";
-                Log log = new Log(searchResultPath, str2);
+                string fileName = Utility.ToIOParameter(this.gIO) + ".ini";
+                Log log = new Log(searchResultPath, fileName);
                 string section = "[SYSTEM]";
                 string item = "[COMMENTS]";
                 log.OpenOverwrite(section);
                 List<string> lines = new List<string>();
                 lines.Add(item);
-                foreach (string str4 in OffLineIO.INIComment)
+                foreach (string comment in OffLineIO.INIComment)
                 {
-                    lines.Add(str4);
+                    lines.Add(comment);
                 }
                 lines.Add("TOTAL=" + this.gIO.offlineCmdList.Count.ToString("X"));
-                int num = 0;
-                foreach (string str5 in this.gIO.offlineCmdList)
+                int index = 0;
+                foreach (string cmd in this.gIO.offlineCmdList)
                 {
-                    lines.Add(string.Format("{0}={1}", this.gIO.offlineTitleList[num], str5));
-                    num++;
+                    lines.Add(string.Format("{0}={1}", this.gIO.offlineTitleList[index], cmd));
+                    index++;
                 }
                 log.Overwrite(lines);
             }
@@ -699,7 +699,7 @@ namespace LANNOTRA
         /// </summary>
         private void RunModel()
         {
-            int num = 0;
+            int step = 0;
             bool softwareChanged = false;
             byte tt = 0;
             byte ff = 0;
@@ -707,16 +707,16 @@ namespace LANNOTRA
             {
                 try
                 {
-                    num = 0;
+                    step = 0;
                     this.ai.UpdateAI();
                     if (this.hasDipSW)
                     {
-                        num = 1;
+                        step = 1;
                         this.dipSW.UpdateDipSwich(this.dipArray, ref this.hardwareAddress, ref this.hardwareConfig, ref this.hardwareFormat, ref this.hardwareTypeCode, ref softwareChanged);
-                        num = 2;
+                        step = 2;
                         if ((this.gIO.module.ID.Substring(0, 1) == "Z") || (this.gIO.module.ID.Substring(0, 2) == "LC"))
                         {
-                            num = 3;
+                            step = 3;
                             this.enableSoftwareConfig = this.ioConfig.UpdateZTSoftwareConfig(this.dipArray);
                             if (this.enableSoftwareConfig != this.preSoftwareFlag)
                             {
@@ -743,9 +743,9 @@ namespace LANNOTRA
                         }
                         else if (softwareChanged)
                         {
-                            num = 4;
+                            step = 4;
                             this.ioConfig.GetConfig(ref this.gIO, ref tt, ref ff);
-                            num = 5;
+                            step = 5;
                             this.gIO.TT = tt;
                             this.gIO.FF = ff;
                             if (this.gIO.useProtocol < 1)
@@ -764,7 +764,7 @@ namespace LANNOTRA
                         if (this.uiCtrl.AICh > 0)
                         {
                             this.useDataFormat = (short)(this.gIO.FF & 3);
-                            num = 6;
+                            step = 6;
                             if (this.hardwareConfig)
                             {
                                 this.cboDataFormat.Enabled = false;
@@ -778,10 +778,10 @@ namespace LANNOTRA
                     }
                     if (this.hasWDT)
                     {
-                        num = 7;
+                        step = 7;
                         this.wdt.UpdateWDT();
                         this.doAlarm.UpdateAlarmDO();
-                        num = 8;
+                        step = 8;
                     }
                     if (this.multiTypeCode)
                     {
@@ -796,10 +796,10 @@ namespace LANNOTRA
                         if (this.uiCtrl.ID == "7018R")
                         {
                             this.typecChanged = false;
-                            byte num5 = this.gIO.useAITypeCode[0];
+                            byte ch0TypeCode = this.gIO.useAITypeCode[0];
                             for (int j = 1; j < this.gIO.module.aiCh; j++)
                             {
-                                if (this.gIO.useAITypeCode[j] != num5)
+                                if (this.gIO.useAITypeCode[j] != ch0TypeCode)
                                 {
                                     this.typecChanged = true;
                                     break;
@@ -807,17 +807,17 @@ namespace LANNOTRA
                             }
                             if (this.typecChanged && (this.gIO.TT != 0xff))
                             {
-                                num = 9;
+                                step = 9;
                                 this.ioConfig.GetConfig(ref this.gIO, ref tt, ref ff);
                                 this.typecChanged = false;
-                                num = 10;
+                                step = 10;
                                 this.LoadConfig(this.gIO);
                             }
                             if (!this.typecChanged && (this.gIO.TT == 0xff))
                             {
-                                num = 11;
+                                step = 11;
                                 this.ioConfig.GetConfig(ref this.gIO, ref tt, ref ff);
-                                num = 12;
+                                step = 12;
                                 this.LoadConfig(this.gIO);
                             }
                         }
@@ -832,14 +832,14 @@ namespace LANNOTRA
                     }
                     if (((this.uiCtrl.ID.IndexOf("18") >= 0) && (this.uiCtrl.Firmware >= 0xb202)) || (this.uiCtrl.ID.IndexOf("19") >= 0))
                     {
-                        num = 13;
+                        step = 13;
                         this.ai.UpdateCHCJCEnable(this.multiTypeCode, this.gIO.useAITypeCode);
                     }
-                    num = 14;
+                    step = 14;
                     this.moduleCJC.UpdateCJCTemper(this.hasCJC);
                     if (this.uiCtrl.ID.IndexOf("19") >= 0)
                     {
-                        num = 15;
+                        step = 15;
                         this.temper.UpdateCHTemperEnable(this.multiTypeCode, this.gIO.useAITypeCode);
                     }
                     if (this.hasDI)
@@ -847,17 +847,17 @@ namespace LANNOTRA
                         short alarmValue = 0;
                         short startValue = 0;
                         short resetValue = 0;
-                        num = 0x10;
+                        step = 0x10;
                         this.di.UpdateAlarmDIO(ref alarmValue, ref startValue, ref resetValue);
                         if (this.hasCnt)
                         {
-                            num = 0x11;
+                            step = 0x11;
                             this.diCnt.UpdateCnt();
                         }
                     }
                     if (this.hasDSub)
                     {
-                        num = 0x12;
+                        step = 0x12;
                         this.GetDSubStatus();
                     }
                     Thread.Sleep(5);
@@ -865,7 +865,7 @@ namespace LANNOTRA
                 }
                 catch (Exception exception)
                 {
-                    this.statusBar.Text = "RunMonitor Exception at step  " + num.ToString() + "  " + exception.Message;
+                    this.statusBar.Text = "RunMonitor Exception at step  " + step.ToString() + "  " + exception.Message;
                 }
             }
         }
@@ -877,10 +877,10 @@ namespace LANNOTRA
         /// </summary>
         public uint RunMonitor()
         {
-            // num records the step reached, so an exception message in the status bar names the
+            // step records the point reached, so an exception message in the status bar names the
             // call that failed. The exception is caught here, so one failed pass does not stop
             // later timer ticks.
-            int num = 0;
+            int step = 0;
             bool softwareChanged = false;
             byte tt = 0;
             byte ff = 0;
@@ -892,19 +892,19 @@ namespace LANNOTRA
             {
                 if (this.runFlag)
                 {
-                    num = 0;
+                    step = 0;
                     this.ai.UpdateAI();
                     if (this.hasDipSW)
                     {
-                        num = 1;
+                        step = 1;
                         this.dipSW.UpdateDipSwich(this.dipArray, ref this.hardwareAddress, ref this.hardwareConfig, ref this.hardwareFormat, ref this.hardwareTypeCode, ref softwareChanged);
-                        num = 2;
+                        step = 2;
                         // For IDs starting with "Z" or "LC" the software-config flag read from the
                         // DIP array overrides hardwareConfig. Any change of that flag counts as
                         // softwareChanged, so the config is read again below.
                         if ((this.gIO.module.ID.Substring(0, 1) == "Z") || (this.gIO.module.ID.Substring(0, 2) == "LC"))
                         {
-                            num = 3;
+                            step = 3;
                             this.enableSoftwareConfig = this.ioConfig.UpdateZTSoftwareConfig(this.dipArray);
                             if (this.enableSoftwareConfig != this.preSoftwareFlag)
                             {
@@ -934,9 +934,9 @@ namespace LANNOTRA
                         }
                         else if (softwareChanged)
                         {
-                            num = 4;
+                            step = 4;
                             this.ioConfig.GetConfig(ref this.gIO, ref tt, ref ff);
-                            num = 5;
+                            step = 5;
                             this.gIO.TT = tt;
                             this.gIO.FF = ff;
                             if (this.gIO.useProtocol < 1)
@@ -955,7 +955,7 @@ namespace LANNOTRA
                         if (this.uiCtrl.AICh > 0)
                         {
                             this.useDataFormat = (short)(this.gIO.FF & 3);
-                            num = 6;
+                            step = 6;
                             if (this.hardwareConfig)
                             {
                                 this.cboDataFormat.Enabled = false;
@@ -969,10 +969,10 @@ namespace LANNOTRA
                     }
                     if (this.hasWDT)
                     {
-                        num = 7;
+                        step = 7;
                         this.wdt.UpdateWDT();
                         this.doAlarm.UpdateAlarmDO();
-                        num = 8;
+                        step = 8;
                     }
                     // A type code from 14 through 0x19 on any channel turns hasCJC on. Single-type
                     // modules check only channel 0.
@@ -993,10 +993,10 @@ namespace LANNOTRA
                         if (this.uiCtrl.ID == "7018R")
                         {
                             this.typecChanged = false;
-                            byte num8 = this.gIO.useAITypeCode[0];
+                            byte ch0TypeCode = this.gIO.useAITypeCode[0];
                             for (int j = 1; j < this.gIO.module.aiCh; j++)
                             {
-                                if (this.gIO.useAITypeCode[j] != num8)
+                                if (this.gIO.useAITypeCode[j] != ch0TypeCode)
                                 {
                                     this.typecChanged = true;
                                     break;
@@ -1004,19 +1004,19 @@ namespace LANNOTRA
                             }
                             if (this.typecChanged && (this.gIO.TT != 0xff))
                             {
-                                num = 9;
+                                step = 9;
                                 this.ioConfig.GetConfig(ref this.gIO, ref tt, ref ff);
                                 this.typecChanged = false;
-                                num = 10;
+                                step = 10;
                                 this.LoadConfig(this.gIO);
                             }
                             // typecChanged was cleared just above, so if GetConfig left TT at 0xff
                             // this second reload can run in the same pass.
                             if (!this.typecChanged && (this.gIO.TT == 0xff))
                             {
-                                num = 11;
+                                step = 11;
                                 this.ioConfig.GetConfig(ref this.gIO, ref tt, ref ff);
-                                num = 12;
+                                step = 12;
                                 this.LoadConfig(this.gIO);
                             }
                         }
@@ -1031,14 +1031,14 @@ namespace LANNOTRA
                     }
                     if (((this.uiCtrl.ID.IndexOf("18") >= 0) && (this.uiCtrl.Firmware >= 0xb202)) || (this.uiCtrl.ID.IndexOf("19") >= 0))
                     {
-                        num = 13;
+                        step = 13;
                         this.ai.UpdateCHCJCEnable(this.multiTypeCode, this.gIO.useAITypeCode);
                     }
-                    num = 14;
+                    step = 14;
                     this.moduleCJC.UpdateCJCTemper(this.hasCJC);
                     if (this.uiCtrl.ID.IndexOf("19") >= 0)
                     {
-                        num = 15;
+                        step = 15;
                         this.temper.UpdateCHTemperEnable(this.multiTypeCode, this.gIO.useAITypeCode);
                     }
                     if (this.hasDI)
@@ -1046,17 +1046,17 @@ namespace LANNOTRA
                         short alarmValue = 0;
                         short startValue = 0;
                         short resetValue = 0;
-                        num = 0x10;
+                        step = 0x10;
                         this.di.UpdateAlarmDIO(ref alarmValue, ref startValue, ref resetValue);
                         if (this.hasCnt)
                         {
-                            num = 0x11;
+                            step = 0x11;
                             this.diCnt.UpdateCnt();
                         }
                     }
                     if (this.hasDSub)
                     {
-                        num = 0x12;
+                        step = 0x12;
                         this.GetDSubStatus();
                     }
                     Thread.Sleep(5);
@@ -1072,7 +1072,7 @@ namespace LANNOTRA
             }
             catch (Exception exception)
             {
-                this.statusBar.Text = "RunMonitor Exception at step  " + num.ToString() + "  " + exception.Message;
+                this.statusBar.Text = "RunMonitor Exception at step  " + step.ToString() + "  " + exception.Message;
             }
             return (uint)this.gIO.oneLoopTime;
         }
@@ -1304,7 +1304,7 @@ namespace LANNOTRA
                     else
                     {
                         byte tt = 0;
-                        short num = 0;
+                        short result = 0;
                         // Type code entries read "[XX] name", so characters 1 and 2 parse as hex;
                         // "[0E] ..." gives 14. Multi-type modules other than 7018R send tt as 0.
                         if (!this.multiTypeCode || (this.uiCtrl.ID == "7018R"))
@@ -1313,9 +1313,9 @@ namespace LANNOTRA
                             tt = Convert.ToByte(str.Substring(1, 2), 0x10);
                             this.gIO.useAITypeCode[0] = tt;
                         }
-                        num = this.ioConfig.UpdateModuleConfig(ref this.gIO, tt);
+                        result = this.ioConfig.UpdateModuleConfig(ref this.gIO, tt);
                         // A non-zero result from UpdateModuleConfig closes the form.
-                        if (num != 0)
+                        if (result != 0)
                         {
                             base.Close();
                         }
@@ -1363,7 +1363,7 @@ namespace LANNOTRA
         /// </summary>
         private void LoadConfig(CIO io)
         {
-            bool flag = false;
+            bool found = false;
             this.gIO = io;
             int useProtocol = 0;
             if (this.gIO.isRemote)
@@ -1409,10 +1409,10 @@ namespace LANNOTRA
                     {
                         this.gIO.useAITypeCode[0] = (byte)this.gIO.TT;
                         this.cboTypeCode.SelectedIndex = i;
-                        flag = true;
+                        found = true;
                     }
                 }
-                if (!flag)
+                if (!found)
                 {
                     MessageBox.Show(this.gIO.module.ID + "has not type " + $"{this.gIO.TT:X2}h", "Error");
                 }
@@ -1428,7 +1428,7 @@ namespace LANNOTRA
         {
             if (this.frmActivated && this.activated)
             {
-                byte num = 0;
+                byte format = 0;
                 if (this.gIO.isRemote)
                 {
                     if (this.gIO.wantSetProtocol > 0)
@@ -1436,25 +1436,25 @@ namespace LANNOTRA
                         switch (this.cboDataFormat.SelectedIndex)
                         {
                             case 0:
-                                num = 2;
+                                format = 2;
                                 break;
 
                             case 1:
-                                num = 0;
+                                format = 0;
                                 break;
                         }
                     }
                     else
                     {
-                        num = (byte)this.cboDataFormat.SelectedIndex;
+                        format = (byte)this.cboDataFormat.SelectedIndex;
                     }
                     // Format value to FF bits 0 and 1: 0 clears both, 1 sets bit 0, 2 sets bit 1,
                     // 3 sets both. Only the remote path handles 3.
-                    switch (num)
+                    switch (format)
                     {
                         case 0:
                         case 1:
-                            this.ioConfig.SetFFBit(0, num);
+                            this.ioConfig.SetFFBit(0, format);
                             this.ioConfig.SetFFBit(1, 0);
                             break;
 
@@ -1475,23 +1475,23 @@ namespace LANNOTRA
                     switch (this.cboDataFormat.SelectedIndex)
                     {
                         case 0:
-                            num = 2;
+                            format = 2;
                             break;
 
                         case 1:
-                            num = 0;
+                            format = 0;
                             break;
                     }
                 }
                 else
                 {
-                    num = (byte)this.cboDataFormat.SelectedIndex;
+                    format = (byte)this.cboDataFormat.SelectedIndex;
                 }
-                switch (num)
+                switch (format)
                 {
                     case 0:
                     case 1:
-                        this.ioConfig.SetFFBit(0, num);
+                        this.ioConfig.SetFFBit(0, format);
                         this.ioConfig.SetFFBit(1, 0);
                         break;
 
@@ -1510,8 +1510,7 @@ namespace LANNOTRA
         {
             if (this.frmActivated && this.activated)
             {
-                byte num = (byte)this.cboInputFilter.SelectedIndex;
-                this.ioConfig.SetFFBit(7, num);
+                this.ioConfig.SetFFBit(7, (byte)this.cboInputFilter.SelectedIndex);
             }
         }
 
@@ -1522,22 +1521,22 @@ namespace LANNOTRA
         /// </summary>
         private void cboTypeCode_SelectedIndexChanged(object sender, EventArgs e)
         {
-            int num = -1;
-            string str = string.Empty;
+            int cmdIndex = -1;
+            string cmd = string.Empty;
             string errmsg = string.Empty;
             if (this.gIO.isRemote)
             {
-                byte num2 = 0;
-                string str3 = (string)this.cboTypeCode.Items[this.cboTypeCode.SelectedIndex];
-                num2 = Convert.ToByte(str3.Substring(1, 2), 0x10);
-                str = this.gIO.GetCmd("MODULE_CONFIG", ref num);
-                if (num != -1)
+                byte typeCode = 0;
+                string item = (string)this.cboTypeCode.Items[this.cboTypeCode.SelectedIndex];
+                typeCode = Convert.ToByte(item.Substring(1, 2), 0x10);
+                cmd = this.gIO.GetCmd("MODULE_CONFIG", ref cmdIndex);
+                if (cmdIndex != -1)
                 {
                     // Takes 8 characters from offset 2 and replaces the 2nd and 3rd of them with
                     // the new code as two hex digits: AABBCCDD becomes AA, new code, CCDD.
-                    string str4 = str.Substring(2, 8);
-                    str4 = str4.Substring(0, 2) + num2.ToString("X2") + str4.Substring(4, 4);
-                    this.gIO.SetCmd(ref num, "25", "MODULE_CONFIG", str4, ref errmsg);
+                    string config = cmd.Substring(2, 8);
+                    config = config.Substring(0, 2) + typeCode.ToString("X2") + config.Substring(4, 4);
+                    this.gIO.SetCmd(ref cmdIndex, "25", "MODULE_CONFIG", config, ref errmsg);
                 }
             }
         }

@@ -638,8 +638,8 @@ namespace LANNOTRA
         /// </summary>
         private void GetUIText()
         {
-            string str1 = string.Empty;
-            string str2 = string.Empty;
+            string name = string.Empty;
+            string text = string.Empty;
             string desStr = string.Empty;
 
             try
@@ -657,9 +657,9 @@ namespace LANNOTRA
                         for (int k = 0; k < lsv.Columns.Count; k++)
                         {
                             desStr = lsv.Columns[k].Text.Trim();
-                            str1 = desStr;
-                            str2 = desStr.Trim();
-                            Document.AddUITextToIO(str1, str2, this.gIO);
+                            name = desStr;
+                            text = desStr.Trim();
+                            Document.AddUITextToIO(name, text, this.gIO);
                         }
                     }
                     else if (ctrl is TabControl)
@@ -667,9 +667,9 @@ namespace LANNOTRA
                         TabControl tab = (TabControl)ctrl;
                         for (int i = 0; i < tab.TabPages.Count; i++)
                         {
-                            str1 = tab.TabPages[i].Name.Trim();
-                            str2 = tab.TabPages[i].Text.Trim();
-                            Document.AddUITextToIO(str1, str2, this.gIO);
+                            name = tab.TabPages[i].Name.Trim();
+                            text = tab.TabPages[i].Text.Trim();
+                            Document.AddUITextToIO(name, text, this.gIO);
                             foreach (Control ctrl1 in tab.TabPages[i].Controls)
                             {
                                 if ((ctrl1 is ComboBox) || (ctrl1 is TextBox) || ctrl1 is NumericUpDown || ctrl1 is ListBox)
@@ -682,9 +682,9 @@ namespace LANNOTRA
                                     for (int k = 0; k < lsv.Columns.Count; k++)
                                     {
                                         desStr = lsv.Columns[k].Text.Trim();
-                                        str1 = desStr;
-                                        str2 = desStr.Trim();
-                                        Document.AddUITextToIO(str1, str2, this.gIO);
+                                        name = desStr;
+                                        text = desStr.Trim();
+                                        Document.AddUITextToIO(name, text, this.gIO);
                                     }
                                 }
                                 else if (ctrl1 is TabControl)
@@ -692,9 +692,9 @@ namespace LANNOTRA
                                     TabControl tab1 = (TabControl)ctrl1;
                                     for (int l = 0; l < tab1.TabPages.Count; l++)
                                     {
-                                        str1 = tab1.TabPages[l].Name.Trim();
-                                        str2 = tab1.TabPages[l].Text.Trim();
-                                        Document.AddUITextToIO(str1, str2, this.gIO);
+                                        name = tab1.TabPages[l].Name.Trim();
+                                        text = tab1.TabPages[l].Text.Trim();
+                                        Document.AddUITextToIO(name, text, this.gIO);
 
                                         foreach (Control ctrl2 in tab1.TabPages[l].Controls)
                                         {
@@ -708,18 +708,18 @@ namespace LANNOTRA
                                                 for (int k = 0; k < lsv.Columns.Count; k++)
                                                 {
                                                     desStr = lsv.Columns[k].Text.Trim();
-                                                    str1 = desStr;
-                                                    str2 = desStr.Trim();
-                                                    Document.AddUITextToIO(str1, str2, this.gIO);
+                                                    name = desStr;
+                                                    text = desStr.Trim();
+                                                    Document.AddUITextToIO(name, text, this.gIO);
                                                 }
                                             }
                                             else
                                             {
-                                                str1 = ctrl2.Name.Trim();
-                                                str2 = ctrl2.Text.Trim();
-                                                if (str2 != "" && str2 != null)
+                                                name = ctrl2.Name.Trim();
+                                                text = ctrl2.Text.Trim();
+                                                if (text != "" && text != null)
                                                 {
-                                                    Document.AddUITextToIO(str1, str2, this.gIO);
+                                                    Document.AddUITextToIO(name, text, this.gIO);
                                                 }
                                             }
                                         }
@@ -727,11 +727,11 @@ namespace LANNOTRA
                                 }
                                 else
                                 {
-                                    str1 = ctrl1.Name.Trim();
-                                    str2 = ctrl1.Text.Trim();
-                                    if (str2 != "" && str2 != null)
+                                    name = ctrl1.Name.Trim();
+                                    text = ctrl1.Text.Trim();
+                                    if (text != "" && text != null)
                                     {
-                                        Document.AddUITextToIO(str1, str2, this.gIO);
+                                        Document.AddUITextToIO(name, text, this.gIO);
                                     }
                                 }
                             }
@@ -739,12 +739,12 @@ namespace LANNOTRA
                     }
                     else if (!(ctrl is ListBox))
                     {
-                        str1 = ctrl.Name.Trim();
-                        str2 = ctrl.Text.Trim();
+                        name = ctrl.Name.Trim();
+                        text = ctrl.Text.Trim();
 
-                        if (str2 != "" && str2 != null)
+                        if (text != "" && text != null)
                         {
-                            Document.AddUITextToIO(str1, str2, this.gIO);
+                            Document.AddUITextToIO(name, text, this.gIO);
                         }
 
                     }

@@ -1124,17 +1124,13 @@ namespace LANNOTRA
                             int p3 = str.IndexOf("FF");
 
                             // Using p1 - 1 drops the character just before each marker.
-                            string str1 = str.Substring(0, p1 - 1);
-                            lstSettingDesc.Items.Add(str1);
+                            lstSettingDesc.Items.Add(str.Substring(0, p1 - 1));
 
-                            string str2 = str.Substring(p1, p2 - p1 - 1);
-                            lstSettingDesc.Items.Add(indent + str2);
+                            lstSettingDesc.Items.Add(indent + str.Substring(p1, p2 - p1 - 1));
 
-                            string str3 = str.Substring(p2, p3 - p2 - 1);
-                            lstSettingDesc.Items.Add(indent + str3);
+                            lstSettingDesc.Items.Add(indent + str.Substring(p2, p3 - p2 - 1));
 
-                            string str4 = str.Substring(p3);
-                            lstSettingDesc.Items.Add(indent + str4);
+                            lstSettingDesc.Items.Add(indent + str.Substring(p3));
                         }
                         else
                             lstSettingDesc.Items.Add(str);

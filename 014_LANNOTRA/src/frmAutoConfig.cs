@@ -390,9 +390,6 @@ namespace LANNOTRA
                     
                     CmdDebug sendCmd = new CmdDebug("GetModuleName");
                     Int16 length = 0;
-                    String Checksum = String.Empty;
-                    int i1 = 0;
-                    int i2 = 0;
                     CIO tmpIO = new CIO(clientp);
                     tmpIO.useBaudrate = 10; //9600
                     tmpIO.useDataBit = 8;

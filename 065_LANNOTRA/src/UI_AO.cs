@@ -1781,7 +1781,7 @@ namespace LANNOTRA
 			strSoft[2] = "Hardware Configure";
 			strSoft[1] = "AA =64 + Rotoary";
 			strSoft[0] = "INIT False";
-			int ret2 = 0;
+			int step = 0;
 			bool ifSoft = false;
 			byte tt = 0;
 			byte useff = 0;
@@ -1793,12 +1793,12 @@ namespace LANNOTRA
 				{
 					if (hasDipSW)
 					{
-						ret2 = 0;
+						step = 0;
 						dipSW.UpdateDipSwich(dipArray, ref hardwareAddress, ref hardwareConfig, ref hardwareFormat, ref hardwareTypeCode, ref ifSoft);
-						ret2 = 1;
+						step = 1;
 						if ((uiCtrl.ID.Substring(0, 1) == "Z") || ((uiCtrl.ID.Substring(0, 2) == "LC")))
 						{
-							ret2 = 4;
+							step = 4;
 							if (uiCtrl.ID != "LC221")
 							{
 								ioConfig.UpdateHardwareConfigUI(hardwareConfig);
@@ -1870,9 +1870,9 @@ namespace LANNOTRA
 						{
 							if (ifSoft == true)
 							{
-								ret2 = 2;
+								step = 2;
 								ioConfig.GetConfig(ref gIO, ref tt, ref useff);
-								ret2 = 3;
+								step = 3;
 								if (gIO.useProtocol < Var.protocolModbusASCII)
 								{
 									cboDataFormat.SelectedIndex = gIO.FF & 0x03;
@@ -1891,7 +1891,7 @@ namespace LANNOTRA
 						if (uiCtrl.AICh > 0 || (uiCtrl.ID == "Z2024") || (uiCtrl.ID == "ZT-2024"))
 						{
 							useDataFormat = (short)(gIO.FF & 0x03);
-							ret2 = 4;
+							step = 4;
 							if (hardwareConfig == true)
 								cboDataFormat.Enabled = false;
 							else
@@ -1900,32 +1900,32 @@ namespace LANNOTRA
 								ao.UpdateZTDipswitchConfig(true, hardwareAddress, hardwareConfig, hardwareTypeCode, ifSoft);
 							else
 								ai.UpdateZTDipswitchConfig(false, hardwareAddress, hardwareConfig, hardwareTypeCode, ifSoft);
-							ret2 = 5;
+							step = 5;
 						}
 					}
-					ret2 = 6;
+					step = 6;
 					if (hasAI)
 						type = ai.UpdateAI();
 
-					ret2 = 7;
+					step = 7;
 					if (hasWDT)
 					{
 						wdt.UpdateWDT();
-						ret2 = 8;
+						step = 8;
 						if ((uiCtrl.ID == "87026P") || (uiCtrl.ID == "Z2026") || (uiCtrl.ID == "ZT-2026"))
 						{
-							ret2 = 9;
+							step = 9;
 							alarmDO.UpdateMultiDOAlarmStatus(type);
 
-							ret2 = 10;
+							step = 10;
 							aiAlarm.UpdateAlarmTypeCode(type);
 
 
-							ret2 = 11;
+							step = 11;
 						}
 						else if ((uiCtrl.ID == "7026"))
 						{
-							ret2 = 9;
+							step = 9;
 							if (uiCtrl.DOCh > 0)
 							{
 								simpleDOAlrm.UpdateAlarmDO();
@@ -1936,25 +1936,25 @@ namespace LANNOTRA
 
 					if (hasDI)
 					{
-						ret2 = 12;
+						step = 12;
 						di.UpdateDI();
 						System.Threading.Thread.Sleep(2);
 
-						ret2 = 13;
+						step = 13;
 
 						diLatch.UpdateDILatch();
-						ret2 = 14;
+						step = 14;
 
 						diCnt.UpdateCnt();
-						ret2 = 15;
+						step = 15;
 					}
 					if (hasDO)
 						dout.UpdateDO();
 
 
-					ret2 = 16;
+					step = 16;
 					ao.UpdateAO();
-					ret2 = 17;
+					step = 17;
 					if (hasDSub)
 						GetDSubStatus();
 
@@ -1963,7 +1963,7 @@ namespace LANNOTRA
 				}
 				catch (Exception ex)
 				{
-					statusBar.Text = "RunMonitor Exception at step  " + ret2.ToString() + ex.Message;
+					statusBar.Text = "RunMonitor Exception at step  " + step.ToString() + ex.Message;
 				}
 			} // while run  
 		}  // RunModel
@@ -1989,7 +1989,7 @@ namespace LANNOTRA
 			strSoft[2] = "Hardware Configure";
 			strSoft[1] = "AA =64 + Rotoary";
 			strSoft[0] = "INIT False";
-			int ret2 = 0;
+			int step = 0;
 			bool ifSoft = false;
 			byte tt = 0;
 			byte useff = 0;
@@ -2004,12 +2004,12 @@ namespace LANNOTRA
 				{
 					if (hasDipSW)
 					{
-						ret2 = 0;
+						step = 0;
 						dipSW.UpdateDipSwich(dipArray, ref hardwareAddress, ref hardwareConfig, ref hardwareFormat, ref hardwareTypeCode, ref ifSoft);
-						ret2 = 1;
+						step = 1;
 						if ((uiCtrl.ID.Substring(0, 1) == "Z") || ((uiCtrl.ID.Substring(0, 2) == "LC")))
 						{
-							ret2 = 4;
+							step = 4;
 							if (uiCtrl.ID != "LC221")
 							{
 								ioConfig.UpdateHardwareConfigUI(hardwareConfig);
@@ -2091,9 +2091,9 @@ namespace LANNOTRA
 							// the flag is cleared.
 							if (ifSoft == true)
 							{
-								ret2 = 2;
+								step = 2;
 								ioConfig.GetConfig(ref gIO, ref tt, ref useff);
-								ret2 = 3;
+								step = 3;
 								if (gIO.useProtocol < Var.protocolModbusASCII)
 								{
 									cboDataFormat.SelectedIndex = gIO.FF & 0x03;
@@ -2114,7 +2114,7 @@ namespace LANNOTRA
 						if (uiCtrl.AICh > 0 || (uiCtrl.ID == "Z2024") || (uiCtrl.ID == "ZT-2024"))
 						{
 							useDataFormat = (short)(gIO.FF & 0x03);
-							ret2 = 4;
+							step = 4;
 							if (hardwareConfig == true)
 								cboDataFormat.Enabled = false;
 							else
@@ -2123,35 +2123,35 @@ namespace LANNOTRA
 								ao.UpdateZTDipswitchConfig(true, hardwareAddress, hardwareConfig, hardwareTypeCode, ifSoft);
 							else
 								ai.UpdateZTDipswitchConfig(false, hardwareAddress, hardwareConfig, hardwareTypeCode, ifSoft);
-							ret2 = 5;
+							step = 5;
 						}
 					}
-					ret2 = 6;
+					step = 6;
 					// type holds the AI type codes read in this pass. The alarm controls below use
 					// it, so the AI update must come first.
 					if (hasAI)
 						type = ai.UpdateAI();
 
-					ret2 = 7;
+					step = 7;
 					if (hasWDT)
 					{
 						wdt.UpdateWDT();
-						ret2 = 8;
+						step = 8;
 						// Only these IDs get alarmDO and aiAlarm from ConfigID.
 						if ((uiCtrl.ID == "87026P") || (uiCtrl.ID == "Z2026") || (uiCtrl.ID == "ZT-2026"))
 						{
-							ret2 = 9;
+							step = 9;
 							alarmDO.UpdateMultiDOAlarmStatus(type);
 
-							ret2 = 10;
+							step = 10;
 							aiAlarm.UpdateAlarmTypeCode(type);
 
 
-							ret2 = 11;
+							step = 11;
 						}
 						else if ((uiCtrl.ID == "7026"))
 						{
-							ret2 = 9;
+							step = 9;
 							if (uiCtrl.DOCh > 0)
 							{
 								simpleDOAlrm.UpdateAlarmDO();
@@ -2162,33 +2162,33 @@ namespace LANNOTRA
 
 					if (hasDI)
 					{
-						ret2 = 12;
+						step = 12;
 						di.UpdateDI();
 						System.Threading.Thread.Sleep(2);
 
-						ret2 = 13;
+						step = 13;
 
 						diLatch.UpdateDILatch();
-						ret2 = 14;
+						step = 14;
 
 						diCnt.UpdateCnt();
-						ret2 = 15;
+						step = 15;
 						System.Threading.Thread.Sleep(2);
 					}
 					if (hasDO)
 						dout.UpdateDO();
 
 
-					ret2 = 16;
+					step = 16;
 					ao.UpdateAO();
 					System.Threading.Thread.Sleep(2);
-					ret2 = 17;
+					step = 17;
 					if (hasDSub)
 						GetDSubStatus();
 				}
 				catch (Exception ex)
 				{
-					statusBar.Text = "RunMonitor Exception at step  " + ret2.ToString() + ex.Message;
+					statusBar.Text = "RunMonitor Exception at step  " + step.ToString() + ex.Message;
 				}
 				// tmrRefresh_Tick reads oneLoopTime and sets the next interval to this value plus
 				// 100.

@@ -774,10 +774,10 @@ namespace LANNOTRA
 		private void btnSetting_Click(object sender, System.EventArgs e)
 		{
 			short status = 0;
-			short confi_index = 0;
+			short typeCode = 0;
             byte dataFormat = 0;
-            byte temp1 = 0;
-            byte temp2 = 0;
+            byte fastModeBit = 0;
+            byte filterBit = 0;
             // While waitFlag is set, tmrRefresh_Tick skips polling, so a configuration write does
             // not interleave with a monitor pass. The flag is cleared whether or not waitReady
             // succeeds.
@@ -789,8 +789,8 @@ namespace LANNOTRA
                     // The code is parsed from the "[hh]" prefix that every item gets through
                     // Utility.Hex(i, 2). Example: "[0E] ..." gives 0x0E. A different item text
                     // format would break this parse and the one in LoadConfig.
-                    string temp = (string)cboTypeCode.Items[cboTypeCode.SelectedIndex];
-                    confi_index = System.Convert.ToByte(temp.Substring(1, 2), 16);
+                    string item = (string)cboTypeCode.Items[cboTypeCode.SelectedIndex];
+                    typeCode = System.Convert.ToByte(item.Substring(1, 2), 16);
                 }
 
                 // On 8013 and 8015 modules the format list leaves out formatString[2], so combo
@@ -807,24 +807,24 @@ namespace LANNOTRA
                 {
                     // No selection (-1) is treated the same as the first item.
                     if (cboFastMode.SelectedIndex == 0 || cboFastMode.SelectedIndex == -1)
-                        temp1 = 0;
+                        fastModeBit = 0;
                     else
-                        temp1 = 0x20;
+                        fastModeBit = 0x20;
                 }
 
                 if (cboInputFilter.SelectedIndex == 0 || cboInputFilter.SelectedIndex == -1)
-                    temp2 = 0;
+                    filterBit = 0;
                 else
-                    temp2 = 0x80;
+                    filterBit = 0x80;
 
                 // Bits 0-1 carry the data format, 0x20 the fast mode and 0x80 the 50 Hz filter.
                 // The bits do not overlap, so the sum acts as a bitwise OR. Example: format 3,
                 // fast mode and 50 Hz give 3 + 0x20 + 0x80 = 0xA3.
-                status = (byte)(dataFormat + temp1 + temp2);
+                status = (byte)(dataFormat + fastModeBit + filterBit);
 
                 CmdDebug debug = new CmdDebug("Set8KConfig");
 
-                i8KProtocol.Set8KConfig(gIO, ref debug, (short)-1, confi_index, status);
+                i8KProtocol.Set8KConfig(gIO, ref debug, (short)-1, typeCode, status);
                 // Reads the configuration back so the controls show what the module now holds.
                 LoadConfig(gIO);
             }
@@ -835,15 +835,15 @@ namespace LANNOTRA
 		{
             bool found = false;
             gIO = io;
-            short temp = 0;
+            short typeCode = 0;
             short status = 0;
             CmdDebug debug = new CmdDebug("Get8KConfig");
-            // temp receives the type code and status receives the configuration byte. They are
+            // typeCode receives the type code and status receives the configuration byte. They are
             // kept in TT and FF, which the rest of this method decodes.
-            i8KProtocol.Get8KConfig(gIO, ref debug, (short)-1, ref temp, ref status);
+            i8KProtocol.Get8KConfig(gIO, ref debug, (short)-1, ref typeCode, ref status);
 
 			gIO.FF = status;
-			gIO.TT = temp;
+			gIO.TT = typeCode;
 
             if (gIO.module.moduleType == 1) //DAQ module
             {
@@ -918,7 +918,7 @@ namespace LANNOTRA
 
         private void RunModel()
         {
-            int index = 0;
+            int step = 0;
             bool avgEnable = false;
 
             
@@ -972,7 +972,7 @@ namespace LANNOTRA
                 }
                 catch (Exception ex)
                 {
-                    statusBar.Text = "RunMonitor Exception at step  " + index.ToString() + "  " + ex.Message;
+                    statusBar.Text = "RunMonitor Exception at step  " + step.ToString() + "  " + ex.Message;
                 }
             }
             return;
@@ -987,7 +987,7 @@ namespace LANNOTRA
         /// </summary>
         public uint RunMonitor()
         {
-            int index = 0;
+            int step = 0;
             bool avgEnable = false;
 
 
@@ -1044,7 +1044,7 @@ namespace LANNOTRA
             }
             catch (Exception ex)
             {
-                statusBar.Text = "RunMonitor Exception at step  " + index.ToString() + "  " + ex.Message;
+                statusBar.Text = "RunMonitor Exception at step  " + step.ToString() + "  " + ex.Message;
             }
 
             // tmrRefresh_Tick uses this value to set the next timer interval.

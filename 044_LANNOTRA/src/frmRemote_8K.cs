@@ -706,9 +706,9 @@ namespace LANNOTRA
         {
             Int16 ret = -1;
             CmdDebug cmd = new CmdDebug("GetUIOConfig");
-            ushort flag = 0;
+            ushort uioConfig = 0;
             byte[] ioType = new byte[16];
-            ret = DIOProtocol.GetUIOConfig(gIO, ref cmd, ref flag, ioType);
+            ret = DIOProtocol.GetUIOConfig(gIO, ref cmd, ref uioConfig, ioType);
             
         }
         private void Get7Segment()

@@ -975,18 +975,18 @@ namespace LANNOTRA
                                     // The reply from its fourth character on is compared with the
                                     // next entry's body, which is cut the same way as the body of
                                     // strShortCmd. For reply "!01ABC" the compared text is "ABC".
-                                    string strV4 = strRecv.Substring(3);
+                                    string replyBody = strRecv.Substring(3);
 
-                                    string strV5 = String.Empty;
+                                    string nextBody = String.Empty;
                                     // An R entry needs a following entry. If it is the last one,
                                     // this lookup throws and the catch only writes to the console,
                                     // so the entry keeps the CMDOK status set just above.
-                                    string strV6 = tmpIO.offlineCmdList[i + 1];
-                                    strV5 = strV6.Substring(2, strV6.Length - 5);
+                                    string nextCmd = tmpIO.offlineCmdList[i + 1];
+                                    nextBody = nextCmd.Substring(2, nextCmd.Length - 5);
                                     // On a match the next four entries are marked not executed and
                                     // are never sent. With the loop's own i++, sending resumes at
                                     // the fifth entry after this one.
-                                    if (strV4 == strV5)
+                                    if (replyBody == nextBody)
                                     {
                                         CStatus[i + 1] = CMDNOEXECUTE;
                                         CStatus[i + 2] = CMDNOEXECUTE;
@@ -1140,11 +1140,11 @@ namespace LANNOTRA
                     {	//寫入組態時才去比較ID Firmware
                         //第一個命令是寫入RAM;
                         String[] ListWord = listStr.Split('=');
-                        String temp = String.Empty;
+                        String indent = String.Empty;
                         // The indent is twice the title length, so continuation lines sit to the
                         // right of the title.
                         for (int t = 0; t < ListWord[0].Length * 2; t++)
-                            temp += " ";
+                            indent += " ";
                         int w0 = listStr.IndexOf("TT");
                         int w1 = listStr.IndexOf("CC");
                         int w2 = listStr.IndexOf("FF");
@@ -1156,12 +1156,12 @@ namespace LANNOTRA
                         String strFrame1 = listStr.Substring(0, w0 - 1);
                         lstSettingDesc.Items.Add(strFrame1);
                         String strFrame2 = listStr.Substring(w0, w1 - w0 - 1);
-                        lstSettingDesc.Items.Add(temp + strFrame2);
+                        lstSettingDesc.Items.Add(indent + strFrame2);
 
                         String strFrame3 = listStr.Substring(w1, w2 - w1 - 1);
-                        lstSettingDesc.Items.Add(temp + strFrame3);
+                        lstSettingDesc.Items.Add(indent + strFrame3);
                         String strFrame4 = listStr.Substring(w2);
-                        lstSettingDesc.Items.Add(temp + strFrame4);
+                        lstSettingDesc.Items.Add(indent + strFrame4);
                     }
                     else
                     {

@@ -1153,15 +1153,11 @@ namespace LANNOTRA
                         // appear in that order, and a missing one makes Substring throw. "C00= AA
                         // TT1 CC2 FF3" gives "C00= AA", then "TT1", "CC2" and "FF3", each indented
                         // by six spaces.
-                        String strFrame1 = listStr.Substring(0, w0 - 1);
-                        lstSettingDesc.Items.Add(strFrame1);
-                        String strFrame2 = listStr.Substring(w0, w1 - w0 - 1);
-                        lstSettingDesc.Items.Add(indent + strFrame2);
+                        lstSettingDesc.Items.Add(listStr.Substring(0, w0 - 1));
+                        lstSettingDesc.Items.Add(indent + listStr.Substring(w0, w1 - w0 - 1));
 
-                        String strFrame3 = listStr.Substring(w1, w2 - w1 - 1);
-                        lstSettingDesc.Items.Add(indent + strFrame3);
-                        String strFrame4 = listStr.Substring(w2);
-                        lstSettingDesc.Items.Add(indent + strFrame4);
+                        lstSettingDesc.Items.Add(indent + listStr.Substring(w1, w2 - w1 - 1));
+                        lstSettingDesc.Items.Add(indent + listStr.Substring(w2));
                     }
                     else
                     {

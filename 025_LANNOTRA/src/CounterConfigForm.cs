@@ -496,26 +496,26 @@ namespace LANNOTRA
 							{	
 								if(tIndx < gIO.tempDescList.Count)
 								{
-									string cur = string.Format("{0} = {1}", title, gIO.tempDescList[tIndx]);
+									string fileLine = string.Format("{0} = {1}", title, gIO.tempDescList[tIndx]);
 
 									if(gIO.isOffline)
 									{
 										if(gIO.offlineTitleList.Count > 0 && gIO.cmdDescList.Count > 0)
 										{		
-											string com1 = string.Format("{0} = {1}", title, gIO.cmdDescList[cIndx]);
+											string moduleLine = string.Format("{0} = {1}", title, gIO.cmdDescList[cIndx]);
 
 											// Lines that differ between module and file get a ">>
 											// " prefix in both lists, so the two lists stay
 											// row-aligned.
-											if(com1 != cur) 
+											if(moduleLine != fileLine) 
 											{
-												lstIO.Items.Add(">> " + com1);
-												lstFile.Items.Add(">> " + cur);
+												lstIO.Items.Add(">> " + moduleLine);
+												lstFile.Items.Add(">> " + fileLine);
 											}
 											else
 											{
-												lstIO.Items.Add(com1);
-												lstFile.Items.Add(cur);
+												lstIO.Items.Add(moduleLine);
+												lstFile.Items.Add(fileLine);
 											}
 										}
 									}
@@ -523,17 +523,17 @@ namespace LANNOTRA
 									{	
 										if(gIO.offlineTitleList.Count > 0 && gIO.cmdDescList.Count > 0)
 										{
-											string com1 = string.Format("{0} = {1}", title, gIO.cmdDescList[cIndx]);
+											string moduleLine = string.Format("{0} = {1}", title, gIO.cmdDescList[cIndx]);
 
-											if(com1 != cur)
+											if(moduleLine != fileLine)
 											{												
-												lstIO.Items.Add(">> " + com1);
-												lstFile.Items.Add(">> " + cur);
+												lstIO.Items.Add(">> " + moduleLine);
+												lstFile.Items.Add(">> " + fileLine);
 											}
 											else
 											{
-												lstIO.Items.Add(com1);
-												lstFile.Items.Add(cur);										
+												lstIO.Items.Add(moduleLine);
+												lstFile.Items.Add(fileLine);										
 											}
 										}
 									}
@@ -551,27 +551,27 @@ namespace LANNOTRA
 						{
 							// Here cIndx indexes tempDescList and cmdDescList by position in
 							// modGETTitleList, so all three must be at least as long.
-							string cur = string.Format("{0} = {1}", title, gIO.tempDescList[cIndx]);
+							string fileLine = string.Format("{0} = {1}", title, gIO.tempDescList[cIndx]);
 
 							if(gIO.isOffline)
 							{
 								if(gIO.modGETTitleList.Count > 0 && gIO.cmdDescList.Count > 0)
 								{		
-									string com1 = string.Format("{0} = {1}", title, gIO.cmdDescList[cIndx]);
+									string moduleLine = string.Format("{0} = {1}", title, gIO.cmdDescList[cIndx]);
 									
 									// Entries empty on either side are left out of both lists,
 									// which keeps the rows matched.
 									if(gIO.tempDescList[cIndx] != "" && gIO.cmdDescList[cIndx] != "")
 									{
-										if(com1 != cur) 
+										if(moduleLine != fileLine) 
 										{
-											lstIO.Items.Add(">> " + com1);
-											lstFile.Items.Add(">> " + cur);
+											lstIO.Items.Add(">> " + moduleLine);
+											lstFile.Items.Add(">> " + fileLine);
 										}
 										else
 										{
-											lstIO.Items.Add(com1);
-											lstFile.Items.Add(cur);
+											lstIO.Items.Add(moduleLine);
+											lstFile.Items.Add(fileLine);
 										}
 									}
 								}
@@ -580,19 +580,19 @@ namespace LANNOTRA
 							{	
 								if(gIO.modGETTitleList.Count > 0 && gIO.cmdDescList.Count > 0)
 								{
-									string com1 = string.Format("{0} = {1}", title, gIO.cmdDescList[cIndx]);
+									string moduleLine = string.Format("{0} = {1}", title, gIO.cmdDescList[cIndx]);
 
 									if(gIO.tempDescList[cIndx] != "" && gIO.cmdDescList[cIndx] != "")
 									{
-										if(com1 != cur)
+										if(moduleLine != fileLine)
 										{												
-											lstIO.Items.Add(">> " + com1);
-											lstFile.Items.Add(">> " + cur);
+											lstIO.Items.Add(">> " + moduleLine);
+											lstFile.Items.Add(">> " + fileLine);
 										}
 										else
 										{
-											lstIO.Items.Add(com1);
-											lstFile.Items.Add(cur);										
+											lstIO.Items.Add(moduleLine);
+											lstFile.Items.Add(fileLine);										
 										}
 									}
 								}

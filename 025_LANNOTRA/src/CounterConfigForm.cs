@@ -440,8 +440,7 @@ namespace LANNOTRA
 							string info = gIO.cmdDescList[cIndx];
 							if(info.Length > 0)
 							{
-								string w1 = string.Format("{0} = {1}", title, gIO.cmdDescList[cIndx]);
-								lstIO.Items.Add(w1);
+								lstIO.Items.Add(string.Format("{0} = {1}", title, gIO.cmdDescList[cIndx]));
 							}
 							cIndx ++;
 						}
@@ -455,8 +454,7 @@ namespace LANNOTRA
 						{
 							if(gIO.cmdDescList[cIndx] != "")
 							{
-								string w1 = string.Format("{0} = {1}", title, gIO.cmdDescList[cIndx]);
-								lstIO.Items.Add(w1);
+								lstIO.Items.Add(string.Format("{0} = {1}", title, gIO.cmdDescList[cIndx]));
 							}
 							cIndx ++;
 						}

@@ -1181,7 +1181,7 @@ namespace LANNOTRA
 		/// </summary>
 		private string convStr(string gps)
 		{
-			float gps2;
+			float degrees;
 			int intPt=0;
 			int i=0;
 			string value = string.Empty;
@@ -1204,9 +1204,9 @@ namespace LANNOTRA
 			tempStr = gps.Substring(value.Length);
 
 			tempFloat = Utility.Str2Float(tempStr)/60;
-			gps2 = Utility.Str2Float(value) + tempFloat;
+			degrees = Utility.Str2Float(value) + tempFloat;
 
-			return (gps2.ToString());
+			return (degrees.ToString());
 		}
 
 		public void UIRefresh()

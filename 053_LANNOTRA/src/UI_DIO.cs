@@ -918,8 +918,6 @@ namespace LANNOTRA
         {
             int step = 0;
             bool dipChanged = false;
-            byte value = 0;
-            byte value2 = 0;
             int i = 0;
 
             while (runFlag)
@@ -1015,8 +1013,6 @@ namespace LANNOTRA
 		{
             int step = 0;
             bool dipChanged = false;
-            byte value = 0;
-            byte value2 = 0;
             startLoopTime = gIO.GetTicks();
             gIO.updateFinished = false;
 			

@@ -2550,7 +2550,7 @@ namespace LANNOTRA
 		private void LoadDimmConfig()
 		{
 			short ret = 0;
-			short ret2 = 0;
+			short typeRet = 0;
 			short dimType = 0;
 			short status = 0;
 			CmdDebug dbg = new CmdDebug("");
@@ -2560,7 +2560,7 @@ namespace LANNOTRA
 				ret = DIOProtocol.Get_DI_Dimming(gIO, ref dbg, ref status);
 				if (ret == 0)
 				{
-					ret2 = DIOProtocol.Get_DI_Dimming_type(gIO, ref dbg, ref dimType);
+					typeRet = DIOProtocol.Get_DI_Dimming_type(gIO, ref dbg, ref dimType);
 					// For LC223 the index is status + 2 × dimType.
 					int sel = status + dimType * 2;
 					cboDimCtrl.SelectedIndex = sel;
@@ -2568,7 +2568,7 @@ namespace LANNOTRA
 			}
 			else if (uiCtrl.ID == "LC221")
 			{
-				ret2 = DIOProtocol.Get_DI_Dimming_type(gIO, ref dbg, ref dimType);
+				typeRet = DIOProtocol.Get_DI_Dimming_type(gIO, ref dbg, ref dimType);
 				// status stays 0 for LC221, so the index is dimType alone, one of the two items
 				// ConfigID leaves in the list.
 				int sel = status + dimType;
@@ -2805,7 +2805,7 @@ namespace LANNOTRA
 		private void cboDimCtrl_SelectedIndexChanged(object sender, System.EventArgs e)
 		{
 			short ret = 0;
-			short ret2 = 0;
+			short typeRet = 0;
 			short status = 0;
 			short dimType = 0;
 			CmdDebug dbg = new CmdDebug("");
@@ -2838,12 +2838,12 @@ namespace LANNOTRA
 
 					ret = DIOProtocol.Set_DI_Dimming(gIO, ref dbg, status);
 
-					ret2 = DIOProtocol.Set_DI_Dimming_Type(gIO, ref dbg, dimType);
+					typeRet = DIOProtocol.Set_DI_Dimming_Type(gIO, ref dbg, dimType);
 
 
 
 
-					if ((ret == 0) && (ret2 == 0))
+					if ((ret == 0) && (typeRet == 0))
 					{
 						LoadDimmConfig();
 					}

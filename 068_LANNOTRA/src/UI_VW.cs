@@ -509,17 +509,17 @@ namespace LANNOTRA
         private void SetVWConfig()
         {
             short ret = 0;
-            short ret1 = 0;
+            short triggerRet = 0;
             // The combo SelectedIndex is sent as the device index, so the item order in cboVWFreq
             // (0 to 4) and cboVWTrigger (0 to 15) is the numbering sent. With nothing selected, -1
             // is sent.
             ret = SetFreqIndex((short)this.cboVWFreq.SelectedIndex);
 
-            ret1 = SetTriggerTime((short)this.cboVWTrigger.SelectedIndex);
+            triggerRet = SetTriggerTime((short)this.cboVWTrigger.SelectedIndex);
 
             // The settings are read back into the combos when at least one of the two writes
             // returned 0.
-            if ((ret == 0) || (ret1 == 0))
+            if ((ret == 0) || (triggerRet == 0))
                 GetVWConfig();
         }
 

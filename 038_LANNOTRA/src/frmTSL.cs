@@ -1377,7 +1377,7 @@ namespace LANNOTRA
             short ret = -1;
             float value = 0;
             short code = 0;
-            uint code2 = 0;
+            uint combTime = 0;
             int step = 0;
 
 
@@ -1415,13 +1415,13 @@ namespace LANNOTRA
 
                         step = 21;
                         debugCmd = new CmdDebug("CombinatorialTime");
-                        tSLProtocol.GetStackLight_CombinatorialTime(gIO, ref debugCmd, 0, ref code2);
-                        this.lbCurCombTime.Text = code2.ToString();
+                        tSLProtocol.GetStackLight_CombinatorialTime(gIO, ref debugCmd, 0, ref combTime);
+                        this.lbCurCombTime.Text = combTime.ToString();
 
                         step = 22;
                         debugCmd = new CmdDebug("PreCombinatorialTime");
-                        tSLProtocol.GetStackLight_CombinatorialTime(gIO, ref debugCmd, 1, ref code2);
-                        this.lbPreCombTime.Text = code2.ToString();
+                        tSLProtocol.GetStackLight_CombinatorialTime(gIO, ref debugCmd, 1, ref combTime);
+                        this.lbPreCombTime.Text = combTime.ToString();
                     }
                     else
                     {
@@ -1454,8 +1454,8 @@ namespace LANNOTRA
                             }
 
                             debugCmd = new CmdDebug("CombinatorialTime");
-                            tSLProtocol.GetStackLight_CombinatorialTime(gIO, ref debugCmd, 0, ref code2);
-                            this.lbCurCombTime.Text = code2.ToString();
+                            tSLProtocol.GetStackLight_CombinatorialTime(gIO, ref debugCmd, 0, ref combTime);
+                            this.lbCurCombTime.Text = combTime.ToString();
                         }
 
                         step = 40;
@@ -1503,7 +1503,7 @@ namespace LANNOTRA
             short ret = -1;
             float value = 0;
             short code = 0;
-            uint code2 = 0;
+            uint combTime = 0;
             int step = 0;
 
 
@@ -1561,13 +1561,13 @@ namespace LANNOTRA
                         debugCmd = new CmdDebug("CombinatorialTime");
                         // Selector 0 reads the time of the current combination and selector 1 the
                         // time of the previous one.
-                        tSLProtocol.GetStackLight_CombinatorialTime(gIO, ref debugCmd, 0, ref code2);
-                        this.lbCurCombTime.Text = code2.ToString();
+                        tSLProtocol.GetStackLight_CombinatorialTime(gIO, ref debugCmd, 0, ref combTime);
+                        this.lbCurCombTime.Text = combTime.ToString();
 
                         step = 22;
                         debugCmd = new CmdDebug("PreCombinatorialTime");
-                        tSLProtocol.GetStackLight_CombinatorialTime(gIO, ref debugCmd, 1, ref code2);
-                        this.lbPreCombTime.Text = code2.ToString();
+                        tSLProtocol.GetStackLight_CombinatorialTime(gIO, ref debugCmd, 1, ref combTime);
+                        this.lbPreCombTime.Text = combTime.ToString();
                     }
                     else
                     {
@@ -1600,8 +1600,8 @@ namespace LANNOTRA
                             }
 
                             debugCmd = new CmdDebug("CombinatorialTime");
-                            tSLProtocol.GetStackLight_CombinatorialTime(gIO, ref debugCmd, 0, ref code2);
-                            this.lbCurCombTime.Text = code2.ToString();
+                            tSLProtocol.GetStackLight_CombinatorialTime(gIO, ref debugCmd, 0, ref combTime);
+                            this.lbCurCombTime.Text = combTime.ToString();
                         }
 
                         step = 40;

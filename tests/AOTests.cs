@@ -87,7 +87,7 @@ namespace DCON.Tests
                     Assert.Equal("200", time.Text);
                     Assert.False(Var.waitFlag);
                     // An output written with #AA00DD reads back with $AA6.
-                    p.Click(p.Get<CheckBox[]>("btnDO", p.Get<DOCtrl>("dotrl"))[1]);
+                    p.Click(p.Get<CheckBox[]>("btnDO", p.Get<DOCtrl>("doCtrl"))[1]);
                     uint d = 0;
                     DIOProtocol.ReadDO(p.IO, ref cmd, ref d, new byte[8]);
                     Assert.Equal(2u, d);

@@ -15,7 +15,7 @@ namespace DCON.Tests
                 using (Plugin p = new Plugin(3))
                 {
                     Assert.Equal("UI_DIO", p.Window.GetType().Name);
-                    CheckBox[] outputs = p.Get<CheckBox[]>("btnDO", p.Get<DOCtrl>("dotrl"));
+                    CheckBox[] outputs = p.Get<CheckBox[]>("btnDO", p.Get<DOCtrl>("doCtrl"));
                     p.Click(outputs[2]);
                     CmdDebug cmd = new CmdDebug("");
                     uint d = 0;
@@ -40,7 +40,7 @@ namespace DCON.Tests
                     DICntCtrl cnt = p.Get<DICntCtrl>("diCnt");
                     p.Get<TabControl>("tabDIO").SelectedTab = (TabPage)cnt.Parent;
                     Assert.True(p.Get<ComboBox[]>("cbEdge", cnt)[3].Visible);
-                    CheckBox[] outputs = p.Get<CheckBox[]>("btnDO", p.Get<DOCtrl>("dotrl"));
+                    CheckBox[] outputs = p.Get<CheckBox[]>("btnDO", p.Get<DOCtrl>("doCtrl"));
                     p.Click(outputs[1]);
                     CmdDebug cmd = new CmdDebug("");
                     uint d = 0;
@@ -49,7 +49,7 @@ namespace DCON.Tests
                     p.Update(1);
                     Assert.True(outputs[1].Checked);
                     // Set [Power On Value] writes the outputs (46 27) and reads them back (46 28).
-                    p.Click(p.Get<Button>("btnPowerOn", p.Get<DOCtrl>("dotrl")));
+                    p.Click(p.Get<Button>("btnPowerOn", p.Get<DOCtrl>("doCtrl")));
                     uint po = 0;
                     Assert.Equal(0, DIOProtocol.GetDOPowerON(p.IO, ref cmd, ref po, new byte[32]));
                     Assert.Equal(d, po);

@@ -210,7 +210,7 @@ namespace DCON.Tests
                 Configure(ru, 2, w =>
                 {
                     ((TabControl)Field(w, "tabDIO")).SelectedTab = (TabPage)Field(w, "tbDO");
-                    object outputs = Field(w, "dotrl");
+                    object outputs = Field(w, "doCtrl");
                     // DO1 and DO8 on, as their boxes set them.
                     byte[] bits = (byte[])Field(outputs, "doBit");
                     bits[1] = 1;

@@ -61,7 +61,7 @@ namespace DCON.Tests
                 {
                     Assert.Equal("frmRemote8KDIO", p.Window.GetType().Name);
                     p.Update(2);
-                    CheckBox[] outputs = p.Get<CheckBox[]>("btnDO", p.Get<DOCtrl>("dotrl"));
+                    CheckBox[] outputs = p.Get<CheckBox[]>("btnDO", p.Get<DOCtrl>("doCtrl"));
                     p.Click(outputs[2]);
                     CmdDebug cmd = new CmdDebug("");
                     uint d = 0;
@@ -84,7 +84,7 @@ namespace DCON.Tests
             {
                 using (Plugin p = new Plugin(0x7B, slot: 0, offline: true))
                 {
-                    DOCtrl outputs = p.Get<DOCtrl>("dotrl");
+                    DOCtrl outputs = p.Get<DOCtrl>("doCtrl");
                     p.Click(p.Get<CheckBox[]>("btnDO", outputs)[2]);
                     p.Update(1);
                     Assert.Equal("04h", p.Get<Label>("lbDOHex", outputs).Text);

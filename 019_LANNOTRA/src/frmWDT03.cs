@@ -26,7 +26,7 @@ namespace LANNOTRA
         private int updateCount = 0;
         private double startLoopTime;
 
-        private DOCtrl dotrl;
+        private DOCtrl doCtrl;
         private WDTCtrl wdt;
         private ListBox lstLog;
         private StatusBar statusBar;
@@ -51,21 +51,21 @@ namespace LANNOTRA
         private void InitializeComponent()
         {
             components = new System.ComponentModel.Container();
-            dotrl = new DOCtrl(gIO, OfflineFlag);
+            doCtrl = new DOCtrl(gIO, OfflineFlag);
             wdt = new WDTCtrl(gIO, OfflineFlag);
             lstLog = new ListBox();
             statusBar = new StatusBar();
             tmrRefresh = new Timer(components);
 
-            dotrl.Location = new Point(8, 8);
-            wdt.Location = new Point(8, dotrl.Bottom + 8);
+            doCtrl.Location = new Point(8, 8);
+            wdt.Location = new Point(8, doCtrl.Bottom + 8);
             lstLog.Location = new Point(8, wdt.Bottom + 8);
-            lstLog.Size = new Size(Math.Max(dotrl.Width, wdt.Width), 80);
+            lstLog.Size = new Size(Math.Max(doCtrl.Width, wdt.Width), 80);
             tmrRefresh.Interval = 1000;
             tmrRefresh.Tick += new EventHandler(tmrRefresh_Tick);
 
             this.ClientSize = new Size(lstLog.Right + 8, lstLog.Bottom + 30);
-            this.Controls.Add(dotrl);
+            this.Controls.Add(doCtrl);
             this.Controls.Add(wdt);
             this.Controls.Add(lstLog);
             this.Controls.Add(statusBar);
@@ -108,7 +108,7 @@ namespace LANNOTRA
             {
                 try
                 {
-                    dotrl.UpdateDO();
+                    doCtrl.UpdateDO();
                     wdt.UpdateWDT();
                 }
                 catch (Exception ex)

@@ -31,7 +31,7 @@ namespace LANNOTRA
         /// </summary>
         byte[] dipArray = new byte[16];
 
-        private DOCtrl dotrl;
+        private DOCtrl doCtrl;
         private WDTCtrl wdt;
         private DICtrl di;
         private DILatchCtrl diLatch;
@@ -828,8 +828,8 @@ namespace LANNOTRA
             {
                 hasDO = true;
 
-                dotrl = new DOCtrl(gIO, OfflineFlag);
-                this.tbDO.Controls.Add(dotrl);
+                doCtrl = new DOCtrl(gIO, OfflineFlag);
+                this.tbDO.Controls.Add(doCtrl);
 
                 if (hasWDT)
                 {
@@ -935,8 +935,8 @@ namespace LANNOTRA
 
             if (uiCtrl.DOCh > 0)
             {
-                dotrl.LoadPO();
-                dotrl.LoadSafe();
+                doCtrl.LoadPO();
+                doCtrl.LoadSafe();
                 if (hasWDT == true)
                     wdt.GetWDTConfig();
             }
@@ -1188,7 +1188,7 @@ namespace LANNOTRA
                         step = 8;
                         if (tbPage.Name == "tbDO")
                         {
-                            dotrl.UpdateDO();
+                            doCtrl.UpdateDO();
                         }
                     }
                     #endregion
@@ -1299,7 +1299,7 @@ namespace LANNOTRA
                         step = 8;
                         if (tbPage.Name == "tbDO")
                         {
-                            dotrl.UpdateDO();
+                            doCtrl.UpdateDO();
                         }
                     }
                     #endregion
@@ -1378,7 +1378,7 @@ namespace LANNOTRA
             this.lstAbout.Items.Add(Utility.assemName + ".dll Version :" + Utility.assemVer);
             if (gIO.module.doCh > 0)
             {
-                this.lstAbout.Items.Add(dotrl.assemName + ".dll Version :" + dotrl.assemVer);
+                this.lstAbout.Items.Add(doCtrl.assemName + ".dll Version :" + doCtrl.assemVer);
                 if (hasWDT == true)
                 {
                     this.lstAbout.Items.Add(wdt.assemName + ".dll Version :" + wdt.assemVer);

@@ -18,7 +18,7 @@ namespace LANNOTRA
 
         //FormUI controller
         private ConfigCtrl ioConfig;
-        private DOCtrl dotrl;
+        private DOCtrl doCtrl;
         private WDTCtrl wdt;
         private DICtrl di;
         private DILatchCtrl diLatch;
@@ -630,8 +630,8 @@ namespace LANNOTRA
 			try
 			{
                 hasDO = true;
- 				dotrl = new DOCtrl(gIO, OfflineFlag);
-				tbDO.Controls.Add(dotrl);
+ 				doCtrl = new DOCtrl(gIO, OfflineFlag);
+				tbDO.Controls.Add(doCtrl);
 
                 if (hasWDT == true)
                 {
@@ -737,8 +737,8 @@ namespace LANNOTRA
 
 			if (uiCtrl.DOCh > 0)
 			{
-				dotrl.LoadPO();
-                dotrl.LoadSafe();
+				doCtrl.LoadPO();
+                doCtrl.LoadSafe();
                 if (hasWDT == true)
                 {
                     wdt.GetWDTConfig();
@@ -982,7 +982,7 @@ namespace LANNOTRA
                         step = 8;
                         if (tb.Name == "tbDO")
                         {
-                            dotrl.UpdateDO();
+                            doCtrl.UpdateDO();
                         }
                     }
 
@@ -1080,7 +1080,7 @@ namespace LANNOTRA
 						step = 8;
 						if (tb.Name == "tbDO") 
 						{
-							dotrl.UpdateDO();
+							doCtrl.UpdateDO();
                         }
 					}
 					// The watchdog is polled on every pass, whatever tab is selected.
@@ -1153,7 +1153,7 @@ namespace LANNOTRA
 
             if (gIO.module.doCh > 0)
             {
-                lstAbout.Items.Add(dotrl.assemName + ".dll Version :" + dotrl.assemVer);
+                lstAbout.Items.Add(doCtrl.assemName + ".dll Version :" + doCtrl.assemVer);
                 if (hasWDT)
                     lstAbout.Items.Add(wdt.assemName + ".dll Version :" + wdt.assemVer);
             }

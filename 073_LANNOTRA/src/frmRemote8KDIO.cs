@@ -46,7 +46,7 @@ namespace LANNOTRA
         public bool canShutdown;
         public bool gotFocus;
 
-        DOCtrl dotrl;
+        DOCtrl doCtrl;
         DICtrl di;
         DILatchCtrl diLatch;
         DICntCtrl diCnt;
@@ -417,7 +417,7 @@ namespace LANNOTRA
         {
             try
             {
-                // LoadVer reads dotrl, di, diCnt and diLatch. If their creation failed, the
+                // LoadVer reads doCtrl, di, diCnt and diLatch. If their creation failed, the
                 // exception is caught here and the rest of Load still runs.
                 LoadVer();
 
@@ -802,9 +802,9 @@ namespace LANNOTRA
             try
             {
                 hasDO = true;
-                dotrl = new DOCtrl(this.gIO, this.OfflineFlag);
-                dotrl.Width = this.tbDO.Width ;
-                this.tbDO.Controls.Add(dotrl);
+                doCtrl = new DOCtrl(this.gIO, this.OfflineFlag);
+                doCtrl.Width = this.tbDO.Width ;
+                this.tbDO.Controls.Add(doCtrl);
             }
             catch (Exception e)
             {
@@ -913,7 +913,7 @@ namespace LANNOTRA
                     }
                     if (hasDO)
                     {
-                        dotrl.UpdateDO();
+                        doCtrl.UpdateDO();
                     }
                 }
                 catch (Exception e)
@@ -988,11 +988,11 @@ namespace LANNOTRA
             this.lstAbout.Items.Add(this.assemName + ".dll Version :" + this.assemVer);
             this.lstAbout.Items.Add(IOModule.assemName + ".dll Version :" + IOModule.assemVer);
             this.lstAbout.Items.Add(Utility.assemName + ".dll Version :" + Utility.assemVer);
-            // These tests must match the constructor's tests, since dotrl and di exist only when
+            // These tests must match the constructor's tests, since doCtrl and di exist only when
             // the channel count is above 0.
             if (gIO.module.doCh > 0)
             {
-                this.lstAbout.Items.Add(this.dotrl.assemName + ".dll Version :" + this.dotrl.assemVer);
+                this.lstAbout.Items.Add(this.doCtrl.assemName + ".dll Version :" + this.doCtrl.assemVer);
             }
             if (gIO.module.diCh > 0)
             {

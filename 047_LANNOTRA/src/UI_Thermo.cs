@@ -52,7 +52,7 @@ namespace LANNOTRA
         private int hardwareTypeCode;
         private bool enableSoftwareConfig;
         private bool preSoftwareFlag;
-        private bool typecChanged;
+        private bool typeCodeChanged;
         private FormUICtrl uiCtrl;
         private eventLog evLog;
         private SummaryCtrl summary;
@@ -795,25 +795,25 @@ namespace LANNOTRA
                         }
                         if (this.uiCtrl.ID == "7018R")
                         {
-                            this.typecChanged = false;
+                            this.typeCodeChanged = false;
                             byte ch0TypeCode = this.gIO.useAITypeCode[0];
                             for (int j = 1; j < this.gIO.module.aiCh; j++)
                             {
                                 if (this.gIO.useAITypeCode[j] != ch0TypeCode)
                                 {
-                                    this.typecChanged = true;
+                                    this.typeCodeChanged = true;
                                     break;
                                 }
                             }
-                            if (this.typecChanged && (this.gIO.TT != 0xff))
+                            if (this.typeCodeChanged && (this.gIO.TT != 0xff))
                             {
                                 step = 9;
                                 this.ioConfig.GetConfig(ref this.gIO, ref tt, ref ff);
-                                this.typecChanged = false;
+                                this.typeCodeChanged = false;
                                 step = 10;
                                 this.LoadConfig(this.gIO);
                             }
-                            if (!this.typecChanged && (this.gIO.TT == 0xff))
+                            if (!this.typeCodeChanged && (this.gIO.TT == 0xff))
                             {
                                 step = 11;
                                 this.ioConfig.GetConfig(ref this.gIO, ref tt, ref ff);
@@ -986,33 +986,33 @@ namespace LANNOTRA
                                 this.hasCJC = true;
                             }
                         }
-                        // Only 7018R takes this path. typecChanged is true when any channel from 1
+                        // Only 7018R takes this path. typeCodeChanged is true when any channel from 1
                         // to aiCh-1 has a type code other than channel 0's. Config is reloaded
                         // when that disagrees with TT: mixed channels while TT is not 0xff, or
                         // uniform channels while TT is 0xff.
                         if (this.uiCtrl.ID == "7018R")
                         {
-                            this.typecChanged = false;
+                            this.typeCodeChanged = false;
                             byte ch0TypeCode = this.gIO.useAITypeCode[0];
                             for (int j = 1; j < this.gIO.module.aiCh; j++)
                             {
                                 if (this.gIO.useAITypeCode[j] != ch0TypeCode)
                                 {
-                                    this.typecChanged = true;
+                                    this.typeCodeChanged = true;
                                     break;
                                 }
                             }
-                            if (this.typecChanged && (this.gIO.TT != 0xff))
+                            if (this.typeCodeChanged && (this.gIO.TT != 0xff))
                             {
                                 step = 9;
                                 this.ioConfig.GetConfig(ref this.gIO, ref tt, ref ff);
-                                this.typecChanged = false;
+                                this.typeCodeChanged = false;
                                 step = 10;
                                 this.LoadConfig(this.gIO);
                             }
-                            // typecChanged was cleared just above, so if GetConfig left TT at 0xff
+                            // typeCodeChanged was cleared just above, so if GetConfig left TT at 0xff
                             // this second reload can run in the same pass.
-                            if (!this.typecChanged && (this.gIO.TT == 0xff))
+                            if (!this.typeCodeChanged && (this.gIO.TT == 0xff))
                             {
                                 step = 11;
                                 this.ioConfig.GetConfig(ref this.gIO, ref tt, ref ff);

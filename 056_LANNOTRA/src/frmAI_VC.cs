@@ -52,7 +52,7 @@ namespace LANNOTRA
 
         private bool hasDSub = false;
         private bool isSingleEnded = false;
-        private bool typecChanged = false;
+        private bool typeCodeChanged = false;
 
 
         //dipsw
@@ -1509,17 +1509,17 @@ namespace LANNOTRA
                         // btnSetting_Click group it the same way.
                         if (uiCtrl.ID == "7017R" && uiCtrl.Firmware >= 0xB309 || uiCtrl.ID.IndexOf("7017RM") >= 0)
                         {
-                            typecChanged = false;
+                            typeCodeChanged = false;
                             short originalT;
                             originalT = gIO.useAITypeCode[0];
                             // The channels count as uniform when every entry matches channel 0.
-                            // With aiCh of 0 or 1 the loop never runs and typecChanged stays
+                            // With aiCh of 0 or 1 the loop never runs and typeCodeChanged stays
                             // false.
                             for (int i = 1; i < gIO.module.aiCh; i++)
                             {
                                 if (gIO.useAITypeCode[i] != originalT)
                                 {
-                                    typecChanged = true;
+                                    typeCodeChanged = true;
                                     break;
                                 }
                             }
@@ -1527,13 +1527,13 @@ namespace LANNOTRA
                             // Either the channels are mixed while TT is not 0xFF, or they are
                             // uniform while TT is still 0xFF. Both cases re-read the module and
                             // reselect the combos through LoadConfig.
-                            if (typecChanged && gIO.TT != 0xFF)
+                            if (typeCodeChanged && gIO.TT != 0xFF)
                             {
                                 ioConfig.GetConfig(ref gIO, ref TT, ref FF);
-                                typecChanged = false;
+                                typeCodeChanged = false;
                                 this.LoadConfig(gIO);
                             }
-                            if (!typecChanged && gIO.TT == 0xFF)
+                            if (!typeCodeChanged && gIO.TT == 0xFF)
                             {
                                 ioConfig.GetConfig(ref gIO, ref TT, ref FF);
                                 this.LoadConfig(gIO);
@@ -1681,26 +1681,26 @@ namespace LANNOTRA
                         catch(Exception){ }
                         if (uiCtrl.ID == "7017R" && uiCtrl.Firmware >= 0xB309 || uiCtrl.ID.IndexOf("7017RM") >= 0)
                         {
-                            typecChanged = false;
+                            typeCodeChanged = false;
                             short originalT;
                             originalT = gIO.useAITypeCode[0];
                             for (int i = 1; i < gIO.module.aiCh; i++)
                             {
                                 if (gIO.useAITypeCode[i] != originalT)
                                 {
-                                    typecChanged = true;
+                                    typeCodeChanged = true;
                                     break;
                                 }
                             }                         
                             // Same reconciliation as in RunModel: a mismatch between TT and the
                             // per-channel codes triggers a re-read followed by LoadConfig.
-                            if (typecChanged && gIO.TT != 0xFF)
+                            if (typeCodeChanged && gIO.TT != 0xFF)
                             {
                                 ioConfig.GetConfig(ref gIO, ref TT, ref FF);
-                                typecChanged = false;
+                                typeCodeChanged = false;
                                 this.LoadConfig(gIO);                               
                             }
-                            if (!typecChanged && gIO.TT == 0xFF)
+                            if (!typeCodeChanged && gIO.TT == 0xFF)
                             {
                                 ioConfig.GetConfig(ref gIO, ref TT, ref FF);
                                 this.LoadConfig(gIO);

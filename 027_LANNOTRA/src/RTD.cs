@@ -30,7 +30,7 @@ namespace LANNOTRA {
 						catch(System.Exception ex) { 
 								// Load failures are reported through EventCenter, not rethrown, so
 								// callers never see the exception.
-								EventCenter.Raise (((CIO) io).module.ID + "Load Form Failed", ex.Message);
+								EventCenter.Raise (io.module.ID + "Load Form Failed", ex.Message);
 						}
 
 				}

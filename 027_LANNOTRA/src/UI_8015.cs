@@ -535,7 +535,7 @@ namespace LANNOTRA
                                 {
                                     if (gIO.useProtocol >= 1)
                                     {
-                                        this.lbAI[i].Text = string.Format("{0}", ((float)(retAI / Var.gMEnginSize[typeCode])));
+                                        this.lbAI[i].Text = string.Format("{0}", (retAI / Var.gMEnginSize[typeCode]));
                                     }
                                 }
                             }
@@ -965,8 +965,8 @@ namespace LANNOTRA
                 short tuseProtocol = 0;
                 // For a remote module, the protocol about to be set is used rather than the one in
                 // use.
-                if (gIO.isRemote) tuseProtocol = (short)gIO.wantSetProtocol;
-                else tuseProtocol = (short)gIO.useProtocol;
+                if (gIO.isRemote) tuseProtocol = gIO.wantSetProtocol;
+                else tuseProtocol = gIO.useProtocol;
 
                 if (tuseProtocol < 1)
                 {

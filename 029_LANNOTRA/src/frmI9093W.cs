@@ -1142,7 +1142,7 @@ namespace LANNOTRA
 				ret=LANNOTRA.pac8093WNet.pac8093W.ReadExTrigLatchedPosition(slotIndex,ch , ref enc );
 				txtEVL[ch].Text=	enc.ToString();
 				//---------------------------
-				ret=LANNOTRA.pac8093WNet.pac8093W.ReadNextPosition(slotIndex,(short)ch ,ref NextPos);
+				ret=LANNOTRA.pac8093WNet.pac8093W.ReadNextPosition(slotIndex,ch ,ref NextPos);
 				// The next trigger position is unsigned, unlike the signed encoder counts.
 				txtnextEV[ch].Text = NextPos.ToString() ;	
 				//-----------------------------------------------

@@ -50,7 +50,7 @@ namespace LANNOTRA
         public uint Update()
         {
             uint result = 0;
-            result = (uint)fio.RunMonitor();
+            result = fio.RunMonitor();
             return result;
         }
                 

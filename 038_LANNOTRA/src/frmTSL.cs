@@ -249,7 +249,7 @@ namespace LANNOTRA
 
                 ComboBox child = (ComboBox)sender;
                 short page = (short)lstPage.SelectedIndex;
-                short pos = short.Parse(((Control)((ComboBox)sender)).Tag.ToString());
+                short pos = short.Parse(((ComboBox)sender).Tag.ToString());
                 // Codes are stored flat as nine items per page, so page index 2 with row 4 gives
                 // entry 22. Nine pages of nine give the 81 entries.
                 short index = (short)(page * 9 + pos);
@@ -269,7 +269,7 @@ namespace LANNOTRA
 
                 ComboBox child = (ComboBox)sender;
                 short page = (short)lstPage.SelectedIndex;
-                short pos = short.Parse(((Control)((ComboBox)sender)).Tag.ToString());
+                short pos = short.Parse(((ComboBox)sender).Tag.ToString());
                 short index = (short)(page * 9 + pos);
 
                 this.CombinatorialCode[index] = (ushort)((this.CombinatorialCode[index] & mask) | (child.SelectedIndex<<4));
@@ -286,7 +286,7 @@ namespace LANNOTRA
 
                 ComboBox child = (ComboBox)sender;
                 short page = (short)lstPage.SelectedIndex;
-                short pos = short.Parse(((Control)((ComboBox)sender)).Tag.ToString());
+                short pos = short.Parse(((ComboBox)sender).Tag.ToString());
                 short index = (short)(page * 9 + pos);
 
                 this.CombinatorialCode[index] = (ushort)((this.CombinatorialCode[index] & mask) | (child.SelectedIndex<<8));
@@ -303,7 +303,7 @@ namespace LANNOTRA
 
                 ComboBox child = (ComboBox)sender;
                 short page = (short)lstPage.SelectedIndex;
-                short pos = short.Parse(((Control)((ComboBox)sender)).Tag.ToString());
+                short pos = short.Parse(((ComboBox)sender).Tag.ToString());
                 short index = (short)(page * 9 + pos);
 
                 this.CombinatorialCode[index] = (short)((this.CombinatorialCode[index] & mask) | (child.SelectedIndex << 12));
@@ -323,7 +323,7 @@ namespace LANNOTRA
         {
 
             short page = (short)this.lstPage.SelectedIndex;
-            short item = short.Parse(((Control)((Button)sender)).Tag.ToString());
+            short item = short.Parse(((Button)sender).Tag.ToString());
 
             short index = (short)(page * 9 + item);
             short ret = -1;

@@ -1238,7 +1238,7 @@ namespace LANNOTRA
             g.FillRectangle(b, new Rectangle(0, 0, img.Width, img.Height));
             Brush foreBrush = new SolidBrush(foreColor);
             g.DrawString(text, fntText, foreBrush, 0.0f, 0.0f);
-            p.Image = (Image)img;
+            p.Image = img;
             p.Size = img.Size;
         }
 
@@ -1251,7 +1251,7 @@ namespace LANNOTRA
             Brush foreBrush = new SolidBrush(foreColor);
             // The key is a 40x40 dot in the top-left corner of a 50x50 gray square.
             g.FillEllipse(foreBrush, new Rectangle(0, 0, 40, 40));
-            p.Image = (Image)img;
+            p.Image = img;
             p.Size = img.Size;
         }
 

@@ -1280,7 +1280,7 @@ namespace LANNOTRA
                     // The next poll is scheduled 100 past the last loop's duration. For example, a
                     // oneLoopTime of 350 gives an Interval of 450, so slow modules are polled less
                     // often.
-                    Var.maxLooptime = (double)((double)gIO.oneLoopTime + 100);
+                    Var.maxLooptime = gIO.oneLoopTime + 100;
                     tmrRefresh.Interval = (int)Var.maxLooptime;
                 }
             }

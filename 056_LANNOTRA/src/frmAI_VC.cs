@@ -847,7 +847,7 @@ namespace LANNOTRA
                                 }
                                 // 255 is appended last as the extra choice that btnSetting_Click
                                 // treats as "leave channels as they are".
-                                this.cboTypeCode.Items.Add("[" + Utility.Hex((int)255, 2) + "] " + Var.gsRangeCode[255]);
+                                this.cboTypeCode.Items.Add("[" + Utility.Hex(255, 2) + "] " + Var.gsRangeCode[255]);
                                 
                                 // hasWDT is still false here, so no watchdog control is created.
                                 ConfigTypeWDT(true, hasWDT);
@@ -863,7 +863,7 @@ namespace LANNOTRA
                                 {
                                     this.cboTypeCode.Items.Add("[" + Utility.Hex(gIO.supportAITypeCode[i], 2) + "] " + Var.gsRangeCode[gIO.supportAITypeCode[i]]);
                                 }
-                                this.cboTypeCode.Items.Add("[" + Utility.Hex((int)255, 2) + "] " + Var.gsRangeCode[255]);
+                                this.cboTypeCode.Items.Add("[" + Utility.Hex(255, 2) + "] " + Var.gsRangeCode[255]);
 
                                 ConfigTypeWDT(true, hasWDT);
 

@@ -181,10 +181,10 @@ namespace LANNOTRA
 				// evLog and summary are built after ConfigID has removed the unused pages;
 				// frmAO_Load later widens both.
 				ConfigID();
-				evLog = new eventLog(gIO, (int)tbEvent.Width, (int)tbEvent.Height);
+				evLog = new eventLog(gIO, tbEvent.Width, tbEvent.Height);
 				tbEvent.Controls.Add(evLog);
 
-				summary = new SummaryCtrl(gIO, (int)tbSummary.Width, (int)tbSummary.Height);
+				summary = new SummaryCtrl(gIO, tbSummary.Width, tbSummary.Height);
 				tbSummary.Controls.Add(summary);
 			}
 			catch (Exception ex)

@@ -241,17 +241,17 @@ namespace LANNOTRA
 			for (int i=0; i<16; i++)
 			{					
 				uioBit[i] = BinaryStr[i];
-				((ComboBox)(uConfig[i])).SelectedIndex = BinaryStr[i];	
+				uConfig[i].SelectedIndex = BinaryStr[i];	
 			
 				if (BinaryStr[i] == 1)
 				{
-					((Control)(uDO[i])).Visible = true;
-					((Control)(uDI[i])).Visible = false;
+					uDO[i].Visible = true;
+					uDI[i].Visible = false;
                 }
 				else
 				{
-					((Control)(uDO[i])).Visible = false;
-					((Control)(uDI[i])).Visible = true;
+					uDO[i].Visible = false;
+					uDI[i].Visible = true;
 				}
 			}
 			activated = true;

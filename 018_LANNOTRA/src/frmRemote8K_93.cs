@@ -68,7 +68,7 @@ namespace LANNOTRA
 			//
 			this.gIO=io;
 			OfflineFlag=ifOffline;
-			uiCtrl=new FormUICtrl(gIO,(System.Windows.Forms.Form)this);
+			uiCtrl=new FormUICtrl(gIO,this);
 			System.Reflection.Assembly assem = System.Reflection.Assembly.GetExecutingAssembly();
 			System.Reflection.AssemblyName assemName=assem.GetName();
 			this.assemName = assemName.Name;

@@ -156,10 +156,7 @@ namespace LANNOTRA
         {
             // Builds one row of labels and buttons per slot, each row 35 pixels below the last.
             // With slotBase 1, slot 3 sits at y = 40 + 2 * 35 = 110.
-            int width = 40;
-            int gapX = 15;
             int height = 25;
-            float fontS = 11;
             int gapY = 35;
             this.slotCount = Platform.GetSlotCount();
             this.slotConfigStatus = new short[slotCount + 1];
@@ -570,7 +567,6 @@ namespace LANNOTRA
             // ".ini". ScanIO must already have filled gSlotIO for every slot the file names.
             List<string> commentList = new List<String>();
             Boolean isComment = false;
-            short count = 0;
             Boolean isSlot = false;
             String slotID = String.Empty;
             short slot = 0;

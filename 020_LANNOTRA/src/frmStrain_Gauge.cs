@@ -456,7 +456,6 @@ namespace LANNOTRA
 
         private void ConfigID()
         {
-            int curTop = 10;
             try
             {
                 //init model
@@ -879,7 +878,6 @@ namespace LANNOTRA
             // renaming those combos breaks this parse.
             short index = Convert.ToInt16(((ComboBox)sender).Name.Substring(2));
             short status = 0;
-            uint pValue = 0;
 
             byte value;
             // GetBridgeStatus clears activated while it sets SelectedIndex from the module, so

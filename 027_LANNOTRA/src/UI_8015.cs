@@ -414,8 +414,6 @@ namespace LANNOTRA
         private void RunModel()
         {
             int step = 0;
-            Byte AIType = 0;
-            Byte preAIType = 0;
             while (runFlag)
             {
                 try
@@ -435,8 +433,6 @@ namespace LANNOTRA
         public uint RunMonitor()
         {
             int step = 0;
-            Byte AIType = 0;
-            Byte preAIType = 0;
             try
             {
                 if (runFlag)
@@ -585,8 +581,6 @@ namespace LANNOTRA
         public void UIRefresh()
         {
             // configuration update
-            Byte DFormat = 0;
-            Byte TS = 0;
 
             if (gIO.isRemote)
                 this.Text = uiCtrl.ID + " Firmware[" + string.Format("{0:X4}", uiCtrl.Firmware) + "] [Offline Configuration]";
@@ -952,7 +946,6 @@ namespace LANNOTRA
         }
         private void LoadConfig(CIO io)
         {
-            bool updated = false;
             gIO = io;
             // A nonzero slot COM port forces index 1 and data format 0 regardless of FF.
             if (gIO.slotComportNumber > 0)

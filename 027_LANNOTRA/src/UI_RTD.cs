@@ -938,8 +938,6 @@ namespace LANNOTRA
 		}
 		public void UIRefresh()
 		{
-			byte tt = 0 ;
-			byte ff = 0 ;
 
 			if (gIO.isRemote)
 			{

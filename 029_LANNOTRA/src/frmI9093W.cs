@@ -1121,7 +1121,6 @@ namespace LANNOTRA
 			TextBox[] txtIdxEV={z_Pos0,z_Pos1,z_Pos2};
 			uint	NextPos=0;
 			int enc=0;
-			float pos=0;
 			short ch;
 			for(ch=0;ch<3;ch++)
 			{

@@ -134,7 +134,6 @@ namespace LANNOTRA
         /// </summary>
         private void InitCombinatior()
         {
-            int ly = 10;
             int tp = 30;
 
             for (int i = 0; i < 9; i++)

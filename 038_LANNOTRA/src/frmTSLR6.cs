@@ -633,7 +633,6 @@ namespace LANNOTRA
         }
         void InitCombinatior()
         {
-            int x = 10;
             int y = 30;
 
             for (int i = 0; i < 9; i++)

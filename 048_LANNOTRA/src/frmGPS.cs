@@ -1211,8 +1211,6 @@ namespace LANNOTRA
 
 		public void UIRefresh()
 		{
-			byte ai=0;
-			byte ao=0;
 
 			if(gIO.isRemote) 
 			{

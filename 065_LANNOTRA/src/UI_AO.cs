@@ -792,7 +792,6 @@ namespace LANNOTRA
 			// The wiring page is dropped for every model. Removal is by reference, so it does not
 			// depend on the indexes ConfigID used.
 			tabAO.Controls.Remove(tbAbout);
-			short ret = 0;
 			try
 			{
 				if (gIO.module.ru87K == false)
@@ -2627,8 +2626,6 @@ namespace LANNOTRA
 		/// <param name="message"></param>
 		public void OnConfigEvent(int grade, string title, string message)
 		{
-			byte tt = 0;
-			byte ff = 0;
 
 			if (frmActivated)
 			{

@@ -436,7 +436,6 @@ namespace LANNOTRA
 			{
 				int	iniLeft=40,stepLeft=15,stepTop=18,lTop=25,offset=50;
 				lbDI = new Label[diCh];
-				int lbWid =220;
 				if(diCh==0)
 				{
 					lbReadDI.Visible = false;
@@ -870,7 +869,6 @@ namespace LANNOTRA
 
 		private void btnSafeValue_Click(object sender, EventArgs e)
 		{
-			uint val=0;
 			PAC_IO.WriteModuleSafeValueDO(hPort, gIO.slotLocate, gIO.module.doCh ,  Convert.ToUInt32(lbDODeci.Text));
 			LoadSafe();
 		}

@@ -854,7 +854,7 @@ namespace LANNOTRA
                         // This is set before the send, so a command that throws or gets no answer
                         // stays "No response" and counts as an error in the tally below.
                         cmdStatus[i] = CMDNORESPONSE;  //initial value for show "No Response" on list
-                        Status = 3;
+                        Status = SLOTCMDERR;
 
                         // The first command is always sent with cmdType 1, whatever its flag. P
                         // lines use -1, and all others use 11.
@@ -973,9 +973,9 @@ namespace LANNOTRA
                         errEncounter = true;
                 }
                 if (!errEncounter)
-                    Status = 0;
+                    Status = SLOTOK;
                 else 
-                    Status = 3;
+                    Status = SLOTCMDERR;
                 lbSlotStatus[slot].Text = SlotStatusStr[Status];
             }
         }
@@ -1306,7 +1306,7 @@ namespace LANNOTRA
                                     gSlotIO[i].cmdDescList.Count == 0 &&
                                     loadedSlotID[i] == "")
                                 {
-                                    lbSlotStatus[i].Text = lbScanIO[i].Text + SlotStatusStr[1];
+                                    lbSlotStatus[i].Text = lbScanIO[i].Text + SlotStatusStr[SLOTEMPTY];
                                 }
                             }
                         }
@@ -1409,11 +1409,11 @@ namespace LANNOTRA
 
                                 if (moduleName == "Empty" || moduleName == "")
                                 {
-                                    lbSlotStatus[slot].Text = SlotStatusStr[6] + " " + arry[1];
+                                    lbSlotStatus[slot].Text = SlotStatusStr[SLOTLOSTIO] + " " + arry[1];
                                 }
                                 else if (arry[1].Trim() != lbScanIO[slot].Text)
                                 {
-                                    lbSlotStatus[slot].Text = lbScanIO[slot].Text + SlotStatusStr[7] + "[" + arry[1] + "]";
+                                    lbSlotStatus[slot].Text = lbScanIO[slot].Text + SlotStatusStr[SLOTWRONGID] + "[" + arry[1] + "]";
                                     this.btnIODesc[slot].Enabled = false;
                                     this.btnRestore[slot].Enabled = false;
                                     bfgUIName = false;

@@ -296,7 +296,7 @@ namespace LANNOTRA
                                     if ((gSlotIO[i].module.ID != "") && (gSlotIO[i].cmdDescList.Count == 0))
                                     {
                                         if( loadedSlotID[i] == "" )
-                                            this.lbSlotStatus[i].Text = this.lbScanIO[i].Text + SlotStatusStr[1];
+                                            this.lbSlotStatus[i].Text = this.lbScanIO[i].Text + SlotStatusStr[SLOTEMPTY];
                                     }
                                 }
                             }
@@ -654,11 +654,11 @@ namespace LANNOTRA
                             // module".
                             if (slotID == "Empty" || slotID == "")
                             {
-                                lbSlotStatus[slot].Text = SlotStatusStr[6] + " " + NewArray[1];
+                                lbSlotStatus[slot].Text = SlotStatusStr[SLOTLOSTIO] + " " + NewArray[1];
                             }
                             else if (NewArray[1].Trim() != slotID)
                             {
-                                this.lbSlotStatus[slot].Text = slotID + SlotStatusStr[7] + "[" + NewArray[1] + "]";
+                                this.lbSlotStatus[slot].Text = slotID + SlotStatusStr[SLOTWRONGID] + "[" + NewArray[1] + "]";
                                 this.btnIODesc[slot].Enabled = false;
                                 this.btnRestore[slot].Enabled = false;
                                 gotSlot = false;

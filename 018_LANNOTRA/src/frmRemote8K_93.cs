@@ -625,23 +625,23 @@ namespace LANNOTRA
 		private void GetChannelMode(int ch)
 		{
 			short status=-1;
-			short m=0;
-			short x=0;
+			short mode=0;
+			short xor=0;
 			ComboBox[] cbo={cboMode0,cboMode1,cboMode2};
 			CheckBox[] ck={ckXor0,ckXor1,ckXor2};
 			CmdDebug cmd=new CmdDebug("Get8KConfig");
-			status=i8KProtocol.Get8KConfig(gIO,ref cmd,(short)ch,ref m,ref  x);
+			status=i8KProtocol.Get8KConfig(gIO,ref cmd,(short)ch,ref mode,ref  xor);
 			// A failed read leaves the cache and the controls with their previous values.
 			if(status==0)
 			{
 				// Only the low two bits select the mode, so the index always falls in 0..3 and
-				// matches the four combo items. For example, m=5 gives 1 (CW/CCW).
-				chMode[ch]=(short)(m&0x3);
-				chXor[ch]=x;
-				cbo[ch].SelectedIndex=m&0x3;
+				// matches the four combo items. For example, mode=5 gives 1 (CW/CCW).
+				chMode[ch]=(short)(mode&0x3);
+				chXor[ch]=xor;
+				cbo[ch].SelectedIndex=mode&0x3;
 				// Any positive value checks the box. Zero or a negative value clears it, while
 				// chXor keeps the raw value.
-				if(x>0)
+				if(xor>0)
 				{
 					ck[ch].Checked=true;
 				}

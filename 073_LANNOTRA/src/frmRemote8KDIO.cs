@@ -1137,8 +1137,7 @@ namespace LANNOTRA
                         // skipped, but k still advances so the two lists stay paired.
                         if (gIO.cmdDescList[k].Length > 0)
                         {
-                            string s = string.Format("{0} = {1}", dataStr, gIO.cmdDescList[k]);
-                            lstIO.Items.Add(s);
+                            lstIO.Items.Add(string.Format("{0} = {1}", dataStr, gIO.cmdDescList[k]));
                         }
                         k++;
                     }

@@ -2561,8 +2561,7 @@ namespace LANNOTRA
 				{
 					typeRet = DIOProtocol.Get_DI_Dimming_type(gIO, ref dbg, ref dimType);
 					// For LC223 the index is status + 2 × dimType.
-					int sel = status + dimType * 2;
-					cboDimCtrl.SelectedIndex = sel;
+					cboDimCtrl.SelectedIndex = status + dimType * 2;
 				}
 			}
 			else if (uiCtrl.ID == "LC221")
@@ -2570,8 +2569,7 @@ namespace LANNOTRA
 				typeRet = DIOProtocol.Get_DI_Dimming_type(gIO, ref dbg, ref dimType);
 				// status stays 0 for LC221, so the index is dimType alone, one of the two items
 				// ConfigID leaves in the list.
-				int sel = status + dimType;
-				cboDimCtrl.SelectedIndex = sel;
+				cboDimCtrl.SelectedIndex = status + dimType;
 			}
 
 			activated = true;
@@ -3304,8 +3302,7 @@ namespace LANNOTRA
 		{
 			if (frmActivated && activated)
 			{
-				byte ff = (byte)cboInputFilter.SelectedIndex;
-				ioConfig.SetFFBit(7, ff);
+				ioConfig.SetFFBit(7, (byte)cboInputFilter.SelectedIndex);
 			}
 
 

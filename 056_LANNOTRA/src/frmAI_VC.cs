@@ -1850,8 +1850,7 @@ namespace LANNOTRA
             {
                 // The selected index becomes FF bit 7; the 7017HL relabels this combo as the mode
                 // for channels 4 to 7.
-                byte item = (byte)this.cboInputFilter.SelectedIndex;
-                this.ioConfig.SetFFBit(7, item);
+                this.ioConfig.SetFFBit(7, (byte)this.cboInputFilter.SelectedIndex);
             }
         }
 
@@ -1860,8 +1859,7 @@ namespace LANNOTRA
             if (frmActivated && activated)
             {
                 // The selected index becomes FF bit 5: index 1 sets it, index 0 clears it.
-                byte item = (byte)this.cboFastMode.SelectedIndex;
-                this.ioConfig.SetFFBit(5, item);
+                this.ioConfig.SetFFBit(5, (byte)this.cboFastMode.SelectedIndex);
             }
         }
 

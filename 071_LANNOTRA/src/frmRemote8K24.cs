@@ -1219,8 +1219,7 @@ namespace LANNOTRA
                         string ts = gIO.cmdDescList[count] ;
                         if(ts.Length>0)
                         {
-                            string cs = String.Format("{0} = {1}", title, gIO.cmdDescList[count] ) ;
-                            lstIO.Items.Add(cs) ;
+                            lstIO.Items.Add(String.Format("{0} = {1}", title, gIO.cmdDescList[count] )) ;
                         }
                         count++ ;
                     }

@@ -615,8 +615,7 @@ namespace LANNOTRA
 			if (gIO.module.doCh > 0)
 			{
 				PAC_IO.ReadDO(hPort, slotIndex, gIO.module.doCh, ref doVal);
-				string deb = string.Format("doVal {0:X}\r",doVal);
-				Document.TLog("9KIO",deb);
+				Document.TLog("9KIO",string.Format("doVal {0:X}\r",doVal));
 				doBytes = Utility.ToBitArray(doVal, gIO.module.doCh);
 				// Replaces the toggle cache with the hardware read-back, so a click after a
 				// refresh toggles against actual outputs rather than stale UI state.

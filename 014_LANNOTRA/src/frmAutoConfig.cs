@@ -502,48 +502,48 @@ namespace LANNOTRA
                     System.IO.StreamReader sr = new System.IO.StreamReader(file, System.Text.Encoding.Default);
                     // The header must match exactly, for example "[Slot3]" for slot 3. Unlike the
                     // .ini reader, two-digit slot numbers work here.
-                    string strKu = "[Slot" + slot.ToString() + "]";
+                    string slotHeader = "[Slot" + slot.ToString() + "]";
                     Boolean isSlot = false;
-                    String strTemp = String.Empty;
+                    String line = String.Empty;
 
                     while (!sr.EndOfStream)
                     {
-                        strTemp = sr.ReadLine();
+                        line = sr.ReadLine();
 
                         // The header line does not pass this test on its own pass, because isSlot
                         // is only set below.
                         if (isSlot)
                         {
                             //ㄧ旦發現下一個Slot公開　跳出Function
-                            if (strTemp.IndexOf("[Slot") >= 0)
+                            if (line.IndexOf("[Slot") >= 0)
                                 break;
 
                             // Lines are split at '='. ID and Firmware lines replace the saved
                             // values that the .ini gave.
-                            String[] temp = strTemp.Split('=');
-                            if (temp[0].Trim() == "ID")
+                            String[] parts = line.Split('=');
+                            if (parts[0].Trim() == "ID")
                             {
-                                loadedSlotID[slot] = temp[1].Trim();
+                                loadedSlotID[slot] = parts[1].Trim();
                                 continue;
                             }
-                            else if (temp[0].Trim() == "Firmware")
+                            else if (parts[0].Trim() == "Firmware")
                             {
-                                loadedSlotFirmware[slot] = temp[1].Trim();
+                                loadedSlotFirmware[slot] = parts[1].Trim();
                                 continue;
                             }
                             else
                             {
                                 // A line without '=' gives -1, and the Substring then throws out
                                 // of this method.
-                                int endIndex = strTemp.IndexOf("=");
+                                int endIndex = line.IndexOf("=");
                                 if( gSlotIO[slot].useProtocol > 0 )
-                                    gSlotIO[slot].modGETTitleList.Add(strTemp.Substring(0, endIndex));
+                                    gSlotIO[slot].modGETTitleList.Add(line.Substring(0, endIndex));
                                 else
-                                    gSlotIO[slot].offlineTitleList.Add(strTemp.Substring(0, endIndex));
-                                gSlotIO[slot].cmdDescList.Add(strTemp.Substring(endIndex + 1).Trim());
+                                    gSlotIO[slot].offlineTitleList.Add(line.Substring(0, endIndex));
+                                gSlotIO[slot].cmdDescList.Add(line.Substring(endIndex + 1).Trim());
                             }
                         }
-                        if (strTemp == strKu)
+                        if (line == slotHeader)
                         {
                             isSlot = true;
                         }

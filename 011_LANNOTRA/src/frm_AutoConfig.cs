@@ -1335,8 +1335,7 @@ namespace LANNOTRA
             string fileVersion = string.Empty;
             string fwVersion = string.Empty;
 
-            string ah = file;
-            string[] arrayStr = ah.Split('\\');
+            string[] arrayStr = file.Split('\\');
             CIO tmpc = new CIO(clientp);
             string pureFileName = arrayStr[arrayStr.Length - 1];
             

@@ -779,12 +779,12 @@ namespace LANNOTRA
 			{
 				for(int i = 0;i <cboTypeCode.Items.Count;i++ )
 				{
-					string ss = (string)cboTypeCode.Items[i];
+					string item = (string)cboTypeCode.Items[i];
 					// Items read "[XX] name", so characters 1 and 2 hold the type code in hex;
 					// "[2A] ..." parses to 0x2A. Changing the item text built in ConfigID breaks
 					// this parse. The loop does not stop at the first match, so with a duplicate
 					// code the last one ends up selected.
-					if(Convert.ToByte(ss.Substring(1,2),16) == gIO.TT)
+					if(Convert.ToByte(item.Substring(1,2),16) == gIO.TT)
 					{
 						gIO.useAITypeCode[0] = (byte)gIO.TT;
 						cboTypeCode.SelectedIndex = i;
@@ -882,8 +882,8 @@ namespace LANNOTRA
 					{
 						// Same "[XX]" parse as LoadConfig. With several type codes tt stays 0, and
 						// UpdateModuleConfig receives 0.
-						string ss = (string)cboTypeCode.Items[cboTypeCode.SelectedIndex];
-						tt = Convert.ToByte(ss.Substring(1,2), 16);
+						string item = (string)cboTypeCode.Items[cboTypeCode.SelectedIndex];
+						tt = Convert.ToByte(item.Substring(1,2), 16);
 						gIO.useAITypeCode[0] = tt;
 					}
 					res = ioConfig.UpdateModuleConfig(ref gIO, tt);
@@ -1176,8 +1176,8 @@ namespace LANNOTRA
 
 			if(gIO.isRemote)
 			{
-				string ss = (string)cboTypeCode.Items[cboTypeCode.SelectedIndex];
-				byte tt = Convert.ToByte(ss.Substring(1,2), 16);
+				string selected = (string)cboTypeCode.Items[cboTypeCode.SelectedIndex];
+				byte tt = Convert.ToByte(selected.Substring(1,2), 16);
 				itemString = gIO.GetCmd("MODULE_CONFIG" , ref item);
 				if(item != -1)
 				{

@@ -1161,7 +1161,7 @@ namespace LANNOTRA
 			bool isFound = false;
 
 			this.gIO = io;
-			string pm;
+			string item;
 			string modelID;
 
             int useProtocol = 0;
@@ -1231,10 +1231,10 @@ namespace LANNOTRA
                     int i;
                     for (i = 0; i < cboTypeCode.Items.Count; i++)
                     {
-                        pm = (string)cboTypeCode.Items[i];
+                        item = (string)cboTypeCode.Items[i];
                         // Entries are built as "[" + two hex digits + "] text", so characters 1–2
                         // hold the code. "[1D] ..." parses to 29.
-                        if (Convert.ToByte(pm.Substring(1, 2), 16) == this.gIO.TT)
+                        if (Convert.ToByte(item.Substring(1, 2), 16) == this.gIO.TT)
                         {
                             gIO.useAITypeCode[0] = (byte)gIO.TT;
                             this.cboTypeCode.SelectedIndex = i;
@@ -1961,8 +1961,8 @@ namespace LANNOTRA
                                 typeCode = (byte)gIO.TT;
                             else
                             {
-                                string pm = (string)cboTypeCode.Items[cboTypeCode.SelectedIndex];
-                                typeCode = Convert.ToByte(pm.Substring(1, 2), 16);
+                                string item = (string)cboTypeCode.Items[cboTypeCode.SelectedIndex];
+                                typeCode = Convert.ToByte(item.Substring(1, 2), 16);
                             }
                         }
                     }
@@ -2152,8 +2152,8 @@ namespace LANNOTRA
             if (gIO.isRemote)
             {
                 byte typeCode = 0;
-                string pm = (string)cboTypeCode.Items[cboTypeCode.SelectedIndex];
-                typeCode = Convert.ToByte(pm.Substring(1, 2), 16);
+                string item = (string)cboTypeCode.Items[cboTypeCode.SelectedIndex];
+                typeCode = Convert.ToByte(item.Substring(1, 2), 16);
                 command = gIO.GetCmd("MODULE_CONFIG", ref cmdIndex);
                 if (cmdIndex != -1)
                 {

@@ -804,8 +804,8 @@ namespace LANNOTRA
 
                                         if (obj is Panel)
                                         {
-                                            Panel abj = (Panel)obj;
-                                            foreach (Control driven in abj.Controls)
+                                            Panel innerPanel = (Panel)obj;
+                                            foreach (Control driven in innerPanel.Controls)
                                             {
                                                 if (driven is ComboBox) 
                                                 {
@@ -869,21 +869,21 @@ namespace LANNOTRA
                                 }
                                 else if (comp is TabControl)
                                 {
-                                    TabControl result = (TabControl)comp;
-                                    for (int pagex = 0; pagex < result.TabPages.Count; pagex++)
+                                    TabControl innerTab = (TabControl)comp;
+                                    for (int pagex = 0; pagex < innerTab.TabPages.Count; pagex++)
                                     {
                                         index = 0;
                                         foreach (string txt in gIO.uiName)
                                         {
-                                            if (result.TabPages[pagex].Text.Trim() == txt)
+                                            if (innerTab.TabPages[pagex].Text.Trim() == txt)
                                             {
-                                                result.TabPages[pagex].Text = gIO.uiValue[index];
+                                                innerTab.TabPages[pagex].Text = gIO.uiValue[index];
                                                 break;
                                             }
                                             index++;
                                         }
 
-                                        foreach (Control obj in result.TabPages[pagex].Controls)
+                                        foreach (Control obj in innerTab.TabPages[pagex].Controls)
                                         {
 
                                             if (obj is ComboBox)
@@ -1107,14 +1107,14 @@ namespace LANNOTRA
                                 }
                                 else if (comp is TabControl)
                                 {
-                                    TabControl result = (TabControl)comp;
-                                    for (int pagex = 0; pagex < result.TabPages.Count; pagex++)
+                                    TabControl innerTab = (TabControl)comp;
+                                    for (int pagex = 0; pagex < innerTab.TabPages.Count; pagex++)
                                     {
-                                        name = result.TabPages[pagex].Name.Trim();
-                                        value = result.TabPages[pagex].Text.Trim();
+                                        name = innerTab.TabPages[pagex].Name.Trim();
+                                        value = innerTab.TabPages[pagex].Text.Trim();
                                         Document.AddUITextToIO(name, value, gIO);
 
-                                        foreach (Control obj in result.TabPages[pagex].Controls)
+                                        foreach (Control obj in innerTab.TabPages[pagex].Controls)
                                         {
 
 

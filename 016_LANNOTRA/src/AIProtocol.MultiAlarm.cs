@@ -629,7 +629,7 @@ namespace LANNOTRA
             short rtn = 0;
             int cmdIndex = -1;
             string descr = "";
-            string str1 = "", str2 = "", bckCmd = "";
+            string str1 = "", reply = "", bckCmd = "";
             string[] modeStr = { "Disable", "Momentary", "Latch" };
 
             p.cmdType = 10;
@@ -638,7 +638,7 @@ namespace LANNOTRA
             switch (io.useProtocol) {
                 case -1:
                 case 0:
-                    str1 = str2 = "";
+                    str1 = reply = "";
                     if (io.module.moduleType == (short)Var.ModuleType.XN) {
                         if (HiLo == 0)
                             str1 = string.Format("@{0:X2}RLC{1:X1}", io.netAddress, chIndex);
@@ -692,21 +692,21 @@ namespace LANNOTRA
                             // 10, 'O' at 11, DO channel at 12. For a DL entry at address 01 this
                             // gives "<ack>01-010.000O0", which reads back as limit "-010.00", mode
                             // 0, DO 0.
-                            str2 = string.Format("{0}{1:X2}{2}", str, io.netAddress, cmd);
+                            reply = string.Format("{0}{1:X2}{2}", str, io.netAddress, cmd);
                             err = 0;
                         }
                     }
                     // Online, the device result replaces the offline lookup's error and supplies
                     // the reply.
                     if (!io.isOffline)
-                        err = io.doDCONCmd(p, ref resLen, p.cmd, ref str2, ref rtn);
+                        err = io.doDCONCmd(p, ref resLen, p.cmd, ref reply, ref rtn);
                     if (err == 0) {
                         p.responseTime = rtn;
-                        p.rec = str2;
-                        if (str2.Length > 0 && str2[0] == '!') {
-                            limit = System.Convert.ToSingle(str2.Substring(3, 7), Var.provider);
-                            alarmMode = System.Convert.ToInt16(str2.Substring(10, 1));
-                            alarmDOCh = System.Convert.ToInt16(str2.Substring(12, 1));
+                        p.rec = reply;
+                        if (reply.Length > 0 && reply[0] == '!') {
+                            limit = System.Convert.ToSingle(reply.Substring(3, 7), Var.provider);
+                            alarmMode = System.Convert.ToInt16(reply.Substring(10, 1));
+                            alarmDOCh = System.Convert.ToInt16(reply.Substring(12, 1));
 
                             // After a successful read, the offline entry is rewritten from the
                             // reply so the stored command matches the device. Mode 0 stores the D
@@ -722,10 +722,10 @@ namespace LANNOTRA
                                         bckCmd = "40DLC" + chIndex.ToString() + "21F";
                                     }
                                     else if (alarmMode == 1) {
-                                        bckCmd = "40LO" + str2.Substring(3, 7) + "C" + chIndex.ToString() + "MO" + str2.Substring(12, 1) + "21F";
+                                        bckCmd = "40LO" + reply.Substring(3, 7) + "C" + chIndex.ToString() + "MO" + reply.Substring(12, 1) + "21F";
                                     }
                                     else {
-                                        bckCmd = "40LO" + str2.Substring(3, 7) + "C" + chIndex.ToString() + "LO" + str2.Substring(12, 1) + "21F";
+                                        bckCmd = "40LO" + reply.Substring(3, 7) + "C" + chIndex.ToString() + "LO" + reply.Substring(12, 1) + "21F";
                                     }
                                     io.UpdateCmd(ref cmdIndex, descr, bckCmd);
                                 }
@@ -735,10 +735,10 @@ namespace LANNOTRA
                                         bckCmd = "40DHC" + chIndex.ToString() + "21F";
                                     }
                                     else if (alarmMode == 1) {
-                                        bckCmd = "40HI" + str2.Substring(3, 7) + "C" + chIndex.ToString() + "MO" + str2.Substring(12, 1) + "21F";
+                                        bckCmd = "40HI" + reply.Substring(3, 7) + "C" + chIndex.ToString() + "MO" + reply.Substring(12, 1) + "21F";
                                     }
                                     else {
-                                        bckCmd = "40HI" + str2.Substring(3, 7) + "C" + chIndex.ToString() + "LO" + str2.Substring(12, 1) + "21F";
+                                        bckCmd = "40HI" + reply.Substring(3, 7) + "C" + chIndex.ToString() + "LO" + reply.Substring(12, 1) + "21F";
                                     }
                                     io.UpdateCmd(ref cmdIndex, descr, bckCmd);
                                 }
@@ -1142,20 +1142,20 @@ namespace LANNOTRA
                         p.cmd = String.Format("{0:X2} {1:X2} {2:X2} {3:X2} 00 00", io.netAddress, hi, lo / 256, lo % 256);
                         byte[] sendMsg = Protocol.ModbusStrToByte(p.cmd);
                         byte[] res = new byte[1024];
-                        short b = 0;
-                        ec = io.doModbusCmd(p, (short)sendMsg.Length, sendMsg, ref b, res, ref sTime);
+                        short readCount = 0;
+                        ec = io.doModbusCmd(p, (short)sendMsg.Length, sendMsg, ref readCount, res, ref sTime);
                         #endregion 
 
                         if (ec == 0)
                         {
                             p.responseTime = sTime;
-                            p.rec = Protocol.ModbusByteToStr(res, b);
+                            p.rec = Protocol.ModbusByteToStr(res, readCount);
                             ec = 0;
                         }
                         else
                         {
                             p.responseTime = sTime;
-                            p.rec = Protocol.ModbusByteToStr(res, b);
+                            p.rec = Protocol.ModbusByteToStr(res, readCount);
                         }
                     }
                     else
@@ -1182,12 +1182,12 @@ namespace LANNOTRA
 
         public static short GetAIAlarmDOCh_HiLo(CIO io, ref CmdDebug p, short chIndex, ref short HiCh, ref short LoCh, byte[] HiBitArr, byte[] LoBitArr)
         {
-            short num = 0;
-            short num2 = 0;
-            short num3 = 0;
+            short readCount = 0;
+            short responseTime = 0;
+            short returnCode = 0;
             int index = -1;
             string cmd = string.Empty;
-            string str2 = string.Empty;
+            string reply = string.Empty;
             p.cmdType = -1;
             p.cmdName = Var.CHStr(chIndex) + "ALARM_DO_CHANNELS";
             switch (io.useProtocol)
@@ -1195,13 +1195,13 @@ namespace LANNOTRA
                 case -1:
                 case 0:
                     {
-                        string str3 = string.Empty;
-                        string str4 = string.Empty;
+                        string command = string.Empty;
+                        string storedCmd = string.Empty;
                         if (io.module.moduleType == -1)
                         {
                             // The channel is written as one hex digit. For chIndex 10 the command
                             // ends "ROOA".
-                            str3 = string.Format("@{0:X2}ROO{1:X1}", io.netAddress, chIndex);
+                            command = string.Format("@{0:X2}ROO{1:X1}", io.netAddress, chIndex);
                         }
                         // With an offline command list, the masks are rebuilt from each channel's
                         // alarm setting, not read from the module.
@@ -1209,90 +1209,90 @@ namespace LANNOTRA
                         {
                             float val = 0f;
                             // Rows are alarm output channels and columns are analog input
-                            // channels, so chType from GetMultiAI_ChAlarmSetting_HiLo must stay
+                            // channels, so alarmDOCh from GetMultiAI_ChAlarmSetting_HiLo must stay
                             // below doCh or the index throws.
-                            byte[,] numArray2 = new byte[io.module.doCh, io.module.aiCh];
-                            short num5 = 0;
-                            short chType = 0;
+                            byte[,] alarmMap = new byte[io.module.doCh, io.module.aiCh];
+                            short alarmMode = 0;
+                            short alarmDOCh = 0;
                             LoCh = 0;
                             for (short i = 0; i < io.module.aiCh; i = (short) (i + 1))
                             {
-                                GetMultiAI_ChAlarmSetting_HiLo(io, ref p, 0, i, ref val, ref num5, ref chType);
-                                if (num5 != 0)
+                                GetMultiAI_ChAlarmSetting_HiLo(io, ref p, 0, i, ref val, ref alarmMode, ref alarmDOCh);
+                                if (alarmMode != 0)
                                 {
-                                    numArray2[chType, i] = 1;
+                                    alarmMap[alarmDOCh, i] = 1;
                                 }
                                 // This sums bits from row chIndex of the matrix, but the row that
-                                // was set is chType, so LoCh only counts channels whose alarm
+                                // was set is alarmDOCh, so LoCh only counts channels whose alarm
                                 // output is chIndex. Row chIndex must be below doCh or the array
                                 // access throws.
-                                LoCh = (short) (LoCh + (numArray2[chIndex, i] << i));
+                                LoCh = (short) (LoCh + (alarmMap[chIndex, i] << i));
                                 // LoBitArr must hold at least aiCh entries; it is filled here one
                                 // input channel at a time.
-                                LoBitArr[i] = numArray2[chType, i];
+                                LoBitArr[i] = alarmMap[alarmDOCh, i];
                             }
                             // The matrix is allocated again so the high alarm pass starts from
                             // zeros and does not inherit low alarm bits.
-                            numArray2 = new byte[io.module.doCh, io.module.aiCh];
+                            alarmMap = new byte[io.module.doCh, io.module.aiCh];
                             HiCh = 0;
                             for (short j = 0; j < io.module.aiCh; j = (short) (j + 1))
                             {
-                                GetMultiAI_ChAlarmSetting_HiLo(io, ref p, 1, j, ref val, ref num5, ref chType);
-                                if (num5 != 0)
+                                GetMultiAI_ChAlarmSetting_HiLo(io, ref p, 1, j, ref val, ref alarmMode, ref alarmDOCh);
+                                if (alarmMode != 0)
                                 {
-                                    numArray2[chType, j] = 1;
+                                    alarmMap[alarmDOCh, j] = 1;
                                 }
-                                HiCh = (short) (HiCh + (numArray2[chIndex, j] << j));
-                                HiBitArr[j] = numArray2[chType, j];
+                                HiCh = (short) (HiCh + (alarmMap[chIndex, j] << j));
+                                HiBitArr[j] = alarmMap[alarmDOCh, j];
                                 // The offline reply is rebuilt on each pass, so only the one built
                                 // after the last channel is kept. It uses the same layout as a
                                 // live reply: '!', a two digit address, then two hex digits of
                                 // high mask and two of low mask. With address 1, HiCh 5 and LoCh 3
                                 // it reads "!010503".
-                                str2 = string.Format("!{0:X2}{1:X2}{2:X2}", io.netAddress, HiCh, LoCh);
+                                reply = string.Format("!{0:X2}{1:X2}{2:X2}", io.netAddress, HiCh, LoCh);
                             }
-                            num3 = 0;
+                            returnCode = 0;
                         }
-                        // Going online overwrites the offline reply in str2 with the module's
-                        // answer. Offline, str2 stays what the loops built, or empty when there is
+                        // Going online overwrites the offline reply with the module's
+                        // answer. Offline, reply stays what the loops built, or empty when there is
                         // no offline command list.
                         if (!io.isOffline)
                         {
-                            p.cmd = str3;
-                            num3 = io.doDCONCmd(p, ref num, p.cmd, ref str2, ref num2);
+                            p.cmd = command;
+                            returnCode = io.doDCONCmd(p, ref readCount, p.cmd, ref reply, ref responseTime);
                         }
-                        if (num3 == 0)
+                        if (returnCode == 0)
                         {
-                            p.responseTime = num2;
-                            p.rec = str2;
-                            // An empty str2 (offline and no offline command list) is reported as
+                            p.responseTime = responseTime;
+                            p.rec = reply;
+                            // An empty reply (offline and no offline command list) is reported as
                             // 12.
-                            if (str2.Length > 0 && str2[0] == '!')
+                            if (reply.Length > 0 && reply[0] == '!')
                             {
                                 // The offline masks are parsed back out of the reply string, so
                                 // only the low byte of each mask survives the {0:X2} round trip.
                                 // Channels 8 and up are lost when aiCh is above 8.
-                                HiCh = Convert.ToInt16(str2.Substring(3, 2), 0x10);
+                                HiCh = Convert.ToInt16(reply.Substring(3, 2), 0x10);
                                 Protocol.toBinary((uint) HiCh, io.module.aiCh, HiBitArr);
-                                LoCh = Convert.ToInt16(str2.Substring(5, 2), 0x10);
+                                LoCh = Convert.ToInt16(reply.Substring(5, 2), 0x10);
                                 Protocol.toBinary((uint) LoCh, io.module.aiCh, LoBitArr);
-                                num3 = 0;
+                                returnCode = 0;
                                 if (io.hasOfflineCmdList && !io.module.remote8K)
                                 {
                                     index = -1;
                                     cmd = string.Empty;
-                                    // Both lookups overwrite str4 and their results are not used.
+                                    // Both lookups overwrite storedCmd and their results are not used.
                                     // index keeps the position from the second lookup.
                                     cmd = "CH" + chIndex.ToString() + "_LOW_ALARM";
-                                    str4 = io.GetCmd(cmd, ref index);
+                                    storedCmd = io.GetCmd(cmd, ref index);
                                     cmd = "CH" + chIndex.ToString() + "_HIGH_ALARM";
-                                    str4 = io.GetCmd(cmd, ref index);
-                                    num3 = 0;
+                                    storedCmd = io.GetCmd(cmd, ref index);
+                                    returnCode = 0;
                                 }
                             }
                             else
                             {
-                                num3 = 12;
+                                returnCode = 12;
                             }
                         }
                         break;
@@ -1301,64 +1301,64 @@ namespace LANNOTRA
                 case 2:
                 case 3:
                     {
-                        ushort addr = 3;
-                        ushort num7 = 0;
+                        ushort funCode = 3;
+                        ushort refAddr = 0;
                         string descr = string.Empty;
-                        if (!ModbusTable.GetModbus(io, p, ref addr, ref num7))
+                        if (!ModbusTable.GetModbus(io, p, ref funCode, ref refAddr))
                         {
                             Document.TLog(io.module.ID, p.cmdName + " not supported");
                             // The fallback reads holding register 0x2E0 + chIndex, with the high
                             // mask in the first data byte and the low mask in the second.
-                            p.cmd = string.Format("{0:X2} {1:X2} 02 {2:X2} 00 01", io.netAddress, addr, 0xe0 + chIndex);
-                            byte[] buffer = Protocol.ModbusStrToByte(p.cmd);
-                            byte[] buffer2 = new byte[0x400];
-                            num3 = io.doModbusCmd(p, (short) buffer.Length, buffer, ref num, buffer2, ref num2);
-                            if (num3 == 0)
+                            p.cmd = string.Format("{0:X2} {1:X2} 02 {2:X2} 00 01", io.netAddress, funCode, 0xe0 + chIndex);
+                            byte[] request = Protocol.ModbusStrToByte(p.cmd);
+                            byte[] response = new byte[0x400];
+                            returnCode = io.doModbusCmd(p, (short) request.Length, request, ref readCount, response, ref responseTime);
+                            if (returnCode == 0)
                             {
-                                HiCh = buffer2[3];
+                                HiCh = response[3];
                                 Protocol.toBinary((uint) HiCh, io.module.aiCh, HiBitArr);
-                                LoCh = buffer2[4];
+                                LoCh = response[4];
                                 Protocol.toBinary((uint) LoCh, io.module.aiCh, LoBitArr);
-                                p.responseTime = num2;
-                                p.rec = Protocol.ModbusByteToStr(buffer2, num);
-                                num3 = 0;
+                                p.responseTime = responseTime;
+                                p.rec = Protocol.ModbusByteToStr(response, readCount);
+                                returnCode = 0;
                             }
                             else
                             {
-                                p.responseTime = num2;
-                                p.rec = Protocol.ModbusByteToStr(buffer2, num);
+                                p.responseTime = responseTime;
+                                p.rec = Protocol.ModbusByteToStr(response, readCount);
                             }
                         }
                         else
                         {
-                            ushort num8 = 0;
-                            num3 = ModFun.modReadInt(io, ref p, addr, num7, ref num8);
-                            if (num3 == 0)
+                            ushort registerValue = 0;
+                            returnCode = ModFun.modReadInt(io, ref p, funCode, refAddr, ref registerValue);
+                            if (returnCode == 0)
                             {
                                 // One register holds both masks: the high byte is the high alarm
                                 // mask and the low byte is the low alarm mask. For 0x0301 this
                                 // gives Hi 3 and Lo 1.
-                                HiCh = (short) (num8 >> 8);
+                                HiCh = (short) (registerValue >> 8);
                                 Protocol.toBinary((uint) HiCh, io.module.aiCh, HiBitArr);
-                                LoCh = (short) (num8 & 0xff);
+                                LoCh = (short) (registerValue & 0xff);
                                 Protocol.toBinary((uint) LoCh, io.module.aiCh, LoBitArr);
-                                num3 = 0;
+                                returnCode = 0;
                             }
                         }
                         break;
                     }
                 default:
-                    num3 = 13;
+                    returnCode = 13;
                     break;
             }
-            return num3;
+            return returnCode;
         }
 
         public static short GetAIAlarmON_HiLo(CIO io, ref CmdDebug p, short chIndex, ref uint HiCh, ref uint LoCh, byte[] HiBitArr, byte[] LoBitArr)
         {
-            short num = 0;
-            short num2 = 0;
-            short num3 = 0;
+            short readCount = 0;
+            short responseTime = 0;
+            short returnCode = 0;
             int index = -1;
             string cmd = string.Empty;
             string str2 = string.Empty;
@@ -1376,45 +1376,45 @@ namespace LANNOTRA
                 case -1:
                 case 0:
                     {
-                        string str3 = string.Empty;
-                        string str4 = string.Empty;
+                        string command = string.Empty;
+                        string reply = string.Empty;
                         if (io.module.moduleType == -1)
                         {
                             if (chIndex == -1)
                             {
-                                str3 = string.Format("@{0:X2}RAO", io.netAddress);
+                                command = string.Format("@{0:X2}RAO", io.netAddress);
                             }
                             else
                             {
-                                str3 = string.Format("@{0:X2}RAO{1:X1}", io.netAddress, chIndex);
+                                command = string.Format("@{0:X2}RAO{1:X1}", io.netAddress, chIndex);
                             }
                         }
-                        p.cmd = str3;
+                        p.cmd = command;
                         if (io.isOffline)
                         {
                             // Offline, a reply with all alarm output masks cleared is used, so
                             // both masks read as 0. It is wide enough for 32 channels.
-                            str4 = "!01" + new string('0', 16);
-                            num3 = 0;
+                            reply = "!01" + new string('0', 16);
+                            returnCode = 0;
                         }
                         else
                         {
-                            num3 = io.doDCONCmd(p, ref num, p.cmd, ref str4, ref num2);
+                            returnCode = io.doDCONCmd(p, ref readCount, p.cmd, ref reply, ref responseTime);
                         }
-                        if (num3 == 0)
+                        if (returnCode == 0)
                         {
-                            p.responseTime = num2;
-                            p.rec = str4;
-                            if (str4[0] == '!')
+                            p.responseTime = responseTime;
+                            p.rec = reply;
+                            if (reply[0] == '!')
                             {
                                 // On these modules the masks are alarm output channels, so the
                                 // bits are spread over doCh. On others they cover analog input
                                 // channels.
                                 if (((io.module.ID == "7026") || (io.module.ID == "tAD4P2C2")) || ((io.module.ID == "7003") || (io.module.ID == "7002")) || (io.module.ID == "87002"))
                                 {
-                                    HiCh = Convert.ToUInt32(str4.Substring(3, 2), 0x10);
+                                    HiCh = Convert.ToUInt32(reply.Substring(3, 2), 0x10);
                                     Protocol.toBinary(HiCh, io.module.doCh, HiBitArr);
-                                    LoCh = Convert.ToUInt32(str4.Substring(5, 2), 0x10);
+                                    LoCh = Convert.ToUInt32(reply.Substring(5, 2), 0x10);
                                     Protocol.toBinary(LoCh, io.module.doCh, LoBitArr);
                                 }
                                 else
@@ -1424,23 +1424,23 @@ namespace LANNOTRA
                                     // 16, "!01FFFF0000" gives Hi 0xFFFF and Lo 0.
                                     if (io.module.aiCh <= 8)
                                     {
-                                        HiCh = Convert.ToUInt32(str4.Substring(3, 2), 0x10);
-                                        LoCh = Convert.ToUInt32(str4.Substring(5, 2), 0x10);
+                                        HiCh = Convert.ToUInt32(reply.Substring(3, 2), 0x10);
+                                        LoCh = Convert.ToUInt32(reply.Substring(5, 2), 0x10);
                                     }
                                     else if ((io.module.aiCh > 8) && (io.module.aiCh <= 0x10))
                                     {
-                                        HiCh = Convert.ToUInt32(str4.Substring(3, 4), 0x10);
-                                        LoCh = Convert.ToUInt32(str4.Substring(7, 4), 0x10);
+                                        HiCh = Convert.ToUInt32(reply.Substring(3, 4), 0x10);
+                                        LoCh = Convert.ToUInt32(reply.Substring(7, 4), 0x10);
                                     }
                                     else if ((io.module.aiCh > 0x10) && (io.module.aiCh <= 0x18))
                                     {
-                                        HiCh = Convert.ToUInt32(str4.Substring(3, 6), 0x10);
-                                        LoCh = Convert.ToUInt32(str4.Substring(9, 6), 0x10);
+                                        HiCh = Convert.ToUInt32(reply.Substring(3, 6), 0x10);
+                                        LoCh = Convert.ToUInt32(reply.Substring(9, 6), 0x10);
                                     }
                                     else if ((io.module.aiCh > 0x10) && (io.module.aiCh <= 0x20))
                                     {
-                                        HiCh = Convert.ToUInt32(str4.Substring(3, 8), 0x10);
-                                        LoCh = Convert.ToUInt32(str4.Substring(11, 8), 0x10);
+                                        HiCh = Convert.ToUInt32(reply.Substring(3, 8), 0x10);
+                                        LoCh = Convert.ToUInt32(reply.Substring(11, 8), 0x10);
                                     }
                                     if (io.module.ID.IndexOf("iSN104") >= 0)
                                     {
@@ -1454,11 +1454,11 @@ namespace LANNOTRA
                                         Protocol.toBinary(LoCh, io.module.aiCh, LoBitArr);
                                     }
                                 }
-                                num3 = 0;
+                                returnCode = 0;
                             }
                             else
                             {
-                                num3 = 12;
+                                returnCode = 12;
                             }
                         }
                         break;
@@ -1467,8 +1467,8 @@ namespace LANNOTRA
                 case 2:
                 case 3:
                     {
-                        ushort addr = 1;
-                        ushort num10 = 0x120;
+                        ushort funCode = 1;
+                        ushort refAddr = 0x120;
                         string descr = string.Empty;
                         // Model 7005 keeps both masks in one register: the high byte holds high
                         // alarms and the low byte holds low alarms. The fallback reads holding
@@ -1477,52 +1477,52 @@ namespace LANNOTRA
                         {
                             p.cmdType = -1;
                             p.cmdName = Var.CHStr(chIndex) + "ALARM_DO_ON";
-                            if (!ModbusTable.GetModbus(io, p, ref addr, ref num10))
+                            if (!ModbusTable.GetModbus(io, p, ref funCode, ref refAddr))
                             {
                                 Document.TLog(io.module.ID, p.cmdName + " not supported");
-                                addr = 3;
+                                funCode = 3;
                                 p.cmdType = -1;
                                 p.cmdName = Var.CHStr(chIndex) + "ALARM_DO_ON";
                                 // chIndex must be 0 or more here. A value of -1 would address
                                 // 0x2BF.
-                                p.cmd = string.Format("{0:X2} {1:X2} 02 {2:X2} 00 01", io.netAddress, addr, 0xc0 + chIndex);
-                                byte[] buffer2 = Protocol.ModbusStrToByte(p.cmd);
-                                byte[] buffer3 = new byte[0x400];
-                                num3 = io.doModbusCmd(p, (short) buffer2.Length, buffer2, ref num, buffer3, ref num2);
-                                if (num3 == 0)
+                                p.cmd = string.Format("{0:X2} {1:X2} 02 {2:X2} 00 01", io.netAddress, funCode, 0xc0 + chIndex);
+                                byte[] request = Protocol.ModbusStrToByte(p.cmd);
+                                byte[] response = new byte[0x400];
+                                returnCode = io.doModbusCmd(p, (short) request.Length, request, ref readCount, response, ref responseTime);
+                                if (returnCode == 0)
                                 {
-                                    HiCh = buffer3[3];
+                                    HiCh = response[3];
                                     Protocol.toBinary(HiCh, io.module.aiCh, HiBitArr);
-                                    LoCh = buffer3[4];
+                                    LoCh = response[4];
                                     Protocol.toBinary(LoCh, io.module.aiCh, LoBitArr);
-                                    p.responseTime = num2;
-                                    p.rec = Protocol.ModbusByteToStr(buffer3, num);
-                                    num3 = 0;
+                                    p.responseTime = responseTime;
+                                    p.rec = Protocol.ModbusByteToStr(response, readCount);
+                                    returnCode = 0;
                                 }
                                 else
                                 {
-                                    p.responseTime = num2;
-                                    p.rec = Protocol.ModbusByteToStr(buffer3, num);
+                                    p.responseTime = responseTime;
+                                    p.rec = Protocol.ModbusByteToStr(response, readCount);
                                 }
                             }
                             else
                             {
                                 p.cmdType = -1;
                                 p.cmdName = Var.CHStr(chIndex) + "ALARM_DO_ON";
-                                ushort num4 = 0;
+                                ushort registerValue = 0;
                                 // HiCh and LoCh are split even when the read fails, so on failure
-                                // they come from whatever num4 holds.
-                                num3 = ModFun.modReadInt(io, ref p, addr, num10, ref num4);
-                                HiCh = (uint) (num4 >> 8);
+                                // they come from whatever registerValue holds.
+                                returnCode = ModFun.modReadInt(io, ref p, funCode, refAddr, ref registerValue);
+                                HiCh = (uint) (registerValue >> 8);
                                 Protocol.toBinary(HiCh, io.module.aiCh, HiBitArr);
-                                LoCh = num4 & 0xffu;
+                                LoCh = registerValue & 0xffu;
                                 Protocol.toBinary(LoCh, io.module.aiCh, LoBitArr);
                             }
                         }
                         else
                         {
                             byte[] modData;
-                            short num5;
+                            short byteCount;
                             // For PIR234 models the low alarm read is skipped, and LoCh and
                             // LoBitArr keep what the caller passed in.
                             if ((io.module.ID.IndexOf("PIR234") < 0) && (io.module.ID.IndexOf("PIR-234") < 0))
@@ -1536,56 +1536,56 @@ namespace LANNOTRA
                                 {
                                     p.cmdName = Var.CHStr(chIndex) + "LOW_ALARM_DO_ON";
                                 }
-                                if (!ModbusTable.GetModbus(io, p, ref addr, ref num10))
+                                if (!ModbusTable.GetModbus(io, p, ref funCode, ref refAddr))
                                 {
                                     Document.TLog(io.module.ID, p.cmdName + " not supported");
-                                    addr = 1;
+                                    funCode = 1;
                                     // The fallback addresses depend on the model. The 002, 7026,
                                     // tAD4P2C2 and XV models read low alarms at coil 0x120 across
                                     // doCh. DL30 and CL203 read the same address across aiCh. CL21
                                     // reads 0x122. All others read 0x2E0.
                                     if (((io.module.ID.IndexOf("002") >= 0) || (io.module.ID.IndexOf("7026") >= 0)) || ((io.module.ID == "tAD4P2C2") || (io.module.ID == "XV308") || (io.module.ID == "XV310")))
                                     {
-                                        p.cmd = string.Format("{0:X2} {1:X2} 01 20 00 {2:X2}", io.netAddress, addr, io.module.doCh);
+                                        p.cmd = string.Format("{0:X2} {1:X2} 01 20 00 {2:X2}", io.netAddress, funCode, io.module.doCh);
                                     }
                                     else if ((io.module.ID.IndexOf("DL30") >= 0) || (io.module.ID.IndexOf("CL203") >= 0))
                                     {
-                                        p.cmd = string.Format("{0:X2} {1:X2} 01 20 00 {2:X2}", io.netAddress, addr, io.module.aiCh);
+                                        p.cmd = string.Format("{0:X2} {1:X2} 01 20 00 {2:X2}", io.netAddress, funCode, io.module.aiCh);
                                     }
                                     else if (io.module.ID.IndexOf("CL21") >= 0)
                                     {
-                                        p.cmd = string.Format("{0:X2} {1:X2} 01 22 00 {2:X2}", io.netAddress, addr, io.module.aiCh);
+                                        p.cmd = string.Format("{0:X2} {1:X2} 01 22 00 {2:X2}", io.netAddress, funCode, io.module.aiCh);
                                     }
                                     else
                                     {
-                                        p.cmd = string.Format("{0:X2} {1:X2} 02 E0 00 {2:X2}", io.netAddress, addr, io.module.doCh);
+                                        p.cmd = string.Format("{0:X2} {1:X2} 02 E0 00 {2:X2}", io.netAddress, funCode, io.module.doCh);
                                     }
-                                    byte[] buffer4 = Protocol.ModbusStrToByte(p.cmd);
-                                    byte[] buffer5 = new byte[0x400];
-                                    num3 = io.doModbusCmd(p, (short) buffer4.Length, buffer4, ref num, buffer5, ref num2);
-                                    if (num3 == 0)
+                                    byte[] request = Protocol.ModbusStrToByte(p.cmd);
+                                    byte[] response = new byte[0x400];
+                                    returnCode = io.doModbusCmd(p, (short) request.Length, request, ref readCount, response, ref responseTime);
+                                    if (returnCode == 0)
                                     {
                                         if (((io.module.ID.IndexOf("DL30") >= 0) || (io.module.ID.IndexOf("CL21") >= 0)) || ((io.module.ID.IndexOf("CL203") >= 0) || (io.module.ID.IndexOf("iSN201") >= 0)))
                                         {
                                             // Both branches read the same byte. Only the bit count
                                             // for the array differs: aiCh for these models and
                                             // doCh for the rest.
-                                            LoCh = buffer5[3];
+                                            LoCh = response[3];
                                             Protocol.toBinary(LoCh, io.module.aiCh, LoBitArr);
                                         }
                                         else
                                         {
-                                            LoCh = buffer5[3];
+                                            LoCh = response[3];
                                             Protocol.toBinary(LoCh, io.module.doCh, LoBitArr);
                                         }
-                                        p.responseTime = num2;
-                                        p.rec = Protocol.ModbusByteToStr(buffer5, num);
-                                        num3 = 0;
+                                        p.responseTime = responseTime;
+                                        p.rec = Protocol.ModbusByteToStr(response, readCount);
+                                        returnCode = 0;
                                     }
                                     else
                                     {
-                                        p.responseTime = num2;
-                                        p.rec = Protocol.ModbusByteToStr(buffer5, num);
+                                        p.responseTime = responseTime;
+                                        p.rec = Protocol.ModbusByteToStr(response, readCount);
                                     }
                                 }
                                 else
@@ -1593,15 +1593,15 @@ namespace LANNOTRA
                                     modData = new byte[1];
                                     if ((((io.module.ID.IndexOf("DL30") >= 0) || (io.module.ID.IndexOf("CL21") >= 0)) || ((io.module.ID.IndexOf("CL22") >= 0) || (io.module.ID.IndexOf("CL203") >= 0))) || ((io.module.ID.IndexOf("iSN201") >= 0) || (io.module.ID.IndexOf("iSN101") >= 0) || (io.module.ID.IndexOf("iSN301") >= 0)))
                                     {
-                                        num5 = Var.toByte(io.module.aiCh);
+                                        byteCount = Var.toByte(io.module.aiCh);
                                         // More than 8 channels need two coil bytes, and they join
                                         // little endian. Above 16 channels, only the first two
                                         // bytes are used.
-                                        modData = new byte[num5];
-                                        num3 = ModFun.modReadCoils(io, ref p, addr, num10, io.module.aiCh, num5, modData);
+                                        modData = new byte[byteCount];
+                                        returnCode = ModFun.modReadCoils(io, ref p, funCode, refAddr, io.module.aiCh, byteCount, modData);
                                         // The mask is decoded even if the coil read failed, so a
                                         // failure leaves zeros from the new buffer.
-                                        if (num5 == 1)
+                                        if (byteCount == 1)
                                         {
                                             LoCh = modData[0];
                                         }
@@ -1613,7 +1613,7 @@ namespace LANNOTRA
                                     }
                                     else
                                     {
-                                        num3 = ModFun.modReadCoils(io, ref p, addr, num10, io.module.doCh, 1, modData);
+                                        returnCode = ModFun.modReadCoils(io, ref p, funCode, refAddr, io.module.doCh, 1, modData);
                                         LoCh = modData[0];
                                         Protocol.toBinary(LoCh, io.module.doCh, LoBitArr);
                                     }
@@ -1628,30 +1628,30 @@ namespace LANNOTRA
                             {
                                 p.cmdName = Var.CHStr(chIndex) + "HIGH_ALARM_DO_ON";
                             }
-                            // addr and num10 may still hold the values the low alarm lookup set.
-                            // GetModbus can replace them; the fallback resets addr to 1.
-                            if (!ModbusTable.GetModbus(io, p, ref addr, ref num10))
+                            // funCode and refAddr may still hold the values the low alarm lookup set.
+                            // GetModbus can replace them; the fallback resets funCode to 1.
+                            if (!ModbusTable.GetModbus(io, p, ref funCode, ref refAddr))
                             {
                                 Document.TLog(io.module.ID, p.cmdName + " not supported");
-                                addr = 1;
+                                funCode = 1;
                                 if (((io.module.ID.IndexOf("002") >= 0) || (io.module.ID.IndexOf("7026") >= 0)) || ((io.module.ID == "tAD4P2C2") || (io.module.ID == "XV308") || (io.module.ID == "XV310")))
                                 {
-                                    p.cmd = string.Format("{0:X2} {1:X2} 01 30 00 {2:X2}", io.netAddress, addr, io.module.doCh);
+                                    p.cmd = string.Format("{0:X2} {1:X2} 01 30 00 {2:X2}", io.netAddress, funCode, io.module.doCh);
                                 }
                                 else if ((io.module.ID.IndexOf("DL30") >= 0) || (io.module.ID.IndexOf("CL21") >= 0) || (io.module.ID.IndexOf("CL203") >= 0))
                                 {
-                                    p.cmd = string.Format("{0:X2} {1:X2} 01 30 00 {2:X2}", io.netAddress, addr, io.module.aiCh);
+                                    p.cmd = string.Format("{0:X2} {1:X2} 01 30 00 {2:X2}", io.netAddress, funCode, io.module.aiCh);
                                 }
                                 else
                                 {
-                                    p.cmd = string.Format("{0:X2} {1:X2} 02 C0 00 {2:X2}", io.netAddress, addr, io.module.doCh);
+                                    p.cmd = string.Format("{0:X2} {1:X2} 02 C0 00 {2:X2}", io.netAddress, funCode, io.module.doCh);
                                 }
-                                byte[] buffer6 = Protocol.ModbusStrToByte(p.cmd);
-                                byte[] buffer7 = new byte[0x400];
-                                num3 = io.doModbusCmd(p, (short) buffer6.Length, buffer6, ref num, buffer7, ref num2);
-                                if (num3 == 0)
+                                byte[] request = Protocol.ModbusStrToByte(p.cmd);
+                                byte[] response = new byte[0x400];
+                                returnCode = io.doModbusCmd(p, (short) request.Length, request, ref readCount, response, ref responseTime);
+                                if (returnCode == 0)
                                 {
-                                    HiCh = buffer7[3];
+                                    HiCh = response[3];
                                     // "DLW" already matches "DL", so that test adds nothing.
                                     // Models with DL or CL in the ID spread bits over aiCh.
                                     if ((((io.module.ID.IndexOf("DL") >= 0) || (io.module.ID.IndexOf("CL") >= 0)) || ((io.module.ID.IndexOf("DLW") >= 0) || (io.module.ID.IndexOf("iSN201") >= 0))) || (io.module.ID.IndexOf("iSN301") >= 0))
@@ -1662,14 +1662,14 @@ namespace LANNOTRA
                                     {
                                         Protocol.toBinary(HiCh, io.module.doCh, HiBitArr);
                                     }
-                                    p.responseTime = num2;
-                                    p.rec = Protocol.ModbusByteToStr(buffer7, num);
-                                    num3 = 0;
+                                    p.responseTime = responseTime;
+                                    p.rec = Protocol.ModbusByteToStr(response, readCount);
+                                    returnCode = 0;
                                 }
                                 else
                                 {
-                                    p.responseTime = num2;
-                                    p.rec = Protocol.ModbusByteToStr(buffer7, num);
+                                    p.responseTime = responseTime;
+                                    p.rec = Protocol.ModbusByteToStr(response, readCount);
                                 }
                             }
                             else
@@ -1677,10 +1677,10 @@ namespace LANNOTRA
                                 modData = new byte[1];
                                 if ((((io.module.ID.IndexOf("DL") >= 0) || (io.module.ID.IndexOf("CL") >= 0)) || ((io.module.ID.IndexOf("DLW") >= 0) || (io.module.ID.IndexOf("iSN201") >= 0))) || (io.module.ID.IndexOf("iSN301") >= 0))
                                 {
-                                    num5 = Var.toByte(io.module.aiCh);
-                                    modData = new byte[num5];
-                                    num3 = ModFun.modReadCoils(io, ref p, addr, num10, io.module.aiCh, num5, modData);
-                                    if (num5 == 1)
+                                    byteCount = Var.toByte(io.module.aiCh);
+                                    modData = new byte[byteCount];
+                                    returnCode = ModFun.modReadCoils(io, ref p, funCode, refAddr, io.module.aiCh, byteCount, modData);
+                                    if (byteCount == 1)
                                     {
                                         HiCh = modData[0];
                                     }
@@ -1692,7 +1692,7 @@ namespace LANNOTRA
                                 }
                                 else
                                 {
-                                    num3 = ModFun.modReadCoils(io, ref p, addr, num10, io.module.doCh, 1, modData);
+                                    returnCode = ModFun.modReadCoils(io, ref p, funCode, refAddr, io.module.doCh, 1, modData);
                                     HiCh = modData[0];
                                     Protocol.toBinary(HiCh, io.module.doCh, HiBitArr);
                                 }
@@ -1701,51 +1701,51 @@ namespace LANNOTRA
                         break;
                     }
             }
-            return num3;
+            return returnCode;
         }
 
         public static short GetMulti_AI_DOStatus(CIO io, ref CmdDebug p, ref short dOVal, byte[] bitArr)
         {
-            short num = 0;
-            short num2 = 0;
-            short num3 = 0;
-            short num11 = 0;
+            short readCount = 0;
+            short responseTime = 0;
+            short returnCode = 0;
+            short byteCount = 0;
             int index = -1;
             string cmd = string.Empty;
             string str2 = string.Empty;
             p.cmdType = -1;
             p.cmdName = "MULTI_AI_DIO_STATUS";
-            // num11 is the number of bytes needed for doCh bits, as returned by
+            // byteCount is the number of bytes needed for doCh bits, as returned by
             // DIOProtocol.toByte. The Modbus loops read that many bytes.
-            num11 = DIOProtocol.toByte(io.module.doCh);
+            byteCount = DIOProtocol.toByte(io.module.doCh);
             switch (io.useProtocol)
             {
                 case -1:
                 case 0:
                     {
-                        string str3 = string.Empty;
-                        string str4 = string.Empty;
+                        string command = string.Empty;
+                        string reply = string.Empty;
                         if (io.module.moduleType == -1)
                         {
-                            str3 = string.Format("@{0:X2}DI", io.netAddress);
+                            command = string.Format("@{0:X2}DI", io.netAddress);
                         }
-                        p.cmd = str3;
-                        num3 = io.doDCONCmd(p, ref num, str3, ref str4, ref num2);
-                        if (num3 == 0)
+                        p.cmd = command;
+                        returnCode = io.doDCONCmd(p, ref readCount, command, ref reply, ref responseTime);
+                        if (returnCode == 0)
                         {
-                            p.responseTime = num2;
-                            p.rec = str4;
-                            if (str4[0] == '!')
+                            p.responseTime = responseTime;
+                            p.rec = reply;
+                            if (reply[0] == '!')
                             {
                                 // The DO mask is the two hex digits right after "!AA". Only 8
                                 // outputs fit in it.
-                                dOVal = Convert.ToInt16(str4.Substring(3, 2), 0x10);
+                                dOVal = Convert.ToInt16(reply.Substring(3, 2), 0x10);
                                 Protocol.toBinary((uint) dOVal, io.module.doCh, bitArr);
-                                num3 = 0;
+                                returnCode = 0;
                             }
                             else
                             {
-                                num3 = 12;
+                                returnCode = 12;
                             }
                         }
                         break;
@@ -1754,47 +1754,47 @@ namespace LANNOTRA
                 case 2:
                 case 3:
                     {
-                        ushort num4 = 1;
+                        ushort funCode = 1;
                         ushort modbusMappingAddr = 0x20;
                         string descr = string.Empty;
-                        if (!ModbusTable.GetModbus(io, p, ref num4, ref modbusMappingAddr))
+                        if (!ModbusTable.GetModbus(io, p, ref funCode, ref modbusMappingAddr))
                         {
                             Document.TLog(io.module.ID, p.cmdName + " not supported");
-                            p.cmd = string.Format("{0:X2} {1:X2} 00 00 00 {2:X2}", io.netAddress, num4, io.module.doCh);
-                            byte[] buffer = Protocol.ModbusStrToByte(p.cmd);
-                            byte[] buffer2 = new byte[0x400];
-                            num3 = io.doModbusCmd(p, (short) buffer.Length, buffer, ref num, buffer2, ref num2);
-                            if (num3 == 0)
+                            p.cmd = string.Format("{0:X2} {1:X2} 00 00 00 {2:X2}", io.netAddress, funCode, io.module.doCh);
+                            byte[] request = Protocol.ModbusStrToByte(p.cmd);
+                            byte[] response = new byte[0x400];
+                            returnCode = io.doModbusCmd(p, (short) request.Length, request, ref readCount, response, ref responseTime);
+                            if (returnCode == 0)
                             {
                                 dOVal = 0;
-                                for (int i = 0; i < num11; i++)
+                                for (int i = 0; i < byteCount; i++)
                                 {
                                     // Bytes are assembled little endian: byte i lands at bit 8*i.
                                     // The short cast keeps only the low 16 bits, so more than 2
                                     // bytes (over 16 outputs) truncates.
-                                    dOVal = (short) (dOVal + (buffer2[3 + i] << ((i * 8) & 0x1f)));
+                                    dOVal = (short) (dOVal + (response[3 + i] << ((i * 8) & 0x1f)));
                                 }
                                 Protocol.toBinary((uint) dOVal, io.module.doCh, bitArr);
-                                p.responseTime = num2;
-                                p.rec = Protocol.ModbusByteToStr(buffer2, num);
-                                num3 = 0;
+                                p.responseTime = responseTime;
+                                p.rec = Protocol.ModbusByteToStr(response, readCount);
+                                returnCode = 0;
                             }
                             else
                             {
-                                p.responseTime = num2;
-                                p.rec = Protocol.ModbusByteToStr(buffer2, num);
+                                p.responseTime = responseTime;
+                                p.rec = Protocol.ModbusByteToStr(response, readCount);
                             }
                         }
                         else
                         {
                             // The buffer has at least one byte, so a module with zero DO channels
                             // still gets a valid array.
-                            byte[] modData = new byte[Math.Max((int) num11, 1)];
-                            num3 = ModFun.modReadCoils(io, ref p, num4, modbusMappingAddr, io.module.doCh, num11, modData);
-                            if (num3 == 0)
+                            byte[] modData = new byte[Math.Max((int) byteCount, 1)];
+                            returnCode = ModFun.modReadCoils(io, ref p, funCode, modbusMappingAddr, io.module.doCh, byteCount, modData);
+                            if (returnCode == 0)
                             {
                                 dOVal = 0;
-                                for (int j = 0; j < num11; j++)
+                                for (int j = 0; j < byteCount; j++)
                                 {
                                     dOVal = (short) (dOVal + (modData[j] << ((j * 8) & 0x1f)));
                                 }
@@ -1804,7 +1804,7 @@ namespace LANNOTRA
                         break;
                     }
             }
-            return num3;
+            return returnCode;
         }
     
     }

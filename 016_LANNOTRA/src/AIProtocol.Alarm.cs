@@ -376,9 +376,9 @@ namespace LANNOTRA
 
         public static short DisableAI_ChAlarm(CIO io, ref CmdDebug p, short chIndex)
         {
-            short num = 0;
-            short num2 = 0;
-            short num3 = 0;
+            short readCount = 0;
+            short responseTime = 0;
+            short resultCode = 0;
             p.cmdType = 11;
             p.cmdName = Var.CHStr(chIndex) + "ALARM_MODE";
             switch (io.useProtocol)
@@ -389,52 +389,52 @@ namespace LANNOTRA
                     // repeats this one, so the command string is always built inside it.
                     if (io.module.moduleType == -1)
                     {
-                        string str = string.Empty;
-                        string str2 = string.Empty;
+                        string command = string.Empty;
+                        string reply = string.Empty;
                         if (io.module.moduleType == -1)
                         {
                             // Modules with more than 16 channels take a two digit channel number.
                             // Others take one hex digit.
                             if (io.module.aiCh > 0x10)
                             {
-                                str = string.Format("@{0:X2}DAC{1:X2}", io.netAddress, chIndex);
+                                command = string.Format("@{0:X2}DAC{1:X2}", io.netAddress, chIndex);
                             }
                             else
                             {
-                                str = string.Format("@{0:X2}DAC{1:X1}", io.netAddress, chIndex);
+                                command = string.Format("@{0:X2}DAC{1:X1}", io.netAddress, chIndex);
                             }
                         }
-                        p.cmd = str;
+                        p.cmd = command;
                         if (io.hasOfflineCmdList && !io.module.remote8K)
                         {
                             int index = -1;
                             // The stored command drops the "@AA" prefix. The first argument is the
                             // '@' character written as two hex digits ("40"), which matches the
                             // "40..." stored commands above.
-                            string cmd = str.Substring(3);
-                            io.SetCmd(ref index, string.Format("{0:X2}", Convert.ToByte(str[0])), "CH" + chIndex.ToString() + "_ALARM_MODE", cmd, ref str2);
+                            string cmd = command.Substring(3);
+                            io.SetCmd(ref index, string.Format("{0:X2}", Convert.ToByte(command[0])), "CH" + chIndex.ToString() + "_ALARM_MODE", cmd, ref reply);
                             if (index < 0)
                             {
-                                num3 = 15;
+                                resultCode = 15;
                             }
                             else
                             {
-                                num3 = 0;
+                                resultCode = 0;
                             }
                         }
-                        // Offline, only the command list changes. str2 is empty unless SetCmd
+                        // Offline, only the command list changes. The reply is empty unless SetCmd
                         // fills it, and an empty reply is not checked offline.
                         if (!io.isOffline)
                         {
-                            num3 = io.doDCONCmd(p, ref num, p.cmd, ref str2, ref num2);
+                            resultCode = io.doDCONCmd(p, ref readCount, p.cmd, ref reply, ref responseTime);
                         }
-                        if (num3 == 0)
+                        if (resultCode == 0)
                         {
-                            p.responseTime = num2;
-                            p.rec = str2;
-                            if (((str2.Length > 0) || !io.isOffline) && (str2[0] != '!'))
+                            p.responseTime = responseTime;
+                            p.rec = reply;
+                            if (((reply.Length > 0) || !io.isOffline) && (reply[0] != '!'))
                             {
-                                num3 = 12;
+                                resultCode = 12;
                             }
                         }
                     }
@@ -456,14 +456,14 @@ namespace LANNOTRA
                             Document.TLog(io.module.ID, p.cmdName + " not supported");
                         }
                         // Writing false to the enable coil turns off this channel's alarm.
-                        num3 = ModFun.modWriteSingleCoil(io, ref p, mbmapAddr, false);
+                        resultCode = ModFun.modWriteSingleCoil(io, ref p, mbmapAddr, false);
                         break;
                     }
                 default:
-                    num3 = 13;
+                    resultCode = 13;
                     break;
             }
-            return num3;
+            return resultCode;
         }
     }
 }

@@ -93,8 +93,7 @@ namespace LANNOTRA
 
                             // CJCStatus is used as an index into Var.checksumStr, so it must be
                             // within that array's bounds.
-                            string s1 = Var.checksumStr[CJCStatus];
-                            io.UpdateDescr(ref io, "CJC_ENABLE_STATUS", s1);
+                            io.UpdateDescr(ref io, "CJC_ENABLE_STATUS", Var.checksumStr[CJCStatus]);
                         }
                         rspNum = 0;
                     }
@@ -128,8 +127,7 @@ namespace LANNOTRA
                         p.responseTime = responseTime;
                         p.rec = Protocol.ModbusByteToStr(rspByte, statusCode);
                         rspNum = (short)Var.ErrorCode.NoError;
-                        string s2 = Var.checksumStr[CJCStatus];
-                        io.UpdateDescr(ref io, p.cmdName, s2);
+                        io.UpdateDescr(ref io, p.cmdName, Var.checksumStr[CJCStatus]);
                     }
                     else
                     {
@@ -144,8 +142,7 @@ namespace LANNOTRA
                     if (rspNum == (short)Var.ErrorCode.NoError)
                     {
                         CJCStatus = (short)ary[0];
-                        string s3 = Var.checksumStr[CJCStatus];
-                        io.UpdateDescr(ref io, p.cmdName, s3);
+                        io.UpdateDescr(ref io, p.cmdName, Var.checksumStr[CJCStatus]);
                     }
                 }
 

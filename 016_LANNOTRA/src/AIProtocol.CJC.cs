@@ -26,7 +26,7 @@ namespace LANNOTRA
             string cmdLine;
             statusCode = 0;
             responseTime = 0;
-            rspNum = 0;
+            rspNum = (short)Var.ErrorCode.NoError;
             findIndex = -1;
             cmdThis = string.Empty;
             tempTxt = string.Empty;
@@ -64,7 +64,7 @@ namespace LANNOTRA
                         tempTxt = Convert.ToChar(Convert.ToByte(cmdLine.Substring(cmdLine.Length - 3, 2), 16)).ToString();
                         cmdThis = cmdLine.Substring(3, 1);
                         _rec = string.Format("{0}{1:X2}{2}", tempTxt, io.netAddress, cmdThis);
-                        rspNum = 0;
+                        rspNum = (short)Var.ErrorCode.NoError;
                     }
                 }
                 if (false == io.isOffline)
@@ -95,11 +95,11 @@ namespace LANNOTRA
                             // within that array's bounds.
                             io.UpdateDescr(ref io, "CJC_ENABLE_STATUS", Var.checksumStr[CJCStatus]);
                         }
-                        rspNum = 0;
+                        rspNum = (short)Var.ErrorCode.NoError;
                     }
                     else
                     {
-                        rspNum = 12;
+                        rspNum = (short)Var.ErrorCode.StringError;
                     }
                 }
             }
@@ -177,7 +177,7 @@ namespace LANNOTRA
             short rspNum;
             statusCode = 0;
             responseTime = 0;
-            rspNum = 0;
+            rspNum = (short)Var.ErrorCode.NoError;
             p.cmdType = 0xb;
             p.cmdName = "CJC_ENABLE_STATUS";
             switch (io.useProtocol)
@@ -237,7 +237,7 @@ namespace LANNOTRA
                         // character turns a successful exchange into code 12.
                         if (_rec[0] != '!')
                         {
-                            rspNum = 12;
+                            rspNum = (short)Var.ErrorCode.StringError;
                         }
                     }
                     break;
@@ -308,7 +308,7 @@ namespace LANNOTRA
             int findIndex;
             statusCode = 0;
             responseTime = 0;
-            rspNum = 0;
+            rspNum = (short)Var.ErrorCode.NoError;
             findIndex = -1;
             p.cmdType = 11;
             if (chIndex == -1)
@@ -417,7 +417,7 @@ namespace LANNOTRA
                         p.rec = _rec;
                         if (_rec[0] != '!')
                         {
-                            rspNum = 12;
+                            rspNum = (short)Var.ErrorCode.StringError;
                         }
                     }
                     break;
@@ -517,7 +517,7 @@ namespace LANNOTRA
             i = 0;
             statusCode = 0;
             responseTime = 0;
-            rspNum = 0;
+            rspNum = (short)Var.ErrorCode.NoError;
             tempTxt = string.Empty;
             p.cmdType = -1;
             p.cmdName = "CJC_TEMPERATURE";
@@ -538,7 +538,7 @@ namespace LANNOTRA
                 {
                     // When offline, the result is 0 and nothing is read from the simulated map.
                     CJCTemp[0] = 0F;
-                    rspNum = 0;
+                    rspNum = (short)Var.ErrorCode.NoError;
                 }
                 else
                 {
@@ -552,11 +552,11 @@ namespace LANNOTRA
                             // The seven characters after '>' are parsed as a float using
                             // Var.provider.
                             CJCTemp[0] = Convert.ToSingle(_rec.Substring(1, 7), Var.provider);
-                            rspNum = 0;
+                            rspNum = (short)Var.ErrorCode.NoError;
                         }
                         else
                         {
-                            rspNum = 12;
+                            rspNum = (short)Var.ErrorCode.StringError;
                         }
                     }
                 }
@@ -571,7 +571,7 @@ namespace LANNOTRA
                 if (io.isOffline)
                 {
                     CJCTemp[0] = 0F;
-                    rspNum = 0;
+                    rspNum = (short)Var.ErrorCode.NoError;
                 }
                 else
                 {

@@ -4847,8 +4847,8 @@ namespace LANNOTRA
 					// One byte holds the coil bits, so aiCh must be 8 or fewer for every channel
 					// to fit.
 					byte[] m_Buf = new byte[1];
-					short num = io.module.aiCh;
-					err = ModFun.modReadCoils(io, ref p, avv, cmd, num, 1, m_Buf);
+					short chCount = io.module.aiCh;
+					err = ModFun.modReadCoils(io, ref p, avv, cmd, chCount, 1, m_Buf);
 					if (err == 0)
 					{
 						LeakCh = m_Buf[0];
@@ -4864,7 +4864,7 @@ namespace LANNOTRA
 						break;
 					}
 					m_Buf = new byte[1];
-					err = ModFun.modReadCoils(io, ref p, avv, cmd, num, 1, m_Buf);
+					err = ModFun.modReadCoils(io, ref p, avv, cmd, chCount, 1, m_Buf);
 					if (err == 0)
 					{
 						WireCh = m_Buf[0];
@@ -4912,9 +4912,9 @@ namespace LANNOTRA
 					}
 					else
 					{
-						string s2 = chIndex.ToString();
-						s2 = ((io.module.aiCh <= 16) ? chIndex.ToString("X") : chIndex.ToString("X2"));
-						cmd = ((HiLo != 0) ? string.Format("@{0:X2}RHC{1}", io.netAddress, s2) : string.Format("@{0:X2}RLC{1}", io.netAddress, s2));
+						string chText = chIndex.ToString();
+						chText = ((io.module.aiCh <= 16) ? chIndex.ToString("X") : chIndex.ToString("X2"));
+						cmd = ((HiLo != 0) ? string.Format("@{0:X2}RHC{1}", io.netAddress, chText) : string.Format("@{0:X2}RLC{1}", io.netAddress, chText));
 					}
 				}
 				p.cmd = cmd;
@@ -5055,9 +5055,9 @@ namespace LANNOTRA
 				p.cmdName = Var.CHStr(chIndex) + Var.HiLoStr[HiLo] + "ALARM_LIMIT";
 			}
 			ushort avv = 0;
-			ushort cmd2 = 3;
+			ushort funCode = 3;
 			str = string.Empty;
-			if (!ModbusTable.GetModbus(io, ref p, ref cmd2, ref avv))
+			if (!ModbusTable.GetModbus(io, ref p, ref funCode, ref avv))
 			{
 				Document.TLog(io.module.ID, p.cmdName + " not supported");
 				if (chIndex == -1)
@@ -5072,7 +5072,7 @@ namespace LANNOTRA
 			if (sensor == SensorType.Altitude || sensor == SensorType.Lux)
 			{
 				uint start = 0u;
-				err = ModFun.modReadLong(io, ref p, cmd2, avv, ref start, false);
+				err = ModFun.modReadLong(io, ref p, funCode, avv, ref start, false);
 				if (err == 0)
 				{
 					alarm = (int)start;
@@ -5082,7 +5082,7 @@ namespace LANNOTRA
 			else
 			{
 				ushort start2 = 0;
-				err = ModFun.modReadInt(io, ref p, cmd2, avv, ref start2);
+				err = ModFun.modReadInt(io, ref p, funCode, avv, ref start2);
 				if (err == 0)
 				{
 					// Casting to short sign-extends the register, so 0xFFF6 reads as -10; the
@@ -5160,10 +5160,10 @@ namespace LANNOTRA
 					if (io.hasOfflineCmdList && !io.module.remote8K)
 					{
 						id = -1;
-						string cmd2 = cmd.Substring(3);
+						string cmdBody = cmd.Substring(3);
 						string cmdDescription = string.Empty;
 						cmdDescription = ((HiLo == 0) ? $"CH{chIndex}_LOW_ALARM_LIMIT" : $"CH{chIndex}_HIGH_ALARM_LIMIT");
-						io.SetCmd(ref id, string.Format("{0:X2}", Convert.ToByte(cmd[0])), cmdDescription, cmd2, ref rstr);
+						io.SetCmd(ref id, string.Format("{0:X2}", Convert.ToByte(cmd[0])), cmdDescription, cmdBody, ref rstr);
 						if (id < 0)
 						{
 							err = 15;
@@ -5255,10 +5255,10 @@ namespace LANNOTRA
 				return err;
 			}
 			ushort avv = 0;
-			ushort cmd2 = 4;
+			ushort funCode = 4;
 			// Counts sit at register 80 + port, e.g. port 2 reads 82.
 			ushort addr = (ushort)(port + 80);
-			err = ModFun.modReadInt(io, ref p, cmd2, addr, ref avv);
+			err = ModFun.modReadInt(io, ref p, funCode, addr, ref avv);
 			if (err == 0)
 			{
 				sensorCnt = avv;
@@ -5306,11 +5306,11 @@ namespace LANNOTRA
 				return err;
 			}
 			ushort[] values = new ushort[4];
-			ushort cmd2 = 4;
+			ushort funCode = 4;
 			// Each port spans 80 registers and each sensor 4, starting at 160, e.g. port 1, sensor
 			// 2 gives 80 + 8 + 160 = 248.
 			ushort addr = (ushort)(port * 80 + sensorIndex * 4 + 160);
-			err = ModFun.modReadRegisters(io, ref p, cmd2, addr, 4, values);
+			err = ModFun.modReadRegisters(io, ref p, funCode, addr, 4, values);
 			if (err == 0)
 			{
 				// The highest register comes first and each gives four hex digits, making the same
@@ -5370,7 +5370,7 @@ namespace LANNOTRA
 				return err;
 			}
 			ushort avv = 0;
-			ushort cmd2 = 4;
+			ushort funCode = 4;
 			// Each port spans 20 registers, e.g. port 1, sensor 3 gives 23.
 			ushort addr = (ushort)(port * 20 + sensorIndex);
 			if (io.isOffline)
@@ -5379,7 +5379,7 @@ namespace LANNOTRA
 				err = 0;
 				return err;
 			}
-			err = ModFun.modReadInt(io, ref p, cmd2, addr, ref avv);
+			err = ModFun.modReadInt(io, ref p, funCode, addr, ref avv);
 			if (err == 0)
 			{
 				// The register holds hundredths and is read unsigned, so 2345 gives 23.45 and the
@@ -5426,15 +5426,15 @@ namespace LANNOTRA
 				}
 				return err;
 			}
-			ushort num = 0;
+			ushort regValue = 0;
 			ushort start = 4;
 			ushort avv = 96;
 			// New-sensor counts sit at register 96 + port, e.g. port 2 reads 98.
-			ushort cmd2 = (ushort)(port + avv);
-			err = ModFun.modReadInt(io, ref p, start, cmd2, ref num);
+			ushort refAddr = (ushort)(port + avv);
+			err = ModFun.modReadInt(io, ref p, start, refAddr, ref regValue);
 			if (err == 0)
 			{
-				cnt = num;
+				cnt = regValue;
 				io.UpdateDescr(ref io, p.cmdName, cnt.ToString());
 			}
 			return err;

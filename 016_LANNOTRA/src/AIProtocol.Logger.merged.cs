@@ -11,7 +11,7 @@ namespace LANNOTRA
 			short retVal = 0;
 			short responseTime = 0;
 			int id = -1;
-			string str = string.Empty;
+			string limitText = string.Empty;
 			short err = 0;
 			p.cmdType = 0xb;
 			p.cmdName = Var.CHStr(chIndex) + Var.HiLoStr[HiLo] + "ALARM_LIMIT";
@@ -23,10 +23,10 @@ namespace LANNOTRA
 				{
 					string cmd = string.Empty;
 					string rstr = string.Empty;
-					string s = "0";
+					string chText = "0";
 					// Modules with up to 16 channels take one hex digit, larger ones two, e.g.
 					// channel 10 is "A" or "0A".
-					s = ((io.module.aiCh <= 16) ? chIndex.ToString("X1") : chIndex.ToString("X2"));
+					chText = ((io.module.aiCh <= 16) ? chIndex.ToString("X1") : chIndex.ToString("X2"));
 					switch (sensor)
 					{
 					case SensorType.Temperature:
@@ -37,11 +37,11 @@ namespace LANNOTRA
 						// '-'.
 						if (limit >= 0f)
 						{
-							str = $"+{Utility.Float2Str(limit, 3, 2)}";
+							limitText = $"+{Utility.Float2Str(limit, 3, 2)}";
 						}
 						else
 						{
-							str = $"{Utility.Float2Str(limit, 3, 2)}";
+							limitText = $"{Utility.Float2Str(limit, 3, 2)}";
 						}
 						break;
 					case SensorType.ATM:
@@ -49,11 +49,11 @@ namespace LANNOTRA
 					case SensorType.RainAmount:
 						if (limit >= 0f)
 						{
-							str = $"+{Utility.Float2Str(limit, 4, 1)}";
+							limitText = $"+{Utility.Float2Str(limit, 4, 1)}";
 						}
 						else
 						{
-							str = $"{Utility.Float2Str(limit, 4, 1)}";
+							limitText = $"{Utility.Float2Str(limit, 4, 1)}";
 						}
 						break;
 					case SensorType.CO:
@@ -69,26 +69,26 @@ namespace LANNOTRA
 					case SensorType.ParticleCnt:
 						if (limit >= 0f)
 						{
-							str = $"+{Utility.Float2Str(limit, 5, 0)}";
+							limitText = $"+{Utility.Float2Str(limit, 5, 0)}";
 						}
 						else
 						{
-							str = $"{Utility.Float2Str(limit, 5, 0)}";
+							limitText = $"{Utility.Float2Str(limit, 5, 0)}";
 						}
 						break;
 					case SensorType.Lux:
 						if (limit >= 0f)
 						{
-							str = $"+{Utility.Float2Str(limit, 6, -1)}";
+							limitText = $"+{Utility.Float2Str(limit, 6, -1)}";
 						}
 						else
 						{
-							str = $"{Utility.Float2Str(limit, 6, -1)}";
+							limitText = $"{Utility.Float2Str(limit, 6, -1)}";
 						}
 						break;
 					}
 					// HiLo 1 sends HI; any other value sends LO.
-					cmd = ((HiLo != 1) ? string.Format("@{0:X2}LO{1}C{2}", io.netAddress, str, s) : string.Format("@{0:X2}HI{1}C{2}", io.netAddress, str, s));
+					cmd = ((HiLo != 1) ? string.Format("@{0:X2}LO{1}C{2}", io.netAddress, limitText, chText) : string.Format("@{0:X2}HI{1}C{2}", io.netAddress, limitText, chText));
 					p.cmd = cmd;
 					if (io.hasOfflineCmdList && !io.module.remote8K)
 					{

@@ -418,8 +418,7 @@ namespace LANNOTRA
                             cmdLine = string.Format("40A2C{0:X}T{1}21F", chIndex, cmd);
                             io.UpdateCmd(ref findIndex, sTemp, cmdLine);
 
-                            string s1 = Offset.ToString();
-                            io.UpdateDescr(ref io, sTemp, s1);
+                            io.UpdateDescr(ref io, sTemp, Offset.ToString());
                         }
                         rspNum = 0;
                     }

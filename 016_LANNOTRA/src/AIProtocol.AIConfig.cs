@@ -524,7 +524,7 @@ namespace LANNOTRA
                                                         // aiCh coils are read into bValues. It holds two
                                                         // bytes, so at most 16 channels are combined into
                                                         // adc.
-                                                        nReturn = ModFun.modReadCoils(io, ref p, Slave, Address, (short)io.module.aiCh, ch, bValues);
+                                                        nReturn = ModFun.modReadCoils(io, ref p, Slave, Address, io.module.aiCh, ch, bValues);
                                                         if (nReturn != 0)
                                                         {
                                                                 return nReturn;

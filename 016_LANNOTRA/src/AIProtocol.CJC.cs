@@ -79,7 +79,7 @@ namespace LANNOTRA
                     {
                         // The status is the single decimal digit after "!" and the address. A
                         // non-digit there makes Convert.ToInt16 throw FormatException.
-                        CJCStatus = (short)Convert.ToInt16(_rec.Substring(3, 1));
+                        CJCStatus = Convert.ToInt16(_rec.Substring(3, 1));
                         if (io.hasOfflineCmdList && !io.module.remote8K)             /* 是否有硬体模拟地图 */
                         {
                             findIndex = -1;

@@ -360,7 +360,7 @@ namespace LANNOTRA
             }
             else if (io.useProtocol >= 1)
             {
-                ushort funCode = (ushort)Protocol.ModFun4;
+                ushort funCode = Protocol.ModFun4;
                 // LC values sit 0x20 registers past the AI base, one register per channel.
                 ushort addr = (ushort)(Protocol.AIAddr + 0x20);
                 short chIndex = 0;
@@ -375,7 +375,7 @@ namespace LANNOTRA
                     {
                         // Thousandths: a register of 12345 gives 12.345. fArr is written only for
                         // channels that read successfully.
-                        fArr[chIndex] = ((ushort)value) / 1000f;
+                        fArr[chIndex] = value / 1000f;
                         io.module.aiPattern[chIndex].HexBytes = 2;
 
                     }
@@ -467,7 +467,7 @@ namespace LANNOTRA
                     {
                         // Position 3 is the first character after '!' and the two-digit address.
                         // Only one hex digit is read.
-                        CF = (short)Convert.ToInt16(rec.Substring(3, 1), 16);
+                        CF = Convert.ToInt16(rec.Substring(3, 1), 16);
 
                         #region Update command descript for CH0~CH1
                         if (io.hasOfflineCmdList && !io.module.remote8K)

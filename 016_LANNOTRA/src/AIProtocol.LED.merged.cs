@@ -180,7 +180,7 @@ namespace LANNOTRA
 
                             if (io.hasOfflineCmdList && !io.module.remote8K)
                             {
-                                pos = (int)(-1);
+                                pos = -1;
                                 // para is the text after "$AA", i.e. "8" followed by the mode
                                 // digit.
                                 string para = cmd.Substring(3);
@@ -324,7 +324,7 @@ namespace LANNOTRA
             short returnValue = 0;
             short responseTime = 0;
             short ret = 0;
-            int pos = (int)(-1);
+            int pos = -1;
             string para = String.Empty;
             string outCmd = String.Empty;
 
@@ -459,7 +459,7 @@ namespace LANNOTRA
                 // entry; when online, the live reply below replaces it.
                 if (io.hasOfflineCmdList && !io.module.remote8K)
                 {
-                    pos = (int)(-1);
+                    pos = -1;
                     para = io.GetCmd("SET_LED_MODE", ref pos);
                     // para needs at least four characters for the substrings below. An empty entry
                     // or pos < 0 gives CMD_IS_NOT_FOUND.
@@ -499,7 +499,7 @@ namespace LANNOTRA
 
                         if (io.hasOfflineCmdList && !io.module.remote8K)
                         {
-                            pos = (int)(-1);
+                            pos = -1;
                             para = io.GetCmd("SET_LED_MODE", ref pos);
 
                             string str = rec.Substring(3);

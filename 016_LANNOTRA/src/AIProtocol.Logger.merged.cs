@@ -455,7 +455,7 @@ namespace LANNOTRA
             }
             else if (io.useProtocol >= 1)
             {
-                ushort funCode = (ushort)Protocol.ModFun4;
+                ushort funCode = Protocol.ModFun4;
                 // The default address is the channel number itself.
                 ushort addr = (ushort)(chIndex);
                 if (io.isOffline)
@@ -539,7 +539,7 @@ namespace LANNOTRA
             }
             else if (io.useProtocol >= 1)
             {
-                ushort funCode = (ushort)Protocol.ModFun4;
+                ushort funCode = Protocol.ModFun4;
                 ushort addr = (ushort)(chIndex);
                 if (io.isOffline)
                 {

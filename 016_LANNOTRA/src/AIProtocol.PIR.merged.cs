@@ -81,7 +81,7 @@ public static short SetPIR_SensorEnabled(CIO io, ref CmdDebug p, short option)
             {
                 Document.TLog(io.module.ID, p.cmdName + " not supported");
             }
-            ret = ModFun.modWriteInt(io, ref p, addr, (short)option);
+            ret = ModFun.modWriteInt(io, ref p, addr, option);
             if (ret == 0)
             {
                 ret = 0;

@@ -218,8 +218,8 @@ public static short GetPower_Safe_AI(CIO io, ref CmdDebug p, ref ushort PO, ref 
             {
                 // Reply layout: delimiter, two address digits, then PO and SA as two hex digits
                 // each. For example, data "FF00" gives PO 0xFF and SA 0x00.
-                PO = (ushort)(Convert.ToUInt16(response.Substring(3, 2), 16));
-                SA = (ushort)(Convert.ToUInt16(response.Substring(5, 2), 16));
+                PO = Convert.ToUInt16(response.Substring(3, 2), 16);
+                SA = Convert.ToUInt16(response.Substring(5, 2), 16);
                 if ((io.hasOfflineCmdList) && (!io.module.remote8K))
                 {
                     nCmdIdx = -1;
@@ -234,8 +234,8 @@ public static short GetPower_Safe_AI(CIO io, ref CmdDebug p, ref ushort PO, ref 
                     io.UpdateDescr(ref io, "DO_POWER_ON_SAFE_VALUE", descr);
                     // The cached pattern is updated only when an offline list is kept. The Modbus
                     // path below always updates it.
-                    io.module.doPattern.SafeValue = (ushort)(SA);
-                    io.module.doPattern.PowerOnValue = (ushort)(PO);
+                    io.module.doPattern.SafeValue = SA;
+                    io.module.doPattern.PowerOnValue = PO;
                 }
                 ret = 0;
             }

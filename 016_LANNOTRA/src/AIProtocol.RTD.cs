@@ -15,7 +15,7 @@ namespace LANNOTRA
             // Only Modbus is handled; any other protocol returns 0 and leaves fVal unchanged.
             if (io.useProtocol >= 1)
             {
-                ushort funCode = (ushort)Protocol.ModFun4;
+                ushort funCode = Protocol.ModFun4;
                 // Resistance sits at AI base + 864. chIndex is used only for the command name.
                 ushort addr = (ushort)(Protocol.AIAddr + 800 + 64);
                 string recMsg = string.Empty;
@@ -35,7 +35,7 @@ namespace LANNOTRA
                     if (iRet == (short)ErrorCode.NoError)
                     {
                         // Hundredths: a register of 12345 gives 123.45.
-                        fVal = ((ushort)value) / 100f;
+                        fVal = value / 100f;
                     }
                 }
             }
@@ -53,7 +53,7 @@ namespace LANNOTRA
             p.cmdName = cmdName;
             if (io.useProtocol >= 1)
             {
-                ushort funCode = (ushort)Protocol.ModFun3;
+                ushort funCode = Protocol.ModFun3;
                 ushort addr = 0;
                 ModbusTable.GetModbus(io, ref p, ref funCode, ref addr);
 
@@ -111,7 +111,7 @@ namespace LANNOTRA
                     }
                 case 1:
                     {
-                        ushort modFun = (ushort)Protocol.ModFun5;
+                        ushort modFun = Protocol.ModFun5;
                         ushort addr = 270;
                         ModbusTable.GetModbus(io, ref p, ref modFun, ref addr);
                         // Any positive mode switches the coil on; zero or negative switches it
@@ -129,7 +129,7 @@ namespace LANNOTRA
                     }
                 case 2:
                     {
-                        ushort modFun = (ushort)Protocol.ModFun5;
+                        ushort modFun = Protocol.ModFun5;
                         ushort addr = 270;
                         ModbusTable.GetModbus(io, ref p, ref modFun, ref addr);
                         if (mode > 0)
@@ -145,7 +145,7 @@ namespace LANNOTRA
                     }
                 case 3:
                     {
-                        ushort modFun = (ushort)Protocol.ModFun5;
+                        ushort modFun = Protocol.ModFun5;
                         ushort addr = 270;
                         ModbusTable.GetModbus(io, ref p, ref modFun, ref addr);
                         if (mode > 0)
@@ -182,7 +182,7 @@ namespace LANNOTRA
             p.cmdName = "SAMPLE_MODE";
             if (io.useProtocol >= 1)
             {
-                ushort funCode = (ushort)Protocol.ModFun1;
+                ushort funCode = Protocol.ModFun1;
                 ushort addr = 270;
                 ModbusTable.GetModbus(io, ref p, ref funCode, ref addr);
                 short bt = 1;

@@ -221,8 +221,8 @@ namespace LANNOTRA
             {
                 // These are defaults. GetModbus may replace the function code and address from the
                 // module's table.
-                ushort addr = (ushort)Protocol.AIAddr;
-                ushort modFun = (ushort)Protocol.ModFun4;
+                ushort addr = Protocol.AIAddr;
+                ushort modFun = Protocol.ModFun4;
                 string recMsg = string.Empty;
                 if (chIndex <= 0)
                 {

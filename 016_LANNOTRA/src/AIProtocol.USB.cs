@@ -24,8 +24,8 @@ namespace LANNOTRA
             short iRet = 0;
             p.cmdType = -1;
             p.cmdName = "AI";
-            ushort addr = (ushort)Protocol.AIAddr;
-            ushort modFun = (ushort)Protocol.ModFun4;
+            ushort addr = Protocol.AIAddr;
+            ushort modFun = Protocol.ModFun4;
             string recMsg = string.Empty;
 
             if (io.isOffline)
@@ -166,8 +166,8 @@ namespace LANNOTRA
                     sCJC = (short)ary[i];                                                   /* int16_t */
                     // The cast to sbyte keeps only the signed low byte of each register: 0xFFE7
                     // gives -2.5.
-                    CJCOffset[(int)i] = (float)(sbyte)sCJC / (float)10;
-                    var sValue = CJCOffset[(int)i].ToString();
+                    CJCOffset[i] = (float)(sbyte)sCJC / (float)10;
+                    var sValue = CJCOffset[i].ToString();
 
                     // p.cmdName is overwritten on each pass, so after the call it names the last
                     // channel.

@@ -255,12 +255,12 @@ namespace LANNOTRA
                     if (HiLo == 0)
                     {
                         if (limit < Var.gTypeMin[rangeCode])
-                            limit = (float)Var.gTypeMin[rangeCode];
+                            limit = Var.gTypeMin[rangeCode];
                     }
                     else
                     {
                         if (limit > Var.gTypeMax[rangeCode])
-                            limit = (float)Var.gTypeMax[rangeCode];
+                            limit = Var.gTypeMax[rangeCode];
                     }
                 }
                 if (rangeCode == 255)
@@ -559,9 +559,9 @@ namespace LANNOTRA
                             else
                             {
                                 if (HiLo == 0)
-                                    cmd = string.Format("@{0:X2}LO{1}C{2}", io.netAddress, cmd, io.module.aiCh > 16 ? chIndex.ToString("X2") : (chIndex & (int)(0xf)).ToString("X"));
+                                    cmd = string.Format("@{0:X2}LO{1}C{2}", io.netAddress, cmd, io.module.aiCh > 16 ? chIndex.ToString("X2") : (chIndex & 0xf).ToString("X"));
                                 else
-                                    cmd = string.Format("@{0:X2}HI{1}C{2}", io.netAddress, cmd, io.module.aiCh > 16 ? chIndex.ToString("X2") : (chIndex & (int)(0xf)).ToString("X"));
+                                    cmd = string.Format("@{0:X2}HI{1}C{2}", io.netAddress, cmd, io.module.aiCh > 16 ? chIndex.ToString("X2") : (chIndex & 0xf).ToString("X"));
                             }
                         }
                         p.cmd = cmd;
@@ -933,7 +933,7 @@ namespace LANNOTRA
                     }
                 case 1:
                     {
-                        Val = (short)OhmOffset;
+                        Val = OhmOffset;
                         ushort addr = (ushort)(70);
                         ushort modAddress = 0;
                         string recMsg = string.Empty;
@@ -947,7 +947,7 @@ namespace LANNOTRA
                     }
                 case 2:
                     {
-                        Val = (short)OhmOffset;
+                        Val = OhmOffset;
                         ushort addr = (ushort)(70);
                         ushort modAddress = 0;
                         string recMsg = string.Empty;
@@ -959,7 +959,7 @@ namespace LANNOTRA
                     }
                 case 3:
                     {
-                        Val = (short)OhmOffset;
+                        Val = OhmOffset;
                         ushort addr = (ushort)(70);
                         ushort modAddress = 0;
                         string recMsg = string.Empty;
@@ -3082,7 +3082,7 @@ namespace LANNOTRA
                         // split: {0x05, 0x08} gives 0x0805.
                         for (int i = 0; i < aiCh; i++)
                         {
-                            Status += (UInt32)((uint)(readBytes[i] << (i * 8)));
+                            Status += (uint)(readBytes[i] << (i * 8));
                         }
                         //*****************************************************
                         if (io.module.aiCh > 8) //~BE0800

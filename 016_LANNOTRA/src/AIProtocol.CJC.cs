@@ -1,6 +1,5 @@
 // AIProtocol: the CJC members (status, offset, temperature) that mCJCCtrl uses, built from
-// their copy in AIProtocol.2.cs (left out of the build) with its error code written as
-// Var.ErrorCode names it.
+// their copy in AIProtocol.2.cs (left out of the build).
 using System;
 using System.Threading;
 using System.Collections.Generic;

@@ -1,8 +1,7 @@
 // AIProtocol: the linear mapping members (part 020's Linear Mapping page) that only the files left
 // out of the build held; GetLinearModeStatus and SetLinearAI_AlarmLimit from AIProtocol.5.2.cs,
-// SetLinearModeStatus from AIProtocol.4.2.cs. Constants that no built file has are written as
-// their values (-1 DCON module, 0 no error, 4 bad parameter, 12 bad reply, 13 unknown protocol,
-// 15 no offline entry, 1 read coils).
+// SetLinearModeStatus from AIProtocol.4.2.cs. The bare codes here: -1 DCON module, 0 no error,
+// 4 bad parameter, 12 bad reply, 13 unknown protocol, 15 no offline entry, 1 read coils.
 using System;
 
 namespace LANNOTRA

@@ -2,8 +2,7 @@
 // DO channels and DO-on masks that the AI alarms drive, the alarm DO status, disabling an alarm)
 // that MultiAIAlarmCtrl, MultiDOAlarmCtrl and DOAlarmCtrl use. Built from their copies in
 // AIProtocol.8.cs and AIProtocol.6.cs (070), AIProtocol.9.cs and AIProtocol.7.2.cs (left out of
-// the build), with their error codes, protocol cases and Modbus table look-ups written as the
-// library names them.
+// the build).
 using System;
 using System.Threading;
 using System.Collections.Generic;

@@ -1,6 +1,5 @@
 // AIProtocol: the SC temperature alarm members (limit, +/- range, relay delay protection)
-// that SC_TempAlarmCtrl uses, built from their copy in AIProtocol.14.cs (left out of the build)
-// with its error codes and module type written as the library names them.
+// that SC_TempAlarmCtrl uses, built from their copy in AIProtocol.14.cs (left out of the build).
 using System;
 using System.Threading;
 using System.Collections.Generic;

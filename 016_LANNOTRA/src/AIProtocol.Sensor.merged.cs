@@ -1,6 +1,6 @@
 // AIProtocol: the sensor-port members (part 017's thermometer window) that only AIProtocol.13.cs,
-// AIProtocol.14.2.cs and AIProtocol.15.2.cs held; those files stay out of the build. Constants
-// that no built file has are written as their values (-1 DCON module, 1 Modbus, 12 bad reply).
+// AIProtocol.14.2.cs and AIProtocol.15.2.cs held; those files stay out of the build. The bare
+// codes here: -1 DCON module, 1 Modbus, 12 bad reply.
 using System;
 
 namespace LANNOTRA

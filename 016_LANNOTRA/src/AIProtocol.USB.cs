@@ -1,7 +1,6 @@
 // AIProtocol: the USB AI members (all channels in one read, all CJC offsets, moving average)
 // that usbAICtrl uses. Built from their copies in AIProtocol.cs and AIProtocol.2.cs (016) and
-// AIProtocol.15.cs (070), left out of the build, with their command types and error codes
-// written as the library names them.
+// AIProtocol.15.cs (070), left out of the build.
 using System;
 using System.Threading;
 using System.Collections.Generic;

@@ -298,8 +298,8 @@ namespace LANNOTRA
 			{
 				// Without a table entry the enable coil is 320 + chIndex and the mode coil 336 +
 				// chIndex, e.g. channel 3 uses 323 and 339.
-				ushort avv = (ushort)(320 + chIndex);
-				ushort cmd = 0;
+				ushort coilAddr = (ushort)(320 + chIndex);
+				ushort funCode = 0;
 				p.cmdType = 0xb;
 				if (type == 0)
 				{
@@ -309,20 +309,20 @@ namespace LANNOTRA
 				{
 					p.cmdName = Var.CHStr(chIndex) + "ENABLE_WIRE_ALARM";
 				}
-				if (!ModbusTable.GetModbus(io, ref p, ref cmd, ref avv))
+				if (!ModbusTable.GetModbus(io, ref p, ref funCode, ref coilAddr))
 				{
 					Document.TLog(io.module.ID, p.cmdName + " not supported");
-					avv = (ushort)(320 + chIndex);
+					coilAddr = (ushort)(320 + chIndex);
 				}
 				// "D" only clears the enable coil; any other type sets it, then the mode coil is
 				// set for "L" and cleared otherwise.
 				if (alarmType == "D")
 				{
-					err = ModFun.modWriteSingleCoil(io, ref p, avv, false);
+					err = ModFun.modWriteSingleCoil(io, ref p, coilAddr, false);
 				}
 				else
 				{
-					err = ModFun.modWriteSingleCoil(io, ref p, avv, true);
+					err = ModFun.modWriteSingleCoil(io, ref p, coilAddr, true);
 					p.cmdType = 0xb;
 					if (type == 0)
 					{
@@ -332,18 +332,18 @@ namespace LANNOTRA
 					{
 						p.cmdName = Var.CHStr(chIndex) + "WIRE_ALARM_MODE";
 					}
-					if (!ModbusTable.GetModbus(io, ref p, ref cmd, ref avv))
+					if (!ModbusTable.GetModbus(io, ref p, ref funCode, ref coilAddr))
 					{
 						Document.TLog(io.module.ID, p.cmdName + " not supported");
-						avv = (ushort)(336 + chIndex);
+						coilAddr = (ushort)(336 + chIndex);
 					}
 					if (alarmType == "L")
 					{
-						err = ModFun.modWriteSingleCoil(io, ref p, avv, true);
+						err = ModFun.modWriteSingleCoil(io, ref p, coilAddr, true);
 					}
 					else
 					{
-						err = ModFun.modWriteSingleCoil(io, ref p, avv, false);
+						err = ModFun.modWriteSingleCoil(io, ref p, coilAddr, false);
 					}
 				}
 				break;
@@ -418,16 +418,16 @@ namespace LANNOTRA
 			case 2:
 			case 3:
 			{
-				ushort avv = 5;
-				ushort cmd = 0;
-				if (!ModbusTable.GetModbus(io, ref p, ref avv, ref cmd))
+				ushort funCode = 5;
+				ushort coilAddr = 0;
+				if (!ModbusTable.GetModbus(io, ref p, ref funCode, ref coilAddr))
 				{
 					Document.TLog(io.module.ID, p.cmdName + " not supported");
 					// Without a table entry there is no coil to write; coil 0 is left alone.
 					err = 15;
 					break;
 				}
-				err = ModFun.modWriteSingleCoil(io, ref p, cmd, true);
+				err = ModFun.modWriteSingleCoil(io, ref p, coilAddr, true);
 				break;
 			}
 			default:

@@ -125,24 +125,24 @@ namespace LANNOTRA
 			case 2:
 			case 3:
 			{
-				ushort avv = 0;
-				ushort cmd = 0;
-				if (!ModbusTable.GetModbus(io, ref p, ref cmd, ref avv))
+				ushort regAddr = 0;
+				ushort funCode = 0;
+				if (!ModbusTable.GetModbus(io, ref p, ref funCode, ref regAddr))
 				{
 					if (chIndex == -1)
 					{
-						avv = ((HiLo == 0) ? ((ushort)224) : ((ushort)225));
+						regAddr = ((HiLo == 0) ? ((ushort)224) : ((ushort)225));
 					}
 					else
 					{
 						// Default registers are 224 + chIndex for high and 232 + chIndex for low,
 						// e.g. channel 2 uses 226 and 234.
-						avv = ((HiLo != 0) ? ((ushort)(224 + chIndex)) : ((ushort)(232 + chIndex)));
+						regAddr = ((HiLo != 0) ? ((ushort)(224 + chIndex)) : ((ushort)(232 + chIndex)));
 					}
 				}
 				// Lux and Altitude go out as a 32-bit unsigned value; every other type goes out as
 				// a 16-bit signed value, so the fraction is dropped, e.g. 25.7 is written as 25.
-				err = ((sensor != SensorType.Lux && sensor != SensorType.Altitude) ? ModFun.modWriteInt(io, ref p, avv, (short)limit) : ModFun.modWriteLong(io, ref p, avv, (uint)limit, false));
+				err = ((sensor != SensorType.Lux && sensor != SensorType.Altitude) ? ModFun.modWriteInt(io, ref p, regAddr, (short)limit) : ModFun.modWriteLong(io, ref p, regAddr, (uint)limit, false));
 				break;
 			}
 			default:

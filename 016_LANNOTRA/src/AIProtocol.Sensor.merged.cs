@@ -43,8 +43,8 @@ namespace LANNOTRA
 			}
 			p.cmdName = "RE_SCAN_SENSOR_PORT_" + port;
 			// The rescan coil address equals the port number.
-			ushort avv = (ushort)port;
-			err = ModFun.modWriteSingleCoil(io, ref p, avv, true);
+			ushort coilAddr = (ushort)port;
+			err = ModFun.modWriteSingleCoil(io, ref p, coilAddr, true);
 			return err;
 		}
 

@@ -4826,8 +4826,8 @@ namespace LANNOTRA
 			case 2:
 			case 3:
 			{
-				ushort avv = 1;
-				ushort cmd = 288;
+				ushort funCode = 1;
+				ushort coilAddr = 288;
 				p.cmdType = -1;
 				p.cmdName = "LEAK_ALARM_STATUS";
 				if (io.isOffline)
@@ -4840,7 +4840,7 @@ namespace LANNOTRA
 				}
 				else
 				{
-					if (!ModbusTable.GetModbus(io, ref p, ref avv, ref cmd))
+					if (!ModbusTable.GetModbus(io, ref p, ref funCode, ref coilAddr))
 					{
 						Document.TLog(io.module.ID, p.cmdName + " not supported");
 					}
@@ -4848,7 +4848,7 @@ namespace LANNOTRA
 					// to fit.
 					byte[] m_Buf = new byte[1];
 					short chCount = io.module.aiCh;
-					err = ModFun.modReadCoils(io, ref p, avv, cmd, chCount, 1, m_Buf);
+					err = ModFun.modReadCoils(io, ref p, funCode, coilAddr, chCount, 1, m_Buf);
 					if (err == 0)
 					{
 						LeakCh = m_Buf[0];
@@ -4857,14 +4857,14 @@ namespace LANNOTRA
 					short leakErr = err;
 					p.cmdType = -1;
 					p.cmdName = "WIRE_ALARM_STATUS";
-					if (!ModbusTable.GetModbus(io, ref p, ref avv, ref cmd))
+					if (!ModbusTable.GetModbus(io, ref p, ref funCode, ref coilAddr))
 					{
 						Document.TLog(io.module.ID, p.cmdName + " not supported");
 						// Leaving here returns the error of the leak read, with WireCh unchanged.
 						break;
 					}
 					m_Buf = new byte[1];
-					err = ModFun.modReadCoils(io, ref p, avv, cmd, chCount, 1, m_Buf);
+					err = ModFun.modReadCoils(io, ref p, funCode, coilAddr, chCount, 1, m_Buf);
 					if (err == 0)
 					{
 						WireCh = m_Buf[0];
@@ -5054,25 +5054,25 @@ namespace LANNOTRA
 			{
 				p.cmdName = Var.CHStr(chIndex) + Var.HiLoStr[HiLo] + "ALARM_LIMIT";
 			}
-			ushort avv = 0;
+			ushort regAddr = 0;
 			ushort funCode = 3;
 			str = string.Empty;
-			if (!ModbusTable.GetModbus(io, ref p, ref funCode, ref avv))
+			if (!ModbusTable.GetModbus(io, ref p, ref funCode, ref regAddr))
 			{
 				Document.TLog(io.module.ID, p.cmdName + " not supported");
 				if (chIndex == -1)
 				{
-					avv = ((HiLo == 0) ? ((ushort)224) : ((ushort)225));
+					regAddr = ((HiLo == 0) ? ((ushort)224) : ((ushort)225));
 				}
 				else
 				{
-					avv = ((HiLo != 0) ? ((ushort)(224 + chIndex)) : ((ushort)(232 + chIndex)));
+					regAddr = ((HiLo != 0) ? ((ushort)(224 + chIndex)) : ((ushort)(232 + chIndex)));
 				}
 			}
 			if (sensor == SensorType.Altitude || sensor == SensorType.Lux)
 			{
 				uint start = 0u;
-				err = ModFun.modReadLong(io, ref p, funCode, avv, ref start, false);
+				err = ModFun.modReadLong(io, ref p, funCode, regAddr, ref start, false);
 				if (err == 0)
 				{
 					alarm = (int)start;
@@ -5082,7 +5082,7 @@ namespace LANNOTRA
 			else
 			{
 				ushort start2 = 0;
-				err = ModFun.modReadInt(io, ref p, funCode, avv, ref start2);
+				err = ModFun.modReadInt(io, ref p, funCode, regAddr, ref start2);
 				if (err == 0)
 				{
 					// Casting to short sign-extends the register, so 0xFFF6 reads as -10; the
@@ -5192,16 +5192,16 @@ namespace LANNOTRA
 			case 2:
 			case 3:
 			{
-				ushort avv = 0;
+				ushort regAddr = 0;
 				if (HiLo != 0)
 				{
-					avv = (ushort)(224 + chIndex);
+					regAddr = (ushort)(224 + chIndex);
 				}
 				else
 				{
-					avv = (ushort)(232 + chIndex);
+					regAddr = (ushort)(232 + chIndex);
 				}
-				err = ModFun.modWriteInt(io, ref p, avv, (short)limit);
+				err = ModFun.modWriteInt(io, ref p, regAddr, (short)limit);
 				break;
 			}
 			default:
@@ -5254,14 +5254,14 @@ namespace LANNOTRA
 				}
 				return err;
 			}
-			ushort avv = 0;
+			ushort regValue = 0;
 			ushort funCode = 4;
 			// Counts sit at register 80 + port, e.g. port 2 reads 82.
 			ushort addr = (ushort)(port + 80);
-			err = ModFun.modReadInt(io, ref p, funCode, addr, ref avv);
+			err = ModFun.modReadInt(io, ref p, funCode, addr, ref regValue);
 			if (err == 0)
 			{
-				sensorCnt = avv;
+				sensorCnt = regValue;
 				io.UpdateDescr(ref io, p.cmdName, sensorCnt.ToString());
 			}
 			return err;
@@ -5369,7 +5369,7 @@ namespace LANNOTRA
 				}
 				return err;
 			}
-			ushort avv = 0;
+			ushort regValue = 0;
 			ushort funCode = 4;
 			// Each port spans 20 registers, e.g. port 1, sensor 3 gives 23.
 			ushort addr = (ushort)(port * 20 + sensorIndex);
@@ -5379,12 +5379,12 @@ namespace LANNOTRA
 				err = 0;
 				return err;
 			}
-			err = ModFun.modReadInt(io, ref p, funCode, addr, ref avv);
+			err = ModFun.modReadInt(io, ref p, funCode, addr, ref regValue);
 			if (err == 0)
 			{
 				// The register holds hundredths and is read unsigned, so 2345 gives 23.45 and the
 				// range is 0 to 655.35.
-				ai = avv / 100f;
+				ai = regValue / 100f;
 			}
 			return err;
 		}
@@ -5428,9 +5428,9 @@ namespace LANNOTRA
 			}
 			ushort regValue = 0;
 			ushort start = 4;
-			ushort avv = 96;
+			ushort baseAddr = 96;
 			// New-sensor counts sit at register 96 + port, e.g. port 2 reads 98.
-			ushort refAddr = (ushort)(port + avv);
+			ushort refAddr = (ushort)(port + baseAddr);
 			err = ModFun.modReadInt(io, ref p, start, refAddr, ref regValue);
 			if (err == 0)
 			{

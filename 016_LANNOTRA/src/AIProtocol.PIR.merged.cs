@@ -71,13 +71,13 @@ public static short SetPIR_SensorEnabled(CIO io, ref CmdDebug p, short option)
         case 1:
         case 2:
         case 3:  //8000 modue
-            ushort  s = 5;
+            ushort  funCode = 5;
             ushort  addr = 276;
             ushort[] buf = new ushort[14];
             string cmd = string.Empty;
             // A missing table entry is only logged, and the write still goes to the default
             // address 276.
-            if (!ModbusTable.GetModbus(io, p, ref s, ref addr))
+            if (!ModbusTable.GetModbus(io, p, ref funCode, ref addr))
             {
                 Document.TLog(io.module.ID, p.cmdName + " not supported");
             }
@@ -170,12 +170,12 @@ public static short GetPIR_SensorEnabled(CIO io, ref CmdDebug p, ref short optio
     }
     else
     {
-        ushort  s = 0x03;
+        ushort  funCode = 0x03;
         ushort  addr = 489;
         strTmp =  string.Empty;
         // Without a table entry, nothing is read and an error is returned, so the caller's value
         // is neither shown nor pushed.
-        if (!ModbusTable.GetModbus(io, p, ref s, ref addr))
+        if (!ModbusTable.GetModbus(io, p, ref funCode, ref addr))
         {
             Document.TLog(io.module.ID, p.cmdName + " not supported");
             return 15;
@@ -183,7 +183,7 @@ public static short GetPIR_SensorEnabled(CIO io, ref CmdDebug p, ref short optio
         else
         {
             ushort nTmp = 0;
-            ret = ModFun.modReadInt(io, ref p, s, addr, ref nTmp);
+            ret = ModFun.modReadInt(io, ref p, funCode, addr, ref nTmp);
             if (ret == 0)
             {
                 option = (short)(nTmp);
@@ -320,7 +320,7 @@ public static short SetPIR_OutputTrigOption(CIO io, ref CmdDebug p, short buzzer
         case 2:
         case 3: //8000 module
             {
-                ushort  s = 5;
+                ushort  funCode = 5;
                 ushort  addr = 278;
                 string cmd = string.Empty;
                 //BUZZER_MODE
@@ -328,7 +328,7 @@ public static short SetPIR_OutputTrigOption(CIO io, ref CmdDebug p, short buzzer
                 // Each of the three settings has its own table entry, looked up by the cmdName set
                 // just before it. If the buzzer lookup fails, the default addr 278 is used; if a
                 // relay lookup fails, that relay's write is skipped.
-                if (!ModbusTable.GetModbus(io, p, ref s, ref addr))
+                if (!ModbusTable.GetModbus(io, p, ref funCode, ref addr))
                 {
                     Document.TLog(io.module.ID, p.cmdName + " not supported");
                 }
@@ -343,7 +343,7 @@ public static short SetPIR_OutputTrigOption(CIO io, ref CmdDebug p, short buzzer
                 }
                 //DO_0_TRIGGER
                 p.cmdName = "PIR_DO_0_OPTION";
-                if (!ModbusTable.GetModbus(io, p, ref s, ref addr))
+                if (!ModbusTable.GetModbus(io, p, ref funCode, ref addr))
                 {
                     Document.TLog(io.module.ID, p.cmdName + " not supported");
                 }
@@ -351,7 +351,7 @@ public static short SetPIR_OutputTrigOption(CIO io, ref CmdDebug p, short buzzer
                     ret = ModFun.modWriteInt(io, ref p, addr, relay0);
                 //DO_1_TRIGGER
                 p.cmdName = "PIR_DO_1_OPTION";
-                if (!ModbusTable.GetModbus(io, p, ref s, ref addr))
+                if (!ModbusTable.GetModbus(io, p, ref funCode, ref addr))
                 {
                     Document.TLog(io.module.ID, p.cmdName + " not supported");
                 }

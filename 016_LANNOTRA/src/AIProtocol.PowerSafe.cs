@@ -68,7 +68,7 @@ public static short SetPower_Safe_AI(CIO io, ref CmdDebug p, ushort PO, ushort S
         case 1:
         case 2:
         case 3://8000 module
-            ushort  s = 0x0F;
+            ushort  funCode = 0x0F;
             ushort  addr = 0;
             string strTmp =  string.Empty;
 
@@ -79,10 +79,10 @@ public static short SetPower_Safe_AI(CIO io, ref CmdDebug p, ushort PO, ushort S
             if (io.module.ID.IndexOf("XV") < 0)//x521 module
             {
                 strTmp =  string.Empty;
-                if (!ModbusTable.GetModbus(io, p, ref s, ref addr))
+                if (!ModbusTable.GetModbus(io, p, ref funCode, ref addr))
                 {
                     Document.TLog(io.module.ID, p.cmdName + " not supported");
-                    s = (ushort)0x0F;
+                    funCode = (ushort)0x0F;
                     // Listed modules keep safe values at coil 0x80; all others use 0x60.
                     if (io.module.ID == "Z2026" || io.module.ID == "2002" || io.module.ID == "7002" || io.module.ID.IndexOf("DL30") >= 0 || io.module.ID == "XV308" || io.module.ID == "XV310" || io.module.ID.IndexOf("CL203") >= 0) //xp module
                         addr = 0x80; //128
@@ -91,7 +91,7 @@ public static short SetPower_Safe_AI(CIO io, ref CmdDebug p, ushort PO, ushort S
                     // Write-multiple-coils frame: address, function, start high and low, quantity
                     // = doCh, byte count 1, then the value. Only one data byte is sent, so the
                     // mask covers at most 8 outputs.
-                    p.cmd = string.Format("{0:X2} {1:X2} {2:X2} {3:X2} 00 {4:X2} 01 {5:X2}", io.netAddress, s, addr / 256, addr % 256, io.module.doCh, SA);
+                    p.cmd = string.Format("{0:X2} {1:X2} {2:X2} {3:X2} 00 {4:X2} 01 {5:X2}", io.netAddress, funCode, addr / 256, addr % 256, io.module.doCh, SA);
                     byte[] b_cmd = Protocol.ModbusStrToByte(p.cmd);
                     byte[] rec = new byte[1024];
                     ret = io.doModbusCmd(p, (short)(b_cmd.Length), b_cmd, ref dummy, rec, ref total_rt);
@@ -121,16 +121,16 @@ public static short SetPower_Safe_AI(CIO io, ref CmdDebug p, ushort PO, ushort S
             // Overwrites cmdName so the table lookup and log entry refer to the power-on entry.
             // ret from the safe-value step is then replaced by this step's result.
             p.cmdName = "MF_DO_POWER_ON";
-            if (!ModbusTable.GetModbus(io, p, ref s, ref addr))
+            if (!ModbusTable.GetModbus(io, p, ref funCode, ref addr))
             {
                 Document.TLog(io.module.ID, p.cmdName + " not supported");
-                s = (ushort)0x0F;
+                funCode = (ushort)0x0F;
                 // Listed modules keep power-on values at coil 0xA0; all others use 0xC0.
                 if (io.module.ID == "Z2026" || io.module.ID.IndexOf("DL30") >= 0 || io.module.ID.IndexOf("CL203") >= 0) //xp module
                     addr = 0xA0; //160
                 else
                     addr = 0xC0; //192
-                p.cmd = string.Format("{0:X2} {1:X2} {2:X2} {3:X2} 00 {4:X2} 01 {5:X2}", io.netAddress, s, addr / 256, addr % 256, io.module.doCh, PO);
+                p.cmd = string.Format("{0:X2} {1:X2} {2:X2} {3:X2} 00 {4:X2} 01 {5:X2}", io.netAddress, funCode, addr / 256, addr % 256, io.module.doCh, PO);
                 byte[] b_cmd = Protocol.ModbusStrToByte(p.cmd);
                 byte[] rec = new byte[1024];
                 ret = io.doModbusCmd(p, (short)(b_cmd.Length), b_cmd, ref dummy, rec, ref total_rt);
@@ -246,7 +246,7 @@ public static short GetPower_Safe_AI(CIO io, ref CmdDebug p, ref ushort PO, ref 
     else
     {
 
-        ushort  s = 0x01;
+        ushort  funCode = 0x01;
         ushort  addr = 0;
         strTmp =  string.Empty;
 
@@ -254,17 +254,17 @@ public static short GetPower_Safe_AI(CIO io, ref CmdDebug p, ref ushort PO, ref 
         p.cmdName = "MF_DO_SAFE_VALUE";
         if (io.module.ID.IndexOf("XV") < 0)//x521 module
         {
-            if (!ModbusTable.GetModbus(io, p, ref s, ref addr))
+            if (!ModbusTable.GetModbus(io, p, ref funCode, ref addr))
             {
                 Document.TLog(io.module.ID, p.cmdName + " not supported");
-                s = (ushort)0x01;
+                funCode = (ushort)0x01;
                 if (io.module.ID == "Z2026" || io.module.ID == "2002" || io.module.ID == "7002" || io.module.ID.IndexOf("DL30") >= 0 || io.module.ID == "XV308" || io.module.ID == "XV310" || io.module.ID.IndexOf("CL203") >= 0) //xp module
                     addr = 0x80; //128
                 else
                     addr = 0x60; //96
                 // Read-coils frame: start high and low, then quantity doCh. The reply's first data
                 // byte, rec[3], holds up to 8 coil states.
-                p.cmd = string.Format("{0:X2} {1:X2} {2:X2} {3:X2} 00 {4:X2}", io.netAddress, s, addr / 256, addr % 256, io.module.doCh);
+                p.cmd = string.Format("{0:X2} {1:X2} {2:X2} {3:X2} 00 {4:X2}", io.netAddress, funCode, addr / 256, addr % 256, io.module.doCh);
                 byte[] b_cmd = Protocol.ModbusStrToByte(p.cmd);
                 byte[] rec = new byte[1024];
                 ret = io.doModbusCmd(p, (short)(b_cmd.Length), b_cmd, ref dummy, rec, ref total_rt);
@@ -286,7 +286,7 @@ public static short GetPower_Safe_AI(CIO io, ref CmdDebug p, ref ushort PO, ref 
             {
                 byte[] v = new byte[1];
                 short  nTmp = io.module.doCh;
-                ret = ModFun.modReadCoils(io, ref p, s, addr, nTmp, 1, v);
+                ret = ModFun.modReadCoils(io, ref p, funCode, addr, nTmp, 1, v);
                 if (ret == 0)
                 {
                     SA = v[0];
@@ -301,15 +301,15 @@ public static short GetPower_Safe_AI(CIO io, ref CmdDebug p, ref ushort PO, ref 
 
         p.cmdType = 10;
         p.cmdName = "MF_DO_POWER_ON";
-        if (!ModbusTable.GetModbus(io, p, ref s, ref addr))
+        if (!ModbusTable.GetModbus(io, p, ref funCode, ref addr))
         {
             Document.TLog(io.module.ID, p.cmdName + " not supported");
-            s = (ushort)0x01;
+            funCode = (ushort)0x01;
             if (io.module.ID == "Z2026" || io.module.ID.IndexOf("DL30") >= 0 || io.module.ID.IndexOf("CL203") >= 0) //xp module
                 addr = 0xA0; //160
             else
                 addr = 0xC0; //192
-            p.cmd = string.Format("{0:X2} {1:X2} {2:X2} {3:X2} 00 {4:X2}", io.netAddress, s, addr / 256, addr % 256, io.module.doCh);
+            p.cmd = string.Format("{0:X2} {1:X2} {2:X2} {3:X2} 00 {4:X2}", io.netAddress, funCode, addr / 256, addr % 256, io.module.doCh);
             byte[] b_cmd = Protocol.ModbusStrToByte(p.cmd);
             byte[] rec = new byte[1024];
             ret = io.doModbusCmd(p, (short)(b_cmd.Length), b_cmd, ref dummy, rec, ref total_rt);
@@ -332,7 +332,7 @@ public static short GetPower_Safe_AI(CIO io, ref CmdDebug p, ref ushort PO, ref 
         {
             byte[] v = new byte[1];
             short  nTmp = io.module.doCh;
-            ret = ModFun.modReadCoils(io, ref p, s, addr, nTmp, 1, v);
+            ret = ModFun.modReadCoils(io, ref p, funCode, addr, nTmp, 1, v);
             if (ret == 0)
             {
                 PO = (ushort)v[0];

@@ -112,14 +112,14 @@ public static short GetLinearModeStatus(CIO io, ref CmdDebug p, ref short Linear
     }
     else
     {
-        ushort  s = 1;
+        ushort  funCode = 1;
         ushort  addr = 264;
-        if (!ModbusTable.GetModbus(io, p, ref s, ref addr))
+        if (!ModbusTable.GetModbus(io, p, ref funCode, ref addr))
         {
             Document.TLog(io.module.ID, p.cmdName + " not supported");
             // Fallback frame when the table has no entry: address, function, start 01 08 (coil
             // 264, the default addr), quantity 1.
-            p.cmd = string.Format("{0:X2} {1:X2} 01 08 00 01", io.netAddress, s);//1 byte
+            p.cmd = string.Format("{0:X2} {1:X2} 01 08 00 01", io.netAddress, funCode);//1 byte
             byte[] cmd = Protocol.ModbusStrToByte(p.cmd);
             byte[] rec = new byte[1024];
             ret = io.doModbusCmd(p, (short)(cmd.Length), cmd, ref dummy, rec, ref total_rt);
@@ -142,7 +142,7 @@ public static short GetLinearModeStatus(CIO io, ref CmdDebug p, ref short Linear
         else//8000 config read
         {
             byte[] v = new byte[1];
-            ret = ModFun.modReadCoils(io, ref p, s, addr, 1, 1, v);
+            ret = ModFun.modReadCoils(io, ref p, funCode, addr, 1, 1, v);
             if (ret == 0)
             {
                 LinearMode = v[0];
@@ -296,10 +296,10 @@ public static short SetLinearAI_AlarmLimit(CIO io, ref CmdDebug p, short HiLo, f
         case 1:
         case 2:
         case 3:  //x521
-            ushort  s = 6;//write single register
+            ushort  funCode = 6;//write single register
             ushort  addr = 0;
             string cmd = string.Empty;
-            if (!ModbusTable.GetModbus(io, p, ref s, ref addr))
+            if (!ModbusTable.GetModbus(io, p, ref funCode, ref addr))
             {
                 Document.TLog(io.module.ID, p.cmdName + " not supported");
                 if (HiLo == 0)//write signal register
@@ -307,11 +307,11 @@ public static short SetLinearAI_AlarmLimit(CIO io, ref CmdDebug p, short HiLo, f
                     // The float is cast to ushort and split into high and low bytes for the
                     // single-register write to 00E0 (low) or 00E1 (high). For example, 300 gives
                     // 01 2C. Any fraction is dropped by the cast.
-                    p.cmd = string.Format("{0:X2} {1:X2} 00 E0 {2:X2} {3:X2}", io.netAddress, s, (ushort)limit / 256, (ushort)limit % 256);
+                    p.cmd = string.Format("{0:X2} {1:X2} 00 E0 {2:X2} {3:X2}", io.netAddress, funCode, (ushort)limit / 256, (ushort)limit % 256);
                 }
                 else
                 {
-                    p.cmd = string.Format("{0:X2} {1:X2} 00 E1 {2:X2} {3:X2}", io.netAddress, s, (ushort)limit / 256, (ushort)limit % 256);
+                    p.cmd = string.Format("{0:X2} {1:X2} 00 E1 {2:X2} {3:X2}", io.netAddress, funCode, (ushort)limit / 256, (ushort)limit % 256);
                 }
 
                 byte[] b_cmd = Protocol.ModbusStrToByte(p.cmd);

@@ -63,7 +63,7 @@ namespace LANNOTRA
         {
             short ret = 0;
             short len = 0;
-            short s = 0;
+            short responseTime = 0;
 
             p.cmdType = 11;
             p.cmdName = "AI_ENABLE_CALIBRATION";
@@ -81,11 +81,11 @@ namespace LANNOTRA
                     }
 
                     p.cmd = c;
-                    ret = io.doDCONCmd(p, ref len, c, ref resp, ref s);
+                    ret = io.doDCONCmd(p, ref len, c, ref resp, ref responseTime);
 
                     if (ret == 0)
                     {
-                        p.responseTime = s;
+                        p.responseTime = responseTime;
 
                         if (resp[0] != '!')
                         {
@@ -110,7 +110,7 @@ namespace LANNOTRA
         {
             short ret = 0;
             short len = 0;
-            short s = 0;
+            short responseTime = 0;
 
             p.cmdType = 11;
             p.cmdName = "AI_ZERO_CALIBRATION";
@@ -142,11 +142,11 @@ namespace LANNOTRA
                     }
 
                     p.cmd = c;
-                    ret = io.doDCONCmd(p, ref len, c, ref resp, ref s);
+                    ret = io.doDCONCmd(p, ref len, c, ref resp, ref responseTime);
 
                     if (ret == 0)
                     {
-                        p.responseTime = s;
+                        p.responseTime = responseTime;
 
                         if (resp[0] != '!')
                         {
@@ -171,7 +171,7 @@ namespace LANNOTRA
         {
             short ret = 0;
             short len = 0;
-            short s = 0;
+            short responseTime = 0;
 
             p.cmdType = 11;
             p.cmdName = "AI_SPAN_CALIBRATION";
@@ -201,11 +201,11 @@ namespace LANNOTRA
                     }
 
                     p.cmd = c;
-                    ret = io.doDCONCmd(p, ref len, c, ref resp, ref s);
+                    ret = io.doDCONCmd(p, ref len, c, ref resp, ref responseTime);
 
                     if (ret == 0)
                     {
-                        p.responseTime = s;
+                        p.responseTime = responseTime;
 
                         if (resp[0] != '!')
                         {

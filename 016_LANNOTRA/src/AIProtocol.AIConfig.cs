@@ -263,8 +263,7 @@ namespace LANNOTRA
                                 strCmdOut = "243" + strTempCmd + "21F";
 
                                 strTempCmdOut = io.UpdateCmd(ref nCmdIndex, strItem, strCmdOut);
-                                string strRange = SelCh.ToString();
-                                io.UpdateDescr(ref io, strItem, strRange);
+                                io.UpdateDescr(ref io, strItem, SelCh.ToString());
                             }
                         }
 
@@ -442,8 +441,7 @@ namespace LANNOTRA
                     // reverse order from the other methods. Keep that order, because both values
                     // are passed by ref and swapping them here would change which variable each
                     // result lands in.
-                    bool getModbus = ModbusTable.GetModbus(io, p, ref func, ref regAdd);
-                    if (!getModbus)
+                    if (!ModbusTable.GetModbus(io, p, ref func, ref regAdd))
                     {
                         Document.TLog(io.module.ID, p.cmdName + " not supported");
                     }

@@ -119,8 +119,7 @@ namespace LANNOTRA
                         }
                         #endregion
 
-                        string txt = ledStr;
-                        io.UpdateDescr(ref io, "SET_LED_DATA", txt);
+                        io.UpdateDescr(ref io, "SET_LED_DATA", ledStr);
                         // Until the first update completes, the value read is also passed through
                         // SetLEDData with a fresh SET CmdDebug. needUpdateSetCmd on p is raised
                         // only for the length of that call.
@@ -509,8 +508,7 @@ namespace LANNOTRA
                             // positions, so change both together.
                             para = "248" + str + "21F";
                             io.UpdateCmd(ref pos, "SET_LED_MODE", para);
-                            string txt = ledMode.ToString();
-                            io.UpdateDescr(ref io, "SET_LED_MODE", txt);
+                            io.UpdateDescr(ref io, "SET_LED_MODE", ledMode.ToString());
                         }
                         ret = (short)ErrorCode.NoError;
                     }

@@ -150,8 +150,7 @@ public static short GetLinearModeStatus(CIO io, ref CmdDebug p, ref short Linear
         }
         // If the read failed, LinearMode keeps the caller's value, and that value is still shown
         // and pushed below.
-        string  strMode = Var.checksumStr[LinearMode];
-        io.UpdateDescr(ref io, p.cmdName, strMode);
+        io.UpdateDescr(ref io, p.cmdName, Var.checksumStr[LinearMode]);
         // On the first update pass, the value just read is sent through the matching Set function
         // with needUpdateSetCmd raised. This lines the stored SET command up with the module.
         if (!io.hasFinishFirstUpdate)

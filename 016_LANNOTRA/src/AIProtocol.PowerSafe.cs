@@ -331,8 +331,7 @@ public static short GetPower_Safe_AI(CIO io, ref CmdDebug p, ref ushort PO, ref 
         else
         {
             byte[] v = new byte[1];
-            short  nTmp = io.module.doCh;
-            ret = ModFun.modReadCoils(io, ref p, funCode, addr, nTmp, 1, v);
+            ret = ModFun.modReadCoils(io, ref p, funCode, addr, io.module.doCh, 1, v);
             if (ret == 0)
             {
                 PO = (ushort)v[0];

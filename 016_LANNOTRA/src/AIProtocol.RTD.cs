@@ -69,8 +69,7 @@ namespace LANNOTRA
                     // gives 1.50.
                     ohmOffset = (byte)tmpOverOhmOffset / 100f;
 
-                    string cUnit = ohmOffset.ToString();
-                    io.UpdateDescr(ref io, p.cmdName, cUnit);
+                    io.UpdateDescr(ref io, p.cmdName, ohmOffset.ToString());
                 }
                 // On the first update the value read is replayed through SetOhmOffset. It passes
                 // the raw register value, not the scaled ohmOffset; if the read failed, that value
@@ -195,8 +194,7 @@ namespace LANNOTRA
                     // expected.
                     mode = rBuffer[0];
 
-                    string sMode = value[mode];
-                    io.UpdateDescr(ref io, p.cmdName, sMode);
+                    io.UpdateDescr(ref io, p.cmdName, value[mode]);
                 }
                 // On the first update the mode is replayed through SetSampleMode. If the read
                 // failed, this is the mode the caller passed in.

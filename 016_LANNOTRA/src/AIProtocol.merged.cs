@@ -1412,8 +1412,7 @@ namespace LANNOTRA
                     }
                     io.isSingleEnded = true;
                 }
-                string sModuleMode = value[ifSingleEnded];
-                io.UpdateDescr(ref io, p.cmdName, sModuleMode);
+                io.UpdateDescr(ref io, p.cmdName, value[ifSingleEnded]);
             }
             return iRet;
         }
@@ -5526,8 +5525,7 @@ namespace LANNOTRA
                         string strTempCmdOut = io.UpdateCmd(ref nCmdIndex, "HALF_BRIGDE", strCmdOut);
                         
                         // For 26 this stores the description "1Ah".
-                        string strRange = BridgeVal.ToString("X2") + "h";
-                        io.UpdateDescr(ref io, "HALF_BRIGDE", strRange);
+                        io.UpdateDescr(ref io, "HALF_BRIGDE", BridgeVal.ToString("X2") + "h");
                             }
 
 
@@ -5770,8 +5768,7 @@ namespace LANNOTRA
                         }
                     }
 
-                    string data = CJCOffset.ToString();
-                    io.UpdateDescr(ref io, p.cmdName, data);
+                    io.UpdateDescr(ref io, p.cmdName, CJCOffset.ToString());
                     p.responseTime = responseTime;
 
                     p.rec = Protocol.ModbusByteToStr(ModReplyStr, recLen);

@@ -473,11 +473,11 @@ namespace LANNOTRA
 
 
                 /// <summary>
-                /// Reads the open-wire bits of all AI channels into wriingBits. Only Modbus
-                /// protocols 1 to 3 do anything; other protocols return 0 and leave wriingBits
+                /// Reads the open-wire bits of all AI channels into wiringBits. Only Modbus
+                /// protocols 1 to 3 do anything; other protocols return 0 and leave wiringBits
                 /// unchanged.
                 /// </summary>
-                public static short ReadOpenWiring(CIO io, ref CmdDebug p, byte[] wriingBits)
+                public static short ReadOpenWiring(CIO io, ref CmdDebug p, byte[] wiringBits)
                 {
                         short nReturn = 0;
 
@@ -509,7 +509,7 @@ namespace LANNOTRA
                                                         // When offline, adc is 0, so every channel bit
                                                         // handed to toBinary is 0.
                                                         adc = 0;
-                                                        Var.toBinary(adc, io.module.aiCh, wriingBits);
+                                                        Var.toBinary(adc, io.module.aiCh, wiringBits);
                                                         nReturn = 0;
                                                 }
                                                 else
@@ -540,8 +540,8 @@ namespace LANNOTRA
                                                                 adc = bValues[0] + (uint)(bValues[1] * 256.0);
                                                         }
                                                         // adc and the channel count are handed to toBinary
-                                                        // to fill wriingBits.
-                                                        Var.toBinary(adc, io.module.aiCh, wriingBits);
+                                                        // to fill wiringBits.
+                                                        Var.toBinary(adc, io.module.aiCh, wiringBits);
                                                         nReturn = 0;
                                                 }
                                         }

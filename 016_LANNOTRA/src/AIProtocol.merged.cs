@@ -567,7 +567,7 @@ namespace LANNOTRA
                         p.cmd = cmd;
                         if (io.hasOfflineCmdList && !io.module.remote8K)
                         {
-                            int condid = -1;
+                            int cmdIndex = -1;
                             string temcmd = "";
                                 // The stored body drops the leading '@' and the two address
                                 // digits, so the saved entry does not depend on the module
@@ -592,11 +592,11 @@ namespace LANNOTRA
                             // The command's first character is passed as two hex digits, so '@'
                             // becomes "40". This is the same encoding as the leading "40"/"24" in
                             // the command strings stored with UpdateCmd.
-                            io.SetCmd(ref condid, string.Format("{0:X2}", Convert.ToByte(cmd[0])), tStr, temcmd, ref recstr);
+                            io.SetCmd(ref cmdIndex, string.Format("{0:X2}", Convert.ToByte(cmd[0])), tStr, temcmd, ref recstr);
                             // A negative id means the offline list has no matching entry, which
                             // gives code 15. When the module is online, the live exchange below
                             // replaces this result.
-                            if (condid < 0)
+                            if (cmdIndex < 0)
                                 ret = 15;
                             else
                                 ret = 0;
@@ -724,15 +724,15 @@ namespace LANNOTRA
                         ret = 15;
                     else
                     {
-                        string addsss, limits;
+                        string replyHead, limits;
                         // This rebuilds a live-style reply from the stored command. The two hex
                         // digits three characters from the end become the reply's first character,
                         // and the seven characters after the 4-character prefix are the limit. For
                         // example, "40HI+012.5021F" gives "21" → '!', then "+012.50", so recstr
                         // becomes "!" + the address + "+012.50".
-                        addsss = Convert.ToChar(Convert.ToByte(value.Substring(value.Length - 3, 2), 16)).ToString();
+                        replyHead = Convert.ToChar(Convert.ToByte(value.Substring(value.Length - 3, 2), 16)).ToString();
                         limits = value.Substring(4, 7);
-                        recstr = string.Format("{0}{1:X2}{2}", addsss, io.netAddress, limits);
+                        recstr = string.Format("{0}{1:X2}{2}", replyHead, io.netAddress, limits);
                         ret = 0;
                     }
                 }

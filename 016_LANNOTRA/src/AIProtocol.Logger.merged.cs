@@ -181,7 +181,7 @@ namespace LANNOTRA
                     if (io.module.moduleType == -1)
                     {
                         string cmdA = string.Empty;
-                        string reC = string.Empty;
+                        string reply = string.Empty;
 
                         if (io.module.moduleType == -1)
                         {
@@ -217,7 +217,7 @@ namespace LANNOTRA
                                 // address, then data. A cached "40BA0A21F" with address 1 gives
                                 // "!010A". The "21" just before the last char decodes to '!', so a
                                 // cached read passes the '!' check.
-                                reC = String.Format("{0}{1:X2}{2}",
+                                reply = String.Format("{0}{1:X2}{2}",
                                                      tag, io.netAddress, dataPart);
                                 retCode = 0;
                             }
@@ -226,19 +226,19 @@ namespace LANNOTRA
 
                         if (!io.isOffline)
                         {
-                            // When online, the device exchange overwrites both reC and retCode. A
+                            // When online, the device exchange overwrites both reply and retCode. A
                             // missing cache entry (15) therefore does not stop a live read.
-                            retCode = io.doDCONCmd(p, ref retryTime, p.cmd, ref reC, ref responseTime);
+                            retCode = io.doDCONCmd(p, ref retryTime, p.cmd, ref reply, ref responseTime);
                         }
 
                         if (retCode == 0)
                         {
                             p.responseTime = responseTime;
-                            p.rec = reC;
+                            p.rec = reply;
 
                             //------------------------------------------------------------
                             //分析 DCON command 的資料
-                            if (string.IsNullOrEmpty(reC) || reC[0] != '!')
+                            if (string.IsNullOrEmpty(reply) || reply[0] != '!')
                             {
                                 retCode = 12;
                             }
@@ -246,7 +246,7 @@ namespace LANNOTRA
                             {
                                 // A reply is '!', two address digits, then data, so the interval
                                 // is the hex byte at index 3. For example, "!010A" gives 10.
-                                Interval = Convert.ToInt16(reC.Substring(3, 2), 16);
+                                Interval = Convert.ToInt16(reply.Substring(3, 2), 16);
 
                                 //更新 DCON online cmd 的資料
                                 if (io.hasOfflineCmdList && !io.module.remote8K)
@@ -255,7 +255,7 @@ namespace LANNOTRA
 
                                     cnt = -1;
                                     readCmd = io.GetCmd(cmdType, ref cnt);
-                                    string readTag = reC.Substring(3);
+                                    string readTag = reply.Substring(3);
 
                                     // This stores the reply data in cached form: "40" for '@', the
                                     // command letters, the data after the address, then "21F". The

@@ -58,13 +58,13 @@ namespace LANNOTRA
             {
                 case -1:
                 case 0:
-                    if (io.module.moduleType == -1)
+                    if (io.module.moduleType == (short)Var.ModuleType.XN)
                     {
                         string strLimit = string.Empty;
                         cmd = string.Empty;
                         rec = string.Empty;
 
-                        if (io.module.moduleType == -1)
+                        if (io.module.moduleType == (short)Var.ModuleType.XN)
                         {
                             // These module IDs need a limit format that depends on the input type.
                             // All other modules use the single format in the else branch.
@@ -1016,11 +1016,11 @@ namespace LANNOTRA
                 case -1:
                 case 0:
                     #region alarm mode
-                    if (io.module.moduleType == -1)
+                    if (io.module.moduleType == (short)Var.ModuleType.XN)
                     {
                         string cmd = String.Empty;
                         string res = String.Empty;
-                        if (io.module.moduleType == -1)
+                        if (io.module.moduleType == (short)Var.ModuleType.XN)
                         {
                             // "DA" clears all alarms. "DLC"/"DHC" target one channel using one hex
                             // digit.
@@ -1196,7 +1196,7 @@ namespace LANNOTRA
                     {
                         string command = string.Empty;
                         string storedCmd = string.Empty;
-                        if (io.module.moduleType == -1)
+                        if (io.module.moduleType == (short)Var.ModuleType.XN)
                         {
                             // The channel is written as one hex digit. For chIndex 10 the command
                             // ends "ROOA".
@@ -1377,7 +1377,7 @@ namespace LANNOTRA
                     {
                         string command = string.Empty;
                         string reply = string.Empty;
-                        if (io.module.moduleType == -1)
+                        if (io.module.moduleType == (short)Var.ModuleType.XN)
                         {
                             if (chIndex == -1)
                             {
@@ -1724,7 +1724,7 @@ namespace LANNOTRA
                     {
                         string command = string.Empty;
                         string reply = string.Empty;
-                        if (io.module.moduleType == -1)
+                        if (io.module.moduleType == (short)Var.ModuleType.XN)
                         {
                             command = string.Format("@{0:X2}DI", io.netAddress);
                         }

@@ -5,8 +5,7 @@ using System.Windows.Forms;
 namespace LANNOTRA
 {
     /// <summary>
-    /// The Bluetooth settings page of the BLE modules' windows (its own part is missing), written
-    /// from BLEProtocol: it shows the master and device MAC and the signal level, and writes the
+    /// The Bluetooth settings page of the BLE modules' windows, on BLEProtocol: it shows the master and device MAC and the signal level, and writes the
     /// password (with its enable flag), the device and group numbers and the RF power, then asks
     /// the module to take the new settings (UpdateBLE_Config).
     /// </summary>

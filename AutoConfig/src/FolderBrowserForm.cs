@@ -5,7 +5,7 @@ using System.Windows.Forms;
 namespace LANNOTRA
 {
     /// <summary>
-    /// The folder tree that FolderBrowserDialog wraps (written from that caller: the form is missing).
+    /// The folder tree that FolderBrowserDialog wraps.
     /// Its root node "My Device" is the root of the file system, so SelectedPath is the chosen node's
     /// path under it, e.g. "My Device\Temp"; the wrapper drops those first nine characters. OK keeps
     /// the selected folder.

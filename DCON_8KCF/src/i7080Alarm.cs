@@ -5,7 +5,7 @@ using System.Windows.Forms;
 
 namespace LANNOTRA
 {
-    /// <summary>The alarm status and outputs of a counter module (written from frmRemote_8KCF's calls).</summary>
+    /// <summary>The alarm status and outputs of a counter module, as frmRemote_8KCF uses them.</summary>
     public class i7080Alarm : UserControl
     {
         public string assemName = string.Empty;

@@ -5,8 +5,8 @@ using System.Windows.Forms;
 namespace LANNOTRA
 {
     /// <summary>
-    /// Window of a universal DI/DO module (8050) in a remote unit's slot, written from DCON_8KUIO's
-    /// calls after part 076's frm8050W: each channel is DI or DO by its bit of the UIO config.
+    /// Window of a universal DI/DO module (8050) in a remote unit's slot, opened by DCON_8KUIO
+    /// and laid out as part 076's frm8050W: each channel is DI or DO by its bit of the UIO config.
     /// </summary>
     public class frmRemote_8KUIO : Form
     {

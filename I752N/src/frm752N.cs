@@ -5,7 +5,7 @@ using System.Windows.Forms;
 namespace LANNOTRA
 {
     /// <summary>
-    /// Window of a 752x serial converter (written from I752N's calls): the settings of its COM
+    /// Window of a 752x serial converter, opened by I752N: the settings of its COM
     /// ports (I752NPort), read and written with I752NProtocol.
     /// </summary>
     public class frm752N : Form

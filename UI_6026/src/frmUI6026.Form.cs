@@ -4,7 +4,7 @@ using System.Windows.Forms;
 
 namespace LANNOTRA
 {
-    /// <summary>The DDC-6026 window's fields, constructor, start-up and AI/DI handlers (written from the other pieces).</summary>
+    /// <summary>The DDC-6026 window's fields, constructor, start-up and AI/DI handlers.</summary>
     public partial class frmUI6026 : Form
     {
         #region Controls

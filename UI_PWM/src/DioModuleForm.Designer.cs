@@ -5,7 +5,7 @@ using System.Windows.Forms;
 namespace LANNOTRA
 {
     /// <summary>
-    /// The designer part of DioModuleForm (its own is lost): the controls its code uses, the 8 PWM
+    /// The designer part of DioModuleForm: the controls its code uses, the 8 PWM
     /// channel rows and the 8 DI counter rows; tab 0 takes ConfigCtrl, tab 3 WDTCtrl.
     /// </summary>
     public partial class DioModuleForm

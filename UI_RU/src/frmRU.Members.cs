@@ -11,7 +11,7 @@ namespace LANNOTRA
         public const int INFO = 0, ERROR = 1, FATAL = 2, WARN = 3, DEBUG = 4, MODBUS_EVENT = 5;
     }
 
-    // The window's state and the members that no file of part 033 holds, written from their callers.
+    // The window's state and the members that its other files call.
     public partial class frmRU
     {
         public CIO gIO;

@@ -6,7 +6,7 @@ using System.Windows.Forms;
 namespace LANNOTRA
 {
     /// <summary>
-    /// The Linear Mapping page of the strain gauge window (written from its callers): linear mode
+    /// The Linear Mapping page of the strain gauge window: linear mode
     /// on/off (AIProtocol.Get/SetLinearModeStatus), the source low/high to target low/high map
     /// (Get/SetLinearMapConfig; one map for the 7016/7014, one a channel for the 87016) and the
     /// alarm limits in mapped units (SetLinearAI_AlarmLimit, read back with GetSimpleAI_AlarmLimit).

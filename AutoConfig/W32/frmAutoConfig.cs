@@ -864,7 +864,7 @@ namespace LANNOTRA
                     string cmdTitle = tmpIO.modSETTitleList[idx];
 
                     CmdDebug sendCmd = new CmdDebug(cmdTitle);
-                    sendCmd.cmdType = 11;
+                    sendCmd.cmdType = CmdDebug.CT_SET;
                     byte[] buffer = new byte[256];
 
                     Int16 length1 = 0;
@@ -943,7 +943,7 @@ namespace LANNOTRA
                             if (Type == "P")		//Write to RAM (Cmd_Tail)
                                 sendCmd.cmdType = -1; // IT WILL SEND TAIL=CR
                             else
-                                sendCmd.cmdType = 11;
+                                sendCmd.cmdType = CmdDebug.CT_SET;
                         }
                         sendCmd.cmd = strShortCmd;
                         length = 0;

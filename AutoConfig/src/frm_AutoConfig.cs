@@ -769,7 +769,7 @@ namespace LANNOTRA
                     // be filled in step.
                     string modbustitle = tmp.modSETTitleList[i];
                     CmdDebug cmdDebug = new CmdDebug(modbustitle);
-                    cmdDebug.cmdType = 11;
+                    cmdDebug.cmdType = CmdDebug.CT_SET;
                     byte[] response = new byte[256];
                     short nResponseLen = 0;
                     short nResponseCmds = 0;
@@ -865,7 +865,7 @@ namespace LANNOTRA
                             if (testReq == "P")
                                 cmdDebug.cmdType = -1;
                             else
-                                cmdDebug.cmdType = 11;
+                                cmdDebug.cmdType = CmdDebug.CT_SET;
                         }    
                         cmdDebug.cmd = regCmd;
                         short nSent = 0;

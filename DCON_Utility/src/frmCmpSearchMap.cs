@@ -542,7 +542,7 @@ namespace DCON_Utility
                     foreach (string title in selectedIO.tempTitleList)
                     {
                         CmdDebug cmd = new CmdDebug(title);
-                        cmd.cmdType = 11;
+                        cmd.cmdType = CmdDebug.CT_SET;
                         string cmdExpected = string.Empty;
                         short cmdExpectLen = 0;
                         short received = 0;
@@ -589,7 +589,7 @@ namespace DCON_Utility
                         // The first four characters of each .rtu title are dropped to form the
                         // command name. Titles shorter than four characters throw.
                         CmdDebug cmd = new CmdDebug(title.Substring(4));
-                        cmd.cmdType = 11;
+                        cmd.cmdType = CmdDebug.CT_SET;
                         byte[] cmdExpected = new byte[256];
                         short cmdExpectLen = 0;
                         short received = 0;

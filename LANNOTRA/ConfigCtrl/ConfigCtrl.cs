@@ -720,7 +720,7 @@ namespace LANNOTRA
                             modbusReg = 0;
                             modbusVal = 0;
                             cDebug = new CmdDebug("GET_MODULE_TYPECODE");
-                            cDebug.cmdType = 10;
+                            cDebug.cmdType = CmdDebug.CT_GET;
                             cDebug.cmdName = "MODULE_TYPECODE";
                             if (ModbusTable.GetModbus(io, ref cDebug, ref modbusReg, ref modbusVal))
                             {
@@ -1462,7 +1462,7 @@ namespace LANNOTRA
                         }
                         else
                         {
-                            cDebug.cmdType = 11;
+                            cDebug.cmdType = CmdDebug.CT_SET;
                             cDebug.needINIT = false;
                         }
                         changedCommunication = true;
@@ -1522,7 +1522,7 @@ namespace LANNOTRA
 
                         // Type 11 means only the address moved, so the module is checked at the
                         // new address.
-                        if (cDebug.cmdType == 11)
+                        if (cDebug.cmdType == CmdDebug.CT_SET)
                         {
                             if (this.gIO.module.ID.Substring(0, 1) == "Z" || this.gIO.module.ID.Substring(0, 3) == "tZT")
                             {

@@ -25,7 +25,7 @@ namespace LANNOTRA
             string cmd, rec;
 
             returnCode = 0;
-            p.cmdType = 10;
+            p.cmdType = CmdDebug.CT_GET;
             p.cmdName = "AI_SAMPLE_RATE";
 
             cmd = string.Empty;
@@ -110,7 +110,7 @@ namespace LANNOTRA
             string cmd = string.Empty, rec = string.Empty;
 
             returnCode = 0;
-            p.cmdType = 11;
+            p.cmdType = CmdDebug.CT_SET;
             p.cmdName = "AI_SAMPLE_RATE";
 
             // On modules whose moduleType is not -1, cmd stays empty, yet it is still logged and
@@ -173,7 +173,7 @@ namespace LANNOTRA
             int nCmdIndex = -1;
             string strCmdOut = string.Empty;
             string strItem = string.Empty;
-            p.cmdType = 10;
+            p.cmdType = CmdDebug.CT_GET;
             p.cmdName = "7016_CHANNEL_SELECT";
             if (io.useProtocol < 1)
             {
@@ -350,7 +350,7 @@ namespace LANNOTRA
 
             p.cmdName = "ENABLE_THERMOCOUPLE_OPEN_DETECTION";
 
-            p.cmdType = 10;
+            p.cmdType = CmdDebug.CT_GET;
 
             switch (io.useProtocol)
             {
@@ -430,7 +430,7 @@ namespace LANNOTRA
                 case 1:
                 case 2:
                 case 3:
-                    p.cmdType = 10;
+                    p.cmdType = CmdDebug.CT_GET;
                     p.cmdName = "ENABLE_THERMOCOUPLE_OPEN_DETECTION";
 
                     ushort regAdd = 0x0113;

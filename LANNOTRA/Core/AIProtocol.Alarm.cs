@@ -15,7 +15,7 @@ namespace LANNOTRA
         public static Int16 EnableAI_ChAlarmMode(CIO io, ref CmdDebug p, Int16 chIndex, string alarmType)
         {
             Int16 read = 0, responseTime = 0, resultCode = 0;
-            p.cmdType = 11;
+            p.cmdType = CmdDebug.CT_SET;
             p.cmdName = Var.CHStr(chIndex) + "ALARM_MODE";
             switch (io.useProtocol)
             {
@@ -80,7 +80,7 @@ namespace LANNOTRA
                         UInt16 Offset = (UInt16)(320 + chIndex);
                         UInt16 SubFun = 0;
                         string Msg = string.Empty;
-                        p.cmdType = 11;
+                        p.cmdType = CmdDebug.CT_SET;
                         p.cmdName = Var.CHStr(chIndex) + "AI_ALARM_ENABLE_STATUS";
                         // GetModbus may replace SubFun and Offset from the module's table. Without
                         // an entry, the enable coil falls back to 320 + chIndex, so channel 2 uses
@@ -94,7 +94,7 @@ namespace LANNOTRA
                         if (resultCode != 0)
                             return resultCode;
                         // 設定AI的Alarm  (1:Latch 0:Momentary)
-                        p.cmdType = 11;
+                        p.cmdType = CmdDebug.CT_SET;
                         p.cmdName = Var.CHStr(chIndex) + "AI_ALARM_MODE";
                         // Offset is reset on a failed lookup because the first lookup may have
                         // changed it. The mode coil falls back to 336 + chIndex, so channel 2 uses
@@ -128,7 +128,7 @@ namespace LANNOTRA
             string[] AlarmModeStr = new string[3] { "Disable", "Momentary", "Latch" };
             string CmdStr = string.Empty;
             string PseudoCmd = string.Empty;
-            p.cmdType = 10;
+            p.cmdType = CmdDebug.CT_GET;
             p.cmdName = Var.CHStr(chIndex) + "ALARM_MODE";
             switch (io.useProtocol)
             {
@@ -226,7 +226,7 @@ namespace LANNOTRA
                     {
                         Int16 value = 0;
                         // 啟動 32~39  AI Alarm_Mode Enable(Y/N)
-                        p.cmdType = 10;
+                        p.cmdType = CmdDebug.CT_GET;
                         p.cmdName = Var.CHStr(chIndex) + "AI_ALARM_ENABLE_STATUS";
                         UInt16 SubFun = 1;
                         UInt16 Offset = (UInt16)(320 + chIndex);
@@ -254,7 +254,7 @@ namespace LANNOTRA
                         }
                         else
                         {
-                            p.cmdType = 10;
+                            p.cmdType = CmdDebug.CT_GET;
                             p.cmdName = Var.CHStr(chIndex) + "AI_ALARM_MODE";
                             SubFun = 1;
                             Offset = (UInt16)(336 + chIndex);
@@ -291,7 +291,7 @@ namespace LANNOTRA
         public static Int16 EnableSimpleAI_Alarm(CIO io, ref CmdDebug p, string alarmType)
         {
             Int16 read = 0, responseTime = 0, resultCode = 0;
-            p.cmdType = 11;
+            p.cmdType = CmdDebug.CT_SET;
             p.cmdName = "ENABLE_AI_ALARM_MODE";
             switch (io.useProtocol)
             {
@@ -379,7 +379,7 @@ namespace LANNOTRA
             short readCount = 0;
             short responseTime = 0;
             short resultCode = 0;
-            p.cmdType = 11;
+            p.cmdType = CmdDebug.CT_SET;
             p.cmdName = Var.CHStr(chIndex) + "ALARM_MODE";
             switch (io.useProtocol)
             {
@@ -444,7 +444,7 @@ namespace LANNOTRA
                 case 2:
                 case 3:
                     {
-                        p.cmdType = 11;
+                        p.cmdType = CmdDebug.CT_SET;
                         p.cmdName = Var.CHStr(chIndex) + "AI_ALARM_ENABLE_STATUS";
                         // The coil defaults to 320 + chIndex. GetModbus can replace it, but the
                         // write goes ahead even when no table entry exists.

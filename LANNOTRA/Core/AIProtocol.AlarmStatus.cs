@@ -287,7 +287,7 @@ namespace LANNOTRA
                             {
                                 break;
                             }
-                            p.cmdType = 10;
+                            p.cmdType = CmdDebug.CT_GET;
                             // This requires AlarmStatus to be 0 to 2. If the mode read failed, the
                             // caller's incoming value is used instead.
                             modeName = modeNames[AlarmStatus];

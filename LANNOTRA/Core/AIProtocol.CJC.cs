@@ -30,7 +30,7 @@ namespace LANNOTRA
             cmdThis = string.Empty;
             tempTxt = string.Empty;
             cmdLine = string.Empty;
-            p.cmdType = 10;
+            p.cmdType = CmdDebug.CT_GET;
             p.cmdName = "CJC_ENABLE_STATUS";
             // A protocol of 0 or below uses DCON text commands. 1 and above use Modbus.
             if (io.useProtocol < 1)
@@ -309,7 +309,7 @@ namespace LANNOTRA
             responseTime = 0;
             rspNum = (short)Var.ErrorCode.NoError;
             findIndex = -1;
-            p.cmdType = 11;
+            p.cmdType = CmdDebug.CT_SET;
             if (chIndex == -1)
             {
                 p.cmdName = "MODULE_CJC_OFFSET";

@@ -18,7 +18,7 @@ namespace LANNOTRA
             short len = 0;
             short status = 0;
 
-            p.cmdType = 11;
+            p.cmdType = CmdDebug.CT_SET;
             p.cmdName = "RELOAD_AI_CALIBRATION";
 
             switch (io.useProtocol)
@@ -65,7 +65,7 @@ namespace LANNOTRA
             short len = 0;
             short responseTime = 0;
 
-            p.cmdType = 11;
+            p.cmdType = CmdDebug.CT_SET;
             p.cmdName = "AI_ENABLE_CALIBRATION";
 
             switch (io.useProtocol)
@@ -112,7 +112,7 @@ namespace LANNOTRA
             short len = 0;
             short responseTime = 0;
 
-            p.cmdType = 11;
+            p.cmdType = CmdDebug.CT_SET;
             p.cmdName = "AI_ZERO_CALIBRATION";
 
             switch (io.useProtocol)
@@ -173,7 +173,7 @@ namespace LANNOTRA
             short len = 0;
             short responseTime = 0;
 
-            p.cmdType = 11;
+            p.cmdType = CmdDebug.CT_SET;
             p.cmdName = "AI_SPAN_CALIBRATION";
 
             switch (io.useProtocol)

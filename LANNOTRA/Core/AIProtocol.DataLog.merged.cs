@@ -254,7 +254,7 @@ namespace LANNOTRA
             short responseTime = 0;
             short ret = 0;
 
-            p.cmdType = 11;
+            p.cmdType = CmdDebug.CT_SET;
             p.cmdName = "LOG_SAMPLE_MODE" ;
             switch (io.useProtocol)
             {
@@ -480,7 +480,7 @@ namespace LANNOTRA
             short responseTime = 0;
             short ret = 0;
 
-            p.cmdType = 11;
+            p.cmdType = CmdDebug.CT_SET;
             p.cmdName = "LOG_OVERWRITE";
             switch (io.useProtocol)
             {
@@ -580,7 +580,7 @@ namespace LANNOTRA
             int findex = -1;
             string str, strName, strA, strB;
 
-            p.cmdType = 10;//read
+            p.cmdType = CmdDebug.CT_GET;//read
             p.cmdName = "LOG_SAMPLE_PERIOD";
             switch (io.useProtocol)
             {
@@ -704,7 +704,7 @@ namespace LANNOTRA
             Int16 wErrCode = 0, flen = 0;
             Int16 responseTime = 0;
 
-            p.cmdType = 11;//write
+            p.cmdType = CmdDebug.CT_SET;//write
             p.cmdName = "LOG_SAMPLE_PERIOD";
             switch (io.useProtocol)
             {
@@ -794,7 +794,7 @@ namespace LANNOTRA
             int findex = -1;
             string str, strName, strB;
 
-            p.cmdType = 10;//read
+            p.cmdType = CmdDebug.CT_GET;//read
             p.cmdName = "LOG_START_TIME";
             switch (io.useProtocol)
             {
@@ -907,7 +907,7 @@ namespace LANNOTRA
             Int16 wErrCode = 0, flen = 0;
             Int16 responseTime = 0;
 
-            p.cmdType = 11;//write
+            p.cmdType = CmdDebug.CT_SET;//write
             p.cmdName = "LOG_START_TIME";
             switch (io.useProtocol)
             {
@@ -993,7 +993,7 @@ namespace LANNOTRA
             int findex = -1;
             string str, strName, strB;
 
-            p.cmdType = 10;//read
+            p.cmdType = CmdDebug.CT_GET;//read
             p.cmdName = "LOG_END_TIME";
             switch (io.useProtocol)
             {
@@ -1101,7 +1101,7 @@ namespace LANNOTRA
             Int16 wErrCode = 0, flen = 0;
             Int16 responseTime = 0;
 
-            p.cmdType = 11;//write
+            p.cmdType = CmdDebug.CT_SET;//write
             p.cmdName = "LOG_END_TIME";
             switch (io.useProtocol)
             {

@@ -16,7 +16,7 @@ namespace LANNOTRA
             int ID = -1;
             string Msg = string.Empty, CmdStr = string.Empty, PseudoCmd = string.Empty;
             string[] AlarmModeStr = new string[3] { "Disable", "Momentary", "Latch" };
-            p.cmdType = 10;
+            p.cmdType = CmdDebug.CT_GET;
             p.cmdName = "SIMPLE_AI_ALARM_DIO_STATUS";
             switch (io.useProtocol)
             {
@@ -402,7 +402,7 @@ namespace LANNOTRA
             string updatedCmd = string.Empty;
 
             returnCode = 0;
-            p.cmdType = 10;
+            p.cmdType = CmdDebug.CT_GET;
             p.cmdName = "TEMPERATURE_DISPLAY_FORMAT";
 
             protocolType = io.useProtocol;
@@ -571,7 +571,7 @@ namespace LANNOTRA
             short Protocol;
 
             returnCode = 0;
-            p.cmdType = 11;
+            p.cmdType = CmdDebug.CT_SET;
             p.cmdName = "TEMPERATURE_DISPLAY_FORMAT";
 
             Protocol = io.useProtocol;

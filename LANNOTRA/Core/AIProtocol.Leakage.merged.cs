@@ -24,7 +24,7 @@ namespace LANNOTRA
             string strOffSet = string.Empty;
             string baseCmd = string.Empty;
             string rec = string.Empty;
-            p.cmdType = 10;
+            p.cmdType = CmdDebug.CT_GET;
             if (type == 0) p.cmdName = Var.CHStr(chIndex) + "LEAK_ALARM_MODE";
             else p.cmdName = Var.CHStr(chIndex) + "WIRE_ALARM_MODE";
 
@@ -122,7 +122,7 @@ namespace LANNOTRA
                     // On Modbus, targetSlave holds the enable coil state. It stays 0 if the read
                     // fails, so the channel is then reported as disabled.
                     targetSlave = 0;
-                    p.cmdType = 10;
+                    p.cmdType = CmdDebug.CT_GET;
                     if (type == 0) p.cmdName = Var.CHStr(chIndex) + "LEAK_ALARM_ENABLE_STATUS";
                     else p.cmdName = Var.CHStr(chIndex) + "WIRE_ALARM_ENABLE_STATUS";
                     regCount = 1;
@@ -158,7 +158,7 @@ namespace LANNOTRA
                     else
                     {
                         //按通道获取报警模式
-                        p.cmdType = 10;
+                        p.cmdType = CmdDebug.CT_GET;
                         if (type == 0) p.cmdName = Var.CHStr(chIndex) + "LEAK_ALARM_MODE";
                         else p.cmdName = Var.CHStr(chIndex) + "WIRE_ALARM_MODE";
                         regCount = 1;

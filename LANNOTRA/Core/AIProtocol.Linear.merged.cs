@@ -19,7 +19,7 @@ public static short GetLinearModeStatus(CIO io, ref CmdDebug p, ref short Linear
     string  descr =  string.Empty;
     string  strTmp =  string.Empty;
 
-    p.cmdType = 10;
+    p.cmdType = CmdDebug.CT_GET;
     p.cmdName = "LINEAR_MODE_ENABLE_STATUS";
 
 
@@ -199,7 +199,7 @@ public static short SetLinearAI_AlarmLimit(CIO io, ref CmdDebug p, short HiLo, f
     string cmd_get = string.Empty; // write to txt(display)
     string  response =  string.Empty;
 
-    p.cmdType = 11;
+    p.cmdType = CmdDebug.CT_SET;
     p.cmdName = "AI_LINEAR_" + Var.HiLoStr[HiLo] + "ALARM_LIMIT";
     switch (io.useProtocol)
     {
@@ -352,7 +352,7 @@ public static short SetLinearAI_AlarmLimit(CIO io, ref CmdDebug p, short HiLo, f
             short ResponseTime = 0;
             short e = 0;
 
-            p.cmdType = 11;
+            p.cmdType = CmdDebug.CT_SET;
             p.cmdName = "LINEAR_MODE_ENABLE_STATUS";
             switch (io.useProtocol)
             {

@@ -16,7 +16,7 @@ namespace LANNOTRA
 			short readCount = 0;
 			short responseTime = 0;
 			short returnCode = 0;
-			p.cmdType = 11;
+			p.cmdType = CmdDebug.CT_SET;
 			p.cmdName = Var.CHStr(chIndex) + "LINEAR_MAP_CONFIG";
 			// Equal bounds pass; only a low bound above the high bound is rejected.
 			if (fSourceLow > fSourceHigh)
@@ -535,7 +535,7 @@ namespace LANNOTRA
 			int cmdPos = -1;
 			string cmd = string.Empty;
 			string descr = string.Empty;
-			p.cmdType = 10;
+			p.cmdType = CmdDebug.CT_GET;
 			p.cmdName = Var.CHStr(chIndex) + "LINEAR_MAP_CONFIG";
 			if (io.useProtocol < 1)
 			{

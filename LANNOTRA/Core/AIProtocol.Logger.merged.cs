@@ -167,7 +167,7 @@ namespace LANNOTRA
             String str = string.Empty;
             String readCmd = string.Empty;
 
-            p.cmdType = 10;
+            p.cmdType = CmdDebug.CT_GET;
             p.cmdName = ("BUZZER_INTERVAL");
 
             //************************************************************************
@@ -328,7 +328,7 @@ namespace LANNOTRA
             wrLen = rdLen = 0x00;
             String recStr = String.Empty, dsrStr = String.Empty;
 
-            p.cmdType = 11;
+            p.cmdType = CmdDebug.CT_SET;
             p.cmdName = "BUZZER_INTERVAL";
 
             switch (io.useProtocol)

@@ -28,7 +28,7 @@ namespace LANNOTRA
             short protocolType;
 
             returnCode = 0;
-            p.cmdType = 11;
+            p.cmdType = CmdDebug.CT_SET;
             // The command name is built from Var.HiLoStr[HiLo], so HiLo must be a valid index into
             // that table.
             p.cmdName = "CH" + AIChIndex.ToString() + "_MULTI_AI_" + Var.HiLoStr[HiLo] + "ALARM_CONFIG";
@@ -271,7 +271,7 @@ namespace LANNOTRA
                     // Each Modbus step gets a fresh CmdDebug. The caller receives only the record
                     // of the last step, the output channel write.
                     p = new CmdDebug("");
-                    p.cmdType = 11;
+                    p.cmdType = CmdDebug.CT_SET;
                     p.cmdName = "CH" + AIChIndex.ToString() + "_ENABLE_MULTI_AI_" + Var.HiLoStr[HiLo] + "ALARM";
                     string tmpStr = string.Empty;
 
@@ -357,7 +357,7 @@ namespace LANNOTRA
                     }
 
                     p = new CmdDebug("");
-                    p.cmdType = 11;
+                    p.cmdType = CmdDebug.CT_SET;
                     p.cmdName = "CH" + AIChIndex.ToString() + "_MULTI_AI_" + Var.HiLoStr[HiLo] + "ALARM_MODE";
 
                     if (!ModbusTable.GetModbus(io, ref p, ref offset, ref frame_id))
@@ -463,7 +463,7 @@ namespace LANNOTRA
 
                     #region Low Limit / High Limit
                     p = new CmdDebug("");
-                    p.cmdType = 11;
+                    p.cmdType = CmdDebug.CT_SET;
                     p.cmdName = "CH" + AIChIndex.ToString() + "_MULTI_AI_" + Var.HiLoStr[HiLo] + "ALARM_LIMIT";
 
                     if (!ModbusTable.GetModbus(io, ref p, ref offset, ref frame_id))
@@ -549,7 +549,7 @@ namespace LANNOTRA
                     #region Low Limit / High Limit Alarm DO Channel
 
                     p = new CmdDebug("");
-                    p.cmdType = 11;
+                    p.cmdType = CmdDebug.CT_SET;
                     p.cmdName = "CH" + AIChIndex.ToString() + "_MULTI_AI_" + Var.HiLoStr[HiLo] + "ALARM_DOCH";
 
                     if (!ModbusTable.GetModbus(io, ref p, ref offset, ref frame_id))
@@ -631,7 +631,7 @@ namespace LANNOTRA
             string str1 = "", reply = "", bckCmd = "";
             string[] modeStr = { "Disable", "Momentary", "Latch" };
 
-            p.cmdType = 10;
+            p.cmdType = CmdDebug.CT_GET;
             // The ASCII path has a command only for AI_25 modules. For others, str1 stays empty.
             p.cmdName = "CH" + chIndex.ToString() + "_" + Var.HiLoStr[HiLo] + "ALARM_CONFIG";
             switch (io.useProtocol) {
@@ -762,7 +762,7 @@ namespace LANNOTRA
                     UInt16 reg = 0;
                     short firstErr = 0;
 
-                    p.cmdType = 10;
+                    p.cmdType = CmdDebug.CT_GET;
                     p.cmdName = Var.CHStr(chIndex) + Var.HiLoStr[HiLo] + "AI_ALARM_ENABLE_STATUS";
                     str1 = "";
                     // Table entries take precedence. Fixed addresses are used only when the module
@@ -813,7 +813,7 @@ namespace LANNOTRA
                     str1 = string.Format("{0}", Var.checksumStr[enableStatus]);
                     io.UpdateDescr(ref io, p.cmdName, str1);
 
-                    p.cmdType = 10;
+                    p.cmdType = CmdDebug.CT_GET;
                     p.cmdName = Var.CHStr(chIndex) + Var.HiLoStr[HiLo] + "AI_ALARM_MODE";
                     if (!ModbusTable.GetModbus(io, ref p, ref offset, ref startAddr)) {
                         Document.TLog(io.module.ID, p.cmdName + " not supported");
@@ -873,7 +873,7 @@ namespace LANNOTRA
                     }
                     io.UpdateDescr(ref io, p.cmdName, str1);
 
-                    p.cmdType = 10;
+                    p.cmdType = CmdDebug.CT_GET;
                     p.cmdName = Var.CHStr(chIndex) + Var.HiLoStr[HiLo] + "ALARM_LIMIT";
                     if (!ModbusTable.GetModbus(io, ref p, ref offset, ref startAddr)) {
                         Document.TLog(io.module.ID, p.cmdName + " not supported");
@@ -918,7 +918,7 @@ namespace LANNOTRA
                     str1 = string.Format("{0}", (limit / Var.gMEnginSize[io.useAITypeCode[chIndex]]));
                     io.UpdateDescr(ref io, p.cmdName, str1);
 
-                    p.cmdType = 10;
+                    p.cmdType = CmdDebug.CT_GET;
                     p.cmdName = Var.CHStr(chIndex) + Var.HiLoStr[HiLo] + "AI_ALARM_DOCH";
                     if (!ModbusTable.GetModbus(io, ref p, ref offset, ref startAddr)) {
                         Document.TLog(io.module.ID, p.cmdName + " not supported");
@@ -994,7 +994,7 @@ namespace LANNOTRA
             short sTime = 0;
             short ec = 0;
 
-            p.cmdType = 11;
+            p.cmdType = CmdDebug.CT_SET;
 
             if (hilo == -1)
             {

@@ -12,12 +12,12 @@ public static short SetPIR_SensorEnabled(CIO io, ref CmdDebug p, short option)
     short    dummy = 0;
     short    total_rt = 0;
     short    ret = 0;
-    p.cmdType = 11;
+    p.cmdType = CmdDebug.CT_SET;
     int    nCmdIdx = -1;
     string strTmp = string.Empty;
     string  descr =  string.Empty;
 
-    p.cmdType = 11;
+    p.cmdType = CmdDebug.CT_SET;
     p.cmdName = "PIR_SENSOR_ENABLED";
 
     switch (io.useProtocol)
@@ -103,7 +103,7 @@ public static short GetPIR_SensorEnabled(CIO io, ref CmdDebug p, ref short optio
     string strTmp = string.Empty;
     string  descr =  string.Empty;
 
-    p.cmdType = 10;
+    p.cmdType = CmdDebug.CT_GET;
     p.cmdName = "PIR_SENSOR_ENABLED";
 
 
@@ -213,12 +213,12 @@ public static short SetPIR_OutputTrigOption(CIO io, ref CmdDebug p, short buzzer
     short    total_rt = 0;
     short    ret = 0;
 
-    p.cmdType = 11;
+    p.cmdType = CmdDebug.CT_SET;
     int    nCmdIdx = -1;
     string strTmp = string.Empty;
     string  descr =  string.Empty;
 
-    p.cmdType = 11;
+    p.cmdType = CmdDebug.CT_SET;
     p.cmdName = "PIR_OUTPUT_OPTION";
 
     short  Opt = (short)(0);
@@ -409,7 +409,7 @@ public static short SetPIR_OutputTrigOption(CIO io, ref CmdDebug p, short buzzer
             string[] buzzerMode = new string[] { "Disabled", "Enabled" };
             string[] relayMode = new string[] { "By Command", "By PIR", "By Temperature Alarm", "By Command or PIR" };
 
-            p.cmdType = 10;
+            p.cmdType = CmdDebug.CT_GET;
             p.cmdName = "PIR_OUTPUT_OPTION";
             short outOption = 0;
 

@@ -17,7 +17,7 @@ public static short SetPower_Safe_AI(CIO io, ref CmdDebug p, ushort PO, ushort S
     short    total_rt = 0;
     short    ret = 0;
 
-    p.cmdType = 11;
+    p.cmdType = CmdDebug.CT_SET;
     p.cmdName = "DO_POWER_ON_SAFE_VALUE";
     switch (io.useProtocol)
     {
@@ -72,7 +72,7 @@ public static short SetPower_Safe_AI(CIO io, ref CmdDebug p, ushort PO, ushort S
             ushort  addr = 0;
             string strTmp =  string.Empty;
 
-            p.cmdType = 11;
+            p.cmdType = CmdDebug.CT_SET;
             p.cmdName = "MF_DO_SAFE_VALUE";
             // Modules whose ID contains "XV" skip the safe-value write. s and addr then enter the
             // power-on lookup with their initial values.
@@ -117,7 +117,7 @@ public static short SetPower_Safe_AI(CIO io, ref CmdDebug p, ushort PO, ushort S
                 }
             }
 
-            p.cmdType = 11;
+            p.cmdType = CmdDebug.CT_SET;
             // Overwrites cmdName so the table lookup and log entry refer to the power-on entry.
             // ret from the safe-value step is then replaced by this step's result.
             p.cmdName = "MF_DO_POWER_ON";
@@ -172,7 +172,7 @@ public static short GetPower_Safe_AI(CIO io, ref CmdDebug p, ref ushort PO, ref 
     string  descr =  string.Empty;
     string  response =  string.Empty;
 
-    p.cmdType = 10;
+    p.cmdType = CmdDebug.CT_GET;
     p.cmdName = "DO_POWER_ON_SAFE_VALUE";
 
 
@@ -250,7 +250,7 @@ public static short GetPower_Safe_AI(CIO io, ref CmdDebug p, ref ushort PO, ref 
         ushort  addr = 0;
         strTmp =  string.Empty;
 
-        p.cmdType = 10;
+        p.cmdType = CmdDebug.CT_GET;
         p.cmdName = "MF_DO_SAFE_VALUE";
         if (io.module.ID.IndexOf("XV") < 0)//x521 module
         {
@@ -299,7 +299,7 @@ public static short GetPower_Safe_AI(CIO io, ref CmdDebug p, ref ushort PO, ref 
             io.UpdateDescr(ref io, p.cmdName, descr);
         }
 
-        p.cmdType = 10;
+        p.cmdType = CmdDebug.CT_GET;
         p.cmdName = "MF_DO_POWER_ON";
         if (!ModbusTable.GetModbus(io, p, ref funCode, ref addr))
         {

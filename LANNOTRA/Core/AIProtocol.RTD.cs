@@ -49,7 +49,7 @@ namespace LANNOTRA
             string cmdName = Var.CHStr(chIndex) + "OHM_OFFSET";
             string rec = string.Empty;
 
-            p.cmdType = 10;
+            p.cmdType = CmdDebug.CT_GET;
             p.cmdName = cmdName;
             if (io.useProtocol >= 1)
             {
@@ -94,7 +94,7 @@ namespace LANNOTRA
         {
             short iRet = 0;
 
-            p.cmdType = 11;
+            p.cmdType = CmdDebug.CT_SET;
             p.cmdName = "SAMPLE_MODE";
             switch (io.useProtocol)
             {
@@ -177,7 +177,7 @@ namespace LANNOTRA
             short iRet = 0;
             string cmd = string.Empty;
             string rec = string.Empty;
-            p.cmdType = 10;
+            p.cmdType = CmdDebug.CT_GET;
             p.cmdName = "SAMPLE_MODE";
             if (io.useProtocol >= 1)
             {
@@ -222,7 +222,7 @@ namespace LANNOTRA
             responseTime = 0;
             rspNum = 0;
             findIndex = -1;
-            p.cmdType = 11;
+            p.cmdType = CmdDebug.CT_SET;
             p.cmdName = Var.CHStr(chIndex) + "TEMPERATURE_OFFSET";
             switch (io.useProtocol)
             {
@@ -356,7 +356,7 @@ namespace LANNOTRA
             rspNum = 0;
             findIndex = -1;
             tempTxt = string.Empty;
-            p.cmdType = 10;
+            p.cmdType = CmdDebug.CT_GET;
             p.cmdName = Var.CHStr(chIndex) + "TEMPERATURE_OFFSET";
             if (io.useProtocol < 1)
             {

@@ -22,7 +22,7 @@ namespace LANNOTRA
             string cmd = string.Empty, rec = string.Empty;
             string rcmd = string.Empty;
 
-            p.cmdType = 10;
+            p.cmdType = CmdDebug.CT_GET;
             p.cmdName = "SC_RELAY_PROTECT_TIME";
 
             if (io.useProtocol < 1)
@@ -86,7 +86,7 @@ namespace LANNOTRA
             }
             else
             {
-                p.cmdType = 10;
+                p.cmdType = CmdDebug.CT_GET;
                 p.cmdName = "SC_RELAY_PROTECT_TIME";
 
                 // addr enters as 3, the Modbus read-holding-registers code, and GetModbus may
@@ -136,7 +136,7 @@ namespace LANNOTRA
             string cmd = string.Empty, rec = string.Empty;
             string rcmd = string.Empty;
 
-            p.cmdType = 10;
+            p.cmdType = CmdDebug.CT_GET;
             p.cmdName = "SC_TEMPERATURE_" + Var.HiLoStr[HiLo] + "ALARM_LIMIT";
 
             if (io.useProtocol < 1)
@@ -203,7 +203,7 @@ namespace LANNOTRA
             }
             else
             {
-                p.cmdType = 10;
+                p.cmdType = CmdDebug.CT_GET;
                 p.cmdName = "SC_TEMPERATURE_" + Var.HiLoStr[HiLo] + "ALARM_LIMIT";
 
                 ushort addr = 3;
@@ -250,7 +250,7 @@ namespace LANNOTRA
             string cmd = string.Empty, rec = string.Empty;
             string rcmd = string.Empty;
 
-            p.cmdType = 10;
+            p.cmdType = CmdDebug.CT_GET;
             p.cmdName = "SC_TEMPERATURE_ALARM_RANGE";
 
             if (io.useProtocol < 1)
@@ -302,7 +302,7 @@ namespace LANNOTRA
             }
             else
             {
-                p.cmdType = 10;
+                p.cmdType = CmdDebug.CT_GET;
                 p.cmdName = "SC_TEMPERATURE_ALARM_RANGE";
 
                 ushort addr = 3;
@@ -345,7 +345,7 @@ namespace LANNOTRA
             string rc = string.Empty;
             string cmd = string.Empty, rec = string.Empty;
 
-            p.cmdType = 11;
+            p.cmdType = CmdDebug.CT_SET;
             p.cmdName = "SC_RELAY_PROTECT_TIME";
 
             // -1 and 0 select the ASCII protocol and 1 to 3 select Modbus. Any other value returns
@@ -419,7 +419,7 @@ namespace LANNOTRA
             string rc = string.Empty;
             string cmd = string.Empty, rec = string.Empty;
 
-            p.cmdType = 11;
+            p.cmdType = CmdDebug.CT_SET;
             p.cmdName = "SC_TEMPERATURE_" + Var.HiLoStr[HiLo] + "ALARM_LIMIT";
 
             switch (io.useProtocol)
@@ -517,7 +517,7 @@ namespace LANNOTRA
             string rc = string.Empty;
             string cmd = string.Empty, rec = string.Empty;
 
-            p.cmdType = 11;
+            p.cmdType = CmdDebug.CT_SET;
             p.cmdName = "SC_TEMPERATURE_ALARM_RANGE";
 
             switch (io.useProtocol)

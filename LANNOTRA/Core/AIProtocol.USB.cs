@@ -144,7 +144,7 @@ namespace LANNOTRA
             i = 0;
             rspNum = 0;
             tempTxt = string.Empty;
-            p.cmdType = 10;
+            p.cmdType = CmdDebug.CT_GET;
             p.cmdName = "ALL_CJC_OFFSET";
             ushort offset;
             ushort parm;

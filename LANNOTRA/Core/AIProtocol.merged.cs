@@ -241,7 +241,7 @@ namespace LANNOTRA
             short RespTime = 0;
             short ret = 0;
             short wDecimalPointIndex = 0;
-            p.cmdType = 11;
+            p.cmdType = CmdDebug.CT_SET;
             if (chIndex == -1)
                 p.cmdName = Var.HiLoStr[HiLo] + "ALARM_LIMIT";
             else
@@ -667,7 +667,7 @@ namespace LANNOTRA
             string buf = "";
             string recstr = "";
             string value = "";
-            p.cmdType = 10;
+            p.cmdType = CmdDebug.CT_GET;
             if (chIndex == -1)
                 p.cmdName = Var.HiLoStr[HiLo] + "ALARM_LIMIT";
             else
@@ -831,7 +831,7 @@ namespace LANNOTRA
             }
             else // Modbus
             {
-                p.cmdType = 10;
+                p.cmdType = CmdDebug.CT_GET;
                 bool moduleWide = (chIndex == -1);
                 if (chIndex == -1)
                 {
@@ -913,7 +913,7 @@ namespace LANNOTRA
             short Val = 0;
             string cmdName = Var.CHStr(chIndex) + "OHM_OFFSET";
 
-            p.cmdType = 11;
+            p.cmdType = CmdDebug.CT_SET;
 
             p.cmdName = cmdName;
 
@@ -992,7 +992,7 @@ namespace LANNOTRA
             string cmd = string.Empty;
 
             short responseTime = 0;
-            p.cmdType = 11;
+            p.cmdType = CmdDebug.CT_SET;
             p.cmdName = "17Z_SINGLE_ENDED";
             switch (io.useProtocol)
             {
@@ -1200,7 +1200,7 @@ namespace LANNOTRA
             string[] value = { "Differential", "Single-Ended" };
 
             short responseTime = 0;
-            p.cmdType = 10;
+            p.cmdType = CmdDebug.CT_GET;
             p.cmdName = "17Z_SINGLE_ENDED";
             if (io.useProtocol < 1)
             {
@@ -1445,7 +1445,7 @@ namespace LANNOTRA
 
                         // In this file, cmdType 10 is used by the getters, 11 by the setters, and
                         // -1 by live readings that have no stored list entry.
-                        p.cmdType = 10;
+                        p.cmdType = CmdDebug.CT_GET;
 
                         switch (sensor)
                         {
@@ -1851,7 +1851,7 @@ namespace LANNOTRA
                         string strOffsetReturn = string.Empty;
                         string strOffsetValue = string.Empty;
 
-                        p.cmdType = 10;
+                        p.cmdType = CmdDebug.CT_GET;
                         p.cmdName = "SEA_LEVEL_PRESURE";
 
                         if (io.useProtocol < 1)
@@ -1994,7 +1994,7 @@ namespace LANNOTRA
                         short nReturn = 0;
                         short nRecLen = 0;
 
-                        p.cmdType = 11;
+                        p.cmdType = CmdDebug.CT_SET;
                         p.cmdName = "SEA_LEVEL_PRESURE";
 
                         if (io.useProtocol < 1)
@@ -2101,7 +2101,7 @@ namespace LANNOTRA
                         short nReturn = 0;
                         short nRecLen = 0;
 
-                        p.cmdType = 11;
+                        p.cmdType = CmdDebug.CT_SET;
                         p.cmdName = "SAVE_SEA_LEVEL_PRESURE_EEP";
 
                         if (io.useProtocol < 1)
@@ -2195,7 +2195,7 @@ namespace LANNOTRA
                                                 {
                                                         if (enSoftConfig == 1)
                                                         {
-                                                                p.cmdType = 10;
+                                                                p.cmdType = CmdDebug.CT_GET;
                                                                 cmd = string.Format("@{0:X2}LT", io.netAddress);
                                                         }
                                                         else
@@ -2307,7 +2307,7 @@ namespace LANNOTRA
 
                                                 if (enSoftConfig == 1)
                                                 {
-                                                        p.cmdType = 10;
+                                                        p.cmdType = CmdDebug.CT_GET;
                                                 }
                                                 else
                                                 {
@@ -2330,7 +2330,7 @@ namespace LANNOTRA
                                                         {
                                                                 if (enSoftConfig == 1)
                                                                 {
-                                                                        p.cmdType = 10;
+                                                                        p.cmdType = CmdDebug.CT_GET;
                                                                         uAddress = 495;
                                                                 }
                                                                 else
@@ -2352,7 +2352,7 @@ namespace LANNOTRA
                                                                 // Only the stored setting updates the description
                                                                 // and is mirrored to the setter; live readings are
                                                                 // not.
-                                                                if (p.cmdType == 10)
+                                                                if (p.cmdType == CmdDebug.CT_GET)
                                                                 {
                                                                         descr = lIndex.ToString();
                                                                         io.UpdateDescr(ref io, p.cmdName, descr);
@@ -2392,7 +2392,7 @@ namespace LANNOTRA
                         short nReturn = 0;
                         short nRecLen = 0;
 
-                        p.cmdType = 11;
+                        p.cmdType = CmdDebug.CT_SET;
                         p.cmdName = "LEAKAGE_INDEX";
 
                         switch (io.useProtocol)
@@ -2516,7 +2516,7 @@ namespace LANNOTRA
                         string strOffsetReturn = string.Empty;
                         string strOffsetValue = string.Empty;
 
-                        p.cmdType = 10;
+                        p.cmdType = CmdDebug.CT_GET;
 
                         string cmdName = string.Empty;
                         p.cmdName = "BEEP_CONFIG";
@@ -2662,7 +2662,7 @@ namespace LANNOTRA
                         short nReturn = 0;
                         short nRecLen = 0;
 
-                        p.cmdType = 11;
+                        p.cmdType = CmdDebug.CT_SET;
                         p.cmdName = "BEEP_CONFIG";
 
                         switch (io.useProtocol)
@@ -2768,7 +2768,7 @@ namespace LANNOTRA
             Int16 responseTime = 0;         //實際把資料往來時間 (Byte * 10)ms
             //***************************************************
 
-            p.cmdType = 11;
+            p.cmdType = CmdDebug.CT_SET;
             p.cmdName = ("BUZZER_STATUS");
             switch (io.useProtocol)
             {
@@ -2912,7 +2912,7 @@ namespace LANNOTRA
             String str = string.Empty;
             String readCmd = string.Empty;
 
-            p.cmdType = 10;
+            p.cmdType = CmdDebug.CT_GET;
             p.cmdName = "BUZZER_STATUS";
 
             //************************************************************************
@@ -3124,7 +3124,7 @@ namespace LANNOTRA
             Int16 responseTime = 0;         //實際把資料往來時間 (Byte * 10)ms
             //***************************************************
 
-            p.cmdType = 11;
+            p.cmdType = CmdDebug.CT_SET;
             p.cmdName = ("AUTO_BASELINE");
             switch (io.useProtocol)
             {
@@ -3236,7 +3236,7 @@ namespace LANNOTRA
             String str = string.Empty;
             String readCmd = string.Empty;
 
-            p.cmdType = 10;
+            p.cmdType = CmdDebug.CT_GET;
             p.cmdName = ("AUTO_BASELINE");
 
             //************************************************************************
@@ -3408,7 +3408,7 @@ namespace LANNOTRA
             Int16 responseTime = 0;         //實際把資料往來時間 (Byte * 10)ms
             //***************************************************
 
-            p.cmdType = 11;
+            p.cmdType = CmdDebug.CT_SET;
             p.cmdName = ("BACK_LIGHT");
             switch (io.useProtocol)
             {
@@ -3514,7 +3514,7 @@ namespace LANNOTRA
             String str = string.Empty;
             String readCmd = string.Empty;
 
-            p.cmdType = 10;
+            p.cmdType = CmdDebug.CT_GET;
             p.cmdName = ("BACK_LIGHT");
 
             //************************************************************************
@@ -3661,12 +3661,12 @@ namespace LANNOTRA
 
             if (needSave)
             {
-                p.cmdType = 11;
+                p.cmdType = CmdDebug.CT_SET;
                 p.cmdName = ("MOVING_AVERAGE_EEP");
             }
             else
             {
-                p.cmdType = 11;
+                p.cmdType = CmdDebug.CT_SET;
                 p.cmdName = ("MOVING_AVERAGE");
             }
 
@@ -3724,7 +3724,7 @@ namespace LANNOTRA
             Int16 retCode = 0;
             String str = string.Empty;
 
-            p.cmdType = 10;
+            p.cmdType = CmdDebug.CT_GET;
             if (needLoad)
             {
                 p.cmdName = ("MOVING_AVERAGE_EEP");
@@ -3804,7 +3804,7 @@ namespace LANNOTRA
             Int32 cnt = -1;
             Int32 address = 0;
             bool hasmore = false;   //setTag
-            p.cmdType = 11;
+            p.cmdType = CmdDebug.CT_SET;
 
             switch (sensor)
             {
@@ -4166,7 +4166,7 @@ namespace LANNOTRA
             short error = 0;
             short recLen = 0;
             short rspLen = 0;
-            p.cmdType = 11; // "SET";
+            p.cmdType = CmdDebug.CT_SET; // "SET";
             p.cmdName = "ENABLE_THERMOCOUPLE_OPEN_DETECTION";
 
             switch (io.useProtocol)
@@ -4423,7 +4423,7 @@ namespace LANNOTRA
             short error = 0;
             short recLen = 0;
             short rspLen = 0;
-            p.cmdType = 11; //"SET";
+            p.cmdType = CmdDebug.CT_SET; //"SET";
             p.cmdName = "7016_CHANNEL_SELECT";
 
             switch (io.useProtocol)
@@ -4534,7 +4534,7 @@ namespace LANNOTRA
             short error = 0;
             short recLen = 0;
             short rspLen = 0;
-            p.cmdType = 11; // "SET";
+            p.cmdType = CmdDebug.CT_SET; // "SET";
             p.cmdName = "7016_DUAL_CHANNEL";
 
             switch (io.useProtocol)
@@ -4639,7 +4639,7 @@ namespace LANNOTRA
             short error = 0;
             short recLen = 0;
             short rspLen = 0;
-            p.cmdType = 11; // "SET";
+            p.cmdType = CmdDebug.CT_SET; // "SET";
 
             switch (io.useProtocol)
             { // Assemble DCON command
@@ -4704,7 +4704,7 @@ namespace LANNOTRA
             short error = 0;
             short recLen = 0;
             short rspLen = 0;
-            p.cmdType = 11; //"SET";
+            p.cmdType = CmdDebug.CT_SET; //"SET";
             p.cmdName = "7016_EXCITATION_AO";
 
             switch (io.useProtocol)
@@ -4888,7 +4888,7 @@ namespace LANNOTRA
 			string str = string.Empty;
 			short err = 0;
 			string s = string.Empty;
-			p.cmdType = 10;
+			p.cmdType = CmdDebug.CT_GET;
 			if (chIndex == -1)
 			{
 				p.cmdName = Var.HiLoStr[HiLo] + "ALARM_LIMIT";
@@ -5043,7 +5043,7 @@ namespace LANNOTRA
 				}
 				return err;
 			}
-			p.cmdType = 10;
+			p.cmdType = CmdDebug.CT_GET;
 			int alarm = 0;
 			if (chIndex == -1)
 			{
@@ -5216,7 +5216,7 @@ namespace LANNOTRA
 			short retVal = 0;
 			short responseTime = 0;
 			short err = 0;
-			p.cmdType = 10;
+			p.cmdType = CmdDebug.CT_GET;
 			p.cmdName = "PORT_" + port + "_SENSOR_COUNT";
 			if (io.useProtocol < 1)
 			{
@@ -5272,7 +5272,7 @@ namespace LANNOTRA
 			short retVal = 0;
 			short responseTime = 0;
 			short err = 0;
-			p.cmdType = 10;
+			p.cmdType = CmdDebug.CT_GET;
 			p.cmdName = "PORT_" + port + "SENSORINDEX_" + sensorIndex + "_SERIALNUMBER";
 			if (io.useProtocol < 1)
 			{
@@ -5394,7 +5394,7 @@ namespace LANNOTRA
 			short retVal = 0;
 			short responseTime = 0;
 			short err = 0;
-			p.cmdType = 10;
+			p.cmdType = CmdDebug.CT_GET;
 			p.cmdName = "PORT_" + port + "_NEWSENSOR_COUNT";
 			if (io.useProtocol < 1)
 			{
@@ -5455,7 +5455,7 @@ namespace LANNOTRA
             int nCmdIndex = -1;
             string strCmdOut = string.Empty;
             string strItem = string.Empty;
-            p.cmdType = 10;
+            p.cmdType = CmdDebug.CT_GET;
 
 
             switch (io.useProtocol)
@@ -5560,7 +5560,7 @@ namespace LANNOTRA
             // p is replaced here, so any CmdDebug the caller passed in is discarded and the caller
             // receives this fresh instance through the ref parameter.
             p = new CmdDebug("");
-            p.cmdType = 10;
+            p.cmdType = CmdDebug.CT_GET;
 
             if (chIndex == -1)
                 p.cmdName = "MODULE_CJC_OFFSET";

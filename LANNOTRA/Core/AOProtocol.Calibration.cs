@@ -474,7 +474,7 @@ namespace LANNOTRA
             Int16 resp = 0;
             Int16 resTime = 0;
             Int16 recLen = 0;
-            p.cmdType = 11;
+            p.cmdType = CmdDebug.CT_SET;
             p.cmdName = Var.CHStr(chIndex) + "RANGE_SLEW";
             if (io.module.aoCh > 0 && io.isOffline == true)
             {
@@ -538,7 +538,7 @@ namespace LANNOTRA
             {
                 UInt16 ModbusFunc = 0x03;
                 UInt16 ModbusAddr = 0x00;
-                p.cmdType = 11; // for Configure
+                p.cmdType = CmdDebug.CT_SET; // for Configure
                 // A negative channel uses the module-wide AO_TYPE_CODE name and channel 0.
                 if (chIndex < 0)
                 {
@@ -617,7 +617,7 @@ namespace LANNOTRA
                 {
                     resp = ModFun.modWriteInt(io, ref p, ModbusAddr, tt);
                 }
-                p.cmdType = 11; // for Configure
+                p.cmdType = CmdDebug.CT_SET; // for Configure
                 if (chIndex < 0)
                 {
                     p.cmdName = "AO_SLEW_RATE";
@@ -708,7 +708,7 @@ namespace LANNOTRA
             Int16 resp = 0;
             Int16 resTime = 0;
             Int16 recLen = 0;
-            p.cmdType = 11; // for Configure
+            p.cmdType = CmdDebug.CT_SET; // for Configure
             p.cmdName = "AO_ENABLE_CALIBRATION";
             switch (io.useProtocol)
             {
@@ -757,7 +757,7 @@ namespace LANNOTRA
             Int16 resp = 0;
             Int16 resTime = 0;
             Int16 recLen = 0;
-            p.cmdType = 11; // for Configure
+            p.cmdType = CmdDebug.CT_SET; // for Configure
             p.cmdName = "AI_SPAN_CALIBRATION";
             switch (io.useProtocol)
             {
@@ -811,7 +811,7 @@ namespace LANNOTRA
             Int16 resp = 0;
             Int16 resTime = 0;
             Int16 recLen = 0;
-            p.cmdType = 11; // for Configure
+            p.cmdType = CmdDebug.CT_SET; // for Configure
             p.cmdName = "AO_TRIM_CALIBRATION";
             switch (io.useProtocol)
             {

@@ -26,7 +26,7 @@ namespace LANNOTRA
             ushort modAddr = 0;
             string msg = string.Empty;
 
-            p.cmdType = 10;
+            p.cmdType = CmdDebug.CT_GET;
             p.cmdName = Var.CHStr(chIndex)+"RANGE_SLEW";
             if (io.useProtocol < 1) {
                 string cmd = string.Empty;
@@ -118,7 +118,7 @@ namespace LANNOTRA
             } else {
                 ushort chcodespm = 0;
                 p = new CmdDebug("");
-                p.cmdType = 10;
+                p.cmdType = CmdDebug.CT_GET;
                 if (chIndex < 0) {
                     p.cmdName = "AO_TYPE_CODE";
                     chIndex = 0;
@@ -213,7 +213,7 @@ namespace LANNOTRA
                 io.UpdateDescr(ref io, p.cmdName, sDescr);
                 
                 p = new CmdDebug("");
-                p.cmdType = 10;
+                p.cmdType = CmdDebug.CT_GET;
                 if (chIndex <0) {
                     p.cmdName = "AO_SLEW_RATE";
                     chIndex = 0;
@@ -322,7 +322,7 @@ namespace LANNOTRA
             short responseTime = 0;
             short result = 0;
             p = new CmdDebug("");
-            p.cmdType = 11;
+            p.cmdType = CmdDebug.CT_SET;
             if (chIndex == -1) 
                 p.cmdName = "CH0_AO_SAFE";
             else
@@ -580,7 +580,7 @@ namespace LANNOTRA
             short offset = 0;
             short responseTime = 0;
             short result = 0;
-            p.cmdType = 11;
+            p.cmdType = CmdDebug.CT_SET;
             if (chIndex == -1) 
                 p.cmdName = "CH0_AO_POWER";
             else
@@ -853,7 +853,7 @@ namespace LANNOTRA
             } else {
                 // The Modbus path renames the command "AO_FOR_POWER" so GetModbus looks up the
                 // for-power mapping.
-                p.cmdType = 11;
+                p.cmdType = CmdDebug.CT_SET;
                 if (chIndex == -1)
                     p.cmdName = "CH0_AO_FOR_POWER";
                 else
@@ -1176,7 +1176,7 @@ namespace LANNOTRA
             short offset = 0;
             short responseTime = 0;
             short result = 0;
-            p.cmdType = 10;
+            p.cmdType = CmdDebug.CT_GET;
             if (chIndex == -1) 
                 p.cmdName = "CH0_AO_POWER";
             else
@@ -1342,7 +1342,7 @@ namespace LANNOTRA
                         result = 12;
                 }
             } else {
-                p.cmdType = 10;
+                p.cmdType = CmdDebug.CT_GET;
                 if (chIndex == -1)
                     p.cmdName = "CH0_AO_FOR_POWER";
                 else
@@ -1435,7 +1435,7 @@ namespace LANNOTRA
             string sDescr = string.Empty;
             string sHead = string.Empty;
             p = new CmdDebug("");
-            p.cmdType = 10;
+            p.cmdType = CmdDebug.CT_GET;
             if (chIndex == -1) 
                 p.cmdName = "CH0_AO_SAFE";
             else
@@ -1578,7 +1578,7 @@ namespace LANNOTRA
                 }
             }
             else {
-                p.cmdType = 10;
+                p.cmdType = CmdDebug.CT_GET;
                 if (chIndex == -1) 
                     p.cmdName = "CH0_AO_FOR_SAFE";
                 else
@@ -1878,7 +1878,7 @@ namespace LANNOTRA
             string SetCmd = string.Empty;
             string fns = string.Empty;
             string outp = string.Empty;
-            p.cmdType = 11;
+            p.cmdType = CmdDebug.CT_SET;
             p.cmdName = Var.CHStr(chIndex) + "OVER_PROTECT_VALUE";
             switch (io.useProtocol)
             {
@@ -1965,7 +1965,7 @@ namespace LANNOTRA
             string outp = string.Empty;
             string valueText = String.Empty;
             string SetGroupName = string.Empty;
-            p.cmdType = 10; // for Configure
+            p.cmdType = CmdDebug.CT_GET; // for Configure
             p.cmdName = Var.CHStr(chIndex) + "OVER_PROTECT_VALUE";
             if (io.useProtocol < 1)
             {
@@ -2040,7 +2040,7 @@ namespace LANNOTRA
             {
                 UInt16 ModbusFunc = 0x03;
                 UInt16 ModbusAddr = 0x00;
-                p.cmdType = 10; // for Configure
+                p.cmdType = CmdDebug.CT_GET; // for Configure
                 p.cmdName = Var.CHStr(chIndex) + "OVER_PROTECT_VALUE";
                 if (!ModbusTable.GetModbus(io, ref p, ref ModbusFunc, ref ModbusAddr))
                 {

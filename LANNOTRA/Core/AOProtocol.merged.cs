@@ -14,7 +14,7 @@ namespace LANNOTRA
         public static Int16 SetPowerTrainOutput(CIO io, ref CmdDebug p, Int32 chIndex, Int16 fanID, Int16 direct, Int16 speed, Int16 light)
         {
             Int16 resp = 0;
-            p.cmdType = 11; // for Configure
+            p.cmdType = CmdDebug.CT_SET; // for Configure
             p.cmdName = Var.CHStr(chIndex) + "PTO";
             UInt16 ModbusFunc = 0x00;
             UInt16 ModbusAddr = 0x00;

@@ -18,7 +18,7 @@ namespace LANNOTRA
         public static short GetBLE_Master_MAC(CIO io, ref CmdDebug p, ref string macStr)
         {
             short result = 0;
-            p.cmdType = 10;
+            p.cmdType = CmdDebug.CT_GET;
             p.cmdName = "BLE_MASTER_MAC";
             ushort nID = 0x04;
             ushort nRegAdr = 0x260;
@@ -41,7 +41,7 @@ namespace LANNOTRA
         public static short RefreshBLE_Master(CIO io, ref CmdDebug p)
         {
             short result = 0;
-            p.cmdType = 11;
+            p.cmdType = CmdDebug.CT_SET;
             p.cmdName = "REFRESH_BLE_MASTER";
             ushort nID = 0x260;
             short data = 1;
@@ -57,7 +57,7 @@ namespace LANNOTRA
         public static short GetBLE_RSSI(CIO io, ref CmdDebug p, ref short rssi)
         {
             short result = 0;
-            p.cmdType = 10;
+            p.cmdType = CmdDebug.CT_GET;
             p.cmdName = "BLE_RSSI";
             ushort nID = 0x04;
             ushort nRegAdr = 0x263;
@@ -77,7 +77,7 @@ namespace LANNOTRA
         public static short GetBLE_Device_MAC(CIO io, ref CmdDebug p, ref string macStr)
         {
             short result = 0;
-            p.cmdType = 10;
+            p.cmdType = CmdDebug.CT_GET;
             p.cmdName = "BLE_DEVICE_MAC";
             ushort nID = 0x04;
             ushort nRegAdr = 0x264;
@@ -98,7 +98,7 @@ namespace LANNOTRA
         public static short SetBLE_Device_Password(CIO io, ref CmdDebug p, string pwd)
         {
             short result = 0;
-            p.cmdType = 11;
+            p.cmdType = CmdDebug.CT_SET;
             p.cmdName = "BLE_PASSWORD";
             ushort nRegAdr = 0x267;
             short len = 0;
@@ -126,7 +126,7 @@ namespace LANNOTRA
         public static short GetBLE_Password(CIO io, ref CmdDebug p, ref string pwd)
         {
             short result = 0;
-            p.cmdType = 10;
+            p.cmdType = CmdDebug.CT_GET;
             p.cmdName = "WIFI_PASSWORD";
             ushort nID = 0x03;
             ushort nRegAdr = 0x267;
@@ -169,7 +169,7 @@ namespace LANNOTRA
         public static short GetBLE_EnableStatus(CIO io, ref CmdDebug p, ref short status)
         {
             short result = 0;
-            p.cmdType = 10;
+            p.cmdType = CmdDebug.CT_GET;
             p.cmdName = "BLE_PWD_ENSTATUS";
             ushort nID = 0x03;
             ushort nRegAdr = 0x26a;
@@ -188,7 +188,7 @@ namespace LANNOTRA
         public static short SetBLE_EnableStatus(CIO io, ref CmdDebug p, short status)
         {
             short result = 0;
-            p.cmdType = 11;
+            p.cmdType = CmdDebug.CT_SET;
             p.cmdName = "BLE_PWD_ENSTATUS";
             ushort nID = 0x26a;
 
@@ -199,7 +199,7 @@ namespace LANNOTRA
         public static short GetBLE_Device_Num(CIO io, ref CmdDebug p, ref short num)
         {
             short result = 0;
-            p.cmdType = 10;
+            p.cmdType = CmdDebug.CT_GET;
             p.cmdName = "BLE_DEVICE_NUM";
             ushort nID = 0x03;
             ushort nRegAdr = 0x26b;
@@ -218,7 +218,7 @@ namespace LANNOTRA
         public static short SetBLE_Device_Num(CIO io, ref CmdDebug p, short num)
         {
             short result = 0;
-            p.cmdType = 11;
+            p.cmdType = CmdDebug.CT_SET;
             p.cmdName = "BLE_DEVICE_NUM";
             ushort nRegAdr = 0x26b;
 
@@ -231,7 +231,7 @@ namespace LANNOTRA
         public static short GetBLE_Group_Num(CIO io, ref CmdDebug p, ref short num)
         {
             short result = 0;
-            p.cmdType = 10;
+            p.cmdType = CmdDebug.CT_GET;
             p.cmdName = "BLE_GROUP_NUM";
             ushort nID = 0x03;
             ushort nRegAdr = 0x26c;
@@ -250,7 +250,7 @@ namespace LANNOTRA
         public static short SetBLE_Group_Num(CIO io, ref CmdDebug p, short num)
         {
             short result = 0;
-            p.cmdType = 11;
+            p.cmdType = CmdDebug.CT_SET;
             p.cmdName = "BLE_GROUP_NUM";
             ushort nRegAdr = 0x26c;
 
@@ -263,7 +263,7 @@ namespace LANNOTRA
         public static short GetBLE_FR_Power(CIO io, ref CmdDebug p, ref short pw)
         {
             short result = 0;
-            p.cmdType = 10;
+            p.cmdType = CmdDebug.CT_GET;
             p.cmdName = "BLE_RF_POWER";
             ushort nID = 0x03;
             ushort nRegAdr = 0x26d;
@@ -282,7 +282,7 @@ namespace LANNOTRA
         public static short SetBLE_FR_Power(CIO io, ref CmdDebug p, short pw)
         {
             short result = 0;
-            p.cmdType = 11;
+            p.cmdType = CmdDebug.CT_SET;
             p.cmdName = "BLE_RF_POWER";
             ushort nRegAdr = 0x26d;
 
@@ -299,7 +299,7 @@ namespace LANNOTRA
         public static short UpdateBLE_Config(CIO io, ref CmdDebug p)
         {
             short result = 0;
-            p.cmdType = 11;
+            p.cmdType = CmdDebug.CT_SET;
             p.cmdName = "REFRESH_BLE_MASTER";
             ushort nID = 0x26e;
             short data = 1;

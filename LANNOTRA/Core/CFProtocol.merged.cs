@@ -411,7 +411,7 @@ namespace LANNOTRA
             short num = 0;
             short returnedLength = 0;
             short responseTime = 0;
-            p.cmdType = 11;
+            p.cmdType = CmdDebug.CT_SET;
             p.cmdName = string.Format("CH{0}_PRESET_COUNTER", chIndex);
             switch (io.useProtocol)
             {
@@ -515,7 +515,7 @@ namespace LANNOTRA
             string entry = "";
             string rec = "";
             string mStrIn = "";
-            p.cmdType = 10;
+            p.cmdType = CmdDebug.CT_GET;
             p.cmdName = string.Format("CH{0}_PRESET_COUNTER", chIndex);
             string cmdName = p.cmdName;
             if (io.useProtocol < 1)
@@ -642,7 +642,7 @@ namespace LANNOTRA
             short num = 0;
             short returnedLength = 0;
             short responseTime = 0;
-            p.cmdType = 11;
+            p.cmdType = CmdDebug.CT_SET;
             p.cmdName = string.Format("CH{0}_MAX_COUNTER", chIndex);
             switch (io.useProtocol)
             {
@@ -733,7 +733,7 @@ namespace LANNOTRA
             string entry = "";
             string rec = "";
             string mStrIn = "";
-            p.cmdType = 10;
+            p.cmdType = CmdDebug.CT_GET;
             p.cmdName = string.Format("CH{0}_MAX_COUNTER", chIndex);
             string cmdName = string.Format("CH{0}_MAX_COUNTER", chIndex);
             if (io.useProtocol < 1)
@@ -845,7 +845,7 @@ namespace LANNOTRA
             string entry = "";
             string rec = "";
             string mStrIn = "";
-            p.cmdType = 10;
+            p.cmdType = CmdDebug.CT_GET;
             p.cmdName = "CF_ALARM_MODE";
             string cmdName = "CF_ALARM_MODE";
             if (io.useProtocol < 1)
@@ -1095,7 +1095,7 @@ namespace LANNOTRA
             string entry = "";
             string rec = "";
             string mStrIn = "";
-            p.cmdType = 10;
+            p.cmdType = CmdDebug.CT_GET;
             p.cmdName = string.Format("CH{0}_CF_ALARM_VALUE", chIndex);
             string cmdName = p.cmdName;
             if (io.useProtocol < 1)
@@ -1329,7 +1329,7 @@ namespace LANNOTRA
                                     break;
                             }
                             p.cmd = mStrIn;
-                            p.cmdType = 11;
+                            p.cmdType = CmdDebug.CT_SET;
                             p.cmdName = "CH0_CF_ALARM_STATUS";
                             if (io.hasOfflineCmdList && (!io.module.remote8K))
                             {
@@ -1355,7 +1355,7 @@ namespace LANNOTRA
                             // overwritten by the second, so only the CH1 result is returned.
                             System.Threading.Thread.Sleep(10);
                             p.cmd = mStrIn2;
-                            p.cmdType = 11;
+                            p.cmdType = CmdDebug.CT_SET;
                             p.cmdName = "CH1_CF_ALARM_STATUS";
                             if (io.hasOfflineCmdList && (!io.module.remote8K))
                             {
@@ -1395,7 +1395,7 @@ namespace LANNOTRA
                                 mStrIn = String.Format("@{0:X2}EAL", io.netAddress);
                             }
                             p.cmd = mStrIn;
-                            p.cmdType = 11;
+                            p.cmdType = CmdDebug.CT_SET;
                             p.cmdName = "CH0_CF_ALARM_STATUS";
                             if (io.hasOfflineCmdList && (!io.module.remote8K))
                             {
@@ -1446,7 +1446,7 @@ namespace LANNOTRA
                                 break;
                         }
                         p.cmd = mStrIn;
-                        p.cmdType = 11;
+                        p.cmdType = CmdDebug.CT_SET;
                         p.cmdName = "CH0_CF_ALARM_STATUS";
                         if (io.hasOfflineCmdList && (!io.module.remote8K))
                         {
@@ -1470,7 +1470,7 @@ namespace LANNOTRA
                         }
                         System.Threading.Thread.Sleep(10);
                         p.cmd = mStrIn2;
-                        p.cmdType = 11;
+                        p.cmdType = CmdDebug.CT_SET;
                         p.cmdName = "CH1_CF_ALARM_STATUS";
                         if (io.hasOfflineCmdList && (!io.module.remote8K))
                         {
@@ -1508,7 +1508,7 @@ namespace LANNOTRA
                             mStrIn = String.Format("@{0:X2}S{1:X1}EAL", io.netAddress, io.slotLocate);
                         }
                         p.cmd = mStrIn;
-                        p.cmdType = 11;
+                        p.cmdType = CmdDebug.CT_SET;
                         p.cmdName = "CH0_CF_ALARM_STATUS";
                         if (io.hasOfflineCmdList && (!io.module.remote8K))
                         {
@@ -1539,7 +1539,7 @@ namespace LANNOTRA
                     {
                         ushort commandAddr = 0;
                         ushort startAddrt = 0;
-                        p.cmdType = 11;
+                        p.cmdType = CmdDebug.CT_SET;
                         p.cmdName = "CF_ALARM_MODE_STATUS";
                         if (!ModbusTable.GetModbus(io, ref p, ref commandAddr, ref startAddrt))
                         {
@@ -1585,7 +1585,7 @@ namespace LANNOTRA
                         short coilCount = 2;
                         short outBitsNum = 1;
                         byte[] outBits = new byte[1];
-                        p.cmdType = 11;
+                        p.cmdType = CmdDebug.CT_SET;
                         if (mode == 0)
                         {
                             outBits[0] = status;
@@ -1981,7 +1981,7 @@ namespace LANNOTRA
             short num = 0;
             short returnedLength = 0;
             short responseTime = 0;
-            p.cmdType = 11;
+            p.cmdType = CmdDebug.CT_SET;
             if (chIndex == -1)
             {
                 p.cmdName = "COUNTER_ENABLE_STATUS";
@@ -2117,7 +2117,7 @@ namespace LANNOTRA
             string entry = "";
             string rec = "";
             string mStrIn = "";
-            p.cmdType = 10;
+            p.cmdType = CmdDebug.CT_GET;
             if (chIndex == -1)
             {
                 p.cmdName = "COUNTER_ENABLE_STATUS";
@@ -2360,7 +2360,7 @@ namespace LANNOTRA
             short num = 0;
             short returnedLength = 0;
             short responseTime = 0;
-            p.cmdType = 11;
+            p.cmdType = CmdDebug.CT_SET;
             p.cmdName = "INPUT_SIGNAL";
             switch (io.useProtocol)
             {
@@ -2483,7 +2483,7 @@ namespace LANNOTRA
             int idx = -1;
             string entry = "";
             string rec = "";
-            p.cmdType = 10;
+            p.cmdType = CmdDebug.CT_GET;
             p.cmdName = "INPUT_SIGNAL";
             string mStrIn;
             if (io.useProtocol < 1)
@@ -2670,7 +2670,7 @@ namespace LANNOTRA
             short returnedLength = 0;
             short responseTime = 0;
             short tenths = 0;
-            p.cmdType = 11;
+            p.cmdType = CmdDebug.CT_SET;
             p.cmdName = Var.HiLoStr[hilo] + "TRIGGER_LEVEL_VOLTAGE";
             // The level is sent in tenths of a volt and truncated, so 2.35 becomes 23 and is
             // written as the two decimal digits "23". A level above 5.0 V returns 20 and a
@@ -2781,7 +2781,7 @@ namespace LANNOTRA
             int idx = -1;
             string entry = "";
             string rec = "";
-            p.cmdType = 10;
+            p.cmdType = CmdDebug.CT_GET;
             p.cmdName = Var.HiLoStr[hilo] + "TRIGGER_LEVEL_VOLTAGE";
             string mStrIn;
             if (io.useProtocol < 1)
@@ -2925,7 +2925,7 @@ namespace LANNOTRA
             short ret = 0;
             short returnedLength = 0;
             short responseTime = 0;
-            p.cmdType = 11;
+            p.cmdType = CmdDebug.CT_SET;
             p.cmdName = Var.HiLoStr[hilo] + "SIGNAL_WIDTH";
             switch (io.useProtocol)
             {
@@ -3026,7 +3026,7 @@ namespace LANNOTRA
             int idx = -1;
             string entry = "";
             string rec = "";
-            p.cmdType = 10;
+            p.cmdType = CmdDebug.CT_GET;
             p.cmdName = Var.HiLoStr[hilo] + "SIGNAL_WIDTH";
             string mStrIn;
             if (io.useProtocol < 1)
@@ -3169,7 +3169,7 @@ namespace LANNOTRA
             short num = 0;
             short returnedLength = 0;
             short responseTime = 0;
-            p.cmdType = 11;
+            p.cmdType = CmdDebug.CT_SET;
             p.cmdName = "GATE_MODE";
             switch (io.useProtocol)
             {
@@ -3255,7 +3255,7 @@ namespace LANNOTRA
             string[] modeNames = new string[] { "Low Active", "High Active", "None" };
             string cmdName = "";
             string idstr = "";
-            p.cmdType = 10;
+            p.cmdType = CmdDebug.CT_GET;
             p.cmdName = "GATE_MODE";
             string mStrIn;
             string rec;
@@ -3368,7 +3368,7 @@ namespace LANNOTRA
             short num = 0;
             short returnedLength = 0;
             short responseTime = 0;
-            p.cmdType = 11;
+            p.cmdType = CmdDebug.CT_SET;
             p.cmdName = "LOW_PASS_FILTER_ENABLE_STATUS";
             switch (io.useProtocol)
             {
@@ -3492,7 +3492,7 @@ namespace LANNOTRA
             int idx = -1;
             string cmdName = "";
             string idstr = "";
-            p.cmdType = 10;
+            p.cmdType = CmdDebug.CT_GET;
             p.cmdName = "LOW_PASS_FILTER_ENABLE_STATUS";
             string mStrIn;
             string rec;
@@ -3641,7 +3641,7 @@ namespace LANNOTRA
             short num;
             short returnedLength = 0;
             short responseTime = 0;
-            p.cmdType = 11;
+            p.cmdType = CmdDebug.CT_SET;
             p.cmdName = "FREQ_GATE_TIME";
             switch (io.useProtocol)
             {
@@ -3699,7 +3699,7 @@ namespace LANNOTRA
             short num = 0;
             short returnedLength = 0;
             short responseTime = 0;
-            p.cmdType = 10;
+            p.cmdType = CmdDebug.CT_GET;
             p.cmdName = "FREQ_GATE_TIME";
             if (io.useProtocol >= 1)
             {
@@ -3755,7 +3755,7 @@ namespace LANNOTRA
             short num = 0;
             short returnedLength = 0;
             short responseTime = 0;
-            p.cmdType = 11;
+            p.cmdType = CmdDebug.CT_SET;
             p.cmdName = "LED_MODE";
             switch (io.useProtocol)
             {
@@ -3846,7 +3846,7 @@ namespace LANNOTRA
             // mode indexes these three labels, so it must be 0, 1 or 2.
             string[] modeNames = new string[] { "Show CH:0", "Show CH:1", "Host Control" };
             string rec = "";
-            p.cmdType = 10;
+            p.cmdType = CmdDebug.CT_GET;
             p.cmdName = "LED_MODE";
             string mStrIn;
             if (io.useProtocol < 1)
@@ -3947,7 +3947,7 @@ namespace LANNOTRA
             short num = 0;
             short returnedLength = 0;
             short responseTime = 0;
-            p.cmdType = 11;
+            p.cmdType = CmdDebug.CT_SET;
             p.cmdName = "LED_DATA";
             switch (io.useProtocol)
             {
@@ -3992,7 +3992,7 @@ namespace LANNOTRA
             short num = 0;
             short returnedLength = 0;
             short responseTime = 0;
-            p.cmdType = 11;
+            p.cmdType = CmdDebug.CT_SET;
             p.cmdName = "FREQ_MODE";
             switch (io.useProtocol)
             {
@@ -4081,7 +4081,7 @@ namespace LANNOTRA
             int idx = -1;
             string cmdName = "";
             string rec = "";
-            p.cmdType = 10;
+            p.cmdType = CmdDebug.CT_GET;
             p.cmdName = "FREQ_MODE";
             switch (io.useProtocol)
             {
@@ -4203,7 +4203,7 @@ namespace LANNOTRA
             short num = 0;
             short returnedLength = 0;
             short responseTime = 0;
-            p.cmdType = 11;
+            p.cmdType = CmdDebug.CT_SET;
             p.cmdName = "FREQ_TIMEOUT";
             switch (io.useProtocol)
             {
@@ -4286,7 +4286,7 @@ namespace LANNOTRA
             int idx = -1;
             string cmdName = "";
             string rec = "";
-            p.cmdType = 10;
+            p.cmdType = CmdDebug.CT_GET;
             p.cmdName = "FREQ_TIMEOUT";
             switch (io.useProtocol)
             {
@@ -4405,7 +4405,7 @@ namespace LANNOTRA
             short num = 0;
             short returnedLength = 0;
             short responseTime = 0;
-            p.cmdType = 11;
+            p.cmdType = CmdDebug.CT_SET;
             p.cmdName = "CF_XOR";
             switch (io.useProtocol)
             {
@@ -4492,7 +4492,7 @@ namespace LANNOTRA
             int idx = -1;
             string cmdName = "";
             string rec = "";
-            p.cmdType = 10;
+            p.cmdType = CmdDebug.CT_GET;
             p.cmdName = "CF_XOR";
             switch (io.useProtocol)
             {
@@ -4612,7 +4612,7 @@ namespace LANNOTRA
             short num = 0;
             short returnedLength = 0;
             short responseTime = 0;
-            p.cmdType = 11;
+            p.cmdType = CmdDebug.CT_SET;
             p.cmdName = "STOP_ON_OVERFLOW";
             switch (io.useProtocol)
             {
@@ -4699,7 +4699,7 @@ namespace LANNOTRA
             int idx = -1;
             string cmdName = "";
             string rec = "";
-            p.cmdType = 10;
+            p.cmdType = CmdDebug.CT_GET;
             p.cmdName = "STOP_ON_OVERFLOW";
             switch (io.useProtocol)
             {
@@ -4819,7 +4819,7 @@ namespace LANNOTRA
             short ret = 0;
             short returnedLength = 0;
             short responseTime = 0;
-            p.cmdType = 11;
+            p.cmdType = CmdDebug.CT_SET;
             p.cmdName = "CH" + chIndex.ToString() + "_LOW_PASS_FILTER";
             switch (io.useProtocol)
             {
@@ -4920,7 +4920,7 @@ namespace LANNOTRA
             short num = 0;
             int idx = -1;
             string rec = "";
-            p.cmdType = 10;
+            p.cmdType = CmdDebug.CT_GET;
             p.cmdName = Var.CHStr(chIndex) + "LOW_PASS_FILTER";
             string cmdName = Var.CHStr(chIndex) + "LOW_PASS_FILTER";
             switch (io.useProtocol)
@@ -5302,7 +5302,7 @@ namespace LANNOTRA
             short num = 0;
             short returnedLength = 0;
             short responseTime = 0;
-            p.cmdType = 11;
+            p.cmdType = CmdDebug.CT_SET;
             p.cmdName = "BATTERY_BACKUP_STATUS";
             switch (io.useProtocol)
             {
@@ -5384,7 +5384,7 @@ namespace LANNOTRA
             int idx = -1;
             string cmdName = "";
             string rec = "";
-            p.cmdType = 10;
+            p.cmdType = CmdDebug.CT_GET;
             p.cmdName = "BATTERY_BACKUP_STATUS";
             switch (io.useProtocol)
             {
@@ -5583,7 +5583,7 @@ namespace LANNOTRA
             short respTime = 0;
 
             p = new CmdDebug("");
-            p.cmdType = 11;
+            p.cmdType = CmdDebug.CT_SET;
             p.cmdName = String.Format("En_Float_Freq");
 
             switch (io.useProtocol)
@@ -5629,7 +5629,7 @@ namespace LANNOTRA
             short respTime = 0;
 
             p = new CmdDebug("");
-            p.cmdType = 10;
+            p.cmdType = CmdDebug.CT_GET;
             p.cmdName = String.Format("En_Float_Freq");
 
             switch (io.useProtocol)
@@ -5673,7 +5673,7 @@ namespace LANNOTRA
             short ret = 0;
             short respTime = 0;
 
-            p.cmdType = 11;
+            p.cmdType = CmdDebug.CT_SET;
             p.cmdName = "CF_ALARM_MODE";
 
             switch (io.useProtocol)
@@ -5763,7 +5763,7 @@ namespace LANNOTRA
             short respTime = 0;
 
             p = new CmdDebug("");
-            p.cmdType = 11;
+            p.cmdType = CmdDebug.CT_SET;
             p.cmdName = String.Format("CH{0}_CF_ALARM_VALUE", chIndex);
 
             switch (io.useProtocol)
@@ -5871,7 +5871,7 @@ namespace LANNOTRA
             short ret = 0;
             short respTime = 0;
             
-            p.cmdType = 10;
+            p.cmdType = CmdDebug.CT_GET;
             p.cmdName = "LED_DATA";
 
             switch (io.useProtocol)
@@ -5969,7 +5969,7 @@ namespace LANNOTRA
             short respTime = 0;
 
 
-            p.cmdType = 11;
+            p.cmdType = CmdDebug.CT_SET;
             p.cmdName = Var.CHStr(chIndex) + "ENCODER_MODE";
 
             switch (io.useProtocol)
@@ -6034,7 +6034,7 @@ namespace LANNOTRA
             short size = 0;
             short ret = 0;
             short respTime = 0;
-            p.cmdType = 10;
+            p.cmdType = CmdDebug.CT_GET;
             switch (io.useProtocol)
             {
                 case -1:

@@ -2283,7 +2283,7 @@ namespace LANNOTRA
                                     // command.
                                     string tCmd = OffLineIO.ToDCON(item, tIO);
                                     myCmd.cmd = tCmd;
-                                    myCmd.cmdType = 11;
+                                    myCmd.cmdType = CmdDebug.CT_SET;
 
                                     tIO.doDCONCmd(myCmd, ref TT, item, ref strValue, ref status);
                                     dconCount++;

@@ -22,7 +22,7 @@ namespace LANNOTRA
             {
                 cmd = 0;
             }
-            p.cmdType = 11;
+            p.cmdType = CmdDebug.CT_SET;
             returnCode = DALI_SendRec(io, ref p, daliAddr, cmd, ref daliResp, ref respStatus, ref wT, ref respStatusDesc);
             return returnCode;
         }
@@ -45,7 +45,7 @@ namespace LANNOTRA
             {
                 cmd = 16;
             }
-            p.cmdType = 11;
+            p.cmdType = CmdDebug.CT_SET;
             returnCode = DALI_SendRec(io, ref p, daliAddr, cmd, ref daliResp, ref respStatus, ref wT, ref respStatusDesc);
             return returnCode;
         }
@@ -76,7 +76,7 @@ namespace LANNOTRA
             DALI_ToDTR(io, ref p, level);
             // The DTR step's return code is not checked, so only this second send decides the
             // result.
-            p.cmdType = 11;
+            p.cmdType = CmdDebug.CT_SET;
             returnCode = DALI_SendRec(io, ref p, daliAddr, cmd, ref daliResp, ref respStatus, ref wT, ref respStatusDesc);
             return returnCode;
         }
@@ -92,7 +92,7 @@ namespace LANNOTRA
             Int64 wT = 0;
             Int16 respStatus = -1;
             String respStatusDesc = String.Empty;
-            p.cmdType = 10;
+            p.cmdType = CmdDebug.CT_GET;
             returnCode = DALI_SendRec(io, ref p, daliAddr, cmd, ref daliResp, ref respStatus, ref wT, ref respStatusDesc);
             // level is written only on success, so on failure the caller's value stays as it was.
             // The other Get*Level methods follow the same rule.
@@ -113,7 +113,7 @@ namespace LANNOTRA
             Int64 wT = 0;
             Int16 respStatus = -1;
             String respStatusDesc = String.Empty;
-            p.cmdType = 10;
+            p.cmdType = CmdDebug.CT_GET;
             returnCode = DALI_SendRec(io, ref p, daliAddr, cmd, ref daliResp, ref respStatus, ref wT, ref respStatusDesc);
             if (returnCode == 0)
             {
@@ -132,7 +132,7 @@ namespace LANNOTRA
             Int64 wT = 0;
             Int16 respStatus = -1;
             String respStatusDesc = String.Empty;
-            p.cmdType = 10;
+            p.cmdType = CmdDebug.CT_GET;
             returnCode = DALI_SendRec(io, ref p, daliAddr, cmd, ref daliResp, ref respStatus, ref wT, ref respStatusDesc);
             if (returnCode == 0)
             {
@@ -151,7 +151,7 @@ namespace LANNOTRA
             Int64 wT = 0;
             Int16 respStatus = -1;
             String respStatusDesc = String.Empty;
-            p.cmdType = 10;
+            p.cmdType = CmdDebug.CT_GET;
             returnCode = DALI_SendRec(io, ref p, daliAddr, cmd, ref daliResp, ref respStatus, ref wT, ref respStatusDesc);
             if (returnCode == 0)
             {
@@ -170,7 +170,7 @@ namespace LANNOTRA
             Int64 wT = 0;
             Int16 respStatus = -1;
             String respStatusDesc = String.Empty;
-            p.cmdType = 10;
+            p.cmdType = CmdDebug.CT_GET;
             returnCode = DALI_SendRec(io, ref p, daliAddr, cmd, ref daliResp, ref respStatus, ref wT, ref respStatusDesc);
             if (returnCode == 0)
             {
@@ -203,7 +203,7 @@ namespace LANNOTRA
             returnCode = -1;
             // 將要設定的值寫入暫存器
             DALI_ToDTR(io, ref p, maxLevel);
-            p.cmdType = 11;
+            p.cmdType = CmdDebug.CT_SET;
             returnCode = DALI_SendRec(io, ref p, daliAddr, cmd, ref daliResp, ref respStatus, ref wT, ref respStatusDesc);
             return returnCode;
         }
@@ -231,7 +231,7 @@ namespace LANNOTRA
             returnCode = -1;
             // 將要設定的值寫入暫存器
             DALI_ToDTR(io, ref p, minLevel);
-            p.cmdType = 11;
+            p.cmdType = CmdDebug.CT_SET;
             returnCode = DALI_SendRec(io, ref p, daliAddr, cmd, ref daliResp, ref respStatus, ref wT, ref respStatusDesc);
             return returnCode;
         }
@@ -259,7 +259,7 @@ namespace LANNOTRA
             returnCode = -1;
             // 將要設定的值寫入暫存器
             DALI_ToDTR(io, ref p, level);
-            p.cmdType = 11;
+            p.cmdType = CmdDebug.CT_SET;
             returnCode = DALI_SendRec(io, ref p, daliAddr, cmd, ref daliResp, ref respStatus, ref wT, ref respStatusDesc);
             return returnCode;
         }
@@ -287,7 +287,7 @@ namespace LANNOTRA
             returnCode = -1;
             // 將要設定的值寫入暫存器
             DALI_ToDTR(io, ref p, level);
-            p.cmdType = 11;
+            p.cmdType = CmdDebug.CT_SET;
             returnCode = DALI_SendRec(io, ref p, daliAddr, cmd, ref daliResp, ref respStatus, ref wT, ref respStatusDesc);
             return returnCode;
         }
@@ -316,7 +316,7 @@ namespace LANNOTRA
             returnCode = -1;
             // 將要設定的值寫入暫存器
             DALI_ToDTR(io, ref p, (Int16)(time & 15));
-            p.cmdType = 11;
+            p.cmdType = CmdDebug.CT_SET;
             returnCode = DALI_SendRec(io, ref p, daliAddr, cmd, ref daliResp, ref respStatus, ref wT, ref respStatusDesc);
             return returnCode;
         }
@@ -346,7 +346,7 @@ namespace LANNOTRA
             returnCode = -1;
             // 將要設定的值寫入暫存器
             DALI_ToDTR(io, ref p, (Int16)(rate & 15));
-            p.cmdType = 11;
+            p.cmdType = CmdDebug.CT_SET;
             returnCode = DALI_SendRec(io, ref p, daliAddr, cmd, ref daliResp, ref respStatus, ref wT, ref respStatusDesc);
             return returnCode;
         }
@@ -376,7 +376,7 @@ namespace LANNOTRA
             returnCode = -1;
             // 將要設定的值寫入暫存器
             DALI_ToDTR(io, ref p, level);
-            p.cmdType = 11;
+            p.cmdType = CmdDebug.CT_SET;
             returnCode = DALI_SendRec(io, ref p, daliAddr, cmd, ref daliResp, ref respStatus, ref wT, ref respStatusDesc);
             return returnCode;
         }
@@ -394,7 +394,7 @@ namespace LANNOTRA
             Int64 wT = 0;
             Int16 respStatus = -1;
             String respStatusDesc = String.Empty;
-            p.cmdType = 10;
+            p.cmdType = CmdDebug.CT_GET;
             returnCode = DALI_SendRec(io, ref p, daliAddr, cmd, ref daliResp, ref respStatus, ref wT, ref respStatusDesc);
             if (returnCode == 0)
             {
@@ -415,7 +415,7 @@ namespace LANNOTRA
             cmd = (Int16)(80 + seceneIndex);
             daliAddr = address;
             returnCode = -1;
-            p.cmdType = 11;
+            p.cmdType = CmdDebug.CT_SET;
             returnCode = DALI_SendRec(io, ref p, daliAddr, cmd, ref daliResp, ref respStatus, ref wT, ref respStatusDesc);
             return returnCode;
         }
@@ -440,7 +440,7 @@ namespace LANNOTRA
             String respStatusDesc = String.Empty;
             Byte[] bitArry = new Byte[8];
 
-            p.cmdType = 10;
+            p.cmdType = CmdDebug.CT_GET;
             returnCode = DALI_SendRec(io, ref p, daliAddr, cmd, ref daliResp, ref respStatus, ref wT, ref respStatusDesc);
             if (returnCode == 0)
             {
@@ -470,7 +470,7 @@ namespace LANNOTRA
             Int64 wT = 0;
             Int16 respStatus = -1;
             String respStatusDesc = String.Empty;
-            p.cmdType = 10;
+            p.cmdType = CmdDebug.CT_GET;
             returnCode = DALI_SendRec(io, ref p, daliAddr, cmd, ref daliResp, ref respStatus, ref wT, ref respStatusDesc);
             if (returnCode == 0)
             {
@@ -493,7 +493,7 @@ namespace LANNOTRA
             cmd = (Int16)(112 + removeOutGroupIndex);
             daliAddr = removeOutAddr;
             returnCode = -1;
-            p.cmdType = 11;
+            p.cmdType = CmdDebug.CT_SET;
             returnCode = DALI_SendRec(io, ref p, daliAddr, cmd, ref daliResp, ref respStatus, ref wT, ref respStatusDesc);
             return returnCode;
         }
@@ -525,11 +525,11 @@ namespace LANNOTRA
             daliAddr = querryAddress;
 
             returnCode = -1;
-            p.cmdType = 11;
+            p.cmdType = CmdDebug.CT_SET;
             returnCode = DALI_SendRec(io, ref p, daliAddr, cmdL, ref daliResp, ref respStatus, ref wT, ref respStatusDesc);
             daliRespL = daliResp;
 
-            p.cmdType = 11;
+            p.cmdType = CmdDebug.CT_SET;
             // returnCode is overwritten here, so only the second send's code is returned.
             returnCode = DALI_SendRec(io, ref p, daliAddr, cmdH, ref daliResp, ref respStatus, ref wT, ref respStatusDesc);
             daliRespH = daliResp;
@@ -583,7 +583,7 @@ namespace LANNOTRA
 
 
 
-            p.cmdType = 11;
+            p.cmdType = CmdDebug.CT_SET;
             desc = p.cmdName;
             if (daliAddr == 255)
             {
@@ -613,7 +613,7 @@ namespace LANNOTRA
             {
                 while ((pt.GetTicks() - st) < io.useTimeout)
                 {
-                    p.cmdType = 10;
+                    p.cmdType = CmdDebug.CT_GET;
                     // The poll always reads index 0, even when the command went out on index 1.
                     statusCode = (Int16)GetDaliRespAndStatus(io, ref tmpDbg, 0, ref daliResp, ref respStatus);
                     if (statusCode == 0)
@@ -650,7 +650,7 @@ namespace LANNOTRA
             Int16 slot = 0;
             Int16 responseTime = 0;
 
-            p.cmdType = 10;
+            p.cmdType = CmdDebug.CT_GET;
             switch (io.useProtocol)
             {
                 case (-1):   //DCON protocol
@@ -722,7 +722,7 @@ namespace LANNOTRA
             Int16 responseTime = 0;
 
 
-            p.cmdType = 10;
+            p.cmdType = CmdDebug.CT_GET;
             switch (io.useProtocol)
             {
                 case (-1):   //DCON protocol
@@ -791,7 +791,7 @@ namespace LANNOTRA
             Int16 slot = 0;
             Int16 responseTime = 0;
 
-            p.cmdType = 10;
+            p.cmdType = CmdDebug.CT_GET;
             switch (io.useProtocol)
             {
                 case (-1):   //DCON protocol
@@ -857,7 +857,7 @@ namespace LANNOTRA
             Int16 slot = 0;
             Int16 responseTime = 0;
 
-            p.cmdType = 10;
+            p.cmdType = CmdDebug.CT_GET;
 
 
             switch (io.useProtocol)
@@ -917,7 +917,7 @@ namespace LANNOTRA
             Int16 slot = 0;
             Int16 responseTime = 0;
 
-            p.cmdType = 10;
+            p.cmdType = CmdDebug.CT_GET;
 
             switch (io.useProtocol)
             {
@@ -986,7 +986,7 @@ namespace LANNOTRA
             Int16 responseTime = 0;
 
 
-            p.cmdType = 11;
+            p.cmdType = CmdDebug.CT_SET;
             switch (io.useProtocol)
             {
                 case (-1):   //DCON protocol
@@ -1052,7 +1052,7 @@ namespace LANNOTRA
             // half and 32–63 from the other.
             Byte[] map = new byte[32];
 
-            p.cmdType = 10;
+            p.cmdType = CmdDebug.CT_GET;
             switch (io.useProtocol)
             {
                 case (-1):   //DCON protocol
@@ -1143,7 +1143,7 @@ namespace LANNOTRA
             Int16 slot = 0;
             Int16 responseTime = 0;
 
-            p.cmdType = 10;
+            p.cmdType = CmdDebug.CT_GET;
             switch (io.useProtocol)
             {
                 case (-1):   //DCON protocol
@@ -1209,7 +1209,7 @@ namespace LANNOTRA
             Int16 slot = 0;
             Int16 responseTime = 0;
 
-            p.cmdType = 11;
+            p.cmdType = CmdDebug.CT_SET;
 
             switch (io.useProtocol)
             {
@@ -1280,7 +1280,7 @@ namespace LANNOTRA
             // command in any other way.
             if (seceneIndex > 16 || seceneIndex < 0) cmdByte = 16;
 
-            p.cmdType = 11;
+            p.cmdType = CmdDebug.CT_SET;
             returnStatus = DALI_SendRec(io, ref p, devAddr, cmdByte, ref daliResp, ref respStatus, ref longTime, ref respStatusDesc);
 
             // The pause after reset gives the device time before the next command.
@@ -1301,7 +1301,7 @@ namespace LANNOTRA
             string respStatusDesc = String.Empty;
 
 
-            p.cmdType = 10;
+            p.cmdType = CmdDebug.CT_GET;
             returnStatus = DALI_SendRec(io, ref p, devAddr, cmdByte, ref daliResp, ref respStatus, ref longTime, ref respStatusDesc);
             if (returnStatus == 0)
             {
@@ -1327,7 +1327,7 @@ namespace LANNOTRA
             short respStatus = -1;
             string respStatusDesc = String.Empty;
 
-            p.cmdType = 11;
+            p.cmdType = CmdDebug.CT_SET;
             returnStatus = DALI_SendRec(io, ref p, devAddr, cmdByte, ref daliResp, ref respStatus, ref longTime, ref respStatusDesc);
 
             return returnStatus;
@@ -1364,7 +1364,7 @@ namespace LANNOTRA
             short respStatus = -1;
             string respStatusDesc = String.Empty;
 
-            p.cmdType = 11;
+            p.cmdType = CmdDebug.CT_SET;
             returnStatus = DALI_LampSendRec(io, ref p, devAddr, powerCmd, ref daliResp, ref respStatus, ref longTime, ref respStatusDesc);
 
             return returnStatus;
@@ -1398,7 +1398,7 @@ namespace LANNOTRA
             short returnStatus = -1;
 
 
-            p.cmdType = 11;
+            p.cmdType = CmdDebug.CT_SET;
 
             short sndReturnStatus = SendDaliCmd(io, ref p1, daliAddr, daliCmd, (short)0);
 
@@ -1410,7 +1410,7 @@ namespace LANNOTRA
                 while ((timer.GetTicks() - timeStart) < io.useTimeout)
                 {
                     //-------------------Check Execute Status------------------------
-                    p.cmdType = 10;
+                    p.cmdType = CmdDebug.CT_GET;
                     returnStatus = GetDaliRespAndStatus(io, ref p1, (short)0, ref daliResp, ref respStatus);
 
                     if (returnStatus == 0)
@@ -1449,7 +1449,7 @@ namespace LANNOTRA
 
             short checkTimes = 0;
 
-            p.cmdType = 11;
+            p.cmdType = CmdDebug.CT_SET;
             returnStatus = DALI_SendRec(io,ref p, devAddr, cmdByte, ref daliResp, ref respStatus, ref longTime, ref respStatusDesc);
 
             // The pause after writing the DTR comes before the next command, which reads the DTR
@@ -1466,7 +1466,7 @@ namespace LANNOTRA
             short tempB = 0;
             short tempD = 0;
             short callMethodResult = 0;
-            p.cmdType = 11;
+            p.cmdType = CmdDebug.CT_SET;
 
 
             switch (io.useProtocol)

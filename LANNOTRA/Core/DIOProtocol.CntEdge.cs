@@ -12,7 +12,7 @@ namespace LANNOTRA
         /// </summary>
         public static short Get_DICnt_Edge(CIO io, ref CmdDebug p, ref uint edge)
         {
-            p.cmdType = 10;
+            p.cmdType = CmdDebug.CT_GET;
             string description = string.Empty;
             p.cmdName = "CNT_EDGE";
             ushort offset = 0x1; 

@@ -656,7 +656,7 @@ namespace LANNOTRA
         public static Int16 GetDIChShortCircuitAlarmConig(CIO io, ref CmdDebug p, ref UInt32 val, byte[] bitArr)
         {
             Int16 ret = 0, Tout = 0, Delay = 0;
-            p.cmdType = 10;
+            p.cmdType = CmdDebug.CT_GET;
             int cmdIDX = -1;
             string descr = "", comd = "", cmdStr = "";
             p.cmdName = ("DI_SHORT_CIRCUIT_ALARM_CONFIG");
@@ -759,7 +759,7 @@ namespace LANNOTRA
         public static Int16 SetDIChShortCircuitAlarmConig(CIO io, ref CmdDebug p, Int16 status)
         {
             Int16 S = 0, Delay = 0, ret = 0;
-            p.cmdType = 11;
+            p.cmdType = CmdDebug.CT_SET;
             p.cmdName = ("DI_SHORT_CIRCUIT_ALARM_CONFIG");
             switch (io.useProtocol)
             {

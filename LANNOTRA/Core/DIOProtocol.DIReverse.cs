@@ -35,14 +35,14 @@ namespace LANNOTRA
 					{
 						// The cmdType differs by module type: 11 for DCON modules with an MCU and
 						// 1 for the rest. It is set before SetDIOConfig, which receives p.
-						if (io.module.dconMCU) p.cmdType = 11; else p.cmdType = 1;
+						if (io.module.dconMCU) p.cmdType = CmdDebug.CT_SET; else p.cmdType = 1;
 						err = SetDIOConfig(io, ref p);
 					}
 					break;
 				case 3:
 				case 1:
 				case 2:
-					p.cmdType = 11;
+					p.cmdType = CmdDebug.CT_SET;
 					ushort addr = 0;
 					ushort cnt = 0;
 					string str = string.Empty;
@@ -198,7 +198,7 @@ namespace LANNOTRA
             string strZip = string.Empty;
             string strTemp = string.Empty;
 
-            p.cmdType = 10;
+            p.cmdType = CmdDebug.CT_GET;
             
             // Only the DCON protocol values (below 1) are handled; Modbus protocols return 0
             // without changing Flag.
@@ -289,7 +289,7 @@ namespace LANNOTRA
             string str = string.Empty;
 
             string[] DesStr = { "None", "Reversesd" };
-            p.cmdType = 10;
+            p.cmdType = CmdDebug.CT_GET;
             p.cmdName = "DI_REVERSE";
 
             if (io.useProtocol < 1) // DCON
@@ -419,7 +419,7 @@ namespace LANNOTRA
             // dconMCU modules log this as a status change and others as a setup change. This
             // affects how the command is classed, not the bytes sent.
             if(io.module.dconMCU)
-                p.cmdType = 11;
+                p.cmdType = CmdDebug.CT_SET;
             else
                 p.cmdType = 1;     
 

@@ -145,7 +145,7 @@ namespace LANNOTRA
             short recLength = 0;
 
             doSize = toByte(io.module.doCh);
-            p.cmdType = 11;
+            p.cmdType = CmdDebug.CT_SET;
             p.cmdName = "DO_POWER_ON";
             if (io.useProtocol < 1)
             {
@@ -385,7 +385,7 @@ namespace LANNOTRA
             if (io.module.doCh < 8)
                 doSize = 1;
             poweron = 0;
-            p.cmdType = 10;
+            p.cmdType = CmdDebug.CT_GET;
             p.cmdName = "DO_POWER_ON";
             if (io.useProtocol < 1)
             {
@@ -683,7 +683,7 @@ namespace LANNOTRA
             // nDo is the number of bytes that hold doCh bits. The Modbus fallback sends one byte
             // per step of j, so nDo must match the byte count written into the frame.
             nDo = toByte(io.module.doCh);
-            p.cmdType = 11;
+            p.cmdType = CmdDebug.CT_SET;
             p.cmdName = "DO_SAFE_VALUE";
 
             // A useProtocol value below 1 selects the ASCII command protocol. Any other value uses
@@ -924,7 +924,7 @@ namespace LANNOTRA
             if (io.module.doCh < 8)
                 nDo = 1;
             safeValue = 0x0;
-            p.cmdType = 10;
+            p.cmdType = CmdDebug.CT_GET;
             p.cmdName = "DO_SAFE_VALUE";
 
             if (io.useProtocol < 1)

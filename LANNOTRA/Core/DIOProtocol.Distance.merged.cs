@@ -17,7 +17,7 @@ namespace LANNOTRA
             // Index 0 is blank, so mode 0 shows as empty text. Only modes 0 to 3 have an entry in
             // this table.
             string[] modeStr = new string[] { "", "Short", "Medium", "Long" };
-            p.cmdType = 10;
+            p.cmdType = CmdDebug.CT_GET;
             p.cmdName = "DISTANCE_MODE";
             if (io.useProtocol < 1)
             {
@@ -103,7 +103,7 @@ namespace LANNOTRA
         {
             short retNetCode = 0;
             short elapseTime = 0;
-            p.cmdType = 11;
+            p.cmdType = CmdDebug.CT_SET;
             p.cmdName = "DISTANCE_MODE";
             if (io.useProtocol == -1 || io.useProtocol == 0)
             {
@@ -163,7 +163,7 @@ namespace LANNOTRA
             string readStr = string.Empty;
             int index = -1;
             string descr = string.Empty, cmd = string.Empty;
-            p.cmdType = 10;
+            p.cmdType = CmdDebug.CT_GET;
             p.cmdName = "DISTANCE_OFFSET";
             if (io.useProtocol < 1)
             {
@@ -248,7 +248,7 @@ namespace LANNOTRA
         {
             short retNetCode = 0;
             short elapseTime = 0;
-            p.cmdType = 11;
+            p.cmdType = CmdDebug.CT_SET;
             p.cmdName = "DISTANCE_OFFSET";
             if (io.useProtocol == -1 || io.useProtocol == 0)
             {
@@ -312,7 +312,7 @@ namespace LANNOTRA
             string readStr = string.Empty;
             int index = -1;
             string descr = string.Empty, cmd = string.Empty;
-            p.cmdType = 10;
+            p.cmdType = CmdDebug.CT_GET;
             p.cmdName = "MEASURE_PERIOD";
             if (io.useProtocol < 1)
             {
@@ -398,7 +398,7 @@ namespace LANNOTRA
         {
             short retNetCode = 0;
             short elapseTime = 0;
-            p.cmdType = 11;
+            p.cmdType = CmdDebug.CT_SET;
             p.cmdName = "MEASURE_PERIOD";
             if (io.useProtocol == -1 || io.useProtocol == 0)
             {
@@ -461,7 +461,7 @@ namespace LANNOTRA
             string readStr = string.Empty;
             string descr = string.Empty, cmd = string.Empty;
             string[] modeStr = new string[] { "Horizontal", "Vertical" };
-            p.cmdType = 10;
+            p.cmdType = CmdDebug.CT_GET;
             p.cmdName = "ORIENTATION";
             if (io.useProtocol < 1)
             {
@@ -514,7 +514,7 @@ namespace LANNOTRA
             string readStr = string.Empty;
             int index = -1;
             string descr = string.Empty, cmd = string.Empty;
-            p.cmdType = 10;
+            p.cmdType = CmdDebug.CT_GET;
             p.cmdName = "TIME_BUDGET";
             if (io.useProtocol < 1)
             {
@@ -598,7 +598,7 @@ namespace LANNOTRA
         {
             short retNetCode = 0;
             short elapseTime = 0;
-            p.cmdType = 11;
+            p.cmdType = CmdDebug.CT_SET;
             p.cmdName = "TIME_BUDGET";
             if (io.useProtocol == -1 || io.useProtocol == 0)
             {
@@ -657,7 +657,7 @@ namespace LANNOTRA
         {
             short retNetCode = 0;
             short elapseTime = 0;
-            p.cmdType = 11;
+            p.cmdType = CmdDebug.CT_SET;
             p.cmdName = "ROI";
             if (io.useProtocol == -1 || io.useProtocol == 0)
             {
@@ -740,7 +740,7 @@ namespace LANNOTRA
             string tempStr2 = String.Empty;
 
 
-            p.cmdType = 10;
+            p.cmdType = CmdDebug.CT_GET;
             p.cmdName = "ROI";
 
             if (io.useProtocol < 1)

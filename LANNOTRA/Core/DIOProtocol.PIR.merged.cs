@@ -22,7 +22,7 @@ namespace LANNOTRA
             string old_value = String.Empty;
             string old_descr = String.Empty;
 
-            p.cmdType = 10;
+            p.cmdType = CmdDebug.CT_GET;
             p.cmdName = "POWERON_DELAY_TIME";
 
             switch (io.useProtocol)
@@ -184,7 +184,7 @@ namespace LANNOTRA
             byte nibble1 = 0;
             byte nibble2 = 0;
             byte nibble3 = 0;
-            p.cmdType = 11;
+            p.cmdType = CmdDebug.CT_SET;
             p.cmdName = "POWERON_DELAY_TIME";
             // Values above the cap are clamped and not rejected. Negative values pass through
             // unchanged.
@@ -299,7 +299,7 @@ namespace LANNOTRA
             string old_value = String.Empty;
             string old_descr = String.Empty;
 
-            p.cmdType = 10;
+            p.cmdType = CmdDebug.CT_GET;
             p.cmdName = "PIR_ON_DELAY_TIME";
 
             switch (io.useProtocol)
@@ -430,7 +430,7 @@ namespace LANNOTRA
             short response_time = 0x0;
             short code_debug = 0x0;
 
-            p.cmdType = 11;
+            p.cmdType = CmdDebug.CT_SET;
             p.cmdName = "PIR_ON_DELAY_TIME";
 
             switch (io.useProtocol)
@@ -528,7 +528,7 @@ namespace LANNOTRA
             string old_value = String.Empty;
             string old_descr = String.Empty;
 
-            p.cmdType = 10;
+            p.cmdType = CmdDebug.CT_GET;
             p.cmdName = "PIR_SENSITIVITY";
 
             switch (io.useProtocol)
@@ -657,7 +657,7 @@ namespace LANNOTRA
             short response_time = 0x0;
             short code_debug = 0x0;
 
-            p.cmdType = 11;
+            p.cmdType = CmdDebug.CT_SET;
             p.cmdName = "PIR_SENSITIVITY";
 
             switch (io.useProtocol)
@@ -752,7 +752,7 @@ namespace LANNOTRA
             string old_value = String.Empty;
             string old_descr = String.Empty;
 
-            p.cmdType = 10;
+            p.cmdType = CmdDebug.CT_GET;
             p.cmdName = "PIR_LUMINANCE";
 
             switch (io.useProtocol)
@@ -884,7 +884,7 @@ namespace LANNOTRA
             short response_time = 0x0;
             short code_debug = 0x0;
 
-            p.cmdType = 11;
+            p.cmdType = CmdDebug.CT_SET;
             p.cmdName = "PIR_LUMINANCE";
 
             switch (io.useProtocol)
@@ -980,7 +980,7 @@ namespace LANNOTRA
             string parN = string.Empty;
             string rec = string.Empty;
             string strCmd = string.Empty;
-            p.cmdType = 10;
+            p.cmdType = CmdDebug.CT_GET;
             p.cmdName = "DI_CONNECTION";
             switch (io.useProtocol)
             {
@@ -1111,7 +1111,7 @@ namespace LANNOTRA
             short returnedLength = 0;
             short responseTime = 0;
             short ret = 0;
-            p.cmdType = 11;
+            p.cmdType = CmdDebug.CT_SET;
             p.cmdName = "DI_CONNECTION";
             switch (io.useProtocol)
             {
@@ -1202,7 +1202,7 @@ namespace LANNOTRA
             byte to_do_set_3 = 0x0;
             byte to_do_set_4 = 0x0;
 
-            p.cmdType = 11;
+            p.cmdType = CmdDebug.CT_SET;
             p.cmdName = "PIR_POWERON_INACTIVE_TIME";
 
             // Values above 30 are cut to 30. A value of 45 is therefore written as 30 (hex "1E").
@@ -1308,7 +1308,7 @@ namespace LANNOTRA
             string old_value = String.Empty;
             string old_descr = String.Empty;
 
-            p.cmdType = 10;
+            p.cmdType = CmdDebug.CT_GET;
             p.cmdName = "PIR_POWERON_INACTIVE_TIME";
 
             switch (io.useProtocol)

@@ -19,7 +19,7 @@ namespace LANNOTRA
             string cmdItem = String.Empty;
             string offlineCmd = String.Empty;
 
-            p.cmdType = 10;
+            p.cmdType = CmdDebug.CT_GET;
             p.cmdName = Var.CHStr(chIndex) + "PWM_DUTY";
 
             if (io.useProtocol < 1) {
@@ -187,7 +187,7 @@ namespace LANNOTRA
             short respTime = 0;
             short result = 0;
 
-            p.cmdType = 11;
+            p.cmdType = CmdDebug.CT_SET;
             p.cmdName = Var.CHStr(chIndex) + "PWM_FREQ";
 
             switch (io.useProtocol) {
@@ -299,7 +299,7 @@ namespace LANNOTRA
             String cmdItem = String.Empty;
             String offlineCmd = String.Empty;
 
-            p.cmdType = 10;
+            p.cmdType = CmdDebug.CT_GET;
             p.cmdName = Var.CHStr(chIndex) + "PWM_FREQ";
 
             if (io.useProtocol < 1) {
@@ -429,7 +429,7 @@ namespace LANNOTRA
 			short chksumDis = 0;
 			short err = 0;
 
-			p.cmdType = 11;
+			p.cmdType = CmdDebug.CT_SET;
 			p.cmdName = Var.CHStr(chIndex) + "PWM_DUTY";
 
 			switch (io.useProtocol)
@@ -1406,7 +1406,7 @@ namespace LANNOTRA
             // byteCount holds the number of coil bytes for pwmCh. The Modbus path below uses it as the
             // write length.
             byteCount = toByte(io.module.pwmCh);
-            p.cmdType = 11;
+            p.cmdType = CmdDebug.CT_SET;
             p.cmdName = "PWM_POWERON_STATUS";
             if (io.useProtocol < 1)
             {
@@ -1492,7 +1492,7 @@ namespace LANNOTRA
             byteCount = toByte(io.module.pwmCh);
             // poweron is cleared first, because the Modbus path adds byte values into it.
             poweron = 0;
-            p.cmdType = 10;
+            p.cmdType = CmdDebug.CT_GET;
             p.cmdName = "PWM_POWERON_STATUS";
             if (io.useProtocol < 1)
             {
@@ -1603,7 +1603,7 @@ namespace LANNOTRA
             short byteCount = 0;
             short ret = 0;
             byteCount = toByte(io.module.pwmCh);
-            p.cmdType = 11;
+            p.cmdType = CmdDebug.CT_SET;
             p.cmdName = "PWM_SAFE_STATUS";
             if (io.useProtocol < 1)
             {
@@ -1679,7 +1679,7 @@ namespace LANNOTRA
             short num5 = 0;
             byteCount = toByte(io.module.pwmCh);
             safeValue = 0;
-            p.cmdType = 10;
+            p.cmdType = CmdDebug.CT_GET;
             p.cmdName = "PWM_SAFE_STATUS";
             if (io.useProtocol < 1)
             {
@@ -1778,7 +1778,7 @@ namespace LANNOTRA
             short responseTime = 0;
             short ret = 0;
             short reverseBits = 0;
-            p.cmdType = 11;
+            p.cmdType = CmdDebug.CT_SET;
             p.cmdName = "PWM_INVERSE_OPTION";
             string cmd = string.Empty;
             string rec = string.Empty;
@@ -1826,7 +1826,7 @@ namespace LANNOTRA
                 }
                 return ret;
             }
-            p.cmdType = 11;
+            p.cmdType = CmdDebug.CT_SET;
             p.cmdName = "PWM_INVERSE_OPTION";
             ushort modAddr = 0;
             ushort modStartAddr = 0;
@@ -1858,7 +1858,7 @@ namespace LANNOTRA
             string[] inversionNames = new string[] { "No Inversesd", "Inversesd" };
             string rec = string.Empty;
             string strCmd = string.Empty;
-            p.cmdType = 10;
+            p.cmdType = CmdDebug.CT_GET;
             p.cmdName = "PWM_INVERSE_OPTION";
             if (io.useProtocol < 1)
             {
@@ -2172,7 +2172,7 @@ namespace LANNOTRA
             // marks a set.
             short retNetCode = 0;
             short elapseTime = 0;
-            p.cmdType = 11;
+            p.cmdType = CmdDebug.CT_SET;
             p.cmdName = "DI_PERIOD_TIMEOUT";
             if (io.useProtocol == -1 || io.useProtocol == 0)
             {
@@ -2252,7 +2252,7 @@ namespace LANNOTRA
             int index = -1;
             string descr = string.Empty, cmd = string.Empty;
             string readStr = string.Empty;
-            p.cmdType = 10;
+            p.cmdType = CmdDebug.CT_GET;
             p.cmdName = "DI_PERIOD_TIMEOUT";
             if (io.useProtocol == -1 || io.useProtocol == 0)
             {

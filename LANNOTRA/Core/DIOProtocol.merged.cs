@@ -72,7 +72,7 @@ namespace LANNOTRA
             short returnedLength = 0;
             short responseTime = 0;
             short ret = 0;
-            p.cmdType = 10;
+            p.cmdType = CmdDebug.CT_GET;
             if (io.useProtocol < 1)
             {
                 string cmd = string.Empty;
@@ -312,7 +312,7 @@ namespace LANNOTRA
             short response_time = 0x0;
             short code_debug = 0x0;
 
-            p.cmdType = 11;
+            p.cmdType = CmdDebug.CT_SET;
             p.cmdName = "PIR_BUZZER_MODE";
 
             switch (io.useProtocol)
@@ -411,7 +411,7 @@ namespace LANNOTRA
             string old_value = String.Empty;
             string old_descr = String.Empty;
 
-            p.cmdType = 10;
+            p.cmdType = CmdDebug.CT_GET;
             p.cmdName = "PIR_BUZZER_MODE";
 
             switch (io.useProtocol)
@@ -598,7 +598,7 @@ namespace LANNOTRA
             string cmd = String.Empty;
             string rec = String.Empty;
 
-            p.cmdType = 11;
+            p.cmdType = CmdDebug.CT_SET;
 
             if (io.module.moduleType == (short)-0x1)
             {
@@ -639,7 +639,7 @@ namespace LANNOTRA
             string cmd = String.Empty;
             string rec = String.Empty;
 
-            p.cmdType = 10;
+            p.cmdType = CmdDebug.CT_GET;
             length = toByte(io.module.doCh);
 
             if (io.module.moduleType == (short)-0x1)
@@ -681,7 +681,7 @@ namespace LANNOTRA
             string cmd = String.Empty;
             string rec = String.Empty;
 
-            p.cmdType = 10;
+            p.cmdType = CmdDebug.CT_GET;
 
             switch (io.useProtocol)
             {
@@ -723,7 +723,7 @@ namespace LANNOTRA
         {
             short length = 0; short responseTime = 0; short ret = 0;
 
-            p.cmdType = 11;
+            p.cmdType = CmdDebug.CT_SET;
             p.cmdName = Var.CHStr(chIndex) + "PWM_PERIOD";
             switch (io.useProtocol)
             {
@@ -806,7 +806,7 @@ namespace LANNOTRA
             int offlineCmdIndex = -1;
             string offlineCmdDescription = string.Empty;
             string offlineRec = string.Empty;
-            p.cmdType = 10;
+            p.cmdType = CmdDebug.CT_GET;
             p.cmdName = Var.CHStr(chIndex) + "PWM_PERIOD";
             if (io.useProtocol < 1)
             {
@@ -903,7 +903,7 @@ namespace LANNOTRA
         {
             short length = 0; short responseTime = 0; short ret = 0;
 
-            p.cmdType = 11;
+            p.cmdType = CmdDebug.CT_SET;
             p.cmdName = Var.CHStr(chIndex) + "PWM_PULSE_MODE";
             switch (io.useProtocol)
             {
@@ -1014,7 +1014,7 @@ namespace LANNOTRA
             string[] arMode = { "Pulse", "Continuous" };
             string offlineCmdDescription = string.Empty;
             string offlineRec = string.Empty;
-            p.cmdType = 10;
+            p.cmdType = CmdDebug.CT_GET;
             p.cmdName = Var.CHStr(chIndex) + "PWM_PULSE_MODE";
             if (io.useProtocol < 1)
             {
@@ -1141,7 +1141,7 @@ namespace LANNOTRA
         {
             short length = 0; short responseTime = 0; short ret = 0;
 
-            p.cmdType = 11;
+            p.cmdType = CmdDebug.CT_SET;
             p.cmdName = Var.CHStr(chIndex) + "PULSE_COUNT";
             switch (io.useProtocol)
             {
@@ -1255,7 +1255,7 @@ namespace LANNOTRA
             string offlineCmd = string.Empty;
             string offlineCmdDescription = string.Empty;
             string offlineRec = string.Empty;
-            p.cmdType = 10;
+            p.cmdType = CmdDebug.CT_GET;
             p.cmdName = Var.CHStr(chIndex) + "PULSE_COUNT";
             if (io.useProtocol < 1)
             {
@@ -2466,7 +2466,7 @@ namespace LANNOTRA
             string cmdStr;
             string recStr = string.Empty;
 
-            p.cmdType = 11;
+            p.cmdType = CmdDebug.CT_SET;
             cmdStr = String.Format("~{0:X2}P{1:X1}{2:X2}", io.netAddress, (chIndex + 1), (cycle & 0xff));
             p.cmd = cmdStr;
             errCode = io.doDCONCmd(p, ref retryCount, p.cmd, ref recStr, ref responseTime);
@@ -2499,7 +2499,7 @@ namespace LANNOTRA
             string cmdStr;
             string recStr = string.Empty;
             
-            p.cmdType = 11;
+            p.cmdType = CmdDebug.CT_SET;
             // only 0~31 can write
             cmdStr = String.Format("~{0:X2}E1{1:X2}{2:X2}", io.netAddress, (addr % 32), (data & 0xff));
             p.cmd = cmdStr;
@@ -2575,7 +2575,7 @@ namespace LANNOTRA
             string cmdStr;
             string recStr = string.Empty;
 
-            p.cmdType = 10;
+            p.cmdType = CmdDebug.CT_GET;
             // only 0~31 can be read
             cmdStr = String.Format("~{0:X2}E0{1:X2}", io.netAddress, (addr % 32));
             p.cmd = cmdStr;
@@ -2611,7 +2611,7 @@ namespace LANNOTRA
             short errCode = 0;
             int k;
             //--- Set WDT Timer            
-            p.cmdType = 11;
+            p.cmdType = CmdDebug.CT_SET;
             if (io.useProtocol < 1)
             {
                 //-------------------------------- dcon                
@@ -2682,7 +2682,7 @@ namespace LANNOTRA
                 return errCode;
             }
             //-------------------------------- modbus
-            p.cmdType = 11;
+            p.cmdType = CmdDebug.CT_SET;
             p.cmdName = "WDT_TIMER";
             ushort protocolAddr = 0, modbusFunction = 0;            
 
@@ -2720,7 +2720,7 @@ namespace LANNOTRA
                 {
                     errCode = ModFun.modWriteInt(io, ref p, modbusFunction, wdtTime);                        
                 }
-                p.cmdType = 11;
+                p.cmdType = CmdDebug.CT_SET;
                 // p.cmdName is changed before the second lookup, since GetModbus receives p and
                 // this lookup is for the enable entry.
                 p.cmdName = "WDT_ENABLE";
@@ -2786,7 +2786,7 @@ namespace LANNOTRA
             string strLines = string.Empty;
             string stmp1, stmp2;
             //--- Get WDT Timer            
-            p.cmdType = 10;
+            p.cmdType = CmdDebug.CT_GET;
             p.cmdName = "WDT_TIMER_ENABLE";
             if (io.useProtocol < 1)
             {
@@ -2904,7 +2904,7 @@ namespace LANNOTRA
                 return errCode;
             }
             //-------------------------------- modbus
-            p.cmdType = 10;
+            p.cmdType = CmdDebug.CT_GET;
             p.cmdName = "WDT_TIMER";
             ushort protocolAddr = 3, modbusFunction = 0;
 
@@ -2958,7 +2958,7 @@ namespace LANNOTRA
                     descrStr = (wdtTime / 10) + "sec";
                     io.UpdateDescr(ref io, p.cmdName, descrStr);
                 }
-                p.cmdType = 10;
+                p.cmdType = CmdDebug.CT_GET;
                 p.cmdName = "WDT_ENABLE";
                 if (!ModbusTable.GetModbus(io, ref p, ref protocolAddr, ref modbusFunction))
                 {
@@ -3018,7 +3018,7 @@ namespace LANNOTRA
             // effect.
             short errCode = 0;
 
-            p.cmdType = 10;
+            p.cmdType = CmdDebug.CT_GET;
             p.cmdType = -1;// no print                      
             p.cmdName = "WDT_COUNT";
             ushort protAddr = 3, modbusFun = 558;
@@ -3042,7 +3042,7 @@ namespace LANNOTRA
         public static short SetWDTOverWrite(CIO io, ref CmdDebug p, short wdtOverwrite)
         {
             short errCode = 0;
-            p.cmdType = 11;
+            p.cmdType = CmdDebug.CT_SET;
             if (io.useProtocol < 1)
             {
                 // 13 is returned for a protocol without this command. GetWDTOverwrite and
@@ -3050,7 +3050,7 @@ namespace LANNOTRA
                 errCode = 13;
                 return errCode;
             }
-            p.cmdType = 11;
+            p.cmdType = CmdDebug.CT_SET;
             p.cmdName = "WDT_OVERWRITE";
             ushort protocolAddr = 0, modbusFunction = 0;            
 
@@ -3079,14 +3079,14 @@ namespace LANNOTRA
         public static short GetWDTOverwrite(CIO io, ref CmdDebug p, ref short wdtOverwrite)
         {
             short errCode = 0;
-            p.cmdType = 10;
+            p.cmdType = CmdDebug.CT_GET;
             string strLines = string.Empty;
             // only modbus protocol support this cmd
             if (io.useProtocol < 1)
             {
                 return 13;
             }
-            p.cmdType = 10;
+            p.cmdType = CmdDebug.CT_GET;
             p.cmdName = "WDT_OVERWRITE";
             ushort protocolAddr = 0, modbusFunction = 0;
             byte[] recBuf = new byte[1];
@@ -3548,7 +3548,7 @@ namespace LANNOTRA
         /// </summary>
         public static short Set_DICnt_Edge(CIO io,ref CmdDebug p,uint edge)
         {
-            p.cmdType = 11;
+            p.cmdType = CmdDebug.CT_SET;
             p.cmdName = "CNT_EDGE";
             ushort offset = 192; 
 			

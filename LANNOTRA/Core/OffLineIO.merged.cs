@@ -116,7 +116,7 @@ namespace LANNOTRA
 					if (io.supportedProtocol > 0)
 					{
 						cmdDebug = new CmdDebug("MODULE_PROTOCOL");
-						cmdDebug.cmdType = 11;
+						cmdDebug.cmdType = CmdDebug.CT_SET;
 						respondMsg = io.doDCONCmd(cmdDebug, ref chkVal, "$00P"+io.wantSetProtocol, ref strVal, ref value);
 						if (respondMsg != 0)
 						{
@@ -133,7 +133,7 @@ namespace LANNOTRA
 				//'Send Reset WDT to prevent host time out
 				//'---------------------------------------
 				cmdDebug = new CmdDebug("Remote Config ResetWDT");
-				cmdDebug.cmdType = 11;
+				cmdDebug.cmdType = CmdDebug.CT_SET;
 				// A watchdog reset is sent first so that the host does not time out while a long
 				// series of configuration commands runs.
 				DIOProtocol.ResetWDT(io, ref cmdDebug);
@@ -568,7 +568,7 @@ namespace LANNOTRA
                                     }
                                     else
                                     {
-                                        currentCmd.cmdType = 11;
+                                        currentCmd.cmdType = CmdDebug.CT_SET;
                                     }
                                     err = localIO.doDCONCmd(currentCmd, ref received, dcmd, ref szcmd, ref returnErr);
                                     if (err == 0)       //Host有收到回應

@@ -16,7 +16,7 @@ namespace LANNOTRA
         public static short SetModuleConfig(CIO io, ref CmdDebug p, byte newAddress, byte TT, byte CC, byte FF)
         {
             p.cmdName = "MODULE_CONFIG";
-            p.cmdType = 11;
+            p.cmdType = CmdDebug.CT_SET;
             string rec = string.Empty;
             string cmd = string.Format("%{0:X2}{1:X2}{2:X2}{3:X2}{4:X2}", io.netAddress, newAddress, TT, CC, FF);
             short ret = io.isOffline ? OfflineCmd(io, "MODULE_CONFIG", "25", cmd.Substring(3), ref rec) : Dcon(io, ref p, cmd, ref rec);
@@ -33,7 +33,7 @@ namespace LANNOTRA
         public static short SetChTypeCode(CIO io, ref CmdDebug p, short ch, byte typeCode)
         {
             p.cmdName = "CH_TYPECODE";
-            p.cmdType = 11;
+            p.cmdType = CmdDebug.CT_SET;
             if (io.useProtocol < 1)
             {
                 string rec = string.Empty;
@@ -58,7 +58,7 @@ namespace LANNOTRA
         public static short GetChTypeCode(CIO io, ref CmdDebug p, short ch, ref byte typeCode)
         {
             p.cmdName = "CH_TYPECODE";
-            p.cmdType = 10;
+            p.cmdType = CmdDebug.CT_GET;
             if (io.useProtocol < 1)
             {
                 string rec = string.Empty;
@@ -105,7 +105,7 @@ namespace LANNOTRA
         public static short SetChannelStatus(CIO io, ref CmdDebug p, uint status)
         {
             p.cmdName = "CH_ENABLE";
-            p.cmdType = 11;
+            p.cmdType = CmdDebug.CT_SET;
             if (io.useProtocol < 1)
             {
                 string rec = string.Empty;
@@ -135,7 +135,7 @@ namespace LANNOTRA
         public static short GetChannelStatus(CIO io, ref CmdDebug p, ref uint status)
         {
             p.cmdName = "CH_ENABLE";
-            p.cmdType = 10;
+            p.cmdType = CmdDebug.CT_GET;
             if (io.useProtocol < 1)
             {
                 string rec = string.Empty;

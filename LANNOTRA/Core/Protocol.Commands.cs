@@ -128,7 +128,7 @@ namespace LANNOTRA
         public static short GetModuleName(CIO io, ref string name)
         {
             CmdDebug p = new CmdDebug("MODULE_NAME");
-            p.cmdType = 10;
+            p.cmdType = CmdDebug.CT_GET;
             if (io.useProtocol < 1)
             {
                 // The reply is !AA(name): the name follows the address.
@@ -153,7 +153,7 @@ namespace LANNOTRA
         public static short GetFirmware(CIO io, ref string firmware)
         {
             CmdDebug p = new CmdDebug("FIRMWARE");
-            p.cmdType = 10;
+            p.cmdType = CmdDebug.CT_GET;
             if (io.useProtocol < 1)
             {
                 // The reply is !AA(firmware), e.g. !01A2.30.
@@ -171,7 +171,7 @@ namespace LANNOTRA
         /// <summary>$AA2: type code TT, baud code CC and data format FF of the module.</summary>
         public static short GetModuleConfig(CIO io, ref CmdDebug p, ref byte TT, ref byte CC, ref byte FF)
         {
-            p.cmdType = 10;
+            p.cmdType = CmdDebug.CT_GET;
             string rec = string.Empty;
             short ret = io.isOffline ? OfflineCmd(io, "MODULE_CONFIG", "25", null, ref rec) : Dcon(io, ref p, string.Format("${0:X2}2", io.netAddress), ref rec);
             if (ret == 0)
@@ -202,7 +202,7 @@ namespace LANNOTRA
             ushort funCode = 0;
             ushort refAddr = 0;
             p.cmdName = "MODULE_TYPECODE";
-            p.cmdType = 10;
+            p.cmdType = CmdDebug.CT_GET;
             if (!ModbusTable.GetModbus(io, ref p, ref funCode, ref refAddr))
             {
                 return 15;
@@ -263,7 +263,7 @@ namespace LANNOTRA
         /// <summary>~AAD: the response delay of the module, in ms.</summary>
         public static short SetResponseDelayTime(CIO io, ref CmdDebug p, byte delay)
         {
-            p.cmdType = 11;
+            p.cmdType = CmdDebug.CT_SET;
             string rec = string.Empty;
             return Dcon(io, ref p, string.Format("~{0:X2}D{1:X2}", io.netAddress, delay), ref rec);
         }
@@ -272,7 +272,7 @@ namespace LANNOTRA
         public static bool ReName(CIO io, string newID)
         {
             CmdDebug p = new CmdDebug("ReName");
-            p.cmdType = 11;
+            p.cmdType = CmdDebug.CT_SET;
             string rec = string.Empty;
             return Dcon(io, ref p, string.Format("~{0:X2}O{1}", io.netAddress, newID), ref rec) == 0;
         }

@@ -12,7 +12,7 @@ namespace LANNOTRA
             ushort funCode = 0;
             ushort refAddr = 0;
             p.cmdName = "DSUB_CONNECTOR";
-            p.cmdType = 10;
+            p.cmdType = CmdDebug.CT_GET;
             if (io.useProtocol < 1 || !ModbusTable.GetModbus(io, ref p, ref funCode, ref refAddr))
             {
                 return 15;

@@ -54,7 +54,7 @@ namespace LANNOTRA
 
         private static short ReadSwitches(CIO io, ref CmdDebug p, ref short rotary, ref short bits)
         {
-            p.cmdType = 10;
+            p.cmdType = CmdDebug.CT_GET;
             if (io.useProtocol < 1)
             {
                 p.cmdName = "DIP_SWITCH";

@@ -30,7 +30,7 @@ namespace LANNOTRA
         /// <summary>%AANNTTCCFF with the module's own address as NN; io keeps TT, CC and FF on success.</summary>
         private static short WriteConfig(CIO io, ref CmdDebug p, byte TT, byte CC, byte FF)
         {
-            p.cmdType = 11;
+            p.cmdType = CmdDebug.CT_SET;
             string rec = string.Empty;
             string cmd = string.Format("%{0:X2}{0:X2}{1:X2}{2:X2}{3:X2}", io.netAddress, TT, CC, FF);
             short ret = io.isOffline ? OfflineCmd(io, "MODULE_CONFIG", "25", cmd.Substring(3), ref rec) : Dcon(io, ref p, cmd, ref rec);
@@ -48,7 +48,7 @@ namespace LANNOTRA
         {
             ushort funCode = 0;
             ushort refAddr = 0;
-            p.cmdType = 10;
+            p.cmdType = CmdDebug.CT_GET;
             if (!ModbusTable.GetModbus(io, ref p, ref funCode, ref refAddr))
             {
                 return 15;
@@ -61,7 +61,7 @@ namespace LANNOTRA
         {
             ushort funCode = 0;
             ushort refAddr = 0;
-            p.cmdType = 11;
+            p.cmdType = CmdDebug.CT_SET;
             if (!ModbusTable.GetModbus(io, ref p, ref funCode, ref refAddr))
             {
                 return 15;
@@ -112,7 +112,7 @@ namespace LANNOTRA
         public static short GetModuleFF(CIO io, ref CmdDebug p, ref byte bit7, ref byte bit5)
         {
             p.cmdName = "MODULE_FF";
-            p.cmdType = 10;
+            p.cmdType = CmdDebug.CT_GET;
             byte ff = 0;
             short ret = GetFF(io, ref p, ref ff);
             if (ret == 0)
@@ -138,7 +138,7 @@ namespace LANNOTRA
         public static short GetModuleSlewRate(CIO io, ref CmdDebug p, short type, ref byte slewRate)
         {
             p.cmdName = "MODULE_FF";
-            p.cmdType = 10;
+            p.cmdType = CmdDebug.CT_GET;
             byte ff = 0;
             short ret = GetFF(io, ref p, ref ff);
             if (ret == 0)
@@ -181,7 +181,7 @@ namespace LANNOTRA
         public static short GetModbusDataFormat(CIO io, ref CmdDebug p, ref byte format)
         {
             p.cmdName = "MODBUS_DATAFORMAT";
-            p.cmdType = 10;
+            p.cmdType = CmdDebug.CT_GET;
             if (io.useProtocol < 1)
             {
                 return 15;
@@ -199,7 +199,7 @@ namespace LANNOTRA
         public static short SetModbusDataFormat(CIO io, ref CmdDebug p, byte format)
         {
             p.cmdName = "MODBUS_DATAFORMAT";
-            p.cmdType = 11;
+            p.cmdType = CmdDebug.CT_SET;
             if (io.useProtocol < 1)
             {
                 return 15;
@@ -214,7 +214,7 @@ namespace LANNOTRA
         public static short SetModuleProtocol(CIO io, ref CmdDebug p, byte protocol)
         {
             p.cmdName = "MODULE_PROTOCOL";
-            p.cmdType = 11;
+            p.cmdType = CmdDebug.CT_SET;
             if (io.useProtocol < 1)
             {
                 string rec = string.Empty;
@@ -233,7 +233,7 @@ namespace LANNOTRA
         public static short SetCommunicationPara(CIO io, ref CmdDebug p, byte baudrate, byte parity, byte protocol)
         {
             p.cmdName = "COMMUNICATION_PARA";
-            p.cmdType = 11;
+            p.cmdType = CmdDebug.CT_SET;
             if (io.useProtocol < 1)
             {
                 byte tt = 0, cc = 0, ff = 0;
@@ -262,7 +262,7 @@ namespace LANNOTRA
         public static short GetResponseDelayTime(CIO io, ref CmdDebug p, ref short delay)
         {
             p.cmdName = "RESPONSE_DELAY_TIME";
-            p.cmdType = 10;
+            p.cmdType = CmdDebug.CT_GET;
             if (io.useProtocol < 1)
             {
                 string rec = string.Empty;
@@ -290,7 +290,7 @@ namespace LANNOTRA
         public static short GetRFPower(CIO io, ref CmdDebug p, ref short power)
         {
             p.cmdName = "RF_POWER";
-            p.cmdType = 10;
+            p.cmdType = CmdDebug.CT_GET;
             if (io.useProtocol < 1)
             {
                 return 15;
@@ -308,7 +308,7 @@ namespace LANNOTRA
         public static short SetRFPower(CIO io, ref CmdDebug p, short power)
         {
             p.cmdName = "RF_POWER";
-            p.cmdType = 11;
+            p.cmdType = CmdDebug.CT_SET;
             if (io.useProtocol < 1)
             {
                 return 15;
@@ -320,7 +320,7 @@ namespace LANNOTRA
         public static short GetRFNetWork(CIO io, ref CmdDebug p, ref short channel, ref short pan)
         {
             p.cmdName = "RF_NETWORK";
-            p.cmdType = 10;
+            p.cmdType = CmdDebug.CT_GET;
             if (io.useProtocol < 1)
             {
                 return 15;
@@ -345,7 +345,7 @@ namespace LANNOTRA
         public static short SetRFNetWork(CIO io, ref CmdDebug p, short channel, short pan)
         {
             p.cmdName = "RF_NETWORK";
-            p.cmdType = 11;
+            p.cmdType = CmdDebug.CT_SET;
             if (io.useProtocol < 1)
             {
                 return 15;

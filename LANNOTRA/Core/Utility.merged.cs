@@ -1458,7 +1458,7 @@ namespace LANNOTRA
                     UInt16 iSize = 0;
                     TempDebugCmd = new CmdDebug("GetModuleTypeCode");
                     TempDebugCmd.cmdName = "MODULE_TYPECODE";
-                    TempDebugCmd.cmdType = 10;//Module Command
+                    TempDebugCmd.cmdType = CmdDebug.CT_GET;//Module Command
                     if (ModbusTable.GetModbus(io, TempDebugCmd, ref mAddr, ref iSize))
                     {
                         //For Generic Module, 7022/7060 the TT is nont fixed, need to read from 8iPN
@@ -2125,7 +2125,7 @@ namespace LANNOTRA
                                     UInt16 mAddr = 0;
                                     UInt16 iSize = 0;
                                     CmdDebug TempDebugCmd = new CmdDebug("MODULE_NAME");
-                                    TempDebugCmd.cmdType = 10;//Module Command
+                                    TempDebugCmd.cmdType = CmdDebug.CT_GET;//Module Command
                                     if (ModbusTable.GetModbus(io, TempDebugCmd, ref mAddr, ref iSize))
                                     {
                                         writeInfo += "V,";

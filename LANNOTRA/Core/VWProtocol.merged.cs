@@ -21,7 +21,7 @@ namespace LANNOTRA
             short rt = 0;				        // 命令往返時間
             short error = 0;				    // error
 
-            p.cmdType = 11;			// Command Type (0:get 1:set 2:other)
+            p.cmdType = CmdDebug.CT_SET;			// Command Type (0:get 1:set 2:other)
             if (io.useProtocol < 1)
             {
                 // cmd becomes "$AAVSn". AA is netAddress in two hex digits and n is freqIndex % 5,
@@ -97,7 +97,7 @@ namespace LANNOTRA
             string cmd = string.Empty;		    // 命令參數
             string rec = string.Empty;		    // 回應字串
 
-            p.cmdType = 10;			// Command Type (0:get 1:set 2:other)
+            p.cmdType = CmdDebug.CT_GET;			// Command Type (0:get 1:set 2:other)
             if (io.useProtocol < 1)
             {
                 if (io.module.moduleType == -1)
@@ -183,7 +183,7 @@ namespace LANNOTRA
             short rt = 0;				        // 命令往返時間
             short error = 0;				    // error
 
-            p.cmdType = 11;			// Command Type (0:get 1:set 2:other)
+            p.cmdType = CmdDebug.CT_SET;			// Command Type (0:get 1:set 2:other)
             if (io.useProtocol < 1)
             {
                 // cmd becomes "$AAGnn". trigT & 15 keeps the low four bits, so out-of-range input
@@ -255,7 +255,7 @@ namespace LANNOTRA
             string cmd = string.Empty;		    // 命令參數
             string rec = string.Empty;		    // 回應字串
 
-            p.cmdType = 10;			// Command Type (0:get 1:set 2:other)
+            p.cmdType = CmdDebug.CT_GET;			// Command Type (0:get 1:set 2:other)
             if (io.useProtocol < 1)
             {
                 if (io.module.moduleType == -1)
@@ -339,7 +339,7 @@ namespace LANNOTRA
             short rt = 0;				        // 命令往返時間
             short error = 0;				    // error
             string rec = string.Empty;           //接收資料
-            p.cmdType = 10;			             // Command Type (0:get 1:set 2:other)
+            p.cmdType = CmdDebug.CT_GET;			             // Command Type (0:get 1:set 2:other)
             if (io.useProtocol < 1)
             {
                 string cmd = string.Empty;		     // 命令
@@ -409,7 +409,7 @@ namespace LANNOTRA
             short rt = 0;				        // 命令往返時間
             short error = 0;				    // error
             string rec = string.Empty;           //接收資料
-            p.cmdType = 10;			             // Command Type (0:get 1:set 2:other)
+            p.cmdType = CmdDebug.CT_GET;			             // Command Type (0:get 1:set 2:other)
             if (io.useProtocol < 1)
             {
                 string cmd = string.Empty;		     // 命令
@@ -475,7 +475,7 @@ namespace LANNOTRA
             short rt = 0;				        // 命令往返時間
             short error = 0;				    // error
             string rec = string.Empty;           //接收資料
-            p.cmdType = 10;			             // Command Type (0:get 1:set 2:other)
+            p.cmdType = CmdDebug.CT_GET;			             // Command Type (0:get 1:set 2:other)
             if (io.useProtocol < 1)
             {
                 string cmd = string.Empty;		     // 命令
@@ -539,7 +539,7 @@ namespace LANNOTRA
             short rt = 0;				        // 命令往返時間
             short error = 0;				    // error
             string rec = string.Empty;           //接收資料
-            p.cmdType = 10;			             // Command Type (0:get 1:set 2:other)
+            p.cmdType = CmdDebug.CT_GET;			             // Command Type (0:get 1:set 2:other)
             if (io.useProtocol < 1)
             {
                 string cmd = string.Empty;		     // 命令

@@ -18,7 +18,7 @@ namespace LANNOTRA
 
             short modreply = 0;
 
-            p.cmdType = 10;                         //Read Int类型返回的信息，贴近ui表格的cmd
+            p.cmdType = CmdDebug.CT_GET;                         //Read Int类型返回的信息，贴近ui表格的cmd
             p.cmdName = "WIFI_MODE";                //具体call的函数名，貌似没有什么用处
             ushort fn = 0x03;                       //modbus中的功能码，拿出来方便修改
             ushort reg = 0x281;
@@ -52,7 +52,7 @@ namespace LANNOTRA
 
             short modreply = 0;
 
-            p.cmdType = 11;
+            p.cmdType = CmdDebug.CT_SET;
             p.cmdName = "WIFI_MODE";
             ushort reg = 0x281;
 
@@ -66,7 +66,7 @@ namespace LANNOTRA
         {
             short modreply = 0;
 
-            p.cmdType = 10;
+            p.cmdType = CmdDebug.CT_GET;
             p.cmdName = "WIFI_SECURITY";
             ushort fn = 0x03;
             ushort reg = 0x282;
@@ -97,7 +97,7 @@ namespace LANNOTRA
         {
             short modreply = 0;
 
-            p.cmdType = 11;
+            p.cmdType = CmdDebug.CT_SET;
             p.cmdName = "WIFI_SECURITY";
             ushort reg = 0x282;
 
@@ -112,7 +112,7 @@ namespace LANNOTRA
         {
             short modreply = 0;
 
-            p.cmdType = 10;
+            p.cmdType = CmdDebug.CT_GET;
             p.cmdName = "WIFI_PASSWORD";
             ushort fn = 0x03;
             // WEP uses 0x283 to 0x289 and WPA uses 0x28A to 0x2A9. The two blocks sit back to back
@@ -184,7 +184,7 @@ namespace LANNOTRA
         {
             short modreply = 0;
 
-            p.cmdType = 11;
+            p.cmdType = CmdDebug.CT_SET;
             p.cmdName = "WIFI_PASSWORD";
             ushort reg = 0x282;
 
@@ -269,7 +269,7 @@ namespace LANNOTRA
         {
             short modreply = 0;
 
-            p.cmdType = 10;
+            p.cmdType = CmdDebug.CT_GET;
             p.cmdName = "WIFI_IPMODE";
             ushort fn = 0x03;
             ushort reg = 0x2AE;
@@ -300,7 +300,7 @@ namespace LANNOTRA
         {
             short modreply = 0;
 
-            p.cmdType = 11;
+            p.cmdType = CmdDebug.CT_SET;
             p.cmdName = "WIFI_IPMODE";
             ushort reg = 0x2AE;
 
@@ -314,7 +314,7 @@ namespace LANNOTRA
         {
             short modreply = 0;
 
-            p.cmdType = 10;
+            p.cmdType = CmdDebug.CT_GET;
             p.cmdName = "WIFI_DHCP";
             ushort fn = 0x03;
             ushort reg = 0x2AA;
@@ -345,7 +345,7 @@ namespace LANNOTRA
         {
             short modreply = 0;
 
-            p.cmdType = 11;
+            p.cmdType = CmdDebug.CT_SET;
             p.cmdName = "WIFI_DHCP";
             ushort reg = 0x2AA;
 
@@ -359,7 +359,7 @@ namespace LANNOTRA
         {
             short modreply = 0;
 
-            p.cmdType = 10;
+            p.cmdType = CmdDebug.CT_GET;
             p.cmdName = "WIFI_STARTIP";
             ushort fn = 0x03;
             ushort reg = 0x2AB;
@@ -392,7 +392,7 @@ namespace LANNOTRA
         {
             short modreply = 0;
 
-            p.cmdType = 11;
+            p.cmdType = CmdDebug.CT_SET;
             p.cmdName = "WIFI_STARTIP";
             ushort reg = 0x2AB;
             ushort[] data = new ushort[2];      //IP占用四个字节
@@ -416,7 +416,7 @@ namespace LANNOTRA
         {
             short modreply = 0;
 
-            p.cmdType = 10;
+            p.cmdType = CmdDebug.CT_GET;
             p.cmdName = "WIFI_STATIC_IP";
             ushort fn = 0x03;
             ushort reg = 0x2AF;
@@ -449,7 +449,7 @@ namespace LANNOTRA
         {
             short modreply = 0;
 
-            p.cmdType = 11;
+            p.cmdType = CmdDebug.CT_SET;
             p.cmdName = "WIFI_STATIC_IP";
             ushort reg = 0x2AF;
             ushort[] data = new ushort[2];      //IP占用四个字节
@@ -470,7 +470,7 @@ namespace LANNOTRA
         {
             short modreply = 0;
 
-            p.cmdType = 10;
+            p.cmdType = CmdDebug.CT_GET;
             p.cmdName = "WIFI_MASK";
             ushort fn = 0x03;
             ushort reg = 0x2B1;
@@ -503,7 +503,7 @@ namespace LANNOTRA
         {
             short modreply = 0;
 
-            p.cmdType = 11;
+            p.cmdType = CmdDebug.CT_SET;
             p.cmdName = "WIFI_MASK";
             ushort reg = 0x2B1;
             ushort[] data = new ushort[2];      //IP占用四个字节
@@ -524,7 +524,7 @@ namespace LANNOTRA
         {
             short modreply = 0;
 
-            p.cmdType = 10;
+            p.cmdType = CmdDebug.CT_GET;
             p.cmdName = "WIFI_STATIC_GATEWAY";
             ushort fn = 0x03;
             ushort reg = 0x2B3;
@@ -557,7 +557,7 @@ namespace LANNOTRA
         {
             short modreply = 0;
 
-            p.cmdType = 11;
+            p.cmdType = CmdDebug.CT_SET;
             p.cmdName = "WIFI_STATIC_GATEWAY";
             ushort reg = 0x2B3;
             ushort[] data = new ushort[2];      //IP占用四个字节
@@ -578,7 +578,7 @@ namespace LANNOTRA
         {
             short modreply = 0;
 
-            p.cmdType = 11;
+            p.cmdType = CmdDebug.CT_SET;
             p.cmdName = "WIFI_SSID";
             ushort reg = 0x2B5;
             short cnt = 0;
@@ -625,7 +625,7 @@ namespace LANNOTRA
         {
             short modreply = 0;
 
-            p.cmdType = 10;
+            p.cmdType = CmdDebug.CT_GET;
             p.cmdName = "WIFI_CHANNEL";
             ushort fn = 0x03;
             ushort reg = 0x2C5;
@@ -654,7 +654,7 @@ namespace LANNOTRA
         {
             short modreply = 0;
 
-            p.cmdType = 11;
+            p.cmdType = CmdDebug.CT_SET;
             p.cmdName = "WIFI_CHANNEL";
             ushort reg = 0x2C5;
             modreply = ModFun.modWriteInt(io, ref p, reg, channel);
@@ -667,7 +667,7 @@ namespace LANNOTRA
         {
             short modreply = 0;
 
-            p.cmdType = 10;
+            p.cmdType = CmdDebug.CT_GET;
             p.cmdName = "WIFI_MODBUS_PORT";
             ushort fn = 0x03;
             ushort reg = 0x2C6;
@@ -696,7 +696,7 @@ namespace LANNOTRA
         {
             short modreply = 0;
 
-            p.cmdType = 11;
+            p.cmdType = CmdDebug.CT_SET;
             p.cmdName = "WIFI_MODBUS_PORT";
             ushort reg = 0x2C6;
             modreply = ModFun.modWriteInt(io, ref p, reg, port);
@@ -709,7 +709,7 @@ namespace LANNOTRA
         {
             short modreply = 0;
 
-            p.cmdType = 11;
+            p.cmdType = CmdDebug.CT_SET;
             p.cmdName = "WIFI_REST";
             ushort reg = 0x2CA;
             // Writing 1 to 0x2CA restarts the module, and no read-back follows the write.
@@ -724,7 +724,7 @@ namespace LANNOTRA
         {
             short modreply = 0;
 
-            p.cmdType = 10;
+            p.cmdType = CmdDebug.CT_GET;
             p.cmdName = "WIFI_SSID";
             ushort fn = 0x03;
             ushort reg = 0x2B5;

@@ -19,7 +19,7 @@ namespace LANNOTRA
         public static short GetStackLightDI_Filter(CIO io, ref CmdDebug p, ref short filter)
         {
             short result = 0;
-            p.cmdType = 10; p.cmdName = "DI_FILTER";
+            p.cmdType = CmdDebug.CT_GET; p.cmdName = "DI_FILTER";
             ushort nID = 3;
             ushort nRegAdr = 0x00c9;
             string cmdStr = string.Empty;
@@ -52,7 +52,7 @@ namespace LANNOTRA
         public static short SetStackLightDI_Filter(CIO io, ref CmdDebug p, short filter)
         {
             short result = 0;
-            p.cmdType = 11; p.cmdName = "DI_FILTER";
+            p.cmdType = CmdDebug.CT_SET; p.cmdName = "DI_FILTER";
             ushort nID = 6;
             ushort nRegAdr = 0x00c9;
             string cmdStr = string.Empty;
@@ -69,7 +69,7 @@ namespace LANNOTRA
             short result = 0;
             short tempInt = 0;
             short temp = 0;
-            p.cmdType = 10; p.cmdName = "CHANGE_INTERVAL";
+            p.cmdType = CmdDebug.CT_GET; p.cmdName = "CHANGE_INTERVAL";
             ushort nID = 3;
             ushort nRegAdr = 0x0120;
             string cmdStr = string.Empty;
@@ -95,7 +95,7 @@ namespace LANNOTRA
         public static short SetStackLightDI_ChangeInterval(CIO io, ref CmdDebug p, short interval)
         {
             short result = 0;
-            p.cmdType = 11; p.cmdName = "CHANGE_INTERVAL";
+            p.cmdType = CmdDebug.CT_SET; p.cmdName = "CHANGE_INTERVAL";
             ushort nID = 6;
             ushort nRegAdr = 0x0120;
             string cmdStr = string.Empty;
@@ -106,7 +106,7 @@ namespace LANNOTRA
         public static short GetStackLightDI_ChangeCount(CIO io, ref CmdDebug p, ref int cnt)
         {
             short result = 0;
-            p.cmdType = 10; p.cmdName = "CHANGE_COUNT";
+            p.cmdType = CmdDebug.CT_GET; p.cmdName = "CHANGE_COUNT";
             ushort nID = 3;
             ushort nRegAdr = 0x0121;
             string cmdStr = string.Empty;
@@ -134,7 +134,7 @@ namespace LANNOTRA
         public static short SetStackLightDI_ChangeCount(CIO io, ref CmdDebug p, int cnt)
         {
             short result = 0;
-            p.cmdType = 11;
+            p.cmdType = CmdDebug.CT_SET;
             p.cmdName = "CHANGE_COUNT";
             ushort nID = 6;
             ushort nRegAdr = 0x0121;
@@ -152,7 +152,7 @@ namespace LANNOTRA
             short result = 0;
             short tempInt = 0;
             short temp = 0;
-            p.cmdType = 10;
+            p.cmdType = CmdDebug.CT_GET;
             p.cmdName = "COMBINATORIAL";
             ushort nID = 4;
             ushort nRegAdr = (ushort)(itemIndex + 0x0122);
@@ -213,7 +213,7 @@ namespace LANNOTRA
             short result = 0;
             short tempInt = 0;
             short temp = 0;
-            p.cmdType = 11;
+            p.cmdType = CmdDebug.CT_SET;
             p.cmdName = "CHANGE_COUNT";
             ushort nID = 6;
             ushort nRegAdr = (ushort)(itemIndex + 0x0122);

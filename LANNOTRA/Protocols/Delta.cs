@@ -94,7 +94,7 @@ namespace LANNOTRA
 			short ret = 0;
 			p = new LANNOTRA.CmdDebug("");
 
-			p.cmdType =11;
+			p.cmdType =CmdDebug.CT_SET;
 			p.cmdName = "READ_INT_REG";
 
 			ushort func = 0x03;
@@ -164,7 +164,7 @@ namespace LANNOTRA
 			short ret = 0;
 			p = new LANNOTRA.CmdDebug("");
 
-			p.cmdType = 11;
+			p.cmdType = CmdDebug.CT_SET;
 			ret = LANNOTRA.ModFun.modWriteInt(io, ref p, 0x0201, mode);
 			return ret;
 		}
@@ -174,7 +174,7 @@ namespace LANNOTRA
 			short ret = 0;
 			p = new LANNOTRA.CmdDebug("");
 
-			p.cmdType = 10;
+			p.cmdType = CmdDebug.CT_GET;
 
 			ushort addr = (ushort)0x0201;
 			ushort func = (ushort)0x03;

@@ -15,7 +15,7 @@ namespace LANNOTRA
             string cmdStr = string.Empty;
             string rspStr = string.Empty;
 
-            p.cmdType = 11;
+            p.cmdType = CmdDebug.CT_SET;
             // A chIndex of -1 addresses the whole slot; any other value adds a one-hex-digit
             // channel field. tt and ff are masked to their low byte and sent as two hex digits
             // each.
@@ -91,7 +91,7 @@ namespace LANNOTRA
             string cmdStr = string.Empty;
             string rspStr = string.Empty;
 
-            p.cmdType = 11;
+            p.cmdType = CmdDebug.CT_SET;
             cmdStr = string.Format("~{0:X2}E1{1:X2}{2:X2}",
                         (byte)io.netAddress, (int)add & 0xFF, (int)data & 0xFF);
             p.cmd = cmdStr;
@@ -175,7 +175,7 @@ namespace LANNOTRA
             string cmdStr = string.Empty;
             string rspStr = string.Empty;
 
-            p.cmdType = 11;
+            p.cmdType = CmdDebug.CT_SET;
             cmdStr = string.Format("~{0:X2}KC{1:X1}",
                         io.netAddress, skey);
             p.cmd = cmdStr;
@@ -233,7 +233,7 @@ namespace LANNOTRA
             string cmdStr = string.Empty;
             string rspStr = string.Empty;
 
-            p.cmdType = 11;
+            p.cmdType = CmdDebug.CT_SET;
             // index and onoff are each formatted as one hex digit. Values above 15 widen the
             // field.
             cmdStr = string.Format("~{0:X2}L{1:X1}{2:X1}",
@@ -308,7 +308,7 @@ namespace LANNOTRA
             string cmdStr = string.Empty;
             string rspStr = string.Empty;
 
-            p.cmdType = 11;
+            p.cmdType = CmdDebug.CT_SET;
             cmdStr = string.Format("~{0:X2}DV{1}",
                         io.netAddress, led5);
             p.cmd = cmdStr;
@@ -391,7 +391,7 @@ namespace LANNOTRA
             string cmdStr = string.Empty;
             string rspStr = string.Empty;
 
-            p.cmdType = 11;
+            p.cmdType = CmdDebug.CT_SET;
             cmdStr = string.Format("${0:X2}V{1:X1}{2:X1}",
                         (byte)io.netAddress, comportIndex, status);
             p.cmd = cmdStr;
@@ -471,7 +471,7 @@ namespace LANNOTRA
             string cmdStr = string.Empty;
             string rspStr = string.Empty;
 
-            p.cmdType = 11;
+            p.cmdType = CmdDebug.CT_SET;
             // A mode of 0 sends DMS; any other value sends DMU.
             if (mode == 0)
             {
@@ -775,7 +775,7 @@ namespace LANNOTRA
             string rspStr = string.Empty;
             string tmp = string.Empty;
 
-            p.cmdType = 11;
+            p.cmdType = CmdDebug.CT_SET;
             if (hilo == 1)
                 tmp = "H";
             else tmp = "L";
@@ -900,7 +900,7 @@ namespace LANNOTRA
             float offset = 0.0F;
 
 
-            p.cmdType = 11;
+            p.cmdType = CmdDebug.CT_SET;
 
             if (hilo == 1)
                 tmp = "H";

@@ -545,7 +545,7 @@ namespace LANNOTRA
                                 short returnCode = 0;
                                 string str = string.Empty;
                                 CmdDebug debug = new CmdDebug("MODULE_PROTOCOL");
-                                debug.cmdType = 10;
+                                debug.cmdType = CmdDebug.CT_GET;
                                 // Runs while address 0 and the init-mode settings are still in
                                 // gIO, before they are restored.
                                 short result = gIO.doDCONCmd(debug, ref usedProtocol, "$00P", ref str, ref returnCode);

@@ -398,7 +398,7 @@ namespace LANNOTRA
             byte cc = 0;
 
             CmdDebug cmdDebug = new CmdDebug("SetCountEdge");
-            cmdDebug.cmdType = 11;
+            cmdDebug.cmdType = CmdDebug.CT_SET;
 
             if (IoHandle.useProtocol < 1)
             {

@@ -779,7 +779,7 @@ namespace DCON_Utility
         public bool CanRefreshIO(CIO io)
         {
             bool ret = false;
-            if (io.module.moduleType == -1)//DCON
+            if (io.module.moduleType == (short)Var.ModuleType.XN)//DCON
                 ret = true;
             else if (io.slotComportNumber > 0)//API with comport defined
                 ret = true;

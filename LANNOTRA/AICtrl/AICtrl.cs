@@ -1131,7 +1131,7 @@ namespace LANNOTRA
             {
                 ec = Protocol.SetChannelStatus( gIO, ref cc, status );
 
-                if ( gIO.module.moduleType != -1 )
+                if ( gIO.module.moduleType != (short)Var.ModuleType.XN )
                 {
                     System.Threading.Thread.Sleep( 500 );
                 }

@@ -620,7 +620,7 @@ namespace LANNOTRA
                 {
                     // moduleType -1 reads the last written output; other modules read the output
                     // itself.
-                    if (gIO.module.moduleType == -1)
+                    if (gIO.module.moduleType == (short)Var.ModuleType.XN)
                         retVal = ReadLastAO(chIndex, ref aoFVal, ref aoHex);
                     else
                         retVal = ReadAO(chIndex, ref aoFVal, ref aoHex);
@@ -1263,7 +1263,7 @@ namespace LANNOTRA
             string modID = gIO.module.ID;
             if (ifMultiTypeCode)
             {
-                if (gIO.module.moduleType == -1)
+                if (gIO.module.moduleType == (short)Var.ModuleType.XN)
                 {
                     CmdDebug dbg = new CmdDebug("SetChTypeSlew_" + chIndex.ToString());
                     retVal = AOProtocol.SetAOTypeSlew(gIO, ref dbg, chIndex, typeCode, slewRate);
@@ -1438,7 +1438,7 @@ namespace LANNOTRA
                         GetPowerOnValue(chIndex, gIO.module.useDataFormat, ref aoFVal1, ref aoHex1);
                     }
 
-                    if (gIO.module.moduleType == -1)
+                    if (gIO.module.moduleType == (short)Var.ModuleType.XN)
                     {
                         if (ID.IndexOf("28U") >= 0 || ID.IndexOf("24U") >= 0 || ID == "97024" || ID.IndexOf("CI") >= 0)
                             if (gIO.hasBatteryBackpu)
@@ -2503,7 +2503,7 @@ namespace LANNOTRA
                             this.Controls.Add(cboChSlew[i]);
                             left += cboChSlew[i].Width + 2;
 
-                            if (gIO.module.moduleType == -1)
+                            if (gIO.module.moduleType == (short)Var.ModuleType.XN)
                             {
                                 if (ID.IndexOf("7028U") >= 0 || ID.IndexOf("7024U") >= 0 || ID == "97024" || ID.IndexOf("CI") >= 0)
                                 {
@@ -2703,7 +2703,7 @@ namespace LANNOTRA
                 if (!gIO.module.remote8K)
                 {
                     lbAO.Left = lbAOVal[0].Left;
-                    if (gIO.module.moduleType == -1)
+                    if (gIO.module.moduleType == (short)Var.ModuleType.XN)
                     {
                         if (ID.IndexOf("7028U") >= 0 || ID.IndexOf("7024U") >= 0 || ID == "97024")
                         {

@@ -115,7 +115,7 @@ namespace LANNOTRA
 
             // On modules whose moduleType is not -1, cmd stays empty, yet it is still logged and
             // sent below.
-            if (io.module.moduleType == -1)
+            if (io.module.moduleType == (short)Var.ModuleType.XN)
             {
                 if (hz == 1)
                     cmd = string.Format("~{0:X2}D{1:X2}", io.netAddress, 0x10);//轉成Hex碼
@@ -182,7 +182,7 @@ namespace LANNOTRA
 
                         string strMask = string.Empty;
 
-                        if (io.module.moduleType == -1)
+                        if (io.module.moduleType == (short)Var.ModuleType.XN)
                         {
                             // With netAddress 1 this gives "$013".
                             strCMD = string.Format("${0:X2}3", io.netAddress);
@@ -361,7 +361,7 @@ namespace LANNOTRA
 
                     // Only moduleType -1 builds a command. For other module types cmdStr stays
                     // empty and is still sent.
-                    if (io.module.moduleType == -1)
+                    if (io.module.moduleType == (short)Var.ModuleType.XN)
                     {
                         cmdStr = string.Format("~{0:X2}EO", io.netAddress);
                     }

@@ -22,11 +22,11 @@ namespace LANNOTRA
                 case -1:
                 case 0:
                     {
-                        if (io.module.moduleType == -1)
+                        if (io.module.moduleType == (short)Var.ModuleType.XN)
                         {
                             string BackName = string.Empty;
                             string buf = string.Empty;
-                            if (io.module.moduleType == -1)
+                            if (io.module.moduleType == (short)Var.ModuleType.XN)
                             {
                                 // More than 16 channels need two hex digits for the channel. With
                                 // netAddress 1, alarmType "L" and channel 3, this gives
@@ -137,7 +137,7 @@ namespace LANNOTRA
                     {
                         string BackName = string.Empty;
                         string buf = string.Empty;
-                        if (io.module.moduleType == -1)
+                        if (io.module.moduleType == (short)Var.ModuleType.XN)
                         {
                             if (io.module.aiCh > 16)
                             {
@@ -298,11 +298,11 @@ namespace LANNOTRA
                 case -1:
                 case 0:
                     {
-                        if (io.module.moduleType == -1)
+                        if (io.module.moduleType == (short)Var.ModuleType.XN)
                         {
                             string BackName = string.Empty;
                             string buf = string.Empty;
-                            if (io.module.moduleType == -1)
+                            if (io.module.moduleType == (short)Var.ModuleType.XN)
                             {
                                 BackName = string.Format("@{0:X2}EA{1}", io.netAddress, alarmType);
                             }
@@ -387,11 +387,11 @@ namespace LANNOTRA
                 case 0:
                     // When moduleType is not -1, nothing is sent and 0 is returned. The inner test
                     // repeats this one, so the command string is always built inside it.
-                    if (io.module.moduleType == -1)
+                    if (io.module.moduleType == (short)Var.ModuleType.XN)
                     {
                         string command = string.Empty;
                         string reply = string.Empty;
-                        if (io.module.moduleType == -1)
+                        if (io.module.moduleType == (short)Var.ModuleType.XN)
                         {
                             // Modules with more than 16 channels take a two digit channel number.
                             // Others take one hex digit.

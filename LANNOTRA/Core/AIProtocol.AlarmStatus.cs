@@ -26,7 +26,7 @@ namespace LANNOTRA
                     {
                         string command = string.Empty;
                         string reply = string.Empty;
-                        if (io.module.moduleType == -1)
+                        if (io.module.moduleType == (short)Var.ModuleType.XN)
                         {
                             command = string.Format("@{0:X2}DI", io.netAddress);
                         }

@@ -37,7 +37,7 @@ namespace LANNOTRA
             {
                 var s = string.Empty;
                 var _rec = string.Empty;
-                if (io.module.moduleType == -1)
+                if (io.module.moduleType == (short)Var.ModuleType.XN)
                 {
                     s = string.Format("~{0:X2}C", io.netAddress);
                 }
@@ -187,7 +187,7 @@ namespace LANNOTRA
                     string _rec;
                     s = string.Empty;
                     _rec = string.Empty;
-                    if (io.module.moduleType == -1)
+                    if (io.module.moduleType == (short)Var.ModuleType.XN)
                     {
                         // CJCStatus is formatted with X1, so 0 to 15 gives one digit: status 1 at
                         // address 1 gives "~01C1".
@@ -326,7 +326,7 @@ namespace LANNOTRA
                     string _rec;
                     s = string.Empty;
                     _rec = string.Empty;
-                    if (io.module.moduleType == -1)
+                    if (io.module.moduleType == (short)Var.ModuleType.XN)
                     {
                         if (chIndex == -1)
                         {
@@ -524,7 +524,7 @@ namespace LANNOTRA
             {
                 string s;
                 var _rec = string.Empty;
-                if (io.module.moduleType == -1)
+                if (io.module.moduleType == (short)Var.ModuleType.XN)
                 {
                     s = string.Format("${0:X2}3", io.netAddress);
                 }

@@ -28,7 +28,7 @@ namespace LANNOTRA
                     string c = string.Empty;
                     string resp = string.Empty;
 
-                    if (io.module.moduleType == -1)
+                    if (io.module.moduleType == (short)Var.ModuleType.XN)
                     {
                         c = string.Format("${0:X2}S1", io.netAddress);
                     }
@@ -75,7 +75,7 @@ namespace LANNOTRA
                     string c = string.Empty;
                     string resp = string.Empty;
 
-                    if (io.module.moduleType == -1)
+                    if (io.module.moduleType == (short)Var.ModuleType.XN)
                     {
                         c = string.Format("~{0:X2}E{1:X1}", io.netAddress, status);
                     }
@@ -122,7 +122,7 @@ namespace LANNOTRA
                     string c = string.Empty;
                     string resp = string.Empty;
 
-                    if (io.module.moduleType == -1)
+                    if (io.module.moduleType == (short)Var.ModuleType.XN)
                     {
                         if (chIndex == -1)
                         {
@@ -183,7 +183,7 @@ namespace LANNOTRA
                     string c = string.Empty;
                     string resp = string.Empty;
 
-                    if (io.module.moduleType == -1)
+                    if (io.module.moduleType == (short)Var.ModuleType.XN)
                     {
                         if (chIndex == -1)
                         {

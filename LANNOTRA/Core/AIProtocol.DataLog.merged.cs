@@ -33,12 +33,12 @@ namespace LANNOTRA
                     // The outer check skips the whole ASCII branch for module types other than tk.
                     // In that case ret stays 0 and status is left unchanged, so the caller sees
                     // success.
-                    if (io.module.moduleType == -1)
+                    if (io.module.moduleType == (short)Var.ModuleType.XN)
                     {
                         string sendText = string.Empty;
                         string receiveText = string.Empty;
 
-                        if (io.module.moduleType == -1)
+                        if (io.module.moduleType == (short)Var.ModuleType.XN)
                         {
                             sendText = string.Format("@{0:X2}DLS", io.netAddress);
 
@@ -140,13 +140,13 @@ namespace LANNOTRA
             {
                 case CIO.UNKNOWN:
                 case CIO.DCON:
-                    if (io.module.moduleType == -1)
+                    if (io.module.moduleType == (short)Var.ModuleType.XN)
                     {
                         string sendText = string.Empty;
                         string receiveText = string.Empty;
                         string payLoad = string.Empty;
 
-                        if (io.module.moduleType == -1)
+                        if (io.module.moduleType == (short)Var.ModuleType.XN)
                         {
                             sendText = string.Format("@{0:X2}DLC", io.netAddress);
 
@@ -260,12 +260,12 @@ namespace LANNOTRA
             {
                 case CIO.UNKNOWN:
                 case CIO.DCON:
-                    if (io.module.moduleType == -1)
+                    if (io.module.moduleType == (short)Var.ModuleType.XN)
                     {
                         string cmd = string.Empty;
                         string resposeTxt = string.Empty;
 
-                        if (io.module.moduleType == -1)
+                        if (io.module.moduleType == (short)Var.ModuleType.XN)
                         {
                             // The mode is written in decimal with no padding, so 0 to 9 keeps the
                             // one-digit layout that the read expects.
@@ -368,13 +368,13 @@ namespace LANNOTRA
             {
                 case CIO.UNKNOWN:
                 case CIO.DCON:
-                    if (io.module.moduleType == -1)
+                    if (io.module.moduleType == (short)Var.ModuleType.XN)
                     {
                         string sendText = string.Empty;
                         string receiveText = string.Empty;
                         string payLoad = string.Empty;
 
-                        if (io.module.moduleType == -1)
+                        if (io.module.moduleType == (short)Var.ModuleType.XN)
                         {
                             sendText = string.Format("@{0:X2}DLO", io.netAddress);
 
@@ -486,12 +486,12 @@ namespace LANNOTRA
             {
                 case CIO.UNKNOWN:
                 case CIO.DCON:
-                    if (io.module.moduleType == -1)
+                    if (io.module.moduleType == (short)Var.ModuleType.XN)
                     {
                         string cmd = string.Empty;
                         string resposeTxt = string.Empty;
 
-                        if (io.module.moduleType == -1)
+                        if (io.module.moduleType == (short)Var.ModuleType.XN)
                         {
                             // The value is written in hex. Values up to 9 look the same as
                             // decimal, but 10 becomes "A", which the decimal read cannot parse.
@@ -589,14 +589,14 @@ namespace LANNOTRA
                 case 0:
                     // Every ASCII command below is built only for module type 5, so other types
                     // stop here before anything is sent.
-                    if (io.module.moduleType != -1) //data logger modules
+                    if (io.module.moduleType != (short)Var.ModuleType.XN) //data logger modules
                     {
                         wErrCode = (Int16)ErrorCode.CmdError; break;
                     }
                     string recBuf, cmdBuf;
                     cmdBuf = recBuf = String.Empty;
 
-                    if (io.module.moduleType == -1)
+                    if (io.module.moduleType == (short)Var.ModuleType.XN)
                         cmdBuf = String.Format("@{0:X2}DLP", io.netAddress);
                     p.cmd = cmdBuf;
 
@@ -711,12 +711,12 @@ namespace LANNOTRA
                 default: wErrCode = (Int16)ErrorCode.CmdError; break;
                 case -1:
                 case 0:
-                    if (io.module.moduleType == -1) //data logger modules
+                    if (io.module.moduleType == (short)Var.ModuleType.XN) //data logger modules
                     {
                         string inputStr, recBuf;
                         inputStr = recBuf = String.Empty;
 
-                        if (io.module.moduleType == -1)
+                        if (io.module.moduleType == (short)Var.ModuleType.XN)
                             inputStr = String.Format("@{0:X2}DLP{1:00}{2:00}{3:00}", io.netAddress, hour, minute, second);
                         p.cmd = inputStr;
                         if (io.hasOfflineCmdList && !io.module.remote8K)
@@ -801,14 +801,14 @@ namespace LANNOTRA
                 default: wErrCode = (Int16)ErrorCode.CmdError; break;
                 case -1:
                 case 0:
-                    if (io.module.moduleType != -1) //data logger modules
+                    if (io.module.moduleType != (short)Var.ModuleType.XN) //data logger modules
                     {
                         wErrCode = (Int16)ErrorCode.CmdError; break;
                     }
                     string recBuf, cmdBuf, strA;
                     cmdBuf = recBuf = String.Empty;
 
-                    if (io.module.moduleType == -1)
+                    if (io.module.moduleType == (short)Var.ModuleType.XN)
                         cmdBuf = String.Format("@{0:X2}DLB", io.netAddress);
                     p.cmd = cmdBuf;
 
@@ -914,12 +914,12 @@ namespace LANNOTRA
                 default: wErrCode = (Int16)ErrorCode.CmdError; break;
                 case -1:
                 case 0:
-                    if (io.module.moduleType == -1) //data logger modules
+                    if (io.module.moduleType == (short)Var.ModuleType.XN) //data logger modules
                     {
                         string inputStr, recBuf;
                         inputStr = recBuf = String.Empty;
 
-                        if (io.module.moduleType == -1)
+                        if (io.module.moduleType == (short)Var.ModuleType.XN)
                             inputStr = String.Format("@{0:X2}DLB{1:0000}{2:00}{3:00}{4:00}{5:00}{6:00}", io.netAddress, year, month, day, hour, minute, second);
                         p.cmd = inputStr;
                         if (io.hasOfflineCmdList && !io.module.remote8K)
@@ -1000,14 +1000,14 @@ namespace LANNOTRA
                 default: wErrCode = (Int16)ErrorCode.CmdError; break;
                 case -1:
                 case 0:
-                    if (io.module.moduleType != -1) //data logger modules
+                    if (io.module.moduleType != (short)Var.ModuleType.XN) //data logger modules
                     {
                         wErrCode = (Int16)ErrorCode.CmdError; break;
                     }
                     string recBuf, cmdBuf, strA;
                     cmdBuf = recBuf = String.Empty;
 
-                    if (io.module.moduleType == -1)
+                    if (io.module.moduleType == (short)Var.ModuleType.XN)
                         cmdBuf = String.Format("@{0:X2}DLE", io.netAddress);
                     p.cmd = cmdBuf;
 
@@ -1108,12 +1108,12 @@ namespace LANNOTRA
                 default: wErrCode = (Int16)ErrorCode.CmdError; break;
                 case -1:
                 case 0:
-                    if (io.module.moduleType == -1) //data logger modules
+                    if (io.module.moduleType == (short)Var.ModuleType.XN) //data logger modules
                     {
                         string inputStr, recBuf;
                         inputStr = recBuf = String.Empty;
 
-                        if (io.module.moduleType == -1)
+                        if (io.module.moduleType == (short)Var.ModuleType.XN)
                             inputStr = String.Format("@{0:X2}DLE{1:0000}{2:00}{3:00}{4:00}{5:00}{6:00}", io.netAddress, year, month, day, hour, minute, second);
                         p.cmd = inputStr;
                         if (io.hasOfflineCmdList && !io.module.remote8K)

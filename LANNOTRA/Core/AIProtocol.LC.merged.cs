@@ -25,7 +25,7 @@ namespace LANNOTRA
                     {
                         string BackName = string.Empty;
                         string buf = string.Empty;
-                        if (io.module.moduleType == -1)
+                        if (io.module.moduleType == (short)Var.ModuleType.XN)
                         {
                             BackName = string.Format("@{0:X2}DI",
                                     io.netAddress);
@@ -309,7 +309,7 @@ namespace LANNOTRA
             {
                 string cmd = string.Empty;
                 string rec = string.Empty;
-                if (io.module.moduleType == -1)
+                if (io.module.moduleType == (short)Var.ModuleType.XN)
                 {
                     cmd = "#" + string.Format("{0:X2}", io.netAddress);
 
@@ -414,7 +414,7 @@ namespace LANNOTRA
                 cmd = string.Empty;
                 rec = string.Empty;
 
-                if (io.module.moduleType == -1)
+                if (io.module.moduleType == (short)Var.ModuleType.XN)
                 {
                     cmd = string.Format("~{0:X2}D", io.netAddress);
                 }
@@ -580,12 +580,12 @@ namespace LANNOTRA
                 case -1:
                 case 0:
                     #region DCON
-                    if (io.module.moduleType == -1)
+                    if (io.module.moduleType == (short)Var.ModuleType.XN)
                     {
                         cmd = string.Empty;
                         rec = string.Empty;
 
-                        if (io.module.moduleType == -1)
+                        if (io.module.moduleType == (short)Var.ModuleType.XN)
                         {
                             cmd = string.Format("~{0:X2}D{1}", io.netAddress, CF);
                         }

@@ -26,13 +26,13 @@ namespace LANNOTRA
                 case CIO.UNKNOWN:
                 case CIO.DCON:
                     {
-                        if (io.module.moduleType == -1)
+                        if (io.module.moduleType == (short)Var.ModuleType.XN)
                         {
                             string cmd = string.Empty;
                             string res = string.Empty;
 
                             // $AA9
-                            if (io.module.moduleType == -1)
+                            if (io.module.moduleType == (short)Var.ModuleType.XN)
                             {
                                 if (io.module.ID == "7088D")
                                 {
@@ -162,13 +162,13 @@ namespace LANNOTRA
                 case CIO.UNKNOWN:
                 case CIO.DCON:
                     {
-                        if (io.module.moduleType == -1)
+                        if (io.module.moduleType == (short)Var.ModuleType.XN)
                         {
                             int pos;
 
                             // $0081 (CA)
                             // From offline List Module ID + SET_LED_MODE + @10
-                            if (io.module.moduleType == -1)
+                            if (io.module.moduleType == (short)Var.ModuleType.XN)
                             {
                                 // X1 is only a minimum width: mode 2 at address 0x0A gives
                                 // "$0A82", but a mode above 15 yields two hex digits. ledFormat is
@@ -448,7 +448,7 @@ namespace LANNOTRA
                 // $008
                 outCmd = String.Empty;
                 string rec = String.Empty;
-                if (io.module.moduleType == -1)
+                if (io.module.moduleType == (short)Var.ModuleType.XN)
                 {
                     outCmd = String.Format("${0:X2}8", io.netAddress);
                 }
@@ -539,12 +539,12 @@ namespace LANNOTRA
                 case 0:
                 case -1:
 
-                    if (io.module.moduleType == -1)
+                    if (io.module.moduleType == (short)Var.ModuleType.XN)
                     {
                         string strTx, strRx;
                         strTx = strRx = string.Empty;
                         
-                        if (io.module.moduleType == -1)
+                        if (io.module.moduleType == (short)Var.ModuleType.XN)
                         {
                             // A module with the exact ID "7011" takes the 'Z' command. All other
                             // modules take the '9' command. Both are sent with a '$' prefix.

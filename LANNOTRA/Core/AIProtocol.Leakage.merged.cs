@@ -39,7 +39,7 @@ namespace LANNOTRA
                 case 0:
                     baseCmd = string.Empty;
                     rec = string.Empty;
-                    if (io.module.moduleType == -1)
+                    if (io.module.moduleType == (short)Var.ModuleType.XN)
                     {
                         // Leak channels use their own index and wire channels use index + 4. Both
                         // are sent as a single hex digit, so chIndex 2 of type 1 sends "RAC6".
@@ -222,11 +222,11 @@ namespace LANNOTRA
 			case 0:
 				// ASCII commands are built only for moduleType -1; any other module sends nothing
 				// and returns 0.
-				if (io.module.moduleType == -1)
+				if (io.module.moduleType == (short)Var.ModuleType.XN)
 				{
 					string cmdStr = string.Empty;
 					string rstr = string.Empty;
-					if (io.module.moduleType == -1)
+					if (io.module.moduleType == (short)Var.ModuleType.XN)
 					{
 						if (alarmType == "D")
 						{
@@ -370,11 +370,11 @@ namespace LANNOTRA
 			{
 			case -1:
 			case 0:
-				if (io.module.moduleType == -1)
+				if (io.module.moduleType == (short)Var.ModuleType.XN)
 				{
 					string cmd = string.Empty;
 					string rstr = string.Empty;
-					if (io.module.moduleType == -1)
+					if (io.module.moduleType == (short)Var.ModuleType.XN)
 					{
 						if (chIndex == -1)
 						{

@@ -27,7 +27,7 @@ public static short GetLinearModeStatus(CIO io, ref CmdDebug p, ref short Linear
     {
         string cmd_get = string.Empty;
         string response = string.Empty;
-        if (io.module.moduleType == -1)
+        if (io.module.moduleType == (short)Var.ModuleType.XN)
         {
             if (io.module.ID.Substring(0, 4) == "7014")
                 cmd_get = string.Format("${0:X2}A", io.netAddress);
@@ -205,7 +205,7 @@ public static short SetLinearAI_AlarmLimit(CIO io, ref CmdDebug p, short HiLo, f
     {
         case -1:
         case 0: //i7000
-            if (io.module.moduleType == -1)//7000
+            if (io.module.moduleType == (short)Var.ModuleType.XN)//7000
             {
                 switch (exponent)
                 {
@@ -360,11 +360,11 @@ public static short SetLinearAI_AlarmLimit(CIO io, ref CmdDebug p, short HiLo, f
                 case 0:
                     // As in SetLinearMapConfig, module types other than REMOTE_DCON send nothing
                     // and return 0.
-                    if (io.module.moduleType == -1)
+                    if (io.module.moduleType == (short)Var.ModuleType.XN)
                     {
                         string sCmd_DCON040A = string.Empty;
                         string rec_DCON040A = string.Empty;
-                        if (io.module.moduleType == -1)
+                        if (io.module.moduleType == (short)Var.ModuleType.XN)
                         {
                             if (io.module.ID.Substring(0, 4) == "7014")
                             {

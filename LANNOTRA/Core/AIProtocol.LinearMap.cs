@@ -330,11 +330,11 @@ namespace LANNOTRA
 			case 0:
 				// Only module type -1 builds and sends commands. For any other type this case
 				// sends nothing and 0 is returned.
-				if (io.module.moduleType == -1)
+				if (io.module.moduleType == (short)Var.ModuleType.XN)
 				{
 					string command = string.Empty;
 					string descr = string.Empty;
-					if (io.module.moduleType == -1)
+					if (io.module.moduleType == (short)Var.ModuleType.XN)
 					{
 						// 7014 modules take a '$' prefix, 87016 addresses one channel with "C"
 						// plus the hex channel, and the rest use '@'. Command 6 carries the source
@@ -412,7 +412,7 @@ namespace LANNOTRA
 					short sourceResult = returnCode;
 					// Waits 100 ms before the target command; this also happens when offline.
 					Thread.Sleep(100);
-					if (io.module.moduleType == -1)
+					if (io.module.moduleType == (short)Var.ModuleType.XN)
 					{
 						if (io.module.ID.Substring(0, 4) == "7014")
 						{
@@ -541,7 +541,7 @@ namespace LANNOTRA
 			{
 				string command = string.Empty;
 				string reply = string.Empty;
-				if (io.module.moduleType == -1)
+				if (io.module.moduleType == (short)Var.ModuleType.XN)
 				{
 					// 7014 reads with command 3 for the source pair and 5 for the target pair, not
 					// the 6 and 7 used to set them.
@@ -711,7 +711,7 @@ namespace LANNOTRA
 				}
 				// The target read reuses the reply; a target success still keeps any source error.
 				short sourceResult = returnCode;
-				if (io.module.moduleType == -1)
+				if (io.module.moduleType == (short)Var.ModuleType.XN)
 				{
 					if (io.module.ID.Substring(0, 4) == "7014")
 					{

@@ -19,7 +19,7 @@ namespace LANNOTRA
 			{
 			case -1:
 			case 0:
-				if (io.module.moduleType == -1)
+				if (io.module.moduleType == (short)Var.ModuleType.XN)
 				{
 					string cmd = string.Empty;
 					string rstr = string.Empty;
@@ -178,12 +178,12 @@ namespace LANNOTRA
                 case 0:
                     // Only moduleType -1 builds an ASCII command. Any other type leaves retCode at
                     // 0 and sends nothing.
-                    if (io.module.moduleType == -1)
+                    if (io.module.moduleType == (short)Var.ModuleType.XN)
                     {
                         string cmdA = string.Empty;
                         string reply = string.Empty;
 
-                        if (io.module.moduleType == -1)
+                        if (io.module.moduleType == (short)Var.ModuleType.XN)
                         {
                             cmdA = String.Format("@{0:X2}BA", io.netAddress);
                         }
@@ -336,13 +336,13 @@ namespace LANNOTRA
                 #region Utilities
                 case -1:
                 case 0:
-                    if (io.module.moduleType == -1)
+                    if (io.module.moduleType == (short)Var.ModuleType.XN)
                     {
                         String cmdPrefix = String.Empty;
                         String dCmdName;
                         String dCmd;
 
-                        if (io.module.moduleType == -1)
+                        if (io.module.moduleType == (short)Var.ModuleType.XN)
                         {
                             cmdPrefix = String.Format("@{0:X2}BA", io.netAddress);
                         }
@@ -411,7 +411,7 @@ namespace LANNOTRA
             {
                 string cmd = string.Empty;
                 string rec = string.Empty;
-                if (io.module.moduleType == -1)
+                if (io.module.moduleType == (short)Var.ModuleType.XN)
                 {
                     cmd = "#" + string.Format("{0:X2}", io.netAddress) + string.Format("{0:X1}", chIndex);
 
@@ -498,7 +498,7 @@ namespace LANNOTRA
             {
                 string cmd = string.Empty;
                 string rec = string.Empty;
-                if (io.module.moduleType == -1)
+                if (io.module.moduleType == (short)Var.ModuleType.XN)
                 {
                     cmd = "#" + string.Format("{0:X2}", io.netAddress) + string.Format("{0:X1}", chIndex);
 

@@ -24,11 +24,11 @@ public static short SetPIR_SensorEnabled(CIO io, ref CmdDebug p, short option)
     {
         case -1:
         case 0: //i7000
-            if (io.module.moduleType == -1)//7000
+            if (io.module.moduleType == (short)Var.ModuleType.XN)//7000
             {
                 string cmd_get = string.Empty;
                 string  response =  string.Empty;
-                if (io.module.moduleType == -1)//7000
+                if (io.module.moduleType == (short)Var.ModuleType.XN)//7000
                 {
                     // The option goes out as two hex digits after subcommand "5". Values above
                     // 0xFF give more digits.
@@ -111,7 +111,7 @@ public static short GetPIR_SensorEnabled(CIO io, ref CmdDebug p, ref short optio
     {
         string cmd_get = string.Empty;
         string  response =  string.Empty;
-        if (io.module.moduleType == -1)//7000
+        if (io.module.moduleType == (short)Var.ModuleType.XN)//7000
         {
             cmd_get = string.Format("${0:X2}6", io.netAddress);
         }
@@ -226,7 +226,7 @@ public static short SetPIR_OutputTrigOption(CIO io, ref CmdDebug p, short buzzer
     {
         case -1:
         case 0: //i7000
-            if (io.module.moduleType == -1)//7000
+            if (io.module.moduleType == (short)Var.ModuleType.XN)//7000
             {
                 // The option byte is packed as bits: bit 0 is the buzzer, bits 1–2 are relay0's
                 // mode, and bits 3–4 are relay1's mode. A relay value outside 0..3 leaves its two
@@ -277,7 +277,7 @@ public static short SetPIR_OutputTrigOption(CIO io, ref CmdDebug p, short buzzer
                 Opt = (short) Var.BitToLong(bits, 8);
                 string cmd_get = string.Empty;
                 string  response =  string.Empty;
-                if (io.module.moduleType == -1)//7000
+                if (io.module.moduleType == (short)Var.ModuleType.XN)//7000
                 {
                     // The packed byte is sent as two hex digits after the "LC9C0" subcommand.
                     cmd_get = string.Format("${0:X2}LC9C0{1:X2}", io.netAddress, Opt);
@@ -424,7 +424,7 @@ public static short SetPIR_OutputTrigOption(CIO io, ref CmdDebug p, short buzzer
                 #region nPIRAC command
                 // The command is only built for moduleType -1; for any other type cmd stays empty
                 // and is still sent.
-                if (io.module.moduleType == -1)
+                if (io.module.moduleType == (short)Var.ModuleType.XN)
                 {
                     cmd = String.Format("${0:X2}LCAC0", io.netAddress);
 

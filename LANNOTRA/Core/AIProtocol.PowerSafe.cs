@@ -23,11 +23,11 @@ public static short SetPower_Safe_AI(CIO io, ref CmdDebug p, ushort PO, ushort S
     {
         case -1:
         case 0: //i7000
-            if (io.module.moduleType == -1)//7000
+            if (io.module.moduleType == (short)Var.ModuleType.XN)//7000
             {
                 string cmd_get = string.Empty;
                 string  response =  string.Empty;
-                if (io.module.moduleType == -1)//7000
+                if (io.module.moduleType == (short)Var.ModuleType.XN)//7000
                 {
                     // PO and SA are sent as two hex digits each, right after the "5" subcommand.
                     cmd_get = string.Format("~{0:X2}5{1:X2}{2:X2}", io.netAddress, PO, SA);
@@ -181,7 +181,7 @@ public static short GetPower_Safe_AI(CIO io, ref CmdDebug p, ref ushort PO, ref 
 
         string cmd_get = string.Empty;
         response =  string.Empty;
-        if (io.module.moduleType == -1)//7000
+        if (io.module.moduleType == (short)Var.ModuleType.XN)//7000
         {
             cmd_get = string.Format("~{0:X2}4", io.netAddress);
         }

@@ -230,7 +230,7 @@ namespace LANNOTRA
                 case 0:
                     var s = string.Empty;
                     var _rec = string.Empty;
-                    if (io.module.moduleType == -1)
+                    if (io.module.moduleType == (short)Var.ModuleType.XN)
                     {
                         // The offset is sent as its low byte in two hex digits, so -5 on channel 0
                         // at address 1 gives "@01A2C0TFB". A slot module puts "C{ch}" before "A2".
@@ -362,7 +362,7 @@ namespace LANNOTRA
             {
                 var s = string.Empty;
                 var _rec = string.Empty;
-                if (io.module.moduleType == -1)
+                if (io.module.moduleType == (short)Var.ModuleType.XN)
                 {
                     s = string.Format("@{0:X2}A3C{1:X1}", io.netAddress, chIndex);
                 }

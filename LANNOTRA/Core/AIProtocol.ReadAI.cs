@@ -30,7 +30,7 @@ namespace LANNOTRA
             {
                 string cmd = string.Empty;
                 string rec = string.Empty;
-                if (io.module.moduleType == -1)
+                if (io.module.moduleType == (short)Var.ModuleType.XN)
                 {
                     // Channel digits depend on the module size: one hex digit for 3–16 channels,
                     // two for more than 16. With netAddress 1 and channel 10, an 8-channel module

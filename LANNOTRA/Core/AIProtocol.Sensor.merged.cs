@@ -17,7 +17,7 @@ namespace LANNOTRA
 			{
 				string cmd = string.Empty;
 				string rstr = string.Empty;
-				if (io.module.moduleType == -1)
+				if (io.module.moduleType == (short)Var.ModuleType.XN)
 				{
 					cmd = $"@{io.netAddress:X2}RS{port:X}";
 				}
@@ -64,7 +64,7 @@ namespace LANNOTRA
             if (io.useProtocol < 1) {
                 string command = string.Empty;
                 string rec = string.Empty;
-                if (io.module.moduleType == -1) {
+                if (io.module.moduleType == (short)Var.ModuleType.XN) {
                     command = String.Format("@{0:X2}SNN{1:X1}{2:X2}", io.netAddress, port, sensorIndex);
                 } else {
                 }
@@ -119,7 +119,7 @@ namespace LANNOTRA
                 string outputData = String.Empty;
                 string inputData = String.Empty;
 
-                if (io.module.moduleType == -1)
+                if (io.module.moduleType == (short)Var.ModuleType.XN)
                 {
                     // Port is formatted as a single hex digit, so only ports 0..15 keep the fixed
                     // command width. tempIndex and sensorIndex take two hex digits (0..255).
@@ -183,7 +183,7 @@ namespace LANNOTRA
                 string outputData = String.Empty;
                 string inputData = String.Empty;
 
-                if (io.module.moduleType == -1)
+                if (io.module.moduleType == (short)Var.ModuleType.XN)
                 {
                     outputData = String.Format("@{0:X2}RM{1:X1}{2:X2}", io.netAddress, port, sensorIndex);
                 }

@@ -205,7 +205,7 @@ namespace LANNOTRA
 			{
 				case -1:
 				case (short)0x00:
-					if (io.module.moduleType == -1)
+					if (io.module.moduleType == (short)Var.ModuleType.XN)
 					{
 						return err;
 					}
@@ -255,7 +255,7 @@ namespace LANNOTRA
 			{
 				case -1:
 				case (short)0x00:
-					if (io.module.moduleType == -1)
+					if (io.module.moduleType == (short)Var.ModuleType.XN)
 					{
 						return err;
 					}

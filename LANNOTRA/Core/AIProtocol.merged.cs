@@ -1000,9 +1000,9 @@ namespace LANNOTRA
                     {
                         cmdName = string.Empty;
                         rec = string.Empty;
-                        if (io.module.moduleType == -1)
+                        if (io.module.moduleType == (short)Var.ModuleType.XN)
                         {
-                            if (io.module.moduleType == -1)
+                            if (io.module.moduleType == (short)Var.ModuleType.XN)
                             {
                                 // Address 1 set to single-ended gives "@01S1".
                                 cmd = string.Format("@{0:X2}S{1:X1}", io.netAddress, ifSingleEnded);
@@ -1061,9 +1061,9 @@ namespace LANNOTRA
                     {
                         cmdName = string.Empty;
                         rec = string.Empty;
-                        if (io.module.moduleType == -1)
+                        if (io.module.moduleType == (short)Var.ModuleType.XN)
                         {
-                            if (io.module.moduleType == -1)
+                            if (io.module.moduleType == (short)Var.ModuleType.XN)
                             {
                                 cmd = string.Format("@{0:X2}S{1:X1}", io.netAddress, ifSingleEnded);
                             }
@@ -1206,7 +1206,7 @@ namespace LANNOTRA
             {
                 string cmd = string.Empty;
                 string rec = string.Empty;
-                if (io.module.moduleType == -1)
+                if (io.module.moduleType == (short)Var.ModuleType.XN)
                 {
                     cmd = string.Format("@{0:X2}S", io.netAddress);
                 }
@@ -1581,7 +1581,7 @@ namespace LANNOTRA
                                         // Only moduleType -1 is handled on the ASCII path. For any
                                         // other type the method returns 0 and leaves offset
                                         // unchanged.
-                                        if (io.module.moduleType == -1)
+                                        if (io.module.moduleType == (short)Var.ModuleType.XN)
                                         {
                                                 strCA100Value = string.Empty;
                                                 strOffsetValue = string.Empty;
@@ -1859,7 +1859,7 @@ namespace LANNOTRA
                                 string cmd = string.Empty;
                                 string sRec = string.Empty;
 
-                                if (io.module.moduleType == -1)
+                                if (io.module.moduleType == (short)Var.ModuleType.XN)
                                 {
                                         // Only moduleType -1 builds a command; for any other type,
                                         // cmd stays empty.
@@ -2002,7 +2002,7 @@ namespace LANNOTRA
                                 string cmd = string.Empty;
                                 string rec = string.Empty;
 
-                                if (io.module.moduleType == -1)
+                                if (io.module.moduleType == (short)Var.ModuleType.XN)
                                 {
                                         // Utility.Double2Str formats the value; the command is
                                         // "@AASP" followed by that text.
@@ -2109,7 +2109,7 @@ namespace LANNOTRA
                                 string cmd = string.Empty;
                                 string rec = string.Empty;
 
-                                if (io.module.moduleType == -1)
+                                if (io.module.moduleType == (short)Var.ModuleType.XN)
                                 {
                                         // "SPS" is the SP command with an S appended and no value.
                                         cmd = "@" + string.Format("{0:X2}SPS", io.netAddress);
@@ -2186,12 +2186,12 @@ namespace LANNOTRA
                         {
                                 case -1:
                                 case 0:
-                                        if (io.module.moduleType == -1)
+                                        if (io.module.moduleType == (short)Var.ModuleType.XN)
                                         {
                                                 string cmd = string.Empty;
                                                 string sRec = string.Empty;
 
-                                                if (io.module.moduleType == -1)
+                                                if (io.module.moduleType == (short)Var.ModuleType.XN)
                                                 {
                                                         if (enSoftConfig == 1)
                                                         {
@@ -2399,12 +2399,12 @@ namespace LANNOTRA
                         {
                                 case -1:
                                 case 0:
-                                        if (io.module.moduleType == -1)
+                                        if (io.module.moduleType == (short)Var.ModuleType.XN)
                                         {
                                                 string cmd = string.Empty;
                                                 string rec = string.Empty;
 
-                                                if (io.module.moduleType == -1)
+                                                if (io.module.moduleType == (short)Var.ModuleType.XN)
                                                 {
                                                         // X2 sends the index as at least two hex digits: 26
                                                         // becomes "1A".
@@ -2525,12 +2525,12 @@ namespace LANNOTRA
                         {
                                 case -1:
                                 case 0:
-                                        if (io.module.moduleType == -1)
+                                        if (io.module.moduleType == (short)Var.ModuleType.XN)
                                         {
                                                 string cmd = string.Empty;
                                                 string sRec = string.Empty;
 
-                                                if (io.module.moduleType == -1)
+                                                if (io.module.moduleType == (short)Var.ModuleType.XN)
                                                 {
                                                         cmd = string.Format("@{0:X2}BA", io.netAddress);
                                                 }
@@ -2669,12 +2669,12 @@ namespace LANNOTRA
                         {
                                 case -1:
                                 case 0:
-                                        if (io.module.moduleType == -1)
+                                        if (io.module.moduleType == (short)Var.ModuleType.XN)
                                         {
                                                 string cmd = string.Empty;
                                                 string sRec = string.Empty;
 
-                                                if (io.module.moduleType == -1)
+                                                if (io.module.moduleType == (short)Var.ModuleType.XN)
                                                 {
                                                         // At address 1, a time of 100 gives "@01BA64". X2
                                                         // pads to at least two digits, so 10 becomes "0A".
@@ -2774,12 +2774,12 @@ namespace LANNOTRA
             {
                 case -1:
                 case 0:
-                    if (io.module.moduleType == -1)
+                    if (io.module.moduleType == (short)Var.ModuleType.XN)
                     {
                         string cmdA = string.Empty;
                         string reC = string.Empty;
 
-                        if (io.module.moduleType == -1)
+                        if (io.module.moduleType == (short)Var.ModuleType.XN)
                         {
                             // The hex width follows the channel count: 9–16 channels use 4 digits,
                             // 17–24 use 6, 25–32 use 8, and anything else uses 2. These are
@@ -2921,12 +2921,12 @@ namespace LANNOTRA
             {
                 case -1:
                 case 0:
-                    if (io.module.moduleType == -1)
+                    if (io.module.moduleType == (short)Var.ModuleType.XN)
                     {
                         string cmdA = string.Empty;
                         string reC = string.Empty;
 
-                        if (io.module.moduleType == -1)
+                        if (io.module.moduleType == (short)Var.ModuleType.XN)
                         {
                             cmdA = String.Format("@{0:X2}BE", io.netAddress);
                         }
@@ -3130,12 +3130,12 @@ namespace LANNOTRA
             {
                 case -1:
                 case 0:
-                    if (io.module.moduleType == -1)
+                    if (io.module.moduleType == (short)Var.ModuleType.XN)
                     {
                         string cmdA = string.Empty;
                         string reC = string.Empty;
 
-                        if (io.module.moduleType == -1)
+                        if (io.module.moduleType == (short)Var.ModuleType.XN)
                         {
                             // {1:X} has no width, so values 0–15 take exactly one digit, which is
                             // the single digit the getter reads back.
@@ -3245,12 +3245,12 @@ namespace LANNOTRA
             {
                 case -1:
                 case 0:
-                    if (io.module.moduleType == -1)
+                    if (io.module.moduleType == (short)Var.ModuleType.XN)
                     {
                         string cmdA = string.Empty;
                         string reC = string.Empty;
 
-                        if (io.module.moduleType == -1)
+                        if (io.module.moduleType == (short)Var.ModuleType.XN)
                         {
                             cmdA = String.Format("@{0:X2}ABC", io.netAddress);
                         }
@@ -3414,12 +3414,12 @@ namespace LANNOTRA
             {
                 case -1:
                 case 0:
-                    if (io.module.moduleType == -1)
+                    if (io.module.moduleType == (short)Var.ModuleType.XN)
                     {
                         string cmdA = string.Empty;
                         string reC = string.Empty;
 
-                        if (io.module.moduleType == -1)
+                        if (io.module.moduleType == (short)Var.ModuleType.XN)
                         {
                             // X2 is a minimum width: values 0–255 give the two digits the getter
                             // parses, while larger values print more.
@@ -3523,12 +3523,12 @@ namespace LANNOTRA
             {
                 case -1:
                 case 0:
-                    if (io.module.moduleType == -1)
+                    if (io.module.moduleType == (short)Var.ModuleType.XN)
                     {
                         string cmdA = string.Empty;
                         string reC = string.Empty;
 
-                        if (io.module.moduleType == -1)
+                        if (io.module.moduleType == (short)Var.ModuleType.XN)
                         {
                             cmdA = String.Format("@{0:X2}BL", io.netAddress);
                         }
@@ -3992,12 +3992,12 @@ namespace LANNOTRA
             {
                 case -1:
                 case 0:
-                    if (io.module.moduleType == -1)
+                    if (io.module.moduleType == (short)Var.ModuleType.XN)
                     {
                         string cmdA = string.Empty;
                         string reC = string.Empty;
 
-                        if (io.module.moduleType == -1)
+                        if (io.module.moduleType == (short)Var.ModuleType.XN)
                         {
                             // Command letters differ in length (HO, P10O, WDO), so the data starts
                             // at a different index for each sensor.
@@ -4175,9 +4175,9 @@ namespace LANNOTRA
                 case 0: // = not supported module
                     string sCmd = String.Empty;
                     string recData = String.Empty;
-                    if (io.module.moduleType == -1)
+                    if (io.module.moduleType == (short)Var.ModuleType.XN)
                     {
-                        if (io.module.moduleType == -1)
+                        if (io.module.moduleType == (short)Var.ModuleType.XN)
                             sCmd = String.Format(("~{0:X2}EO{1:X1}"),
                               io.netAddress, enStatus);
                         p.cmd = sCmd;
@@ -4280,11 +4280,11 @@ namespace LANNOTRA
             {
                 case (-1): // = not yet query/pass query
                 case 0: // = not supported module
-                    if (io.module.moduleType == -1)
+                    if (io.module.moduleType == (short)Var.ModuleType.XN)
                     {
                         string cmd = String.Empty;
                         string recData = String.Empty;
-                        if (io.module.moduleType == -1)
+                        if (io.module.moduleType == (short)Var.ModuleType.XN)
                             cmd = String.Format(("@{0:X2}DO{1:X2}"),
                               io.netAddress, DOut);
                         else
@@ -4430,11 +4430,11 @@ namespace LANNOTRA
             {
                 case (-1): // = not yet query/pass query
                 case 0: // = not supported module
-                    if (io.module.moduleType == -1)
+                    if (io.module.moduleType == (short)Var.ModuleType.XN)
                     {
                         string sCmd = String.Empty;
                         string recData = String.Empty;
-                        if (io.module.moduleType == -1)
+                        if (io.module.moduleType == (short)Var.ModuleType.XN)
                             sCmd = String.Format(("${0:X2}3{1:X1}"),
                               io.netAddress, SelCh);
                         p.cmd = sCmd;
@@ -4541,11 +4541,11 @@ namespace LANNOTRA
             {
                 case (-1): // = not yet query/pass query
                 case 0: // = not supported module
-                    if (io.module.moduleType == -1)
+                    if (io.module.moduleType == (short)Var.ModuleType.XN)
                     {
                         string sCmd = String.Empty;
                         string recData = String.Empty;
-                        if (io.module.moduleType == -1)
+                        if (io.module.moduleType == (short)Var.ModuleType.XN)
                             sCmd = String.Format(("${0:X2}332"),
                               io.netAddress);
                         p.cmd = sCmd;
@@ -4647,9 +4647,9 @@ namespace LANNOTRA
                 case 0: // = not supported module
                     string sCmd = String.Empty;
                     string recData = String.Empty;
-                    if (io.module.moduleType == -1)
+                    if (io.module.moduleType == (short)Var.ModuleType.XN)
                     {
-                        if (io.module.moduleType == -1)
+                        if (io.module.moduleType == (short)Var.ModuleType.XN)
                             sCmd = String.Format(("~{0:X2}HB{1:X2}"),
                               io.netAddress, BridgeVal);
                         else
@@ -4713,7 +4713,7 @@ namespace LANNOTRA
                 case 0: // = not supported module
                     string sCmd = String.Empty;
                     string recData = String.Empty;
-                    if (io.module.moduleType == -1)
+                    if (io.module.moduleType == (short)Var.ModuleType.XN)
                     {
                         // Non-negative values get an explicit '+'. Negative ones rely on the sign
                         // produced by Utility.Float2Str.
@@ -4780,7 +4780,7 @@ namespace LANNOTRA
 			{
 				string cmd = string.Empty;
 				string rstr = string.Empty;
-				if (io.module.moduleType == -1)
+				if (io.module.moduleType == (short)Var.ModuleType.XN)
 				{
 					cmd = string.Format("@{0:X2}RAO", io.netAddress);
 				}
@@ -4903,7 +4903,7 @@ namespace LANNOTRA
 			{
 				string cmd = string.Empty;
 				str = string.Empty;
-				if (io.module.moduleType == -1)
+				if (io.module.moduleType == (short)Var.ModuleType.XN)
 				{
 					if (chIndex == -1)
 					{
@@ -5145,11 +5145,11 @@ namespace LANNOTRA
 			{
 			case -1:
 			case 0:
-				if (io.module.moduleType == -1)
+				if (io.module.moduleType == (short)Var.ModuleType.XN)
 				{
 					string cmd = string.Empty;
 					string rstr = string.Empty;
-					if (io.module.moduleType == -1)
+					if (io.module.moduleType == (short)Var.ModuleType.XN)
 					{
 						str = $"+{Utility.Float2Str(limit, 5, 0)}";
 						// Masking keeps the channel to one hex digit, so channel 17 is sent as 1.
@@ -5222,7 +5222,7 @@ namespace LANNOTRA
 			{
 				string cmd = string.Empty;
 				string rstr = string.Empty;
-				if (io.module.moduleType == -1)
+				if (io.module.moduleType == (short)Var.ModuleType.XN)
 				{
 					cmd = $"@{io.netAddress:X2}NS{port:X}";
 				}
@@ -5278,7 +5278,7 @@ namespace LANNOTRA
 			{
 				string cmd = string.Empty;
 				string rstr = string.Empty;
-				if (io.module.moduleType == -1)
+				if (io.module.moduleType == (short)Var.ModuleType.XN)
 				{
 					cmd = $"@{io.netAddress:X2}SN{port:X1}{sensorIndex:X2}";
 				}
@@ -5332,7 +5332,7 @@ namespace LANNOTRA
 			{
 				string cmd = string.Empty;
 				string rstr = string.Empty;
-				if (io.module.moduleType == -1)
+				if (io.module.moduleType == (short)Var.ModuleType.XN)
 				{
 					// Readings use '#' and come back prefixed with '>' instead of '!'.
 					cmd = $"#{io.netAddress:X2}{port:X1}{sensorIndex:X2}";
@@ -5400,7 +5400,7 @@ namespace LANNOTRA
 			{
 				string cmd = string.Empty;
 				string rstr = string.Empty;
-				if (io.module.moduleType == -1)
+				if (io.module.moduleType == (short)Var.ModuleType.XN)
 				{
 					cmd = $"@{io.netAddress:X2}NSN{port:X1}";
 				}
@@ -5466,7 +5466,7 @@ namespace LANNOTRA
 
                     string strMask = string.Empty;
 
-                    if (io.module.moduleType == -1)
+                    if (io.module.moduleType == (short)Var.ModuleType.XN)
                     {
                         strCMD = string.Format("~{0:X2}HB", io.netAddress);
                     }
@@ -5573,7 +5573,7 @@ namespace LANNOTRA
             {
                 string cmdStr = string.Empty;
                 string recStr = string.Empty;
-                if (io.module.moduleType == -1)
+                if (io.module.moduleType == (short)Var.ModuleType.XN)
                 {
                     if (chIndex == -1)
                     {

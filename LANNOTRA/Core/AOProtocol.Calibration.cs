@@ -46,7 +46,7 @@ namespace LANNOTRA
                 string outp = string.Empty;
                 // moduleType -1 is a standalone module. Any other value is addressed by slot
                 // through slotLocate.
-                if (io.module.moduleType == -1)
+                if (io.module.moduleType == (short)Var.ModuleType.XN)
                 {
                     // IDs starting with "X" always get an explicit sign: '+' for values of 0 or
                     // more, and Float2Str's own text for negatives. ID must be non-empty here, or
@@ -486,7 +486,7 @@ namespace LANNOTRA
             {
                 string cmds = string.Empty;
                 string outp = string.Empty;
-                if (io.module.moduleType == -1)
+                if (io.module.moduleType == (short)Var.ModuleType.XN)
                 {
                     // Type codes from 48 (0x30) up take two hex digits, and smaller codes take
                     // one. For example, netAddress 0x02, chIndex 1, tt 0x32 and slw 3 give
@@ -716,7 +716,7 @@ namespace LANNOTRA
                 case 0:
                     string cmds = string.Empty;
                     string outp = string.Empty;
-                    if (io.module.moduleType == -1)
+                    if (io.module.moduleType == (short)Var.ModuleType.XN)
                     {
                         if (chIndex == -1)
                         {
@@ -765,7 +765,7 @@ namespace LANNOTRA
                 case 0:
                     string cmds = string.Empty;
                     string outp = string.Empty;
-                    if (io.module.moduleType == -1)
+                    if (io.module.moduleType == (short)Var.ModuleType.XN)
                     {
                         if (chIndex == -1)
                         {
@@ -819,7 +819,7 @@ namespace LANNOTRA
                 case 0:
                     string cmds = string.Empty;
                     string outp = string.Empty;
-                    if (io.module.moduleType == -1)
+                    if (io.module.moduleType == (short)Var.ModuleType.XN)
                     {
                         if (chIndex == -1)
                         {

@@ -31,7 +31,7 @@ namespace LANNOTRA
             if (io.useProtocol < 1) {
                 string cmd = string.Empty;
                 string rec = string.Empty;
-                if (io.module.moduleType == -1) {
+                if (io.module.moduleType == (short)Var.ModuleType.XN) {
                     cmd = string.Format("${0:X2}9{1:X1}", io.netAddress, chIndex);
                 } else {
                     cmd = string.Format("${0:X2}S{1:X1}C{2:X1}B",
@@ -331,7 +331,7 @@ namespace LANNOTRA
             if (io.useProtocol < 1) {
                 string cmd = string.Empty;
                 string rec = string.Empty;
-                if (io.module.moduleType == -1) {
+                if (io.module.moduleType == (short)Var.ModuleType.XN) {
                     switch (io.module.aoCh) {
                         case 1:
                             if (io.module.ID == "LC221" ||
@@ -589,7 +589,7 @@ namespace LANNOTRA
             if (io.useProtocol < 1) {
                 string cmd = string.Empty;
                 string rec = string.Empty;
-                if (io.module.moduleType == -1) {
+                if (io.module.moduleType == (short)Var.ModuleType.XN) {
                     // 7016-family modules use "$AAS" with no channel or value field.
                     if (io.module.ID.IndexOf("7016") >= 0) {
                         cmd = string.Format("${0:X2}S", io.netAddress);
@@ -1185,7 +1185,7 @@ namespace LANNOTRA
             if (io.useProtocol < 1) {
                 string cmd = string.Empty;
                 string rec = string.Empty;
-                if (io.module.moduleType == -1) {
+                if (io.module.moduleType == (short)Var.ModuleType.XN) {
                     // These modules read the power-on value with '~' instead of '$'.
                     if (io.module.ID.IndexOf("87028C") >= 0 ||
                         io.module.ID == "87024C" ||
@@ -1444,7 +1444,7 @@ namespace LANNOTRA
             if (io.useProtocol < 1) {
                 string cmd = string.Empty;
                 string rec = string.Empty;
-                if (io.module.moduleType == -1) {
+                if (io.module.moduleType == (short)Var.ModuleType.XN) {
                     switch (io.module.aoCh) {
                         case 1:
                             if (io.module.ID == "LC221" || 
@@ -1667,7 +1667,7 @@ namespace LANNOTRA
                 case 0: {
                         string cmd = string.Empty;
                         string rec = string.Empty;
-                        if (io.module.moduleType == -1) {
+                        if (io.module.moduleType == (short)Var.ModuleType.XN) {
                             cmd = string.Format("${0:X2}B", io.netAddress);
                         } else {
                             cmd = string.Format("${0:X2}S{1:X1}B",
@@ -1734,7 +1734,7 @@ namespace LANNOTRA
                 case 0:
                     string cmds = string.Empty;
                     string outp = string.Empty;
-                    if (io.module.moduleType == -1)
+                    if (io.module.moduleType == (short)Var.ModuleType.XN)
                     {
                         cmds = String.Format("@{0:X2}RAO", io.netAddress);
                     }
@@ -1817,7 +1817,7 @@ namespace LANNOTRA
                 case 0:
                     string cmds = string.Empty;
                     string outp = string.Empty;
-                    if (io.module.moduleType == -1)
+                    if (io.module.moduleType == (short)Var.ModuleType.XN)
                     {
                         cmds = String.Format("@{0:X2}ROC{1:X1}", io.netAddress, chIndex);
                     }
@@ -1884,7 +1884,7 @@ namespace LANNOTRA
             {
                 case -1:
                 case 0:
-                    if (io.module.moduleType == -1)
+                    if (io.module.moduleType == (short)Var.ModuleType.XN)
                     {
                         if (value >= 0)
                         {
@@ -1969,7 +1969,7 @@ namespace LANNOTRA
             p.cmdName = Var.CHStr(chIndex) + "OVER_PROTECT_VALUE";
             if (io.useProtocol < 1)
             {
-                if (io.module.moduleType == -1)
+                if (io.module.moduleType == (short)Var.ModuleType.XN)
                 {
                     cmds = String.Format("@{0:X2}RHC{1}", io.netAddress, chIndex);
                 }

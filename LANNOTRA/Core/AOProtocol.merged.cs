@@ -54,7 +54,7 @@ namespace LANNOTRA
             if (io.useProtocol < 1) {
                 string cmd = string.Empty;
                 string rec = string.Empty;
-                if (io.module.moduleType == -1) {
+                if (io.module.moduleType == (short)Var.ModuleType.XN) {
                     cmd = string.Format("${0:X2}B", io.netAddress);
                 } else
                     cmd = string.Format("${0:X2}S{1:X1}B",

@@ -17,7 +17,7 @@ namespace LANNOTRA
             {
                 string str = string.Empty;
                 string rec = string.Empty;
-                if (io.module.moduleType == -1)
+                if (io.module.moduleType == (short)Var.ModuleType.XN)
                 {
                     str = "#" + string.Format("{0:X2}", io.netAddress) + string.Format("{0:X1}", chIndex);
                 }
@@ -118,7 +118,7 @@ namespace LANNOTRA
             {
                 string str = string.Empty;
                 string rec = string.Empty;
-                if (io.module.moduleType == -1)
+                if (io.module.moduleType == (short)Var.ModuleType.XN)
                 {
                     str = "$" + string.Format("{0:X2}Z", io.netAddress) + string.Format("{0:X1}", chIndex);
                 }
@@ -194,7 +194,7 @@ namespace LANNOTRA
             {
                 string str = string.Empty;
                 string rec = string.Empty;
-                if (io.module.moduleType == -1)
+                if (io.module.moduleType == (short)Var.ModuleType.XN)
                 {
                     str = "#" + string.Format("{0:X2}", io.netAddress) + string.Format("{0:X1}", chIndex);
                 }
@@ -299,7 +299,7 @@ namespace LANNOTRA
             {
                 string cmdStr = string.Empty;
                 string rec = string.Empty;
-                if (io.module.moduleType == -1)
+                if (io.module.moduleType == (short)Var.ModuleType.XN)
                 {
                     // Modules that are not 8-channel, and 8-channel modules whose ID contains
                     // "7088", are asked per channel. Other 8-channel modules are asked once
@@ -419,7 +419,7 @@ namespace LANNOTRA
                 case 0:
                     string str = string.Empty;
                     string rec = string.Empty;
-                    if (io.module.moduleType == -1)
+                    if (io.module.moduleType == (short)Var.ModuleType.XN)
                     {
                         str = string.Format("@{0:X2}P{1:X1}{2:X8}", io.netAddress, chIndex, preset);
                     }
@@ -522,7 +522,7 @@ namespace LANNOTRA
             {
                 mStrIn = string.Empty;
                 rec = string.Empty;
-                if (io.module.moduleType == -1)
+                if (io.module.moduleType == (short)Var.ModuleType.XN)
                 {
                     mStrIn = string.Format("@{0:X2}G{1:X1}", io.netAddress, chIndex);
                 }
@@ -650,7 +650,7 @@ namespace LANNOTRA
                 case 0:
                     string str = string.Empty;
                     string rec = string.Empty;
-                    if (io.module.moduleType == -1)
+                    if (io.module.moduleType == (short)Var.ModuleType.XN)
                     {
                         str = string.Format("${0:X2}3{1:X1}{2:X8}", io.netAddress, chIndex, max);
                     }
@@ -740,7 +740,7 @@ namespace LANNOTRA
             {
                 mStrIn = string.Empty;
                 rec = string.Empty;
-                if (io.module.moduleType == -1)
+                if (io.module.moduleType == (short)Var.ModuleType.XN)
                 {
                     mStrIn = string.Format("${0:X2}3{1:X1}", io.netAddress, chIndex);
                 }
@@ -852,7 +852,7 @@ namespace LANNOTRA
             {
                 mStrIn = string.Empty;
                 rec = string.Empty;
-                if (io.module.moduleType == -1)
+                if (io.module.moduleType == (short)Var.ModuleType.XN)
                 {
                     mStrIn = string.Format("~{0:X2}A", io.netAddress);
                 }
@@ -948,7 +948,7 @@ namespace LANNOTRA
                 case 0:
                     string str = string.Empty;
                     string rec = string.Empty;
-                    if (io.module.moduleType == -1)
+                    if (io.module.moduleType == (short)Var.ModuleType.XN)
                     {
                         str = string.Format("@{0:X2}CA", io.netAddress);
                     }
@@ -1017,7 +1017,7 @@ namespace LANNOTRA
                 case 0:
                     string str = string.Empty;
                     string rec = string.Empty;
-                    if (io.module.moduleType == -1)
+                    if (io.module.moduleType == (short)Var.ModuleType.XN)
                     {
                         str = string.Format("${0:X2}6{1:X1}", io.netAddress, chIndex);
                     }
@@ -1102,7 +1102,7 @@ namespace LANNOTRA
             {
                 mStrIn = string.Empty;
                 rec = string.Empty;
-                if (io.module.moduleType == -1)
+                if (io.module.moduleType == (short)Var.ModuleType.XN)
                 {
                     if (chIndex == 0)
                     {
@@ -1218,7 +1218,7 @@ namespace LANNOTRA
                 case 0:
                     string str = string.Empty;
                     string rec = string.Empty;
-                    if (io.module.moduleType == -1)
+                    if (io.module.moduleType == (short)Var.ModuleType.XN)
                     {
                         str = string.Format("@{0:X2}DO{1:X2}", io.netAddress, DOut);
                     }
@@ -1297,7 +1297,7 @@ namespace LANNOTRA
                 case 0:
                     string mStrIn = string.Empty;
                     string idstr = string.Empty, mStrIn2 = string.Empty, idstr2 = string.Empty;
-                    if (io.module.moduleType == -1)
+                    if (io.module.moduleType == (short)Var.ModuleType.XN)
                     {
                         // In mode 0, bit 0 of status enables channel 0 and bit 1 enables channel
                         // 1. Each channel gets its own EA or DA command, so status 2 sends DA0
@@ -1625,7 +1625,7 @@ namespace LANNOTRA
             {
                 string mStrIn = string.Empty;
                 string idstr = string.Empty;
-                if (io.module.moduleType == -1)
+                if (io.module.moduleType == (short)Var.ModuleType.XN)
                 {
                     mStrIn = string.Format("@{0:X2}DI", io.netAddress);
                 }
@@ -1996,7 +1996,7 @@ namespace LANNOTRA
                 case 0:
                     string str = string.Empty;
                     string rec = string.Empty;
-                    if (io.module.moduleType == -1)
+                    if (io.module.moduleType == (short)Var.ModuleType.XN)
                     {
                         // 8-channel modules take one two-digit hex mask covering every channel, so
                         // chIndex is not sent. Other modules take the channel and the status as
@@ -2131,7 +2131,7 @@ namespace LANNOTRA
             {
                 mStrIn = string.Empty;
                 rec = string.Empty;
-                if (io.module.moduleType == -1)
+                if (io.module.moduleType == (short)Var.ModuleType.XN)
                 {
                     // For 8-channel modules every channel's state is read at once and parsed as a
                     // two-digit mask below.
@@ -2368,7 +2368,7 @@ namespace LANNOTRA
                 case 0:
                     string str = string.Empty;
                     string rec = string.Empty;
-                    if (io.module.moduleType == -1)
+                    if (io.module.moduleType == (short)Var.ModuleType.XN)
                     {
                         str = string.Format("${0:X2}B{1:X1}", io.netAddress, isolate);
                     }
@@ -2490,7 +2490,7 @@ namespace LANNOTRA
             {
                 mStrIn = string.Empty;
                 rec = string.Empty;
-                if (io.module.moduleType == -1)
+                if (io.module.moduleType == (short)Var.ModuleType.XN)
                 {
                     mStrIn = string.Format("${0:X2}B", io.netAddress);
                 }
@@ -2691,7 +2691,7 @@ namespace LANNOTRA
                 case 0:
                     string str = string.Empty;
                     string rec = string.Empty;
-                    if (io.module.moduleType == -1)
+                    if (io.module.moduleType == (short)Var.ModuleType.XN)
                     {
                         if (hilo == 0)
                         {
@@ -2788,7 +2788,7 @@ namespace LANNOTRA
             {
                 mStrIn = string.Empty;
                 rec = string.Empty;
-                if (io.module.moduleType == -1)
+                if (io.module.moduleType == (short)Var.ModuleType.XN)
                 {
                     if (hilo == 0)
                     {
@@ -2933,7 +2933,7 @@ namespace LANNOTRA
                 case 0:
                     string str = string.Empty;
                     string rec = string.Empty;
-                    if (io.module.moduleType == -1)
+                    if (io.module.moduleType == (short)Var.ModuleType.XN)
                     {
                         if (hilo == 0)
                         {
@@ -3033,7 +3033,7 @@ namespace LANNOTRA
             {
                 mStrIn = string.Empty;
                 rec = string.Empty;
-                if (io.module.moduleType == -1)
+                if (io.module.moduleType == (short)Var.ModuleType.XN)
                 {
                     if (hilo == 0)
                     {
@@ -3177,7 +3177,7 @@ namespace LANNOTRA
                 case 0:
                     string str = string.Empty;
                     string rec = string.Empty;
-                    if (io.module.moduleType == -1)
+                    if (io.module.moduleType == (short)Var.ModuleType.XN)
                     {
                         str = string.Format("${0:X2}A{1:X1}", io.netAddress, mode);
                     }
@@ -3263,7 +3263,7 @@ namespace LANNOTRA
             {
                 mStrIn = string.Empty;
                 rec = string.Empty;
-                if (io.module.moduleType == -1)
+                if (io.module.moduleType == (short)Var.ModuleType.XN)
                 {
                     mStrIn = string.Format("${0:X2}A", io.netAddress);
                 }
@@ -3376,7 +3376,7 @@ namespace LANNOTRA
                 case 0:
                     string str = string.Empty;
                     string rec = string.Empty;
-                    if (io.module.moduleType == -1)
+                    if (io.module.moduleType == (short)Var.ModuleType.XN)
                     {
                         // 8-channel modules take a two-digit hex mask; other modules take one
                         // digit.
@@ -3500,7 +3500,7 @@ namespace LANNOTRA
             {
                 mStrIn = string.Empty;
                 rec = string.Empty;
-                if (io.module.moduleType == -1)
+                if (io.module.moduleType == (short)Var.ModuleType.XN)
                 {
                     mStrIn = string.Format("${0:X2}4", io.netAddress);
                 }
@@ -3763,7 +3763,7 @@ namespace LANNOTRA
                 case 0:
                     string str = string.Empty;
                     string rec = string.Empty;
-                    if (io.module.moduleType == -1)
+                    if (io.module.moduleType == (short)Var.ModuleType.XN)
                     {
                         str = string.Format("${0:X2}8{1:X1}", io.netAddress, mode);
                     }
@@ -3853,7 +3853,7 @@ namespace LANNOTRA
             {
                 mStrIn = string.Empty;
                 rec = string.Empty;
-                if (io.module.moduleType == -1)
+                if (io.module.moduleType == (short)Var.ModuleType.XN)
                 {
                     mStrIn = string.Format("${0:X2}8", io.netAddress);
                 }
@@ -3955,7 +3955,7 @@ namespace LANNOTRA
                 case 0:
                     string str = string.Empty;
                     string rec = string.Empty;
-                    if (io.module.moduleType == -1)
+                    if (io.module.moduleType == (short)Var.ModuleType.XN)
                     {
                         // data is inserted as given. Nothing goes to the offline list, and the
                         // command is sent even when io.isOffline is set.
@@ -4000,7 +4000,7 @@ namespace LANNOTRA
                 case 0:
                     string str = string.Empty;
                     string rec = string.Empty;
-                    if (io.module.moduleType == -1)
+                    if (io.module.moduleType == (short)Var.ModuleType.XN)
                     {
                         str = string.Format("@{0:X2}FH{1:X2}", io.netAddress, freqMode);
                     }
@@ -4089,7 +4089,7 @@ namespace LANNOTRA
                 case 0:
                     string mStrIn = string.Empty;
                     string idstr = string.Empty;
-                    if (io.module.moduleType == -1)
+                    if (io.module.moduleType == (short)Var.ModuleType.XN)
                     {
                         mStrIn = string.Format("@{0:X2}FH", io.netAddress);
                     }
@@ -4211,7 +4211,7 @@ namespace LANNOTRA
                 case 0:
                     string str = string.Empty;
                     string rec = string.Empty;
-                    if (io.module.moduleType == -1)
+                    if (io.module.moduleType == (short)Var.ModuleType.XN)
                     {
                         str = string.Format("@{0:X2}FT{1:X2}", io.netAddress, freqTimeout);
                     }
@@ -4294,7 +4294,7 @@ namespace LANNOTRA
                 case 0:
                     string mStrIn = string.Empty;
                     string idstr = string.Empty;
-                    if (io.module.moduleType == -1)
+                    if (io.module.moduleType == (short)Var.ModuleType.XN)
                     {
                         mStrIn = string.Format("@{0:X2}FT", io.netAddress);
                     }
@@ -4413,7 +4413,7 @@ namespace LANNOTRA
                 case 0:
                     string str = string.Empty;
                     string rec = string.Empty;
-                    if (io.module.moduleType == -1)
+                    if (io.module.moduleType == (short)Var.ModuleType.XN)
                     {
                         str = string.Format("${0:X2}X{1:X2}", io.netAddress, xor);
                     }
@@ -4500,7 +4500,7 @@ namespace LANNOTRA
                 case 0:
                     string mStrIn = string.Empty;
                     string idstr = string.Empty;
-                    if (io.module.moduleType == -1)
+                    if (io.module.moduleType == (short)Var.ModuleType.XN)
                     {
                         mStrIn = string.Format("${0:X2}X", io.netAddress);
                     }
@@ -4620,7 +4620,7 @@ namespace LANNOTRA
                 case 0:
                     string str = string.Empty;
                     string rec = string.Empty;
-                    if (io.module.moduleType == -1)
+                    if (io.module.moduleType == (short)Var.ModuleType.XN)
                     {
                         str = string.Format("@{0:X2}SC{1:X2}", io.netAddress, ovf);
                     }
@@ -4707,7 +4707,7 @@ namespace LANNOTRA
                 case 0:
                     string mStrIn = string.Empty;
                     string idstr = string.Empty;
-                    if (io.module.moduleType == -1)
+                    if (io.module.moduleType == (short)Var.ModuleType.XN)
                     {
                         mStrIn = string.Format("@{0:X2}SC", io.netAddress);
                     }
@@ -4827,7 +4827,7 @@ namespace LANNOTRA
                 case 0:
                     string str = string.Empty;
                     string rec = string.Empty;
-                    if (io.module.moduleType == -1)
+                    if (io.module.moduleType == (short)Var.ModuleType.XN)
                     {
                         str = string.Format("${0:X2}0{1:X1}{2:D5}", io.netAddress, chIndex, filter);
                     }
@@ -4929,7 +4929,7 @@ namespace LANNOTRA
                 case 0:
                     string mStrIn = string.Empty;
                     string idstr = string.Empty;
-                    if (io.module.moduleType == -1)
+                    if (io.module.moduleType == (short)Var.ModuleType.XN)
                     {
                         mStrIn = string.Format("${0:X2}0{1:X1}", io.netAddress, chIndex);
                     }
@@ -5065,7 +5065,7 @@ namespace LANNOTRA
                 case 0:
                     string str = string.Empty;
                     string rec = string.Empty;
-                    if (io.module.moduleType == -1)
+                    if (io.module.moduleType == (short)Var.ModuleType.XN)
                     {
                         // Sent without a module address. io.delayTime stays at 20 after the call.
                         str = "#**";
@@ -5100,7 +5100,7 @@ namespace LANNOTRA
                 case 0:
                     string str = string.Empty;
                     string rec = string.Empty;
-                    if (io.module.moduleType == -1)
+                    if (io.module.moduleType == (short)Var.ModuleType.XN)
                     {
                         return 13;
                     }
@@ -5152,7 +5152,7 @@ namespace LANNOTRA
             {
                 mStrIn = string.Empty;
                 String idstr = string.Empty;
-                if (io.module.moduleType == -1)
+                if (io.module.moduleType == (short)Var.ModuleType.XN)
                 {
                     mStrIn = string.Format("@{0:X2}DI", io.netAddress);
                 }
@@ -5177,7 +5177,7 @@ namespace LANNOTRA
                     p.rec = idstr;
                     // Slot modules' replies are not parsed. diXOR and diLPF keep the values passed
                     // in, and only their bit arrays are rebuilt.
-                    if (io.module.moduleType == -1 && idstr.Length > 0)
+                    if (io.module.moduleType == (short)Var.ModuleType.XN && idstr.Length > 0)
                     {
                         if (idstr[0] != '!')
                         {
@@ -5310,7 +5310,7 @@ namespace LANNOTRA
                 case 0:
                     string str = string.Empty;
                     string rec = string.Empty;
-                    if (io.module.moduleType == -1)
+                    if (io.module.moduleType == (short)Var.ModuleType.XN)
                     {
                         str = string.Format("@{0:X2}BB{1:X2}", io.netAddress, status);
                     }
@@ -5392,7 +5392,7 @@ namespace LANNOTRA
                 case 0:
                     string cmdStr = string.Empty;
                     String idstr = string.Empty;
-                    if (io.module.moduleType == -1)
+                    if (io.module.moduleType == (short)Var.ModuleType.XN)
                     {
                         cmdStr = string.Format("@{0:X2}BB", io.netAddress);
                     }
@@ -5498,7 +5498,7 @@ namespace LANNOTRA
                 case 0:
                     string cmdStr = string.Empty;
                     string rec = string.Empty;
-                    if (io.module.moduleType == -1)
+                    if (io.module.moduleType == (short)Var.ModuleType.XN)
                     {
                         cmdStr = string.Format("${0:X2}Z{1:X1}", io.netAddress, chIndex);
                     }
@@ -5549,7 +5549,7 @@ namespace LANNOTRA
                 case 0:
                     string str = string.Empty;
                     string rec = string.Empty;
-                    if (io.module.moduleType == -1)
+                    if (io.module.moduleType == (short)Var.ModuleType.XN)
                     {
                         str = "#**";
                     }
@@ -5593,7 +5593,7 @@ namespace LANNOTRA
                     string cmdStr = string.Empty;
                     string recStr = string.Empty;
                     // Directly attached modules have no command here, so an empty command is sent.
-                    if (io.module.moduleType == -1)  // directly RS-485
+                    if (io.module.moduleType == (short)Var.ModuleType.XN)  // directly RS-485
                     {
                     }
                     else
@@ -5638,7 +5638,7 @@ namespace LANNOTRA
                 case 0:
                     string cmdStr = string.Empty;
                     string recStr = string.Empty;
-                    if (io.module.moduleType == -1)  // directly RS-485
+                    if (io.module.moduleType == (short)Var.ModuleType.XN)  // directly RS-485
                     {
                     }
                     else
@@ -5682,7 +5682,7 @@ namespace LANNOTRA
                 case 0:
                     string cmdStr = string.Empty;
                     string recStr = string.Empty;
-                    if (io.module.moduleType == -1)  // directly RS-485
+                    if (io.module.moduleType == (short)Var.ModuleType.XN)  // directly RS-485
                     {
                         cmdStr = String.Format("~{0:X2}A{1:X1}", io.netAddress, mode);
                     }
@@ -5772,7 +5772,7 @@ namespace LANNOTRA
                 case 0:
                     string cmdStr = string.Empty;
                     string recStr = string.Empty;
-                    if (io.module.moduleType == -1)  // directly RS-485
+                    if (io.module.moduleType == (short)Var.ModuleType.XN)  // directly RS-485
                     {
                         if (chIndex == 0)
                         {
@@ -5880,7 +5880,7 @@ namespace LANNOTRA
                 case 0:
                     string cmdStr = string.Empty;
                     string recStr = string.Empty;
-                    if (io.module.moduleType == -1)  // directly RS-485
+                    if (io.module.moduleType == (short)Var.ModuleType.XN)  // directly RS-485
                     {
                         cmdStr = String.Format("${0:X2}9", io.netAddress);
                     }
@@ -5930,7 +5930,7 @@ namespace LANNOTRA
                 case 0:
                     string cmdStr = string.Empty;
                     string recStr = string.Empty;
-                    if (io.module.moduleType == -1)  // directly RS-485
+                    if (io.module.moduleType == (short)Var.ModuleType.XN)  // directly RS-485
                     {
                         return 13; // not supported
                     }
@@ -5978,7 +5978,7 @@ namespace LANNOTRA
                 case 0:
                     string cmdStr = string.Empty;
                     string recStr = string.Empty;
-                    if (io.module.moduleType == -1)  // directly RS-485
+                    if (io.module.moduleType == (short)Var.ModuleType.XN)  // directly RS-485
                     {
                         cmdStr = String.Format("${0:X2}D{1:X1}{2:X1}", io.netAddress, chIndex, mode);
                     }
@@ -6041,7 +6041,7 @@ namespace LANNOTRA
                 case 0:
                     string cmdStr = string.Empty;
                     string recStr = string.Empty;
-                    if (io.module.moduleType == -1)  // directly RS-485
+                    if (io.module.moduleType == (short)Var.ModuleType.XN)  // directly RS-485
                     {
                         return 13;
                     }
@@ -6104,7 +6104,7 @@ namespace LANNOTRA
                 case 0:
                     string cmdStr = string.Empty;
                     string trecStr = string.Empty;
-                    if (io.module.moduleType == -1)  // directly RS-485
+                    if (io.module.moduleType == (short)Var.ModuleType.XN)  // directly RS-485
                     {
                         cmdStr = String.Format("${0:X2}S{1:X1}", io.netAddress,chIndex);
                     }

@@ -905,7 +905,7 @@ namespace LANNOTRA
         {
             Document.TLog("Steps", "AddIOToSearchPort");
             io.hasModuleINI = Document.LoadModuleINI(io.module.Aliases, ref io);
-            if (io.module.moduleType == -1)
+            if (io.module.moduleType == (short)Var.ModuleType.XN)
             {
                 if (!io.isOffline)
                 {
@@ -1870,7 +1870,7 @@ namespace LANNOTRA
             // Only untyped modules and modules behind a slot COM port return true. Every other
             // module returns false.
             bool ret = false;
-            if (io.module.moduleType == -1)
+            if (io.module.moduleType == (short)Var.ModuleType.XN)
             {
                 ret = true;
             }

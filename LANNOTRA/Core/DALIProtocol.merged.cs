@@ -658,7 +658,7 @@ namespace LANNOTRA
                     {
                         string sCmd = string.Empty;
                         string sResp = string.Empty;
-                        if (io.module.moduleType == -1)
+                        if (io.module.moduleType == (short)Var.ModuleType.XN)
                         {
                             // @7DE[chksum]cr or 
                             sCmd = string.Format("@{0:X2}DE", io.netAddress);
@@ -730,7 +730,7 @@ namespace LANNOTRA
                     {
                         string sCmd = string.Empty;
                         string sResp = string.Empty;
-                        if (io.module.moduleType == -1)
+                        if (io.module.moduleType == (short)Var.ModuleType.XN)
                         {
                             // @7DS0[chksum]cr
                             sCmd = string.Format("@{0:X2}DS{1}", io.netAddress, cmdIndex);
@@ -799,7 +799,7 @@ namespace LANNOTRA
                     {
                         string sCmd = string.Empty;
                         string sResp = string.Empty;
-                        if (io.module.moduleType == -1)
+                        if (io.module.moduleType == (short)Var.ModuleType.XN)
                         {
                             // @7DFR[chksum]cr
                             sCmd = string.Format("@{0:X2}DF", io.netAddress);
@@ -867,7 +867,7 @@ namespace LANNOTRA
                     {
                         string sCmd = string.Empty;
                         string sResp = string.Empty;
-                        if (io.module.moduleType == -1)
+                        if (io.module.moduleType == (short)Var.ModuleType.XN)
                         {
                             // @7DF1[chksum]cr
                             sCmd = string.Format("@{0:X2}DF1", io.netAddress);
@@ -926,7 +926,7 @@ namespace LANNOTRA
                     {
                         string sCmd = string.Empty;
                         string sResp = string.Empty;
-                        if (io.module.moduleType == -1)
+                        if (io.module.moduleType == (short)Var.ModuleType.XN)
                         {
                             // @7DN[chksum]cr
                             sCmd = string.Format("@{0:X2}DN", io.netAddress);
@@ -996,7 +996,7 @@ namespace LANNOTRA
                         string sResp = string.Empty;
                         // The ASCII form sends the address first, then "01". The register form
                         // below puts the 1 in the high byte instead.
-                        if (io.module.moduleType == -1)
+                        if (io.module.moduleType == (short)Var.ModuleType.XN)
                         {
                             // @7DN0101[chksum]cr or
                             sCmd = string.Format("@{0:X2}DN{1:X2}01", io.netAddress, daliAddr);
@@ -1060,7 +1060,7 @@ namespace LANNOTRA
                     {
                         string sCmd = string.Empty;
                         string sResp = string.Empty;
-                        if (io.module.moduleType == -1)
+                        if (io.module.moduleType == (short)Var.ModuleType.XN)
                         {
                             // @7DP[chksum]cr
                             sCmd = string.Format("@{0:X2}DP", io.netAddress);
@@ -1151,7 +1151,7 @@ namespace LANNOTRA
                     {
                         string sCmd = string.Empty;
                         string sResp = string.Empty;
-                        if (io.module.moduleType == -1)
+                        if (io.module.moduleType == (short)Var.ModuleType.XN)
                         {
                             // @7DR[chksum]cr
                             sCmd = string.Format("@{0:X2}DR", io.netAddress);
@@ -1220,7 +1220,7 @@ namespace LANNOTRA
                         string sResp = string.Empty;
                         // The ASCII form sends the old address, then the new one: old 3 and new 10
                         // give "DR030A".
-                        if (io.module.moduleType == -1)
+                        if (io.module.moduleType == (short)Var.ModuleType.XN)
                         {
                             // @7DRoldAAnewAA[chksum]cr
                             sCmd = string.Format("@{0:X2}DR{1:X2}{2:X2}", io.netAddress, oldAA, newAA);
@@ -1475,7 +1475,7 @@ namespace LANNOTRA
                 case 0:    // AH DCON Protocol
                     string snddStr = String.Empty;
                     string rcvStr = String.Empty;
-                    if (io.module.moduleType == -1)// AH  
+                    if (io.module.moduleType == (short)Var.ModuleType.XN)// AH  
                     {
                         // The DCON command is "@", the two-hex-digit net address, "DC", the
                         // decimal slot index, then the address and command as two hex digits each.

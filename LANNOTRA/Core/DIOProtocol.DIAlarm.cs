@@ -766,7 +766,7 @@ namespace LANNOTRA
                 case -1:
                 case 0:
                     string cmd = "", rec = "";
-                    if (io.module.moduleType == -1)
+                    if (io.module.moduleType == (short)Var.ModuleType.XN)
                     {
                         // The status is written as two hex digits, one bit per DI channel. For
                         // example, 0x05 gives "@01AS05".

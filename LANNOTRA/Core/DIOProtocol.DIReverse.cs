@@ -31,7 +31,7 @@ namespace LANNOTRA
 			{
 				case 0:
 				case -1:
-	            	if (io.module.moduleType == -1) 
+	            	if (io.module.moduleType == (short)Var.ModuleType.XN) 
 					{
 						// The cmdType differs by module type: 11 for DCON modules with an MCU and
 						// 1 for the rest. It is set before SetDIOConfig, which receives p.
@@ -206,7 +206,7 @@ namespace LANNOTRA
             {
                 string sZip = string.Empty;
                 string cmd = string.Empty;
-                if (io.module.moduleType == -1)
+                if (io.module.moduleType == (short)Var.ModuleType.XN)
                 {
                     cmd = string.Format("~{0:X2}D", io.netAddress);
                 }
@@ -428,7 +428,7 @@ namespace LANNOTRA
             for (int i = 0; i < 8; i++)
                 config += (short)(io.module.dioConfig[i] << i);
 
-            if (io.module.moduleType == -1)
+            if (io.module.moduleType == (short)Var.ModuleType.XN)
             {
                 // Only server modules build "~AADxx". For others strCMD stays empty, which breaks
                 // the Substring below.

@@ -22,7 +22,7 @@ namespace LANNOTRA
                 string cmd_asc = string.Empty;
                 string rec = string.Empty;
                 //create command
-                if (io.module.moduleType == -1)
+                if (io.module.moduleType == (short)Var.ModuleType.XN)
                 {
                     // Sub modules address one channel as a group letter A–D (8 channels each) plus
                     // an offset within the group. For example, chIndex 10 with value 1 at address
@@ -152,7 +152,7 @@ namespace LANNOTRA
                 string cmd_asc = string.Empty;
                 string rec = string.Empty;
 
-                if (io.module.moduleType == -1)
+                if (io.module.moduleType == (short)Var.ModuleType.XN)
                 {
                     cmd_asc = string.Format("~{0:X2}5P", io.netAddress);
                 }
@@ -391,7 +391,7 @@ namespace LANNOTRA
             {
                 string cmd_asc = string.Empty;
                 string rec = string.Empty;
-                if (io.module.moduleType == -1)
+                if (io.module.moduleType == (short)Var.ModuleType.XN)
                 {
                     cmd_asc = string.Format("~{0:X2}4P", io.netAddress);
                 }
@@ -696,7 +696,7 @@ namespace LANNOTRA
 
                 // A moduleType of -1 marks a stand-alone module addressed by its network address
                 // alone. Slot modules also carry slotLocate in the command.
-                if (io.module.moduleType == -1)
+                if (io.module.moduleType == (short)Var.ModuleType.XN)
                 {
                     cmdStr = string.Format("~{0:X2}5S", io.netAddress);
                 }
@@ -932,7 +932,7 @@ namespace LANNOTRA
                 string cmdStr = string.Empty;    // DCON 指令字串
                 reply = string.Empty;    // DCON 指令字串
 
-                if (io.module.moduleType == -1)
+                if (io.module.moduleType == (short)Var.ModuleType.XN)
                 {
                     cmdStr = string.Format("~{0:X2}4S", io.netAddress);
                 }

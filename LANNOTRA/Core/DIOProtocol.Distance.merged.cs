@@ -23,7 +23,7 @@ namespace LANNOTRA
             {
                 // source 1
                 string getMode = string.Empty, readMode = string.Empty;
-                if (io.module.moduleType == -1)
+                if (io.module.moduleType == (short)Var.ModuleType.XN)
                     getMode = string.Format("@{0:X2}DSM", io.netAddress);
                 p.cmd = getMode;
                 index = -1;
@@ -110,7 +110,7 @@ namespace LANNOTRA
                 short retNetCode1 = 0;
                 string cmdReceive = string.Empty;
                 p.cmd = string.Empty;
-                if (io.module.moduleType == -1)
+                if (io.module.moduleType == (short)Var.ModuleType.XN)
                 {
                     // The mode goes as plain decimal digits. For example, address 1 and mode 2
                     // give "@01DSM2".
@@ -169,7 +169,7 @@ namespace LANNOTRA
             {
                 // source 1
                 string getOffset = string.Empty, readOffset = string.Empty;
-                if (io.module.moduleType == -1)
+                if (io.module.moduleType == (short)Var.ModuleType.XN)
                     getOffset = string.Format("@{0:X2}RO", io.netAddress);
                 p.cmd = getOffset;
                 index = -1;
@@ -255,7 +255,7 @@ namespace LANNOTRA
                 short retNetCode1 = 0;
                 string cmdReceive = string.Empty;
                 p.cmd = string.Empty;
-                if (io.module.moduleType == -1)
+                if (io.module.moduleType == (short)Var.ModuleType.XN)
                 {
                     // The sign character is written here from the sign of offset. The digits come
                     // from Utility.Double2Str with the arguments 5 and 0.
@@ -318,7 +318,7 @@ namespace LANNOTRA
             {
                 // source 1
                 string getPeriod = string.Empty, readPeriod = string.Empty;
-                if (io.module.moduleType == -1)
+                if (io.module.moduleType == (short)Var.ModuleType.XN)
                     getPeriod = string.Format("@{0:X2}DSP", io.netAddress);
                 p.cmd = getPeriod;
                 index = -1;
@@ -405,7 +405,7 @@ namespace LANNOTRA
                 short retNetCode1 = 0;
                 string cmdReceive = string.Empty;
                 p.cmd = string.Empty;
-                if (io.module.moduleType == -1)
+                if (io.module.moduleType == (short)Var.ModuleType.XN)
                 {
                     // The period goes as at least four decimal digits, zero-padded. For example,
                     // address 1 and 50 give "@01DSP0050".
@@ -467,7 +467,7 @@ namespace LANNOTRA
             {
                 // source 1
                 string getMode = string.Empty, readMode = string.Empty;
-                if (io.module.moduleType == -1)
+                if (io.module.moduleType == (short)Var.ModuleType.XN)
                     getMode = string.Format("@{0:X2}DM", io.netAddress);
                 p.cmd = getMode;
                 if (io.isOffline == false)
@@ -520,7 +520,7 @@ namespace LANNOTRA
             {
                 // source 1
                 string getTime = string.Empty, readTime = string.Empty;
-                if (io.module.moduleType == -1)
+                if (io.module.moduleType == (short)Var.ModuleType.XN)
                     getTime = string.Format("@{0:X2}DSB", io.netAddress);
                 p.cmd = getTime;
                 index = -1;
@@ -605,7 +605,7 @@ namespace LANNOTRA
                 short retNetCode1 = 0;
                 string cmdReceive = string.Empty;
                 p.cmd = string.Empty;
-                if (io.module.moduleType == -1)
+                if (io.module.moduleType == (short)Var.ModuleType.XN)
                 {
                     // This uses the same padded decimal layout as the measure period. For example,
                     // 33 gives "@01DSB0033".
@@ -664,7 +664,7 @@ namespace LANNOTRA
                 short retNetCode1 = 0;
                 string cmdReceive = string.Empty;
                 p.cmd = string.Empty;
-                if (io.module.moduleType == -1)
+                if (io.module.moduleType == (short)Var.ModuleType.XN)
                 {
                     // X1 is only a minimum width, so each of the four fields is a single hex digit
                     // only while its value is 0 to 15. For example, address 1 with 0, 0, 15, 15

@@ -205,7 +205,7 @@ namespace LANNOTRA
                 {
                     string cmd = string.Empty;
                     string rec = string.Empty;
-                    if (io.module.moduleType == -1)
+                    if (io.module.moduleType == (short)Var.ModuleType.XN)
                     {
                         // On PIR130, the command is built only when the firmware value is above
                         // 0x131. Otherwise cmd stays empty.
@@ -989,7 +989,7 @@ namespace LANNOTRA
                 {
                     string cmd = string.Empty;
                     rec = string.Empty;
-                    if (io.module.moduleType == -1)
+                    if (io.module.moduleType == (short)Var.ModuleType.XN)
                     {
                         cmd = string.Format("${0:X2}LC1", io.netAddress);
                     }
@@ -1120,7 +1120,7 @@ namespace LANNOTRA
                 {
                     string cmd = string.Empty;
                     string rec = string.Empty;
-                    if (io.module.moduleType == -1)
+                    if (io.module.moduleType == (short)Var.ModuleType.XN)
                     {
                         // The flag is written as one hex digit after "LC0", so only values 0 to 15
                         // fit in a single character.

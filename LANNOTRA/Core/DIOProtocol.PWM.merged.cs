@@ -26,7 +26,7 @@ namespace LANNOTRA
                 String dcmd = String.Empty;
                 String dresp = String.Empty;
 
-                if (io.module.moduleType == -1) {
+                if (io.module.moduleType == (short)Var.ModuleType.XN) {
                     if (io.module.pwmCh > 16) // module max support 32 ch PWM
                         dcmd = String.Format("${0:X2}C{1:X2}D", io.netAddress, chIndex);
                     else
@@ -196,7 +196,7 @@ namespace LANNOTRA
                     String dcmd = String.Empty;
 
                     string dresp = String.Empty;
-                    if (io.module.moduleType == -1) {
+                    if (io.module.moduleType == (short)Var.ModuleType.XN) {
                         // Frequency is sent as six zero-padded decimal digits, so values over
                         // 999999 grow the field and shift the offsets used when the stored entry
                         // is read back.
@@ -305,7 +305,7 @@ namespace LANNOTRA
             if (io.useProtocol < 1) {
                 String dcmd = String.Empty;
                 String dresp = String.Empty;
-                if (io.module.moduleType == -1) {
+                if (io.module.moduleType == (short)Var.ModuleType.XN) {
                     dcmd = String.Format("${0:X2}C{1:X1}F", io.netAddress, chIndex);
                 }
                 else {
@@ -556,7 +556,7 @@ namespace LANNOTRA
                 string rec = string.Empty;
                 // A moduleType of -1 sends the plain "@AA" form. Any other module type goes
                 // through a slot and adds "S<slot>" after the address.
-                if (io.module.moduleType == -1)
+                if (io.module.moduleType == (short)Var.ModuleType.XN)
                 {
                     cmd = string.Format("@{0:X2}DI", io.netAddress);
                 }
@@ -741,7 +741,7 @@ namespace LANNOTRA
                 case (int)USEPROTOCOLTYPE.DCON:
                     string cmd = string.Empty;
                     string rec = string.Empty;
-                    if (io.module.moduleType == -1)
+                    if (io.module.moduleType == (short)Var.ModuleType.XN)
                     {
                         // The width of the DO field depends on the module: four hex digits for one
                         // ID, eight for the other, and two otherwise. Bits above that width are
@@ -888,7 +888,7 @@ namespace LANNOTRA
                 case (int)USEPROTOCOLTYPE.DCON:
                     string cmd = string.Empty;
                     string rec = string.Empty;
-                    if (io.module.moduleType == -1)
+                    if (io.module.moduleType == (short)Var.ModuleType.XN)
                     {
                         if (io.module.ID == "708816")
                             cmd = string.Format("${0:X2}C{1:X1}N{2:X}{3:X}", io.netAddress, chIndex, startEnStatus & 0x1, stopEnStatus);
@@ -1005,7 +1005,7 @@ namespace LANNOTRA
             {
                 string cmd = string.Empty;
                 string rec = string.Empty;
-                if (io.module.moduleType == -1)
+                if (io.module.moduleType == (short)Var.ModuleType.XN)
                 {
                     // The channel field is two digits only when pwmCh is above 16. At exactly 16
                     // it stays one digit.
@@ -1194,7 +1194,7 @@ namespace LANNOTRA
                 case (int)USEPROTOCOLTYPE.DCON:
                     string cmd = string.Empty;
                     string rec = string.Empty;
-                    if (io.module.moduleType == -1)
+                    if (io.module.moduleType == (short)Var.ModuleType.XN)
                     {
                         // enStatus is one hex digit here. In the slot form it is printed as a
                         // decimal number.
@@ -1311,7 +1311,7 @@ namespace LANNOTRA
                 case (int)USEPROTOCOLTYPE.DCON:
                     string cmd = string.Empty;
                     string rec = string.Empty;
-                    if (io.module.moduleType == -1)
+                    if (io.module.moduleType == (short)Var.ModuleType.XN)
                     {
                         // Only modules with moduleType -1 get a command. For other types the
                         // command stays empty.
@@ -1412,7 +1412,7 @@ namespace LANNOTRA
             {
                 string cmd = string.Empty;
                 string rec = string.Empty;
-                if (io.module.moduleType == -1)
+                if (io.module.moduleType == (short)Var.ModuleType.XN)
                 {
                     // The value is always sent as 8 hex digits, whatever the channel count.
                     cmd = string.Format("~{0:X2}6P{1:X8}", io.netAddress, poweron);
@@ -1498,7 +1498,7 @@ namespace LANNOTRA
             {
                 string cmd = string.Empty;
                 rec = string.Empty;
-                if (io.module.moduleType == -1)
+                if (io.module.moduleType == (short)Var.ModuleType.XN)
                 {
                     cmd = string.Format("~{0:X2}4P", io.netAddress);
                 }
@@ -1609,7 +1609,7 @@ namespace LANNOTRA
             {
                 string cmd = string.Empty;
                 string rec = string.Empty;
-                if (io.module.moduleType == -1)
+                if (io.module.moduleType == (short)Var.ModuleType.XN)
                 {
                     cmd = string.Format("~{0:X2}6S{1:X8}", io.netAddress, safe);
                 }
@@ -1685,7 +1685,7 @@ namespace LANNOTRA
             {
                 string cmd = string.Empty;
                 rec = string.Empty;
-                if (io.module.moduleType == -1)
+                if (io.module.moduleType == (short)Var.ModuleType.XN)
                 {
                     cmd = string.Format("~{0:X2}4S", io.netAddress);
                 }
@@ -1792,7 +1792,7 @@ namespace LANNOTRA
             }
             if (io.useProtocol < 1)
             {
-                if (io.module.moduleType == -1)
+                if (io.module.moduleType == (short)Var.ModuleType.XN)
                 {
                     cmd = string.Format("~{0:X2}D{1:X2}", io.netAddress, reverseBits);
                 }
@@ -1864,7 +1864,7 @@ namespace LANNOTRA
             {
                 string cmd = string.Empty;
                 rec = string.Empty;
-                if (io.module.moduleType == -1)
+                if (io.module.moduleType == (short)Var.ModuleType.XN)
                 {
                     cmd = string.Format("~{0:X2}D", io.netAddress);
                 }
@@ -1964,7 +1964,7 @@ namespace LANNOTRA
             {
                 // source 1
                 string getDutycycle = string.Empty, readDutycycle = string.Empty;
-                if (io.module.moduleType == -1)
+                if (io.module.moduleType == (short)Var.ModuleType.XN)
                     getDutycycle = string.Format("${0:X2}C{1:X2}D", io.netAddress, chIndex);
                 p.cmd = getDutycycle;
                 #region C# traffice interaction
@@ -2035,7 +2035,7 @@ namespace LANNOTRA
             {
                 // source 1
                 string getCounter = string.Empty, readCounter = string.Empty;
-                if (io.module.moduleType == -1)
+                if (io.module.moduleType == (short)Var.ModuleType.XN)
                     getCounter = string.Format("#{0:X2}P{1:X2}", io.netAddress, chIndex);
                 p.cmd = getCounter;
                 #region C# traffice interaction
@@ -2107,7 +2107,7 @@ namespace LANNOTRA
             {
                 // source 1
                 string getCounter = string.Empty, readCounter = string.Empty;
-                if (io.module.moduleType == -1)
+                if (io.module.moduleType == (short)Var.ModuleType.XN)
                 {
                     // Only 1 selects the high-level command. Every other hilo value reads the low
                     // level.
@@ -2179,7 +2179,7 @@ namespace LANNOTRA
                 short retNetCode1 = 0;
                 string cmdReceive = string.Empty;
                 p.cmd = string.Empty;
-                if (io.module.moduleType == -1)
+                if (io.module.moduleType == (short)Var.ModuleType.XN)
                 {
                     // The timeout is sent as four hex digits. For example, address 1 and 500 ms
                     // give "~01PT01F4".
@@ -2258,7 +2258,7 @@ namespace LANNOTRA
             {
                 // source 1
                 string getTimeout = string.Empty, readTimeout = string.Empty;
-                if (io.module.moduleType == -1)
+                if (io.module.moduleType == (short)Var.ModuleType.XN)
                     getTimeout = string.Format("~{0:X2}PT", io.netAddress);
                 p.cmd = getTimeout;
                 index = -1;
@@ -2614,7 +2614,7 @@ namespace LANNOTRA
                 case (int)USEPROTOCOLTYPE.DCON:
                     string cmd = string.Empty;
                     string rec = string.Empty;
-                    if (io.module.moduleType == -1)
+                    if (io.module.moduleType == (short)Var.ModuleType.XN)
                     {
                         // Channel and config are each one hex digit, so both must stay in 0 to 15
                         // to keep the command at a fixed length.
@@ -2769,7 +2769,7 @@ namespace LANNOTRA
             {
                 string cmd = string.Empty;
                 string rec = string.Empty;
-                if (io.module.moduleType == -1)
+                if (io.module.moduleType == (short)Var.ModuleType.XN)
                 {
                     cmd = string.Format("${0:X2}C{1:X1}T", io.netAddress, chIndex);
                 }

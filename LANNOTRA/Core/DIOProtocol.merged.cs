@@ -25,13 +25,13 @@ namespace LANNOTRA
                 case -1:
                 case 0:
                 {
-                    if (io.module.moduleType != -1)
+                    if (io.module.moduleType != (short)Var.ModuleType.XN)
                     {
                         break;
                     }
                     string cmd = string.Empty;
                     string rec = string.Empty;
-                    if (io.module.moduleType == -1)
+                    if (io.module.moduleType == (short)Var.ModuleType.XN)
                     {
                         // The mask is formatted with at least 2 hex digits. Wider masks make the
                         // command longer.
@@ -77,7 +77,7 @@ namespace LANNOTRA
             {
                 string cmd = string.Empty;
                 string rec = string.Empty;
-                if (io.module.moduleType == -1)
+                if (io.module.moduleType == (short)Var.ModuleType.XN)
                 {
                     cmd = string.Format("${0:X2}D", io.netAddress);
                 }
@@ -129,7 +129,7 @@ namespace LANNOTRA
 
                 string cmd = string.Empty;
                 string rec = string.Empty;
-                if (io.module.moduleType == -1)
+                if (io.module.moduleType == (short)Var.ModuleType.XN)
                 {
                     if (io.module.ID == "WDT03")
                     {
@@ -164,7 +164,7 @@ namespace LANNOTRA
                         string buff1 = para.Substring(2, para.Length - 5);
                         string sData = Convert.ToUInt32(buff1, 16).ToString("X" + (noBytes * 2));
 
-                        if (io.module.moduleType != -1)
+                        if (io.module.moduleType != (short)Var.ModuleType.XN)
                             rec = String.Format("!{0:X2}{1}", io.netAddress, sData);
                         else if (io.module.ID == "WDT03")
                             rec = "!" + sData;
@@ -184,7 +184,7 @@ namespace LANNOTRA
                 {
                     p.responseTime = resT;
                     p.rec = rec;
-                    if (io.module.moduleType == -1)
+                    if (io.module.moduleType == (short)Var.ModuleType.XN)
                     {
                         if (io.module.ID == "WDT03")
                         {
@@ -731,7 +731,7 @@ namespace LANNOTRA
                 case 0:
                     string cmd = string.Empty;
                     string rec = string.Empty;
-                    if (io.module.moduleType == -1)
+                    if (io.module.moduleType == (short)Var.ModuleType.XN)
                     {
                         // The ASCII command is built only for moduleType -1.
                         cmd = string.Format("${0:X2}C{1:X2}W{2}", io.netAddress, chIndex, Utility.Float2Str(period, 3, 2));
@@ -812,7 +812,7 @@ namespace LANNOTRA
             {
                 string cmd = string.Empty;
                 string rec = string.Empty;
-                if (io.module.moduleType == -1)
+                if (io.module.moduleType == (short)Var.ModuleType.XN)
                 {
                     cmd = string.Format("${0:X2}C{1:X2}W", io.netAddress, chIndex);
                 }
@@ -912,7 +912,7 @@ namespace LANNOTRA
                 {
                     string cmd = string.Empty;
                     string rec = string.Empty;
-                    if (io.module.moduleType == -1)
+                    if (io.module.moduleType == (short)Var.ModuleType.XN)
                         cmd = string.Format("${0:X2}C{1:X1}M{2}", io.netAddress, chIndex, mode);
                     else
                         cmd = string.Format("${0:X2}S{1:X1}C{2:X1}M{3}", io.netAddress, io.slotLocate, chIndex, mode);
@@ -1020,7 +1020,7 @@ namespace LANNOTRA
             {
                 string cmd = string.Empty;
                 string rec = string.Empty;
-                if (io.module.moduleType == -1)
+                if (io.module.moduleType == (short)Var.ModuleType.XN)
                 {
                     cmd = string.Format("${0:X2}C{1:X1}M", io.netAddress, chIndex);
                 }
@@ -1150,7 +1150,7 @@ namespace LANNOTRA
                 {
                     string cmd = string.Empty;
                     string rec = string.Empty;
-                    if (io.module.moduleType == -1)
+                    if (io.module.moduleType == (short)Var.ModuleType.XN)
                     {
                         // The count goes out as four hex digits, e.g. 1000 → "03E8". Values above
                         // 0xFFFF give more digits, and negative values give eight.
@@ -1261,7 +1261,7 @@ namespace LANNOTRA
             {
                 string cmd = string.Empty;
                 string rec = string.Empty;
-                if (io.module.moduleType == -1)
+                if (io.module.moduleType == (short)Var.ModuleType.XN)
                 {
                     if (io.module.pwmCh > 16)
                         cmd = string.Format("${0:X2}C{1:X2}P", io.netAddress, chIndex);
@@ -1399,7 +1399,7 @@ namespace LANNOTRA
             {
                 string cmd = string.Empty;
                 string rec = string.Empty;
-                if (io.module.moduleType == -1)
+                if (io.module.moduleType == (short)Var.ModuleType.XN)
                 {
                     // The ASCII command is built only for moduleType -1, using two channel digits.
                     cmd = string.Format("${0:X2}C{1:X2}B", io.netAddress, chIndex);
@@ -1466,7 +1466,7 @@ namespace LANNOTRA
             {
                 string cmdStr = string.Empty;    // DCON 指令字串
                 string res = string.Empty;    // 接收字串
-                if (io.module.moduleType == -1)
+                if (io.module.moduleType == (short)Var.ModuleType.XN)
                 {
                     // Channel indexes on modules with more than 16 inputs take two hex digits in
                     // the command. Smaller modules take one.
@@ -1720,7 +1720,7 @@ namespace LANNOTRA
             {
                 string cmdStr = string.Empty;    // DCON 指令字串
                 string res = string.Empty;    // 接收字串
-                if (io.module.moduleType == -1)
+                if (io.module.moduleType == (short)Var.ModuleType.XN)
                 {
                     if (io.module.diCh <= 16)
                     {
@@ -1870,7 +1870,7 @@ namespace LANNOTRA
                 String cmd_asc = string.Empty;
                 String rec = string.Empty;
                 //create command
-                if (io.module.moduleType == -1)
+                if (io.module.moduleType == (short)Var.ModuleType.XN)
                 {
                     if (io.module.ID == "WDT03")
                     {
@@ -2095,7 +2095,7 @@ namespace LANNOTRA
 
                 // Type -1 is addressed by netAddress alone. Other types add the slot, so address
                 // 0x01, slot 3 and HiLo 1 give "$01S3L1".
-                if (io.module.moduleType == -1)
+                if (io.module.moduleType == (short)Var.ModuleType.XN)
                 {
                     // case NORMAL_MODULE:                     
                     cmdStr = String.Format("${0:X2}L{1}", io.netAddress, HiLo);
@@ -2250,7 +2250,7 @@ namespace LANNOTRA
                 cmdStr = String.Empty;
                 respStr = String.Empty;
 
-                if (io.module.moduleType == -1)
+                if (io.module.moduleType == (short)Var.ModuleType.XN)
                 {
                     //NORMAL_MODULE:                  
                     cmdStr = String.Format("${0:X2}C", io.netAddress);
@@ -2620,7 +2620,7 @@ namespace LANNOTRA
 
                 cmdStr1 = String.Empty;
                 recStr1 = String.Empty;
-                if (io.module.moduleType == -1)
+                if (io.module.moduleType == (short)Var.ModuleType.XN)
                 {
                     //-- case NORMAL_MODULE:                     
                     if (io.module.ID == "WDT03")
@@ -2843,7 +2843,7 @@ namespace LANNOTRA
                     {
                         //-------- for wdt enable/disable status
                         wdtEnable = Convert.ToInt16(recStr2.Substring(3, 1));
-                        if (io.module.moduleType == -1)
+                        if (io.module.moduleType == (short)Var.ModuleType.XN)
                         {
                             if (io.module.ID == "WDT03")
                             {
@@ -3355,7 +3355,7 @@ namespace LANNOTRA
             if (io.useProtocol <= 0)
             {
                 string cmd = string.Empty, rec = string.Empty;
-                if (io.module.moduleType == -1)
+                if (io.module.moduleType == (short)Var.ModuleType.XN)
                 {
                     if (io.module.ID == "WDT03")
                     {
@@ -3409,7 +3409,7 @@ namespace LANNOTRA
                             p.responseTime = respLen;
                             p.rec = rec;
 
-                            if (io.module.moduleType == -1)
+                            if (io.module.moduleType == (short)Var.ModuleType.XN)
                             {
                                 if (io.module.ID == "WDT03")
                                 {
@@ -3620,7 +3620,7 @@ namespace LANNOTRA
                 case 0:
                     // 0x0D is code 13, the same as "no supported protocol". This variant uses slot
                     // addressing, so it does not apply when moduleType is -1.
-                    if (io.module.moduleType == -1)
+                    if (io.module.moduleType == (short)Var.ModuleType.XN)
                         return 0x0D;
                     // The address is followed by a single hex digit for the slot. For example,
                     // address 1 and slot 2 give "~01S25PC".

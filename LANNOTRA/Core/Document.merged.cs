@@ -1083,7 +1083,7 @@ namespace LANNOTRA
                     if (o.module.diCh > 0)
                     {
                         // DI patterns are created only for moduleType -1 and 1.
-                        if (o.module.moduleType == -1 || o.module.moduleType == 1)
+                        if (o.module.moduleType == (short)Var.ModuleType.XN || o.module.moduleType == 1)
                         {
                             o.module.piPattern = new PIChPattern[o.module.diCh];
                             for (int i = 0; i < o.module.diCh; i++)

@@ -43,7 +43,7 @@ namespace LANNOTRA
 
             // The command is only built when moduleType is -1; for any other type cmdStr stays
             // empty and the Substring(3) below throws.
-            if (io.module.moduleType == -1)
+            if (io.module.moduleType == (short)Var.ModuleType.XN)
             {
                 cmdStr = string.Format("${0:X2}A{1:X2}", io.netAddress, aa);
             }
@@ -115,7 +115,7 @@ namespace LANNOTRA
             p.cmdType = CF_I_SET;
             p.cmdName = "CHECKSUM";
 
-            if (io.module.moduleType == -1)
+            if (io.module.moduleType == (short)Var.ModuleType.XN)
             {
                 // Unlike the get form, the value is formatted with no width, so checksum 1 is sent
                 // as "$01K1".
@@ -175,7 +175,7 @@ namespace LANNOTRA
             p.cmdType = CF_I_GET;
             p.cmdName = "CHECKSUM";
 
-            if (io.module.moduleType == -1)
+            if (io.module.moduleType == (short)Var.ModuleType.XN)
             {
                 // The get command carries the current checksum byte formatted to two digits, so
                 // the caller's value leaks into the query.

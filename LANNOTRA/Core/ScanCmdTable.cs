@@ -197,7 +197,7 @@ namespace LANNOTRA
                 string writeCmd = string.Empty;
                 // A moduleType of -1 means a module addressed by net address alone. Any other
                 // value adds the slot as one hex digit. Example: address 1, slot 2 gives "#01S2".
-                if (io.module.moduleType == -1)
+                if (io.module.moduleType == (short)Var.ModuleType.XN)
                 {
                     readCmd = "#" + string.Format("{0:X2}", io.netAddress);
                 }
@@ -227,7 +227,7 @@ namespace LANNOTRA
                 // With chIndex 3 at address 0x0A this gives "#0A3". The slotted form gives
                 // "#0AS1C3". Each index is one hex digit, so values from 0 to 15 fit in one
                 // character.
-                if (io.module.moduleType == -1)
+                if (io.module.moduleType == (short)Var.ModuleType.XN)
                 {
                     readCmd = "#" + string.Format("{0:X2}", io.netAddress) + string.Format("{0:X1}", chIndex);
                 }
@@ -248,7 +248,7 @@ namespace LANNOTRA
             if (io.useProtocol < 1)
             {
                 string writeCmd = string.Empty;
-                if (io.module.moduleType == -1)
+                if (io.module.moduleType == (short)Var.ModuleType.XN)
                 {
                     // Clears a counter. Note the order in each form: the "6" follows the address
                     // on the plain form and comes last on the slotted form.
@@ -471,7 +471,7 @@ namespace LANNOTRA
             {
                 string readCmd = string.Empty;
                 string writeCmd = string.Empty;
-                if (io.module.moduleType == -1)
+                if (io.module.moduleType == (short)Var.ModuleType.XN)
                 {
                     if (io.module.ID.Substring(0, 1) == "X")
                     {

@@ -1408,7 +1408,7 @@ namespace LANNOTRA
                     else
                         return false;
 
-                    if (io.module.moduleType == -1)
+                    if (io.module.moduleType == (short)Var.ModuleType.XN)
                     {
                         if (CheckDCONOnly(io.module.Aliases))
                         {
@@ -2643,7 +2643,7 @@ namespace LANNOTRA
                     io.usePort, io.module.ID, "API", io.slotLocate, "", "", ""
                     );
             }
-            else if (io.module.moduleType == -1)
+            else if (io.module.moduleType == (short)Var.ModuleType.XN)
             {
                 if (io.useProtocol < 1)
                 {

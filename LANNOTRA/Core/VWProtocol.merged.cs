@@ -31,7 +31,7 @@ namespace LANNOTRA
 				string rec = string.Empty;		// 回應字串
 
             // 判別出VW的模組是否與原命令使用的模組為同一模組
-                if (io.module.moduleType == -1)
+                if (io.module.moduleType == (short)Var.ModuleType.XN)
                     cmd = string.Format("${0:X2}VS{1:X1}", io.netAddress, freqIndex % 5);
                 else
                 {
@@ -100,7 +100,7 @@ namespace LANNOTRA
             p.cmdType = CmdDebug.CT_GET;			// Command Type (0:get 1:set 2:other)
             if (io.useProtocol < 1)
             {
-                if (io.module.moduleType == -1)
+                if (io.module.moduleType == (short)Var.ModuleType.XN)
                     cmd = string.Format("${0:X2}VS", io.netAddress);
                 else
                 {
@@ -193,7 +193,7 @@ namespace LANNOTRA
                 string rec = string.Empty;		// 回應字串
 
                 // 判別出VW的模組是否與原命令使用的模組為同一模組
-                if (io.module.moduleType == -1)
+                if (io.module.moduleType == (short)Var.ModuleType.XN)
                     cmd = string.Format("${0:X2}G{1:D2}", io.netAddress, (trigT & 15)); //設定值範圍0~15
                 else
                 {
@@ -258,7 +258,7 @@ namespace LANNOTRA
             p.cmdType = CmdDebug.CT_GET;			// Command Type (0:get 1:set 2:other)
             if (io.useProtocol < 1)
             {
-                if (io.module.moduleType == -1)
+                if (io.module.moduleType == (short)Var.ModuleType.XN)
                     cmd = string.Format("${0:X2}G", io.netAddress);
                 else
                 {
@@ -344,7 +344,7 @@ namespace LANNOTRA
             {
                 string cmd = string.Empty;		     // 命令
                 // 判別出VW的模組是否與原命令使用的模組為同一模組
-                if (io.module.moduleType == -1)
+                if (io.module.moduleType == (short)Var.ModuleType.XN)
                 {
                     // cmd is "#AAF0bc" with board and channel each printed as one hex digit;
                     // netAddress 1, board 2 and channel 0 give "#01F020". Both indexes must stay
@@ -414,7 +414,7 @@ namespace LANNOTRA
             {
                 string cmd = string.Empty;		     // 命令
                 // 判別出VW的模組是否與原命令使用的模組為同一模組
-                if (io.module.moduleType == -1)
+                if (io.module.moduleType == (short)Var.ModuleType.XN)
                 {
                     // Same layout as the frequency read with command T0, e.g. "#01T020".
                     cmd = string.Format("#{0:X2}T0{1:X1}{2:X1}", io.netAddress, bIndex, chIndex);
@@ -480,7 +480,7 @@ namespace LANNOTRA
             {
                 string cmd = string.Empty;		     // 命令
                 // 判別出VW的模組是否與原命令使用的模組為同一模組
-                if (io.module.moduleType == -1)
+                if (io.module.moduleType == (short)Var.ModuleType.XN)
                 {
                     // T1 selects the RTD reading, e.g. "#01T120".
                     cmd = string.Format("#{0:X2}T1{1:X1}{2:X1}", io.netAddress, bIndex, chIndex);
@@ -544,7 +544,7 @@ namespace LANNOTRA
             {
                 string cmd = string.Empty;		     // 命令
                 // 判別出VW的模組是否與原命令使用的模組為同一模組
-                if (io.module.moduleType == -1)
+                if (io.module.moduleType == (short)Var.ModuleType.XN)
                 {
                     // O0 selects the resistance reading, e.g. "#01O020".
                     cmd = string.Format("#{0:X2}O0{1:X1}{2:X1}", io.netAddress, bIndex, chIndex);

@@ -426,7 +426,7 @@ namespace LANNOTRA
                 if (action == 0)
                 {
                     // A moduleType of -1 reads the last value instead of the current one.
-                    if (gIO.module.moduleType == -1)
+                    if (gIO.module.moduleType == (short)Var.ModuleType.XN)
                         result = ReadLastAO(ch, ref fAo, ref iAo);
                     else
                         result = ReadAO(ch, ref fAo, ref iAo);

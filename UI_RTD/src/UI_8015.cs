@@ -747,7 +747,7 @@ namespace LANNOTRA
                 ret = Protocol.SetChannelStatus(gIO, ref cd, status); //	PC ==> LANNOTRA：$AA5E6	VV4W[cr]		$AA6E0B7F[cr]
                 // After the write, modules whose moduleType is not -1 get a 500 ms pause on the UI
                 // thread before the caller reads the status back.
-                if (gIO.module.moduleType != -1) System.Threading.Thread.Sleep(500);
+                if (gIO.module.moduleType != (short)Var.ModuleType.XN) System.Threading.Thread.Sleep(500);
             }
             catch (Exception e)
             {

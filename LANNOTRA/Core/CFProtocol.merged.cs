@@ -67,18 +67,18 @@ namespace LANNOTRA
                 }
                 return ret;
             }
-            ushort commandAddr = 0;
+            ushort funCode = 0;
             ushort modbusValue = 0;
             // Modbus values are shown as 4-byte hex, whichever path below supplies them.
             io.module.piPattern[chIndex].UseHexFormat = true;
-            if (!ModbusTable.GetModbus(io, ref p, ref commandAddr, ref modbusValue))
+            if (!ModbusTable.GetModbus(io, ref p, ref funCode, ref modbusValue))
             {
                 Document.TLog(io.module.ID, p.cmdName + " not supported");
-                commandAddr = 3;
+                funCode = 3;
                 // Used when ModbusTable has no entry. Function 3 reads two holding registers
                 // starting at chIndex * 2, since each channel's value takes two registers; channel
                 // 3 starts at register 06. The start address high byte is always written as 00.
-                p.cmd = string.Format("{0:X2} {1:X2} 00 {2:X2} 00 02", io.netAddress, commandAddr, chIndex * 2);
+                p.cmd = string.Format("{0:X2} {1:X2} 00 {2:X2} 00 02", io.netAddress, funCode, chIndex * 2);
                 byte[] buffer = Protocol.ModbusStrToByte(p.cmd);
                 byte[] tempRec = new byte[0x400];
                 ret = io.doModbusCmd(p, (short) buffer.Length, buffer, ref returnedLength, tempRec, ref responseTime);
@@ -98,7 +98,7 @@ namespace LANNOTRA
             else
             {
                 uint modbusInt = 0;
-                ret = ModFun.modReadLong(io, ref p, commandAddr, modbusValue, ref modbusInt, false);
+                ret = ModFun.modReadLong(io, ref p, funCode, modbusValue, ref modbusInt, false);
                 CFVal = (int) modbusInt;
             }
             io.module.piPattern[chIndex].UseHexFormat = true;
@@ -151,13 +151,13 @@ namespace LANNOTRA
                 }
                 return ret;
             }
-            ushort commandAddr = 0;
+            ushort funCode = 0;
             ushort modbusValue = 0;
-            if (!ModbusTable.GetModbus(io, ref p, ref commandAddr, ref modbusValue))
+            if (!ModbusTable.GetModbus(io, ref p, ref funCode, ref modbusValue))
             {
                 Document.TLog(io.module.ID, p.cmdName + " not supported");
-                commandAddr = 3;
-                p.cmd = string.Format("{0:X2} {1:X2} 00 {2:X2} 00 02", io.netAddress, commandAddr, chIndex * 2);
+                funCode = 3;
+                p.cmd = string.Format("{0:X2} {1:X2} 00 {2:X2} 00 02", io.netAddress, funCode, chIndex * 2);
                 byte[] buffer = Protocol.ModbusStrToByte(p.cmd);
                 byte[] tempRec = new byte[0x400];
                 ret = io.doModbusCmd(p, (short) buffer.Length, buffer, ref returnedLength, tempRec, ref responseTime);
@@ -174,7 +174,7 @@ namespace LANNOTRA
             else
             {
                 uint modbusInt = 0;
-                ret = ModFun.modReadLong(io, ref p, commandAddr, modbusValue, ref modbusInt, false);
+                ret = ModFun.modReadLong(io, ref p, funCode, modbusValue, ref modbusInt, false);
                 io.module.piPattern[chIndex].UseHexFormat = true;
                 io.module.piPattern[chIndex].HexBytes = 4;
                 CFVal = (int) modbusInt;
@@ -232,18 +232,18 @@ namespace LANNOTRA
                 }
                 return ret;
             }
-            ushort commandAddr = 0;
+            ushort funCode = 0;
             ushort modbusValue = 0;
             if (io.isOffline)
             {
                 CFVal = 0f;
                 return 0;
             }
-            if (!ModbusTable.GetModbus(io, ref p, ref commandAddr, ref modbusValue))
+            if (!ModbusTable.GetModbus(io, ref p, ref funCode, ref modbusValue))
             {
                 Document.TLog(io.module.ID, p.cmdName + " not supported");
-                commandAddr = 3;
-                p.cmd = string.Format("{0:X2} {1:X2} 00 {2:X2} 00 02", io.netAddress, commandAddr, chIndex * 2);
+                funCode = 3;
+                p.cmd = string.Format("{0:X2} {1:X2} 00 {2:X2} 00 02", io.netAddress, funCode, chIndex * 2);
                 byte[] buffer = Protocol.ModbusStrToByte(p.cmd);
                 byte[] tempRec = new byte[0x400];
                 float[] singleVal = new float[1];
@@ -269,7 +269,7 @@ namespace LANNOTRA
             else
             {
                 uint floatBits = 0;
-                ret = ModFun.modReadLong(io, ref p, commandAddr, modbusValue, ref floatBits, false);
+                ret = ModFun.modReadLong(io, ref p, funCode, modbusValue, ref floatBits, false);
                 io.module.piPattern[chIndex].HexBytes = 4;
                 io.module.piPattern[chIndex].UseHexFormat = false;
                 // Hex2Float receives the raw 32-bit register word, whereas the ASCII branch parses
@@ -367,19 +367,19 @@ namespace LANNOTRA
                 }
                 return ret;
             }
-            ushort commandAddr = 0;
+            ushort funCode = 0;
             ushort modbusValue = 0;
             if (io.isOffline)
             {
                 OVal = 0;
                 return 0;
             }
-            if (!ModbusTable.GetModbus(io, ref p, ref commandAddr, ref modbusValue))
+            if (!ModbusTable.GetModbus(io, ref p, ref funCode, ref modbusValue))
             {
                 Document.TLog(io.module.ID, p.cmdName + " not supported");
-                commandAddr = 1;
+                funCode = 1;
                 // Function 1 reads one coil at 0x40 + chIndex. The flag is in data byte 3.
-                p.cmd = string.Format("{0:X2} {1:X2} 00 {2:X2} 00 01", io.netAddress, commandAddr, 0x40 + chIndex);
+                p.cmd = string.Format("{0:X2} {1:X2} 00 {2:X2} 00 01", io.netAddress, funCode, 0x40 + chIndex);
                 byte[] buffer = Protocol.ModbusStrToByte(p.cmd);
                 byte[] tempRec = new byte[0x400];
                 ret = io.doModbusCmd(p, (short) buffer.Length, buffer, ref returnedLength, tempRec, ref responseTime);
@@ -397,7 +397,7 @@ namespace LANNOTRA
             }
             byte[] outBit = new byte[1];
             short cntInput = 1;
-            ret = ModFun.modReadCoils(io, ref p, commandAddr, modbusValue, cntInput, 1, outBit);
+            ret = ModFun.modReadCoils(io, ref p, funCode, modbusValue, cntInput, 1, outBit);
             if (ret == 0)
             {
                 OVal = outBit[0];
@@ -462,12 +462,12 @@ namespace LANNOTRA
                 case 2:
                 case 3:
                     {
-                        ushort commandAddr = 0;
+                        ushort funCode = 0;
                         ushort modbusValue = 0;
-                        if (!ModbusTable.GetModbus(io, ref p, ref commandAddr, ref modbusValue))
+                        if (!ModbusTable.GetModbus(io, ref p, ref funCode, ref modbusValue))
                         {
                             Document.TLog(io.module.ID, p.cmdName + " not supported");
-                            commandAddr = 0x10;
+                            funCode = 0x10;
                             ushort word = 0;
                             byte lowWordHigh = 0;
                             byte lowWordLow = 0;
@@ -485,7 +485,7 @@ namespace LANNOTRA
                             // Function 0x10 writes two registers (byte count 04) starting at 0x60
                             // + chIndex * 2, so channel 1 starts at 0x62. GetPresetCounterValue_CF
                             // reads the same address.
-                            p.cmd = string.Format("{0:X2} {1:X2} 00 {2:X2} 00 02 04 {3:X2} {4:X2} {5:X2} {6:X2}", new object[] { io.netAddress, commandAddr, 0x60 + (chIndex * 2), lowWordHigh, lowWordLow, highWordHigh, highWordLow });
+                            p.cmd = string.Format("{0:X2} {1:X2} 00 {2:X2} 00 02 04 {3:X2} {4:X2} {5:X2} {6:X2}", new object[] { io.netAddress, funCode, 0x60 + (chIndex * 2), lowWordHigh, lowWordLow, highWordHigh, highWordLow });
                             byte[] buffer = Protocol.ModbusStrToByte(p.cmd);
                             byte[] tempRec = new byte[0x400];
                             num = io.doModbusCmd(p, (short) buffer.Length, buffer, ref returnedLength, tempRec, ref responseTime);
@@ -589,14 +589,14 @@ namespace LANNOTRA
                 }
                 return ret;
             }
-            ushort commandAddr = 0;
+            ushort funCode = 0;
             ushort modbusValue = 0;
             short modbusRet = 0;
-            if (!ModbusTable.GetModbus(io, ref p, ref commandAddr, ref modbusValue))
+            if (!ModbusTable.GetModbus(io, ref p, ref funCode, ref modbusValue))
             {
                 Document.TLog(io.module.ID, p.cmdName + " not supported");
-                commandAddr = 3;
-                p.cmd = string.Format("{0:X2} {1:X2} 00 {2:X2} 00 02", io.netAddress, commandAddr, 0x60 + (chIndex * 2));
+                funCode = 3;
+                p.cmd = string.Format("{0:X2} {1:X2} 00 {2:X2} 00 02", io.netAddress, funCode, 0x60 + (chIndex * 2));
                 byte[] buffer = Protocol.ModbusStrToByte(p.cmd);
                 byte[] tempRec = new byte[0x400];
                 modbusRet = io.doModbusCmd(p, (short) buffer.Length, buffer, ref returnedLength, tempRec, ref responseTime);
@@ -617,7 +617,7 @@ namespace LANNOTRA
             }
             else
             {
-                modbusRet = ModFun.modReadLong(io, ref p, commandAddr, modbusValue, ref preset, false);
+                modbusRet = ModFun.modReadLong(io, ref p, funCode, modbusValue, ref preset, false);
             }
             // The description shows the value as eight hex digits with an h suffix, for example
             // 0000FFFFh.
@@ -685,12 +685,12 @@ namespace LANNOTRA
                 case 2:
                 case 3:
                     {
-                        ushort commandAddr = 0;
+                        ushort funCode = 0;
                         ushort modbusValue = 0;
-                        if (!ModbusTable.GetModbus(io, ref p, ref commandAddr, ref modbusValue))
+                        if (!ModbusTable.GetModbus(io, ref p, ref funCode, ref modbusValue))
                         {
                             Document.TLog(io.module.ID, p.cmdName + " not supported");
-                            commandAddr = 0x10;
+                            funCode = 0x10;
                             ushort word = 0;
                             byte lowWordHigh = 0;
                             byte lowWordLow = 0;
@@ -703,7 +703,7 @@ namespace LANNOTRA
                             highWordHigh = (byte)((word / 0x100) & 0xff);
                             highWordLow = (byte)((word % 0x100) & 0xff);
                             // Same four-byte layout as the preset write, at 0x40 + chIndex * 2.
-                            p.cmd = string.Format("{0:X2} {1:X2} 00 {2:X2} 00 02 04 {3:X2} {4:X2} {5:X2} {6:X2}", new object[] { io.netAddress, commandAddr, 0x40 + (chIndex * 2), lowWordHigh, lowWordLow, highWordHigh, highWordLow });
+                            p.cmd = string.Format("{0:X2} {1:X2} 00 {2:X2} 00 02 04 {3:X2} {4:X2} {5:X2} {6:X2}", new object[] { io.netAddress, funCode, 0x40 + (chIndex * 2), lowWordHigh, lowWordLow, highWordHigh, highWordLow });
                             byte[] buffer = Protocol.ModbusStrToByte(p.cmd);
                             byte[] tempRec = new byte[0x400];
                             num = io.doModbusCmd(p, (short) buffer.Length, buffer, ref returnedLength, tempRec, ref responseTime);
@@ -795,15 +795,15 @@ namespace LANNOTRA
                 }
                 return ret;
             }
-            ushort commandAddr = 0;
+            ushort funCode = 0;
             ushort modbusValue = 0;
             short modbusRet = 0;
-            if (!ModbusTable.GetModbus(io, ref p, ref commandAddr, ref modbusValue))
+            if (!ModbusTable.GetModbus(io, ref p, ref funCode, ref modbusValue))
             {
                 Document.TLog(io.module.ID, p.cmdName + " not supported");
-                commandAddr = 3;
+                funCode = 3;
                 // Reads the two registers that SetMaxCounter_CF writes at 0x40 + chIndex * 2.
-                p.cmd = string.Format("{0:X2} {1:X2} 00 {2:X2} 00 02", io.netAddress, commandAddr, 0x40 + (chIndex * 2));
+                p.cmd = string.Format("{0:X2} {1:X2} 00 {2:X2} 00 02", io.netAddress, funCode, 0x40 + (chIndex * 2));
                 byte[] buffer = Protocol.ModbusStrToByte(p.cmd);
                 byte[] tempRec = new byte[0x400];
                 modbusRet = io.doModbusCmd(p, (short) buffer.Length, buffer, ref returnedLength, tempRec, ref responseTime);
@@ -822,7 +822,7 @@ namespace LANNOTRA
             }
             else
             {
-                modbusRet = ModFun.modReadLong(io, ref p, commandAddr, modbusValue, ref max, false);
+                modbusRet = ModFun.modReadLong(io, ref p, funCode, modbusValue, ref max, false);
             }
             io.UpdateDescr(ref io, p.cmdName, max.ToString("X8") + "h");
             if (!io.hasFinishFirstUpdate)
@@ -1253,15 +1253,15 @@ namespace LANNOTRA
                 case 2:
                 case 3:
                     {
-                        ushort commandAddr = 15;
+                        ushort funCode = 15;
                         ushort startAddrt = 0;
-                        if (!ModbusTable.GetModbus(io, ref p, ref commandAddr, ref startAddrt))
+                        if (!ModbusTable.GetModbus(io, ref p, ref funCode, ref startAddrt))
                         {
                             Document.TLog(io.module.ID, p.cmdName + " not supported");
                             // Function 15 writes io.module.doCh coils from address 0 with one data
                             // byte, so only the low 8 bits of DOut are sent. The coil count's high
                             // byte is always 00.
-                            p.cmd = string.Format("{0:X2} {1:X2} 00 00 00 {2:X2} 01 {3:X2}", new object[] { io.netAddress, commandAddr, io.module.doCh, (byte) (DOut & 0xff) });
+                            p.cmd = string.Format("{0:X2} {1:X2} 00 00 00 {2:X2} 01 {3:X2}", new object[] { io.netAddress, funCode, io.module.doCh, (byte) (DOut & 0xff) });
                             byte[] buffer = Protocol.ModbusStrToByte(p.cmd);
                             byte[] tempRec = new byte[0x400];
                             num = io.doModbusCmd(p, (short) buffer.Length, buffer, ref returnedLength, tempRec, ref responseTime);
@@ -1537,19 +1537,19 @@ namespace LANNOTRA
                 case 2:
                 case 3:
                     {
-                        ushort commandAddr = 0;
+                        ushort funCode = 0;
                         ushort startAddrt = 0;
                         p.cmdType = CmdDebug.CT_SET;
                         p.cmdName = "CF_ALARM_MODE_STATUS";
-                        if (!ModbusTable.GetModbus(io, ref p, ref commandAddr, ref startAddrt))
+                        if (!ModbusTable.GetModbus(io, ref p, ref funCode, ref startAddrt))
                         {
                             Document.TLog(io.module.ID, p.cmdName + " not supported");
-                            commandAddr = 15;
+                            funCode = 15;
                             if (mode == 0)
                             {
                                 // Function 15 writes two coils from 0x88 with one data byte. In
                                 // mode 0, status goes out unchanged as the per-channel bit pair.
-                                p.cmd = string.Format("{0:X2} {1:X2} 00 88 00 02 01 {2:X2}", io.netAddress, commandAddr, status);
+                                p.cmd = string.Format("{0:X2} {1:X2} 00 88 00 02 01 {2:X2}", io.netAddress, funCode, status);
                             }
                             else
                             {
@@ -1558,15 +1558,15 @@ namespace LANNOTRA
                                 // GetOutputAlarmState_CF reads 01 back as 1 and 03 as 2.
                                 if (status == 0)
                                 {
-                                    p.cmd = string.Format("{0:X2} {1:X2} 00 88 00 02 01 00", io.netAddress, commandAddr);
+                                    p.cmd = string.Format("{0:X2} {1:X2} 00 88 00 02 01 00", io.netAddress, funCode);
                                 }
                                 else if (status == 0x4d)
                                 {
-                                    p.cmd = string.Format("{0:X2} {1:X2} 00 88 00 02 01 01", io.netAddress, commandAddr);
+                                    p.cmd = string.Format("{0:X2} {1:X2} 00 88 00 02 01 01", io.netAddress, funCode);
                                 }
                                 else
                                 {
-                                    p.cmd = string.Format("{0:X2} {1:X2} 00 88 00 02 01 03", io.netAddress, commandAddr);
+                                    p.cmd = string.Format("{0:X2} {1:X2} 00 88 00 02 01 03", io.netAddress, funCode);
                                 }
                             }
                             byte[] buffer = Protocol.ModbusStrToByte(p.cmd);
@@ -2053,31 +2053,31 @@ namespace LANNOTRA
                 case 2:
                 case 3:
                     {
-                        ushort commandAddr = 5;
+                        ushort funCode = 5;
                         ushort modbusValue = 0;
-                        if (!ModbusTable.GetModbus(io, ref p, ref commandAddr, ref modbusValue))
+                        if (!ModbusTable.GetModbus(io, ref p, ref funCode, ref modbusValue))
                         {
                             Document.TLog(io.module.ID, p.cmdName + " not supported");
                             // The listed ID keeps the enables in holding register 0x1E9, written
                             // with function 6. Other modules use a coil at 0x86 + chIndex.
                             if (io.module.ID == "7084")
                             {
-                                commandAddr = 6;
+                                funCode = 6;
                                 modbusValue = 0x1e9;
                                 // Register address and value are each split high byte first, so
                                 // 0x1E9 goes out as 01 E9.
-                                p.cmd = string.Format("{0:X2} {1:X2} {2:X2} {3:X2} {4:X2} {5:X2}", new object[] { io.netAddress, commandAddr, modbusValue / 0x100, modbusValue % 0x100, (byte) (status / 0x100) & 0xff, (byte) (status % 0x100) & 0xff });
+                                p.cmd = string.Format("{0:X2} {1:X2} {2:X2} {3:X2} {4:X2} {5:X2}", new object[] { io.netAddress, funCode, modbusValue / 0x100, modbusValue % 0x100, (byte) (status / 0x100) & 0xff, (byte) (status % 0x100) & 0xff });
                             }
                             else
                             {
-                                commandAddr = 5;
+                                funCode = 5;
                                 if (status == 0)
                                 {
-                                    p.cmd = string.Format("{0:X2} {1:X2} 00 {2:X2} 00 00", io.netAddress, commandAddr, (byte) (0x86 + chIndex));
+                                    p.cmd = string.Format("{0:X2} {1:X2} 00 {2:X2} 00 00", io.netAddress, funCode, (byte) (0x86 + chIndex));
                                 }
                                 else
                                 {
-                                    p.cmd = string.Format("{0:X2} {1:X2} 00 {2:X2} FF 00", io.netAddress, commandAddr, (byte) (0x86 + chIndex));
+                                    p.cmd = string.Format("{0:X2} {1:X2} 00 {2:X2} FF 00", io.netAddress, funCode, (byte) (0x86 + chIndex));
                                 }
                             }
                             byte[] buffer = Protocol.ModbusStrToByte(p.cmd);
@@ -2255,22 +2255,22 @@ namespace LANNOTRA
                 }
                 return ret;
             }
-            ushort commandAddr = 1;
+            ushort funCode = 1;
             ushort modbusValue = 0;
-            if (!ModbusTable.GetModbus(io, ref p, ref commandAddr, ref modbusValue))
+            if (!ModbusTable.GetModbus(io, ref p, ref funCode, ref modbusValue))
             {
                 Document.TLog(io.module.ID, p.cmdName + " not supported");
                 if (io.module.ID == "7084")
                 {
-                    commandAddr = 3;
+                    funCode = 3;
                     modbusValue = 0x1e9;
                     ushort cntInput = 1;
-                    p.cmd = string.Format("{0:X2} {1:X2} {2:X2} {3:X2} {4:X2} {5:X2}", new object[] { io.netAddress, commandAddr, modbusValue / 0x100, modbusValue % 0x100, (byte) (cntInput / 0x100) & 0xff, (byte) (cntInput % 0x100) & 0xff });
+                    p.cmd = string.Format("{0:X2} {1:X2} {2:X2} {3:X2} {4:X2} {5:X2}", new object[] { io.netAddress, funCode, modbusValue / 0x100, modbusValue % 0x100, (byte) (cntInput / 0x100) & 0xff, (byte) (cntInput % 0x100) & 0xff });
                 }
                 else
                 {
-                    commandAddr = 1;
-                    p.cmd = string.Format("{0:X2} {1:X2} 00 {2:X2} 00 01", io.netAddress, commandAddr, (byte) (0x86 + chIndex));
+                    funCode = 1;
+                    p.cmd = string.Format("{0:X2} {1:X2} 00 {2:X2} 00 01", io.netAddress, funCode, (byte) (0x86 + chIndex));
                 }
                 byte[] buffer = Protocol.ModbusStrToByte(p.cmd);
                 byte[] tempRec = new byte[0x400];
@@ -2279,7 +2279,7 @@ namespace LANNOTRA
                 {
                     // Function 3 replies carry a 16-bit register in bytes 3-4, high byte first.
                     // Coil replies carry the bits in byte 3.
-                    if (commandAddr == 3)
+                    if (funCode == 3)
                     {
                         status = (short) ((tempRec[3] * 0x100) + tempRec[4]);
                     }
@@ -2300,7 +2300,7 @@ namespace LANNOTRA
             else if ((io.module.ID == "7084") || (io.module.ID == "XV484"))
             {
                 ushort modbusValue1 = 0;
-                ret = ModFun.modReadInt(io, ref p, commandAddr, modbusValue, ref modbusValue1);
+                ret = ModFun.modReadInt(io, ref p, funCode, modbusValue, ref modbusValue1);
                 if (ret == 0)
                 {
                     status = (short) modbusValue1;
@@ -2310,7 +2310,7 @@ namespace LANNOTRA
             {
                 byte[] outBits = new byte[1];
                 short cntInput = 1;
-                ret = ModFun.modReadCoils(io, ref p, commandAddr, modbusValue, cntInput, 1, outBits);
+                ret = ModFun.modReadCoils(io, ref p, funCode, modbusValue, cntInput, 1, outBits);
                 if (ret == 0)
                 {
                     status = outBits[0];
@@ -2404,9 +2404,9 @@ namespace LANNOTRA
                 case 2:
                 case 3:
                     {
-                        ushort commandAddr = 15;
+                        ushort funCode = 15;
                         ushort startAddrt = 0;
-                        if (!ModbusTable.GetModbus(io, ref p, ref commandAddr, ref startAddrt))
+                        if (!ModbusTable.GetModbus(io, ref p, ref funCode, ref startAddrt))
                         {
                             Document.TLog(io.module.ID, p.cmdName + " not supported");
                             // The coil pair at 0x80 does not use the ASCII digit directly: 0
@@ -2416,19 +2416,19 @@ namespace LANNOTRA
                             switch (isolate)
                             {
                                 case 0:
-                                    p.cmd = string.Format("{0:X2} {1:X2} 00 {2:X2} 00 02 01 00", io.netAddress, commandAddr, 0x80);
+                                    p.cmd = string.Format("{0:X2} {1:X2} 00 {2:X2} 00 02 01 00", io.netAddress, funCode, 0x80);
                                     break;
 
                                 case 1:
-                                    p.cmd = string.Format("{0:X2} {1:X2} 00 {2:X2} 00 02 01 03", io.netAddress, commandAddr, 0x80);
+                                    p.cmd = string.Format("{0:X2} {1:X2} 00 {2:X2} 00 02 01 03", io.netAddress, funCode, 0x80);
                                     break;
 
                                 case 2:
-                                    p.cmd = string.Format("{0:X2} {1:X2} 00 {2:X2} 00 02 01 02", io.netAddress, commandAddr, 0x80);
+                                    p.cmd = string.Format("{0:X2} {1:X2} 00 {2:X2} 00 02 01 02", io.netAddress, funCode, 0x80);
                                     break;
 
                                 case 3:
-                                    p.cmd = string.Format("{0:X2} {1:X2} 00 {2:X2} 00 02 01 01", io.netAddress, commandAddr, 0x80);
+                                    p.cmd = string.Format("{0:X2} {1:X2} 00 {2:X2} 00 02 01 01", io.netAddress, funCode, 0x80);
                                     break;
                                 default:
                                     break;
@@ -2560,13 +2560,13 @@ namespace LANNOTRA
                 }
                 return ret;
             }
-            ushort commandAddr = 2;
+            ushort funCode = 2;
             ushort modbusValue = 0;
-            if (!ModbusTable.GetModbus(io, ref p, ref commandAddr, ref modbusValue))
+            if (!ModbusTable.GetModbus(io, ref p, ref funCode, ref modbusValue))
             {
                 Document.TLog(io.module.ID, p.cmdName + " not supported");
-                commandAddr = 2;
-                p.cmd = string.Format("{0:X2} {1:X2} 00 {2:X2} 00 02", io.netAddress, commandAddr, 0x80);
+                funCode = 2;
+                p.cmd = string.Format("{0:X2} {1:X2} 00 {2:X2} 00 02", io.netAddress, funCode, 0x80);
                 byte[] buffer = Protocol.ModbusStrToByte(p.cmd);
                 byte[] tempRec = new byte[0x400];
                 ret = io.doModbusCmd(p, (short) buffer.Length, buffer, ref returnedLength, tempRec, ref responseTime);
@@ -2609,7 +2609,7 @@ namespace LANNOTRA
             {
                 byte[] outBits = new byte[1];
                 short cntInput = 2;
-                ret = ModFun.modReadCoils(io, ref p, commandAddr, modbusValue, cntInput, 1, outBits);
+                ret = ModFun.modReadCoils(io, ref p, funCode, modbusValue, cntInput, 1, outBits);
                 if (ret == 0)
                 {
                     switch (outBits[0])
@@ -2744,15 +2744,15 @@ namespace LANNOTRA
                 case 2:
                 case 3:
                     {
-                        ushort commandAddr = 6;
+                        ushort funCode = 6;
                         ushort modbusValue = 0;
-                        if (!ModbusTable.GetModbus(io, ref p, ref commandAddr, ref modbusValue))
+                        if (!ModbusTable.GetModbus(io, ref p, ref funCode, ref modbusValue))
                         {
                             Document.TLog(io.module.ID, p.cmdName + " not supported");
-                            commandAddr = 6;
+                            funCode = 6;
                             // Function 6 writes one register: 0xA2 for hilo 0 and 0xA3 for hilo 1.
                             // The value goes out high byte first.
-                            p.cmd = string.Format("{0:X2} {1:X2} 00 {2:X2} {3:X2} {4:X2}", new object[] { io.netAddress, commandAddr, (byte) (0xa2 + hilo), (byte) (tenths / 0x100) & 0xff, (byte) (tenths % 0x100) & 0xff });
+                            p.cmd = string.Format("{0:X2} {1:X2} 00 {2:X2} {3:X2} {4:X2}", new object[] { io.netAddress, funCode, (byte) (0xa2 + hilo), (byte) (tenths / 0x100) & 0xff, (byte) (tenths % 0x100) & 0xff });
                             byte[] buffer = Protocol.ModbusStrToByte(p.cmd);
                             byte[] tempRec = new byte[0x400];
                             ret = io.doModbusCmd(p, (short) buffer.Length, buffer, ref returnedLength, tempRec, ref responseTime);
@@ -2874,13 +2874,13 @@ namespace LANNOTRA
                 }
                 return num;
             }
-            ushort commandAddr = 0;
+            ushort funCode = 0;
             ushort modbusValue = 0;
-            if (!ModbusTable.GetModbus(io, ref p, ref commandAddr, ref modbusValue))
+            if (!ModbusTable.GetModbus(io, ref p, ref funCode, ref modbusValue))
             {
                 Document.TLog(io.module.ID, p.cmdName + " not supported");
-                commandAddr = 3;
-                p.cmd = string.Format("{0:X2} {1:X2} 00 {2:X2} 00 01", io.netAddress, commandAddr, (byte) (0xa2 + hilo));
+                funCode = 3;
+                p.cmd = string.Format("{0:X2} {1:X2} 00 {2:X2} 00 01", io.netAddress, funCode, (byte) (0xa2 + hilo));
                 byte[] buffer = Protocol.ModbusStrToByte(p.cmd);
                 byte[] tempRec = new byte[0x400];
                 num = io.doModbusCmd(p, (short) buffer.Length, buffer, ref returnedLength, tempRec, ref responseTime);
@@ -2902,7 +2902,7 @@ namespace LANNOTRA
             else
             {
                 ushort cntInput = 0;
-                num = ModFun.modReadInt(io, ref p, commandAddr, modbusValue, ref cntInput);
+                num = ModFun.modReadInt(io, ref p, funCode, modbusValue, ref cntInput);
                 if (num == 0)
                 {
                     trigger = cntInput / 10f;
@@ -2988,15 +2988,15 @@ namespace LANNOTRA
                 case 2:
                 case 3:
                     {
-                        ushort commandAddr = 0;
+                        ushort funCode = 0;
                         ushort modbusValue = 0;
-                        if (!ModbusTable.GetModbus(io, ref p, ref commandAddr, ref modbusValue))
+                        if (!ModbusTable.GetModbus(io, ref p, ref funCode, ref modbusValue))
                         {
                             Document.TLog(io.module.ID, p.cmdName + " not supported");
-                            commandAddr = 6;
+                            funCode = 6;
                             // Function 6 writes register 160 + hilo (0xA0 or 0xA1), high byte
                             // first. Only the low 16 bits of width fit.
-                            p.cmd = string.Format("{0:X2} {1:X2} 00 {2:X2} {3:X2} {4:X2}", new object[] { io.netAddress, commandAddr, (byte) (160 + hilo), (byte) (width / 0x100) & 0xff, (byte) (width % 0x100) & 0xff });
+                            p.cmd = string.Format("{0:X2} {1:X2} 00 {2:X2} {3:X2} {4:X2}", new object[] { io.netAddress, funCode, (byte) (160 + hilo), (byte) (width / 0x100) & 0xff, (byte) (width % 0x100) & 0xff });
                             byte[] buffer = Protocol.ModbusStrToByte(p.cmd);
                             byte[] tempRec = new byte[0x400];
                             ret = io.doModbusCmd(p, (short) buffer.Length, buffer, ref returnedLength, tempRec, ref responseTime);
@@ -3120,13 +3120,13 @@ namespace LANNOTRA
                 }
                 return num;
             }
-            ushort commandAddr = 0;
+            ushort funCode = 0;
             ushort modbusValue = 0;
-            if (!ModbusTable.GetModbus(io, ref p, ref commandAddr, ref modbusValue))
+            if (!ModbusTable.GetModbus(io, ref p, ref funCode, ref modbusValue))
             {
                 Document.TLog(io.module.ID, p.cmdName + " not supported");
-                commandAddr = 3;
-                p.cmd = string.Format("{0:X2} {1:X2} 00 {2:X2} 00 01", io.netAddress, commandAddr, (byte) (160 + hilo));
+                funCode = 3;
+                p.cmd = string.Format("{0:X2} {1:X2} 00 {2:X2} 00 01", io.netAddress, funCode, (byte) (160 + hilo));
                 byte[] buffer = Protocol.ModbusStrToByte(p.cmd);
                 byte[] tempRec = new byte[0x400];
                 num = io.doModbusCmd(p, (short)buffer.Length, buffer, ref returnedLength, tempRec, ref responseTime);
@@ -3146,7 +3146,7 @@ namespace LANNOTRA
             else
             {
                 ushort cntInput = 0;
-                num = ModFun.modReadInt(io, ref p, commandAddr, modbusValue, ref cntInput);
+                num = ModFun.modReadInt(io, ref p, funCode, modbusValue, ref cntInput);
                 if (num == 0)
                 {
                     width = cntInput;
@@ -3213,15 +3213,15 @@ namespace LANNOTRA
                 case 2:
                 case 3:
                     {
-                        ushort commandAddr = 15;
+                        ushort funCode = 15;
                         ushort startAddrt = 0;
-                        if (!ModbusTable.GetModbus(io, ref p, ref commandAddr, ref startAddrt))
+                        if (!ModbusTable.GetModbus(io, ref p, ref funCode, ref startAddrt))
                         {
                             Document.TLog(io.module.ID, p.cmdName + " not supported");
-                            commandAddr = 15;
+                            funCode = 15;
                             // Function 15 writes two coils at 0x82, with the low byte of mode as
                             // data.
-                            p.cmd = string.Format("{0:X2} {1:X2} 00 {2:X2} 00 02 01 {3:X2}", io.netAddress, commandAddr, 0x82, (byte) (mode & 0xff));
+                            p.cmd = string.Format("{0:X2} {1:X2} 00 {2:X2} 00 02 01 {3:X2}", io.netAddress, funCode, 0x82, (byte) (mode & 0xff));
                             byte[] buffer = Protocol.ModbusStrToByte(p.cmd);
                             byte[] tempRec = new byte[0x400];
                             num = io.doModbusCmd(p, (short) buffer.Length, buffer, ref returnedLength, tempRec, ref responseTime);
@@ -3318,13 +3318,13 @@ namespace LANNOTRA
                 }
                 return ret;
             }
-            ushort commandAddr = 0;
+            ushort funCode = 0;
             ushort modbusValue = 0;
-            if (!ModbusTable.GetModbus(io, ref p, ref commandAddr, ref modbusValue))
+            if (!ModbusTable.GetModbus(io, ref p, ref funCode, ref modbusValue))
             {
                 Document.TLog(io.module.ID, p.cmdName + " not supported");
-                commandAddr = 1;
-                p.cmd = string.Format("{0:X2} {1:X2} 00 {2:X2} 00 02", io.netAddress, commandAddr, 0x82);
+                funCode = 1;
+                p.cmd = string.Format("{0:X2} {1:X2} 00 {2:X2} 00 02", io.netAddress, funCode, 0x82);
                 byte[] buffer = Protocol.ModbusStrToByte(p.cmd);
                 byte[] tempRec = new byte[0x400];
                 ret = io.doModbusCmd(p, (short) buffer.Length, buffer, ref returnedLength, tempRec, ref responseTime);
@@ -3345,7 +3345,7 @@ namespace LANNOTRA
             {
                 byte[] outBits = new byte[1];
                 short cntInput = 2;
-                ret = ModFun.modReadCoils(io, ref p, commandAddr, modbusValue, cntInput, 1, outBits);
+                ret = ModFun.modReadCoils(io, ref p, funCode, modbusValue, cntInput, 1, outBits);
                 if (ret == 0)
                 {
                     mode = outBits[0];
@@ -3422,35 +3422,35 @@ namespace LANNOTRA
                 case 2:
                 case 3:
                     {
-                        ushort commandAddr = 0;
+                        ushort funCode = 0;
                         ushort modbusValue = 0;
-                        if (!ModbusTable.GetModbus(io, ref p, ref commandAddr, ref modbusValue))
+                        if (!ModbusTable.GetModbus(io, ref p, ref funCode, ref modbusValue))
                         {
                             short cntInput;
                             byte byteCount;
                             Document.TLog(io.module.ID, p.cmdName + " not supported");
-                            commandAddr = 0;
+                            funCode = 0;
                             // The listed ID writes cfCh coils from 0x380 with function 15 and one
                             // data byte, so status is a per-channel mask there. Other modules
                             // write the single coil at 0x8A.
                             if (io.module.ID == "7084")
                             {
-                                commandAddr = 15;
+                                funCode = 15;
                                 modbusValue = 0x380;
                                 cntInput = io.module.cfCh;
                                 byteCount = 1;
-                                p.cmd = string.Format("{0:X2} {1:X2} {2:X2} {3:X2} {4:X2} {5:X2} {6:X2} {7:X2}", new object[] { io.netAddress, commandAddr, modbusValue / 0x100, modbusValue % 0x100, (byte) (cntInput / 0x100) & 0xff, (byte) (cntInput % 0x100) & 0xff, byteCount, status });
+                                p.cmd = string.Format("{0:X2} {1:X2} {2:X2} {3:X2} {4:X2} {5:X2} {6:X2} {7:X2}", new object[] { io.netAddress, funCode, modbusValue / 0x100, modbusValue % 0x100, (byte) (cntInput / 0x100) & 0xff, (byte) (cntInput % 0x100) & 0xff, byteCount, status });
                             }
                             else
                             {
-                                commandAddr = 5;
+                                funCode = 5;
                                 if (status == 0)
                                 {
-                                    p.cmd = string.Format("{0:X2} {1:X2} 00 {2:X2} 00 00", io.netAddress, commandAddr, 0x8a);
+                                    p.cmd = string.Format("{0:X2} {1:X2} 00 {2:X2} 00 00", io.netAddress, funCode, 0x8a);
                                 }
                                 else
                                 {
-                                    p.cmd = string.Format("{0:X2} {1:X2} 00 {2:X2} FF 00", io.netAddress, commandAddr, 0x8a);
+                                    p.cmd = string.Format("{0:X2} {1:X2} 00 {2:X2} FF 00", io.netAddress, funCode, 0x8a);
                                 }
                             }
                             byte[] buffer = Protocol.ModbusStrToByte(p.cmd);
@@ -3573,22 +3573,22 @@ namespace LANNOTRA
                 }
                 return ret;
             }
-            ushort commandAddr = 0;
+            ushort funCode = 0;
             ushort modbusValue = 0;
-            if (!ModbusTable.GetModbus(io, ref p, ref commandAddr, ref modbusValue))
+            if (!ModbusTable.GetModbus(io, ref p, ref funCode, ref modbusValue))
             {
                 Document.TLog(io.module.ID, p.cmdName + " not supported");
                 if (io.module.ID == "7084")
                 {
-                    commandAddr = 1;
+                    funCode = 1;
                     modbusValue = 0x380;
                     short cntInput = io.module.cfCh;
-                    p.cmd = string.Format("{0:X2} {1:X2} {2:X2} {3:X2} {4:X2} {5:X2}", new object[] { io.netAddress, commandAddr, modbusValue / 0x100, modbusValue % 0x100, (byte) (cntInput / 0x100) & 0xff, (byte) (cntInput % 0x100) & 0xff });
+                    p.cmd = string.Format("{0:X2} {1:X2} {2:X2} {3:X2} {4:X2} {5:X2}", new object[] { io.netAddress, funCode, modbusValue / 0x100, modbusValue % 0x100, (byte) (cntInput / 0x100) & 0xff, (byte) (cntInput % 0x100) & 0xff });
                 }
                 else
                 {
-                    commandAddr = 1;
-                    p.cmd = string.Format("{0:X2} {1:X2} 00 {2:X2} 00 01", io.netAddress, commandAddr, 0x8a);
+                    funCode = 1;
+                    p.cmd = string.Format("{0:X2} {1:X2} 00 {2:X2} 00 01", io.netAddress, funCode, 0x8a);
                 }
                 byte[] buffer = Protocol.ModbusStrToByte(p.cmd);
                 byte[] tempRec = new byte[0x400];
@@ -3618,7 +3618,7 @@ namespace LANNOTRA
                 {
                     cntInput = 1;
                 }
-                ret = ModFun.modReadCoils(io, ref p, commandAddr, modbusValue, cntInput, 1, outBits);
+                ret = ModFun.modReadCoils(io, ref p, funCode, modbusValue, cntInput, 1, outBits);
                 if (ret == 0)
                 {
                     status = outBits[0];
@@ -3653,21 +3653,21 @@ namespace LANNOTRA
                 case 1:
                 case 2:
                 case 3:
-                    ushort commandAddr = 0;
+                    ushort funCode = 0;
                     ushort modbusValue = 0;
-                    if (!ModbusTable.GetModbus(io, ref p, ref commandAddr, ref modbusValue))
+                    if (!ModbusTable.GetModbus(io, ref p, ref funCode, ref modbusValue))
                     {
                         Document.TLog(io.module.ID, p.cmdName + " not supported");
-                        commandAddr = 5;
+                        funCode = 5;
                         // Function 5 writes coil 0x8D: 00 00 for gate type 0, and FF 00 for any
                         // other value.
                         if (gateTimeType == 0)
                         {
-                            p.cmd = string.Format("{0:X2} {1:X2} 00 {2:X2} 00 00", io.netAddress, commandAddr, 0x8d);
+                            p.cmd = string.Format("{0:X2} {1:X2} 00 {2:X2} 00 00", io.netAddress, funCode, 0x8d);
                         }
                         else
                         {
-                            p.cmd = string.Format("{0:X2} {1:X2} 00 {2:X2} FF 00", io.netAddress, commandAddr, 0x8d);
+                            p.cmd = string.Format("{0:X2} {1:X2} 00 {2:X2} FF 00", io.netAddress, funCode, 0x8d);
                         }
                         byte[] buffer = Protocol.ModbusStrToByte(p.cmd);
                         byte[] tempRec = new byte[0x400];
@@ -3703,13 +3703,13 @@ namespace LANNOTRA
             p.cmdName = "FREQ_GATE_TIME";
             if (io.useProtocol >= 1)
             {
-                ushort commandAddr = 0;
+                ushort funCode = 0;
                 ushort modbusValue = 0;
-                if (!ModbusTable.GetModbus(io, ref p, ref commandAddr, ref modbusValue))
+                if (!ModbusTable.GetModbus(io, ref p, ref funCode, ref modbusValue))
                 {
                     Document.TLog(io.module.ID, p.cmdName + " not supported");
-                    commandAddr = 1;
-                    p.cmd = string.Format("{0:X2} {1:X2} 00 {2:X2} 00 01", io.netAddress, commandAddr, 0x8d);
+                    funCode = 1;
+                    p.cmd = string.Format("{0:X2} {1:X2} 00 {2:X2} 00 01", io.netAddress, funCode, 0x8d);
                     byte[] buffer = Protocol.ModbusStrToByte(p.cmd);
                     byte[] tempRec = new byte[0x400];
                     num = io.doModbusCmd(p, (short) buffer.Length, buffer, ref returnedLength, tempRec, ref responseTime);
@@ -3730,7 +3730,7 @@ namespace LANNOTRA
                 {
                     byte[] outBits = new byte[1];
                     short cntInput = 1;
-                    num = ModFun.modReadCoils(io, ref p, commandAddr, modbusValue, cntInput, 1, outBits);
+                    num = ModFun.modReadCoils(io, ref p, funCode, modbusValue, cntInput, 1, outBits);
                     if (num == 0)
                     {
                         gateTimeType = outBits[0];
@@ -3798,19 +3798,19 @@ namespace LANNOTRA
                 case 2:
                 case 3:
                     {
-                        ushort commandAddr = 0;
+                        ushort funCode = 0;
                         ushort modbusValue = 0;
-                        if (!ModbusTable.GetModbus(io, ref p, ref commandAddr, ref modbusValue))
+                        if (!ModbusTable.GetModbus(io, ref p, ref funCode, ref modbusValue))
                         {
                             Document.TLog(io.module.ID, p.cmdName + " not supported");
-                            commandAddr = 5;
+                            funCode = 5;
                             if (mode == 0)
                             {
-                                p.cmd = string.Format("{0:X2} {1:X2} 00 {2:X2} 00 00", io.netAddress, commandAddr, 0x8e);
+                                p.cmd = string.Format("{0:X2} {1:X2} 00 {2:X2} 00 00", io.netAddress, funCode, 0x8e);
                             }
                             else
                             {
-                                p.cmd = string.Format("{0:X2} {1:X2} 00 {2:X2} FF 00", io.netAddress, commandAddr, 0x8e);
+                                p.cmd = string.Format("{0:X2} {1:X2} 00 {2:X2} FF 00", io.netAddress, funCode, 0x8e);
                             }
                             byte[] buffer = Protocol.ModbusStrToByte(p.cmd);
                             byte[] tempRec = new byte[0x400];
@@ -3897,13 +3897,13 @@ namespace LANNOTRA
                 }
                 return ret;
             }
-            ushort commandAddr = 0;
+            ushort funCode = 0;
             ushort modbusValue = 0;
-            if (!ModbusTable.GetModbus(io, ref p, ref commandAddr, ref modbusValue))
+            if (!ModbusTable.GetModbus(io, ref p, ref funCode, ref modbusValue))
             {
                 Document.TLog(io.module.ID, p.cmdName + " not supported");
-                commandAddr = 1;
-                p.cmd = string.Format("{0:X2} {1:X2} 00 {2:X2} 00 01", io.netAddress, commandAddr, 0x8e);
+                funCode = 1;
+                p.cmd = string.Format("{0:X2} {1:X2} 00 {2:X2} 00 01", io.netAddress, funCode, 0x8e);
                 byte[] buffer = Protocol.ModbusStrToByte(p.cmd);
                 byte[] tempRec = new byte[0x400];
                 ret = io.doModbusCmd(p, (short) buffer.Length, buffer, ref returnedLength, tempRec, ref responseTime);
@@ -3924,7 +3924,7 @@ namespace LANNOTRA
             {
                 byte[] outBits = new byte[1];
                 short cntInput = 1;
-                ret = ModFun.modReadCoils(io, ref p, commandAddr, modbusValue, cntInput, 1, outBits);
+                ret = ModFun.modReadCoils(io, ref p, funCode, modbusValue, cntInput, 1, outBits);
                 if (ret == 0)
                 {
                     mode = outBits[0];
@@ -4037,19 +4037,19 @@ namespace LANNOTRA
                 case 2:
                 case 3:
                     {
-                        ushort commandAddr = 0;
+                        ushort funCode = 0;
                         ushort modbusValue = 0;
-                        if (!ModbusTable.GetModbus(io, ref p, ref commandAddr, ref modbusValue))
+                        if (!ModbusTable.GetModbus(io, ref p, ref funCode, ref modbusValue))
                         {
                             Document.TLog(io.module.ID, p.cmdName + " not supported");
-                            commandAddr = 15;
+                            funCode = 15;
                             modbusValue = 0x340;
                             short cntInput = io.module.cfCh;
                             byte byteCount = 1;
                             // Function 15 writes cfCh coils from 0x340 with one data byte.
                             // freqMode is a per-channel bit mask, and the single byte covers at
                             // most eight channels.
-                            p.cmd = string.Format("{0:X2} {1:X2} {2:X2} {3:X2} {4:X2} {5:X2} {6:X2} {7:X2}", new object[] { io.netAddress, commandAddr, modbusValue / 0x100, modbusValue % 0x100, (byte) (cntInput / 0x100) & 0xff, (byte) (cntInput % 0x100) & 0xff, byteCount, freqMode });
+                            p.cmd = string.Format("{0:X2} {1:X2} {2:X2} {3:X2} {4:X2} {5:X2} {6:X2} {7:X2}", new object[] { io.netAddress, funCode, modbusValue / 0x100, modbusValue % 0x100, (byte) (cntInput / 0x100) & 0xff, (byte) (cntInput % 0x100) & 0xff, byteCount, freqMode });
                             byte[] buffer = Protocol.ModbusStrToByte(p.cmd);
                             byte[] tempRec = new byte[0x400];
                             num = io.doModbusCmd(p, (short) buffer.Length, buffer, ref returnedLength, tempRec, ref responseTime);
@@ -4150,15 +4150,15 @@ namespace LANNOTRA
                 case 2:
                 case 3:
                     {
-                        ushort commandAddr = 0;
+                        ushort funCode = 0;
                         ushort modbusValue = 0;
-                        if (!ModbusTable.GetModbus(io, ref p, ref commandAddr, ref modbusValue))
+                        if (!ModbusTable.GetModbus(io, ref p, ref funCode, ref modbusValue))
                         {
                             Document.TLog(io.module.ID, p.cmdName + " not supported");
-                            commandAddr = 1;
+                            funCode = 1;
                             modbusValue = 0x340;
                             short cntInput = io.module.cfCh;
-                            p.cmd = string.Format("{0:X2} {1:X2} {2:X2} {3:X2} {4:X2} {5:X2}", new object[] { io.netAddress, commandAddr, modbusValue / 0x100, modbusValue % 0x100, (byte) (cntInput / 0x100) & 0xff, (byte) (cntInput % 0x100) & 0xff });
+                            p.cmd = string.Format("{0:X2} {1:X2} {2:X2} {3:X2} {4:X2} {5:X2}", new object[] { io.netAddress, funCode, modbusValue / 0x100, modbusValue % 0x100, (byte) (cntInput / 0x100) & 0xff, (byte) (cntInput % 0x100) & 0xff });
                             byte[] buffer = Protocol.ModbusStrToByte(p.cmd);
                             byte[] tempRec = new byte[0x400];
                             num = io.doModbusCmd(p, (short) buffer.Length, buffer, ref returnedLength, tempRec, ref responseTime);
@@ -4176,7 +4176,7 @@ namespace LANNOTRA
                         }
                         byte[] outBits = new byte[1];
                         short cntOutput = io.module.cfCh;
-                        num = ModFun.modReadCoils(io, ref p, commandAddr, modbusValue, cntOutput, 1, outBits);
+                        num = ModFun.modReadCoils(io, ref p, funCode, modbusValue, cntOutput, 1, outBits);
                         if (num == 0)
                         {
                             freqMode = outBits[0];
@@ -4248,16 +4248,16 @@ namespace LANNOTRA
                 case 2:
                 case 3:
                     {
-                        ushort commandAddr = 0;
+                        ushort funCode = 0;
                         ushort modbusValue = 0;
-                        if (!ModbusTable.GetModbus(io, ref p, ref commandAddr, ref modbusValue))
+                        if (!ModbusTable.GetModbus(io, ref p, ref funCode, ref modbusValue))
                         {
                             Document.TLog(io.module.ID, p.cmdName + " not supported");
-                            commandAddr = 6;
+                            funCode = 6;
                             modbusValue = 160;
                             // Function 6 writes holding register 160 (0xA0), with the value high
                             // byte first.
-                            p.cmd = string.Format("{0:X2} {1:X2} {2:X2} {3:X2} {4:X2} {5:X2}", new object[] { io.netAddress, commandAddr, modbusValue / 0x100, modbusValue % 0x100, (byte) (freqTimeout / 0x100) & 0xff, (byte) (freqTimeout % 0x100) & 0xff });
+                            p.cmd = string.Format("{0:X2} {1:X2} {2:X2} {3:X2} {4:X2} {5:X2}", new object[] { io.netAddress, funCode, modbusValue / 0x100, modbusValue % 0x100, (byte) (freqTimeout / 0x100) & 0xff, (byte) (freqTimeout % 0x100) & 0xff });
                             byte[] buffer = Protocol.ModbusStrToByte(p.cmd);
                             byte[] tempRec = new byte[0x400];
                             num = io.doModbusCmd(p, (short) buffer.Length, buffer, ref returnedLength, tempRec, ref responseTime);
@@ -4353,15 +4353,15 @@ namespace LANNOTRA
                 case 2:
                 case 3:
                     {
-                        ushort commandAddr = 0;
+                        ushort funCode = 0;
                         ushort modbusValue = 0;
-                        if (!ModbusTable.GetModbus(io, ref p, ref commandAddr, ref modbusValue))
+                        if (!ModbusTable.GetModbus(io, ref p, ref funCode, ref modbusValue))
                         {
                             Document.TLog(io.module.ID, p.cmdName + " not supported");
-                            commandAddr = 3;
+                            funCode = 3;
                             modbusValue = 160;
                             ushort cntInput = 1;
-                            p.cmd = string.Format("{0:X2} {1:X2} {2:X2} {3:X2} {4:X2} {5:X2}", new object[] { io.netAddress, commandAddr, modbusValue / 0x100, modbusValue % 0x100, (byte) (cntInput / 0x100) & 0xff, (byte) (cntInput % 0x100) & 0xff });
+                            p.cmd = string.Format("{0:X2} {1:X2} {2:X2} {3:X2} {4:X2} {5:X2}", new object[] { io.netAddress, funCode, modbusValue / 0x100, modbusValue % 0x100, (byte) (cntInput / 0x100) & 0xff, (byte) (cntInput % 0x100) & 0xff });
                             byte[] buffer = Protocol.ModbusStrToByte(p.cmd);
                             byte[] tempRec = new byte[0x400];
                             num = io.doModbusCmd(p, (short) buffer.Length, buffer, ref returnedLength, tempRec, ref responseTime);
@@ -4378,7 +4378,7 @@ namespace LANNOTRA
                             break;
                         }
                         ushort regValue = 0;
-                        num = ModFun.modReadInt(io, ref p, commandAddr, modbusValue, ref regValue);
+                        num = ModFun.modReadInt(io, ref p, funCode, modbusValue, ref regValue);
                         if (num == 0)
                         {
                             freqTimeout = (short) regValue;
@@ -4450,17 +4450,17 @@ namespace LANNOTRA
                 case 2:
                 case 3:
                     {
-                        ushort commandAddr = 0;
+                        ushort funCode = 0;
                         ushort modbusValue = 0;
-                        if (!ModbusTable.GetModbus(io, ref p, ref commandAddr, ref modbusValue))
+                        if (!ModbusTable.GetModbus(io, ref p, ref funCode, ref modbusValue))
                         {
                             Document.TLog(io.module.ID, p.cmdName + " not supported");
-                            commandAddr = 15;
+                            funCode = 15;
                             modbusValue = 0x3a0;
                             short cntInput = io.module.cfCh;
                             byte byteCount = 1;
                             // Same coil-mask write as the frequency mode, starting at 0x3A0.
-                            p.cmd = string.Format("{0:X2} {1:X2} {2:X2} {3:X2} {4:X2} {5:X2} {6:X2} {7:X2}", new object[] { io.netAddress, commandAddr, modbusValue / 0x100, modbusValue % 0x100, (byte) (cntInput / 0x100) & 0xff, (byte) (cntInput % 0x100) & 0xff, byteCount, xor });
+                            p.cmd = string.Format("{0:X2} {1:X2} {2:X2} {3:X2} {4:X2} {5:X2} {6:X2} {7:X2}", new object[] { io.netAddress, funCode, modbusValue / 0x100, modbusValue % 0x100, (byte) (cntInput / 0x100) & 0xff, (byte) (cntInput % 0x100) & 0xff, byteCount, xor });
                             byte[] buffer = Protocol.ModbusStrToByte(p.cmd);
                             byte[] tempRec = new byte[0x400];
                             num = io.doModbusCmd(p, (short) buffer.Length, buffer, ref returnedLength, tempRec, ref responseTime);
@@ -4559,15 +4559,15 @@ namespace LANNOTRA
                 case 2:
                 case 3:
                     {
-                        ushort commandAddr = 0;
+                        ushort funCode = 0;
                         ushort modbusValue = 0;
-                        if (!ModbusTable.GetModbus(io, ref p, ref commandAddr, ref modbusValue))
+                        if (!ModbusTable.GetModbus(io, ref p, ref funCode, ref modbusValue))
                         {
                             Document.TLog(io.module.ID, p.cmdName + " not supported");
-                            commandAddr = 1;
+                            funCode = 1;
                             modbusValue = 0x3a0;
                             short cntInput = io.module.cfCh;
-                            p.cmd = string.Format("{0:X2} {1:X2} {2:X2} {3:X2} {4:X2} {5:X2}", new object[] { io.netAddress, commandAddr, modbusValue / 0x100, modbusValue % 0x100, (byte) (cntInput / 0x100) & 0xff, (byte) (cntInput % 0x100) & 0xff });
+                            p.cmd = string.Format("{0:X2} {1:X2} {2:X2} {3:X2} {4:X2} {5:X2}", new object[] { io.netAddress, funCode, modbusValue / 0x100, modbusValue % 0x100, (byte) (cntInput / 0x100) & 0xff, (byte) (cntInput % 0x100) & 0xff });
                             byte[] buffer = Protocol.ModbusStrToByte(p.cmd);
                             byte[] tempRec = new byte[0x400];
                             num = io.doModbusCmd(p, (short) buffer.Length, buffer, ref returnedLength, tempRec, ref responseTime);
@@ -4585,7 +4585,7 @@ namespace LANNOTRA
                         }
                         byte[] outBits = new byte[1];
                         short cntOutput = io.module.cfCh;
-                        num = ModFun.modReadCoils(io, ref p, commandAddr, modbusValue, cntOutput, 1, outBits);
+                        num = ModFun.modReadCoils(io, ref p, funCode, modbusValue, cntOutput, 1, outBits);
                         if (num == 0)
                         {
                             xor = outBits[0];
@@ -4657,17 +4657,17 @@ namespace LANNOTRA
                 case 2:
                 case 3:
                     {
-                        ushort commandAddr = 0;
+                        ushort funCode = 0;
                         ushort modbusValue = 0;
-                        if (!ModbusTable.GetModbus(io, ref p, ref commandAddr, ref modbusValue))
+                        if (!ModbusTable.GetModbus(io, ref p, ref funCode, ref modbusValue))
                         {
                             Document.TLog(io.module.ID, p.cmdName + " not supported");
-                            commandAddr = 15;
+                            funCode = 15;
                             modbusValue = 0x360;
                             short cntInput = io.module.cfCh;
                             byte byteCount = 1;
                             // Same coil-mask write as the frequency mode, starting at 0x360.
-                            p.cmd = string.Format("{0:X2} {1:X2} {2:X2} {3:X2} {4:X2} {5:X2} {6:X2} {7:X2}", new object[] { io.netAddress, commandAddr, modbusValue / 0x100, modbusValue % 0x100, (byte) (cntInput / 0x100) & 0xff, (byte) (cntInput % 0x100) & 0xff, byteCount, ovf });
+                            p.cmd = string.Format("{0:X2} {1:X2} {2:X2} {3:X2} {4:X2} {5:X2} {6:X2} {7:X2}", new object[] { io.netAddress, funCode, modbusValue / 0x100, modbusValue % 0x100, (byte) (cntInput / 0x100) & 0xff, (byte) (cntInput % 0x100) & 0xff, byteCount, ovf });
                             byte[] buffer = Protocol.ModbusStrToByte(p.cmd);
                             byte[] tempRec = new byte[0x400];
                             num = io.doModbusCmd(p, (short) buffer.Length, buffer, ref returnedLength, tempRec, ref responseTime);
@@ -4766,15 +4766,15 @@ namespace LANNOTRA
                 case 2:
                 case 3:
                     {
-                        ushort commandAddr = 0;
+                        ushort funCode = 0;
                         ushort modbusValue = 0;
-                        if (!ModbusTable.GetModbus(io, ref p, ref commandAddr, ref modbusValue))
+                        if (!ModbusTable.GetModbus(io, ref p, ref funCode, ref modbusValue))
                         {
                             Document.TLog(io.module.ID, p.cmdName + " not supported");
-                            commandAddr = 1;
+                            funCode = 1;
                             modbusValue = 0x360;
                             short cntInput = io.module.cfCh;
-                            p.cmd = string.Format("{0:X2} {1:X2} {2:X2} {3:X2} {4:X2} {5:X2}", new object[] { io.netAddress, commandAddr, modbusValue / 0x100, modbusValue % 0x100, (byte) (cntInput / 0x100) & 0xff, (byte) (cntInput % 0x100) & 0xff });
+                            p.cmd = string.Format("{0:X2} {1:X2} {2:X2} {3:X2} {4:X2} {5:X2}", new object[] { io.netAddress, funCode, modbusValue / 0x100, modbusValue % 0x100, (byte) (cntInput / 0x100) & 0xff, (byte) (cntInput % 0x100) & 0xff });
                             byte[] buffer = Protocol.ModbusStrToByte(p.cmd);
                             byte[] tempRec = new byte[0x400];
                             num = io.doModbusCmd(p, (short) buffer.Length, buffer, ref returnedLength, tempRec, ref responseTime);
@@ -4792,7 +4792,7 @@ namespace LANNOTRA
                         }
                         byte[] outBits = new byte[1];
                         short cntOutput = io.module.cfCh;
-                        num = ModFun.modReadCoils(io, ref p, commandAddr, modbusValue, cntOutput, 1, outBits);
+                        num = ModFun.modReadCoils(io, ref p, funCode, modbusValue, cntOutput, 1, outBits);
                         if (num == 0)
                         {
                             ovf = outBits[0];
@@ -4864,12 +4864,12 @@ namespace LANNOTRA
                 case 2:
                 case 3:
                     {
-                        ushort commandAddr = 0;
+                        ushort funCode = 0;
                         ushort modbusValue = 0;
-                        if (!ModbusTable.GetModbus(io, ref p, ref commandAddr, ref modbusValue))
+                        if (!ModbusTable.GetModbus(io, ref p, ref funCode, ref modbusValue))
                         {
                             Document.TLog(io.module.ID, p.cmdName + " not supported");
-                            commandAddr = 6;
+                            funCode = 6;
                             modbusValue = 0xa1;
                             // Channels share registers: 0-1 use 0xA1, 2-3 use 0xA2, and 4-7 use
                             // 0xA3. Any other index keeps 0xA1.
@@ -4892,7 +4892,7 @@ namespace LANNOTRA
                                     modbusValue = 0xa3;
                                     break;
                             }
-                            p.cmd = string.Format("{0:X2} {1:X2} {2:X2} {3:X2} {4:X2} {5:X2}", new object[] { io.netAddress, commandAddr, modbusValue / 0x100, modbusValue % 0x100, (byte) (filter / 0x100) & 0xff, (byte) (filter % 0x100) & 0xff });
+                            p.cmd = string.Format("{0:X2} {1:X2} {2:X2} {3:X2} {4:X2} {5:X2}", new object[] { io.netAddress, funCode, modbusValue / 0x100, modbusValue % 0x100, (byte) (filter / 0x100) & 0xff, (byte) (filter % 0x100) & 0xff });
                             byte[] buffer = Protocol.ModbusStrToByte(p.cmd);
                             byte[] tempRec = new byte[0x400];
                             ret = io.doModbusCmd(p, (short) buffer.Length, buffer, ref returnedLength, tempRec, ref responseTime);
@@ -4987,12 +4987,12 @@ namespace LANNOTRA
                 case 2:
                 case 3:
                     {
-                        ushort commandAddr = 0;
+                        ushort funCode = 0;
                         ushort modbusValue = 0;
-                        if (!ModbusTable.GetModbus(io, ref p, ref commandAddr, ref modbusValue))
+                        if (!ModbusTable.GetModbus(io, ref p, ref funCode, ref modbusValue))
                         {
                             Document.TLog(io.module.ID, p.cmdName + " not supported");
-                            commandAddr = 3;
+                            funCode = 3;
                             modbusValue = 0xa1;
                             switch (chIndex)
                             {
@@ -5014,7 +5014,7 @@ namespace LANNOTRA
                                     break;
                             }
                             ushort cntInput = 1;
-                            p.cmd = string.Format("{0:X2} {1:X2} {2:X2} {3:X2} {4:X2} {5:X2}", new object[] { io.netAddress, commandAddr, modbusValue / 0x100, modbusValue % 0x100, (byte) (cntInput / 0x100) & 0xff, (byte) (cntInput % 0x100) & 0xff });
+                            p.cmd = string.Format("{0:X2} {1:X2} {2:X2} {3:X2} {4:X2} {5:X2}", new object[] { io.netAddress, funCode, modbusValue / 0x100, modbusValue % 0x100, (byte) (cntInput / 0x100) & 0xff, (byte) (cntInput % 0x100) & 0xff });
                             byte[] buffer = Protocol.ModbusStrToByte(p.cmd);
                             byte[] tempRec = new byte[0x400];
                             num = io.doModbusCmd(p, (short) buffer.Length, buffer, ref returnedLength, tempRec, ref responseTime);
@@ -5031,7 +5031,7 @@ namespace LANNOTRA
                             break;
                         }
                         ushort regValue = 0;
-                        num = ModFun.modReadInt(io, ref p, commandAddr, modbusValue, ref regValue);
+                        num = ModFun.modReadInt(io, ref p, funCode, modbusValue, ref regValue);
                         if (num == 0)
                         {
                             filter = (short)regValue;
@@ -5196,7 +5196,7 @@ namespace LANNOTRA
             // cmdName is set before each GetModbus call so each lookup gets its own name.
             p.cmdName = "CF_DI_XOR";
             p.cmdType = -1;
-            ushort commandAddr = 1;
+            ushort funCode = 1;
             // XOR flags are cfCh coils from 0x20, and low-pass flags are cfCh coils from 40
             // (0x28). Each is read as one data byte.
             ushort startAddrt = 0x20;
@@ -5208,12 +5208,12 @@ namespace LANNOTRA
             }
             else
             {
-                if (!ModbusTable.GetModbus(io, ref p, ref commandAddr, ref startAddrt))
+                if (!ModbusTable.GetModbus(io, ref p, ref funCode, ref startAddrt))
                 {
                     Document.TLog(io.module.ID, p.cmdName + " not supported");
-                    commandAddr = 1;
+                    funCode = 1;
                     startAddrt = 0x20;
-                    p.cmd = string.Format("{0:X2} {1:X2} {2:X2} {3:X2} {4:X2} {5:X2}", io.netAddress, commandAddr, startAddrt / 0x100, startAddrt % 0x100, (ushort) ((outputBits / 0x100) & 0xff), (ushort) ((outputBits % 0x100) & 0xff));
+                    p.cmd = string.Format("{0:X2} {1:X2} {2:X2} {3:X2} {4:X2} {5:X2}", io.netAddress, funCode, startAddrt / 0x100, startAddrt % 0x100, (ushort) ((outputBits / 0x100) & 0xff), (ushort) ((outputBits % 0x100) & 0xff));
                     byte[] buffer = Protocol.ModbusStrToByte(p.cmd);
                     byte[] tempRec = new byte[0x400];
                     ret = io.doModbusCmd(p, (short) buffer.Length, buffer, ref returnedLength, tempRec, ref responseTime);
@@ -5233,7 +5233,7 @@ namespace LANNOTRA
                 else
                 {
                     byte[] outBits = new byte[1];
-                    ret = ModFun.modReadCoils(io, ref p, commandAddr, startAddrt, io.module.cfCh, 1, outBits);
+                    ret = ModFun.modReadCoils(io, ref p, funCode, startAddrt, io.module.cfCh, 1, outBits);
                     if (ret == 0)
                     {
                         diXOR = outBits[0];
@@ -5242,7 +5242,7 @@ namespace LANNOTRA
                 }
             }
             short xorRet = ret;
-            commandAddr = 1;
+            funCode = 1;
             startAddrt = 40;
             outputBits = 1;
             p.cmdName = "CF_DI_LOW_PASS_FILTER";
@@ -5256,12 +5256,12 @@ namespace LANNOTRA
             }
             else
             {
-                if (!ModbusTable.GetModbus(io, ref p, ref commandAddr, ref startAddrt))
+                if (!ModbusTable.GetModbus(io, ref p, ref funCode, ref startAddrt))
                 {
                     Document.TLog(io.module.ID, p.cmdName + " not supported");
-                    commandAddr = 1;
+                    funCode = 1;
                     startAddrt = 40;
-                    p.cmd = string.Format("{0:X2} {1:X2} {2:X2} {3:X2} {4:X2} {5:X2}", io.netAddress, commandAddr, startAddrt / 0x100, startAddrt % 0x100, (ushort) ((outputBits / 0x100) & 0xff), (ushort) ((outputBits % 0x100) & 0xff));
+                    p.cmd = string.Format("{0:X2} {1:X2} {2:X2} {3:X2} {4:X2} {5:X2}", io.netAddress, funCode, startAddrt / 0x100, startAddrt % 0x100, (ushort) ((outputBits / 0x100) & 0xff), (ushort) ((outputBits % 0x100) & 0xff));
                     byte[] buffer = Protocol.ModbusStrToByte(p.cmd);
                     byte[] tempRec = new byte[0x400];
                     ret = io.doModbusCmd(p, (short) buffer.Length, buffer, ref returnedLength, tempRec, ref responseTime);
@@ -5283,7 +5283,7 @@ namespace LANNOTRA
                 else
                 {
                     byte[] outBits = new byte[1];
-                    ret = ModFun.modReadCoils(io, ref p, commandAddr, startAddrt, io.module.cfCh, 1, outBits);
+                    ret = ModFun.modReadCoils(io, ref p, funCode, startAddrt, io.module.cfCh, 1, outBits);
                     if (ret == 0)
                     {
                         diLPF = outBits[0];
@@ -5343,14 +5343,14 @@ namespace LANNOTRA
                 case 2:
                 case 3:
                     {
-                        ushort commandAddr = 15;
+                        ushort funCode = 15;
                         ushort outputAddr = 0x300;
-                        if (!ModbusTable.GetModbus(io, ref p, ref commandAddr, ref outputAddr))
+                        if (!ModbusTable.GetModbus(io, ref p, ref funCode, ref outputAddr))
                         {
                             Document.TLog(io.module.ID, p.cmdName + " not supported");
                             // Without a table entry the defaults 15 and 0x300 are used, and the
                             // write still goes ahead.
-                            commandAddr = 15;
+                            funCode = 15;
                             outputAddr = 0x300;
                         }
                         byte[] outBits = new byte[1];
@@ -5448,22 +5448,22 @@ namespace LANNOTRA
                 case 2:
                 case 3:
                     {
-                        ushort commandAddr = 1;
+                        ushort funCode = 1;
                         ushort outputAddr = 0x300;
-                        if (!ModbusTable.GetModbus(io, ref p, ref commandAddr, ref outputAddr))
+                        if (!ModbusTable.GetModbus(io, ref p, ref funCode, ref outputAddr))
                         {
                             Document.TLog(io.module.ID, p.cmdName + " not supported");
-                            commandAddr = 1;
+                            funCode = 1;
                             outputAddr = 0x300;
                         }
                         byte[] outBits = new byte[1];
                         if (io.module.aoCh > 0)
                         {
-                            num = ModFun.modReadCoils(io, ref p, commandAddr, outputAddr, io.module.aoCh, 1, outBits);
+                            num = ModFun.modReadCoils(io, ref p, funCode, outputAddr, io.module.aoCh, 1, outBits);
                         }
                         else
                         {
-                            num = ModFun.modReadCoils(io, ref p, commandAddr, outputAddr, io.module.cfCh, 1, outBits);
+                            num = ModFun.modReadCoils(io, ref p, funCode, outputAddr, io.module.cfCh, 1, outBits);
                         }
                         if (num == 0)
                         {

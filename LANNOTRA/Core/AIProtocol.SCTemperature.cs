@@ -16,7 +16,7 @@ namespace LANNOTRA
         /// </summary>
         static public short Get_SC_Relay_DelayProtect(CIO io, ref CmdDebug p, ref short time)
         {
-            short length = 0, rlength = 0, ex = 0;
+            short length = 0, resTime = 0, ret = 0;
             string rc = string.Empty;
             int index = -1;
             string cmd = string.Empty, rec = string.Empty;
@@ -36,7 +36,7 @@ namespace LANNOTRA
                     string cmdName = "SC_RELAY_PROTECT_TIME";
                     rcmd = io.GetCmd(cmdName, ref index);
                     if (rcmd == string.Empty || index < 0)
-                        ex = 15;
+                        ret = 15;
                     else
                     {
                         // The stored command ends in two hex digits and one more character, and
@@ -49,15 +49,15 @@ namespace LANNOTRA
                         // shape the module sends.
                         string subAddr = rcmd.Substring(4, 2);
                         rec = string.Format("{0}{1:X2}{2}", subCode, io.netAddress, subAddr);
-                        ex = 0;
+                        ret = 0;
                     }
                 }
 
                 if (io.isOffline == false)
-                    ex = io.doDCONCmd(p, ref length, p.cmd, ref rec, ref rlength);
-                if (ex == 0)
+                    ret = io.doDCONCmd(p, ref length, p.cmd, ref rec, ref resTime);
+                if (ret == 0)
                 {
-                    p.responseTime = rlength;
+                    p.responseTime = resTime;
                     p.rec = rec;
                     if (rec[0] == '!')
                     {
@@ -78,10 +78,10 @@ namespace LANNOTRA
                             rc = time.ToString() + "ms";
                             io.UpdateDescr(ref io, cmdName, rc);
                         }
-                        ex = 0;
+                        ret = 0;
                     }
                     else
-                        ex = 12;
+                        ret = 12;
                 }
             }
             else
@@ -100,13 +100,13 @@ namespace LANNOTRA
                 }
                 ushort readValue = 0;
 
-                ex = ModFun.modReadInt(io, ref p, addr, offset, ref readValue);
-                if (ex == 0)
+                ret = ModFun.modReadInt(io, ref p, addr, offset, ref readValue);
+                if (ret == 0)
                 {
                     time = (short)readValue;
                     rec = time.ToString() + "ms";
                     io.UpdateDescr(ref io, p.cmdName, rec);
-                    ex = 0;
+                    ret = 0;
 
                     // Until the first full update has finished, the value just read is passed to
                     // the matching Set with needUpdateSetCmd raised. A separate CmdDebug is used
@@ -121,7 +121,7 @@ namespace LANNOTRA
                 }
             }
 
-            return ex;
+            return ret;
         }
 
         /// <summary>
@@ -130,7 +130,7 @@ namespace LANNOTRA
         /// </summary>
         static public short Get_SC_TemperatureAlarmLimit(CIO io, ref CmdDebug p, short HiLo, ref float limit)
         {
-            short length = 0, rlength = 0, ex = 0;
+            short length = 0, resTime = 0, ret = 0;
             string rc = string.Empty;
             int index = -1;
             string cmd = string.Empty, rec = string.Empty;
@@ -155,7 +155,7 @@ namespace LANNOTRA
                     string cmdName = "SC_TEMPERATURE_" + Var.HiLoStr[HiLo] + "ALARM_LIMIT";
                     rcmd = io.GetCmd(cmdName, ref index);
                     if (rcmd == string.Empty || index < 0)
-                        ex = 15;
+                        ret = 15;
                     else
                     {
                         string subCode = Convert.ToChar(Convert.ToByte(rcmd.Substring(rcmd.Length - 3, 2), 16)).ToString();
@@ -164,15 +164,15 @@ namespace LANNOTRA
                         // characters long.
                         string subAddr = rcmd.Substring(4, 7);
                         rec = string.Format("{0}{1:X2}{2}", subCode, io.netAddress, subAddr);
-                        ex = 0;
+                        ret = 0;
                     }
                 }
 
                 if (io.isOffline == false)
-                    ex = io.doDCONCmd(p, ref length, p.cmd, ref rec, ref rlength);
-                if (ex == 0)
+                    ret = io.doDCONCmd(p, ref length, p.cmd, ref rec, ref resTime);
+                if (ret == 0)
                 {
-                    p.responseTime = rlength;
+                    p.responseTime = resTime;
                     p.rec = rec;
                     if (rec[0] == '!')
                     {
@@ -195,10 +195,10 @@ namespace LANNOTRA
                             rc = limit.ToString();
                             io.UpdateDescr(ref io, cmdName, rc);
                         }
-                        ex = 0;
+                        ret = 0;
                     }
                     else
-                        ex = 12;
+                        ret = 12;
                 }
             }
             else
@@ -215,15 +215,15 @@ namespace LANNOTRA
                 }
                 ushort readValue = 0;
 
-                ex = ModFun.modReadInt(io, ref p, addr, offset, ref readValue);
-                if (ex == 0)
+                ret = ModFun.modReadInt(io, ref p, addr, offset, ref readValue);
+                if (ret == 0)
                 {
                     // The cast to short restores the sign before scaling, so 0xFF9C reads as -100
                     // and gives -1.00.
                     limit = (short)readValue / 100f;
                     rc = limit.ToString();
                     io.UpdateDescr(ref io, p.cmdName, rc);
-                    ex = 0;
+                    ret = 0;
 
                     if (io.hasFinishFirstUpdate == false)
                     {
@@ -235,7 +235,7 @@ namespace LANNOTRA
                 }
             }
 
-            return ex;
+            return ret;
         }
 
         /// <summary>
@@ -244,7 +244,7 @@ namespace LANNOTRA
         /// </summary>
         static public short Get_SC_TemperatureAlarmRange(CIO io, ref CmdDebug p, ref float range)
         {
-            short length = 0, rlength = 0, ex = 0;
+            short length = 0, resTime = 0, ret = 0;
             string rc = string.Empty;
             int index = -1;
             string cmd = string.Empty, rec = string.Empty;
@@ -264,21 +264,21 @@ namespace LANNOTRA
                     string cmdName = "SC_TEMPERATURE_ALARM_RANGE";
                     rcmd = io.GetCmd(cmdName, ref index);
                     if (rcmd == string.Empty || index < 0)
-                        ex = 15;
+                        ret = 15;
                     else
                     {
                         string subCode = Convert.ToChar(Convert.ToByte(rcmd.Substring(rcmd.Length - 3, 2), 16)).ToString();
                         string subAddr = rcmd.Substring(4, 7);
                         rec = string.Format("{0}{1:X2}{2}", subCode, io.netAddress, subAddr);
-                        ex = 0;
+                        ret = 0;
                     }
                 }
 
                 if (io.isOffline == false)
-                    ex = io.doDCONCmd(p, ref length, p.cmd, ref rec, ref rlength);
-                if (ex == 0)
+                    ret = io.doDCONCmd(p, ref length, p.cmd, ref rec, ref resTime);
+                if (ret == 0)
                 {
-                    p.responseTime = rlength;
+                    p.responseTime = resTime;
                     p.rec = rec;
                     if (rec[0] == '!')
                     {
@@ -294,10 +294,10 @@ namespace LANNOTRA
                             rc = range.ToString();
                             io.UpdateDescr(ref io, cmdName, rc);
                         }
-                        ex = 0;
+                        ret = 0;
                     }
                     else
-                        ex = 12;
+                        ret = 12;
                 }
             }
             else
@@ -314,13 +314,13 @@ namespace LANNOTRA
                 }
                 ushort readValue = 0;
 
-                ex = ModFun.modReadInt(io, ref p, addr, offset, ref readValue);
-                if (ex == 0)
+                ret = ModFun.modReadInt(io, ref p, addr, offset, ref readValue);
+                if (ret == 0)
                 {
                     range = (short)readValue / 100f;
                     rc = range.ToString();
                     io.UpdateDescr(ref io, p.cmdName, rc);
-                    ex = 0;
+                    ret = 0;
 
                     if (io.hasFinishFirstUpdate == false)
                     {
@@ -332,7 +332,7 @@ namespace LANNOTRA
                 }
             }
 
-            return ex;
+            return ret;
         }
 
         /// <summary>
@@ -341,7 +341,7 @@ namespace LANNOTRA
         /// </summary>
         static public short Set_SC_Relay_DelayProtect(CIO io, ref CmdDebug p, short time)
         {
-            short length = 0, rlength = 0, ex = 0;
+            short length = 0, resTime = 0, ret = 0;
             string rc = string.Empty;
             string cmd = string.Empty, rec = string.Empty;
 
@@ -369,21 +369,21 @@ namespace LANNOTRA
                         // index and rec, and a negative index means the list has no such entry.
                         io.SetCmd(ref index, string.Format("{0:X2}", Convert.ToByte(cmd[0])), cmdName, str, ref rec);
                         if (index < 0)
-                            ex = 15;
+                            ret = 15;
                         else
-                            ex = 0;
+                            ret = 0;
                     }
 
-                    // When online, this call replaces both ex and rec, so the command-list result
+                    // When online, this call replaces both ret and rec, so the command-list result
                     // above counts only while offline.
                     if (io.isOffline == false)
-                        ex = io.doDCONCmd(p, ref length, p.cmd, ref rec, ref rlength);
-                    if (ex == 0)
+                        ret = io.doDCONCmd(p, ref length, p.cmd, ref rec, ref resTime);
+                    if (ret == 0)
                     {
-                        p.responseTime = rlength;
+                        p.responseTime = resTime;
                         p.rec = rec;
                         if (rec[0] != '!')
-                            ex = 12;
+                            ret = 12;
                     }
                     break;
                 case 1:
@@ -399,14 +399,14 @@ namespace LANNOTRA
                         Document.TLog(io.module.ID, p.cmdName + " not supported");
                     }
                     else
-                        ex = ModFun.modWriteInt(io, ref p, offset, time);
+                        ret = ModFun.modWriteInt(io, ref p, offset, time);
                     break;
                 default:
-                    ex = (short)Var.ErrorCode.NotSupport;
+                    ret = (short)Var.ErrorCode.NotSupport;
                     break;
             }
 
-            return ex;
+            return ret;
         }
 
         /// <summary>
@@ -415,7 +415,7 @@ namespace LANNOTRA
         /// </summary>
         static public short Set_SC_TemperatureAlarmLimit(CIO io, ref CmdDebug p, short HiLo, float limit)
         {
-            short length = 0, rlength = 0, ex = 0;
+            short length = 0, resTime = 0, ret = 0;
             string rc = string.Empty;
             string cmd = string.Empty, rec = string.Empty;
 
@@ -449,19 +449,19 @@ namespace LANNOTRA
                         string cmdName = "SC_TEMPERATURE_" + Var.HiLoStr[HiLo] + "ALARM_LIMIT";
                         io.SetCmd(ref index, string.Format("{0:X2}", Convert.ToByte(cmd[0])), cmdName, str, ref rec);
                         if (index < 0)
-                            ex = 15;
+                            ret = 15;
                         else
-                            ex = 0;
+                            ret = 0;
                     }
 
                     if (io.isOffline == false)
-                        ex = io.doDCONCmd(p, ref length, p.cmd, ref rec, ref rlength);
-                    if (ex == 0)
+                        ret = io.doDCONCmd(p, ref length, p.cmd, ref rec, ref resTime);
+                    if (ret == 0)
                     {
-                        p.responseTime = rlength;
+                        p.responseTime = resTime;
                         p.rec = rec;
                         if (rec[0] != '!')
-                            ex = 12;
+                            ret = 12;
                     }
                     break;
                 case 1:
@@ -483,37 +483,37 @@ namespace LANNOTRA
                             p.cmd = string.Format("{0:X2} {1:X2} 00 E1 {2:X2} {3:X2}", io.netAddress, addr, (ushort)(short)(limit * 100) / 256, (ushort)(short)(limit * 100) % 256);
                         byte[] send = Protocol.ModbusStrToByte(p.cmd);
                         byte[] receive = new byte[1024];
-                        ex = io.doModbusCmd(p, (short)send.Length, send, ref length, receive, ref rlength);
-                        if (ex == 0)
+                        ret = io.doModbusCmd(p, (short)send.Length, send, ref length, receive, ref resTime);
+                        if (ret == 0)
                         {
-                            p.responseTime = rlength;
+                            p.responseTime = resTime;
                             // The reply is kept in p.rec on both outcomes so that what came back
                             // stays visible.
                             p.rec = Protocol.ModbusByteToStr(receive, length);
-                            ex = 0;
+                            ret = 0;
                         }
                         else
                         {
-                            p.responseTime = rlength;
+                            p.responseTime = resTime;
                             p.rec = Protocol.ModbusByteToStr(receive, length);
                         }
                         break;
                     }
                     // The register holds hundredths as a signed 16-bit value. 25.5 is written as
                     // 2550 and -1.0 as -100, so only -327.68 to 327.67 fit.
-                    ex = ModFun.modWriteInt(io, ref p, offset, (short)(limit * 100));
+                    ret = ModFun.modWriteInt(io, ref p, offset, (short)(limit * 100));
                     break;
                 default:
-                    ex = (short)Var.ErrorCode.NotSupport;
+                    ret = (short)Var.ErrorCode.NotSupport;
                     break;
             }
 
-            return ex;
+            return ret;
         }
 
         static public short Set_SC_TemperatureAlarmRange(CIO io, ref CmdDebug p, float range)
         {
-            short length = 0, rlength = 0, ex = 0;
+            short length = 0, resTime = 0, ret = 0;
             string rc = string.Empty;
             string cmd = string.Empty, rec = string.Empty;
 
@@ -540,19 +540,19 @@ namespace LANNOTRA
                         string cmdName = "SC_TEMPERATURE_ALARM_RANGE";
                         io.SetCmd(ref index, string.Format("{0:X2}", Convert.ToByte(cmd[0])), cmdName, str, ref rec);
                         if (index < 0)
-                            ex = 15;
+                            ret = 15;
                         else
-                            ex = 0;
+                            ret = 0;
                     }
 
                     if (io.isOffline == false)
-                        ex = io.doDCONCmd(p, ref length, p.cmd, ref rec, ref rlength);
-                    if (ex == 0)
+                        ret = io.doDCONCmd(p, ref length, p.cmd, ref rec, ref resTime);
+                    if (ret == 0)
                     {
-                        p.responseTime = rlength;
+                        p.responseTime = resTime;
                         p.rec = rec;
                         if (rec[0] != '!')
-                            ex = 12;
+                            ret = 12;
                     }
                     break;
                 case 1:
@@ -566,14 +566,14 @@ namespace LANNOTRA
                         Document.TLog(io.module.ID, p.cmdName + " not supported");
                     }
                     else
-                        ex = ModFun.modWriteInt(io, ref p, offset, (short)(range * 100));
+                        ret = ModFun.modWriteInt(io, ref p, offset, (short)(range * 100));
                     break;
                 default:
-                    ex = (short)Var.ErrorCode.NotSupport;
+                    ret = (short)Var.ErrorCode.NotSupport;
                     break;
             }
 
-            return ex;
+            return ret;
         }
     }
 }

@@ -104,7 +104,7 @@ namespace LANNOTRA
         private float[] fArray;
         private byte[] chTypeCode;
         private byte[] chEnableBit;
-        private bool actived = false;
+        private bool activated = false;
         public bool setAsCh0 = false;
         private Button btnAll;
         private Label label1;
@@ -257,9 +257,9 @@ namespace LANNOTRA
             short ret, ch;
             byte typeCode;
             // Selecting an item in code (InitChTypeCode, GetChTypeCode) also raises
-            // SelectedIndexChanged. Those methods clear actived while they do it, and this early
+            // SelectedIndexChanged. Those methods clear activated while they do it, and this early
             // return stops such a selection from being sent back to the module.
-            if (!this.actived)
+            if (!this.activated)
                 return;
             // waitFlag is raised before waiting and lowered on every path after it, including when
             // waitReady returns false.
@@ -335,10 +335,10 @@ namespace LANNOTRA
             try
             {
                 short ret = -1;
-                // actived stays false while items are selected below, so SetChannelTypeCode
-                // ignores the selection events. If an exception escapes, actived stays false and
+                // activated stays false while items are selected below, so SetChannelTypeCode
+                // ignores the selection events. If an exception escapes, activated stays false and
                 // the type and enable handlers keep ignoring user input.
-                this.actived = false;
+                this.activated = false;
                 CmdDebug cmdDebug = new CmdDebug("GetAllChTypeCode");
                 ret = Protocol.GetAllChTypeCode(gIO, ref cmdDebug, typeCode);
                 if (ret == (short)ErrorCode.NoError)
@@ -372,7 +372,7 @@ namespace LANNOTRA
                     }
                 }
                 // Set even when the read failed, so user changes are accepted again.
-                this.actived = true;
+                this.activated = true;
             }
             catch (Exception)
             {
@@ -381,7 +381,7 @@ namespace LANNOTRA
 
         /// <summary>
         /// Reads one channel's type code, records it in useAITypeCode and change-tracks it against
-        /// preAITypeCode, then selects the matching combo item. actived is cleared meanwhile so the
+        /// preAITypeCode, then selects the matching combo item. activated is cleared meanwhile so the
         /// selection is not sent back.
         /// </summary>
         private void GetChTypeCode(short chIndex)
@@ -391,7 +391,7 @@ namespace LANNOTRA
             byte chTypeCode = 0;
             try
             {
-                this.actived = false;
+                this.activated = false;
                 CmdDebug cmdDebug = new CmdDebug("GetChTypeCode_" + chIndex.ToString());
 
                 ret = Protocol.GetChTypeCode(gIO, ref cmdDebug, chIndex, ref chTypeCode);
@@ -417,7 +417,7 @@ namespace LANNOTRA
                     if (!isFind)
                         MessageBox.Show(this.gIO.module.ID + "has not channel type " + string.Format("{0:X2}h", chTypeCode), "Error");
                 }
-                this.actived = true;
+                this.activated = true;
             }
             catch (Exception ex)
             {
@@ -587,8 +587,8 @@ namespace LANNOTRA
 
         /// <summary>
         /// Reads the enable mask, stores it in the static channelStatus, and mirrors it into
-        /// chEnableBit and the checkboxes. actived is cleared while checkboxes are set. If an
-        /// exception is thrown, actived stays false.
+        /// chEnableBit and the checkboxes. activated is cleared while checkboxes are set. If an
+        /// exception is thrown, activated stays false.
         /// </summary>
         private short GetChannelStatus()
         {
@@ -599,7 +599,7 @@ namespace LANNOTRA
             CmdDebug cmdDebug = new CmdDebug("GetChannelStatus");
             try
             {
-                this.actived = false;
+                this.activated = false;
                 ret = Protocol.GetChannelStatus(gIO, ref cmdDebug, ref channelStatus);
                 if (ret == (short)ErrorCode.NoError)
                 {
@@ -618,7 +618,7 @@ namespace LANNOTRA
 
                     }
                 }
-                this.actived = true;
+                this.activated = true;
             }
             catch (Exception ex)
             {
@@ -884,7 +884,7 @@ namespace LANNOTRA
         {
             short ret = 0;
             uint channelStatus = 0;
-            if (!this.actived)
+            if (!this.activated)
                 return;
             Var.waitFlag = true;
             if (Var.waitReady() == true)
@@ -913,7 +913,7 @@ namespace LANNOTRA
 
         /// <summary>
         /// Sets every active channel's bit. 8 channels gives 0xFF and 16 gives 0xFFFF. Nothing is
-        /// sent while actived is false.
+        /// sent while activated is false.
         /// </summary>
         private void btnAll_Click(object sender, EventArgs e)
         {
@@ -926,7 +926,7 @@ namespace LANNOTRA
 
             short ret = 0;
 
-            if (this.actived)
+            if (this.activated)
             {
                 Var.waitFlag = true;
                 if (Var.waitReady())

@@ -394,6 +394,7 @@ namespace LANNOTRA
             string keyStr = string.Empty;
             string valtStr = string.Empty;
             string tempStr = string.Empty;
+            string pending = null;
             bool hasLoad = false;
             char[] sp = new char[] { (char)'=' };
             // state and keyCount are set but never read; hasLoad is always returned as false.
@@ -406,8 +407,9 @@ namespace LANNOTRA
                 return false;
             tempStr = string.Empty;
             System.IO.StreamReader reader = new System.IO.StreamReader(iniFile, System.Text.Encoding.Default);
-            while (!reader.EndOfStream) {
-                lineTxt = reader.ReadLine().Trim();
+            while (pending != null || !reader.EndOfStream) {
+                lineTxt = (pending ?? reader.ReadLine()).Trim();
+                pending = null;
                 //------------------------------------------------------------
                 //  C# regex --->  trim space "tab"
                 lineTxt = System.Text.RegularExpressions.Regex.Replace(
@@ -441,9 +443,14 @@ namespace LANNOTRA
                             valtStr = System.Text.RegularExpressions.Regex.Replace(tmpStrArr[1], @"^[ \t]+|[ \t]+$", "");
                             if (valtStr == "") {
                                 // An empty value continues onto the next lines, joined with no
-                                // separator, until a blank line or end of file.
+                                // separator, until a blank line, a header, a key line or end of
+                                // file.
                                 while (!reader.EndOfStream) {
                                     tempStr = reader.ReadLine().Trim();
+                                    if (tempStr.IndexOf("=") >= 0 || System.Text.RegularExpressions.Regex.IsMatch(tempStr, @"\[[^\]]*\]")) {
+                                        pending = tempStr;
+                                        break;
+                                    }
                                     if (tempStr.Length > 0)
                                         valtStr += tempStr;
                                     else {

@@ -133,6 +133,7 @@ namespace LANNOTRA
             string skey = String.Empty;
             string sval = String.Empty;
             string sval2 = String.Empty;
+            string pending = null;
             bool ret = false;
             char[] sp = { '=' };
             Property prop = new Property();
@@ -145,9 +146,10 @@ namespace LANNOTRA
             StreamReader sr = new StreamReader(this.iniFile, System.Text.Encoding.Default);
             try
             {
-            while (!sr.EndOfStream)
+            while (pending != null || !sr.EndOfStream)
             {
-                strLine = sr.ReadLine().Trim();
+                strLine = (pending ?? sr.ReadLine()).Trim();
+                pending = null;
                 strLine = Regex.Replace(strLine, @"^[ \t]+|[ \t]+$", "");
                 // Lines of three characters or fewer are skipped, so "a=1" is ignored but "ab=1"
                 // is kept. Lines starting with '/', ';' or '*' are comments.
@@ -170,8 +172,7 @@ namespace LANNOTRA
                         sval = Regex.Replace(parts[1], @"^[ \t]+|[ \t]+$", "");
 
                         // An empty value takes the following lines, concatenated, up to a blank
-                        // line or end of file. These lines are consumed even if they look like
-                        // headers.
+                        // line, a header, a key line or end of file.
                         if (sval == "")
                         {
                             while (!sr.EndOfStream)
@@ -179,6 +180,11 @@ namespace LANNOTRA
                                 sval2 = sr.ReadLine().Trim();
                                 if (sval2.Length <= 0)
                                     break;
+                                if (sval2.IndexOf("=") >= 0 || Regex.IsMatch(sval2, @"\[[^\]]*\]"))
+                                {
+                                    pending = sval2;
+                                    break;
+                                }
                                 sval += sval2;
                             }
                         }

@@ -1129,7 +1129,8 @@ namespace LANNOTRA
             string[] strArray = new string[] { "PC", "WINPAC", "XPE", "CE_XPE", null, null, null, null, null, null };
             string ret = string.Empty;
             // Loads only when no client is active. Each serial interface creates its client
-            // through uart_Create, and the i-th active client is expected to match that interface.
+            // through uart_Create, any other interface gets a client of its type here, and the
+            // i-th active client is expected to match that interface.
             if (IOAPI.ActivedClientList.Count == 0)
             {
                 INI ini = new INI(searchIOPath, false);
@@ -1199,6 +1200,7 @@ namespace LANNOTRA
                     {
                         ini.ReadINI("Interface_" + string.Format("{0:00}", i), "IP", "192.168.0.1", ref ret);
                         string str = ret;
+                        IOAPI.ActivedClientList.Add(new ClientInterface(num6, num5, null));
                     }
                     ClientInterface item = IOAPI.ActivedClientList[i];
                     ini.ReadINI("Interface_" + string.Format("{0:00}", i), "DeviceCount", "0", ref ret);

@@ -1478,10 +1478,14 @@ namespace LANNOTRA
                 ini.WriteINI("Interface_" + string.Format("{0:00}", i), "DeviceCount", deviceCount.ToString());
                 ini.WriteINI("Interface_" + string.Format("{0:00}", i), "InterfaceType", client.interfaceType.ToString());
                 ini.WriteINI("Interface_" + string.Format("{0:00}", i), "Port", client.portIndex.ToString());
-                ini.WriteINI("Interface_" + string.Format("{0:00}", i), "Baudrate", client._IOPort.BaudRate.ToString());
-                ini.WriteINI("Interface_" + string.Format("{0:00}", i), "Databit", client._IOPort.DataBits.ToString());
-                ini.WriteINI("Interface_" + string.Format("{0:00}", i), "Parity", client._IOPort.Parity.ToString());
-                ini.WriteINI("Interface_" + string.Format("{0:00}", i), "Stopbit", client._IOPort.StopBits.ToString());
+                // A network client keeps no serial port, so only a serial one has port settings.
+                if (client._IOPort != null)
+                {
+                    ini.WriteINI("Interface_" + string.Format("{0:00}", i), "Baudrate", client._IOPort.BaudRate.ToString());
+                    ini.WriteINI("Interface_" + string.Format("{0:00}", i), "Databit", client._IOPort.DataBits.ToString());
+                    ini.WriteINI("Interface_" + string.Format("{0:00}", i), "Parity", client._IOPort.Parity.ToString());
+                    ini.WriteINI("Interface_" + string.Format("{0:00}", i), "Stopbit", client._IOPort.StopBits.ToString());
+                }
                 for (int j = 0; j < deviceCount; j++)
                 {
                     // Section names use a two-digit interface index and a three-digit device

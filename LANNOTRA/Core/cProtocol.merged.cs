@@ -10,8 +10,7 @@ namespace LANNOTRA
         public cProtocol()                              //constructure
         {
             // The handler is added on construction and removed in the finalizer with a new
-            // delegate of the same target and method, which matches and unsubscribes the one
-            // added.
+            // delegate of the same method, which matches and unsubscribes one that was added.
             EventCenter.ResponseEvent += new EventCenter.ForwardResponseHandler(OnResponse);    //EventCenter.ResponseEvent
         }
 
@@ -22,13 +21,14 @@ namespace LANNOTRA
 
         ~cProtocol()
         {
-            // A new delegate with the same target and method compares equal, so this removes the
-            // handler added in the constructor.
+            // A new delegate of the same static method compares equal, so this removes one of the
+            // handlers that the constructor added.
             EventCenter.ResponseEvent -= new EventCenter.ForwardResponseHandler(OnResponse);
         }
 
 
-        private void OnResponse(CIO io, CmdDebug p)
+        // Static, so that the static event holds no instance and the finalizer can run.
+        private static void OnResponse(CIO io, CmdDebug p)
         {
         }
 

@@ -18,12 +18,13 @@ namespace LANNOTRA
 
         ~cProtocol()
         {
-            // A new delegate with the same target and method compares equal, so this removes the
-            // handler added in the constructor.
+            // A new delegate of the same static method compares equal, so this removes one of the
+            // handlers that the constructor added.
             EventCenter.ResponseEvent -= new EventCenter.ForwardResponseHandler(OnResponse);
         }
 
-        private void OnResponse(CIO io, CmdDebug p)
+        // Static, so that the static event holds no instance and the finalizer can run.
+        private static void OnResponse(CIO io, CmdDebug p)
         {
         }
     }

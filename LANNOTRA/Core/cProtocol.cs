@@ -14,8 +14,7 @@ namespace LANNOTRA
         public cProtocol()                              //constructure
         {
             // The handler is added on construction and removed in the finalizer with a new
-            // delegate of the same target and method, which matches and unsubscribes the one
-            // added.
+            // delegate of the same method, which matches and unsubscribes one that was added.
             EventCenter.ResponseEvent += new EventCenter.ForwardResponseHandler(OnResponse);    //EventCenter.ResponseEvent
         }
         ~cProtocol()
@@ -25,7 +24,8 @@ namespace LANNOTRA
 
 
 
-        void OnResponse(CIO io, CmdDebug p)
+        // Static, so that the static event holds no instance and the finalizer can run.
+        static void OnResponse(CIO io, CmdDebug p)
         {
         }
     }

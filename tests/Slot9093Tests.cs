@@ -1,5 +1,3 @@
-using System;
-using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
 
@@ -22,18 +20,24 @@ namespace DCON.Tests
                     p.Get<TextBox>("txtPreset0").Text = "500";
                     p.Get<ComboBox>("cboFilter0").SelectedIndex = 3;
                     p.Click(p.Get<Button>("Config0"));
+                    // Empty preset or trigger text is reported and nothing of that channel is written.
+                    p.Get<ComboBox>("cboMode1").SelectedIndex = 2;
                     p.Get<TextBox>("txtPreset1").Text = "";
-                    Exception e = Assert.Throws<TargetInvocationException>(() => p.Click(p.Get<Button>("Config1")));
-                    Assert.IsType<FormatException>(e.InnerException);
+                    p.Click(p.Get<Button>("Config1"));
+                    p.Get<TextBox>("txtFirstPos0").Text = "";
+                    p.Get<TextBox>("txtFirstPos1").Text = "40";
+                    p.Click(p.Get<Button>("btnSetCompareTrigger"));
+                    Assert.Equal(2, p.Messages.Count);
+                    Assert.Equal("40", p.Get<TextBox>("txtFirstPos1").Text);
                     p.Click(p.Get<Button>("btnReset"));
                     Assert.Equal("0", p.Get<TextBox>("txtCH01").Text);
-                    Assert.Empty(p.Messages);
                 }
                 using (Plugin p = new Plugin(4, slot: 4, com: 0))
                 {
                     Assert.Equal("CW/CCW", p.Get<Label>("lbMode0").Text);
                     Assert.Equal("500", p.Get<TextBox>("txtPreset0").Text);
                     Assert.Equal(3, p.Get<ComboBox>("cboFilter0").SelectedIndex);
+                    Assert.Equal("Stop", p.Get<Label>("lbMode1").Text);
                 }
             });
         }

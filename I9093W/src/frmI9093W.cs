@@ -1035,12 +1035,18 @@ namespace LANNOTRA
 			// indexes past the three-entry arrays.
 			ch =(short.Parse(((Button)sender).Tag.ToString()));
 			mode=(byte)cboMode[ch].SelectedIndex;
+			// Empty, non-numeric or out-of-range preset text is reported before anything is
+			// written to the card.
+			int preset;
+			if (!int.TryParse(txtPreset[ch].Text, out preset))
+			{
+				MessageBox.Show("CH" + ch + ": the preset must be a whole number", gIO.module.ID);
+				return;
+			}
 			// The combo item order (Stop, CW/CCW, Dir/Pulse, A/B Phase) gives the mode index 0 to
 			// 3 sent to the card.
 			LANNOTRA.pac8093WNet.pac8093W.SetChannelMode(slotIndex ,ch , cboMode[ch].SelectedIndex) ;	
-			// Convert.ToInt32 throws on empty, non-numeric or out-of-range text. The channel mode
-			// has already been written by then, while XOR and filter have not.
-			LANNOTRA.pac8093WNet.pac8093W.SetPreset(slotIndex ,ch , System.Convert.ToInt32(txtPreset[ch].Text)) ;
+			LANNOTRA.pac8093WNet.pac8093W.SetPreset(slotIndex ,ch , preset) ;
 			if(ckXOR[ch].Checked) 
 				LANNOTRA.pac8093WNet.pac8093W.SetXor(slotIndex ,ch ,  (byte)1) ;
 			else 
@@ -1183,18 +1189,24 @@ namespace LANNOTRA
 			CheckBox[] ckEnCompare={ckEnCompare0,ckEnCompare1,ckEnCompare2};	
 			TextBox[] txtFirstPosArr={txtFirstPos0,txtFirstPos1,txtFirstPos2};
 			TextBox[] txtDistanceArr={txtDistance0,txtDistance1,txtDistance2};
-			// All three channels are written on every click. A failed UInt32 conversion, such as
-			// empty or negative text, stops the loop and leaves earlier channels already written.
+			// All three channels are written on every click. A channel whose text is not a
+			// UInt32, such as empty or negative text, is reported and skipped.
 			for(int ch=0;ch<3;ch++)
 			{
+				uint firstPos, distance;
+				if (!uint.TryParse(txtFirstPosArr[ch].Text, out firstPos) || !uint.TryParse(txtDistanceArr[ch].Text, out distance))
+				{
+					MessageBox.Show("CH" + ch + ": the first position and the distance must be whole numbers of 0 or more", gIO.module.ID);
+					continue;
+				}
 				byte config=0 ;
 				// Writes 1 to enable and 0 to disable, matching the read-back test in
 				// LoadCompareTriggConfig.
 				if(ckEnCompare[ch].Checked)config=1;
 				else config=0;
 				LANNOTRA.pac8093WNet.pac8093W.ConfigTriggerOut(slotIndex, (short)ch, config);
-				LANNOTRA.pac8093WNet.pac8093W.SetFirstTrigPosition(slotIndex,(short)ch,System.Convert.ToUInt32(txtFirstPosArr[ch].Text));
-				LANNOTRA.pac8093WNet.pac8093W.SetTrigDistance(slotIndex,(short)ch , System.Convert.ToUInt32(txtDistanceArr[ch].Text)); 
+				LANNOTRA.pac8093WNet.pac8093W.SetFirstTrigPosition(slotIndex,(short)ch,firstPos);
+				LANNOTRA.pac8093WNet.pac8093W.SetTrigDistance(slotIndex,(short)ch , distance); 
 			}
 			LoadCompareTriggConfig();			
 		}

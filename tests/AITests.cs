@@ -84,6 +84,24 @@ namespace DCON.Tests
             });
         }
 
+        /// <summary>Closed after a monitor pass threw (here with its AI control gone), the window can be shut down at once.</summary>
+        [Fact]
+        public void UI_Thermo_ClosedAfterAPassThrewShutsDown()
+        {
+            Plugin.Run(() =>
+            {
+                using (Plugin p = new Plugin(8))
+                {
+                    IPlugin plugin = Utility.objList.Find(x => x.GetIO() == p.IO);
+                    p.Window.GetType().GetField("ai", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(p.Window, null);
+                    plugin.Update();
+                    p.Window.Close();
+                    p.Pump(300);
+                    Assert.True(plugin.CanShutDown());
+                }
+            });
+        }
+
         /// <summary>A CJC offset of -1.05 in the module, one step down: the module holds -1.10. Offline without an offline command list, the CJC calls send nothing and do not throw.</summary>
         [Fact]
         public void UI_Thermo_StepsANegativeCJCOffsetDown()

@@ -885,8 +885,8 @@ namespace LANNOTRA
             byte tt = 0;
             byte ff = 0;
             this.startLoopTime = this.gIO.GetTicks();
-            // Cleared before any device access and set again only at the end of the try block.
-            // Closing and timer1_Tick wait on this flag.
+            // Cleared before any device access and set again at the end of the try block, or in
+            // the catch when the pass throws. Closing and timer1_Tick wait on this flag.
             this.gIO.updateFinished = false;
             try
             {
@@ -1073,6 +1073,7 @@ namespace LANNOTRA
             catch (Exception exception)
             {
                 this.statusBar.Text = "RunMonitor Exception at step  " + step.ToString() + "  " + exception.Message;
+                this.gIO.updateFinished = true;
             }
             return (uint)this.gIO.oneLoopTime;
         }

@@ -1,4 +1,6 @@
+using System;
 using System.IO;
+using System.Reflection;
 using System.Windows.Forms;
 using LANNOTRA;
 using Xunit;
@@ -154,6 +156,26 @@ namespace DCON.Tests
                     p.IO.updateFinished = true;
                     p.Pump(500);
                     Assert.True(plugin.CanShutDown());
+                }
+            });
+        }
+
+        /// <summary>Closed after a monitor pass threw (here with its AI control gone), UI_RTD is shut down at once and no longer hears the protocol event.</summary>
+        [Fact]
+        public void UI_RTD_ClosedAfterAPassThrewShutsDown()
+        {
+            Plugin.Run(() =>
+            {
+                using (Plugin p = new Plugin(7))
+                {
+                    IPlugin plugin = Utility.objList.Find(x => x.GetIO() == p.IO);
+                    p.Window.GetType().GetField("ai", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(p.Window, null);
+                    plugin.Update();
+                    p.Window.Close();
+                    p.Pump(300);
+                    Assert.True(plugin.CanShutDown());
+                    Delegate handlers = (Delegate)typeof(EventCenter).GetField("ProtocolChangedEvent", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
+                    Assert.DoesNotContain(handlers == null ? new Delegate[0] : handlers.GetInvocationList(), d => d.Target == p.Window);
                 }
             });
         }

@@ -635,8 +635,7 @@ namespace LANNOTRA
 				{
 					startLoopTime = gIO.GetTicks();
 					// Stays false for the length of the pass. timer1_Tick and frmRTD_Closing shut
-					// down only when it is true. An exception skips the reset below, so it stays
-					// false.
+					// down only when it is true. The catch sets it too when the pass throws.
 					gIO.updateFinished = false;
 					if(hasDipSW)
 					{
@@ -743,6 +742,7 @@ namespace LANNOTRA
 			catch(Exception ex)
 			{
 				statusBar.Text = "RunMonitor Exception at step  " + tt.ToString() + "  " + ex.Message;
+				gIO.updateFinished = true;
 			}
             // Set after every call, including when the pass threw or runFlag was false.
             gIO.hasFinishFirstUpdate = true;

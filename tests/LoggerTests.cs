@@ -376,6 +376,32 @@ namespace DCON.Tests
             });
         }
 
+        /// <summary>A CL-204 and a DL-110 with a Wi-Fi ID on Modbus TCP (0x4D and 0x4C at the stand-in's TCP port 10007):
+        /// the module setting button writes the Wi-Fi page.</summary>
+        [Fact]
+        public void CL204AndDL110_WriteTheWiFiPageOnModbusTCP()
+        {
+            Plugin.Run(() =>
+            {
+                WriteWiFi("CL204", 0x4D, "CL204-WF");
+                WriteWiFi("DL110", 0x4C, "DL110-WF");
+            });
+        }
+
+        static void WriteWiFi(string module, short address, string id)
+        {
+            using (Plugin p = new Plugin(module, address, 10007, id))
+            {
+                p.Get<TextBox>("txtSSID", p.Get<wifiConfig>("wifiCtrl")).Text = "plant-7";
+                p.Click(p.Get<Button>("btnSetting"));
+                CmdDebug cmd = new CmdDebug("");
+                string ssid = "";
+                Assert.Equal(0, WiFiProtocol.GetWifi_SSID(p.IO, ref cmd, ref ssid));
+                Assert.Equal("plant-7", ssid.TrimEnd('\0'));
+                Assert.Empty(p.Messages);
+            }
+        }
+
         [Fact]
         public void CL212_ShowsTheReadingsAndWritesAnAlarmLimit()
         {

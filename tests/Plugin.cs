@@ -27,18 +27,19 @@ namespace DCON.Tests
         /// <summary>
         /// Finds the module at the address (over Modbus RTU when rtu is set; in a remote unit's
         /// slot when slot is 0 or more) and opens its window (call on an STA thread); offline, as the
-        /// main window opens a loaded project's module that it does not find.
+        /// main window opens a loaded project's module that it does not find. An id given stands for
+        /// the module's ID (a variant of the model that the window tells apart by its ID).
         /// </summary>
-        public Plugin(short address, bool rtu = false, short slot = -1, short com = 7, bool offline = false) : this(Find(address, rtu, slot, com), offline)
+        public Plugin(short address, bool rtu = false, short slot = -1, short com = 7, bool offline = false, string id = null) : this(Find(address, rtu, slot, com, id), offline)
         {
         }
 
         /// <summary>Opens a Modbus TCP module at the stand-in's TCP port, as the UDP search of Ethernet modules finds one (NAME, MBID).</summary>
-        public Plugin(string module, short address, short tcpPort) : this(Tcp(module, address, tcpPort))
+        public Plugin(string module, short address, short tcpPort, string id = null) : this(Tcp(module, address, tcpPort, id))
         {
         }
 
-        private static CIO Find(short address, bool rtu, short slot, short com)
+        private static CIO Find(short address, bool rtu, short slot, short com, string id)
         {
             List<CIO> found;
             ClientPort port;
@@ -53,10 +54,11 @@ namespace DCON.Tests
             if (port.opened == false)
                 port.Open(Var.BaudRateSelection[IO.useBaudrate], (byte)IO.useDataBit, (byte)IO.useParity, (byte)IO.useStopBit);
             IO.useTimeout = port.sOption.useTimeout;
+            IO.module.ID = id ?? IO.module.ID;
             return IO;
         }
 
-        private static CIO Tcp(string module, short address, short tcpPort)
+        private static CIO Tcp(string module, short address, short tcpPort, string id)
         {
             Search.DropHandlersOfWindows();
             Utility.Init();
@@ -65,7 +67,7 @@ namespace DCON.Tests
             io.slotLocate = -1;
             io.IP = "127.0.0.1";
             Assert.True(Document.LoadModuleINI(module, ref io), "module INI " + module);
-            io.module.ID = module;
+            io.module.ID = id ?? module;
             io.tcpPort = tcpPort;
             io.useProtocol = 2;
             io.netAddress = address;

@@ -742,18 +742,28 @@ namespace LANNOTRA
                   byte typicalCheck = (byte)0;
                   short ret = (short)0;
 
-                  ret = this.ioConfig.UpdateModuleConfig(ref gIO, typicalCheck);
-                  if (ret != 0)
+                  // With protocol 2 there is no ioConfig: a Wi-Fi ID ("WF") writes its Wi-Fi page,
+                  // any other ID nothing.
+                  if (gIO.useProtocol == 2)
                   {
-                      Var.waitFlag = false;
-                      this.runFlag = false;
-                      this.Close();
+                      if (uiCtrl.ID.IndexOf("WF") >= 0)
+                          ret = this.wifiCtrl.UpdateWiFiConfig();
                   }
                   else
                   {
-                      // Rereads the configuration so the alarm tab shows what the module holds
-                      // after the write.
-                      LoadConfig(gIO);
+                      ret = this.ioConfig.UpdateModuleConfig(ref gIO, typicalCheck);
+                      if (ret != 0)
+                      {
+                          Var.waitFlag = false;
+                          this.runFlag = false;
+                          this.Close();
+                      }
+                      else
+                      {
+                          // Rereads the configuration so the alarm tab shows what the module holds
+                          // after the write.
+                          LoadConfig(gIO);
+                      }
                   }
               }
               catch (Exception excp)

@@ -905,18 +905,28 @@ namespace LANNOTRA
                 {
                     byte state = 0;
                     Int16 status = 0;
-                    status = ioConfig.UpdateModuleConfig(ref gIO, state);
-                    // A non-zero status from the write closes the form. Zero reloads the data
-                    // format.
-                    if (status != 0)
+                    // With protocol 2 there is no ioConfig: a Wi-Fi ID ("WF") writes its Wi-Fi
+                    // page, any other ID nothing.
+                    if (gIO.useProtocol == 2)
                     {
-                        Var.waitFlag = false;
-                        runFlag = false;
-                        this.Close();
+                        if (uiCtrl.ID.IndexOf("WF") >= 0)
+                            status = wifiCtrl.UpdateWiFiConfig();
                     }
                     else
                     {
-                        LoadConfig(gIO);
+                        status = ioConfig.UpdateModuleConfig(ref gIO, state);
+                        // A non-zero status from the write closes the form. Zero reloads the data
+                        // format.
+                        if (status != 0)
+                        {
+                            Var.waitFlag = false;
+                            runFlag = false;
+                            this.Close();
+                        }
+                        else
+                        {
+                            LoadConfig(gIO);
+                        }
                     }
                 }
                 catch (Exception ex)

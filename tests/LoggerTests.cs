@@ -230,6 +230,22 @@ namespace DCON.Tests
             });
         }
 
+        /// <summary>An iSN-201 (an ID with neither CL nor DL; the DL-110 at 0x58 stands in) in the DL-110 window: its switches are read, then its readings shown.</summary>
+        [Fact]
+        public void DL110_ShowsTheReadingsOfAniSN201()
+        {
+            Plugin.Run(() =>
+            {
+                using (Plugin p = new Plugin(0x58, id: "iSN201"))
+                {
+                    Monitor(p);
+                    Assert.DoesNotContain("Exception", p.Get<StatusBar>("statusBar").Text);
+                    Assert.Equal("023.40", p.Get<TextBox>("txtAITempC").Text);
+                    Assert.Empty(p.Messages);
+                }
+            });
+        }
+
         [Fact]
         public void DLW102x_ShowsTheReadingsAndWritesAnAlarmLimit()
         {

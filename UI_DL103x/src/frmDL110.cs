@@ -283,7 +283,8 @@ namespace LANNOTRA
                 gIO.hardwareBaseAA = 96;
             }
 
-            if (uiCtrl.ID.IndexOf("CL") >= 0)
+            // An ID with neither "CL" nor "DL" (e.g. iSN201) has the switches too.
+            if (uiCtrl.ID.IndexOf("CL") >= 0 || uiCtrl.ID.IndexOf("DL") < 0)
             {
                 hasDipSW = true;
                 // Four switches, each with a label placed at its row.

@@ -129,6 +129,30 @@ namespace DCON.Tests
             });
         }
 
+        /// <summary>A slot module on a COM port of its own (slotComportNumber above 0) steps its module CJC offset in tenths, of either sign: -1.3 down reads back as -1.4, 1.3 up as 1.4.</summary>
+        [Fact]
+        public void UI_Thermo_StepsTheCJCOffsetOfAModuleOnItsOwnSlotPortInTenths()
+        {
+            Plugin.Run(() =>
+            {
+                CmdDebug cmd = new CmdDebug("");
+                using (Plugin p = new Plugin(8))
+                {
+                    p.IO.slotComportNumber = 1;
+                    mCJCCtrl cjc = p.Get<mCJCCtrl>("moduleCJC");
+                    TextBox text = p.Get<TextBox>("mtxtCJC", cjc);
+                    text.Text = "-1.3";
+                    p.Click(p.Get<Button>("btnDown", cjc));
+                    Assert.Equal("-01.4", text.Text);
+                    text.Text = "1.3";
+                    p.Click(p.Get<Button>("btnUp", cjc));
+                    Assert.Equal("01.4", text.Text);
+                    Assert.Equal(0, AIProtocol.SetCJCOffset(p.IO, ref cmd, -1, 0));
+                    Assert.Empty(p.Messages);
+                }
+            });
+        }
+
         [Fact]
         public void frmAI_VC_ShowsTheInputsAndWritesTheTypeCode()
         {

@@ -599,8 +599,7 @@ namespace LANNOTRA
                             if (chIndex == -1)
                             {
                                 // For a module-level offset, a positive slotComportNumber selects
-                                // tenths and anything else selects hundredths. The negative branch
-                                // below always uses hundredths.
+                                // tenths and anything else selects hundredths, for either sign.
                                 if (io.slotComportNumber > 0)   
                                 {
                                     CJCOffset = (float)sCJC / 10F;
@@ -623,7 +622,14 @@ namespace LANNOTRA
                         {
                             if (chIndex == -1)
                             {
-                                CJCOffset = (float)(sCJC * -1) / 100F;  //cjc offset
+                                if (io.slotComportNumber > 0)
+                                {
+                                    CJCOffset = (float)(sCJC * -1) / 10F;
+                                }
+                                else
+                                {
+                                    CJCOffset = (float)(sCJC * -1) / 100F;  //cjc offset
+                                }
                             }
                             else if (io.module.ID.IndexOf("7019") >= 0 || io.module.ID.IndexOf("8019") >= 0)
                             {

@@ -5661,7 +5661,12 @@ namespace LANNOTRA
                         {
                             if (chIndex == -1)
                             {
-                                CJCOffset = tmp / 100F;
+                                // A module on a slot COM port of its own (slotComportNumber above
+                                // 0) holds the module offset in tenths, as mCJCCtrl writes it.
+                                if (io.slotComportNumber > 0)
+                                    CJCOffset = tmp / 10F;
+                                else
+                                    CJCOffset = tmp / 100F;
                             }
                             else
                             {
@@ -5678,7 +5683,10 @@ namespace LANNOTRA
                         {
                             if (chIndex == -1)
                             {
-                                CJCOffset = -tmp / 100F;
+                                if (io.slotComportNumber > 0)
+                                    CJCOffset = -tmp / 10F;
+                                else
+                                    CJCOffset = -tmp / 100F;
                             }
                             else
                             {

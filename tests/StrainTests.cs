@@ -63,6 +63,29 @@ namespace DCON.Tests
             });
         }
 
+        /// <summary>Targets of five integer digits (10000 up to 19998) go out in seven characters each, so the module takes the target pair.</summary>
+        [Fact]
+        public void StrainGauge_LinearMappingPageWritesFiveDigitTargets()
+        {
+            Plugin.Run(() =>
+            {
+                using (Plugin p = new Plugin(0x32))
+                {
+                    p.Update(1);
+                    UserControl lin = p.Get<UserControl>("linCtrl");
+                    TextBox[,] map = p.Get<TextBox[,]>("txtMap", lin);
+                    map[0, 2].Text = "-12345";
+                    map[0, 3].Text = "19998";
+                    p.Click(p.Get<Button>("btnSet", lin));
+                    CmdDebug cmd = new CmdDebug("");
+                    float sLow = 0, sHigh = 0, tLow = 0, tHigh = 0;
+                    Assert.Equal(0, AIProtocol.GetLinearMapConfig(p.IO, ref cmd, 0, ref sLow, ref sHigh, ref tLow, ref tHigh));
+                    Assert.Equal(new[] { -12345f, 19998f }, new[] { tLow, tHigh });
+                    Assert.Empty(p.Messages);
+                }
+            });
+        }
+
         /// <summary>
         /// The 7016 over Modbus RTU (0x34): the module-wide alarm limits set on the Alarm page (Momentary) read back into
         /// their boxes, and the alarm's enable coil (105h) stays on; a negative source low set on the Linear Mapping page reads back.

@@ -149,7 +149,8 @@ namespace LANNOTRA
 
             // The target fields choose their decimals from the size of the value instead of from
             // the range code. The value keeps the most decimals that still fit five digits: 5.5
-            // gives four decimals, 55.5 three, 555.5 two, and 1000 up to 19998.x one.
+            // gives four decimals, 55.5 three, 555.5 two, 1000 up to 9999.x one, and 10000 up to
+            // 19998 none ("+12345.").
             float fTLA = Math.Abs(fTargetLow);
             // A magnitude of 19999 or more returns 20 when positive and 19 when negative, before
             // any command is sent.
@@ -158,11 +159,11 @@ namespace LANNOTRA
                 if (fTargetLow > 0) return 20;
                 else                return 19;
             }
-            // Values from 10000 up to 19999 use the same 4,1 split as the 1000 to 9999 band.
+            // Values from 10000 up to 19999 take five digits and no decimal.
             if (fTLA >= 10000)
             {
-                if (fTargetLow >= 0) fTL = string.Format("+{0}", Utility.Float2Str(fTargetLow, 4, 1));
-                else fTL = string.Format("{0}", Utility.Float2Str(fTargetLow, 4, 1));
+                if (fTargetLow >= 0) fTL = string.Format("+{0}", Utility.Float2Str(fTargetLow, 5, 0));
+                else fTL = string.Format("{0}", Utility.Float2Str(fTargetLow, 5, 0));
             }
             else if (fTLA >= 1000 && fTLA < 10000)
             {
@@ -194,8 +195,8 @@ namespace LANNOTRA
             }
             if (fTHA >= 10000)
             {
-                if (fTargetHigh >= 0) fTH = string.Format("+{0}", Utility.Float2Str(fTargetHigh, 4, 1));
-                else                  fTH = string.Format("{0}",  Utility.Float2Str(fTargetHigh, 4, 1));
+                if (fTargetHigh >= 0) fTH = string.Format("+{0}", Utility.Float2Str(fTargetHigh, 5, 0));
+                else                  fTH = string.Format("{0}",  Utility.Float2Str(fTargetHigh, 5, 0));
             }
             else if (fTHA >= 1000 && fTHA < 10000)
             {

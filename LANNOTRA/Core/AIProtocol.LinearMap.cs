@@ -202,16 +202,17 @@ namespace LANNOTRA
 				}
 				return 19;
 			}
-			// Magnitudes from 10000 up to 19999 share the (4, 1) split with 1000 to 10000.
+			// Magnitudes from 10000 up to 19999 take five digits and no decimal ("+12345."),
+			// so the field stays seven characters.
 			if (targetLowMagnitude >= 10000.0)
 			{
 				if (fTargetLow >= 0f)
 				{
-					targetLowText = string.Format("+{0}", Utility.Float2Str(fTargetLow, 4, 1));
+					targetLowText = string.Format("+{0}", Utility.Float2Str(fTargetLow, 5, 0));
 				}
 				else
 				{
-					targetLowText = string.Format("{0}", Utility.Float2Str(fTargetLow, 4, 1));
+					targetLowText = string.Format("{0}", Utility.Float2Str(fTargetLow, 5, 0));
 				}
 			}
 			else if (targetLowMagnitude >= 1000.0 && targetLowMagnitude < 10000.0)
@@ -271,11 +272,11 @@ namespace LANNOTRA
 			{
 				if (fTargetHigh >= 0f)
 				{
-					targetHighText = string.Format("+{0}", Utility.Float2Str(fTargetHigh, 4, 1));
+					targetHighText = string.Format("+{0}", Utility.Float2Str(fTargetHigh, 5, 0));
 				}
 				else
 				{
-					targetHighText = string.Format("{0}", Utility.Float2Str(fTargetHigh, 4, 1));
+					targetHighText = string.Format("{0}", Utility.Float2Str(fTargetHigh, 5, 0));
 				}
 			}
 			else if (targetHighMagnitude >= 1000.0 && targetHighMagnitude < 10000.0)

@@ -118,6 +118,27 @@ namespace DCON.Tests
             });
         }
 
+        /// <summary>With no alarm mode chosen (as when the mode could not be read), Set Alarm writes the limits typed and leaves the mode.</summary>
+        [Fact]
+        public void StrainGauge_SetAlarmWithNoModeChosenWritesTheLimits()
+        {
+            Plugin.Run(() =>
+            {
+                using (Plugin p = new Plugin(0x32))
+                {
+                    UserControl alarm = p.Get<UserControl>("aiAlm");
+                    p.Get<ComboBox[]>("cboAlarmMode", alarm)[0].SelectedIndex = -1;
+                    p.Get<TextBox[]>("txtHLimit", alarm)[0].Text = "30";
+                    p.Click(p.Get<Button>("btnSetAlarm", alarm));
+                    CmdDebug cmd = new CmdDebug("");
+                    float limit = 0;
+                    Assert.Equal(0, AIProtocol.GetSimpleAI_AlarmLimit(p.IO, ref cmd, -1, 1, ref limit));
+                    Assert.Equal(30f, limit);
+                    Assert.Empty(p.Messages);
+                }
+            });
+        }
+
         /// <summary>Closed while a poll runs (e.g. from the Application.DoEvents of its event handler), the window (here the 7016D's) can be shut down once the poll has ended.</summary>
         [Fact]
         public void StrainGauge_ClosedDuringAPollShutsDownWhenThePollEnds()

@@ -491,15 +491,14 @@ namespace LANNOTRA
                 {
                     // SelectedIndex maps onto AlarmMode: 0 disables, 1 sends M and 2 sends L. The
                     // combo items must therefore keep the order Disable, Momentary, Latch. With
-                    // nothing selected SelectedIndex is -1, and AlarmMode[-1] throws
-                    // IndexOutOfRangeException.
+                    // nothing selected SelectedIndex is -1, and the mode is left as it is.
                     cboIndex = (short)cboAlarmMode[i].SelectedIndex;
                     if (cboIndex == 0)
                     {
                         CMD = new CmdDebug("DisableAI_ChAlarm_" + i.ToString());
                         Ret = AIProtocol.DisableAI_ChAlarm(gIO, ref CMD, (short)i);
                     }
-                    else
+                    else if (cboIndex > 0)
                     {
                         CMD = new CmdDebug("EnableAI_ChAlarmMode_" + i.ToString());
                         Ret = AIProtocol.EnableAI_ChAlarmMode(gIO, ref CMD, (short)i, AlarmMode[cboIndex]);
@@ -514,7 +513,7 @@ namespace LANNOTRA
                     CMD = new CmdDebug("DisableAI_Alarm");
                     Ret = AIProtocol.DisableAI_Alarm(gIO, ref CMD, (short)-1, (short)-1);
                 }
-                else
+                else if (cboIndex > 0)
                 {
                     CMD = new CmdDebug("EnableSimpleAI_Alarm");
                     Ret = AIProtocol.EnableSimpleAI_Alarm(gIO, ref CMD, AlarmMode[cboIndex]);

@@ -362,7 +362,6 @@ namespace LANNOTRA
                             if (!firstLoopUpdate)
                             {
                                 SetDefaultAlarmConfig();
-                                firstLoopUpdate = false;
                             }
                         }
                         Var.waitFlag = false;
@@ -372,6 +371,8 @@ namespace LANNOTRA
                     GetAlarmConfig();                    
                     gIO.chTypeCodeChanged = false;
                 }
+                // The first call (the first monitor pass) writes no defaults; type changes after it do.
+                firstLoopUpdate = false;
             }
             return alarmArr;
         }

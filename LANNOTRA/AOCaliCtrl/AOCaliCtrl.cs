@@ -538,7 +538,7 @@ namespace LANNOTRA
                         result = AOProtocol.SetAOSpanCalibration(gIO, ref cmd, (short)selectedCh, (short)1);
                 }
                 else {//7026, 24(+/-10v), 7024, 24U
-                    result = AOProtocol.SetAOZeroCalibration(gIO, ref cmd, (short)selectedCh);
+                    result = AOProtocol.SetAOSpanCalibration(gIO, ref cmd, (short)selectedCh, (short)0);
                 }
             }
         }

@@ -721,11 +721,11 @@ namespace LANNOTRA
                     }
                 } else if (gIO.module.ID.IndexOf("7022") >= 0 || gIO.module.ID=="87026") { //7022
                     // The configuration is written with 0x3F before the per-channel type is set
-                    // from SelectedIndex.
+                    // to the code of the selected item (0x00 or 0x02).
                     result = Protocol.SetModuleConfig(gIO, ref cmd, (byte)gIO.netAddress,
                             (byte)(0x3F), (byte)gIO.CC, (byte)(gIO.FF & 0xfc));
 
-                    result = AOProtocol.SetAOTypeSlew(gIO, ref cmd, (short)selectedCh, (byte)cboCaliType.SelectedIndex, (byte)0);
+                    result = AOProtocol.SetAOTypeSlew(gIO, ref cmd, (short)selectedCh, calibrateType, (byte)0);
                     if (cboCaliType.SelectedIndex > 0) {
                         pBox.Image = imgList.Images[1];
                         // On the 7022/87026, the zero controls for the non-first type need

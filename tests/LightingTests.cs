@@ -140,6 +140,27 @@ namespace DCON.Tests
             });
         }
 
+        /// <summary>The iSN-301's alarm set with the buzzer time box empty, and the distance offset stepped with
+        /// its box empty, leave Var.waitFlag clear, so the refresh timer polls again.</summary>
+        [Fact]
+        public void iSN301_EmptyBuzzerTimeOrOffsetLeavesPollingOn()
+        {
+            Plugin.Run(() =>
+            {
+                using (Plugin p = new Plugin(0x2A))
+                {
+                    p.Get<ComboBox>("cboBuzzerMode").SelectedIndex = 0;
+                    p.Get<TextBox>("txtBuzzerTime").Text = "";
+                    p.Click(p.Get<Button>("btnSetAlarm"));
+                    Assert.False(Var.waitFlag);
+                    p.Get<TextBox>("txtDistanceOffset").Text = "";
+                    p.Click(p.Get<Button>("btnDistanceUp"));
+                    Assert.False(Var.waitFlag);
+                    Assert.Empty(p.Messages);
+                }
+            });
+        }
+
         /// <summary>The iSN-301's window opened offline: its settings come from the offline command list
         /// (the distance offset from its "40DRO+10000." entry), with no exception.</summary>
         [Fact]

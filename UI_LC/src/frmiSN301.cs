@@ -892,10 +892,14 @@ namespace LANNOTRA
             ret = AIProtocol.SetSimpleAI_AlarmLimit(gIO, ref cmd, chIDX, 255, 0, low_alarm);
 
             cmd = new CmdDebug("SetBuzzerInterval");
-            // Index 0 sends the typed seconds. Convert.ToInt16 throws on non-numeric text, and by
-            // then the alarm mode and limits are already written.
+            // Index 0 sends the typed seconds when they parse as a 16-bit integer; otherwise no
+            // interval is sent, and the read-back below shows the module's.
             if (cboBuzzerMode.SelectedIndex == 0)
-                ret = AIProtocol.SetDL30xBuzzer(gIO, ref cmd, System.Convert.ToInt16(txtBuzzerTime.Text));
+            {
+                Int16 buzzerTime;
+                if (Int16.TryParse(txtBuzzerTime.Text, out buzzerTime))
+                    ret = AIProtocol.SetDL30xBuzzer(gIO, ref cmd, buzzerTime);
+            }
             else
                 ret = AIProtocol.SetDL30xBuzzer(gIO, ref cmd, 251);//Trun OFF buzzer
 
@@ -1414,7 +1418,12 @@ namespace LANNOTRA
             Var.waitFlag = true;
             if (Var.waitReady())
             {
-                double offset = System.Convert.ToDouble(txtDistanceOffset.Text);
+                double offset;
+                if (!double.TryParse(txtDistanceOffset.Text, out offset))
+                {
+                    Var.waitFlag = false;
+                    return;
+                }
                 if (rdo1th.Checked)
                     offset = offset + 1;
                 else
@@ -1438,7 +1447,12 @@ namespace LANNOTRA
             Var.waitFlag = true;
             if (Var.waitReady())
             {
-                double offset = System.Convert.ToDouble(txtDistanceOffset.Text);
+                double offset;
+                if (!double.TryParse(txtDistanceOffset.Text, out offset))
+                {
+                    Var.waitFlag = false;
+                    return;
+                }
                 if (rdo1th.Checked)
                     offset = offset - 1;
                 else

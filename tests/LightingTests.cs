@@ -4,7 +4,7 @@ using Xunit;
 
 namespace DCON.Tests
 {
-    /// <summary>Part 058's windows in UI_LC: the LC-131 (address 27) and the PIR-231 (address 28), the iSN-301 (address 2A), the PIR-234 (address 2D); part 048's GPS-721 (address 29, UI_GPS).</summary>
+    /// <summary>Part 058's windows in UI_LC: the LC-131 (address 27) and the PIR-231 (address 28), the iSN-301 (address 2A), the PIR-234 (address 2D, and 2F on Modbus TCP); part 048's GPS-721 (address 29, UI_GPS).</summary>
     public class LightingTests
     {
         [Fact]
@@ -114,6 +114,25 @@ namespace DCON.Tests
                     Assert.Equal(3, relays);
                     AIProtocol.SetAI_DOOutput(p.IO, ref cmd, -1, 0);
                     Assert.Empty(p.Messages);
+                }
+            });
+        }
+
+        /// <summary>The PIR-234 on Modbus TCP (address 2F): Set writes the Wi-Fi page of its Configuration tab.</summary>
+        [Fact]
+        public void PIR234_OverModbusTcpWritesTheWiFiSettings()
+        {
+            Plugin.Run(() =>
+            {
+                using (Plugin p = new Plugin("PIR234", 0x2F, 10007))
+                {
+                    int shown = p.Messages.Count;
+                    p.Get<TextBox>("txtSSID", p.Get<wifiConfig>("wifi")).Text = "hall-2";
+                    p.Click(p.Get<Button>("btnSetting"));
+                    Assert.Equal(shown, p.Messages.Count);
+                    wifiConfig again = new wifiConfig(p.IO, false);
+                    again.LoadConfig();
+                    Assert.Equal("hall-2", p.Get<TextBox>("txtSSID", again).Text);
                 }
             });
         }

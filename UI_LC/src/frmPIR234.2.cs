@@ -804,6 +804,15 @@ namespace LANNOTRA
                 this.supportParity = true;
                 this.ioConfig = new ConfigCtrl(this.gIO);
                 this.tabAI.TabPages[0].Controls.Add(this.ioConfig);
+                // Protocol 2 (Wi-Fi) shows and writes the Wi-Fi page (btnSetting_Click) in place
+                // of the serial settings.
+                if (this.gIO.useProtocol == 2)
+                {
+                    this.ioConfig.Visible = false;
+                    this.wifi = new wifiConfig(this.gIO, this.OfflineFlag);
+                    this.tbConfiguration.Controls.Add(this.wifi);
+                    this.wifi.LoadConfig();
+                }
                 // Remote or slotted modules hide the DIP view and write through iniComment
                 // instead. An ru87K module keeps the local layout.
                 if ((this.gIO.isRemote || (this.gIO.slotLocate >= 0)) && !this.gIO.module.ru87K)

@@ -1350,6 +1350,15 @@ namespace LANNOTRA
                 supportParity = true;
                 ioConfig = new ConfigCtrl(gIO, OfflineFlag, supportParity, supportDelay, supportModbusEngineer, supportModuleTypeCode);
                 tabAI.TabPages[0].Controls.Add(ioConfig);
+                // Protocol 2 (Wi-Fi) shows and writes the Wi-Fi page (btnSetting_Click) in place
+                // of the serial settings.
+                if (gIO.useProtocol == 2)
+                {
+                    ioConfig.Visible = false;
+                    wifi = new wifiConfig(gIO, OfflineFlag);
+                    tbConfiguration.Controls.Add(wifi);
+                    wifi.LoadConfig();
+                }
                 // A remote or slotted module (other than ru87K) has no switches to show. The
                 // switch display is hidden, and iniComment plus a write button take its place.
                 if ((gIO.isRemote || gIO.slotLocate >= 0) && !gIO.module.ru87K)

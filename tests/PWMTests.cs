@@ -115,6 +115,22 @@ namespace DCON.Tests
             });
         }
 
+        /// <summary>The period write of a slot module (the 8088W in slot 6, moduleType 0, which has no period
+        /// command), offline: the empty reply is a bad reply (12), not an exception.</summary>
+        [Fact]
+        public void SlotModuleOffline_PeriodWriteReportsABadReply()
+        {
+            Plugin.Run(() =>
+            {
+                using (Plugin p = new Plugin(6, slot: 6, com: 0, offline: true))
+                {
+                    CmdDebug cmd = new CmdDebug("");
+                    Assert.Equal(12, DIOProtocol.SetPWMPeriod(p.IO, ref cmd, 0, 5.5f));
+                    Assert.Empty(p.Messages);
+                }
+            });
+        }
+
         /// <summary>"Set DI Configurations" writes the DI inverse with ~AADxx (cmdType 1), whose bare "!AA"
         /// acknowledgement is a good reply, then the filter time; both read back.</summary>
         [Fact]

@@ -223,14 +223,13 @@ namespace LANNOTRA {
                     string dresp = String.Empty;
                     if (io.module.moduleType == -1) {
                         // Only the plain module type builds a command here; for other types dcmd
-                        // stays empty and the Substring and indexing below depend on it not being
-                        // empty.
+                        // stays empty, nothing is stored in the list and the empty reply gives 12.
                         dcmd = String.Format("${0:X2}C{1:X2}W{2}", io.netAddress, chIndex, Utility.Float2Str(period, 3, 2));
                     }
 
                     p.cmd = dcmd;
 
-                    if (io.hasOfflineCmdList && !io.module.remote8K) {
+                    if (io.hasOfflineCmdList && dcmd.Length > 3 && !io.module.remote8K) {
                         int offlineIndex = -1;
                         string value = String.Empty;
 
@@ -261,7 +260,7 @@ namespace LANNOTRA {
                         p.responseTime = respTime;
                         p.rec = dresp;
 
-                        if (dresp[0] != '!') {
+                        if (dresp.Length == 0 || dresp[0] != '!') {
                             result = 12;
                         }
                     }

@@ -1000,7 +1000,7 @@ namespace LANNOTRA
                         cmd = string.Format("${0:X2}W", io.netAddress);
                     }
                     p.cmd = cmd;
-                    if (io.hasOfflineCmdList && !io.module.remote8K)
+                    if (io.hasOfflineCmdList && cmd.Length > 3 && !io.module.remote8K)
                     {
                         int cmdIndex = -1;
                         string cc_value = cmd.Substring(3);
@@ -1025,7 +1025,7 @@ namespace LANNOTRA
                     {
                         p.responseTime = responseTime;
                         p.rec = rec;
-                        if (rec[0] != '!')
+                        if (rec.Length == 0 || rec[0] != '!')
                         {
                             err = (short)ErrorCode.E_InvalidModuleResponse;
                         }

@@ -137,6 +137,28 @@ namespace DCON.Tests
             });
         }
 
+        /// <summary>The PIR-234 offline, where the module has no offline command list: the reads of its
+        /// power-on delay, PIR output on time and inactive time find no reply and throw no exception; the
+        /// power-on delay read reports a bad reply (12).</summary>
+        [Fact]
+        public void PIR234_OfflineWithoutAStoredListReadsNoReply()
+        {
+            Plugin.Run(() =>
+            {
+                using (Plugin p = new Plugin(0x2D))
+                {
+                    p.IO.isOffline = true;
+                    CmdDebug cmd = new CmdDebug("");
+                    short v = 0;
+                    Assert.Equal(12, DIOProtocol.GetONDelayTime(p.IO, ref cmd, ref v));
+                    DIOProtocol.GetPIR_ONDelayTime(p.IO, ref cmd, ref v);
+                    DIOProtocol.GetPIR_InactiveOutputTime(p.IO, ref cmd, ref v);
+                    Assert.Equal(0, v);
+                    Assert.Empty(p.Messages);
+                }
+            });
+        }
+
         [Fact]
         public void iSN301_ShowsTheDistanceAndWritesThePeriod()
         {

@@ -79,9 +79,6 @@ namespace LANNOTRA
                             res = string.Format("{0}{1:X2}{2}", addredc, io.netAddress, var0);
                             iRetVal = 0;
                         }
-                        // This overrides the error set above, so the offline path always goes on
-                        // to the parse below.
-                        iRetVal = 0; //force it running when offline
                         #endregion
                     }
                     // When online, the device reply replaces any res built from the offline list,
@@ -91,7 +88,7 @@ namespace LANNOTRA
                         iRetVal = io.doDCONCmd(p, ref ResponseTime, cmd, ref res, ref timeOut);
                     }
                     // A reply counts only when the call returned 0 and its first character is '!'.
-                    if ((iRetVal == 0) && (res[0] == '!'))
+                    if ((iRetVal == 0) && (res.Length > 0) && (res[0] == '!'))
                     {
                         // The response time recorded is the value returned through timeOut.
                         p.responseTime = timeOut;
@@ -346,14 +343,13 @@ namespace LANNOTRA
                             res = string.Format("{0}{1:X2}{2}", addredc, io.netAddress, var0);
                             iRetVal = 0;
                         }
-                        iRetVal = 0; //force it running when offline
                         #endregion
                     }
                     if (!io.isOffline)
                     {
                         iRetVal = io.doDCONCmd(p, ref ResponseTime, cmd, ref res, ref timeOut);
                     }
-                    if ((iRetVal == 0) && (res[0] == '!'))
+                    if ((iRetVal == 0) && (res.Length > 0) && (res[0] == '!'))
                     {
                         p.responseTime = timeOut;
                         p.rec = res;
@@ -587,14 +583,13 @@ namespace LANNOTRA
                             res = string.Format("{0}{1:X2}{2}", addredc, io.netAddress, var0);
                             iRetVal = 0;
                         }
-                        iRetVal = 0; //force it running when offline
                         #endregion
                     }
                     if (!io.isOffline)
                     {
                         iRetVal = io.doDCONCmd(p, ref ResponseTime, cmd, ref res, ref timeOut);
                     }
-                    if ((iRetVal == 0) && (res[0] == '!'))
+                    if ((iRetVal == 0) && (res.Length > 0) && (res[0] == '!'))
                     {
                         p.responseTime = timeOut;
                         p.rec = res;
@@ -824,14 +819,13 @@ namespace LANNOTRA
                             res = string.Format("{0}{1:X2}{2}", addredc, io.netAddress, var0);
                             iRetVal = 0;
                         }
-                        iRetVal = 0; //force it running when offline
                         #endregion
                     }
                     if (!io.isOffline)
                     {
                         iRetVal = io.doDCONCmd(p, ref ResponseTime, cmd, ref res, ref timeOut);
                     }
-                    if ((iRetVal == 0) && (res[0] == '!'))
+                    if ((iRetVal == 0) && (res.Length > 0) && (res[0] == '!'))
                     {
                         p.responseTime = timeOut;
                         p.rec = res;
@@ -1072,14 +1066,13 @@ namespace LANNOTRA
                             res = string.Format("{0}{1:X2}{2}", addredc, io.netAddress, var0);
                             iRetVal = 0;
                         }
-                        iRetVal = 0; //force it running when offline
                         #endregion
                     }
                     if (!io.isOffline)
                     {
                         iRetVal = io.doDCONCmd(p, ref ResponseTime, cmd, ref res, ref timeOut);
                     }
-                    if ((iRetVal == 0) && (res[0] == '!'))
+                    if ((iRetVal == 0) && (res.Length > 0) && (res[0] == '!'))
                     {
                         p.responseTime = timeOut;
                         p.rec = res;
@@ -1397,14 +1390,13 @@ namespace LANNOTRA
                             res = string.Format("{0}{1:X2}{2}", addredc, io.netAddress, var0);
                             iRetVal = 0;
                         }
-                        iRetVal = 0; //force it running when offline
                         #endregion
                     }
                     if (!io.isOffline)
                     {
                         iRetVal = io.doDCONCmd(p, ref ResponseTime, cmd, ref res, ref timeOut);
                     }
-                    if ((iRetVal == 0) && (res[0] == '!'))
+                    if ((iRetVal == 0) && (res.Length > 0) && (res[0] == '!'))
                     {
                         p.responseTime = timeOut;
                         p.rec = res;

@@ -82,7 +82,7 @@ namespace LANNOTRA
                     #endregion
 
                     #region Update the profile 
-                    if (code == (Int16)0x0 && rec_EEPROM[0] == '!')
+                    if (code == (Int16)0x0 && rec_EEPROM.Length > 0 && rec_EEPROM[0] == '!')
                     {
                         p.responseTime = response_time;
                         p.rec = rec_EEPROM;
@@ -345,7 +345,7 @@ namespace LANNOTRA
                     #endregion
 
                     #region Update the profile
-                    if (code == (Int16)0x0 && rec_EEPROM[0] == '!')
+                    if (code == (Int16)0x0 && rec_EEPROM.Length > 0 && rec_EEPROM[0] == '!')
                     {
                         p.responseTime = response_time;
                         p.rec = rec_EEPROM;
@@ -574,7 +574,7 @@ namespace LANNOTRA
                     #endregion
 
                     #region Update the profile
-                    if (code == (Int16)0x0 && rec_EEPROM[0] == '!')
+                    if (code == (Int16)0x0 && rec_EEPROM.Length > 0 && rec_EEPROM[0] == '!')
                     {
                         p.responseTime = response_time;
                         p.rec = rec_EEPROM;
@@ -798,7 +798,7 @@ namespace LANNOTRA
                     #endregion
 
                     #region Update the profile
-                    if (code == (Int16)0x0 && rec_EEPROM[0] == '!')
+                    if (code == (Int16)0x0 && rec_EEPROM.Length > 0 && rec_EEPROM[0] == '!')
                     {
                         p.responseTime = response_time;
                         p.rec = rec_EEPROM;
@@ -1355,7 +1355,7 @@ namespace LANNOTRA
                     #endregion
 
                     #region Update the profile
-                    if (code == (Int16)0x0 && rec_EEPROM[0] == '!')
+                    if (code == (Int16)0x0 && rec_EEPROM.Length > 0 && rec_EEPROM[0] == '!')
                     {
                         p.responseTime = response_time;
                         p.rec = rec_EEPROM;

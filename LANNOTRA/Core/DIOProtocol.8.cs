@@ -61,11 +61,11 @@ namespace LANNOTRA
                             // a good reply.
                             string addredc = Convert.ToChar(Convert.ToByte(sCmd.Substring(sCmd.Length - 3, 2), 16)).ToString();
                             string var0 = string.Empty;
-                            // In PIR130 entries the value sits one character further in than for
-                            // other modules. This test needs an exact ID match.
+                            // PIR130 entries carry the same "24LC2" prefix as other modules (its
+                            // list and the entry written below), so the value starts at index 5.
                             if (io.module.ID == "PIR130")
                             {
-                                var0 = sCmd.Substring(6, 4);
+                                var0 = sCmd.Substring(5, 4);
                             }
                             else
                             {

@@ -58,9 +58,9 @@ namespace LANNOTRA
                             // the rebuilt reply passes the '!' check further down.
                             hex = ((char)(System.Convert.ToByte(old_descr.Substring(old_descr.Length - 3, 2), 16))).ToString();
                             string data = String.Empty;
-                            // PIR130 entries carry one more leading character than other modules,
-                            // so the four data digits start one position later for that module.
-                            if (io.module.ID == "PIR130") data = old_descr.Substring(6, 4);
+                            // PIR130 entries carry the same "24LC2" prefix as other modules (its
+                            // list and the profile writer below), so the four data digits start at 5.
+                            if (io.module.ID == "PIR130") data = old_descr.Substring(5, 4);
                             else data = old_descr.Substring(5, 4);
                             // This rebuilds a reply in the same shape the device sends: one lead
                             // character, two hex address digits, then the data. The parsing below

@@ -57,6 +57,26 @@ namespace DCON.Tests
                 }
             });
         }
+        /// <summary>A Modbus command with retries (as a 20xx or Z module gets) is sent once when answered:
+        /// the address write (46 04) succeeds, is not sent again to the old address, and the retries stay set.</summary>
+        [Fact]
+        public void Modbus_CommandWithRetriesIsSentOnceWhenAnswered()
+        {
+            Plugin.Run(() =>
+            {
+                using (Plugin p = new Plugin(0x11, true))
+                {
+                    CmdDebug cmd = new CmdDebug("SetModbusAddress");
+                    string name = string.Empty;
+                    p.IO.retry = 3;
+                    Assert.Equal(0, Protocol.SetModbusAddress(p.IO, ref cmd, 0x18));
+                    Assert.Equal(3, p.IO.retry);
+                    p.IO.netAddress = 0x18;
+                    Assert.Equal(0, Protocol.GetModuleName(p.IO, ref name));
+                    Assert.Equal(0, Protocol.SetModbusAddress(p.IO, ref cmd, 0x11));
+                }
+            });
+        }
             /// <summary>The window's DI latch and DI counter panels (shared DILatchCtrl, DICntCtrl): the
         /// monitor pass shows the latched inputs and the counts, all inside the page; Clear zeroes a counter, Clear Latch the latches on the module.</summary>
         [Fact]

@@ -3467,12 +3467,13 @@ namespace LANNOTRA
             }
             else
             {
+                Int16 tries = retry;
                 do
                 {
                     p.cmd = String.Empty;
                     // The counter drops before sending, so the loop condition sees the attempt
-                    // already counted.
-                    retry--;
+                    // already counted. A good reply ends the loop; retry itself stays as set.
+                    tries--;
 
                     if (useProtocol == 1)//Modbus RTU
                     {
@@ -3514,9 +3515,9 @@ namespace LANNOTRA
                     }
                     else if (useProtocol == 2)//Modbus TCP
                     {
-                        // Modbus TCP takes a second retry off, so with retry=1 or 2 it is
+                        // Modbus TCP takes a second try off, so with retry=1 or 2 it is
                         // attempted once.
-                        retry--;//For User requirement
+                        tries--;//For User requirement
                         sndBuf = new byte[sendCnt + 6];
                         sndBuf[0] = 0x01;
                         sndBuf[1] = 0x02;// Protocol Code 
@@ -3720,7 +3721,7 @@ namespace LANNOTRA
                             }
                         }
                     }
-                } while (retry > 0);
+                } while (tries > 0 && status != (int)Var.ErrorCode.Success);
                 if (readCnt == 0)
                 {//Timeout
                     regMod.rec = "";

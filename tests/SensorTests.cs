@@ -174,5 +174,23 @@ namespace DCON.Tests
                 }
             });
         }
+
+        /// <summary>A lamp level set on all lamps (broadcast 255) reads back as the lamp's level.</summary>
+        [Fact]
+        public void DALI_SetsTheLampLevel()
+        {
+            Plugin.Run(() =>
+            {
+                using (Plugin p = new Plugin(0x16))
+                {
+                    CmdDebug c = new CmdDebug("");
+                    short level = 0;
+                    Assert.Equal(0, DALIProtocol.DALI_SetLampLevel(p.IO, ref c, 255, 120));
+                    Assert.Equal(0, DALIProtocol.DALI_GetLampLevel(p.IO, ref c, 255, ref level));
+                    Assert.Equal(120, level);
+                    Assert.Equal(0, DALIProtocol.DALI_SetLampLevel(p.IO, ref c, 255, 200));
+                }
+            });
+        }
     }
 }

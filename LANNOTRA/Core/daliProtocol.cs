@@ -86,16 +86,16 @@ namespace LANNOTRA
         /// <returns></returns>
         public static Int16 DALI_SetLampLevel(CIO io, ref CmdDebug p, Int16 address, Int16 level)
         {
-            // Takes two bus transactions: DALI_ToDTR loads level first, then command 33 goes to
-            // address. level reaches the device only through that first step. It is not masked, so
-            // it must be 0–255.
+            // Takes two bus transactions: DALI_ToDTR loads level first, then level goes as direct
+            // arc power to address with its selector bit (bit 0) clear. It is not masked, so it
+            // must be 0–255.
             Int16 cmd, daliAddr, returnCode;
             Int16 daliResp = 0;
             Int64 wT = 0;
             Int16 respStatus = -1;
             String respStatusDesc = String.Empty;
-            cmd = 33;
-            daliAddr = address;
+            cmd = level;
+            daliAddr = (Int16)(address & 0xFE);
             returnCode = -1;
             // 將要設定的值寫入暫存器
             DALI_ToDTR(io, ref p, level);

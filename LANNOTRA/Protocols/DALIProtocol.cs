@@ -75,8 +75,9 @@ namespace LANNOTRA
 
         public static short DALI_SetLampLevel(CIO io, ref CmdDebug p, short address, short level)
         {
-            short cmdByte = (short)(33);
-            short devAddr = address;
+            // The level goes as direct arc power: the address byte with its selector bit (bit 0) clear.
+            short cmdByte = level;
+            short devAddr = (short)(address & 0xFE);
             short returnStatus = -1;
             short daliResp = 0;
             long longTime = 0;

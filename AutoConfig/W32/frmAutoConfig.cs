@@ -870,6 +870,8 @@ namespace LANNOTRA
                     Int16 length1 = 0;
 
                     byte[] bCmd = Modbus.ModbusStrToByte(CCmd);
+                    // Every command starts as no response. Only an echoed reply raises it to OK.
+                    CStatus[idx] = CMDNORESPONSE;
                     length = tmpIO.doModbusCmd(sendCmd, (Int16)bCmd.Length, bCmd, ref length, buffer, ref length1);
                     if (length == 0)
                     {

@@ -23,7 +23,7 @@ namespace LANNOTRA
         {
         }
 
-        public static void uart_Create(short port, int baudrate, byte parity, byte dataBits, byte stopBits)
+        public static void uart_Create(short port, int baudrate, byte dataBits, byte parity, byte stopBits)
         {
         }
 

@@ -57,6 +57,7 @@ namespace DCON.Tests
                 }
             });
         }
+
         /// <summary>A Modbus command with retries (as a 20xx or Z module gets) is sent once when answered:
         /// the address write (46 04) succeeds, is not sent again to the old address, and the retries stay set.</summary>
         [Fact]
@@ -77,7 +78,8 @@ namespace DCON.Tests
                 }
             });
         }
-            /// <summary>The window's DI latch and DI counter panels (shared DILatchCtrl, DICntCtrl): the
+
+        /// <summary>The window's DI latch and DI counter panels (shared DILatchCtrl, DICntCtrl): the
         /// monitor pass shows the latched inputs and the counts, all inside the page; Clear zeroes a counter, Clear Latch the latches on the module.</summary>
         [Fact]
         public void UI_DIO_ShowsLatchesAndCountersAndClearsACounter()

@@ -159,6 +159,23 @@ namespace DCON.Tests
             });
         }
 
+        /// <summary>The PIR-231 answers the read of the inactive output time with '>', not the '!' of a
+        /// good reply: the read reports a bad reply (12), not success, and leaves the value as it was.</summary>
+        [Fact]
+        public void PIR231_AReplyNotStartingWithBangIsABadReply()
+        {
+            Plugin.Run(() =>
+            {
+                using (Plugin p = new Plugin(0x28))
+                {
+                    CmdDebug cmd = new CmdDebug("");
+                    short v = 3;
+                    Assert.Equal(12, DIOProtocol.GetPIR_InactiveOutputTime(p.IO, ref cmd, ref v));
+                    Assert.Equal(3, v);
+                }
+            });
+        }
+
         [Fact]
         public void iSN301_ShowsTheDistanceAndWritesThePeriod()
         {

@@ -115,6 +115,10 @@ namespace LANNOTRA
                             code = 12;
                         }
                     }
+                    else if (code == (Int16)0x0)
+                    {
+                        code = 12;
+                    }
                     #endregion
 
                     break;
@@ -243,6 +247,10 @@ namespace LANNOTRA
                             code = 12;
                         }
                     }
+                    else if (code == (Int16)0x0)
+                    {
+                        code = 12;
+                    }
 
                     break;
                 case (short)0x1:
@@ -365,6 +373,10 @@ namespace LANNOTRA
                             code = 12;
                         }
                     }
+                    else if (code == (Int16)0x0)
+                    {
+                        code = 12;
+                    }
 
                     #endregion
 
@@ -473,6 +485,10 @@ namespace LANNOTRA
                         {
                             code = 12;
                         }
+                    }
+                    else if (code == (Int16)0x0)
+                    {
+                        code = 12;
                     }
 
                     break;
@@ -595,6 +611,10 @@ namespace LANNOTRA
                             code = 12;
                         }
                     }
+                    else if (code == (Int16)0x0)
+                    {
+                        code = 12;
+                    }
                     #endregion
 
                     break;
@@ -704,6 +724,10 @@ namespace LANNOTRA
                         {
                             code = 12;
                         }
+                    }
+                    else if (code == (Int16)0x0)
+                    {
+                        code = 12;
                     }
 
                     break;
@@ -824,6 +848,10 @@ namespace LANNOTRA
                             code = 12;
                         }
                     }
+                    else if (code == (Int16)0x0)
+                    {
+                        code = 12;
+                    }
                     #endregion
 
                     break;
@@ -931,6 +959,10 @@ namespace LANNOTRA
                         {
                             code = 12;
                         }
+                    }
+                    else if (code == (Int16)0x0)
+                    {
+                        code = 12;
                     }
                     break;
                 case (short)0x1:
@@ -1085,6 +1117,10 @@ namespace LANNOTRA
                         {
                             code = 12;
                         }
+                    }
+                    else if (code == (Int16)0x0)
+                    {
+                        code = 12;
                     }
 
                     #endregion
@@ -1317,6 +1353,10 @@ namespace LANNOTRA
                             code = 12;
                         }
                     }
+                    else if (code == (Int16)0x0)
+                    {
+                        code = 12;
+                    }
 
                     break;
                 case (short)0x1:
@@ -1431,6 +1471,10 @@ namespace LANNOTRA
                         {
                             code = 12;
                         }
+                    }
+                    else if (code == (Int16)0x0)
+                    {
+                        code = 12;
                     }
 
                     #endregion

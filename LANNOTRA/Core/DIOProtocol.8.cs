@@ -123,6 +123,10 @@ namespace LANNOTRA
                             iRetVal = Var.PROTOCL_E_USE_PROTOCOL_ERROR;
                         }
                     }
+                    else if (iRetVal == 0)
+                    {
+                        iRetVal = Var.PROTOCL_E_USE_PROTOCOL_ERROR;
+                    }
                     #endregion
                     break;
 
@@ -252,6 +256,10 @@ namespace LANNOTRA
                             iRetVal = Var.PROTOCL_E_USE_PROTOCOL_ERROR;
                         }
                     }
+                    else if (iRetVal == 0)
+                    {
+                        iRetVal = Var.PROTOCL_E_USE_PROTOCOL_ERROR;
+                    }
                     #endregion
                     break;
 
@@ -379,6 +387,10 @@ namespace LANNOTRA
                             iRetVal = Var.PROTOCL_E_USE_PROTOCOL_ERROR;
                         }
                     }
+                    else if (iRetVal == 0)
+                    {
+                        iRetVal = Var.PROTOCL_E_USE_PROTOCOL_ERROR;
+                    }
                     #endregion
                     break;
 
@@ -495,6 +507,10 @@ namespace LANNOTRA
                         {
                             iRetVal = Var.PROTOCL_E_USE_PROTOCOL_ERROR;
                         }
+                    }
+                    else if (iRetVal == 0)
+                    {
+                        iRetVal = Var.PROTOCL_E_USE_PROTOCOL_ERROR;
                     }
                     #endregion
                     break;
@@ -617,6 +633,10 @@ namespace LANNOTRA
                             iRetVal = Var.PROTOCL_E_USE_PROTOCOL_ERROR;
                         }
                     }
+                    else if (iRetVal == 0)
+                    {
+                        iRetVal = Var.PROTOCL_E_USE_PROTOCOL_ERROR;
+                    }
                     #endregion
                     break;
 
@@ -730,6 +750,10 @@ namespace LANNOTRA
                         {
                             iRetVal = Var.PROTOCL_E_USE_PROTOCOL_ERROR;
                         }
+                    }
+                    else if (iRetVal == 0)
+                    {
+                        iRetVal = Var.PROTOCL_E_USE_PROTOCOL_ERROR;
                     }
                     #endregion
                     break;
@@ -852,6 +876,10 @@ namespace LANNOTRA
                             iRetVal = Var.PROTOCL_E_USE_PROTOCOL_ERROR;
                         }
                     }
+                    else if (iRetVal == 0)
+                    {
+                        iRetVal = Var.PROTOCL_E_USE_PROTOCOL_ERROR;
+                    }
                     #endregion
                     break;
 
@@ -964,6 +992,10 @@ namespace LANNOTRA
                         {
                             iRetVal = Var.PROTOCL_E_USE_PROTOCOL_ERROR;
                         }
+                    }
+                    else if (iRetVal == 0)
+                    {
+                        iRetVal = Var.PROTOCL_E_USE_PROTOCOL_ERROR;
                     }
                     #endregion
                     break;
@@ -1142,6 +1174,10 @@ namespace LANNOTRA
                             iRetVal = Var.PROTOCL_E_USE_PROTOCOL_ERROR;
                         }
                     }
+                    else if (iRetVal == 0)
+                    {
+                        iRetVal = Var.PROTOCL_E_USE_PROTOCOL_ERROR;
+                    }
                     #endregion
                     break;
 
@@ -1305,6 +1341,10 @@ namespace LANNOTRA
                             iRetVal = Var.PROTOCL_E_USE_PROTOCOL_ERROR;
                         }
                     }
+                    else if (iRetVal == 0)
+                    {
+                        iRetVal = Var.PROTOCL_E_USE_PROTOCOL_ERROR;
+                    }
                     #endregion
                     break;
 
@@ -1422,6 +1462,10 @@ namespace LANNOTRA
                         {
                             iRetVal = Var.PROTOCL_E_USE_PROTOCOL_ERROR;
                         }
+                    }
+                    else if (iRetVal == 0)
+                    {
+                        iRetVal = Var.PROTOCL_E_USE_PROTOCOL_ERROR;
                     }
                     #endregion
                     break;

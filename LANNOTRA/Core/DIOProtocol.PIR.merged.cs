@@ -373,6 +373,10 @@ namespace LANNOTRA
                             code = 12;
                         }
                     }
+                    else if (code == (Int16)0x0)
+                    {
+                        code = 12;
+                    }
                     #endregion
 
                     break;
@@ -482,6 +486,10 @@ namespace LANNOTRA
                         {
                             code = 12;
                         }
+                    }
+                    else if (code == (Int16)0x0)
+                    {
+                        code = 12;
                     }
 
                     break;
@@ -601,6 +609,10 @@ namespace LANNOTRA
                             code = 12;
                         }
                     }
+                    else if (code == (Int16)0x0)
+                    {
+                        code = 12;
+                    }
 
                     #endregion
 
@@ -708,6 +720,10 @@ namespace LANNOTRA
                         {
                             code = 12;
                         }
+                    }
+                    else if (code == (Int16)0x0)
+                    {
+                        code = 12;
                     }
 
                     break;
@@ -828,6 +844,10 @@ namespace LANNOTRA
                             code = 12;
                         }
                     }
+                    else if (code == (Int16)0x0)
+                    {
+                        code = 12;
+                    }
                     #endregion
 
                     break;
@@ -935,6 +955,10 @@ namespace LANNOTRA
                         {
                             code = 12;
                         }
+                    }
+                    else if (code == (Int16)0x0)
+                    {
+                        code = 12;
                     }
 
                     break;
@@ -1263,6 +1287,10 @@ namespace LANNOTRA
                             code = 12;
                         }
                     }
+                    else if (code == (Int16)0x0)
+                    {
+                        code = 12;
+                    }
 
                     break;
                 case (short)0x1:
@@ -1384,6 +1412,10 @@ namespace LANNOTRA
                         {
                             code = 12;
                         }
+                    }
+                    else if (code == (Int16)0x0)
+                    {
+                        code = 12;
                     }
 
                     #endregion

@@ -358,6 +358,10 @@ namespace LANNOTRA
                             code = 12;
                         }
                     }
+                    else if (code == (Int16)0x0)
+                    {
+                        code = 12;
+                    }
                     break;
                 case (short)0x1:
                 case (short)0x2:
@@ -503,6 +507,10 @@ namespace LANNOTRA
                         {
                             code = 12;
                         }
+                    }
+                    else if (code == (Int16)0x0)
+                    {
+                        code = 12;
                     }
 
 

@@ -87,6 +87,10 @@ namespace DeviceSim
                 // The reply uses the checksum mode the request came in with (a %AANNTTCCFF that
                 // switches checksum takes effect from the next request).
                 if (ck) reply += Checksum(reply);
+                // A reply set for the request in the module table (set.raw.<request after the
+                // address>=<reply>) goes out as it is: another lead character or a wrong checksum.
+                string raw;
+                if (m.Regs.TryGetValue("raw." + body, out raw)) reply = raw;
                 bus.Log(lp.Source + " " + frame + " -> " + reply);
                 return reply;
             }

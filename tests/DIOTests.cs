@@ -79,6 +79,23 @@ namespace DCON.Tests
             });
         }
 
+        /// <summary>A DCON reply with checksum on whose checksum is wrong (the 7018 at 0x12 answers its
+        /// open-wire status so) is reported as a checksum error (7), not as success.</summary>
+        [Fact]
+        public void Dcon_AReplyWithAWrongChecksumIsAChecksumError()
+        {
+            Plugin.Run(() =>
+            {
+                using (Plugin p = new Plugin(0x12))
+                {
+                    CmdDebug cmd = new CmdDebug("");
+                    short count = 0, wT = 0;
+                    string rec = string.Empty;
+                    Assert.Equal((short)Var.ErrorCode.ChecksumError, p.IO.doDCONCmd(cmd, ref count, "$12B", ref rec, ref wT));
+                }
+            });
+        }
+
         /// <summary>The window's DI latch and DI counter panels (shared DILatchCtrl, DICntCtrl): the
         /// monitor pass shows the latched inputs and the counts, all inside the page; Clear zeroes a counter, Clear Latch the latches on the module.</summary>
         [Fact]

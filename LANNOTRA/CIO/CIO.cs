@@ -2541,9 +2541,8 @@ namespace LANNOTRA
                                     }
                                     else
                                     {
-                                        // A checksum mismatch uses up a retry. Execution still
-                                        // falls through to the success return below, so the caller
-                                        // gets Success with rec holding the unstripped text.
+                                        // A checksum mismatch uses up a retry and sends the command
+                                        // again; once no retry is left, ChecksumError is returned.
                                         retry--;
                                         rec = reRead;//Prevent Modbus String process
                                         if (ifDebug)
@@ -2559,6 +2558,7 @@ namespace LANNOTRA
                                         }
                                         status = (short)Var.ErrorCode.ChecksumError;
                                         regDcon.recStatus = "Checksum Error";
+                                        continue;
                                     }
                                 }
                                 else

@@ -776,7 +776,7 @@ namespace LANNOTRA
             short cmdlen = 0, len = 0;
             string cmdStr = string.Empty;
             string responseStr = string.Empty;
-            cmdStr = string.Format("${0:X2}S{1}C{2:X1}", (byte)io.netAddress, io.slotLocate, chIndex);
+            cmdStr = string.Format("${0:X2}S{1}C{2:X1}C{3}", (byte)io.netAddress, io.slotLocate, chIndex, (hilo == 1) ? "H" : "L");
             p.cmd = cmdStr;
             rt = io.doDCONCmd(p, ref cmdlen, cmdStr, ref responseStr, ref len);
             if (rt == Data.RET_SUCCESS)

@@ -984,8 +984,7 @@ namespace LANNOTRA
                 tmp = "H";
             else tmp = "L";
 
-            // Unlike the other alarm calls, hilo is not placed in this command.
-            cmdStr = string.Format("${0:X2}S{1}C{2:X1}", (byte)io.netAddress, io.slotLocate, chIndex);
+            cmdStr = string.Format("${0:X2}S{1}C{2:X1}C{3}", (byte)io.netAddress, io.slotLocate, chIndex, tmp);
             p.cmd = cmdStr;
             ret = io.doDCONCmd(p, ref nAdv, cmdStr, ref rspStr, ref devType);
             if (ret == 0)

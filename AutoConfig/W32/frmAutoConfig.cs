@@ -61,10 +61,10 @@ namespace LANNOTRA
         private static string ioDesFilePath = String.Empty;
 
         /// <summary>
-        /// Indexed by slot number, so only slots 0 to 7 fit.
+        /// Indexed by slot number, so slots 0 to 8 fit.
         /// </summary>
-        static string[] loadedSlotFirmware = new String[8] { "", "", "", "", "", "", "", "" }; 
-        static string[] loadedSlotID = new String[8] { "", "", "", "", "", "", "", "" }; 
+        static string[] loadedSlotFirmware = new String[9] { "", "", "", "", "", "", "", "", "" }; 
+        static string[] loadedSlotID = new String[9] { "", "", "", "", "", "", "", "", "" }; 
 
         //按照系統背板的Slot個數來建立以下button與strip的數目
         private System.Windows.Forms.Button[] btnIODesc;

@@ -13,10 +13,10 @@ namespace LANNOTRA
         public bool canShutdown = false;
         public CIO gIO = new CIO();
         /// <summary>
-        /// Holds eight slots. Every slot index used with it, after adding slotBase, must stay below
-        /// 8; the same bound holds for loadedSlotID and loadedSlotFirmware.
+        /// Holds nine entries, so eight slots fit from either slotBase (0 to 7 or 1 to 8); the same
+        /// bound holds for loadedSlotID and loadedSlotFirmware.
         /// </summary>
-        public CIO[] gSlotIO = new CIO[8];
+        public CIO[] gSlotIO = new CIO[9];
         private string pathString = null;
         /// <summary>
         /// Set by LoadAndRestoreIO when a slot header carries text after "[SlotN]". It switches
@@ -1986,13 +1986,13 @@ namespace LANNOTRA
         public static readonly Int16 PROTOCOLNOTSUPPORT = 0x100;
        
         /// <summary>
-        /// Static and fixed at eight entries, so saved ID and firmware per slot survive closing and
+        /// Static and fixed at nine entries, so saved ID and firmware per slot survive closing and
         /// reopening the form until btnLoadConfig_Click clears the scanned slot range.
         /// </summary>
         private static String[]  loadedSlotFirmware = {"",
-			"","","","","","",""};
+			"","","","","","","",""};
 		private static String[]  loadedSlotID ={"",
-			"","","","","","",""};
+			"","","","","","","",""};
 		
 		#region Windows Form Designer generated code
 		/// <summary> 

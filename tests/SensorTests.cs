@@ -175,6 +175,21 @@ namespace DCON.Tests
             });
         }
 
+        /// <summary>A particle-count offset, which has no DCON command, is refused on the DL-1038 (0x56), whose window keeps an offline command list.</summary>
+        [Fact]
+        public void SensorOffset_OfAParticleCountIsRefusedOverDCON()
+        {
+            Plugin.Run(() =>
+            {
+                using (Plugin p = new Plugin(0x56))
+                {
+                    CmdDebug cmd = new CmdDebug("");
+                    Assert.True(p.IO.hasOfflineCmdList);
+                    Assert.Equal(13, AIProtocol.SetSensorOffset(p.IO, ref cmd, 5, SensorType.ParticleCnt));
+                }
+            });
+        }
+
         /// <summary>A lamp level set on all lamps (broadcast 255) reads back as the lamp's level.</summary>
         [Fact]
         public void DALI_SetsTheLampLevel()

@@ -1494,6 +1494,7 @@ namespace LANNOTRA
 
                         }
                         p.cmd = (cmdA);
+                        if (cmdA == string.Empty) return 13;
 
                         //---------------------------------------------------------------
                         //確認有沒有已經儲存好的 offline command

@@ -1066,6 +1066,7 @@ namespace LANNOTRA
                         }
                         cmd = str1;
                         p.cmd = cmd;
+                        if (cmd == string.Empty) return ErrorCode.NOT_SUPPORT;
                         // The offline list stores the payload after "@AA" under the
                         // sensor-specific command name.
                         if (io.hasOfflineCmdList && io.module.remote8K == false)

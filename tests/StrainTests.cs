@@ -118,6 +118,20 @@ namespace DCON.Tests
             });
         }
 
+        /// <summary>Over Modbus RTU (0x34), a channel alarm whose mode write the module refuses (coil 159h) is reported as failed, though the later writes succeed.</summary>
+        [Fact]
+        public void StrainGauge_OverModbusReportsARefusedAlarmModeWrite()
+        {
+            Plugin.Run(() =>
+            {
+                using (Plugin p = new Plugin(0x34, rtu: true))
+                {
+                    CmdDebug cmd = new CmdDebug("");
+                    Assert.NotEqual(0, AIProtocol.SetMultiAI_ChAlarmSetting_HiLo(p.IO, ref cmd, 0, 0, 1, "M", 0, 1));
+                }
+            });
+        }
+
         /// <summary>With no alarm mode chosen (as when the mode could not be read), Set Alarm writes the limits typed and leaves the mode.</summary>
         [Fact]
         public void StrainGauge_SetAlarmWithNoModeChosenWritesTheLimits()

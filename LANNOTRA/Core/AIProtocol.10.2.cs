@@ -21,6 +21,7 @@ namespace LANNOTRA
             Int16 bX = 0;
             string SpareStr = string.Empty;
             UInt16 funID, address;
+            Int16 firstErr = (Int16)Var.Error.Success;
 
             p.cmdType = ((Int16)Var.Cmd.SET);
             p.cmdName = "CH" + AIChIndex.ToString() + "_MULTI_AI_" + Var.HiLoStr[HiLo] + "ALARM_CONFIG";
@@ -185,9 +186,8 @@ namespace LANNOTRA
                     }
                     break;
                 // The Modbus path is made of four writes in a fixed order: alarm enable, alarm
-                // mode, limit value, and linked output channel. Each write overwrites e, so the
-                // returned code reflects only the last write. A failure in an earlier step is not
-                // reported by the return value.
+                // mode, limit value, and linked output channel. The returned code is that of the
+                // first write that failed, or Success when all four succeed.
                 case (Int16)Var.Protocol.AyWin_Modbus_TCP:
                 case (Int16)Var.Protocol.Act_Modbus_TCP:
                 case (Int16)Var.Protocol.Act_Modbus_RTU:
@@ -248,6 +248,7 @@ namespace LANNOTRA
                             }
                         }
                     }
+                    if (firstErr == (Int16)Var.Error.Success) firstErr = e;
 
                     p.cmdType = ((Int16)Var.Cmd.SET);
                     p.cmdName = Var.CHStr(AIChIndex) + Var.HiLoStr[HiLo] + "AI_ALARM_MODE";
@@ -333,6 +334,7 @@ namespace LANNOTRA
                             e = (Int16)Var.Error.Success;
                         }
                     }
+                    if (firstErr == (Int16)Var.Error.Success) firstErr = e;
 
                     p.cmdType = ((Int16)Var.Cmd.SET);
                     p.cmdName = Var.CHStr(AIChIndex) + Var.HiLoStr[HiLo] + "ALARM_LIMIT";
@@ -393,6 +395,7 @@ namespace LANNOTRA
                             e = (Int16)Var.Error.Success;
                         }
                     }
+                    if (firstErr == (Int16)Var.Error.Success) firstErr = e;
 
                     p.cmdType = ((Int16)Var.Cmd.SET);
                     p.cmdName = Var.CHStr(AIChIndex) + Var.HiLoStr[HiLo] + "AI_ALARM_DOCH";
@@ -436,6 +439,7 @@ namespace LANNOTRA
                             e = (Int16)Var.Error.Success;
                         }
                     }
+                    if (firstErr != (Int16)Var.Error.Success) e = firstErr;
                     break;
                 default:
                     e = (Int16)Var.Error.CmdNotSupport;

@@ -528,6 +528,7 @@ namespace LANNOTRA {
                 case Var.ProtocolVersion.ModbusTCP:
                     UInt16 offset = 5;
                     UInt16 startAddr = 0;
+                    short firstErr = 0;
 
                     p.cmdType = Var.ModuleMethod.DCONSet;
                     p.cmdName = Var.CHStr(AIChIndex) + Var.HiLoStr[HiLo] + "AI_ALARM_ENABLE_STATUS";
@@ -582,6 +583,7 @@ namespace LANNOTRA {
                             err = ModFun.modWriteSingleCoil(io, ref p, startAddr, false);
                         }
                     }
+                    if (firstErr == 0) { firstErr = err; }
                     p.cmdType = Var.ModuleMethod.DCONSet;
                     p.cmdName = Var.CHStr(AIChIndex) + Var.HiLoStr[HiLo] + "AI_ALARM_MODE";
                     // For modules other than Z2026/ZT-2026, offset is not reset here, so it
@@ -645,6 +647,7 @@ namespace LANNOTRA {
                         }
                         if (err == 0) { err = 0; }
                     }
+                    if (firstErr == 0) { firstErr = err; }
                     p.cmdType = Var.ModuleMethod.DCONSet;
                     p.cmdName = Var.CHStr(AIChIndex) + Var.HiLoStr[HiLo] + "ALARM_LIMIT";
                     if (!ModbusTable.GetModbus(io, ref p, ref offset, ref startAddr)) {
@@ -687,6 +690,7 @@ namespace LANNOTRA {
                         err = ModFun.modWriteInt(io, ref p, startAddr, (short)limit);
                         if (err == 0) { err = 0; }
                     }
+                    if (firstErr == 0) { firstErr = err; }
                     p.cmdType = Var.ModuleMethod.DCONSet;
                     p.cmdName = Var.CHStr(AIChIndex) + Var.HiLoStr[HiLo] + "AI_ALARM_DOCH";
                     if (!ModbusTable.GetModbus(io, ref p, ref offset, ref startAddr)) {
@@ -719,6 +723,7 @@ namespace LANNOTRA {
                         err = ModFun.modWriteInt(io, ref p, startAddr, DOChIndex);
                         if (err == 0) { err = 0; }
                     }
+                    if (firstErr != 0) { err = firstErr; }
                     break;
 
                 default:

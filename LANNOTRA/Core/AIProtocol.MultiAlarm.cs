@@ -265,6 +265,7 @@ namespace LANNOTRA
                     //ModbusTCP
                     ushort offset;
                     ushort frame_id;
+                    short firstErr = 0;
 
                     offset = 0x05;
                     frame_id = 0;
@@ -334,8 +335,6 @@ namespace LANNOTRA
                             p.responseTime = responseTime_ms;
                             p.rec = Protocol.ModbusByteToStr(cmdAns, TimeOut_ms);
 
-                            // returnCode is overwritten by each later step, so only the output
-                            // channel step decides the value returned from this branch.
                             returnCode = 0;
                         }
                         else
@@ -355,6 +354,7 @@ namespace LANNOTRA
                             returnCode = 0;
                         }
                     }
+                    if (firstErr == 0) firstErr = returnCode;
 
                     p = new CmdDebug("");
                     p.cmdType = CmdDebug.CT_SET;
@@ -460,6 +460,7 @@ namespace LANNOTRA
                             returnCode = 0;
                         }
                     }
+                    if (firstErr == 0) firstErr = returnCode;
 
                     #region Low Limit / High Limit
                     p = new CmdDebug("");
@@ -544,6 +545,7 @@ namespace LANNOTRA
                             returnCode = 0;
                         }
                     }
+                    if (firstErr == 0) firstErr = returnCode;
                     #endregion
 
                     #region Low Limit / High Limit Alarm DO Channel
@@ -604,6 +606,7 @@ namespace LANNOTRA
                             returnCode = 0;
                         }
                     }
+                    if (firstErr != 0) returnCode = firstErr;
                     #endregion
                     break;
 

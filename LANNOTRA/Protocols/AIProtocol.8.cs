@@ -249,6 +249,7 @@ namespace LANNOTRA
                     //ModbusTCP
                     ushort offset;
                     ushort frame_id;
+                    short firstErr = 0;
 
                     offset = 0x05;
                     frame_id = 0;
@@ -315,8 +316,6 @@ namespace LANNOTRA
                             p.responseTime = responseTime_ms;
                             p.rec = Protocol.ModbusByteToStr(cmdAns, TimeOut_ms);
 
-                            // returnCode is overwritten by each later step, so only the output
-                            // channel step decides the value returned from this branch.
                             returnCode = (short)SysLib.eTYPE_ERRCODE.NO_ERR;
                         }
                         else
@@ -336,6 +335,7 @@ namespace LANNOTRA
                             returnCode = (short)SysLib.eTYPE_ERRCODE.NO_ERR;
                         }
                     }
+                    if (firstErr == 0) firstErr = returnCode;
 
                     p = new CmdDebug("");
                     p.cmdType = 11;
@@ -441,6 +441,7 @@ namespace LANNOTRA
                             returnCode = (short)SysLib.eTYPE_ERRCODE.NO_ERR;
                         }
                     }
+                    if (firstErr == 0) firstErr = returnCode;
 
                     #region Low Limit / High Limit
                     p = new CmdDebug("");
@@ -525,6 +526,7 @@ namespace LANNOTRA
                             returnCode = (short)SysLib.eTYPE_ERRCODE.NO_ERR;
                         }
                     }
+                    if (firstErr == 0) firstErr = returnCode;
                     #endregion
 
                     #region Low Limit / High Limit Alarm DO Channel
@@ -585,6 +587,7 @@ namespace LANNOTRA
                             returnCode = (short)SysLib.eTYPE_ERRCODE.NO_ERR;
                         }
                     }
+                    if (firstErr != 0) returnCode = firstErr;
                     #endregion
                     break;
 

@@ -173,6 +173,7 @@ namespace DeviceSim
                         return r;
                     }
                 case 0x05:
+                    if (m.NoCoils.Contains(U16(q, 2))) return Exc(q, 2);
                     SetCoil(m, U16(q, 2), U16(q, 4) == 0xFF00);
                     return q.Take(6).ToArray();
                 case 0x06:

@@ -43,6 +43,7 @@ namespace DeviceSim
         public readonly Dictionary<string, string> Regs = new Dictionary<string, string>();   // generic DCON get/set values
         public readonly Dictionary<int, ushort> Holding = new Dictionary<int, ushort>();       // Modbus holding registers not mapped to AO
         public readonly Dictionary<int, bool> ExtraCoils = new Dictionary<int, bool>();
+        public readonly HashSet<int> NoCoils = new HashSet<int>();                             // coils whose write is refused (exception 02)
 
         public bool ChecksumOn { get { return InitCC < 0 && (FF & 0x40) != 0; } }
         public int DataFormat { get { return FF & 0x03; } }
@@ -130,6 +131,7 @@ namespace DeviceSim
                     }
                     else if (k.StartsWith("set.")) m.Regs[k.Substring(4)] = v;
                     else if (k.StartsWith("reg.")) m.Holding[Convert.ToInt32(k.Substring(4), 16)] = Convert.ToUInt16(v, 16);
+                    else if (k == "nocoil") foreach (string a in v.Split(',')) m.NoCoils.Add(Convert.ToInt32(a, 16));
                 }
                 list.Add(m);
             }

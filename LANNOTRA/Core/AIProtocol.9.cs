@@ -485,6 +485,7 @@ namespace LANNOTRA {
                                 str1 = string.Format("@{0:X2}DHC{1:X1}", io.netAddress, AIChIndex);
                         }
                         p.cmd = str1;
+                        if (str1 == "") { return Var.ActionStatus.BadCommand; }
                         if (io.hasOfflineCmdList && !io.module.remote8K) {
                             cmdIndex = -1;
                             strDesc = "";

@@ -184,6 +184,7 @@ namespace LANNOTRA
                         { }
 
                         p.cmd = cmd;
+                        if (cmd == string.Empty) return (short)SysLib.eTYPE_ERRCODE.ERR_CMD_NOT_EXISTS;
 
                         #region Log offline command
                         // The command is stored in the offline list before anything is sent. With

@@ -153,6 +153,39 @@ namespace DCON.Tests
             });
         }
 
+        /// <summary>In single-channel mode on channel 0, a click on the channel 1 radio selects channel 1 on the module, keeps it checked
+        /// and sends no selection of channel 0 (the radio it unchecks) before it; the commands are read from the trace (Platform.Append).</summary>
+        [Fact]
+        public void StrainGauge_ChannelRadioSelectsTheChannelClicked()
+        {
+            Plugin.Run(() =>
+            {
+                using (Plugin p = new Plugin(0x32))
+                {
+                    AICtrl ai = p.Get<AICtrl>("ai");
+                    p.Get<ComboBox>("cboSampleRate", ai).SelectedIndex = 0;
+                    p.Pump(300);
+                    RadioButton[] radios = p.Get<RadioButton[]>("rdoCh", ai);
+                    Assert.True(radios[0].Checked);
+                    System.IO.TextWriter console = System.Console.Out;
+                    System.IO.StringWriter trace = new System.IO.StringWriter();
+                    System.Console.SetOut(trace);
+                    try { p.Click(radios[1]); }
+                    finally { System.Console.SetOut(console); }
+                    CmdDebug cmd = new CmdDebug("");
+                    short ch = -1;
+                    Assert.Equal(0, AIProtocol.Get7016ChannelSelect(p.IO, ref cmd, ref ch));
+                    // Both channels again, as the other tests read them.
+                    Assert.Equal(0, AIProtocol.Set7016DualChannel(p.IO, ref cmd));
+                    Assert.Equal(1, ch);
+                    Assert.Contains("Cmd =$3231", trace.ToString());
+                    Assert.DoesNotContain("Cmd =$3230", trace.ToString());
+                    Assert.True(radios[1].Checked);
+                    Assert.Empty(p.Messages);
+                }
+            });
+        }
+
         /// <summary>Closed while a poll runs (e.g. from the Application.DoEvents of its event handler), the window (here the 7016D's) can be shut down once the poll has ended.</summary>
         [Fact]
         public void StrainGauge_ClosedDuringAPollShutsDownWhenThePollEnds()

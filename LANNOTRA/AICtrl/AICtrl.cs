@@ -925,11 +925,12 @@ namespace LANNOTRA
         /// <summary>
         /// Sends the single-channel selection for the 7016/7016D radio buttons, then re-reads the
         /// mode so the radios and cboSampleRate show what the module reports. Var.waitFlag is
-        /// raised around the exchange and cleared on every path.
+        /// raised around the exchange and cleared on every path. Only the radio that becomes checked
+        /// sends; the one it unchecks raises the event too and sends nothing.
         /// </summary>
         private void OnCHSelectChanged( Object sender, System.EventArgs e )
         {
-            if ( activated )
+            if ( activated && ( ( RadioButton )sender ).Checked )
             {
                 short ec = 0;
                 if ( ( ( RadioButton )sender ).Name.Substring( 0, 3 ) == "RDO" )

@@ -765,10 +765,10 @@ namespace LANNOTRA
                             //24
                             if (cboCaliType.SelectedIndex > 0) {
                                 result = Protocol.SetModuleConfig(gIO, ref cmd, (byte)gIO.netAddress,
-                                    (byte)(0x30), (byte)gIO.CC, (byte)(gIO.FF & 0xfc));
+                                    (byte)(0x33), (byte)gIO.CC, (byte)(gIO.FF & 0xfc));
                             } else {
                                 result = Protocol.SetModuleConfig(gIO, ref cmd, (byte)gIO.netAddress,
-                                    (byte)(0x33), (byte)gIO.CC, (byte)(gIO.FF & 0xfc));
+                                    (byte)(0x30), (byte)gIO.CC, (byte)(gIO.FF & 0xfc));
                             }                            
                         }                        
                     }                    

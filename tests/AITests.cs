@@ -206,5 +206,25 @@ namespace DCON.Tests
                 }
             });
         }
+
+        /// <summary>
+        /// Part 065's window UI_AO for the 87026P at address 0x35: under DO 0 on its DO page, AI 1's high alarm, which is on,
+        /// shows the "on" icon (1) and its low alarm, which is idle, the idle icon (0).
+        /// </summary>
+        [Fact]
+        public void UI_AO_87026P_ShowsTheHighAlarmOnBesideTheIdleLowAlarm()
+        {
+            Plugin.Run(() =>
+            {
+                using (Plugin p = new Plugin(0x35))
+                {
+                    p.Update(1);
+                    TreeNodeCollection alarms = p.Get<TreeView>("doAlarmView", p.Get<MultiDOAlarmCtrl>("alarmDO")).Nodes[0].Nodes[0].Nodes;
+                    Assert.Equal("AI_1_High_Alarm(Momentary)", alarms[0].Text);
+                    Assert.Equal("AI_1_Low_Alarm(Momentary)", alarms[1].Text);
+                    Assert.Equal(new[] { 1, 0 }, new[] { alarms[0].ImageIndex, alarms[1].ImageIndex });
+                }
+            });
+        }
     }
 }

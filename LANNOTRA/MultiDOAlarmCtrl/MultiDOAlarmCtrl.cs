@@ -461,7 +461,7 @@ namespace LANNOTRA
                         {
                             for (int m = 0; m < rootNode.Nodes[i].Nodes.Count; m++)
                             {
-                                if (rootNode.Nodes[i].Nodes[m].Text.IndexOf("AI_" + j.ToString()) >= 0 && rootNode.Nodes[i].Nodes[m].ImageIndex != 1)
+                                if (rootNode.Nodes[i].Nodes[m].Text.IndexOf("AI_" + j.ToString() + "_High_Alarm") >= 0 && rootNode.Nodes[i].Nodes[m].ImageIndex != 1)
                                 {
                                     rootNode.Nodes[i].Nodes[m].ImageIndex = 1;
                                 }
@@ -471,7 +471,7 @@ namespace LANNOTRA
                         {
                             for (int m = 0; m < rootNode.Nodes[i].Nodes.Count; m++)
                             {
-                                if (rootNode.Nodes[i].Nodes[m].Text.IndexOf("AI_" + j.ToString()) >= 0 && rootNode.Nodes[i].Nodes[m].ImageIndex != 0)
+                                if (rootNode.Nodes[i].Nodes[m].Text.IndexOf("AI_" + j.ToString() + "_High_Alarm") >= 0 && rootNode.Nodes[i].Nodes[m].ImageIndex != 0)
                                 {
                                     rootNode.Nodes[i].Nodes[m].ImageIndex = 0;
                                 }
@@ -481,7 +481,7 @@ namespace LANNOTRA
                         {
                             for (int m = 0; m < rootNode.Nodes[i].Nodes.Count; m++)
                             {
-                                if (rootNode.Nodes[i].Nodes[m].Text.IndexOf("AI_" + j.ToString()) >= 0 && rootNode.Nodes[i].Nodes[m].ImageIndex != 1)
+                                if (rootNode.Nodes[i].Nodes[m].Text.IndexOf("AI_" + j.ToString() + "_Low_Alarm") >= 0 && rootNode.Nodes[i].Nodes[m].ImageIndex != 1)
                                 {
                                     rootNode.Nodes[i].Nodes[m].ImageIndex = 1;
                                 }
@@ -491,7 +491,7 @@ namespace LANNOTRA
                         {
                             for (int m = 0; m < rootNode.Nodes[i].Nodes.Count; m++)
                             {
-                                if (rootNode.Nodes[i].Nodes[m].Text.IndexOf("AI_" + j.ToString()) >= 0 && rootNode.Nodes[i].Nodes[m].ImageIndex != 0)
+                                if (rootNode.Nodes[i].Nodes[m].Text.IndexOf("AI_" + j.ToString() + "_Low_Alarm") >= 0 && rootNode.Nodes[i].Nodes[m].ImageIndex != 0)
                                 {
                                     rootNode.Nodes[i].Nodes[m].ImageIndex = 0;
                                 }

@@ -306,6 +306,7 @@ namespace DeviceSim
                 return ok + Formatted(m, ch, m.AoSafe[ch]);
             }
             string w = m.DoCh > 8 ? "X4" : "X2";
+            if (b == "4" && m.Name == "87026P") return ok + m.PowerOnValue.ToString(w) + m.SafeValue.ToString(w);   // its DO power-on and safe values in one reply
             if (b == "4" || b == "4S") return ok + m.SafeValue.ToString(w);
             if (b == "4P") return ok + m.PowerOnValue.ToString(w);
             if (b == "5" || b == "5S") { m.SafeValue = m.DoVal; return ok; }

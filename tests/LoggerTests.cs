@@ -246,6 +246,22 @@ namespace DCON.Tests
             });
         }
 
+        /// <summary>A CL ID (a CL-201 with Wi-Fi; the DL10 at 0x09 stands in) in the DL-110 window on Modbus TCP, which has no hardware-configuration page: its readings are shown.</summary>
+        [Fact]
+        public void DL110_ShowsTheReadingsOfACLModelOnModbusTCP()
+        {
+            Plugin.Run(() =>
+            {
+                using (Plugin p = new Plugin("DL10", 0x09, 10007, "CL201WF"))
+                {
+                    Monitor(p);
+                    Assert.DoesNotContain("Exception", p.Get<StatusBar>("statusBar").Text);
+                    Assert.Equal("025.30", p.Get<TextBox>("txtAITempC").Text);
+                    Assert.Empty(p.Messages);
+                }
+            });
+        }
+
         [Fact]
         public void DLW102x_ShowsTheReadingsAndWritesAnAlarmLimit()
         {

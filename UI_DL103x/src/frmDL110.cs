@@ -485,7 +485,8 @@ namespace LANNOTRA
 			{
 				try
 				{
-					if (hasDipSW)
+					// Under protocol 2 there is no ioConfig, so the switches are not read (as in frmCL204).
+					if (hasDipSW && gIO.useProtocol != 2)
 					{
                         steps = 0;
                         dipSW.UpdateDipSwich(dipArray, ref hardwareAddress, ref hardwareConfig, ref hardwareFormat, ref hardwareTypeCode, ref switchChanged);
@@ -604,7 +605,8 @@ namespace LANNOTRA
                 gIO.updateFinished = false;
 				try
 				{
-					if (hasDipSW)
+					// Under protocol 2 there is no ioConfig, so the switches are not read (as in frmCL204).
+					if (hasDipSW && gIO.useProtocol != 2)
 					{
 						steps = 0;
 						dipSW.UpdateDipSwich(dipArray, ref hardwareAddress, ref hardwareConfig, ref hardwareFormat, ref hardwareTypeCode, ref switchChanged);

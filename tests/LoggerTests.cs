@@ -493,7 +493,24 @@ namespace DCON.Tests
                     p.Get<TextBox>("txtLLimitWindDir").Text = "-5";
                     WriteTemperatureAlarm(p, "27.5");
                     Assert.Equal(27.5f, HighLimit(p, 7));
-                    Assert.Equal("0", p.Get<TextBox>("txtLLimitWindDir").Text);
+                    Assert.Equal("00000.", p.Get<TextBox>("txtLLimitWindDir").Text);
+                    Assert.Empty(p.Messages);
+                }
+            });
+        }
+
+        /// <summary>A DLW-1243 whose wind-direction low limit was changed elsewhere: a refresh shows the module's limit.</summary>
+        [Fact]
+        public void DLW12xx_ReadsBackTheWindDirectionLowLimit()
+        {
+            Plugin.Run(() =>
+            {
+                using (Plugin p = new Plugin(0x2C))
+                {
+                    CmdDebug cmd = new CmdDebug("");
+                    Assert.Equal(0, AIProtocol.SetSensorAlarmLimit(p.IO, ref cmd, 1, 0, 45, SensorType.WinDirect));
+                    foreach (IPlugin plugin in Utility.objList) plugin.DoRefresh();
+                    Assert.Equal(45f, Utility.Str2Float(p.Get<TextBox>("txtLLimitWindDir").Text));
                     Assert.Empty(p.Messages);
                 }
             });

@@ -48,6 +48,12 @@ namespace LANNOTRA
             {
                 txtHLimitWindDir.Text = Utility.ToSensorStr(highLimit, SensorType.WindDirection);
             }
+            cmd = new CmdDebug("Get_WindDirect_Low_AlarmLimit");
+            status = AIProtocol.GetSensorAlarmLimit(gIO, ref cmd, ChWindDirect, 0, ref lowLimit, SensorType.WindDirection);
+            if (status == 0)
+            {
+                txtLLimitWindDir.Text = Utility.ToSensorStr(lowLimit, SensorType.WindDirection);
+            }
             cmd = new CmdDebug("Get_WindSpeed_ChAlarmMode");
             status = AIProtocol.GetAI_ChAlarmMode(gIO, ref cmd, ChWindDirect, ref mode);
             if (status == 0)

@@ -249,6 +249,11 @@
             if(err==0){
               txtHLimitWindDir.Text=Utility.ToSensorStr(HiValue,SensorType.WinDirect);
             }
+            cmdDebug = new CmdDebug("Get_WindDirect_Low_AlarmLimit");
+            err=AIProtocol.GetSensorAlarmLimit(gIO,ref cmdDebug,ChWindDirect,0,ref LowValue,SensorType.WinDirect);
+            if(err==0){
+              txtLLimitWindDir.Text=Utility.ToSensorStr(LowValue,SensorType.WinDirect);
+            }
             cmdDebug = new CmdDebug("Get_WindSpeed_ChAlarmMode");
             err=AIProtocol.GetAI_ChAlarmMode(gIO,ref cmdDebug,ChWindDirect,ref mode);
             if(err==0){

@@ -64,7 +64,7 @@ namespace DCON.Tests
             });
         }
 
-        /// <summary>Closed while a poll runs (its config event pumps messages), the window can be shut down once the poll has ended.</summary>
+        /// <summary>Closed while a poll runs (its config event pumps messages), the window can be shut down once the poll has ended, and no longer hears the protocol event.</summary>
         [Fact]
         public void UI_Thermo_ClosedDuringAPollShutsDownWhenThePollEnds()
         {
@@ -80,6 +80,8 @@ namespace DCON.Tests
                     p.IO.updateFinished = true;
                     p.Pump(500);
                     Assert.True(plugin.CanShutDown());
+                    Delegate handlers = (Delegate)typeof(EventCenter).GetField("ProtocolChangedEvent", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
+                    Assert.DoesNotContain(handlers == null ? new Delegate[0] : handlers.GetInvocationList(), d => d.Target == p.Window);
                 }
             });
         }

@@ -138,7 +138,7 @@ namespace DCON.Tests
             });
         }
 
-        /// <summary>Closed while a poll runs (e.g. from the Application.DoEvents of its event handler), UI_RTD (7015) and UI_8015 (8015) can be shut down once the poll has ended.</summary>
+        /// <summary>Closed while a poll runs (e.g. from the Application.DoEvents of its event handler), UI_RTD (7015) and UI_8015 (8015) can be shut down once the poll has ended, and no longer hear the protocol event.</summary>
         [Theory]
         [InlineData(7, false)]
         [InlineData(0x30, true)]
@@ -156,6 +156,8 @@ namespace DCON.Tests
                     p.IO.updateFinished = true;
                     p.Pump(500);
                     Assert.True(plugin.CanShutDown());
+                    Delegate handlers = (Delegate)typeof(EventCenter).GetField("ProtocolChangedEvent", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
+                    Assert.DoesNotContain(handlers == null ? new Delegate[0] : handlers.GetInvocationList(), d => d.Target == p.Window);
                 }
             });
         }

@@ -1275,6 +1275,12 @@ namespace LANNOTRA
 				activated = false;
 				updateFinished = true;
 				canShutdown = true;
+				EventCenter.ProtocolChangedEvent -= new EventCenter.ProtocolChangedHandler(OnProtocolChanged);
+				if (gIO.doModel)
+				{
+					EventCenter.doConfigEvent -= new EventCenter.ConfigEventHandler(OnConfigEvent);
+					EventCenter.ExceptionEvent-=new EventCenter.ExceptionHandler(OnExceptionMessage);
+				}
 				timer1.Enabled = false;
 			}
 		}
@@ -1316,7 +1322,7 @@ namespace LANNOTRA
 					canShutdown = true;
 					// A new delegate for the same instance and method removes the one added in the
 					// constructor. These removals run only when no pass is in flight; otherwise
-					// the handlers stay attached.
+					// timer1_Tick makes them when the pass ends.
 					EventCenter.ProtocolChangedEvent -= new EventCenter.ProtocolChangedHandler(OnProtocolChanged);
 					if (gIO.doModel)
 					{

@@ -1228,6 +1228,12 @@ namespace LANNOTRA
                 this.activated = false;
                 this.updateFinished = true;
                 this.canShutdown = true;
+                EventCenter.ProtocolChangedEvent -= new EventCenter.ProtocolChangedHandler(this.OnProtocolChanged);
+                if (this.gIO.doModel)
+                {
+                    EventCenter.doConfigEvent -= new EventCenter.ConfigEventHandler(this.OnConfigEvent);
+                    EventCenter.ExceptionEvent -= new EventCenter.ExceptionHandler(this.OnExceptionMessage);
+                }
                 this.timer1.Enabled = false;
             }
         }

@@ -3145,8 +3145,8 @@ namespace LANNOTRA
             {
                 Thread.Sleep(200);
                 waitTicks++;
-                // If the pass is still running at this point, quit stays false and the handlers
-                // stay subscribed.
+                // If the pass is still running at this point, timer1 finishes the shutdown when
+                // it ends.
                 if (gIO.updateFinished)
                 {
                     gIO.quit = true;
@@ -3160,6 +3160,8 @@ namespace LANNOTRA
                         EventCenter.ExceptionEvent -= new EventCenter.ExceptionHandler(OnExceptionMessage);
                     }
                 }
+                else
+                    timer1.Enabled = true;
             }        
         }
         /// <summary>

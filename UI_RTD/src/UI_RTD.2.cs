@@ -763,6 +763,7 @@ namespace LANNOTRA
             catch (Exception e)
             {
                 statusBar.Text = "RunMonitor Exception at step  " + step.ToString() + "  " + e.Message;
+                gIO.updateFinished = true;
             }
             // This is set even if the cycle threw, so callers waiting for a first update are not
             // held up.
@@ -1624,7 +1625,7 @@ namespace LANNOTRA
             else
             {
                 // Elsewhere there is a single check after 200 ms. If the cycle has not finished by
-                // then, the handlers stay subscribed.
+                // then, timer1 finishes the shutdown when it ends.
                 System.Threading.Thread.Sleep(200);
                 waitTicks++;
                 if (this.gIO.updateFinished == true)
@@ -1640,6 +1641,8 @@ namespace LANNOTRA
                         EventCenter.ExceptionEvent -= new EventCenter.ExceptionHandler(this.OnExceptionMessage);
                     }
                 }
+                else
+                    timer1.Enabled = true;
             }
         }
 

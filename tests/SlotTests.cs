@@ -66,6 +66,34 @@ namespace DCON.Tests
             });
         }
 
+        /// <summary>frm9KDIO of the I-9055 (inputs and outputs) shows the stored power-on mode and values at open, so
+        /// its Set keeps the mode.</summary>
+        [Fact]
+        public void I9KDIO_WithInputsLoadsThePowerOnSetting()
+        {
+            Plugin.Run(() =>
+            {
+                string outputs;
+                using (Plugin p = new Plugin(2, slot: 2, com: 0))
+                {
+                    p.Pump(300);
+                    outputs = uint.Parse(p.Get<Label>("lbDODeci").Text).ToString("X8") + "h";
+                    p.Click(p.Get<Button>("btnSafeValue"));
+                    p.Get<ComboBox>("cboPowerOn").SelectedIndex = 1;
+                    p.Click(p.Get<Button>("btnPowerOnType"));
+                }
+                using (Plugin p = new Plugin(2, slot: 2, com: 0))
+                {
+                    Assert.Equal(1, p.Get<ComboBox>("cboPowerOn").SelectedIndex);
+                    Assert.Equal(outputs, p.Get<Label>("lbPowerHex").Text);
+                    Assert.Equal(outputs, p.Get<Label>("lbSafeHex").Text);
+                    p.Click(p.Get<Button>("btnPowerOnType"));
+                    Assert.Equal(1, p.Get<ComboBox>("cboPowerOn").SelectedIndex);
+                    Assert.Empty(p.Messages);
+                }
+            });
+        }
+
         /// <summary>Part 011's backplane configuration (066's menu "backplaneconfig") lists the slot modules.</summary>
         [Fact]
         public void AutoConfig_ListsTheSlotModules()

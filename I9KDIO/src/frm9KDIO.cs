@@ -555,14 +555,11 @@ namespace LANNOTRA
 			{
 				if(gIO.module.diCh == 0)
 				{
-					// Power-on and safe values are only loaded here when the module has no inputs;
-					// with both DI and DO the combo stays unselected, so btnPowerOnType writes
-					// index -1 unless the user picks one first.
 					tb.TabPages.RemoveAt(0);
-					GetPowerONEn();
-					LoadPO();
-					LoadSafe();
 				}
+				GetPowerONEn();
+				LoadPO();
+				LoadSafe();
 			}
 			// Polling starts after hPort is opened above; every PAC_IO call in the tick uses that
 			// handle.

@@ -45,6 +45,35 @@ namespace DCON.Tests
             });
         }
 
+        /// <summary>frmSensor, opened for an undefined sensor, adds its English captions to the language lists.</summary>
+        [Fact]
+        public void UI_Thermometer_SensorDialogSavesItsEnglishText()
+        {
+            Plugin.Run(() =>
+            {
+                using (Plugin p = new Plugin(0x33))
+                {
+                    // A caption of the dialog alone, dropped from the lists in case a run before saved it.
+                    int k = Document.langKey.IndexOf("Available Index");
+                    if (k >= 0) { Document.langKey.RemoveAt(k); Document.langVal.RemoveAt(k); }
+                    p.Update(1);
+                    Timer close = new Timer { Interval = 300 };
+                    close.Tick += (s, e) =>
+                    {
+                        foreach (Form f in Application.OpenForms)
+                            if (f.GetType().Name == "frmSensor") { close.Stop(); f.Close(); return; }
+                    };
+                    close.Start();
+                    p.Get<TabControl>("tabUI").SelectedTab = p.Get<TabPage>("tbAI");
+                    p.Pump(300);
+                    TreeView undefined = p.Get<TreeView>("tViewUndefine");
+                    undefined.SelectedNode = undefined.Nodes[0].Nodes[0];
+                    Assert.Contains("Available Index", Document.langKey);
+                    Assert.Empty(p.Messages);
+                }
+            });
+        }
+
         /// <summary>Closed while a poll runs (e.g. from the Application.DoEvents of its event handler), the window can be shut down once the poll has ended.</summary>
         [Fact]
         public void UI_Thermometer_ClosedDuringAPollShutsDownWhenThePollEnds()

@@ -321,7 +321,7 @@ namespace LANNOTRA
 			if (uIO.LangSaved == false)
 			{
 				uIO.LangSaved = true;
-				Document.SaveUILanguage (uIO, "English", uIO.uiName, uIO.uiValue, false);
+				Document.SaveUILanguage (uIO, "English", gIO.uiName, gIO.uiValue, false);
 			}
 			LoadUIText ();
 			

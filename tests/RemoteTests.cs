@@ -179,6 +179,67 @@ namespace DCON.Tests
             Assert.Equal("COM7", shown);
         }
 
+        /// <summary>
+        /// A COM port of the list that has no client in the pool (COM9, taken out of it) picked, then a model (7005):
+        /// its offline window opens on COM9, with no exception out of the dialog.
+        /// </summary>
+        [Fact]
+        public void RemoteConfig_PortWithoutAClientOpensTheModelWindow()
+        {
+            string errors = string.Empty;
+            int stage = 0;
+            CIO io = null;
+            Plugin.Run(() =>
+            {
+                ClientPort com9 = ClientPool.GetClientPort((short)9);
+                ClientPool.clientList.Remove(com9);
+                System.Threading.ThreadExceptionEventHandler onError = (s, e) => errors += e.Exception.GetType().Name + ": " + e.Exception.Message + " | ";
+                Application.ThreadException += onError;
+                EventCenter.ExceptionHandler onEvent = (source, msg) => errors += source + ": " + msg + " | ";
+                EventCenter.ExceptionEvent += onEvent;
+                List<Form> before = new List<Form>(System.Linq.Enumerable.Cast<Form>(Application.OpenForms));
+                Timer driver = new Timer { Interval = 300 };
+                driver.Tick += (s, e) =>
+                {
+                    foreach (Form f in Application.OpenForms)
+                    {
+                        if (f.GetType().Name != "frmRemoteConfig" || !f.Visible) continue;
+                        if (stage == 0)
+                            f.BeginInvoke(new Action(() => Field<ComboBox>(f, "cboComport").SelectedItem = "COM9"));
+                        else if (stage == 1)
+                        {
+                            // Picked in this tick, so that an exception of the pick reaches the thread's handler.
+                            Field<Button>(f, "btnConfig").PerformClick();
+                            Field<ComboBox>(f, "cboRemoteID").SelectedItem = "7005";
+                        }
+                        else if (Window("UI_Thermistor") != null && !Var.waitFlag || stage > 30 || errors != "")
+                        {
+                            if (Window("UI_Thermistor") != null) io = Utility.objList[0].GetIO();
+                            driver.Stop();
+                            f.Close();
+                        }
+                        stage++;
+                        return;
+                    }
+                };
+                using (DCON_Utility.frmMain main = new DCON_Utility.frmMain())
+                {
+                    driver.Start();
+                    typeof(DCON_Utility.frmMain).GetMethod("ShowRemoteConfig", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(main, null);
+                    driver.Stop();
+                }
+                foreach (Form w in new List<Form>(System.Linq.Enumerable.Cast<Form>(Application.OpenForms)))
+                    if (!before.Contains(w)) w.Close();
+                Application.DoEvents();
+                Application.ThreadException -= onError;
+                EventCenter.ExceptionEvent -= onEvent;
+                if (com9 != null) ClientPool.AddClientPortToPool(com9);
+            });
+            Assert.Equal("", errors);
+            Assert.True(io != null, "no window for the 7005");
+            Assert.Equal(9, io.usePort);
+        }
+
         [Fact]
         public void RemoteConfig_OfflineWindowOpensAgainAfterExit()
         {

@@ -1063,6 +1063,7 @@ namespace LANNOTRA
                 // The port number is the text after "COM", e.g. "COM12" gives 12.
                 short port = Convert.ToInt16(cboComport.Text.Substring(3));
                 clientP = ClientPool.GetClientPort(port);
+                if (clientP == null) clientP = new ClientPort.ClientPort(port);
             }
         }
 

@@ -963,7 +963,7 @@ namespace LANNOTRA
                 else
                 {
                     // Only an accepted TCP dialog replaces clientP; COM entries take their client
-                    // from the pool instead.
+                    // from the pool instead, or a new one for a port that has none there.
                     clientP = tcpForm.clientP;
                 }
             }
@@ -973,6 +973,7 @@ namespace LANNOTRA
                 {
                     Int16 portNum = Convert.ToInt16(cboComport.Text.Substring(3));
                     clientP = ClientPool.GetClientPort(portNum);
+                    if (clientP == null) clientP = new ClientPort(portNum);
                 }
             }
         }

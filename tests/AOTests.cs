@@ -63,6 +63,21 @@ namespace DCON.Tests
             });
         }
 
+        /// <summary>An LC221 (the 7024 at address 2 read as one; firmware A110) opened under DCON, where its window shows no
+        /// dimming, toggle or voltage settings: the form loads to its end (its title set), with no exception there.</summary>
+        [Fact]
+        public void UI_AO_LC221UnderDconLoadsWithoutTheModbusSettings()
+        {
+            Plugin.Run(() =>
+            {
+                using (Plugin p = new Plugin(2, id: "LC221"))
+                {
+                    Assert.DoesNotContain(p.Messages, m => m.EndsWith("Exception at FormLoad"));
+                    Assert.Equal("LC221 Firmware[A110]", p.Window.Text);
+                }
+            });
+        }
+
         [Fact]
         public void WDT03_ShowsTheWatchdogAndWritesIt()
         {

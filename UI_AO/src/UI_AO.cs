@@ -2519,7 +2519,7 @@ namespace LANNOTRA
 				if (ifHasTT == false)
 					MessageBox.Show(uiCtrl.ID + "has not type " + string.Format("{0:X2}h", gIO.TT), "Error");
 			}
-			// Dimming settings are read for the LC223 under Modbus and for the LC221 from firmware
+			// Dimming settings are read under Modbus for the LC223 and for the LC221 from firmware
 			// A107, the same models for which ConfigID shows them.
 			if (uiCtrl.ID == "LC223")
 			{
@@ -2533,7 +2533,7 @@ namespace LANNOTRA
 				}
 
 			}
-			else if ((uiCtrl.ID == "LC221") && (uiCtrl.Firmware >= 0xA107))
+			else if ((uiCtrl.ID == "LC221") && (uiCtrl.Firmware >= 0xA107) && (gIO.useProtocol >= Var.protocolModbusASCII))
 			{
 				LoadDimmConfig();
 				LoadToggleOffTime();

@@ -2366,7 +2366,7 @@ namespace DCON_Utility
                             string fileTitle = string.Empty;
                             bool found = false;
                             i = 0;
-                            foreach (string tmpTitle in gIO.tempDescList)
+                            foreach (string tmpTitle in gIO.tempTitleList)
                             {
                                 if (ioTitle == tmpTitle)
                                 {

@@ -171,5 +171,14 @@ namespace DCON.Tests
             Assert.True(open, "the dialog closed");
             Assert.Empty(rows);
         }
+
+        /// <summary>The baud rates of the selection table below 1200 give their own codes (their places there), not 115200's 0A.</summary>
+        [Theory]
+        [InlineData(300, 0x01)]
+        [InlineData(600, 0x02)]
+        public void BaudIndex_OfTheLowRatesIsTheirPlaceInTheSelectionTable(int baudrate, byte code)
+        {
+            Assert.Equal(code, Var.GetBaudIndex(baudrate));
+        }
     }
 }

@@ -1175,8 +1175,8 @@ namespace LANNOTRA
         /// <returns></returns>
         public static byte GetBaudIndex(int baudrate)
         {
-            // Any baud rate not listed, including 300 and 600, falls back to code 0x0A, the 115200
-            // code. A caller cannot tell a real 115200 from an unknown rate.
+            // Any baud rate not listed falls back to code 0x0A, the 115200 code. A caller cannot
+            // tell a real 115200 from an unknown rate.
             byte BaudIndex = 0x0A;
 
             // The codes here must match the positions in BaudRateSelection. For example, 9600 sits
@@ -1225,6 +1225,12 @@ namespace LANNOTRA
                     break;
                 case 1200:
                     BaudIndex = 0x03;
+                    break;
+                case 600:
+                    BaudIndex = 0x02;
+                    break;
+                case 300:
+                    BaudIndex = 0x01;
                     break;
             }
 

@@ -884,8 +884,8 @@ namespace LANNOTRA
                     {
                         num3 = io.doDCONCmd(p, ref num, cmd, ref rec, ref responseTime);
                     }
-                    // The reply fields are stored only when the reply starts with '!'. The inner
-                    // check therefore never sets error 12.
+                    // The reply fields are stored only when the reply starts with '!'; any other
+                    // reply is error 12.
                     if ((num3 == 0) && (rec[0] == '!'))
                     {
                         p.responseTime = responseTime;
@@ -894,6 +894,10 @@ namespace LANNOTRA
                         {
                             num3 = 12;
                         }
+                    }
+                    else if (num3 == 0)
+                    {
+                        num3 = 12;
                     }
                     return num3;
                 }
@@ -996,6 +1000,10 @@ namespace LANNOTRA
                         {
                             num3 = 12;
                         }
+                    }
+                    else if (num3 == 0)
+                    {
+                        num3 = 12;
                     }
                     return num3;
                 }
@@ -1148,7 +1156,7 @@ namespace LANNOTRA
                         num3 = io.doDCONCmd(p, ref num, p.cmd, ref rec, ref responseTime);
                     }
                     // As in SetDIConnection, the reply is stored only when the reply starts with
-                    // '!', so error 12 is never set here.
+                    // '!'; any other reply is error 12.
                     if ((num3 == 0) && (rec[0] == '!'))
                     {
                         p.responseTime = responseTime;
@@ -1157,6 +1165,10 @@ namespace LANNOTRA
                         {
                             num3 = 12;
                         }
+                    }
+                    else if (num3 == 0)
+                    {
+                        num3 = 12;
                     }
                     break;
                 }

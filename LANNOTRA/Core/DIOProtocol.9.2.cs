@@ -221,6 +221,10 @@ namespace LANNOTRA
                                 ret = (short)ValueManager.enumError.Error_Receive_Mismatch;
                             }
                         }
+                        else if (ret == (short)ValueManager.enumError.Error_Success)
+                        {
+                            ret = (short)ValueManager.enumError.Error_Receive_Mismatch;
+                        }
                         break;
                     }
 
@@ -1267,6 +1271,10 @@ namespace LANNOTRA
                             {
                                 ret = (short)ValueManager.enumError.Error_Receive_Mismatch;
                             }
+                        }
+                        else if (ret == (short)ValueManager.enumError.Error_Success)
+                        {
+                            ret = (short)ValueManager.enumError.Error_Receive_Mismatch;
                         }
                         break;
                     }

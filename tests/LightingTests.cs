@@ -139,7 +139,7 @@ namespace DCON.Tests
 
         /// <summary>The PIR-234 offline, where the module has no offline command list: the reads of its
         /// power-on delay, PIR output on time and inactive time find no reply and throw no exception; the
-        /// power-on delay read reports a bad reply (12).</summary>
+        /// power-on delay read and the PIR setting writes report a bad reply (12).</summary>
         [Fact]
         public void PIR234_OfflineWithoutAStoredListReadsNoReply()
         {
@@ -154,6 +154,10 @@ namespace DCON.Tests
                     DIOProtocol.GetPIR_ONDelayTime(p.IO, ref cmd, ref v);
                     DIOProtocol.GetPIR_InactiveOutputTime(p.IO, ref cmd, ref v);
                     Assert.Equal(0, v);
+                    Assert.Equal(12, DIOProtocol.SetPIR_ONDelayTime(p.IO, ref cmd, 5));
+                    Assert.Equal(12, DIOProtocol.Set_PIR_Sensitivity(p.IO, ref cmd, 5));
+                    Assert.Equal(12, DIOProtocol.SetPIR_Luminance(p.IO, ref cmd, 5));
+                    Assert.Equal(12, DIOProtocol.SetPIR_InactiveOutputTime(p.IO, ref cmd, 5));
                     Assert.Empty(p.Messages);
                 }
             });

@@ -83,7 +83,7 @@ namespace LANNOTRA
                     #endregion
 
                     #region Update the profile 
-                    if (code == (Int16)0x0 && rec_EEPROM[0] == '!')
+                    if (code == (Int16)0x0 && rec_EEPROM.Length > 0 && rec_EEPROM[0] == '!')
                     {
                         p.responseTime = response_time;
                         p.rec = rec_EEPROM;
@@ -237,7 +237,7 @@ namespace LANNOTRA
                     }
                     #endregion
 
-                    if (code == (Int16)0x0 && rec_EEPROM[0] == '!')
+                    if (code == (Int16)0x0 && rec_EEPROM.Length > 0 && rec_EEPROM[0] == '!')
                     {
                         p.responseTime = response_time;
                         p.rec = rec_EEPROM;
@@ -343,7 +343,7 @@ namespace LANNOTRA
                     #endregion
 
                     #region Update the profile
-                    if (code == (Int16)0x0 && rec_EEPROM[0] == '!')
+                    if (code == (Int16)0x0 && rec_EEPROM.Length > 0 && rec_EEPROM[0] == '!')
                     {
                         p.responseTime = response_time;
                         p.rec = rec_EEPROM;
@@ -476,7 +476,7 @@ namespace LANNOTRA
                     }
                     #endregion
 
-                    if (code == (Int16)0x0 && rec_EEPROM[0] == '!')
+                    if (code == (Int16)0x0 && rec_EEPROM.Length > 0 && rec_EEPROM[0] == '!')
                     {
                         p.responseTime = response_time;
                         p.rec = rec_EEPROM;
@@ -581,7 +581,7 @@ namespace LANNOTRA
                     #endregion
 
                     #region Update the profile
-                    if (code == (Int16)0x0 && rec_EEPROM[0] == '!')
+                    if (code == (Int16)0x0 && rec_EEPROM.Length > 0 && rec_EEPROM[0] == '!')
                     {
                         p.responseTime = response_time;
                         p.rec = rec_EEPROM;
@@ -715,7 +715,7 @@ namespace LANNOTRA
                     }
                     #endregion
 
-                    if (code == (Int16)0x0 && rec_EEPROM[0] == '!')
+                    if (code == (Int16)0x0 && rec_EEPROM.Length > 0 && rec_EEPROM[0] == '!')
                     {
                         p.responseTime = response_time;
                         p.rec = rec_EEPROM;
@@ -820,7 +820,7 @@ namespace LANNOTRA
                     #endregion
 
                     #region Update the profile
-                    if (code == (Int16)0x0 && rec_EEPROM[0] == '!')
+                    if (code == (Int16)0x0 && rec_EEPROM.Length > 0 && rec_EEPROM[0] == '!')
                     {
                         p.responseTime = response_time;
                         p.rec = rec_EEPROM;
@@ -950,7 +950,7 @@ namespace LANNOTRA
                     }
                     #endregion
 
-                    if (code == (Int16)0x0 && rec_EEPROM_63K[0] == '!')
+                    if (code == (Int16)0x0 && rec_EEPROM_63K.Length > 0 && rec_EEPROM_63K[0] == '!')
                     {
                         p.responseTime = response_time;
                         p.rec = rec_EEPROM_63K;
@@ -1064,7 +1064,7 @@ namespace LANNOTRA
                     #endregion
 
                     #region Update the profile
-                    if (code == (Int16)0x0 && rec_EEPROM_63K[0] == '!')
+                    if (code == (Int16)0x0 && rec_EEPROM_63K.Length > 0 && rec_EEPROM_63K[0] == '!')
                     {
                         p.responseTime = response_time;
                         p.rec = rec_EEPROM_63K;
@@ -1343,7 +1343,7 @@ namespace LANNOTRA
                     }
                     #endregion
 
-                    if (code == (Int16)0x0 && rec_EEPROM[0] == '!')
+                    if (code == (Int16)0x0 && rec_EEPROM.Length > 0 && rec_EEPROM[0] == '!')
                     {
                         p.responseTime = response_time;
                         p.rec = rec_EEPROM;
@@ -1445,7 +1445,7 @@ namespace LANNOTRA
                     #endregion
 
                     #region Update the profile
-                    if (code == (Int16)0x0 && rec_EEPROM[0] == '!')
+                    if (code == (Int16)0x0 && rec_EEPROM.Length > 0 && rec_EEPROM[0] == '!')
                     {
                         p.responseTime = response_time;
                         p.rec = rec_EEPROM;

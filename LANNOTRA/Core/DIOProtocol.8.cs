@@ -247,7 +247,7 @@ namespace LANNOTRA
                         iRetVal = io.doDCONCmd(p, ref ResponseTime, cmd, ref res, ref timeOut);
                     }
                     // Same success rule as the reads: return code 0 and a leading '!'.
-                    if ((iRetVal == 0) && (res[0] == '!'))
+                    if ((iRetVal == 0) && (res.Length > 0) && (res[0] == '!'))
                     {
                         p.responseTime = timeOut;
                         p.rec = res;
@@ -499,7 +499,7 @@ namespace LANNOTRA
                     {
                         iRetVal = io.doDCONCmd(p, ref ResponseTime, cmd, ref res, ref timeOut);
                     }
-                    if ((iRetVal == 0) && (res[0] == '!'))
+                    if ((iRetVal == 0) && (res.Length > 0) && (res[0] == '!'))
                     {
                         p.responseTime = timeOut;
                         p.rec = res;
@@ -742,7 +742,7 @@ namespace LANNOTRA
                     {
                         iRetVal = io.doDCONCmd(p, ref ResponseTime, cmd, ref res, ref timeOut);
                     }
-                    if ((iRetVal == 0) && (res[0] == '!'))
+                    if ((iRetVal == 0) && (res.Length > 0) && (res[0] == '!'))
                     {
                         p.responseTime = timeOut;
                         p.rec = res;
@@ -984,7 +984,7 @@ namespace LANNOTRA
                     {
                         iRetVal = io.doDCONCmd(p, ref ResponseTime, cmd, ref res, ref timeOut);
                     }
-                    if ((iRetVal == 0) && (res[0] == '!'))
+                    if ((iRetVal == 0) && (res.Length > 0) && (res[0] == '!'))
                     {
                         p.responseTime = timeOut;
                         p.rec = res;
@@ -1332,7 +1332,7 @@ namespace LANNOTRA
                     {
                         iRetVal = io.doDCONCmd(p, ref ResponseTime, cmd, ref res, ref timeOut);
                     }
-                    if ((iRetVal == 0) && (res[0] == '!'))
+                    if ((iRetVal == 0) && (res.Length > 0) && (res[0] == '!'))
                     {
                         p.responseTime = timeOut;
                         p.rec = res;

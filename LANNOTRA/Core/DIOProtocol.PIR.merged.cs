@@ -477,7 +477,7 @@ namespace LANNOTRA
                     }
                     #endregion
 
-                    if (code == (Int16)0x0 && rec_EEPROM[0] == '!')
+                    if (code == (Int16)0x0 && rec_EEPROM.Length > 0 && rec_EEPROM[0] == '!')
                     {
                         p.responseTime = response_time;
                         p.rec = rec_EEPROM;
@@ -711,7 +711,7 @@ namespace LANNOTRA
                     }
                     #endregion
 
-                    if (code == (Int16)0x0 && rec_EEPROM[0] == '!')
+                    if (code == (Int16)0x0 && rec_EEPROM.Length > 0 && rec_EEPROM[0] == '!')
                     {
                         p.responseTime = response_time;
                         p.rec = rec_EEPROM;
@@ -946,7 +946,7 @@ namespace LANNOTRA
                     }
                     #endregion
 
-                    if (code == (Int16)0x0 && rec_EEPROM[0] == '!')
+                    if (code == (Int16)0x0 && rec_EEPROM.Length > 0 && rec_EEPROM[0] == '!')
                     {
                         p.responseTime = response_time;
                         p.rec = rec_EEPROM;
@@ -1277,7 +1277,7 @@ namespace LANNOTRA
                     }
                     #endregion
 
-                    if (code == (Int16)0x0 && rec_EEPROM[0] == '!')
+                    if (code == (Int16)0x0 && rec_EEPROM.Length > 0 && rec_EEPROM[0] == '!')
                     {
                         p.responseTime = response_time;
                         p.rec = rec_EEPROM;

@@ -348,7 +348,7 @@ namespace LANNOTRA
                         code = io.doDCONCmd(p, ref code_debug, cmd_EEPROM_63K, ref rec_EEPROM_63K, ref response_time);
                     }
 
-                    if (code == (Int16)0x0 && rec_EEPROM_63K[0] == '!')
+                    if (code == (Int16)0x0 && rec_EEPROM_63K.Length > 0 && rec_EEPROM_63K[0] == '!')
                     {
                         p.responseTime = response_time;
                         p.rec = rec_EEPROM_63K;

@@ -133,6 +133,41 @@ namespace DCON.Tests
             Assert.True(!getConfig || (fileLines > 1 && moduleLines > 1), "settings listed: file " + fileLines + ", module " + moduleLines);
         }
 
+        /// <summary>A map whose Modbus 7017 (address 112, which nothing answers) has two stored settings: the offline module's
+        /// listing shows each title with its own description.</summary>
+        [Fact]
+        public void OfflineModbusModuleOfAMap_ListsEachSettingWithItsDescription()
+        {
+            List<string> listed = new List<string>();
+            Plugin.Run(() =>
+            {
+                string dir = FileUtil.GetAppPath() + @"search\project\offrtu\";
+                FileUtil.MKDir(dir + @"config\");
+                string section = "[7_7017_MRTU_70_115200_0_N81]";
+                File.WriteAllLines(dir + "offrtu.txt", new[] { "[COMMENT]", "Description=offline", "[END]", "",
+                    "COM7;7017:[0,0,8,0,0,0];112[70h];115200;Disabled;N,8,1;Remote I/O;[Modbus RTU];A2.30;1" });
+                File.WriteAllLines(dir + @"config\offrtu.dat", new[] { section, "SET_TYPE = 01060100000B", "SET_FILTER = 010602250001", "END" });
+                File.WriteAllLines(dir + @"config\offrtu.cfg", new[] { section, "SET_TYPE = +/-10 V", "SET_FILTER = 50 Hz", "END" });
+                // Opened from the main window, which takes the modules the map lists (EventCenter.FindIO).
+                using (frmMain main = new frmMain())
+                using (frmCmpSearchMap cmp = new frmCmpSearchMap((dir + "offrtu.txt").Replace('\\', '/'), ""))
+                {
+                    cmp.Show();
+                    TreeView tree = Field<TreeView>(cmp, "treeV");
+                    int nodes = 0;
+                    for (DateTime end = DateTime.Now.AddSeconds(90); DateTime.Now < end && nodes < 1; System.Threading.Thread.Sleep(20))
+                    {
+                        Application.DoEvents();
+                        nodes = 0;
+                        foreach (TreeNode root in tree.Nodes) nodes += root.Nodes.Count;
+                    }
+                    foreach (object line in Field<ListBox>(cmp, "rhFile").Items) listed.Add(line.ToString());
+                    cmp.Close();
+                }
+            });
+            Assert.Equal(new[] { "VERSION = A2.30", "SET_TYPE = +/-10 V", "SET_FILTER = 50 Hz" }, listed);
+        }
+
         /// <summary>A module listed from an opened map (operateMode 1) opens again after its window's Exit, as one from a search
         /// (the main window's timer marks a closed module doModel; read so, the module's replies went to no ConfigEvent handler).</summary>
         [Fact]

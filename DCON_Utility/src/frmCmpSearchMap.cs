@@ -2286,6 +2286,7 @@ namespace DCON_Utility
                             {
                                 AppendText(rhFile, mTitle, Color.White, Color.Black);
                             }
+                            cc += 1;
                         }
                     }
                 }

@@ -615,12 +615,12 @@ namespace DCON_Utility
             // either way.
             if (CanRefreshIO(selectedIO) && Utility.CheckNeedLoadConfiguration(selectedIO) && selectedIO.module.moduleDLL != null)
             {
-                string DLLModuleFile = Platform.GetAppPath() + "\\system\\ioLib\\" + selectedIO.module.moduleDLL + ".dll";
-
                 if (selectedIO.module.moduleDLL == string.Empty)
                 {
                     Document.LoadModuleINI(selectedIO.module.ID, ref selectedIO);
                 }
+
+                string DLLModuleFile = Platform.GetAppPath() + "\\system\\ioLib\\" + selectedIO.module.moduleDLL + ".dll";
 
                 Assembly lib = Assembly.LoadFrom(DLLModuleFile);
                 IPlugin plugin = (IPlugin)lib.CreateInstance(selectedIO.module.moduleNameSpace + "." + selectedIO.module.moduleClass);

@@ -454,6 +454,24 @@ namespace DCON.Tests
             });
         }
 
+        /// <summary>A CL-212 on Modbus TCP (the CL-204 at 0x4D stands in), whose table has no latch clear: clearing the high latches
+        /// of every channel (channel -1) writes the high latch coil of each of its 7 channels (130h + channel), not coil 12Fh.</summary>
+        [Fact]
+        public void CL212_OverModbusClearsTheHighLatchOfEveryChannel()
+        {
+            Plugin.Run(() =>
+            {
+                using (Plugin p = new Plugin("CL212", 0x4D, 10007))
+                {
+                    CmdDebug cmd = new CmdDebug("");
+                    Assert.Equal(0, AIProtocol.ClearAI_AlarmLatch(p.IO, ref cmd, 1, -1));
+                    byte[] coils = new byte[1];
+                    Assert.Equal(0, ModFun.modReadCoils(p.IO, ref cmd, 1, 0x12F, 8, 1, coils));
+                    Assert.Equal(0xFE, coils[0]);
+                }
+            });
+        }
+
         [Fact]
         public void CL229_ShowsTheReadingsAndWritesAnAlarmLimit()
         {

@@ -377,10 +377,15 @@ namespace LANNOTRA
                     ushort mbTable = 5;
                     ushort modAddr = 0;
                     string res = string.Empty;
+                    bool allChannels = false;
 
                     if (!ModbusTable.GetModbus(io, p, ref mbTable, ref modAddr))
                     {
                         Document.TLog(io.module.ID, p.cmdName + " not supported"); ;
+                        // Every channel (-1) starts at channel 0's coil; the other channels'
+                        // coils are written after it below.
+                        allChannels = chIndex == -1;
+                        if (allChannels) chIndex = 0;
 
                         // These fallback addresses only apply when the Modbus map has no entry; a
                         // mapped address is used as is.
@@ -430,8 +435,11 @@ namespace LANNOTRA
 
                     }
                     // A clear is a single coil written true; mbTable is not passed, so only
-                    // modAddr picks the target.
+                    // modAddr picks the target. For every channel on a module with a coil per
+                    // channel, the coils of the other AI channels follow.
                     cmdRet = ModFun.modWriteSingleCoil(io, ref p, modAddr, true);
+                    for (short ch = 1; allChannels && modAddr != 0x0107 && ch < io.module.aiCh && cmdRet == 0; ch++)
+                        cmdRet = ModFun.modWriteSingleCoil(io, ref p, (ushort)(modAddr + ch), true);
                     break;
                 #endregion
                 default:

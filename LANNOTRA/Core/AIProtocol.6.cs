@@ -307,9 +307,15 @@ namespace LANNOTRA
                     // Address is not used by the coil write below; only rw_address is used.
                     ushort Address = 5;
                     ushort rw_address = 0x0000;
+                    bool allChannels = false;
                     if (ModbusTable.GetModbus(io, ref p, ref Address, ref rw_address) == false)
                     {
                         Document.TLog(io.module.ID, p.cmdName + " not supported");
+                        // Every channel (-1) starts at channel 0's coil; the other channels'
+                        // coils are written after it below.
+                        allChannels = chIndex == -1;
+                        if (allChannels)
+                            chIndex = 0;
                         // When the Modbus table has no entry, per-module fallback coils are used,
                         // offset by the channel. For example, the high latch of channel 2 on the
                         // 7026 is coil 386.
@@ -364,8 +370,11 @@ namespace LANNOTRA
                             rw_address = 0x0107;
                         }
                     }
-                    // The latch is cleared by writing true to the chosen coil.
+                    // The latch is cleared by writing true to the chosen coil. For every channel
+                    // on a module with a coil per channel, the coils of the other AI channels follow.
                     ret = ModFun.modWriteSingleCoil(io, ref p, rw_address, true);
+                    for (short ch = 1; allChannels && rw_address != 0x0107 && ch < io.module.aiCh && ret == 0; ch++)
+                        ret = ModFun.modWriteSingleCoil(io, ref p, (ushort)(rw_address + ch), true);
                     break;
                 default:
                     ret = 13;

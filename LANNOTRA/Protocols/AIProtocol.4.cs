@@ -359,12 +359,18 @@ namespace LANNOTRA {
                     ushort modAddrR = 5;
                     ushort regAddr = 0;
                     string Coil_8K = String.Empty;
+                    bool allChannels = false;
 
                     // The fallback coil address is the base for low or high plus the channel. For
                     // example, on module 7026 a high-latch clear on channel 2 is 0x182. Unlisted
                     // modules use coil 0x107 whatever the channel or hilo.
                     if (!ModbusTool.GetModbusCmd(io, ref p, chIndex, 1, ref modAddrR, ref regAddr)) {
                         Document.TLog(io.module.ID, p.cmdName + " not supported");
+                        // Every channel (-1) starts at channel 0's coil; the other channels'
+                        // coils are written after it below.
+                        allChannels = chIndex == -1;
+                        if (allChannels)
+                            chIndex = 0;
                         // User cmd not define, 8K hard cording cmd address
                         if (io.module.ID == "7026") {
                             if (hilo == 0)
@@ -399,8 +405,11 @@ namespace LANNOTRA {
                     }
 
                     // Writing the coil as true triggers the clear. The write happens whether the
-                    // address came from GetModbusCmd or from the fallback.
+                    // address came from GetModbusCmd or from the fallback. For every channel on a
+                    // module with a coil per channel, the coils of the other AI channels follow.
                     retCode = ModFun.modWriteSingleCoil(io, ref p, regAddr, true);
+                    for (short ch = 1; allChannels && regAddr != 0x107 && ch < io.module.aiCh && retCode == 0; ch++)
+                        retCode = ModFun.modWriteSingleCoil(io, ref p, (ushort)(regAddr + ch), true);
                     break;
 
                 default:

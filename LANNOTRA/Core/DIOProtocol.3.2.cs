@@ -469,8 +469,8 @@ namespace LANNOTRA
             {
                 p.cmdName = "WDT_TIMER_ENABLE";
 
-                // Only server modules get a command. For others strCMD stays empty, and the
-                // Substring(3) below would throw if the offline list were used.
+                // Only server modules get a command. For others strCMD stays empty and is not
+                // stored in the offline list.
                 if (io.module.moduleType == (int)CONST_Term_Module.mtSERVER_MODULE)
                 {
                     // The timer field width depends on the module: four hex digits for WDT03,
@@ -489,7 +489,7 @@ namespace LANNOTRA
                 // The setting is also stored in the offline command list under
                 // SET_WDT_STATUS_TIMER. The key is the first command character as two hex digits,
                 // and the value is the text after "~AA".
-                if (io.hasOfflineCmdList  && !io.module.remote8K)
+                if (io.hasOfflineCmdList && strCMD.Length > 3 && !io.module.remote8K)
                 {
                     int index = -1;
                     string strValue = strCMD.Substring(3);

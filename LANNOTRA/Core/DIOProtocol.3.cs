@@ -584,7 +584,7 @@ namespace LANNOTRA
                 }
                 p.cmd = cmdStr1;
 
-                if (io.hasOfflineCmdList && !io.module.remote8K)
+                if (io.hasOfflineCmdList && cmdStr1.Length > 3 && !io.module.remote8K)
                 {
                     k = -1;
                     // The offline list keeps the first character as its hex code ("7E" for '~')

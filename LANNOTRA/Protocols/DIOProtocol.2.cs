@@ -488,7 +488,7 @@ namespace LANNOTRA
                 // The command is stored in the offline command list under SET_WDT_STATUS_TIMER
                 // before it is sent. When the module is online, the result code from that step is
                 // overwritten by the send result.
-                if (io.hasOfflineCmdList && !io.module.remote8K)
+                if (io.hasOfflineCmdList && cmd.Length > 3 && !io.module.remote8K)
                 {
                     int offlineNdx = -1;
                     string tmp = cmd.Substring(3);
@@ -507,8 +507,8 @@ namespace LANNOTRA
                     p.responseTime = time;
                     p.rec = rec;
                     // If the module is offline and no offline list exists, rec is still empty at
-                    // this point.
-                    if (!(rec[0] == (byte)CharCode.Exclamation))
+                    // this point, which is an invalid data string too.
+                    if (rec.Length == 0 || !(rec[0] == (byte)CharCode.Exclamation))
                     {
                         rln = (short)Err.InvalidDataStr;
                     }

@@ -665,7 +665,7 @@ namespace LANNOTRA
                 {
                     p.responseTime = time;
                     p.rec = rec;
-                    if (rec[0] == (byte)CharCode.Exclamation)
+                    if (rec.Length > 0 && rec[0] == (byte)CharCode.Exclamation)
                     {
                         // The single decimal character at index 3 is the enable flag. It also
                         // indexes Var.checksumStr below, so it is expected to be 0 or 1.
@@ -1169,7 +1169,7 @@ namespace LANNOTRA
             {
                 p.responseTime = time;
                 p.rec = rec;
-                if (!(rec[0] == (byte)CharCode.Exclamation))
+                if (rec.Length == 0 || !(rec[0] == (byte)CharCode.Exclamation))
                 {
                     rln = (short)Err.InvalidDataStr;
                 }

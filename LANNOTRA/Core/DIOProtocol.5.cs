@@ -192,7 +192,7 @@ namespace LANNOTRA
                         cmd = string.Format("${0:X2}C{1:X2}W{2}", io.netAddress, chIndex, Utility.Float2Str(period, 3, 2));
                     }
                     p.cmd = cmd;
-                    if (io.hasOfflineCmdList && !io.module.remote8K)
+                    if (io.hasOfflineCmdList && cmd.Length > 3 && !io.module.remote8K)
                     {
                         int offlineCmdIndex = -1;
                         string offlineCmd = string.Empty;
@@ -222,9 +222,9 @@ namespace LANNOTRA
                         p.responseTime = responseTime;
                         p.rec = rec;
 
-                        // A reply counts as success only if it starts with '!'. Anything else
-                        // returns 12.
-                        if (rec[0] != '!')
+                        // A reply counts as success only if it starts with '!'. Anything else,
+                        // an empty reply too, returns 12.
+                        if (rec.Length == 0 || rec[0] != '!')
                         {
                             ret = 12;
                         }

@@ -234,7 +234,7 @@ namespace LANNOTRA {
                         String res = string.Empty;
 
                         // Only modules with no type get a command string. For other types cmdStr
-                        // stays empty, and cmdStr[0] at line 221 would throw.
+                        // stays empty and is not stored in the offline list.
                         if (io.module.moduleType == (short)TypeIO.None) {
                             cmdStr = string.Format("${0:X2}C{1:X2}W{2}",
                                 io.netAddress, chIndex, Utility.Float2Str(period, 3, 2));
@@ -242,7 +242,7 @@ namespace LANNOTRA {
 
                         p.cmd = cmdStr;
 
-                        if (io.hasOfflineCmdList && !io.module.remote8K) {
+                        if (io.hasOfflineCmdList && cmdStr.Length > 3 && !io.module.remote8K) {
 
                             int idx = -1;
                             String value = string.Empty;
@@ -279,7 +279,7 @@ namespace LANNOTRA {
                             p.responseTime = responseTime;
                             p.rec = res;
 
-                            if (res[0] == '!') {
+                            if (res.Length > 0 && res[0] == '!') {
                                 status = 0;
 
                             } else

@@ -36,8 +36,8 @@ namespace LANNOTRA
                     p.responseTime = responseTime;
                     p.rec = rec;
                     // A reply starting with anything other than '!' counts as a module rejection,
-                    // even when the transport call reported S_OK.
-                    if (rec[0] == '!')
+                    // even when the transport call reported S_OK, and so does an empty one (offline).
+                    if (rec.Length > 0 && rec[0] == '!')
                     {
                         // The reply starts with '!' and two address characters, so the count is
                         // the four hex digits from index 3. For example, "!0100FF" gives 255.

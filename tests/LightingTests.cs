@@ -180,6 +180,28 @@ namespace DCON.Tests
             });
         }
 
+        /// <summary>The PIR-231's inputs are read with @28DI, whose reply is "!28", the alarm status, the
+        /// relay byte and the input byte: the read succeeds and takes the input (off), not the relay (on).</summary>
+        [Fact]
+        public void PIR231_ReadsTheInputFromTheDIReply()
+        {
+            Plugin.Run(() =>
+            {
+                using (Plugin p = new Plugin(0x28))
+                {
+                    CmdDebug cmd = new CmdDebug("");
+                    Assert.Equal(0, AIProtocol.SetAI_DOOutput(p.IO, ref cmd, -1, 1));
+                    uint di = 5;
+                    byte[] bits = { 1 };
+                    Assert.Equal(0, DIOProtocol.ReadDI(p.IO, ref cmd, ref di, bits));
+                    Assert.Equal("@28DI", cmd.cmd);
+                    Assert.Equal(0u, di);
+                    Assert.Equal(0, bits[0]);
+                    AIProtocol.SetAI_DOOutput(p.IO, ref cmd, -1, 0);
+                }
+            });
+        }
+
         [Fact]
         public void iSN301_ShowsTheDistanceAndWritesThePeriod()
         {

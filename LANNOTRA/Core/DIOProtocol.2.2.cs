@@ -671,10 +671,11 @@ namespace LANNOTRA
                             else
                             {
                                 // The general "@AA" reply starts with ">" and has no address in
-                                // it, so the data begins at offset 1.
-                                if (res[0] == '>')
+                                // it, so the data begins at offset 1. The "@AADI" reply starts
+                                // with "!", the address and the alarm status digit: offset 4.
+                                if (res[0] == (str0.EndsWith("DI") ? '!' : '>'))
                                 {
-                                    diValue = Convert.ToUInt32(res.Substring(1 + nDo * 2, nDi * 2), 16);
+                                    diValue = Convert.ToUInt32(res.Substring((res[0] == '!' ? 4 : 1) + nDo * 2, nDi * 2), 16);
                                     rc = 0;
                                 }
                                 else

@@ -3451,12 +3451,13 @@ namespace LANNOTRA
                                 }
                                 else
                                 {
-                                    if (rec[0] == '>')
+                                    if (rec[0] == (cmd.EndsWith("DI") ? '!' : '>'))
                                     {
                                         // A '>' reply has no address, and DI hex follows the DO
                                         // hex. bytes comes from the DO channel count for this
-                                        // reason.
-                                        diValue = Convert.ToUInt32(rec.Substring(1 + (bytes * 2), byteDI * 2), 16);
+                                        // reason. A '!' reply to "@AADI" puts the address and the
+                                        // alarm status digit first, so its DO hex starts at 4.
+                                        diValue = Convert.ToUInt32(rec.Substring((rec[0] == '!' ? 4 : 1) + (bytes * 2), byteDI * 2), 16);
                                         result = 0;
 
                                     }

@@ -536,8 +536,10 @@ namespace LANNOTRA
 									return (short)IOError.ERR_Locate;									
 							}
 							else{
-								if(retStr[0]=='>'){
-									diValue = Convert.ToUInt32(retStr.Substring(1+nByte*2,nByte2*2),16);
+								// "@AADI" is answered by "!", the address and the alarm status
+								// digit, "@AA" by ">" alone.
+								if(retStr[0]==(str.EndsWith("DI") ? '!' : '>')){
+									diValue = Convert.ToUInt32(retStr.Substring((retStr[0]=='!' ? 4 : 1)+nByte*2,nByte2*2),16);
 									ret = (int)IOError.NoError;
 								}
 								else

@@ -409,7 +409,7 @@ namespace LANNOTRA
                     {
                         Document.TLog(io.module.ID, p.cmdName + " not supported");
                         start_mem_id = 0x003;
-                        address = 0x203;
+                        address = 0x205;
                     }
                     #endregion
 

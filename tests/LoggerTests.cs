@@ -650,5 +650,24 @@ namespace DCON.Tests
                 }
             });
         }
+
+        /// <summary>Closed while a poll runs, frmCL229 (CL-229) no longer hears the protocol event once the poll has ended.</summary>
+        [Fact]
+        public void CL229_ClosedDuringAPollDropsItsHandlersWhenThePollEnds()
+        {
+            Plugin.Run(() =>
+            {
+                using (Plugin p = new Plugin(0x2E))
+                {
+                    p.IO.updateFinished = false;
+                    p.Window.Close();
+                    p.Pump(300);
+                    p.IO.updateFinished = true;
+                    p.Pump(500);
+                    System.Delegate handlers = (System.Delegate)typeof(EventCenter).GetField("ProtocolChangedEvent", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
+                    Assert.DoesNotContain(handlers == null ? new System.Delegate[0] : handlers.GetInvocationList(), d => d.Target == p.Window);
+                }
+            });
+        }
     }
 }

@@ -57,6 +57,30 @@ namespace DCON.Tests
             });
         }
 
+        /// <summary>Opened modal (as the main window opens a module again once it has shut its window down) and closed, the LC-131 window (frm_LC) stops polling: the module's first update stays undone.</summary>
+        [Fact]
+        public void LC131_ModalWindowStopsPollingWhenClosed()
+        {
+            Plugin.Run(() =>
+            {
+                CIO io;
+                using (Plugin p = new Plugin(0x27)) io = p.IO;
+                io.doModel = true;
+                Timer closer = new Timer();
+                closer.Interval = 1000;
+                closer.Tick += (s, e) =>
+                {
+                    foreach (Form f in Application.OpenForms)
+                        if (f.GetType().Name == "frm_LC") { closer.Stop(); f.Close(); break; }
+                };
+                closer.Start();
+                Assert.True(Utility.LoadIO(Platform.GetAppPath() + @"\system\ioLib\" + io.module.moduleDLL + ".dll", io, false));
+                for (System.DateTime end = System.DateTime.Now.AddSeconds(3); System.DateTime.Now < end; System.Threading.Thread.Sleep(20)) Application.DoEvents();
+                Assert.False(io.hasFinishFirstUpdate);
+                Utility.objList.Clear();
+            });
+        }
+
         [Fact]
         public void PIR231_ShowsTheTemperatureAndWritesTheOnDelay()
         {

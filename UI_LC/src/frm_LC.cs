@@ -2153,6 +2153,7 @@ namespace LANNOTRA
         {
             // Clearing runFlag first means any RunMonitor call from here on skips its work.
             runFlag = false;
+            tmrRefresh.Enabled = false;
             gIO.hasFinishFirstUpdate = false;
             // On other platforms there is one check after 200 ms. If the pass is still running
             // then, timer1 does the teardown once it ends. e.Cancel is never set, so the form

@@ -1,3 +1,4 @@
+using System.Net.Sockets;
 using System.Windows.Forms;
 using LANNOTRA;
 using Xunit;
@@ -32,6 +33,23 @@ namespace DCON.Tests
                     Assert.Equal(new[] { "BLE_PASSWORD: Error Code=4 (" + Var.ErrorCodeStr[4] + ")" }, p.Messages);
                 }
             });
+        }
+
+        /// <summary>A module object built on a given TCP stream (no client of its own), with quit set as a closing
+        /// window sets it: a Modbus TCP command closes the connection and reports the cancel (16).</summary>
+        [Fact]
+        public void ModbusTcp_QuitOnAGivenStreamClosesItAndCancels()
+        {
+            using (TcpClient client = new TcpClient("127.0.0.1", 10007))
+            {
+                NetworkStream stream = client.GetStream();
+                CIO io = new CIO("127.0.0.1", 10007, stream) { useProtocol = 2, netAddress = 0x4C, quit = true };
+                byte[] cmd = { 0x4C, 0x04, 0x00, 0x00, 0x00, 0x01 };
+                byte[] rec = new byte[1024];
+                short count = 0, time = 0;
+                Assert.Equal((short)Var.ErrorCode.OperationCancel, io.doModbusCmd(new CmdDebug("AI"), 6, cmd, ref count, rec, ref time));
+                Assert.False(stream.CanWrite);
+            }
         }
     }
 }

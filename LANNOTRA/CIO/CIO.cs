@@ -1996,8 +1996,9 @@ namespace LANNOTRA
             if (useInterface == 1) //Ethernet
             {
                 // The client is closed before its stream. Both must be reopened with OpenTCP
-                // before further use.
-                this.tcpClient.Close();
+                // before further use. An object built on a given stream has no client.
+                if (this.tcpClient != null)
+                    this.tcpClient.Close();
                 netStream.Close();
             }
         }

@@ -228,5 +228,41 @@ namespace DCON.Tests
                 }
             });
         }
+
+        /// <summary>
+        /// The 87026P at 0x35 with safe value 02 (DO 1): a power-on/safe read that gets no answer (the module at an
+        /// address where none answers) keeps the values last read, so Set [Power On Value] on the DO page writes the
+        /// power-on value and leaves the safe value 02 as it was.
+        /// </summary>
+        [Fact]
+        public void UI_AO_87026P_SetPowerOnAfterAFailedReadKeepsTheSafeValue()
+        {
+            Plugin.Run(() =>
+            {
+                CmdDebug cmd = new CmdDebug("");
+                using (Plugin p = new Plugin(0x35))
+                    Assert.Equal(0, AIProtocol.SetPower_Safe_AI(p.IO, ref cmd, 0, 2));
+                using (Plugin p = new Plugin(0x35))
+                {
+                    try
+                    {
+                        MultiDOAlarmCtrl alarmDO = p.Get<MultiDOAlarmCtrl>("alarmDO");
+                        p.IO.netAddress = 0x3F;
+                        alarmDO.ReadPowerON();
+                        p.IO.netAddress = 0x35;
+                        p.Update(1);
+                        p.Click(p.Get<Button>("btnSetPowerOn", alarmDO));
+                        ushort po = 9, sa = 9;
+                        Assert.Equal(0, AIProtocol.GetPower_Safe_AI(p.IO, ref cmd, ref po, ref sa));
+                        Assert.Equal(new[] { 0, 2 }, new[] { (int)po, (int)sa });
+                    }
+                    finally
+                    {
+                        p.IO.netAddress = 0x35;
+                        AIProtocol.SetPower_Safe_AI(p.IO, ref cmd, 0, 0);
+                    }
+                }
+            });
+        }
     }
 }

@@ -194,13 +194,16 @@ namespace LANNOTRA
             CmdDebug eachCmd = new CmdDebug("GetPower_Safe_AI");
 
             ret = AIProtocol.GetPower_Safe_AI(gIO, ref eachCmd, ref po, ref sa);
-            // The values are cached and unpacked even when ret reports a failure. Callers ignore
-            // ret, so the view then reflects whatever po and sa hold.
-            this.powerONValue = po;
-            this.safeValue = sa;
+            // The values are cached and unpacked only when the read succeeds. Callers ignore ret,
+            // so after a failed read the view and the Set buttons keep the last values read.
+            if (ret == (short)Var.ErrorCode.Success)
+            {
+                this.powerONValue = po;
+                this.safeValue = sa;
 
-            Protocol.toBinary(po, gIO.module.doCh, powerOnBit);
-            Protocol.toBinary(sa, gIO.module.doCh, safeBit);
+                Protocol.toBinary(po, gIO.module.doCh, powerOnBit);
+                Protocol.toBinary(sa, gIO.module.doCh, safeBit);
+            }
 
             return ret;
         }

@@ -307,6 +307,12 @@ namespace DeviceSim
             }
             string w = m.DoCh > 8 ? "X4" : "X2";
             if (b == "4" && m.Name == "87026P") return ok + m.PowerOnValue.ToString(w) + m.SafeValue.ToString(w);   // its DO power-on and safe values in one reply
+            if (b.Length == 5 && b[0] == '5' && m.Name == "87026P" && IsHex(b.Substring(1)))                    // and both set in one request
+            {
+                m.PowerOnValue = Convert.ToUInt32(b.Substring(1, 2), 16);
+                m.SafeValue = Convert.ToUInt32(b.Substring(3, 2), 16);
+                return ok;
+            }
             if (b == "4" || b == "4S") return ok + m.SafeValue.ToString(w);
             if (b == "4P") return ok + m.PowerOnValue.ToString(w);
             if (b == "5" || b == "5S") { m.SafeValue = m.DoVal; return ok; }

@@ -264,5 +264,37 @@ namespace DCON.Tests
                 }
             });
         }
+
+        /// <summary>
+        /// The 87026P at 0x35: AI 1's high alarm set from Momentary to Latch on the AI alarm page is shown under DO 0
+        /// as the one node "AI_1_High_Alarm(Latch)", beside the low alarm, with no stale Momentary node.
+        /// </summary>
+        [Fact]
+        public void UI_AO_87026P_AlarmModeChangeRelabelsItsNode()
+        {
+            Plugin.Run(() =>
+            {
+                using (Plugin p = new Plugin(0x35))
+                {
+                    MultiAIAlarmCtrl aiAlarm = p.Get<MultiAIAlarmCtrl>("aiAlarm");
+                    try
+                    {
+                        p.Update(1);
+                        p.Get<ComboBox>("cboHiAlarm1", aiAlarm).SelectedIndex = 2;
+                        p.Click(p.Get<Button>("btnConfigAlarm", aiAlarm));
+                        p.Update(1);
+                        TreeNodeCollection alarms = p.Get<TreeView>("doAlarmView", p.Get<MultiDOAlarmCtrl>("alarmDO")).Nodes[0].Nodes[0].Nodes;
+                        string shown = "";
+                        foreach (TreeNode n in alarms) shown += n.Text + " ";
+                        Assert.Equal("AI_1_High_Alarm(Latch) AI_1_Low_Alarm(Momentary) ", shown);
+                    }
+                    finally
+                    {
+                        p.Get<ComboBox>("cboHiAlarm1", aiAlarm).SelectedIndex = 1;
+                        p.Click(p.Get<Button>("btnConfigAlarm", aiAlarm));
+                    }
+                }
+            });
+        }
     }
 }

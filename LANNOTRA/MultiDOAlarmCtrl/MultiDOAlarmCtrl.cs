@@ -348,16 +348,18 @@ namespace LANNOTRA
                             {
                                 modeText = "Latch";
                             }
-                            // Adding uses an exact text match including the mode suffix. Removing
-                            // uses a prefix match, so the node is found whatever its suffix is.
+                            // Adding and removing both find the node by its prefix, whatever its
+                            // mode suffix is; a node found with another mode is relabelled.
                             if (doAlarmMap[i].hiAlarmAICh[j] == 1)
                             {
                                 bool found = false;
                                 //Modify 2007/1/30
                                 for (int k = 0; k < rootNode.Nodes[i].Nodes.Count; k++)
                                 {
-                                    if (rootNode.Nodes[i].Nodes[k].Text == "AI_" + j.ToString() + "_High_Alarm(" + modeText + ")")
+                                    if (rootNode.Nodes[i].Nodes[k].Text.IndexOf("AI_" + j.ToString() + "_High_Alarm") >= 0)
                                     {
+                                        if (rootNode.Nodes[i].Nodes[k].Text != "AI_" + j.ToString() + "_High_Alarm(" + modeText + ")")
+                                            rootNode.Nodes[i].Nodes[k].Text = "AI_" + j.ToString() + "_High_Alarm(" + modeText + ")";
                                         found = true;
                                         break;
                                     }
@@ -407,8 +409,10 @@ namespace LANNOTRA
                                 //Modify 2007/1/30
                                 for (int k = 0; k < rootNode.Nodes[i].Nodes.Count; k++)
                                 {
-                                    if (rootNode.Nodes[i].Nodes[k].Text == "AI_" + j.ToString() + "_Low_Alarm(" + modeText + ")")
+                                    if (rootNode.Nodes[i].Nodes[k].Text.IndexOf("AI_" + j.ToString() + "_Low_Alarm") >= 0)
                                     {
+                                        if (rootNode.Nodes[i].Nodes[k].Text != "AI_" + j.ToString() + "_Low_Alarm(" + modeText + ")")
+                                            rootNode.Nodes[i].Nodes[k].Text = "AI_" + j.ToString() + "_Low_Alarm(" + modeText + ")";
                                         found = true;
                                     }
                                 }

@@ -3,6 +3,7 @@ using System;
 using System.Globalization;
 using System.Linq;
 using System.Text;
+using System.Text.RegularExpressions;
 
 namespace DeviceSim
 {
@@ -262,6 +263,15 @@ namespace DeviceSim
             {
                 m.DoVal = Convert.ToUInt32(b, 16) & Mask(m.DoCh);
                 return ">";
+            }
+            if (m.Name == "87026P")
+            {
+                // Its AI alarms: @AAHI/@AALO<limit>C<n><mode>O<d> stores what @AARHCn/@AARLCn read (7-character limit,
+                // mode 0 disabled / 1 momentary / 2 latch, "O", DO); @AADHCn/@AADLCn disables one.
+                Match set = Regex.Match(b, @"^(HI|LO)([+-][0-9.]{6})C([0-9A-F])([ML])O([0-9A-F])$");
+                if (set.Success) { m.Regs["R" + b[0] + "C" + set.Groups[3].Value] = set.Groups[2].Value + (set.Groups[4].Value == "M" ? "1" : "2") + "O" + set.Groups[5].Value; return ok; }
+                string key = "R" + b.Substring(1), v;
+                if (Regex.IsMatch(b, @"^D[HL]C[0-9A-F]$") && m.Regs.TryGetValue(key, out v)) { m.Regs[key] = v.Substring(0, 7) + "0O0"; return ok; }
             }
             return Generic(m, b, ok, bad);
         }

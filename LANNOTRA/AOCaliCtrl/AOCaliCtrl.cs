@@ -887,42 +887,42 @@ namespace LANNOTRA
                 else
                 {
                     CaliMsg = "Voltage(V) Calibration" + "\r\n";
-                    CaliMsg = "1. Connect a voltage meter to the voltage output terminal of the module." + "\r\n";
-                    CaliMsg = "Short the current output terminal for the read-back requirement." + "\r\n";
-                    CaliMsg = "2. Warm up the module for at least 30 minutes." + "\r\n";
-                    CaliMsg = "3. Set the type code to 32, 0 ~ 10 V." + "\r\n";
-                    CaliMsg = "4. Send command to output 10 V." + "\r\n";
-                    CaliMsg = "5. Repeat to send the trim command and check the meter until the meter's reading is nearest to 10 V." + "\r\n";
-                    CaliMsg = "6. Send the 10 V calibration command." + "\r\n";                    
+                    CaliMsg += "1. Connect a voltage meter to the voltage output terminal of the module." + "\r\n";
+                    CaliMsg += "Short the current output terminal for the read-back requirement." + "\r\n";
+                    CaliMsg += "2. Warm up the module for at least 30 minutes." + "\r\n";
+                    CaliMsg += "3. Set the type code to 32, 0 ~ 10 V." + "\r\n";
+                    CaliMsg += "4. Send command to output 10 V." + "\r\n";
+                    CaliMsg += "5. Repeat to send the trim command and check the meter until the meter's reading is nearest to 10 V." + "\r\n";
+                    CaliMsg += "6. Send the 10 V calibration command." + "\r\n";                    
                 }
             }
             else if (gIO.module.ID.IndexOf("7022") >= 0 || gIO.module.ID == "87026") {
                 // On the 7022/87026, types 0x00 and 0x01 get the current steps.
                 if (typeCode == 0x00 || typeCode == 0x01) {
                     CaliMsg = "Current(I) Calibration" + "\r\n";
-                    CaliMsg = "1. Set the jumper JP1 to select internal power and connect a current meter to the current output channel 0 terminal of the module." + "\r\n";
-                    CaliMsg = "If there is no current meter then you can use a voltage meter with a shunt resistor of 250 ohm and 0.1%." + "\r\n";
-                    CaliMsg = "The current (I) can be calculated using the equation, I = V (voltage) / 250." + "\r\n";
-                    CaliMsg = "2. Warm up the module for at least 30 minutes." + "\r\n";
-                    CaliMsg = "3. Set the type code to 0, 0 ~ 20 mA." + "\r\n";
-                    CaliMsg = "4. Send command to output 4 mA." + "\r\n";
-                    CaliMsg = "5. Repeat to send the trim command and check the meter until the meter's reading is nearest to 4 mA." + "\r\n";
-                    CaliMsg = "6. Send the 4 mA calibration command." + "\r\n";
-                    CaliMsg = "7. Send command to output 20 mA." + "\r\n";
-                    CaliMsg = "8. Repeat to send the trim command and check the meter until the meter's reading is nearest to 20 mA." + "\r\n";
-                    CaliMsg = "9. Send the 20 mA calibration command." + "\r\n";
-                    CaliMsg = "10. Repeat steps 1 to 9 for channel 1." + "\r\n";
+                    CaliMsg += "1. Set the jumper JP1 to select internal power and connect a current meter to the current output channel 0 terminal of the module." + "\r\n";
+                    CaliMsg += "If there is no current meter then you can use a voltage meter with a shunt resistor of 250 ohm and 0.1%." + "\r\n";
+                    CaliMsg += "The current (I) can be calculated using the equation, I = V (voltage) / 250." + "\r\n";
+                    CaliMsg += "2. Warm up the module for at least 30 minutes." + "\r\n";
+                    CaliMsg += "3. Set the type code to 0, 0 ~ 20 mA." + "\r\n";
+                    CaliMsg += "4. Send command to output 4 mA." + "\r\n";
+                    CaliMsg += "5. Repeat to send the trim command and check the meter until the meter's reading is nearest to 4 mA." + "\r\n";
+                    CaliMsg += "6. Send the 4 mA calibration command." + "\r\n";
+                    CaliMsg += "7. Send command to output 20 mA." + "\r\n";
+                    CaliMsg += "8. Repeat to send the trim command and check the meter until the meter's reading is nearest to 20 mA." + "\r\n";
+                    CaliMsg += "9. Send the 20 mA calibration command." + "\r\n";
+                    CaliMsg += "10. Repeat steps 1 to 9 for channel 1." + "\r\n";
                 }
                 else {
                     CaliMsg = "Voltage(V) Calibration" + "\r\n";
-                    CaliMsg = "1. Connect a voltage meter to the voltage output channel 0 terminal of the module." + "\r\n";
-                    CaliMsg = "Short the current output terminal for the read-back requirement." + "\r\n";
-                    CaliMsg = "2. Warm up the module for at least 30 minutes." + "\r\n";
-                    CaliMsg = "3. Set the type code to 2, 0 ~ 10 V." + "\r\n";
-                    CaliMsg = "4. Send command to output 10 V." + "\r\n";
-                    CaliMsg = "5. Repeat to send the trim command and check the meter until the meter's reading is nearest to 10 V." + "\r\n";
-                    CaliMsg = "6. Send the 10 V calibration command." + "\r\n";
-                    CaliMsg = "7. Repeat steps 1 to 9 for channel 1." + "\r\n";
+                    CaliMsg += "1. Connect a voltage meter to the voltage output channel 0 terminal of the module." + "\r\n";
+                    CaliMsg += "Short the current output terminal for the read-back requirement." + "\r\n";
+                    CaliMsg += "2. Warm up the module for at least 30 minutes." + "\r\n";
+                    CaliMsg += "3. Set the type code to 2, 0 ~ 10 V." + "\r\n";
+                    CaliMsg += "4. Send command to output 10 V." + "\r\n";
+                    CaliMsg += "5. Repeat to send the trim command and check the meter until the meter's reading is nearest to 10 V." + "\r\n";
+                    CaliMsg += "6. Send the 10 V calibration command." + "\r\n";
+                    CaliMsg += "7. Repeat steps 1 to 9 for channel 1." + "\r\n";
                 }
             }
             else if (gIO.module.ID.IndexOf("24") >= 0 && gIO.module.hVersion < 0xa301)
@@ -931,32 +931,32 @@ namespace LANNOTRA
                 if (typeCode < 0x32) //current
                 {
                     CaliMsg = "Current(I) Calibration" + "\r\n";
-                    CaliMsg = "1. Connect a current meter and an external power source to the current output channel 0 terminal of the module." + "\r\n";
-                    CaliMsg = "If there is no current meter then you can use a voltage meter with a shunt resistor of 250 ohm and 0.1%." + "\r\n";
-                    CaliMsg = "The current (I) can be calculated using the equation, I = V (voltage) / 250." + "\r\n";
-                    CaliMsg = "2. Warm up the module for at least 30 minutes." + "\r\n";
-                    CaliMsg = "3. Set the type code to 30, 0 ~ 20 mA." + "\r\n";
-                    CaliMsg = "4. Send command to output 0 mA." + "\r\n";
-                    CaliMsg = "5. Repeat to send the trim command and check the meter until the meter‟s reading is nearest to 0 mA." + "\r\n";
-                    CaliMsg = "6. Send the 0 mA calibration command." + "\r\n";
-                    CaliMsg = "7. Send command to output 20 mA." + "\r\n";
-                    CaliMsg = "8. Repeat to send the trim command and check the meter until the meter's reading is nearest to 20 mA." + "\r\n";
-                    CaliMsg = "9. Send the 20 mA calibration command." + "\r\n";
-                    CaliMsg = "10. Repeat steps 1 to 9 for channel 1, 2 and 3." + "\r\n";
+                    CaliMsg += "1. Connect a current meter and an external power source to the current output channel 0 terminal of the module." + "\r\n";
+                    CaliMsg += "If there is no current meter then you can use a voltage meter with a shunt resistor of 250 ohm and 0.1%." + "\r\n";
+                    CaliMsg += "The current (I) can be calculated using the equation, I = V (voltage) / 250." + "\r\n";
+                    CaliMsg += "2. Warm up the module for at least 30 minutes." + "\r\n";
+                    CaliMsg += "3. Set the type code to 30, 0 ~ 20 mA." + "\r\n";
+                    CaliMsg += "4. Send command to output 0 mA." + "\r\n";
+                    CaliMsg += "5. Repeat to send the trim command and check the meter until the meter‟s reading is nearest to 0 mA." + "\r\n";
+                    CaliMsg += "6. Send the 0 mA calibration command." + "\r\n";
+                    CaliMsg += "7. Send command to output 20 mA." + "\r\n";
+                    CaliMsg += "8. Repeat to send the trim command and check the meter until the meter's reading is nearest to 20 mA." + "\r\n";
+                    CaliMsg += "9. Send the 20 mA calibration command." + "\r\n";
+                    CaliMsg += "10. Repeat steps 1 to 9 for channel 1, 2 and 3." + "\r\n";
                 }
                 else //voltage
                 {
                     CaliMsg = "Voltage(V) Calibration" + "\r\n";
-                    CaliMsg = "1. Connect a voltage meter to the voltage output channel 0 terminal of the module." + "\r\n";
-                    CaliMsg = "2. Warm up the module for at least 30 minutes." + "\r\n";
-                    CaliMsg = "3. Set the type code to 33, -10 V ~ +10 V." + "\r\n";
-                    CaliMsg = "4. Send command to output -10 V." + "\r\n";
-                    CaliMsg = "5. Repeat to send the trim command and check the meter until the meter's reading is nearest to –10 V." + "\r\n";
-                    CaliMsg = "6. Send the –10 V calibration command." + "\r\n";
-                    CaliMsg = "7. Send command to output +10 V." + "\r\n";
-                    CaliMsg = "8. Repeat to send the trim command and check the meter until the meter's reading is nearest to +10 V." + "\r\n";
-                    CaliMsg = "9. Send the 10 V calibration command." + "\r\n";
-                    CaliMsg = "10. Repeat steps 1 to 9 for channel 1, 2 and 3." + "\r\n";
+                    CaliMsg += "1. Connect a voltage meter to the voltage output channel 0 terminal of the module." + "\r\n";
+                    CaliMsg += "2. Warm up the module for at least 30 minutes." + "\r\n";
+                    CaliMsg += "3. Set the type code to 33, -10 V ~ +10 V." + "\r\n";
+                    CaliMsg += "4. Send command to output -10 V." + "\r\n";
+                    CaliMsg += "5. Repeat to send the trim command and check the meter until the meter's reading is nearest to –10 V." + "\r\n";
+                    CaliMsg += "6. Send the –10 V calibration command." + "\r\n";
+                    CaliMsg += "7. Send command to output +10 V." + "\r\n";
+                    CaliMsg += "8. Repeat to send the trim command and check the meter until the meter's reading is nearest to +10 V." + "\r\n";
+                    CaliMsg += "9. Send the 10 V calibration command." + "\r\n";
+                    CaliMsg += "10. Repeat steps 1 to 9 for channel 1, 2 and 3." + "\r\n";
                 }
             }
 

@@ -74,6 +74,43 @@ namespace DCON.Tests
             });
         }
 
+        /// <summary>The thermometer at 0x36, all twenty indexes of port 0 defined: choosing its undefined sensor opens frmSensor with no index to offer, and nothing to add.</summary>
+        [Fact]
+        public void UI_Thermometer_SensorDialogOpensWhenEveryIndexIsDefined()
+        {
+            Plugin.Run(() =>
+            {
+                using (Plugin p = new Plugin(0x36))
+                {
+                    p.Update(1);
+                    int offered = -1;
+                    bool canAdd = true;
+                    Timer close = new Timer { Interval = 300 };
+                    close.Tick += (s, e) =>
+                    {
+                        foreach (Form f in Application.OpenForms)
+                            if (f.GetType().Name == "frmSensor")
+                            {
+                                close.Stop();
+                                offered = p.Get<ComboBox>("cboSensor", f).Items.Count;
+                                canAdd = p.Get<Button>("btnAddNew", f).Enabled;
+                                f.Close();
+                                return;
+                            }
+                    };
+                    close.Start();
+                    p.Get<TabControl>("tabUI").SelectedTab = p.Get<TabPage>("tbAI");
+                    p.Pump(300);
+                    TreeView undefined = p.Get<TreeView>("tViewUndefine");
+                    Assert.Single(undefined.Nodes[0].Nodes);
+                    undefined.SelectedNode = undefined.Nodes[0].Nodes[0];
+                    Assert.Equal(0, offered);
+                    Assert.False(canAdd);
+                    Assert.Empty(p.Messages);
+                }
+            });
+        }
+
         /// <summary>Closed while a poll runs (e.g. from the Application.DoEvents of its event handler), the window can be shut down once the poll has ended.</summary>
         [Fact]
         public void UI_Thermometer_ClosedDuringAPollShutsDownWhenThePollEnds()

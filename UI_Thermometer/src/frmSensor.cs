@@ -353,9 +353,12 @@ namespace LANNOTRA
 					if (pSensor.availIndex[i] == 1)
 						cboSensor.Items.Add (i.ToString ());
 				}
-				// If no index is free, the list is empty and setting SelectedIndex to 0 throws
-				// ArgumentOutOfRangeException.
-				cboSensor.SelectedIndex	= 0;
+				// If no index is free, the list stays empty with nothing selected and there is
+				// nothing to add.
+				if (cboSensor.Items.Count > 0)
+					cboSensor.SelectedIndex	= 0;
+				else
+					btnAddNew.Enabled = false;
 			}
 		}
 

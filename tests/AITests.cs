@@ -155,6 +155,20 @@ namespace DCON.Tests
             });
         }
 
+        /// <summary>The 7018 at address 8 read as an 8018, whose window hides the input filter: the form loads to its end (its title set), with no exception there.</summary>
+        [Fact]
+        public void UI_Thermo_8018LoadsWithItsFilterHidden()
+        {
+            Plugin.Run(() =>
+            {
+                using (Plugin p = new Plugin(8, id: "8018"))
+                {
+                    Assert.DoesNotContain(p.Messages, m => m.EndsWith("Exception at FormLoad"));
+                    Assert.Equal("8018 Firmware[A210]", p.Window.Text);
+                }
+            });
+        }
+
         [Fact]
         public void frmAI_VC_ShowsTheInputsAndWritesTheTypeCode()
         {

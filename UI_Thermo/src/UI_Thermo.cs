@@ -347,10 +347,13 @@ namespace LANNOTRA
                 }
                 string id = this.gIO.module.ID;
                 // 8018 and 9018 IDs: multi-type, no WDT and no type code, filter or format choice.
-                // Tab page 2 (Host WDT) is removed.
+                // Tab page 2 (Host WDT) is removed. The hidden filter combo is still filled, as
+                // LoadConfig selects its entry from FF bit 7.
                 if ((id.IndexOf("8018") >= 0) || (id.IndexOf("9018") >= 0))
                 {
                     this.cboInputFilter.Visible = false;
+                    this.cboInputFilter.Items.Add("60Hz");
+                    this.cboInputFilter.Items.Add("50Hz");
                     this.lbFilter.Visible = false;
                     this.cboTypeCode.Visible = false;
                     this.lbTypeCode.Visible = false;

@@ -78,6 +78,24 @@ namespace DCON.Tests
             });
         }
 
+        /// <summary>A Z2024 (the 7024 at address 2 read as one) whose dip switches select hardware configuration (the stand-in's
+        /// switches 000003) lists under DCON the two formats that its format switch chooses between, engineering and hex.</summary>
+        [Fact]
+        public void UI_AO_Z2024InHardwareConfigListsTheFormatsOfItsSwitch()
+        {
+            Plugin.Run(() =>
+            {
+                using (Plugin p = new Plugin(2, id: "Z2024"))
+                {
+                    ComboBox format = p.Get<ComboBox>("cboDataFormat");
+                    object[] listed = new object[format.Items.Count];
+                    format.Items.CopyTo(listed, 0);
+                    Assert.Equal(new object[] { Var.formatString[0], Var.formatString[2] }, listed);
+                    Assert.DoesNotContain(p.Messages, m => m.StartsWith("exception"));
+                }
+            });
+        }
+
         [Fact]
         public void WDT03_ShowsTheWatchdogAndWritesIt()
         {

@@ -1322,6 +1322,17 @@ namespace LANNOTRA
 					tabAO.TabPages.RemoveAt(2);
 					if (uiCtrl.ID.IndexOf("2024") >= 0)
 					{
+						// Z2024 and ZT-2024 read the 12-position dip switch once here, before the
+						// format list, which follows its hardware config.
+						if ((uiCtrl.ID == "Z2024") || (uiCtrl.ID == "ZT-2024"))
+						{
+							dipSW = new dipSwCtrl(gIO, OfflineFlag, tbConfiguration.Height, 12, Color.Red);
+
+							tbConfiguration.Controls.Add(dipSW);
+							dipSW.Left = tbConfiguration.Width - dipSW.Width;
+							hasDipSW = true;
+							dipSW.UpdateDipSwich(dipArray, ref hardwareAddress, ref hardwareConfig, ref hardwareFormat, ref hardwareTypeCode, ref ifSoft);
+						}
 						if (gIO.useProtocol < Var.protocolModbusASCII)
 						{
 							supportModbusEngineer = false;
@@ -1467,17 +1478,10 @@ namespace LANNOTRA
 					tabAO.TabPages[0].Controls.Add(ioConfig);
 					ioConfig.GetConfig(ref gIO, ref useTT, ref useFF);
 
-					// Z2024 and ZT-2024 read the 12-position dip switch once here. In hardware
-					// config the format switch maps to FF: 1 gives 2, anything else gives 0.
+					// For Z2024 and ZT-2024, in the hardware config read above, the format switch
+					// maps to FF: 1 gives 2, anything else gives 0.
 					if ((uiCtrl.ID == "Z2024") || (uiCtrl.ID == "ZT-2024"))
 					{
-
-						dipSW = new dipSwCtrl(gIO, OfflineFlag, tbConfiguration.Height, 12, Color.Red);
-
-						tbConfiguration.Controls.Add(dipSW);
-						dipSW.Left = tbConfiguration.Width - dipSW.Width;
-						hasDipSW = true;
-						dipSW.UpdateDipSwich(dipArray, ref hardwareAddress, ref hardwareConfig, ref hardwareFormat, ref hardwareTypeCode, ref ifSoft);
 						if (hardwareConfig == true)
 						{
 							if (hardwareFormat == 1)

@@ -174,5 +174,23 @@ namespace DCON.Tests
                 }
             });
         }
+
+        /// <summary>A remote ru87K module keeps the write button in its tab (Load creates no ini comment control),
+        /// so its write goes to the module as a local one does.</summary>
+        [Fact]
+        public void DIPWM32_RemoteRu87KWritesTheConfiguration()
+        {
+            Plugin.Run(() =>
+            {
+                using (Plugin p = new Plugin(0x4B))
+                {
+                    p.IO.isRemote = true;
+                    p.IO.module.ru87K = true;
+                    p.Click(p.Get<Button>("btnSetting"));
+                    Assert.Empty(p.Messages);
+                    p.IO.isRemote = false;
+                }
+            });
+        }
     }
 }

@@ -1313,8 +1313,8 @@ namespace LANNOTRA
 			lstAbout.Items.Add(Protocol.assemName + ".dll Version :"+Protocol.assemVer);
 			lstAbout.Items.Add(ioConfig.assemName + ".dll Version :"+ioConfig.assemVer);
 
-            // The iniCtrl line is added only for remote modules, where Load created it.
-            if (IoHandle.isRemote == true)
+            // The iniCtrl line is added only for remote modules other than ru87K, where Load created it.
+            if (IoHandle.isRemote == true && IoHandle.module.ru87K == false)
                 lstAbout.Items.Add(iniCtrl.assemName + ".dll Version :"+iniCtrl.assemName);
         }
 
@@ -1558,8 +1558,8 @@ namespace LANNOTRA
                     byte tmp7C = 0;
                     Int16 ret = 0;
 
-                    // iniCtrl exists only when Load took the remote branch.
-                    if (IoHandle.isRemote == true)
+                    // iniCtrl exists only when Load took the remote branch (not for ru87K).
+                    if (IoHandle.isRemote == true && IoHandle.module.ru87K == false)
                         iniCtrl.ToRemote();
                     else
                     {

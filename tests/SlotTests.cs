@@ -94,6 +94,24 @@ namespace DCON.Tests
             });
         }
 
+        /// <summary>frm9KDIO's WDT setting with a timeout that is not a whole number (2.5) reports it; a whole number is set.</summary>
+        [Fact]
+        public void I9KDIO_WDTTimeoutNotAWholeNumberIsReported()
+        {
+            Plugin.Run(() =>
+            {
+                using (Plugin p = new Plugin(2, slot: 2, com: 0))
+                {
+                    p.Get<TextBox>("txtWDTTimeout").Text = "2.5";
+                    p.Click(p.Get<Button>("btnConfigWDT"));
+                    Assert.Single(p.Messages);
+                    p.Get<TextBox>("txtWDTTimeout").Text = "8";
+                    p.Click(p.Get<Button>("btnConfigWDT"));
+                    Assert.Single(p.Messages);
+                }
+            });
+        }
+
         /// <summary>Part 011's backplane configuration (066's menu "backplaneconfig") lists the slot modules.</summary>
         [Fact]
         public void AutoConfig_ListsTheSlotModules()

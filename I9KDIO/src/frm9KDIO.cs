@@ -846,9 +846,17 @@ namespace LANNOTRA
 				val = 1;
 			else
 				val = 0;
-			// The timeout text is parsed as a whole number and passed unchanged; non-numeric text
-			// throws.
-			bVal = Int16.Parse(txtWDTTimeout.Text);
+			// The timeout text is parsed as a whole number and passed unchanged; other text is
+			// reported and nothing is sent.
+			try
+			{
+				bVal = Int16.Parse(txtWDTTimeout.Text);
+			}
+			catch(Exception ex)
+			{
+				EventCenter.Raise(ex.Message,"WDT timeout failed ");
+				return;
+			}
 			PAC_IO.SetModuleWDTConfig(hPort, gIO.slotLocate, wdtEn, bVal, val);
 		}
 

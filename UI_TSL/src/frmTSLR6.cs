@@ -105,7 +105,7 @@ namespace LANNOTRA
         /// <summary>
         /// Order matters here. The controls must exist before ConfigID adds its settings control to
         /// tbConfiguration, and LoadVer reads the wifiCtrl or ioConfig that ConfigID created.
-        /// Exceptions during setup are discarded.
+        /// An exception during setup is shown on the status bar.
         /// </summary>
         public frmTSLR6(CIO io, bool ifOffline)
         {
@@ -140,8 +140,9 @@ namespace LANNOTRA
                 LoadVer();
                 LoadCombinatorialCode(0);
             }
-            catch (Exception)
+            catch (Exception e)
             {
+                this.statusBar.Text = "Setup Exception  " + e.Message;
             }
         }
 

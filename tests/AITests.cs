@@ -280,6 +280,25 @@ namespace DCON.Tests
         }
 
         /// <summary>
+        /// The 87026P at 0x35, whose AO channels are of type 33 (+/-10 V) beside AI channels of type 08: its window opens
+        /// with type 33 selected for both AO channels and no "has not channel type" box (a box left open while the window
+        /// is built lets the main window's poll reach the half-built window, which ends its polling).
+        /// </summary>
+        [Fact]
+        public void UI_AO_87026P_OpensWithTheTypeOfItsAOChannels()
+        {
+            Plugin.Run(() =>
+            {
+                using (Plugin p = new Plugin(0x35))
+                {
+                    foreach (ComboBox type in p.Get<ComboBox[]>("cboChType", p.Get<AOCtrl>("ao")))
+                        Assert.StartsWith("[33]", type.Text);
+                    Assert.DoesNotContain(p.Messages, m => m.Contains("has not channel type"));
+                }
+            });
+        }
+
+        /// <summary>
         /// The 87026P at 0x35: AI 1's high alarm set from Momentary to Latch on the AI alarm page is shown under DO 0
         /// as the one node "AI_1_High_Alarm(Latch)", beside the low alarm, with no stale Momentary node.
         /// </summary>

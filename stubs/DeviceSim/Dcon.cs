@@ -176,8 +176,9 @@ namespace DeviceSim
             {
                 int ch = Convert.ToInt32(b.Substring(1, 1), 16);
                 if (ch >= m.AoCh) return bad;
-                if (b.Length == 2) return ok + m.ChType[ch].ToString("X2") + m.AoSlew[ch].ToString("X1");
-                if (b.Length == 5) { m.ChType[ch] = Convert.ToByte(b.Substring(2, 2), 16); m.AoSlew[ch] = Convert.ToByte(b.Substring(4, 1), 16); return ok; }
+                int t = m.ChType.Length - m.AoCh + ch;                               // a module with AI too: its AO channels' types follow the AI channels'
+                if (b.Length == 2) return ok + m.ChType[t].ToString("X2") + m.AoSlew[ch].ToString("X1");
+                if (b.Length == 5) { m.ChType[t] = Convert.ToByte(b.Substring(2, 2), 16); m.AoSlew[ch] = Convert.ToByte(b.Substring(4, 1), 16); return ok; }
             }
             if (m.IsAO && b.Length == 2 && (b[0] == '4' || b[0] == '7') && Uri.IsHexDigit(b[1]) && Convert.ToInt32(b.Substring(1), 16) < m.AoCh)
             {

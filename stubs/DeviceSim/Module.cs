@@ -28,7 +28,7 @@ namespace DeviceSim
         public int InitCC = -1;          // init=1: wired in INIT* state, answering at its listed baud code (kept here), without checksum
 
         public float[] Ai;               // analog inputs (engineering units)
-        public byte[] ChType;            // per-channel type code (AI: $AA7CiRrr, AO: $AA9NTTS)
+        public byte[] ChType;            // per-channel type code (AI: $AA7CiRrr, AO: $AA9NTTS; a module with both keeps its AO channels' after its AI channels')
         public byte[] AoSlew;
         public float[] Ao;               // analog outputs
         public float[] AoPower, AoSafe;  // power-on and safe values ($AA4N / ~AA5N take the current output)
@@ -131,6 +131,7 @@ namespace DeviceSim
                     }
                     else if (k.StartsWith("set.")) m.Regs[k.Substring(4)] = v;
                     else if (k.StartsWith("reg.")) m.Holding[Convert.ToInt32(k.Substring(4), 16)] = Convert.ToUInt16(v, 16);
+                    else if (k == "aotype") for (int j = m.ChType.Length - m.AoCh; j < m.ChType.Length; j++) m.ChType[j] = Convert.ToByte(v, 16);
                     else if (k == "nocoil") foreach (string a in v.Split(',')) m.NoCoils.Add(Convert.ToInt32(a, 16));
                 }
                 list.Add(m);
@@ -140,7 +141,7 @@ namespace DeviceSim
 
         void Init()
         {
-            int chs = Math.Max(AiCh, AoCh);
+            int chs = IsAI && IsAO ? AiCh + AoCh : Math.Max(AiCh, AoCh);
             Ai = new float[AiCh];
             Ao = new float[AoCh]; AoPower = new float[AoCh]; AoSafe = new float[AoCh];
             ChType = new byte[chs];

@@ -438,7 +438,7 @@ namespace LANNOTRA
                     {
                         if (io.module.ID == "WDT03")
                         {
-                            if (rec[0] == '!')
+                            if (rec.Length > 0 && rec[0] == '!')
                             {
                                 // Data position depends on the reply form. WDT03 sends '!' then
                                 // data, other sub modules send '>' then data, and slot modules
@@ -452,7 +452,7 @@ namespace LANNOTRA
                         }
                         else
                         {
-                            if (rec[0] == '>')
+                            if (rec.Length > 0 && rec[0] == '>')
                             {
                                 // The length check applies only to this reply form, so the other
                                 // forms rely on the reply being long enough.
@@ -471,7 +471,7 @@ namespace LANNOTRA
                     }
                     else
                     {
-                        if (rec[0] == '!')
+                        if (rec.Length > 0 && rec[0] == '!')
                         {
                             doValue = Convert.ToUInt32(rec.Substring(3, doSize * 2), 16);
                             responseLength = 0;

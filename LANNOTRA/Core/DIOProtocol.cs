@@ -465,7 +465,7 @@ namespace LANNOTRA
                     {
                         if (io.module.ID == "WDT03")
                         {
-                            if (rec[0] == '!')
+                            if (rec.Length > 0 && rec[0] == '!')
                             {
                                 // For WDT03 the payload starts right after '!'.
                                 doValue = Convert.ToUInt32(rec.Substring(1, noBytes * 2), 16);
@@ -478,7 +478,7 @@ namespace LANNOTRA
                         }
                         else
                         {
-                            if (rec[0] == '>')
+                            if (rec.Length > 0 && rec[0] == '>')
                             {
                                 // A reply shorter than the lead character plus noBytes*2 digits
                                 // sets 12. Control still reaches toBinary, with doValue left at 0.
@@ -503,7 +503,7 @@ namespace LANNOTRA
                     {
                         // Slot replies carry '!' and the two-digit address before the payload, so
                         // "!0112" with one byte reads 0x12.
-                        if (rec[0] == '!')
+                        if (rec.Length > 0 && rec[0] == '!')
                         {
                             doValue = Convert.ToUInt32(rec.Substring(3, noBytes * 2), 16);
                             ret = 0;

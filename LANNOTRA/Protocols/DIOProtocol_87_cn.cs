@@ -385,7 +385,7 @@ namespace LANNOTRA {
                     p.rec = rec;
                     if (io.module.moduleType == -1) {
                         if (io.module.ID == "WDT03") {
-                            if (rec[0] == '!') {
+                            if (rec.Length > 0 && rec[0] == '!') {
                                 // WDT03's reply has no address field, so its data starts right
                                 // after '!' at index 1.
                                 doValue = Convert.ToUInt32(rec.Substring(1, byte_number * 2), 16);
@@ -395,7 +395,7 @@ namespace LANNOTRA {
                                 return (int)IOConfigResult.OUT_RESPONSE;
                         }
                         else {
-                            if (rec[0] == '>') {
+                            if (rec.Length > 0 && rec[0] == '>') {
                                 // A '>' reply shorter than the expected data leaves doValue at 0
                                 // and returns OUT_RESPONSE.
                                 if (rec.Length < 1 + byte_number * 2) {
@@ -410,7 +410,7 @@ namespace LANNOTRA {
                         }
                     }
                     else {
-                        if (rec[0] == '!') {
+                        if (rec.Length > 0 && rec[0] == '!') {
                             // A slot module reply is '!' followed by the two-digit address, so
                             // data starts at index 3. For example, "!0112" with byte_number 1
                             // gives 0x12.

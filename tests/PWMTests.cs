@@ -131,6 +131,34 @@ namespace DCON.Tests
             });
         }
 
+        /// <summary>The other PWM writes and reads (and the DO read) of the same offline slot module, which
+        /// sends nothing and keeps no stored list: each empty reply is a bad reply (12), not an exception.</summary>
+        [Fact]
+        public void SlotModuleOffline_OtherPWMWritesAndReadsReportABadReply()
+        {
+            Plugin.Run(() =>
+            {
+                using (Plugin p = new Plugin(6, slot: 6, com: 0, offline: true))
+                {
+                    CmdDebug cmd = new CmdDebug("");
+                    float f = 0;
+                    uint u = 0;
+                    short mode = 0;
+                    int cnt = 0;
+                    Assert.Equal(12, DIOProtocol.SetPWMContinueMode(p.IO, ref cmd, 0, 1));
+                    Assert.Equal(12, DIOProtocol.SetPWMPulseCount(p.IO, ref cmd, 0, 10));
+                    Assert.Equal(12, DIOProtocol.SetPWMFrequency(p.IO, ref cmd, 0, 1000));
+                    Assert.Equal(12, DIOProtocol.GetPWMDuty(p.IO, ref cmd, 0, ref f));
+                    Assert.Equal(12, DIOProtocol.GetPWMPeriod(p.IO, ref cmd, 0, ref f));
+                    Assert.Equal(12, DIOProtocol.GetPWMFrequency(p.IO, ref cmd, 0, ref u));
+                    Assert.Equal(12, DIOProtocol.GetPWMContinueMode(p.IO, ref cmd, 0, ref mode));
+                    Assert.Equal(12, DIOProtocol.GetPWMPulseCount(p.IO, ref cmd, 0, ref cnt));
+                    Assert.Equal(12, DIOProtocol.ReadDO(p.IO, ref cmd, ref u, new byte[32]));
+                    Assert.Empty(p.Messages);
+                }
+            });
+        }
+
         /// <summary>"Set DI Configurations" writes the DI inverse with ~AADxx (cmdType 1), whose bare "!AA"
         /// acknowledgement is a good reply, then the filter time; both read back.</summary>
         [Fact]

@@ -96,7 +96,7 @@ namespace LANNOTRA {
 
                     // Only a reply starting with '!' counts as valid; any other lead character
                     // gives result 12.
-                    if (dresp[0] == '!') {
+                    if (dresp.Length > 0 && dresp[0] == '!') {
                         // Duty is four characters after the lead and address, parsed as a decimal
                         // with Var.provider, so the separator does not follow the machine's
                         // culture.
@@ -357,7 +357,7 @@ namespace LANNOTRA {
                 if (result == 0) {
                     p.responseTime = respTime;
                     p.rec = dresp;
-                    if (dresp[0] == '!') {
+                    if (dresp.Length > 0 && dresp[0] == '!') {
                         // Period is six characters after the lead and address, parsed with
                         // Var.provider, like the duty parse.
                         period = Convert.ToSingle(dresp.Substring(3, 6), Var.provider);
@@ -475,7 +475,7 @@ namespace LANNOTRA {
                         p.responseTime = respTime;
                         p.rec = dresp;
 
-                        if (dresp[0] != '!') {
+                        if (dresp.Length == 0 || dresp[0] != '!') {
                             result = 12;
                         }
                     }
@@ -600,7 +600,7 @@ namespace LANNOTRA {
                 if (result == 0) {
                     p.responseTime = respTime;
                     p.rec = dresp;
-                    if (dresp[0] == '!') {
+                    if (dresp.Length > 0 && dresp[0] == '!') {
                         // The six characters are parsed as decimal, matching how the Set command
                         // writes them.
                         freq = Convert.ToUInt32(dresp.Substring(3, 6));
@@ -744,7 +744,7 @@ namespace LANNOTRA {
                         p.responseTime = respTime;
                         p.rec = dresp;
 
-                        if (dresp[0] != '!') {
+                        if (dresp.Length == 0 || dresp[0] != '!') {
                             result = 12;
                         }
                     }
@@ -874,7 +874,7 @@ namespace LANNOTRA {
                     p.responseTime = respTime;
                     p.rec = dresp;
 
-                    if (dresp[0] == '!') {
+                    if (dresp.Length > 0 && dresp[0] == '!') {
                         mode = Convert.ToInt16(dresp.Substring(3, 1));
 
                         if (io.hasOfflineCmdList && !io.module.remote8K) {
@@ -1020,7 +1020,7 @@ namespace LANNOTRA {
                         p.responseTime = respTime;
                         p.rec = dresp;
 
-                        if (dresp[0] != '!') {
+                        if (dresp.Length == 0 || dresp[0] != '!') {
                             result = 12;
                         }
                     }
@@ -1149,7 +1149,7 @@ namespace LANNOTRA {
                     p.responseTime = respTime;
                     p.rec = dresp;
 
-                    if (dresp[0] == '!') {
+                    if (dresp.Length > 0 && dresp[0] == '!') {
                         // The count is four hex digits, matching the Set command's format; "012C"
                         // reads as 300.
                         cnt = Convert.ToInt32(dresp.Substring(3, 4), 16);

@@ -82,7 +82,7 @@ namespace LANNOTRA
                 {
                     p.responseTime = responseTime;
                     p.rec = rec;
-                    if (rec[0] == '!')
+                    if (rec.Length > 0 && rec[0] == '!')
                     {
                         duty = Convert.ToSingle(rec.Substring(3, 4), Var.provider);
                         if (io.hasOfflineCmdList && !io.module.remote8K)
@@ -298,7 +298,7 @@ namespace LANNOTRA
                 {
                     p.responseTime = responseTime;
                     p.rec = rec;
-                    if (rec[0] == '!')
+                    if (rec.Length > 0 && rec[0] == '!')
                     {
                         // Six characters after the lead character and address, parsed with the
                         // thread's current culture.
@@ -395,7 +395,7 @@ namespace LANNOTRA
                         p.responseTime = responseTime;
                         p.rec = rec;
 
-                        if (rec[0] != '!')
+                        if (rec.Length == 0 || rec[0] != '!')
                         {
                             ret = 12;
                         }
@@ -504,7 +504,7 @@ namespace LANNOTRA
                 {
                     p.responseTime = responseTime;
                     p.rec = rec;
-                    if (rec[0] == '!')
+                    if (rec.Length > 0 && rec[0] == '!')
                     {
                         // Six decimal digits after the lead character and address.
                         freq = Convert.ToUInt32(rec.Substring(3, 6));
@@ -624,7 +624,7 @@ namespace LANNOTRA
                         p.responseTime = responseTime;
                         p.rec = rec;
 
-                        if (rec[0] != '!')
+                        if (rec.Length == 0 || rec[0] != '!')
                         {
                             ret = 12;
                         }
@@ -737,7 +737,7 @@ namespace LANNOTRA
                 {
                     p.responseTime = responseTime;
                     p.rec = rec;
-                    if (rec[0] == '!')
+                    if (rec.Length > 0 && rec[0] == '!')
                     {
                         // A single digit. It indexes arMode below, so a reply other than 0 or 1
                         // throws there.
@@ -868,7 +868,7 @@ namespace LANNOTRA
                         p.responseTime = responseTime;
                         p.rec = rec;
 
-                        if (rec[0] != '!')
+                        if (rec.Length == 0 || rec[0] != '!')
                         {
                             ret = 12;
                         }
@@ -984,7 +984,7 @@ namespace LANNOTRA
                 {
                     p.responseTime = responseTime;
                     p.rec = rec;
-                    if (rec[0] == '!')
+                    if (rec.Length > 0 && rec[0] == '!')
                     {
                         // Four hex digits: "03E8" → 1000.
                         cnt = Convert.ToInt32(rec.Substring(3, 4), 16);

@@ -85,7 +85,7 @@ namespace LANNOTRA
 
                     // Only a reply starting with '!' counts as valid; any other lead character
                     // gives result 12.
-                    if (dresp[0] == '!') {
+                    if (dresp.Length > 0 && dresp[0] == '!') {
                         // Duty is four characters after the lead and address, parsed as a decimal
                         // with Var.provider, so the separator does not follow the machine's
                         // culture.
@@ -232,7 +232,7 @@ namespace LANNOTRA
                         p.responseTime = respTime;
                         p.rec = dresp;
 
-                        if (dresp[0] != '!') {
+                        if (dresp.Length == 0 || dresp[0] != '!') {
                             result = 12;
                         }
                     }
@@ -342,7 +342,7 @@ namespace LANNOTRA
                 if (result == 0) {
                     p.responseTime = respTime;
                     p.rec = dresp;
-                    if (dresp[0] == '!') {
+                    if (dresp.Length > 0 && dresp[0] == '!') {
                         // The six characters are parsed as decimal, matching how the Set command
                         // writes them.
                         freq = Convert.ToUInt32(dresp.Substring(3, 6));

@@ -852,7 +852,7 @@ namespace LANNOTRA
                 {
                     p.responseTime = responseTime;
                     p.rec = rec;
-                    if (rec[0] == '!')
+                    if (rec.Length > 0 && rec[0] == '!')
                     {
                         // Six characters after the lead character and address, parsed with
                         // Var.provider, like the duty.
@@ -950,7 +950,7 @@ namespace LANNOTRA
                         p.responseTime = responseTime;
                         p.rec = rec;
 
-                        if (rec[0] != '!')
+                        if (rec.Length == 0 || rec[0] != '!')
                         {
                             ret = 12;
                         }
@@ -1064,7 +1064,7 @@ namespace LANNOTRA
                 {
                     p.responseTime = responseTime;
                     p.rec = rec;
-                    if (rec[0] == '!')
+                    if (rec.Length > 0 && rec[0] == '!')
                     {
                         // A single digit. It indexes arMode below, so a reply other than 0 or 1
                         // throws there.
@@ -1196,7 +1196,7 @@ namespace LANNOTRA
                         p.responseTime = responseTime;
                         p.rec = rec;
 
-                        if (rec[0] != '!')
+                        if (rec.Length == 0 || rec[0] != '!')
                         {
                             ret = 12;
                         }
@@ -1313,7 +1313,7 @@ namespace LANNOTRA
                 {
                     p.responseTime = responseTime;
                     p.rec = rec;
-                    if (rec[0] == '!')
+                    if (rec.Length > 0 && rec[0] == '!')
                     {
                         // Four hex digits: "03E8" → 1000.
                         cnt = Convert.ToInt32(rec.Substring(3, 4), 16);

@@ -100,9 +100,9 @@ namespace LANNOTRA {
                     p.responseTime = responseTime;
                     p.rec = res;
 
-                    // This indexes res[0], so status 0 with an empty reply would throw. It relies
-                    // on the transport always filling res when it succeeds.
-                    if (res[0] == '!') {
+                    // Status 0 with an empty reply (offline with no stored list) gives status
+                    // 12, as any reply that does not start with '!'.
+                    if (res.Length > 0 && res[0] == '!') {
 
                         duty = System.Convert.ToSingle(res.Substring(3, 4),
                                            Var.provider);
@@ -385,7 +385,7 @@ namespace LANNOTRA {
                     p.responseTime = responseTime;
                     p.rec = res;
 
-                    if (res[0] == '!') {
+                    if (res.Length > 0 && res[0] == '!') {
 
                         // This parses with Var.provider, the same as duty.
                         period = System.Convert.ToSingle(res.Substring(3, 6),
@@ -513,7 +513,7 @@ namespace LANNOTRA {
                             p.responseTime = responseTime;
                             p.rec = res;
 
-                            if (res[0] == '!') {
+                            if (res.Length > 0 && res[0] == '!') {
                                 status = 0;
 
                             } else
@@ -679,7 +679,7 @@ namespace LANNOTRA {
                     p.responseTime = responseTime;
                     p.rec = res;
 
-                    if (res[0] == '!') {
+                    if (res.Length > 0 && res[0] == '!') {
 
                         freq = System.Convert.ToUInt32(res.Substring(3, 6));
 
@@ -850,7 +850,7 @@ namespace LANNOTRA {
                             p.responseTime = responseTime;
                             p.rec = res;
 
-                            if (res[0] == '!') {
+                            if (res.Length > 0 && res[0] == '!') {
                                 status = 0;
 
                             } else
@@ -1007,7 +1007,7 @@ namespace LANNOTRA {
                     p.responseTime = responseTime;
                     p.rec = res;
 
-                    if (res[0] == '!') {
+                    if (res.Length > 0 && res[0] == '!') {
 
                         mode = System.Convert.ToInt16(res.Substring(3, 1));
 
@@ -1189,7 +1189,7 @@ namespace LANNOTRA {
                             p.responseTime = responseTime;
                             p.rec = res;
 
-                            if (res[0] == '!') {
+                            if (res.Length > 0 && res[0] == '!') {
                                 status = 0;
 
                             } else
@@ -1352,7 +1352,7 @@ namespace LANNOTRA {
                     p.responseTime = responseTime;
                     p.rec = res;
 
-                    if (res[0] == '!') {
+                    if (res.Length > 0 && res[0] == '!') {
 
                         // The pulse count comes back as four hex digits, unlike duty and period,
                         // which are decimal text. For example, "03E8" gives 1000.

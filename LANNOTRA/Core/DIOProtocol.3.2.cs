@@ -1206,13 +1206,13 @@ namespace LANNOTRA
 
             if (io.module.moduleType == (int)CONST_Term_Module.mtSERVER_MODULE)
             {
-                // Only server modules build "~AADxx". For others strCMD stays empty, which breaks
-                // the Substring below.
+                // Only server modules build "~AADxx". For others strCMD stays empty and is not
+                // stored in the offline list.
                 strCMD = string.Format("~{0:X2}D{1:X2}", io.netAddress, config);
             }
 
             p.cmd = strCMD;
-            if (io.hasOfflineCmdList && !io.module.remote8K)
+            if (io.hasOfflineCmdList && strCMD.Length > 3 && !io.module.remote8K)
             {
                 int index = -1;
                 string strValue = strCMD.Substring(3);

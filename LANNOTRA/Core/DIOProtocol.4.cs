@@ -45,7 +45,7 @@ namespace LANNOTRA
             p.cmd = cmd;
 
 
-            if (io.hasOfflineCmdList && !io.module.remote8K)
+            if (io.hasOfflineCmdList && cmd.Length > 3 && !io.module.remote8K)
             {
                 int index = -1;
                 // This drops "~" and the two address digits, so "~01D05" is stored as "D05" and

@@ -1144,8 +1144,8 @@ namespace LANNOTRA
             // Entry i becomes bit i. Example: entries 1,0,1,0,0,0,0,0 give 0x05.
             for (int i = 0; i < 8; i++)
                 tmpDio = (short)(tmpDio + (io.module.dioConfig[i] << i));
-            // For a module with a module type, cmd stays empty, and Substring(3) below would
-            // throw.
+            // For a module with a module type, cmd stays empty and is not stored in the offline
+            // list.
             if (io.module.moduleType == (int)prtcl.None)
             {
                 cmd = string.Format("~{0:X2}D{1:X2}", io.netAddress, tmpDio);
@@ -1153,7 +1153,7 @@ namespace LANNOTRA
             p.cmd = cmd;
             // The command is saved to the offline list before it is sent. When the module is
             // online, the send result overrides the result of saving.
-            if (io.hasOfflineCmdList && !io.module.remote8K)
+            if (io.hasOfflineCmdList && cmd.Length > 3 && !io.module.remote8K)
             {
                 int offlineNdx = -1;
                 string tmp = cmd.Substring(3);

@@ -112,6 +112,25 @@ namespace DCON.Tests
             });
         }
 
+        /// <summary>frm9KDIO's DI filter Set with an empty box reports it and sets nothing; a number is set and read back.</summary>
+        [Fact]
+        public void I9KDIO_FilterSetWithAnEmptyBoxIsReported()
+        {
+            Plugin.Run(() =>
+            {
+                using (Plugin p = new Plugin(2, slot: 2, com: 0))
+                {
+                    p.Get<TextBox>("txtLpf").Text = "";
+                    p.Click(p.Get<Button>("btnLpf"));
+                    Assert.Single(p.Messages);
+                    p.Get<TextBox>("txtLpf").Text = "3";
+                    p.Click(p.Get<Button>("btnLpf"));
+                    Assert.Equal("3", p.Get<TextBox>("txtLpf").Text);
+                    Assert.Single(p.Messages);
+                }
+            });
+        }
+
         /// <summary>Part 011's backplane configuration (066's menu "backplaneconfig") lists the slot modules.</summary>
         [Fact]
         public void AutoConfig_ListsTheSlotModules()

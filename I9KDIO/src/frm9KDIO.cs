@@ -823,8 +823,16 @@ namespace LANNOTRA
 		private void btnLpf_Click(object sender, EventArgs e)
 		{
 			Int16 lpf=0;
-			// Non-numeric or out-of-range text throws here and is not caught.
-			lpf = System.Convert.ToInt16(txtLpf.Text);
+			// Non-numeric or out-of-range text is reported and nothing is set.
+			try
+			{
+				lpf = System.Convert.ToInt16(txtLpf.Text);
+			}
+			catch(Exception ex)
+			{
+				EventCenter.Raise(ex.Message,"LPF failed ");
+				return;
+			}
 			Platform.Set_DI_LPF( slotIndex, (ushort)lpf);
 			// Cleared before the read-back so the box shows what the module reports, not what was
 			// typed.

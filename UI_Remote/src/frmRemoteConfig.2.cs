@@ -970,7 +970,7 @@ namespace LANNOTRA
                     configFile = words[words.Length-1];
                     configPath = fName.Substring(0, fName.Length - configFile.Length);
 
-                    short port = Convert.ToInt16(cboComport.Text.Substring(3));
+                    short port = clientP.portNum;
 
                     string ioID = string.Empty;
                     CIO io = new CIO(clientP);
@@ -980,10 +980,9 @@ namespace LANNOTRA
                     io = OffLineIO.GetOfflineIOFromFile(io, configPath, configFile, ref ioID);
 
                     this.io = io;
-                    // The port is taken from the COM entry again, so a COM port must be selected
-                    // here.
+                    // The port is taken from the client of the selected entry, a COM port or TCP.
                     this.io.operateMode = 1;
-                    this.io.usePort = Convert.ToInt16(cboComport.Text.Substring(3));
+                    this.io.usePort = clientP.portNum;
 
                     this.io.ifDebug = Utility.Debug;
 
@@ -994,8 +993,8 @@ namespace LANNOTRA
             }
             catch (Exception ee)
             {
-                // Any failure here, including a bad port text or an unreadable file, is only
-                // written to the console and leaves the previous io in place.
+                // Any failure here, such as an unreadable file, is only written to the console
+                // and leaves the previous io in place.
                 Console.WriteLine(ee.Message);
             }
         }

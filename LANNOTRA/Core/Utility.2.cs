@@ -2224,7 +2224,7 @@ namespace LANNOTRA
                 return "1";
             else
             {
-                if (Convert.ToInt32(str) > 255)
+                if (str.TrimStart('0').Length > 3 || Convert.ToInt32(str) > 255)
                     return "255";
                 else
                     return ((byte)(((byte)0xff) & Convert.ToInt32(str))).ToString();

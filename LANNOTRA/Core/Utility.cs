@@ -2289,7 +2289,7 @@ namespace LANNOTRA
 
         public static string GetValidAddress(string str)
         {
-            bool test = true;
+            bool test = str.Length > 0;
             char w;
             string demo = str;
 
@@ -2305,7 +2305,7 @@ namespace LANNOTRA
                 }
             }
             if (test == false) return ((byte)(1)).ToString();
-            if (Convert.ToInt32(str) > 255) return ((byte)(255)).ToString();
+            if (str.TrimStart('0').Length > 3 || Convert.ToInt32(str) > 255) return ((byte)(255)).ToString();
             return ((byte)(Convert.ToInt32(str) & 0xff)).ToString();
         }
     }

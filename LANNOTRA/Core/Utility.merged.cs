@@ -2724,7 +2724,7 @@ namespace LANNOTRA
             if (!isValid)
                 return "1";
 
-            if (Convert.ToInt32(str) > 255)
+            if (str.TrimStart('0').Length > 3 || Convert.ToInt32(str) > 255)
                 return "255";
 
             return (Convert.ToInt32(str) & 0xFF).ToString();

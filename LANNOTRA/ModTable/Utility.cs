@@ -2279,7 +2279,7 @@ namespace LANNOTRA
         /// </summary>
         public static string GetValidAddress(string str)
         {
-            bool isValid = true;
+            bool isValid = str.Length > 0;
             foreach (char tempChar in str)
             {
                 if (tempChar < 0x30 || tempChar > 0x39)
@@ -2288,7 +2288,7 @@ namespace LANNOTRA
             if (!isValid)
                 return "1";
 
-            if (Convert.ToInt32(str) > 255)
+            if (str.TrimStart('0').Length > 3 || Convert.ToInt32(str) > 255)
                 return "255";
 
             return (Convert.ToInt32(str) & 0xFF).ToString();

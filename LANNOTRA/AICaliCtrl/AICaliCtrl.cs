@@ -578,9 +578,9 @@ namespace LANNOTRA
 				}
 				index++;
 			}
-			// If no item matches, index ends equal to Items.Count and setting SelectedIndex throws
-			// ArgumentOutOfRangeException.
-			cboCaliType.SelectedIndex = index;
+			// If no item matches, index ends equal to Items.Count and nothing is selected, as in
+			// InitUI.
+			cboCaliType.SelectedIndex = index < cboCaliType.Items.Count ? index : -1;
 			activated = true;
 		}
 

@@ -329,5 +329,24 @@ namespace DCON.Tests
                 }
             });
         }
+
+        /// <summary>
+        /// The 87026P at 0x35 with the window of a second 87026P (0x37, its alarms driving no DO) open beside it: each
+        /// DO page shows its own module's alarms, AI 1's two under DO 0 at 0x35 and none at 0x37.
+        /// </summary>
+        [Fact]
+        public void UI_AO_87026P_KeepsItsAlarmMapBesideASecondModule()
+        {
+            Plugin.Run(() =>
+            {
+                using (Plugin p = new Plugin(0x35))
+                using (Plugin q = new Plugin(0x37))
+                {
+                    p.Update(1);
+                    Assert.Equal(2, p.Get<TreeView>("doAlarmView", p.Get<MultiDOAlarmCtrl>("alarmDO")).Nodes[0].Nodes[0].Nodes.Count);
+                    Assert.Equal(0, q.Get<TreeView>("doAlarmView", q.Get<MultiDOAlarmCtrl>("alarmDO")).Nodes[0].Nodes[0].Nodes.Count);
+                }
+            });
+        }
     }
 }

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Reflection;
 using System.Drawing;
 using System.Windows.Forms;
@@ -56,13 +57,17 @@ namespace LANNOTRA
         /// </summary>
         private uint doValue = 0;
         private System.Windows.Forms.ImageList imgList;
-        public static AI_AlarmStruc[] loAlarmStruct;
-        public static AI_AlarmStruc[] hiAlarmStruct;
+        private static Dictionary<CIO, AI_AlarmStruc[]> loAlarmStructs = new Dictionary<CIO, AI_AlarmStruc[]>();
+        private static Dictionary<CIO, AI_AlarmStruc[]> hiAlarmStructs = new Dictionary<CIO, AI_AlarmStruc[]>();
+        private static Dictionary<CIO, DO_AlarmMap[]> doAlarmMaps = new Dictionary<CIO, DO_AlarmMap[]>();
+        public AI_AlarmStruc[] loAlarmStruct { get { return loAlarmStructs[gIO]; } set { loAlarmStructs[gIO] = value; } }
+        public AI_AlarmStruc[] hiAlarmStruct { get { return hiAlarmStructs[gIO]; } set { hiAlarmStructs[gIO] = value; } }
         /// <summary>
-        /// These are static, so every instance shares them, and constructing another control
-        /// replaces them for all of them.
+        /// These are kept per module (gIO), so the controls of one module share them (the AI alarm
+        /// page's own control fills the map that the DO page shows), and constructing a control
+        /// replaces them only for the controls of its module.
         /// </summary>
-        public static DO_AlarmMap[] doAlarmMap;
+        public DO_AlarmMap[] doAlarmMap { get { return doAlarmMaps[gIO]; } set { doAlarmMaps[gIO] = value; } }
         private TreeNode rootNode;
 
         private byte[] doBit;

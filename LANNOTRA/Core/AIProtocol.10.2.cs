@@ -804,7 +804,7 @@ namespace LANNOTRA
                 if (hz == 0x01) cmdLink = string.Format("~{0:X2}D{1:X2}", io.netAddress, 0x10); else cmdLink = string.Format("~{0:X2}D{1:X2}", io.netAddress, 0x00);
             }
             p.cmd = cmdLink;
-            if (io.hasOfflineCmdList && !io.module.remote8K)
+            if (io.hasOfflineCmdList && cmdLink.Length > 3 && !io.module.remote8K)
             {
                 int restartIndex = -1;
                 string tmp = cmdLink.Substring(3);
@@ -822,7 +822,7 @@ namespace LANNOTRA
                 p.rec = rec;
                 // As with the other SET commands, only a reply starting with "!" counts as
                 // accepted.
-                if (rec.Substring(0, 1) != "!")
+                if (rec.Length == 0 || rec.Substring(0, 1) != "!")
                 {
                     e = (Int16)Var.Error.ParseFail;
                 }

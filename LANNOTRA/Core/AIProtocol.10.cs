@@ -316,7 +316,7 @@ public static partial class AIProtocol
             }
         }
         p.cmd = cmd;
-        if (io.hasOfflineCmdList && !io.module.remote8K)
+        if (io.hasOfflineCmdList && cmd.Length > 3 && !io.module.remote8K)
         {
             int line = (int)-1;
             var hexValue = cmd.Substring(3);
@@ -337,7 +337,7 @@ public static partial class AIProtocol
             p.responseTime = pNRSErrCode;
             p.rec = replyCmd;
             // Offline, this check inspects the reply SetCmd returned in replyCmd.
-            if (replyCmd.Substring(0, 1) != "!")
+            if (replyCmd.Length == 0 || replyCmd.Substring(0, 1) != "!")
                 ret = (short)IO_SET_CODE.RESPOSE_ERROR;
         }
         return ret;

@@ -113,8 +113,8 @@ namespace LANNOTRA
             p.cmdType = CmdDebug.CT_SET;
             p.cmdName = "AI_SAMPLE_RATE";
 
-            // On modules whose moduleType is not -1, cmd stays empty, yet it is still logged and
-            // sent below.
+            // On modules whose moduleType is not -1, cmd stays empty; it is not logged, yet it is
+            // still sent below.
             if (io.module.moduleType == (short)Var.ModuleType.XN)
             {
                 if (hz == 1)
@@ -125,7 +125,7 @@ namespace LANNOTRA
             p.cmd = cmd;
 
             #region Log offline command
-            if (io.hasOfflineCmdList && !io.module.remote8K)
+            if (io.hasOfflineCmdList && cmd.Length > 3 && !io.module.remote8K)
             {
                 int cmdIndex = -1;
                 string tmpCmd = cmd.Substring(3);
@@ -149,7 +149,7 @@ namespace LANNOTRA
                 p.responseTime = responseTime_ms;
                 p.rec = rec;
 
-                if (rec.Substring(0, 1) != "!")
+                if (rec.Length == 0 || rec.Substring(0, 1) != "!")
                 {
                     returnCode = 12;
                 }

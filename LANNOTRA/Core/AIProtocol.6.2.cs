@@ -1138,9 +1138,9 @@ namespace LANNOTRA
                     }
                 }
 
-                // The raw value is divided by gMEnginSize for the channel's type code, so chIndex
-                // -1 throws here.
-                res = (limit / Var.gMEnginSize[io.useAITypeCode[chIndex]]).ToString();
+                // The raw value is divided by gMEnginSize for the channel's type code; a
+                // module-wide read (chIndex -1) takes channel 0's.
+                res = (limit / Var.gMEnginSize[io.useAITypeCode[chIndex == -1 ? 0 : chIndex]]).ToString();
                 io.UpdateDescr(ref io, p.cmdName, res);
 
                 // Before the first full update the raw value read is written back through the
@@ -1149,7 +1149,7 @@ namespace LANNOTRA
                 {
                     CmdDebug cmd = new CmdDebug("SET");
                     cmd.needUpdateSetCmd = true;
-                    SetSimpleAI_AlarmLimit(io, ref cmd, chIndex, io.useAITypeCode[chIndex], HiLo, limit);
+                    SetSimpleAI_AlarmLimit(io, ref cmd, chIndex, io.useAITypeCode[chIndex == -1 ? 0 : chIndex], HiLo, limit);
                     cmd.needUpdateSetCmd = false;
                 }
                 #endregion

@@ -1676,6 +1676,7 @@ namespace LANNOTRA
 
             if (iRetVal == Var.PROTOCL_SUCCESS)
             {
+                if (res[0] != '!') return Var.PROTOCL_E_USE_PROTOCOL_ERROR;
                 // Everything from index 3 on is read as hex: "!0100FF" gives 0x00FF = 255. A value
                 // wider than 16 bits makes Convert.ToUInt16 throw OverflowException.
                 UConfig = Convert.ToUInt16(res.Substring(3), 16);

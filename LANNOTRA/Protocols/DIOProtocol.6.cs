@@ -995,8 +995,9 @@ namespace LANNOTRA
             ret = io.doDCONCmd(p, ref S, cmd, ref rec, ref Delay);
             if (ret == 0)
             {
-                // Everything after the address is taken as hex. The reply is not checked for '!',
-                // so it must be valid hex text or Convert throws.
+                if (rec[0] != '!') return 12;
+                // Everything after the address is taken as hex, so it must be valid hex text or
+                // Convert throws.
                 UConfig = Convert.ToUInt16(rec.Substring(3), 16);
                 // Splits the mask into 16 entries, one per bit, so UBitArr needs room for at least
                 // 16.

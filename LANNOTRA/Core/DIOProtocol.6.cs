@@ -1103,7 +1103,7 @@ namespace LANNOTRA
                         cmd = string.Format("${0:X2}W", io.netAddress);
                     }
                     p.cmd = cmd;
-                    if (io.hasOfflineCmdList && !io.module.remote8K)
+                    if (io.hasOfflineCmdList && cmd.Length > 3 && !io.module.remote8K)
                     {
                         int index = -1;
                         // Dropping '$' and the address leaves "W" as the key.
@@ -1129,7 +1129,7 @@ namespace LANNOTRA
                     {
                         p.responseTime = errStatus;
                         p.rec = rec;
-                        if (rec[0] != '!')
+                        if (rec.Length == 0 || rec[0] != '!')
                         {
                             errCode = (short)TypeSELLAVIA.PortStatus.FORMAT_ERROR;
                         }

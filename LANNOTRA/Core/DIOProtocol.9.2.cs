@@ -1009,8 +1009,7 @@ namespace LANNOTRA
                             strSend = string.Format("${0:X2}PM{1:X2}{2:X2}", io.netAddress, g1, g0);
                             p.cmd = strSend;
 
-                            // The entry is stored under "DO_PWM_MODE", but GetDOPWMMode looks up
-                            // "DOPWM_MODE".
+                            // The entry is stored under "DOPWM_MODE", the key GetDOPWMMode looks up.
                             if (io.hasOfflineCmdList && !io.module.remote8K)
                             {
                                 int CmdID = -1;
@@ -1018,7 +1017,7 @@ namespace LANNOTRA
                                 srctmp = strSend.Substring(3);
                                 io.SetCmd(ref CmdID,
                                     string.Format("{0:X2}", Convert.ToByte(strSend[0])), 
-                                    "DO_PWM_MODE", srctmp, ref strRec);
+                                    "DOPWM_MODE", srctmp, ref strRec);
                                 if(CmdID <0)
                                     ret = (short)ValueManager.enumError.Error_Cmd_Path_UnExists;
                                 else

@@ -391,16 +391,27 @@ namespace LANNOTRA
                         {
                             p.cmdType = (short)TypeSELLAVIA.CmdType.GET;
                             p.cmdName = TypeSELLAVIA.Var.CHStr(chIndex) + "DI_TRIGGER_STATE";
-                            ModbusTable.GetModbus(io, ref p, ref startAddr, ref substance);
-                            ModFun.modReadCoils(io, ref p, startAddr, substance, quantity, 1, data1);
-                            srcvc = data1[0];
-                            if (srcvc == 1)
+                            // A failed lookup or read of the mode coil is returned and config keeps
+                            // the caller's value, as when the enable read fails.
+                            if (!ModbusTable.GetModbus(io, ref p, ref startAddr, ref substance))
                             {
-                                config = 1; //Software enable
+                                errCode = (short)TypeSELLAVIA.PortStatus.DEVICE_NOT_SUPPORTED;
                             }
                             else
                             {
-                                config = 2; //Hardware enable
+                                errCode = (short)ModFun.modReadCoils(io, ref p, startAddr, substance, quantity, 1, data1);
+                            }
+                            if (errCode == (short)TypeSELLAVIA.PortStatus.SUCCESS)
+                            {
+                                srcvc = data1[0];
+                                if (srcvc == 1)
+                                {
+                                    config = 1; //Software enable
+                                }
+                                else
+                                {
+                                    config = 2; //Hardware enable
+                                }
                             }
                         }
                         else

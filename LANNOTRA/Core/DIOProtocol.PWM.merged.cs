@@ -2905,17 +2905,22 @@ namespace LANNOTRA
                         {
                             p.cmdType = (short)IOCmdType.PWM_CONFIG_GET;
                             p.cmdName = Var.CHStr(chIndex) + "DI_TRIGGER_STATE";
+                            // A failed lookup or read of the trigger-state coil is returned and
+                            // config keeps the caller's value, as when the enable read fails.
                             if (!ModbusTable.GetModbus(io, p, ref addr, ref len))
                             {
+                                err = (short)ErrorCode.E_BadCommandSet;
                             }
-                            // The status of this second read is not checked. If it fails, e is
-                            // taken from the enable value left in sData, which is 1.
-                            ModFun.modReadCoils(io, ref p, addr, len, id, 1, sData);
-                            e = (short)sData[0];
-                            if (e == 1)
-                                config = 1;
                             else
-                                config = 2;
+                                err = ModFun.modReadCoils(io, ref p, addr, len, id, 1, sData);
+                            if (err == (short)ErrorCode.S_OK)
+                            {
+                                e = (short)sData[0];
+                                if (e == 1)
+                                    config = 1;
+                                else
+                                    config = 2;
+                            }
                         }
                         else
                         {

@@ -435,18 +435,24 @@ namespace LANNOTRA
                             p.cmdType = MT.CMD_TYPE_SHOW_TEXT;
                             p.cmdName = Var.CHStr(chIndex) + "DI_TRIGGER_STATE";
 
-                            ModbusTool.GetModbusCmd(io, ref p, chIndex, 1, ref add, ref len);
-                            // The status of this second read is not checked. On failure rb[0]
-                            // still holds the enable value 1, which maps to config 1.
-                            ModFun.modReadCoils(io, ref p, add, len, size, 1, rb);
-                            len2 = rb[0];
-
-                            // A state coil of 1 means config 1; any other value means config 2.
-                            // This matches the on/off mapping the setter writes.
-                            if (len2 == 1)
-                                config = 1;
+                            // A failed lookup or read of the state coil is returned and config
+                            // keeps the caller's value, as when the enable read fails.
+                            if (ModbusTool.GetModbusCmd(io, ref p, chIndex, 1, ref add, ref len) == false)
+                                status = MR.RES_NOT_SUPPORTED;
                             else
-                                config = 2;
+                                status = ModFun.modReadCoils(io, ref p, add, len, size, 1, rb);
+
+                            if (status == 0)      // Success
+                            {
+                                len2 = rb[0];
+
+                                // A state coil of 1 means config 1; any other value means config
+                                // 2. This matches the on/off mapping the setter writes.
+                                if (len2 == 1)
+                                    config = 1;
+                                else
+                                    config = 2;
+                            }
                         }
                         else
                         {

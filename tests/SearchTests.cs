@@ -83,6 +83,14 @@ namespace DCON.Tests
                 Assert.Contains(run.WaitForEnd(), io => io.netAddress == 0x26 && io.module.ID == "WDT03");
         }
 
+        /// <summary>A unit of newer firmware that gives no real ID for its slot ID 0x80: the slot module is named by its slot ID.</summary>
+        [Fact]
+        public void Search_NamesASlotModuleWithoutARealID()
+        {
+            using (SearchRun run = new SearchRun(0x7C, 0x7C))
+                Assert.Contains(run.WaitForEnd(), io => io.slotLocate == 0 && io.module.ID == "8080");
+        }
+
         [Fact]
         public void StopSearch_EndsARunningSearch()
         {

@@ -2162,6 +2162,8 @@ namespace LANNOTRA
                                                 if(firmware>=0xa420){ 
                                                     if (mcuSlotID != "")
                                                         ii8KIO.module.ID = mcuSlotID;
+                                                    else
+                                                        ii8KIO.module.ID = "80" + slots.id[i].ToString("X2");
                                                 }
                                                 else
                                                     ii8KIO.module.ID = "80" + slots.id[i].ToString("X2");

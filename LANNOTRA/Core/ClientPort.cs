@@ -2451,6 +2451,8 @@ namespace LANNOTRA
                                                 {
                                                     if (realModuleID != "")
                                                         tIO2.module.ID = realModuleID;
+                                                    else
+                                                        tIO2.module.ID = "80" + slot.id[i].ToString("X2");
                                                 }
                                                 else
                                                     tIO2.module.ID = "80" + slot.id[i].ToString("X2");

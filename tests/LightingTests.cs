@@ -290,6 +290,25 @@ namespace DCON.Tests
             });
         }
 
+        /// <summary>Closed by a terminal config event while a poll runs, the iSN-301's window (frmiSN301) no longer hears the protocol event once the poll has ended.</summary>
+        [Fact]
+        public void iSN301_ClosedByATerminalEventDuringAPollDropsItsHandlersWhenThePollEnds()
+        {
+            Plugin.Run(() =>
+            {
+                using (Plugin p = new Plugin(0x2A))
+                {
+                    p.IO.updateFinished = false;
+                    EventCenter.OnIOConfigEvent(p.IO, (int)ErrorLevel.terminal, "Communication", "cancelled");
+                    p.Pump(500);
+                    p.IO.updateFinished = true;
+                    p.Pump(500);
+                    System.Delegate handlers = (System.Delegate)typeof(EventCenter).GetField("ProtocolChangedEvent", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).GetValue(null);
+                    Assert.DoesNotContain(handlers == null ? new System.Delegate[0] : handlers.GetInvocationList(), d => d.Target == p.Window);
+                }
+            });
+        }
+
         [Fact]
         public void GPS721_ShowsThePositionAndWritesTheMode()
         {

@@ -704,6 +704,12 @@ namespace LANNOTRA
                 activated = false;
                 updateFinished = true;
                 canShutdown = true;
+                EventCenter.ProtocolChangedEvent -= new EventCenter.ProtocolChangedHandler(OnProtocolChanged);
+                if (gIO.doModel)
+                {
+                    EventCenter.doConfigEvent -= new EventCenter.ConfigEventHandler(OnConfigEvent);
+                    EventCenter.ExceptionEvent -= new EventCenter.ExceptionHandler(OnExceptionMessage);
+                }
                 timer1.Enabled = false;
             }
         }
@@ -746,7 +752,7 @@ namespace LANNOTRA
             runFlag = false; gIO.hasFinishFirstUpdate = false; System.Threading.Thread.Sleep(100);
             waitTicks++;            
             // While a poll is still running, canShutdown stays false and the handlers stay
-            // subscribed; timer1, started then, sets canShutdown once it ends.
+            // subscribed; timer1, started then, sets canShutdown and detaches them once it ends.
             if (gIO.updateFinished)
             {
                 gIO.quit = true;

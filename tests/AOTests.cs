@@ -96,6 +96,25 @@ namespace DCON.Tests
             });
         }
 
+        /// <summary>Closed by a communication error event while a poll runs (the pass and the event pump messages), the window no longer hears the protocol event once the poll has ended.</summary>
+        [Fact]
+        public void UI_AO_ClosedByACommunicationErrorDuringAPollDropsItsHandlersWhenThePollEnds()
+        {
+            Plugin.Run(() =>
+            {
+                using (Plugin p = new Plugin(2))
+                {
+                    p.IO.updateFinished = false;
+                    EventCenter.OnIOConfigEvent(p.IO, (int)ErrorLevel.terminal, "Communication", "cancelled");
+                    p.Pump(500);
+                    p.IO.updateFinished = true;
+                    p.Pump(500);
+                    System.Delegate handlers = (System.Delegate)typeof(EventCenter).GetField("ProtocolChangedEvent", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).GetValue(null);
+                    Assert.DoesNotContain(handlers == null ? new System.Delegate[0] : handlers.GetInvocationList(), d => d.Target == p.Window);
+                }
+            });
+        }
+
         [Fact]
         public void WDT03_ShowsTheWatchdogAndWritesIt()
         {

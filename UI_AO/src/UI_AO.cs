@@ -3063,15 +3063,21 @@ namespace LANNOTRA
 				activated = false;
 				updateFinished = true;
 				canShutdown = true;
+				EventCenter.ProtocolChangedEvent -= new EventCenter.ProtocolChangedHandler(OnProtocolChanged);
+				if (gIO.doModel)
+				{
+					EventCenter.doConfigEvent -= new EventCenter.ConfigEventHandler(OnConfigEvent);
+					EventCenter.ExceptionEvent -= new EventCenter.ExceptionHandler(OnExceptionMessage);
+				}
 				timer1.Enabled = false;
 			}
 
 		}
 
 		/// <summary>
-		/// Stops new passes and waits 100 ms for one in progress. Handlers are removed only if that
-		/// pass has finished. Removing with a new delegate works because delegates to the same
-		/// method and target compare equal.
+		/// Stops new passes and waits 100 ms for one in progress. Handlers are removed here only if
+		/// that pass has finished, else by timer1_Tick once it has. Removing with a new delegate
+		/// works because delegates to the same method and target compare equal.
 		/// </summary>
 		private void frmAO_Closing(object sender, System.ComponentModel.CancelEventArgs e)
 		{

@@ -115,6 +115,28 @@ namespace DCON.Tests
             });
         }
 
+        /// <summary>Switched to Modbus RTU in their configuration, the 7024 at address 2 (firmware A110) and the same read as a
+        /// Z2024 (its switches in hardware configuration) list the formats that their window lists when opened under Modbus,
+        /// which LoadConfig and the monitor select from: hex and engineering, engineering and hex.</summary>
+        [Fact]
+        public void UI_AO_ProtocolChangeToModbusListsTheFormatsOfTheOpenedWindow()
+        {
+            Plugin.Run(() =>
+            {
+                foreach (string id in new[] { "7024", "Z2024" })
+                {
+                    using (Plugin p = new Plugin(2, id: id))
+                    {
+                        p.Get<ComboBox>("cboProtocol", p.Get<ConfigCtrl>("ioConfig")).SelectedIndex = 1;
+                        ComboBox format = p.Get<ComboBox>("cboDataFormat");
+                        object[] listed = new object[format.Items.Count];
+                        format.Items.CopyTo(listed, 0);
+                        Assert.Equal(id == "7024" ? new object[] { Var.formatString[2], Var.formatString[0] } : new object[] { Var.formatString[0], Var.formatString[2] }, listed);
+                    }
+                }
+            });
+        }
+
         [Fact]
         public void WDT03_ShowsTheWatchdogAndWritesIt()
         {

@@ -3253,10 +3253,49 @@ namespace LANNOTRA
 
 			else if (((uiCtrl.ID.IndexOf("24") >= 0) && (uiCtrl.ID != "97024") && (uiCtrl.ID.IndexOf("24C") < 0)) && (uiCtrl.ID.IndexOf("24U") < 0))
 			{
-				if (protocol < Var.protocolModbusASCII)
+				if (uiCtrl.ID.IndexOf("2024") >= 0)
+				{
+					if (protocol < Var.protocolModbusASCII)
+					{
+						supportModbusEngineer = false;
+						if (hardwareConfig == true)
+						{
+							cboDataFormat.Items.Add(Var.formatString[0]);
+							cboDataFormat.Items.Add(Var.formatString[2]);
+						}
+						else
+						{
+							cboDataFormat.Items.Add(Var.formatString[0]);
+							cboDataFormat.Items.Add(Var.formatString[1]);
+							cboDataFormat.Items.Add(Var.formatString[2]);
+						}
+					}
+					else
+					{
+						supportModbusEngineer = true;
+						if (hardwareConfig == true)
+						{
+							cboDataFormat.Items.Add(Var.formatString[0]);
+							cboDataFormat.Items.Add(Var.formatString[2]);
+						}
+						else
+						{
+							cboDataFormat.Items.Add(Var.formatString[2]);
+							cboDataFormat.Items.Add(Var.formatString[0]);
+						}
+					}
+				}
+				else if (protocol < Var.protocolModbusASCII)
 				{
 					supportModbusEngineer = false;
 
+					cboDataFormat.Items.Add(Var.formatString[0]);
+				}
+				else if (uiCtrl.Firmware >= 0xA108)
+				{
+					supportModbusEngineer = true;
+
+					cboDataFormat.Items.Add(Var.formatString[2]);
 					cboDataFormat.Items.Add(Var.formatString[0]);
 				}
 				else

@@ -372,7 +372,8 @@ namespace LANNOTRA
             Var.waitFlag = true;
             if (Var.waitReady())
             {
-                double offset = Convert.ToDouble(txtHumidityOffset.Text);
+                double offset;
+                if (!double.TryParse(txtHumidityOffset.Text, out offset)) { Var.waitFlag = false; return; }
                 // The step is 1 when rdo1 is checked, otherwise 0.1. For example, 2.35 becomes
                 // 2.45.
                 if (rdo1.Checked)
@@ -408,7 +409,8 @@ namespace LANNOTRA
             Var.waitFlag = true;
             if (Var.waitReady())
             {
-                double offset = Convert.ToDouble(txtHumidityOffset.Text);
+                double offset;
+                if (!double.TryParse(txtHumidityOffset.Text, out offset)) { Var.waitFlag = false; return; }
                 if (rdo1.Checked)
                 {
                     offset = offset - 1;
@@ -429,7 +431,8 @@ namespace LANNOTRA
             Var.waitFlag = true;
             if (Var.waitReady())
             {
-                double offset = Convert.ToDouble(txtTemperatureOffset.Text);
+                double offset;
+                if (!double.TryParse(txtTemperatureOffset.Text, out offset)) { Var.waitFlag = false; return; }
                 if (rdo1.Checked)
                 {
                     offset = offset + 1;
@@ -461,7 +464,8 @@ namespace LANNOTRA
             Var.waitFlag = true;
             if (Var.waitReady())
             {
-                double offset = Convert.ToDouble(txtTemperatureOffset.Text);
+                double offset;
+                if (!double.TryParse(txtTemperatureOffset.Text, out offset)) { Var.waitFlag = false; return; }
                 if (rdo1.Checked)
                 {
                     offset = offset - 1;
@@ -486,7 +490,8 @@ namespace LANNOTRA
             Int16 ret = 15;
             CmdDebug cmdD = new CmdDebug("");
 
-            double value = Convert.ToDouble(txtSeaLevelPressure.Text);
+            double value;
+            if (!double.TryParse(txtSeaLevelPressure.Text, out value)) return;
             ret = AIProtocol.SetSeaLevelPressure(gIO, ref cmdD, value);
             if (ret == 0)
                 GetSeaLevelPressure();
@@ -523,7 +528,8 @@ namespace LANNOTRA
             Var.waitFlag = true;
             if (Var.waitReady())
             {
-                double offset = Convert.ToDouble(txtAccuRainOffset.Text);
+                double offset;
+                if (!double.TryParse(txtAccuRainOffset.Text, out offset)) { Var.waitFlag = false; return; }
                 string tag = ((Button)sender).Tag.ToString();
                 if (tag == "0")
                 {
@@ -568,7 +574,8 @@ namespace LANNOTRA
             Var.waitFlag = true;
             if (Var.waitReady())
             {
-                double offset = Convert.ToDouble(txtRainOffset.Text);
+                double offset;
+                if (!double.TryParse(txtRainOffset.Text, out offset)) { Var.waitFlag = false; return; }
                 string tag = ((Button)sender).Tag.ToString();
                 if (tag == "0")
                 {
@@ -613,7 +620,8 @@ namespace LANNOTRA
             Var.waitFlag = true;
             if (Var.waitReady())
             {
-                double offset = Convert.ToDouble(txtAltiOffset.Text);
+                double offset;
+                if (!double.TryParse(txtAltiOffset.Text, out offset)) { Var.waitFlag = false; return; }
                 string tag = ((Button)sender).Tag.ToString();
                 if (tag == "0")
                 {
@@ -658,7 +666,8 @@ namespace LANNOTRA
             Var.waitFlag = true;
             if (Var.waitReady())
             {
-                double offset = Convert.ToDouble(txtLuxOffset.Text);
+                double offset;
+                if (!double.TryParse(txtLuxOffset.Text, out offset)) { Var.waitFlag = false; return; }
                 string tag = ((Button)sender).Tag.ToString();
                 if (tag == "0")
                 {
@@ -703,7 +712,8 @@ namespace LANNOTRA
             Var.waitFlag = true;
             if (Var.waitReady())
             {
-                double offset = Convert.ToDouble(txtATMOffset.Text);
+                double offset;
+                if (!double.TryParse(txtATMOffset.Text, out offset)) { Var.waitFlag = false; return; }
                 string tag = ((Button)sender).Tag.ToString();
                 if (tag == "0")
                 {
@@ -752,7 +762,8 @@ namespace LANNOTRA
             Var.waitFlag = true;
             if (Var.waitReady())
             {
-                double offset = Convert.ToDouble(txtAccuRainOffset.Text);
+                double offset;
+                if (!double.TryParse(txtAccuRainOffset.Text, out offset)) { Var.waitFlag = false; return; }
 
                 if (rdo1.Checked)
                 {
@@ -777,7 +788,8 @@ namespace LANNOTRA
             Var.waitFlag = true;
             if (Var.waitReady())
             {
-                double offset = Convert.ToDouble(txtAccuRainOffset.Text);
+                double offset;
+                if (!double.TryParse(txtAccuRainOffset.Text, out offset)) { Var.waitFlag = false; return; }
 
                 if (rdo1.Checked)
                 {
@@ -805,7 +817,8 @@ namespace LANNOTRA
             Var.waitFlag = true;
             if (Var.waitReady())
             {
-                double offset = Convert.ToDouble(txtATMOffset.Text);
+                double offset;
+                if (!double.TryParse(txtATMOffset.Text, out offset)) { Var.waitFlag = false; return; }
                 string tag = ((Button)sender).Tag.ToString();
                 if (tag == "0")
                 {
@@ -844,7 +857,8 @@ namespace LANNOTRA
             Var.waitFlag = true;
             if (Var.waitReady())
             {
-                double offset = Convert.ToDouble(txtRainOffset.Text);
+                double offset;
+                if (!double.TryParse(txtRainOffset.Text, out offset)) { Var.waitFlag = false; return; }
                 string tag = ((Button)sender).Tag.ToString();
                 if (tag == "0")
                 {
@@ -878,7 +892,8 @@ namespace LANNOTRA
             Var.waitFlag = true;
             if (Var.waitReady())
             {
-                double offset = Convert.ToDouble(txtWindSpOffset.Text);
+                double offset;
+                if (!double.TryParse(txtWindSpOffset.Text, out offset)) { Var.waitFlag = false; return; }
                 string tag = ((Button)sender).Tag.ToString();
                 if (tag == "0")
                 {
@@ -923,7 +938,8 @@ namespace LANNOTRA
             Var.waitFlag = true;
             if (Var.waitReady())
             {
-                double offset = Convert.ToDouble(txtWindDirOffset.Text);
+                double offset;
+                if (!double.TryParse(txtWindDirOffset.Text, out offset)) { Var.waitFlag = false; return; }
                 string tag = ((Button)sender).Tag.ToString();
                 if (tag == "0")
                 {

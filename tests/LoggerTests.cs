@@ -651,13 +651,15 @@ namespace DCON.Tests
             });
         }
 
-        /// <summary>Closed while a poll runs, frmCL229 (CL-229) no longer hears the protocol event once the poll has ended.</summary>
-        [Fact]
-        public void CL229_ClosedDuringAPollDropsItsHandlersWhenThePollEnds()
+        /// <summary>Closed while a poll runs, frmCL229 (CL-229) and frmDLW112x (DLW-1120) no longer hear the protocol event once the poll has ended.</summary>
+        [Theory]
+        [InlineData(0x2E)]
+        [InlineData(0x5C)]
+        public void Loggers_ClosedDuringAPollDropsItsHandlersWhenThePollEnds(int address)
         {
             Plugin.Run(() =>
             {
-                using (Plugin p = new Plugin(0x2E))
+                using (Plugin p = new Plugin((short)address))
                 {
                     p.IO.updateFinished = false;
                     p.Window.Close();

@@ -123,7 +123,7 @@ namespace LANNOTRA
         }
 
         /// <summary>
-        /// On Windows this polls every 10 ms after closing starts, until the monitor thread reports
+        /// After closing starts this polls (every 10 ms on Windows) until the monitor thread reports
         /// it has finished. Only then are the handlers unhooked and the shutdown flags set.
         /// </summary>
         private void timer1_Tick(object sender, System.EventArgs e)
@@ -158,7 +158,7 @@ namespace LANNOTRA
             runFlag = false;
             gIO.hasFinishFirstUpdate = false;
             // OSPlatform 0 waits asynchronously through timer1. Other platforms take one blocking
-            // 200 ms wait and check once.
+            // 200 ms wait and check once, and leave a wait that has not ended to timer1.
             if (Utility.OSPlatform == 0)
             {
                 timer1.Interval = 10;// ms, to wait another thread.
@@ -168,8 +168,8 @@ namespace LANNOTRA
             {
                 Thread.Sleep(200);// ms, to wait another thread.
                 waitTicks++;
-                // If the thread has not finished within the single wait, the handlers remain
-                // attached on this path.
+                // If the thread has not finished within the single wait, timer1 finishes the
+                // shutdown when it ends.
                 if (gIO.updateFinished)
                 {
                     gIO.quit = true;
@@ -184,6 +184,8 @@ namespace LANNOTRA
                         EventCenter.ExceptionEvent -= OnExceptionMessage;
                     }
                 }
+                else
+                    timer1.Enabled = true;
             }
         }
 

@@ -138,6 +138,12 @@ namespace LANNOTRA
                 activated = false;
                 this.updateFinished = true;
                 this.canShutdown = true;
+                EventCenter.ProtocolChangedEvent -= new EventCenter.ProtocolChangedHandler(OnProtocolChanged);
+                if (gIO.doModel)
+                {
+                    EventCenter.doConfigEvent -= new EventCenter.ConfigEventHandler(OnConfigEvent);
+                    EventCenter.ExceptionEvent -= new EventCenter.ExceptionHandler(OnExceptionMessage);
+                }
                 this.timer1.Enabled = false;
             }
         }

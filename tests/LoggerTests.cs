@@ -651,10 +651,11 @@ namespace DCON.Tests
             });
         }
 
-        /// <summary>Closed while a poll runs, frmCL229 (CL-229) and frmDLW112x (DLW-1120) no longer hear the protocol event once the poll has ended.</summary>
+        /// <summary>Closed while a poll runs, frmCL229 (CL-229), frmDLW112x (DLW-1120) and frmDLW11xx (DLW-1100) no longer hear the protocol event once the poll has ended.</summary>
         [Theory]
         [InlineData(0x2E)]
         [InlineData(0x5C)]
+        [InlineData(0x5D)]
         public void Loggers_ClosedDuringAPollDropsItsHandlersWhenThePollEnds(int address)
         {
             Plugin.Run(() =>

@@ -314,8 +314,8 @@ namespace LANNOTRA
         /// <summary>
         /// Shutdown takes one of two paths. On platform 0 the timer is restarted at 10 ms and
         /// timer1_Tick finishes the shutdown once gIO.updateFinished is set. On other platforms the
-        /// thread sleeps 200 ms and checks only once. If the update has not finished by then, no
-        /// handlers are removed. e.Cancel is never set, so the close goes ahead on both paths.
+        /// thread sleeps 200 ms and checks only once. If the update has not finished by then,
+        /// timer1 finishes the shutdown. e.Cancel is never set, so the close goes ahead on both paths.
         /// </summary>
         private void frmDLW11xx_Closing(object sender, CancelEventArgs e)
         {
@@ -346,6 +346,8 @@ namespace LANNOTRA
                         EventCenter.ExceptionEvent -= new EventCenter.ExceptionHandler(OnExceptionMessage);
                     }
                 }
+                else
+                    timer1.Enabled = true;
             }
         }
         /// <summary>

@@ -475,6 +475,12 @@ namespace LANNOTRA
                 activated = false;
                 updateFinished = true;
                 canShutdown = true;
+                EventCenter.ProtocolChangedEvent -= new EventCenter.ProtocolChangedHandler(OnProtocolChanged);
+                if (gIO.doModel == true)
+                {
+                    EventCenter.doConfigEvent -= new EventCenter.ConfigEventHandler(OnConfigEvent);
+                    EventCenter.ExceptionEvent -= new EventCenter.ExceptionHandler(OnExceptionMessage);
+                }
                 timer1.Enabled = false;
             }
         }

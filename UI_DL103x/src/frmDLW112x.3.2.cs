@@ -213,7 +213,8 @@ namespace LANNOTRA
             // commands with the monitor. The flag must be lowered on every path afterwards.
             if (Var.waitReady())
             {
-                double newOffset = System.Convert.ToDouble(txtHumidityOffset.Text);
+                double newOffset;
+                if (!double.TryParse(txtHumidityOffset.Text, out newOffset)) { Var.waitFlag = false; return; }
                 // rdo1 selects a step of 1; otherwise the step is 0.1.
                 if (rdo1.Checked)
                     newOffset += 1;
@@ -247,7 +248,8 @@ namespace LANNOTRA
             Var.waitFlag = true;
             if (Var.waitReady())
             {
-                double newOffset = System.Convert.ToDouble(txtHumidityOffset.Text);
+                double newOffset;
+                if (!double.TryParse(txtHumidityOffset.Text, out newOffset)) { Var.waitFlag = false; return; }
                 if (rdo1.Checked)
                     newOffset -= 1;
                 else
@@ -268,7 +270,8 @@ namespace LANNOTRA
             Var.waitFlag = true;
             if (Var.waitReady())
             {
-                double newOffset = System.Convert.ToDouble(txtTemperatureOffset.Text);
+                double newOffset;
+                if (!double.TryParse(txtTemperatureOffset.Text, out newOffset)) { Var.waitFlag = false; return; }
                 if (rdo1.Checked)
                     newOffset += 1;
                 else
@@ -299,7 +302,8 @@ namespace LANNOTRA
             Var.waitFlag = true;
             if (Var.waitReady())
             {
-                double newOffset = System.Convert.ToDouble(txtTemperatureOffset.Text);
+                double newOffset;
+                if (!double.TryParse(txtTemperatureOffset.Text, out newOffset)) { Var.waitFlag = false; return; }
                 if (rdo1.Checked)
                     newOffset -= 1;
                 else
@@ -319,7 +323,8 @@ namespace LANNOTRA
             // Send command to device
             short ret = 15;
             CmdDebug cmd = new CmdDebug("");
-            double seaLevelPressureHpa = System.Convert.ToDouble(txtSeaLevelPressure.Text);
+            double seaLevelPressureHpa;
+            if (!double.TryParse(txtSeaLevelPressure.Text, out seaLevelPressureHpa)) return;
             // The text box value is sent as hPa, and on success it is read back from the device.
             ret = AIProtocol.SetSeaLevelPressure(gIO, ref cmd, seaLevelPressureHpa);
             if (ret == 0)
@@ -351,7 +356,8 @@ namespace LANNOTRA
             Var.waitFlag = true;
             if (Var.waitReady())
             {
-                double newOffset = System.Convert.ToDouble(txtAccuRainOffset.Text);
+                double newOffset;
+                if (!double.TryParse(txtAccuRainOffset.Text, out newOffset)) { Var.waitFlag = false; return; }
                 // Tag "0" means increase and any other Tag means decrease, so one handler serves
                 // both buttons.
                 string tag = (((Button)sender).Tag).ToString();
@@ -395,7 +401,8 @@ namespace LANNOTRA
             Var.waitFlag = true;
             if (Var.waitReady())
             {
-                double newOffset = System.Convert.ToDouble(txtRainOffset.Text);
+                double newOffset;
+                if (!double.TryParse(txtRainOffset.Text, out newOffset)) { Var.waitFlag = false; return; }
                 string tag = (((Button)sender).Tag).ToString();
                 if (tag == "0")
                 {
@@ -436,7 +443,8 @@ namespace LANNOTRA
             Var.waitFlag = true;
             if (Var.waitReady())
             {
-                double newOffset = System.Convert.ToDouble(txtAltiOffset.Text);
+                double newOffset;
+                if (!double.TryParse(txtAltiOffset.Text, out newOffset)) { Var.waitFlag = false; return; }
                 string tag = (((Button)sender).Tag).ToString();
                 if (tag == "0")
                 {
@@ -477,7 +485,8 @@ namespace LANNOTRA
             Var.waitFlag = true;
             if (Var.waitReady())
             {
-                double newOffset = System.Convert.ToDouble(txtLuxOffset.Text);
+                double newOffset;
+                if (!double.TryParse(txtLuxOffset.Text, out newOffset)) { Var.waitFlag = false; return; }
                 string tag = (((Button)sender).Tag).ToString();
                 if (tag == "0")
                 {
@@ -518,7 +527,8 @@ namespace LANNOTRA
             Var.waitFlag = true;
             if (Var.waitReady())
             {
-                double newOffset = System.Convert.ToDouble(txtATMOffset.Text);
+                double newOffset;
+                if (!double.TryParse(txtATMOffset.Text, out newOffset)) { Var.waitFlag = false; return; }
                 string tag = (((Button)sender).Tag).ToString();
                 if (tag == "0")
                 {
@@ -560,7 +570,8 @@ namespace LANNOTRA
             Var.waitFlag = true;
             if (Var.waitReady())
             {
-                double newOffset = System.Convert.ToDouble(txtAccuRainOffset.Text);
+                double newOffset;
+                if (!double.TryParse(txtAccuRainOffset.Text, out newOffset)) { Var.waitFlag = false; return; }
                 if (rdo1.Checked)
                     newOffset += 1;
                 else
@@ -586,7 +597,8 @@ namespace LANNOTRA
             Var.waitFlag = true;
             if (Var.waitReady())
             {
-                double newOffset = System.Convert.ToDouble(txtAccuRainOffset.Text);
+                double newOffset;
+                if (!double.TryParse(txtAccuRainOffset.Text, out newOffset)) { Var.waitFlag = false; return; }
                 if (rdo1.Checked)
                     newOffset -= 1;
                 else
@@ -609,7 +621,8 @@ namespace LANNOTRA
             Var.waitFlag = true;
             if (Var.waitReady())
             {
-                double newOffset = System.Convert.ToDouble(txtATMOffset.Text);
+                double newOffset;
+                if (!double.TryParse(txtATMOffset.Text, out newOffset)) { Var.waitFlag = false; return; }
                 string tag = (((Button)sender).Tag).ToString();
                 if (tag == "0")
                 {
@@ -641,7 +654,8 @@ namespace LANNOTRA
             Var.waitFlag = true;
             if (Var.waitReady())
             {
-                double newOffset = System.Convert.ToDouble(txtRainOffset.Text);
+                double newOffset;
+                if (!double.TryParse(txtRainOffset.Text, out newOffset)) { Var.waitFlag = false; return; }
                 string tag = (((Button)sender).Tag).ToString();
                 if (tag == "0")
                 {
@@ -672,7 +686,8 @@ namespace LANNOTRA
             Var.waitFlag = true;
             if (Var.waitReady())
             {
-                double newOffset = System.Convert.ToDouble(txtWindSpOffset.Text);
+                double newOffset;
+                if (!double.TryParse(txtWindSpOffset.Text, out newOffset)) { Var.waitFlag = false; return; }
                 string tag = (((Button)sender).Tag).ToString();
                 if (tag == "0")
                 {
@@ -713,7 +728,8 @@ namespace LANNOTRA
             Var.waitFlag = true;
             if (Var.waitReady())
             {
-                double newOffset = System.Convert.ToDouble(txtWindDirOffset.Text);
+                double newOffset;
+                if (!double.TryParse(txtWindDirOffset.Text, out newOffset)) { Var.waitFlag = false; return; }
                 string tag = (((Button)sender).Tag).ToString();
                 if (tag == "0")
                 {

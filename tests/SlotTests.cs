@@ -228,6 +228,60 @@ namespace DCON.Tests
             });
         }
 
+        /// <summary>Part 011's "Load configured INI file" with command lines written as "C00 = ..." (spaces around '=', as the
+        /// format's comment shows): the slot's command is loaded.</summary>
+        [Fact]
+        public void AutoConfig_LoadsCommandLinesWithSpacesAroundTheEqualSign()
+        {
+            Plugin.Run(() =>
+            {
+                Search.DropHandlersOfWindows();
+                Utility.Init();
+                ClientPool.LoadPacPortList();
+                ClientPool.AddClientPortToPool(new ClientPort((short)0));
+                Directory.CreateDirectory(Path.Combine(Platform.GetAppPath(), "auto_config"));
+                File.WriteAllLines(Path.Combine(Platform.GetAppPath(), "auto_config", "spaced.ini"), new[] { "[COMMENTS]", "Description=spaced", "[END]",
+                    "[Slot1]", "ID=8050W", "Firmware=A1.00", "TOTAL=1", "C00 = 2501500A0021F" });
+                List<string> cmds = null;
+                Exception error = null;
+                bool clicked = false, loaded = false;
+                Timer t = new Timer { Interval = 500 };
+                t.Tick += (s, e) =>
+                {
+                    foreach (Form f in new List<Form>(Application.OpenForms.Cast<Form>()))
+                    {
+                        if (f.Text == "Open")
+                        {
+                            f.Controls.OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = "spaced.ini";
+                            f.Controls.OfType<Button>().First(b => b.Text == "Open").PerformClick();
+                        }
+                        else if (f.GetType().Name == "frmDes")
+                            Field<Button>(f, "btnOK").PerformClick();
+                        else if (f.GetType().Name == "frm_AutoConfig" && !clicked)
+                        {
+                            clicked = true;
+                            f.BeginInvoke(new Action(() =>
+                            {
+                                try { Field<Button>(f, "btnLoadConfig").PerformClick(); }
+                                catch (Exception x) { error = x; }
+                                loaded = true;
+                            }));
+                        }
+                        else if (f.GetType().Name == "frm_AutoConfig" && loaded)
+                        {
+                            t.Stop();
+                            cmds = Field<CIO[]>(f, "gSlotIO")[1].offlineCmdList;
+                            f.Close();
+                        }
+                    }
+                };
+                t.Start();
+                Assert.True(Utility.LoadDLL_WithClientP(ClientPool.GetClientPort(0), Platform.GetAppPath() + @"\system\ioLib\AutoConfig.dll", "LANNOTRA", "Auto_Config"));
+                Assert.Null(error);
+                Assert.Equal(new[] { "2501500A0021F" }, cmds);
+            });
+        }
+
         private static T Field<T>(Form f, string name)
         {
             return (T)f.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(f);

@@ -764,7 +764,7 @@ namespace LANNOTRA
                                             // at j = 10 the key must be "C0A". A key whose number
                                             // differs from j is logged and dropped, which leaves
                                             // offlineCmdList shorter.
-                                            int index = Convert.ToInt32(w1[0].Substring(1), 16);
+                                            int index = Convert.ToInt32(w1[0].Trim().Substring(1), 16);
                                             if (j == index)
                                             {
                                                 CFile[index] = w1[1].Trim();

@@ -938,7 +938,7 @@ namespace LANNOTRA
                                         string[] tetmpps = tempcmdStr.Split('=');
                                         if (tetmpps[0].IndexOf("C") >= 0)
                                         {
-                                            int tempI = Convert.ToInt32(tetmpps[0].Substring(1), 16);
+                                            int tempI = Convert.ToInt32(tetmpps[0].Trim().Substring(1), 16);
                                             // A line whose Cxx index differs from its position is
                                             // logged and dropped, so the list can end up shorter
                                             // than TOTAL. The array holds 256 entries, so a TOTAL

@@ -1521,7 +1521,7 @@ namespace LANNOTRA
                                             // count towards TOTAL.
                                             if (tmpData[0].IndexOf("C") >= 0)
                                             {
-                                                int k = Convert.ToInt32(tmpData[0].Substring(1), 16);
+                                                int k = Convert.ToInt32(tmpData[0].Trim().Substring(1), 16);
                                                 // The hex index must match the line's position:
                                                 // "C0A=..." is accepted only as the eleventh line
                                                 // (count 10). Mismatches are logged and dropped, so

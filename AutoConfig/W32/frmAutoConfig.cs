@@ -521,6 +521,8 @@ namespace LANNOTRA
                             // Lines are split at '='. ID and Firmware lines replace the saved
                             // values that the .ini gave.
                             String[] parts = line.Split('=');
+                            if (parts.Length < 2)
+                                continue;
                             if (parts[0].Trim() == "ID")
                             {
                                 loadedSlotID[slot] = parts[1].Trim();
@@ -533,8 +535,8 @@ namespace LANNOTRA
                             }
                             else
                             {
-                                // A line without '=' gives -1, and the Substring then throws out
-                                // of this method.
+                                // Lines without '=' (blank ones too) are skipped above, so
+                                // endIndex is at least 0 here.
                                 int endIndex = line.IndexOf("=");
                                 if( gSlotIO[slot].useProtocol > 0 )
                                     gSlotIO[slot].modGETTitleList.Add(line.Substring(0, endIndex));

@@ -1181,8 +1181,8 @@ namespace LANNOTRA
         /// <summary>
         /// Reads the "[SlotN]" section of a .cfg file for one slot, with N written as the plain
         /// slot number. ID and Firmware lines replace the saved values. Every other line is split
-        /// at the first "=" into title and description, so each such line, blank ones included,
-        /// needs an "=" or Substring throws. The section ends at the next line containing "[Slot"
+        /// at the first "=" into title and description; lines without "=", blank ones included,
+        /// are skipped. The section ends at the next line containing "[Slot"
         /// or at the end of the file.
         /// </summary>
         public void LoadConfigDesc(String file,string configID,short slot)
@@ -1212,6 +1212,8 @@ namespace LANNOTRA
                                 break;
                             }
                             string[] cSlotInfo = sTemp.Split('=');
+                            if (cSlotInfo.Length < 2)
+                                continue;
                             if (cSlotInfo[0].Trim() == "ID")
                             {
                                 loadedSlotID[slot] = cSlotInfo[1].Trim();
